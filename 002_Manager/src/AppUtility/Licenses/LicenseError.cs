@@ -1,0 +1,9 @@
+namespace AppUtility.Licenses
+{
+    public enum LicenseError
+    {
+        NoError,
+        LicenseAlreadyEntered,
+        LicenseInvalid
+    }
+}

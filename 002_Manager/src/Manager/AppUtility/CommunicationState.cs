@@ -1,0 +1,10 @@
+namespace Manager.AppUtility
+{
+    public enum CommunicationState
+    {
+        Success,
+        Fail,
+        FwIncompatible,
+        OldInstrument, 
+    }
+}

@@ -1,0 +1,8 @@
+namespace Manager.AppUtility
+{
+    public enum ExportExtension
+    {
+        excel,
+        xml,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Manager.AppUtility
+{
+    public enum GlobalParameterType
+    {
+        MeasurementParameter,
+        StructureParameter,
+        Limit,
+        Result,
+        ProfilGlobalParameter
+    }
+}

@@ -1,0 +1,12 @@
+using Manager.Util;
+
+namespace Manager.AppUtility
+{
+    public enum InspectionScpoe
+    {
+        [HumanReadable("Visual")]
+        Visual,
+        [HumanReadable("Functional")]
+        Functional
+    }
+}

@@ -1,0 +1,8 @@
+namespace Manager.AppUtility
+{
+    public enum InspectionType
+    {
+        Default,
+        Custom
+    }
+}

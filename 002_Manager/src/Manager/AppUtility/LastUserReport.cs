@@ -1,0 +1,18 @@
+using System;
+
+namespace Manager.AppUtility {
+    public class LastUserReport {
+        /// <summary>
+        /// Stores arguments as given; a null name or culture is not rejected.
+        /// </summary>
+        public LastUserReport(int id, String name, System.Globalization.CultureInfo cultureInfo) {
+            this.Id = id;
+            this.ReportName = name;
+            this.CultureInfo = cultureInfo;
+        }
+
+        public int Id { get; set; }
+        public String ReportName { get; set; }
+        public System.Globalization.CultureInfo CultureInfo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Manager.AppUtility
+{
+    public enum MeasurementType
+    {
+        Parameter,
+        Result,
+        Limit
+    }
+}

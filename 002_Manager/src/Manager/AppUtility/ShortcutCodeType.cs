@@ -1,0 +1,12 @@
+using Common;
+
+namespace Manager.AppUtility
+{
+    public enum ShortcutCodeType
+    {
+        [StringPresentation("M")]
+        PredefinedAutotest,
+        [StringPresentation("U")]
+        UserDefinedAutotest
+    }
+}

@@ -1,0 +1,11 @@
+namespace Manager.AppUtility
+{
+    public enum StructureObjectDataType
+    {
+        None,
+        StructureObject,
+        Function,
+        Autotest,
+        Inspection
+    }
+}

@@ -1,0 +1,8 @@
+namespace Manager.AppUtility
+{
+    public enum TableRowType
+    {
+        Measurement,
+        VisualInspection
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace CommonControls.Helper
+{
+    /// <summary>
+    /// Dispose only sets a flag. There is no finalizer and nothing is released.
+    /// </summary>
+    public class EventsManager : IDisposable
+    {
+        private bool disposedValue;
+
+        /// <summary>
+        /// Repeated calls are harmless, because the flag makes the second call do nothing.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposedValue)
+            {
+                disposedValue = true;
+            }
+        }
+
+        public void Dispose()
+        {
+            // Não altere este código. Coloque o código de limpeza no método 'Dispose(bool disposing)'
+            Dispose(disposing: true);
+        }
+    }
+}

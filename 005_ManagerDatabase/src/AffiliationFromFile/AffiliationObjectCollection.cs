@@ -1,0 +1,140 @@
+using InterLayer;
+using Manager.AppUtility;
+using Manager.Database.StructureDefinition.Parameters;
+using Manager.Util;
+using static Manager.Util.MLogger;
+using Manager.Util.MStructure;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using static Manager.Util.MLogger.Logger;
+
+namespace Manager.Database.AffiliationFromFile
+{
+    public class AffiliationObjectCollection
+    {
+        /// <summary>
+        /// Local XML store of user-defined value lists, kept under the application data folder.
+        /// </summary>
+        private static readonly string dataPath =
+            Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
+
+        private static AffiliationObjectTypedList affObjectColl = null;
+
+        private static XDocument xDoc;
+
+
+        /// <summary>
+        /// Loaded lazily on first read; setting it to null makes the next read reload from file.
+        /// </summary>
+        public static AffiliationObjectTypedList AffObjectColl
+        {
+            get
+            {
+                if (affObjectColl == null)
+                {
+                    loadObjectCollection();
+                }
+                return affObjectColl;
+            }
+            set
+            {
+                affObjectColl = value;
+
+            }
+        }
+
+        private static void loadObjectCollection()
+        {
+            try
+            {
+                FileInfo fileInfo = new FileInfo(dataPath);
+                // When the file is missing, an empty GVDataBase file is created so later loads and
+                // saves find a valid document.
+                if (fileInfo.Exists)
+                {
+                    xDoc = XDocument.Load(dataPath, LoadOptions.PreserveWhitespace);
+                }
+                else
+                {
+                    Logger.Trace(dataPath + " not exists");
+                    Directory.CreateDirectory(Constants.ApplicationDataFolder);
+                    xDoc = new XDocument();
+                    xDoc.Add(new XElement("GVDataBase"));
+                    xDoc.Save(dataPath);
+                }
+            }
+            catch (Exception ex)
+            {
+                // If loading fails, the collection stays null, so every later read of
+                // AffObjectColl tries to load again.
+                Logger.Trace("error: " + dataPath, ex.StackTrace);
+                return;
+            }
+               
+                
+
+            AffObjectColl = new AffiliationObjectTypedList();
+            if (xDoc != null)
+            {
+                try
+                {
+                    // Every matching element at any depth is read, not only direct children of the
+                    // root.
+                    foreach (XElement clientEntry in xDoc.Descendants(MStructure.GenericValue.StringValue))
+                    {
+                        affObjectColl.Add(new GenericValueParameter(clientEntry));
+                    }
+                }
+                catch
+                {
+                    // If any entry fails to parse, the file is rewritten as empty, so every stored
+                    // value is lost; entries already added stay in memory until the next Save.
+                    xDoc = new XDocument();
+                    xDoc.Add(new XElement("GVDataBase"));
+                    xDoc.Save(dataPath);
+                }
+            }
+        }
+
+        public static void Save()
+        {
+            if (affObjectColl != null)
+            {
+                try
+                {
+                    if (!new DirectoryInfo(Constants.ApplicationDataFolder).Exists)
+                    {
+                        Directory.CreateDirectory(Constants.ApplicationDataFolder);
+                    }
+                    // The whole file is rewritten from memory, so entries changed only on disk are
+                    // overwritten.
+                    xDoc = new XDocument();
+                    xDoc.Add(new XElement("GVDataBase"));
+                    foreach (var item in affObjectColl)
+                    {
+                        xDoc.Element("GVDataBase").Add(item.ToXML(true));
+                    }
+                    xDoc.Save(dataPath);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Error while saving an error: " + ex.Message);
+                }
+            }
+        }          
+
+        public static void EraseList(int parameterId)
+        {
+            // ToList takes a snapshot first, since the list is being changed inside the loop.
+            foreach (var item in AffObjectColl.Where(x => x.ParameterId == parameterId).ToList())
+            {
+                AffObjectColl.Remove(item);
+            }
+            Save();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Manager.Database.GUIDataHelper
+{
+    using InterLayer.Common;
+    using InterLayer.Measurements.DataSets.Graphs;
+    using InterLayer.Measurements.DataSets.Results;
+
+    /// <summary>
+    /// Graph rows are always visible and report value type -1.
+    /// </summary>
+    public class GraphTableRowData : TableRowData<MeasurementGraph>
+    {
+        public override bool Visible => true;
+
+        public override int ValueType => -1;
+    }
+}

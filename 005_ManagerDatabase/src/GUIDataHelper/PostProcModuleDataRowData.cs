@@ -1,0 +1,15 @@
+namespace Manager.Database.GUIDataHelper
+{
+    using InterLayer.Measurements.DataSets.Graphs;
+    using InterLayer.Measurements.DataSets.Results;
+
+    /// <summary>
+    /// Graph rows are always visible and report value type -1.
+    /// </summary>
+    public class PostProcModuleDataRowData : TableRowData<MeasurementGraph>
+    {
+        public override bool Visible => true;
+
+        public override int ValueType => -1;
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace Manager.Database.GUIDataHelper
+{
+    public class UserDataComparer : IEqualityComparer<UserData>
+    {
+        public bool Equals(UserData x, UserData y)
+        {
+            // Covers the same reference, including both being null.
+            if (x == y)
+            {
+                return true;
+            }
+            if (x != null && y != null)
+            {
+                // Users count as equal only when their GuIds are equal. A null GuId on x throws
+                // here.
+                return x.GuId.Equals(y.GuId);
+            }
+            return false;
+        }
+
+        public int GetHashCode(UserData obj)
+        {
+            // A null name hashes as 0, but GuId must not be null.
+            int hashProductName = ((obj.Name == null) ? 0 : obj.Name.GetHashCode());
+            int hashProductCode = obj.GuId.GetHashCode();
+            return hashProductName ^ hashProductCode;
+        }
+    }
+}

@@ -1,0 +1,200 @@
+namespace Reports.PAT {
+    using Manager.AppUtility;
+    using Manager.Database.DatabaseObjects;
+    using Manager.Database.DatabaseObjects.Enums;
+    using Manager.Database.FunctionParameterValueCalcEngine;
+    using Manager.Database.FunctionParameterValueCalcEngine.Entities;
+    using Manager.Database.Functions;
+    using Manager.Database.GUIDataHelper;
+    using Manager.Database.GUIDataHelper.WizardHelpers;
+    using Manager.Database.GUIDataHelper.XmlParser;
+    using Manager.Database.Interfaces;
+    using Manager.Database.PropertiesCollection;
+    using Manager.Database.PropertiesCollection.Sheet.Items;
+    using Manager.Database.PropertiesCollection.XmlProperties;
+    using Manager.Database.PropertiesCollection.XmlProperties.Structs;
+    using Manager.Database.Repositories.Objects;
+    using Manager.Database.Reports;
+    using Manager.Database.RunTimeConstants;
+    using Manager.Database.RunTimeConstants.Enums;
+    using Manager.Database.RunTimeConstants.Handler;
+    using Manager.Database.RunTimeConstants.Model.EnumHelper;
+    using Manager.Globalization;
+    using Manager.GUI.UI;
+    using Manager.GUI.UI.ObjectTabPage;
+    using Manager.GUI.UI.ObjectTabPage.EETR;
+    using Manager.GUI.UI.ObjectTabPage.EETR.Layouts;
+    using Manager.GUI.UI.ObjectTabPage.EETR.PGTPM;
+    using Manager.GUI.UI.ObjectTabPage.MGT2400;
+    using Manager.Util;
+
+    using Manager.Database.GUIDataHelper.WizardHelpers.GeneralCertObject;
+    using Manager.Database.GUIDataHelper.WizardHelpers.PatReports;
+    using Manager.Database.PropertiesCollection.Xml;
+    using Manager.Model;
+    using Reports;
+    using Reports.Helper;
+    using Reports.Interfaces;
+
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Drawing;
+    using System.Linq;
+    using System.Windows.Forms;
+    using WData;
+    using WData.Interfaces;
+    using InterLayer.InterLayer;
+    using ResourceDealer.Properties;
+    using InterLayer.Core;
+    using InterLayer.SharedClasses;
+    using System.ComponentModel;
+    using InterLayer.Common.Statuses;
+    using Manager.Database.RunTimeConstants.Handler.WizardHandler;
+    using System.Text;
+    using InterLayer.Common.Constants;
+    using InterLayer.Common.Helpers;
+    using InterLayer.Core.Data;
+    using InterLayer.Core.Attributes;
+
+    public class EETR_PRO : PAT, Interfaces.IMultiSelectedReport
+    {
+        protected override void addResultsToStoredDataCollection(WizardPATObject objekt, RecursiveTreeViewData data)
+        {
+        }
+
+        protected override void addAttachementToTable(DataRow row, ITreeViewData objectData, String attachement)
+        {
+            fillTabelColumn(row, 71, objectData.Id);
+            fillTabelColumn(row, 72, row.Table.Rows.Count.ToString());
+            fillTabelColumn(row, 73, objectData.ObjectOwner.Name + " / " + objectData.Name);
+            fillTabelColumn(row, 74, attachement);
+            fillTabelColumn(row, 75, "");
+            fillTabelColumn(row, 76, "");
+        }
+
+        protected override void addResultsToTable(DataRow row, ITreeViewData measurment)
+        {
+            var function = new ObjectFunctionViewData(measurment.ObjectID, Constants.CurrentRegion);
+            function.LoadXMLData(measurment);
+
+            fillTabelColumn(row, 65, measurment.Name);
+
+            var resultsAndLimits = CombineResultsAndLimits(function);
+            fillTabelColumn(row, 66, resultsAndLimits.Item1);
+            fillTabelColumn(row, 67, resultsAndLimits.Item2);
+
+            fillTabelColumn(row, 68, measurment.Status.Caption);
+            fillTabelColumn(row, 69, CombineParameters(function));
+            fillTabelColumn(row, 70, measurment.Comment);
+        }
+
+        private void fillTabelColumn(DataRow row, Int32 id, String value)
+        {
+            if (!row.Table.Columns.Contains(id.ToString())) { row.Table.Columns.Add(id.ToString()); }
+            row[id.ToString()] = value;
+        }
+
+        private Tuple<string, string> CombineResultsAndLimits(ObjectFunctionViewData function)
+        {
+            var results = "";
+            var limits = "";
+
+            var rowResuts = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Results);
+
+            foreach (MvvResult res in rowResuts)
+            {
+                if (results.Length > 0)
+                {
+                    limits += Environment.NewLine;
+                    results += Environment.NewLine;
+                }
+                results += res.Name + " = " + res.Value;
+                for (int i = 0; i < res.Limits.Count; i++)
+                {
+                    if (i != 0 )
+                    {
+                        limits += Environment.NewLine;
+                        results += Environment.NewLine;
+                    }
+                    limits += res.Limits[i].Name + " = " + res.Limits[i].Value;
+                }
+            }
+
+            return new Tuple<string, string>(results, limits);
+        }
+
+        private string CombineParameters(ObjectFunctionViewData function)
+        {
+            StringBuilder strParams = new StringBuilder();
+            foreach (IMeasurementViewValue param in function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameters))
+            {
+                if (param.Value != null)
+                {
+                    strParams.AppendLine(param.Name + " = " + param.Value);
+                }
+            }
+            return strParams.ToString();
+        }
+
+        protected override void SetInstruments(WizardPATObject objekt, List<Tuple<string, string>> differentInstrumentsList)
+        {
+            if (differentInstrumentsList.Count > 0)
+            {
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(25), objekt, differentInstrumentsList[0].Item1);
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(26), objekt, differentInstrumentsList[0].Item2);
+            }
+
+            if (differentInstrumentsList.Count > 1)
+            {
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(27), objekt, differentInstrumentsList[1].Item1);
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(28), objekt, differentInstrumentsList[1].Item2);
+            }
+
+            if (differentInstrumentsList.Count > 2)
+            {
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(29), objekt, differentInstrumentsList[2].Item1);
+                WizardDataHelper.addStoredData(this.CertificateDefinition.WizardParameters.GetById(30), objekt, differentInstrumentsList[2].Item2);
+            }
+        }
+
+        //--------------------------------------------------------
+        // properties
+        //--------------------------------------------------------
+        public virtual Int32[] ObjectIds => new SOReportsCorrelation().PATObjectIds;
+
+        //--------------------------------------------------------
+        // constructor
+        //--------------------------------------------------------
+        public EETR_PRO()
+        {
+            CertificateDefinition = IntLayer.Certificates.GetByName("EETR_PRO", false);
+            CertificateName = MAssembly.GetAssemblyName(this.GetType());
+            CertificateCaption = " EETR PRO";
+            CertificateGroup = Resources.ElectricalEquipmentReports;
+            IsPreprintedReady = false;
+            IsAddLogoReady = true;
+            IsFixedLogoReady = DealerSpecificProperties.EcheckVisible;
+            EditControlBackColor = Color.Transparent;
+            IsTextPositionConsider = true;
+            pdfPrintArea = new Size(702, 850);
+            RowLevelHeight = Constants.RowLevelHeihght;
+            CertificateCulture = new System.Globalization.CultureInfo("en-GB");
+            IsMultiLanguageSupported = true;
+            IsMultiSelectedReport = true;
+        }
+
+        //--------------------------------------------------------
+        // methods
+        //--------------------------------------------------------
+        public override BindingList<ReportPageInfo> GetWizardPageAndData(IWizardObject wizardObject, ReportInfoHolder reportInfoHolder)
+        {
+            return new BindingList<ReportPageInfo>
+                     {
+                         // wizard pages
+                         new ReportPageInfo(this, wizardObject, reportInfoHolder, typeof(EETR_PRO_1)),
+                         new ReportPageInfo(this, wizardObject, reportInfoHolder, typeof(EETR_PRO_2)),
+                     };
+        }
+    }
+}

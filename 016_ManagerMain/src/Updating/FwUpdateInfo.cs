@@ -1,0 +1,21 @@
+using RenreNex;
+using IxvoTro.StructureTranslator.Models;
+
+
+namespace Manager.Main.Updating
+{
+    /// <summary>
+    /// Holds both references unchecked. Either may be null.
+    /// </summary>
+    public class FwUpdateInfo
+    {
+        public StructureInstrument Instrument { get; set; }
+        public IUpdate IUpdate { get; set; }
+
+        public FwUpdateInfo(StructureInstrument instrument, IUpdate iUpdate)
+        {
+            Instrument = instrument;
+            IUpdate = iUpdate;
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Manager.Util.Exceptions;
+using NLog;
+
+namespace Manager.Util
+{
+    public static class MLogger
+    {
+        #region private varibles
+
+        private static Logger logger = LogManager.GetCurrentClassLogger();
+
+        #endregion
+
+        #region properties
+
+        public static Logger Logger { get { return logger; } }
+
+        #endregion
+
+        #region methods
+
+        public static void WriteError(string message, bool showMessageBox = true)
+        {
+            logger.Error(message);
+        }
+
+        /// <summary>
+        /// Calls to this method are dropped from builds that do not define DEBUG.
+        /// </summary>
+        [Conditional("DEBUG")]
+        private static void ShowErrorMessage(string message)
+        {
+            MessageBox.Show(message);
+        }
+
+        private static void ShowErrorMessageBoxException(string message)
+        {
+            // A new top-most owner form keeps the warning above other windows and out of the
+            // taskbar.
+            XtraMessageBox.Show(new Form() { TopMost = true, ShowInTaskbar = false }, message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        public static void ShowErrorinDebug(string message, Exception ex)
+        {
+        }
+
+        public static void ShowErrorinDebug(string message)
+        {
+        }
+
+        public static void WriteError(string message, Exception ex, bool showMessageBoxInDebug = true)
+        {
+            // Message, exception text and stack trace go into one log entry, each on its own line.
+            logger.Error(message + Environment.NewLine + ex.Message + Environment.NewLine + ex.StackTrace);
+
+            // Only MessageBoxException messages are shown to the user; every other exception is
+            // only logged.
+            if (ex is MessageBoxException)
+            {
+                ShowErrorMessageBoxException(ex.Message);
+                return;
+            }
+        }
+
+        public static void WriteTrace(string message)
+        {
+            logger.Trace(message);
+        }
+
+        #endregion
+    }
+}

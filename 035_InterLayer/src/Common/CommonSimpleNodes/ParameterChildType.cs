@@ -1,0 +1,17 @@
+namespace InterLayer.Common.CommonSimpleNodes
+{
+    public enum ParameterChildType
+    {
+        /// <summary>
+        /// Null is the default first member, with value 0.
+        /// </summary>
+        Null,
+        DataBaseParameter,
+        WizardParameter,
+        MeasurementParameter,
+        FuseType,
+        Measurement,
+        MeasurementResultHolder,
+        DataBaseAttributes,
+    }
+}

@@ -1,0 +1,11 @@
+namespace InterLayer.Core
+{
+    interface IMaskInterface
+    {
+        /// <summary>
+        /// Use to get the combined mask from the connected regions.
+        /// </summary>
+        /// <returns></returns>
+        long CalculateRegionMask();
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Windows.Input;
+using Ion.Tools.Infrastructure;
+
+namespace Ion.Tools.Common
+{
+    public interface ICommandRx : ICommand
+    {
+        event EventHandler Completed;
+        event EventHandler<CommandEventArgs> ExecuteRequested;
+    }
+}

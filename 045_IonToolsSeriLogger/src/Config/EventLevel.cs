@@ -1,0 +1,12 @@
+namespace Ion.Tools.SeriLogger.Config
+{
+    public enum EventLevel
+    {
+        Verbose,
+        Debug,
+        Information,
+        Warning,
+        Error,
+        Fatal
+    }
+}

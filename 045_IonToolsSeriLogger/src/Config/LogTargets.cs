@@ -1,0 +1,14 @@
+namespace Ion.Tools.SeriLogger.Config
+{
+    public enum LogTargets
+    {
+        Console,
+        DebugWindow,
+        TxtFile,
+        CompactJsonFile,
+        JsonFile,
+        ElasticSearch,
+        Seq,
+        SelfLog
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ml2Rep
+{
+    public enum FileType
+    {
+        Image,
+        Pdf,
+        Xml,
+        Unknown
+    }
+}

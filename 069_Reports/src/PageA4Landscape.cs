@@ -1,0 +1,77 @@
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Design;
+using DevExpress.XtraRichEdit.Export.OpenXml;
+using DevExpress.XtraRichEdit.Layout.History;
+using DevExpress.XtraTreeList.Filtering.Nodes;
+using Manager.Database;
+using Manager.Database.DBHelper;
+using Manager.Database.GUIDataHelper;
+using Manager.Database.Interfaces;
+using Manager.Database.SerializeableClasses;
+using Manager.Databse;
+using Manager.Databse.Helpers;
+using Manager.GUI;
+using Manager.TrainingClasses.Partials;
+using Manager.TrainingClasses.TableAdapter.PersonDeviceTableAdapter;
+using Manager.Util;
+using Manager.Util.Exceptions;
+using Manager.Util.FileHelper;
+using Manager.Util.FileHelper.Managers;
+using Manager.Util.FileHelper.PreferenceTransfer;
+using NLog;
+using Reports.Helper;
+using Reports.Interfaces;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Resources;
+using System.Windows.Forms;
+
+namespace Reports
+{
+    /// <summary>
+    /// Certificate page with an A4 landscape layout; its size and look come from the form resources
+    /// applied in InitializeComponent.
+    /// </summary>
+    public class PageA4Landscape : Reports.CertificatePage, Reports.Interfaces.ICertificatePage
+    {
+        private System.ComponentModel.IContainer components;
+
+        public PageA4Landscape()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Disposes designer-created components before the base cleanup.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form-Designer generated code
+
+        /// <summary> 
+        /// Erforderliche Methode für die Designerunterstützung. 
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PageA4Landscape));
+            this.SuspendLayout();
+            // 
+            // $this
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "PageA4Landscape";
+            this.ResumeLayout(false);
+        }
+        #endregion
+    }
+}

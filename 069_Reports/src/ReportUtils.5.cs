@@ -1,0 +1,484 @@
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraRichEdit;
+using InterLayer.Common.CommonSimpleNodes;
+using InterLayer.Core;
+using InterLayer.Wizard.WizardParameters;
+using InterLayer.Wizard.WizardSteps;
+using Manager.AppUtility;
+using Manager.Util;
+using Manager.WindowsComponents;
+using MLReport.Protocol;
+using Reports.Interfaces;
+using ResourceDealer;
+using System;
+using System.Data;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using WData;
+using WData.Interfaces;
+using C = Manager.AppUtility.Constants;
+
+namespace Reports
+{
+    public static partial class ReportUtils
+    {
+        /// <summary>
+        /// Binds one stored form value to a report editor and wires the editor's Leave or
+        /// EditValueChanged event so edits are written back into the same StoredData. Returns null
+        /// in every path, so callers get nothing back.
+        /// </summary>
+        public static Manager.Util.StoredValue setEditValue(IWizardObject wizardObject, StoredData dataValue, System.Windows.Forms.Control c, WizardParameter wParameter)
+        {
+            if (dataValue == null)
+                return null;
+
+            StoredValue value2 = null;
+            // Any failure while setting or wiring an editor is swallowed. The control then keeps
+            // whatever state it reached before the exception.
+            try
+            {
+                #region TEST EDIT TYPE AND SET EDIT VALUE RESPECTIVELY
+                if (c is RichEditControl)
+                {
+                    if (dataValue != null && dataValue.Value != null)
+                        (c as RichEditControl).RtfText = dataValue.Value;
+                    leaveRtfTextEventHandler = new EventHandler(delegate
+                    {
+                    });
+                    (c as RichEditControl).Leave += leaveRtfTextEventHandler;
+                }
+                if (c is BaseEdit)
+                {
+                    // Yellow marks values that were edited before. The colour is set once here and
+                    // is not reset if the flag is later cleared.
+                    if (dataValue.IsModified)
+                        c.BackColor = Color.Yellow;
+                    // Dispatch uses the runtime type name from ToString(), not an "is" check. A
+                    // subclass therefore falls to the default branch unless its full type name is
+                    // listed here.
+                    switch (c.ToString())
+                    {
+                        case "DevExpress.XtraEditors.TextEdit":
+                            (c as TextEdit).EditValue = DataConverter.ConvertStoredValue(wParameter, dataValue.Value);
+                            break;
+
+                        case "Reports.CustomControls.NewLocationToPdfTextEdit":
+                        case "DevExpress.XtraEditors.ComboBoxEdit":
+                        case "Reports.CustomControls.NoUnitComboBoxEdit":
+                            // Line breaks are turned into spaces before conversion, because a
+                            // combo item holds a single line. The converted text is also saved
+                            // back into dataValue, so the stored value changes even if the user
+                            // never edits the field.
+                            dataValue.Value = (DataConverter.ConvertStoredValue(wParameter, dataValue.Value?.Replace("\r"," ")?.Replace("\n"," "))?.ToString());
+                            (c as ComboBoxEdit).EditValue = dataValue.Value;
+                            break;
+
+                        case "DevExpress.XtraEditors.MemoEdit":
+                        case "Manager.WindowsComponents.MemoEditMWheel":
+                            // Line feeds get matching carriage returns so the memo control shows
+                            // the line breaks.
+                            if (dataValue == null || dataValue.Value == null)
+                                break;
+                            (c as MemoEdit).EditValue = MXElement.AddCarriageReturnNearLF(dataValue.Value.ToString());
+                            break;
+
+                        case "DevExpress.XtraEditors.DateEdit":
+                            // Text that cannot be parsed as a date leaves the DateEdit at its
+                            // previous value.
+                            if (string.IsNullOrEmpty(dataValue.Value) || !MDateTime.TryParseSOLRERELDateTime(dataValue.Value, out DateTime date))
+                                break;
+                            (c as DateEdit).EditValue = date;
+                            break;
+
+                        case "DevExpress.XtraEditors.CheckEdit":
+                            if (dataValue.Value == null)
+                                break;
+                            // Any stored text other than "False" checks the box, including "false"
+                            // in lowercase or an empty string. The box is never unchecked here, so
+                            // an already checked control stays checked.
+                            if (dataValue.Value != false.ToString())
+                                (c as CheckEdit).Checked = true;
+                            break;
+
+                        case "Reports.RotatedTextEdit":
+                            (c as RotatedTextEdit).NewText = dataValue.Value;
+                            break;
+
+                        case "DevExpress.XtraEditors.PictureEdit":
+                        case "Reports.CustomControls.SignaturePictureEdit":
+                            var Fixed_Logo = wizardObject.WizardData.WizardGuiSettings.FirstOrDefault(p => p.Dependency == "SW Logo for repair report");
+                            // The parameter named "Fixed_Logo" ignores its stored value. It shows
+                            // the built-in logo only when the "SW Logo for repair report" GUI
+                            // setting parses as true; otherwise the picture is cleared.
+                            // Convert.ToBoolean throws on text that is not a boolean.
+                            if (wParameter?.Name == "Fixed_Logo")
+                            {
+                                if (Fixed_Logo != null && Convert.ToBoolean(Fixed_Logo.Value))
+                                    (c as PictureEdit).Image = MImage.Base64ToImage(C.Fixed_Logo_Base64);
+                                else
+                                    (c as PictureEdit).Image = null;
+                            }
+                            else
+                            {
+                                if (dataValue == null || String.IsNullOrEmpty(dataValue.Value))
+                                    break;
+                                MImage.Base64ToImage(dataValue.Value);
+                                (c as PictureEdit).Image = CropResizeMakeTransparent(MImage.Base64ToImage(dataValue.Value), 800, 300, 200);
+                                (c as PictureEdit).Visible = true;
+                            }
+                            break;
+
+                        default:
+                            // The default branch only overwrites editors that already hold a
+                            // value. An editor whose EditValue is null stays empty even when
+                            // stored text exists.
+                            if ((c as BaseEdit).EditValue != null && !String.IsNullOrEmpty(dataValue.Value))
+                                (c as BaseEdit).EditValue = dataValue.Value;
+                            break;
+                    }
+                    // Picture editors write back as Base64 on EditValueChanged. All other editors
+                    // write back on Leave, and only when EditValue is a string. Any non-string
+                    // value, such as a DateTime or bool, is stored as null.
+                    if (c.ToString() != "DevExpress.XtraEditors.PictureEdit" && c.ToString() != "Reports.CustomControls.SignaturePictureEdit")
+                    {
+                        leaveBaseEditEventHandler = new EventHandler(delegate
+                        {
+                            dataValue.Value = (c as BaseEdit).EditValue as string;
+                        });
+                        (c as BaseEdit).Leave += leaveBaseEditEventHandler;
+                    }
+                    else if (c.ToString() == "DevExpress.XtraEditors.PictureEdit" || c.ToString() == "Reports.CustomControls.SignaturePictureEdit")
+                    {
+                        (c as PictureEdit).EditValueChanged += delegate
+                        {
+                            dataValue.Value = (c as PictureEdit).Image?.ImageToBase64();
+                        };
+                    }
+                }
+                #endregion
+            }
+            catch
+            { }
+            return value2;
+        }
+
+        #region QualificationPage
+
+        #region Columns
+        /// <summary>
+        /// Builds a grid column from a template control. The control's Tag is split on ';': field 0
+        /// is the column name, caption and field name, and field 4 is read as the banded row count.
+        /// A Tag with no ';' still yields field 0, but a null Tag throws.
+        /// </summary>
+        [SuppressMessage("Style", "IDE0060:Nicht verwendete Parameter entfernen", Justification = "<Ausstehend>")]
+        public static void UpdateColumn(IReportPlugin iReportPlugin, CertificatePage page, GridColumn newColumn, BaseControl control, GridControl grid, WizardParameter wParameter)
+        {
+            var splitted = control.Tag.ToString().Split(';');
+            newColumn.Name = newColumn.FieldName = newColumn.Caption = splitted[0];
+            newColumn.Visible = true;
+            // TabIndex of the template control sets the column order, so two controls with the
+            // same TabIndex compete for one position.
+            newColumn.VisibleIndex = control.TabIndex;
+            newColumn.OptionsColumn.AllowMove = false;
+
+            newColumn.AppearanceCell.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            newColumn.AppearanceCell.FontStyleDelta = control.Font.Style;
+            newColumn.AppearanceCell.Options.UseFont = true;
+            newColumn.AppearanceCell.Font = new Font(ReportUtils.fontFamilyName, control.Font.Size, control.Font.Style);
+
+            newColumn.AppearanceHeader.FontStyleDelta = control.Font.Style;
+            newColumn.AppearanceHeader.Options.UseFont = true;
+            // Width is pinned to the template control's width and the user cannot resize the
+            // column, so the grid lays out like the designed page.
+            newColumn.OptionsColumn.FixedWidth = true;
+            newColumn.OptionsColumn.AllowSize = false;
+            // int.Parse throws when field 4 is not an integer. AutoFillDown is turned off so the
+            // column keeps exactly that row count.
+            if (newColumn is DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn && splitted.Length > 4)
+            {
+                (newColumn as DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn).RowCount = int.Parse(splitted[4]);
+                (newColumn as DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn).AutoFillDown = false;
+            }
+            newColumn.Width = control.Width;
+            newColumn.MaxWidth = control.Width;
+
+            // Like setEditValue, the editor type is chosen by full type name. Controls with an
+            // unlisted name get a column with no ColumnEdit assigned.
+            switch (control.ToString())
+            {
+                case "DevExpress.XtraEditors.TextEdit":
+                    RepositoryItemTextEdit dating = new RepositoryItemTextEdit();
+                    // The change handler is attached only when a wizard parameter exists. Columns
+                    // without one can still be edited but do not notify the page.
+                    if (wParameter != null)
+                        dating.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    grid.RepositoryItems.Add(dating);
+                    newColumn.ColumnEdit = dating;
+                    newColumn.Tag = wParameter;
+                    break;
+
+                case "DevExpress.XtraEditors.ComboBoxEdit":
+                case "Reports.CustomControls.NoUnitComboBoxEdit":
+                    RepositoryItemComboBox dating2 = new RepositoryItemComboBox();
+                    switch (splitted[0])
+                    {
+                        case nameof(ColumnName.Name):
+                            dating2.NullText = Properties.Resources.Name + ":";
+                            break;
+                        case nameof(ColumnName.Status):
+                            dating2.NullText = Properties.Resources.Status + ":";
+                            break;
+                        default:
+                            break;
+                    }
+                    if (wParameter != null)
+                    {
+                        foreach (WizardSimpleNode node in wParameter.Values)
+                        {
+                            dating2.Items.Add(MString.ConvertToSpecialCharacter(node.Caption));
+                        }
+                        if (control is ComboBoxEdit)
+                            dating2.Appearance.TextOptions.HAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.HAlignment;
+                        // These are set only for disabled controls, so enabled combos keep the
+                        // repository defaults.
+                        if (control.Enabled == false)
+                        {
+                            dating2.ReadOnly = !control.Enabled;
+                            dating2.AllowFocused = control.Enabled;
+                            newColumn.OptionsColumn.AllowEdit = control.Enabled;
+                            newColumn.OptionsColumn.AllowFocus = control.Enabled;
+                        }
+                        // The drop-down button is hidden, so for drop-down parameters the list
+                        // opens on click through ImmediatePopup and the click handler.
+                        dating2.Buttons[0].Visible = false;
+
+                        if (wParameter.IsObjectADropDown)
+                        {
+                            dating2.ImmediatePopup = true;
+                            dating2.Click += comboBoxEdit_Properties_Click;
+                        }
+
+                        tryConvertEditValueHandler = new EventHandler((sender, e) => TryConvertEditValue(sender));
+                        dating2.SelectedIndexChanged += tryConvertEditValueHandler;
+                    }
+                    // Unlike the other branches, the combo always reports edits to the page, even
+                    // when no wizard parameter exists.
+                    dating2.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    dating2.Buttons[0].Visible = false;
+                    // This cast is unchecked. A combo-named control that is not a ComboBoxEdit
+                    // throws here.
+                    newColumn.AppearanceCell.TextOptions.HAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.HAlignment;
+                    newColumn.AppearanceCell.TextOptions.VAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.VAlignment;
+                    dating2.Tag = wParameter;
+                    grid.RepositoryItems.Add(dating2);
+                    newColumn.ColumnEdit = dating2;
+                    break;
+
+                case "DevExpress.XtraEditors.CheckEdit":
+                    RepositoryItemCheckEdit dating3 = new RepositoryItemCheckEdit();
+                    grid.RepositoryItems.Add(dating3);
+                    newColumn.ColumnEdit = dating3;
+                    // A null value shows as unchecked instead of as the indeterminate state.
+                    dating3.NullStyle = DevExpress.XtraEditors.Controls.StyleIndeterminate.Unchecked;
+                    dating3.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    break;
+
+                case "DevExpress.XtraEditors.DateEdit":
+                    RepositoryItemDateEdit dating4 = new RepositoryItemDateEdit();
+                    dating4.Buttons[0].Visible = false;
+                    dating4.MaxLength = 100;
+                    // With NullDate set to null and NullText set to empty, an empty cell shows as
+                    // blank rather than as a minimum date.
+                    dating4.NullDate = null;
+                    dating4.NullText = String.Empty;
+                    dating4.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+                    // "d" is the short-date pattern of the current culture, used both for display
+                    // and for editing.
+                    dating4.DisplayFormat.FormatString = "d";
+                    dating4.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+                    dating4.EditFormat.FormatString = "d";
+                    dating4.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
+                    dating4.ShowPopupShadow = true;
+                    dating4.Click += dateEdit_Properties_Click;
+                    dating4.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(Repository_FormatEditValue);
+                    dating4.ParseEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler((sender, e) => Format_Parse_EditValue(e));
+                    if (wParameter != null)
+                        dating4.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    grid.RepositoryItems.Add(dating4);
+                    newColumn.ColumnEdit = dating4;
+                    break;
+
+                case "DevExpress.XtraEditors.LabelControl":
+                    RepositoryItemTextEdit dating5 = new RepositoryItemTextEdit()
+                    {
+                        ReadOnly = true,
+                        AllowFocused = false
+                    };
+                    // Captions follow the report's culture when a report is loaded; otherwise they
+                    // follow the UI thread's culture. Culture-dependent ToUpper also uses the
+                    // current culture, not the report's.
+                    CultureInfo culture = (iReportPlugin != null && iReportPlugin.MlReport != null) ? iReportPlugin.MlReport?.CultureInfo : CultureInfo.CurrentCulture;
+                    switch (splitted[0])
+                    {
+                        case nameof(ColumnName.Name):
+                            // GetString returns null for a missing resource key, and ToUpper then
+                            // throws.
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Name", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Type):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Type", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.TestDate):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Testdate", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.RetestDate):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Retestdate", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Comment):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Comment", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.TestSite):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Testsite", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Serial):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Serial", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.User):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("User", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.ApplianceID):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("ApplianceID", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.EquipmentUser):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("EquipmentUser", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Location):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Location", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.InventoryNumber):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("InventoryNumber", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.RetestPeriod):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("RetestPeriod", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.NextTest):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NextTest", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Group):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Group", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Producer):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Producer", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.YearOfProduction):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("YearOfProduction", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.NominalVoltage):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalVoltage", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.NominalFrequency):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalFrequency", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.NominalPower):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalPower", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.FuseRating):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("FuseRating", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Current):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Current", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.CosPhi):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("CosPhi", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.NumberOfPhases):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NumberOfPhases", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.Inspector):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Inspector", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.TestStandard):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("TestStandard", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.MeansOfProtection):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("MeansOfProtection", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.RepairingCode):
+                            dating5.NullText = Properties.Resources.ResourceManager.GetString("RepairingCode", culture).ToUpper() + ":";
+                            break;
+                        case nameof(ColumnName.DateOfRepair):
+                            // These two captions use the default resource culture and are not
+                            // upper-cased, unlike the other label captions.
+                            dating5.NullText = Properties.Resources.DateOfRepair + ":";
+                            break;
+                        case nameof(ColumnName.Signature):
+                            dating5.NullText = Properties.Resources.Signature + ":";
+                            break;
+                        default:
+                            break;
+                    }
+                    grid.RepositoryItems.Add(dating5);
+                    newColumn.ColumnEdit = dating5;
+                    // Label columns are display-only: the caption is shown as NullText in empty
+                    // cells and cannot be focused or edited.
+                    newColumn.OptionsColumn.AllowEdit = false;
+                    newColumn.OptionsColumn.AllowFocus = false;
+                    newColumn.AppearanceCell.Options.UseTextOptions = true;
+                    newColumn.AppearanceCell.TextOptions.HAlignment = (control as LabelControl).Appearance.TextOptions.HAlignment;
+                    newColumn.AppearanceCell.TextOptions.VAlignment = (control as LabelControl).Appearance.TextOptions.VAlignment;
+                    newColumn.AppearanceCell.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+                    break;
+
+                case "DevExpress.XtraEditors.MemoEdit":
+                case "Manager.WindowsComponents.MemoEditMWheel":
+                    RepositoryItemTextEdit dating6 = new RepositoryItemMemoEdit();
+                    switch (splitted[0])
+                    {
+                        case nameof(ColumnName.Results):
+                            dating6.NullText = Properties.Resources.Results + ":";
+                            break;
+                        case nameof(ColumnName.Limits):
+                            dating6.NullText = Properties.Resources.Limits + ":";
+                            break;
+                        case nameof(ColumnName.Parameters):
+                            dating6.NullText = Properties.Resources.Parameters + ":";
+                            break;
+                        default:
+                            break;
+                    }
+                    // HTML drawing lets cell text carry simple markup tags. AutoHeight together
+                    // with WordWrap lets rows grow to fit multi-line results.
+                    dating6.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
+                    dating6.AutoHeight = true;
+                    dating6.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+
+                    grid.RepositoryItems.Add(dating6);
+                    newColumn.ColumnEdit = dating6;
+                    newColumn.AppearanceCell.TextOptions.HAlignment = (control as MemoEdit).Properties.Appearance.TextOptions.HAlignment;
+                    newColumn.AppearanceCell.TextOptions.VAlignment = (control as MemoEdit).Properties.Appearance.TextOptions.VAlignment;
+                    newColumn.AppearanceCell.Font = new Font(ReportUtils.fontFamilyName, control.Font.Size, control.Font.Style);
+                    break;
+
+                case "DevExpress.XtraEditors.PictureEdit":
+                case "Reports.CustomControls.SignaturePictureEdit":
+                    var editor = new RepositoryItemPictureEdit();
+                    // An empty NullText keeps empty picture cells blank.
+                    editor.NullText = "";
+                    grid.RepositoryItems.Add(editor);
+                    newColumn.ColumnEdit = editor;
+                    editor.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    break;
+                default:
+                    break;
+            }
+        }
+        #endregion
+
+        #endregion
+    }
+}

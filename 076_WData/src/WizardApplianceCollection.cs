@@ -1,0 +1,20 @@
+using System.Data;
+using InterLayer.Wizard.Appliances;
+
+namespace WData
+{
+	public class WizardApplianceCollection : DataSet
+	{
+		/// <summary>
+		/// Disposes each table as well, after the DataSet itself.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			base.Dispose(disposing);
+			foreach (DataTable table in Tables)
+			{
+				table.Dispose();
+			}
+		}
+	}
+}
