@@ -4,7 +4,6 @@ using InterLayer.Common.Errors;
 using InterLayer.Core;
 using System.Linq;
 using System.Xml.Linq;
-using InterLayer.AppConfiguration.XMLBaseConfiguration;
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.Regions;
 

@@ -17,7 +17,6 @@ using System;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
-using InterLayer.Country;
 using InterLayer.Helpers;
 using System.Collections.Generic;
 using System.Data;

@@ -8,14 +8,10 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using SmartHelpers;
 using InterLayer.Common.Errors;
-using InterLayer.Common.TreeViewCoient.Extendors;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.BaseClasses.Interfaces;
 using InterLayer.Core;
-using InterLayer.AppConfiguration.Extensions;
-using MeasurementDataBase;
 using System.Data;
-using InterLayer.BaseClasses.Extensions;
 
 namespace InterLayer.Certificates
 {

@@ -8,7 +8,6 @@ using InterLayer.Common.Statuses;
 using InterLayer.Core;
 using SmartHelpers;
 using SqlLiteIxvoTro;
-using SqliteDataBaseType = InterLayer.Common.SqliteDataBaseType;
 
 
 namespace InterLayer.Common

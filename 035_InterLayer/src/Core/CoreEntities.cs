@@ -13,13 +13,8 @@ using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Common.HeaderData;
 using InterLayer.LanguageSupport;
-using InterLayer.SqLiteMechanism;
-using InterLayer.Common.NonWindowsObjects;
-using InterLayer.Common.SimpleVectors;
 using SmartHelpers;
-using SmartHelpers.Encoders;
-using SmartHelpers.Randomizer;
-using SmartHelpers.StateKeeper.Base;
+using static SmartHelpers.Randomizer;
 
 namespace InterLayer.Core
 {
@@ -71,7 +66,10 @@ namespace InterLayer.Core
         /// <summary>
         /// Loads a list of parameter from an XML object
         /// </summary>
-        public abstract void LoadFromXml(XElement element);
+        public virtual void LoadFromXml(XElement element)
+        {
+            throw new NotSupportedException(typeof(TList).Name + " is not loaded from XML");
+        }
 
         /// <summary>
         /// Removed item by its id from the list
@@ -158,17 +156,58 @@ namespace InterLayer.Core
         /// for primary  useage witj datapath
         /// </summary>
         /// <param name="regions">regions selector for regions</param>
-        public abstract CTreeNode ToTreeViewStructure(SimpleRegions regions = null, Font baseFont = null);
+        public virtual CTreeNode ToTreeViewStructure(SimpleRegions regions = null, Font baseFont = null)
+        {
+            throw new NotSupportedException(typeof(TList).Name + " has no tree view");
+        }
 
         /// <summary>
         /// Converts the list into an XML node
         /// </summary>
-        public abstract XElement ToXml();
+        public virtual XElement ToXml()
+        {
+            throw new NotSupportedException(typeof(TList).Name + " is not written to XML");
+        }
 
         /// <summary>
         /// Saves the list and returns the errors found
         /// </summary>
-        public abstract SavableErrors SaveList();
+        public virtual SavableErrors SaveList()
+        {
+            throw new NotSupportedException(typeof(TList).Name + " is not saved");
+        }
+
+        /// <summary>
+        /// Loads the list from the SQLite database at path
+        /// </summary>
+        public virtual void LoadFromSqLite(string path)
+        {
+            throw new NotSupportedException(typeof(TList).Name + " is not loaded from SQLite");
+        }
+
+        /// <summary>
+        /// Writes the translations of the language; false when the list has none to write
+        /// </summary>
+        public virtual bool SaveTranslatedLanguage(Language language)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Reads the translations of the language from the XML language pack; false when not found
+        /// </summary>
+        public virtual bool LoadTranslatedLanguage(Language language)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Reads the translations of the language from the translation database at path; false when not found
+        /// </summary>
+        public virtual bool LoadTranslatedLanguageFromDataBase(Language language, string path)
+        {
+            return false;
+        }
 
         #endregion
 

@@ -340,6 +340,19 @@ namespace InterLayer.Core
             return str;
         }
 
+        /// <summary>
+        /// Builds the tree node of this entity; the lists add their own children.
+        /// </summary>
+        public virtual CTreeNode ToTreeViewNodes(TreeViewNodesSettings treeNodeSettings, int? possitionIndex = null)
+        {
+            var treeNode = new CTreeNode(ToTreeViewName(possitionIndex)) { Name = TreeViewName, Tag = this };
+            if (treeNodeSettings.OverridedColor != null)
+            {
+                treeNode.ForeColor = treeNodeSettings.OverridedColor.Value;
+            }
+            return treeNode;
+        }
+
         public string ToTreeViewName(int? possitionIndex)
         {
             // Gives a name such as "Pump [Id = 5,ix =2]". When possitionIndex is null, the ",ix ="

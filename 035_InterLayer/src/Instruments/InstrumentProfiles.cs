@@ -13,7 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using InterLayer.AppConfigInstance;
+using static InterLayer.InterLayer;
 using static ExceptionHandler.Logger;
 
 namespace InterLayer.Instruments

@@ -2,7 +2,7 @@ using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
-using InterLayer.AppConfigInstance;
+using static InterLayer.InterLayer;
 using SqlLiteIxvoTro;
 using System.Data;
 using System.Drawing;

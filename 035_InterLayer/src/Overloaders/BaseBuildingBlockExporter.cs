@@ -1,5 +1,4 @@
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.AttributesProperties;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.ProfileParameters;
 using System;

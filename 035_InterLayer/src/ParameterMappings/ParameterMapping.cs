@@ -2,7 +2,6 @@ using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Measurements.DataSets.Parameter;
 using System.Collections.Generic;
 using InterLayer.Core;
-using InterLayer.Ioc;
 
 namespace InterLayer.ParameterMappings
 {

@@ -6,7 +6,6 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.Ioc;
 using InterLayer.Measurements.DataSets.Parameter;
 using SmartHelpers;
 using SqlLiteIxvoTro;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Wizard.WizardParameters;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 
 namespace InterLayer.Wizard
 {

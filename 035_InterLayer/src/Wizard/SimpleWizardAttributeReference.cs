@@ -4,7 +4,7 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Wizard.WizardParameters;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 
 namespace InterLayer.Wizard
 {

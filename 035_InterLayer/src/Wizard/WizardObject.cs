@@ -6,7 +6,7 @@ using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using static InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 
 namespace InterLayer.Wizard
 {

@@ -9,7 +9,7 @@ using InterLayer.Core;
 using InterLayer.Certificates;
 using InterLayer.DBParameters;
 using InterLayer.Wizard.WizardParameters;
-using static InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 
 namespace InterLayer.Wizard
 {

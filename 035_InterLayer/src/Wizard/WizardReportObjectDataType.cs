@@ -1,5 +1,5 @@
 using System;
-using static InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 
 namespace InterLayer.Wizard
 {

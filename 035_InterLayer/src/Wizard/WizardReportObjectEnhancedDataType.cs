@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using static InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 
 namespace InterLayer.Wizard
 {

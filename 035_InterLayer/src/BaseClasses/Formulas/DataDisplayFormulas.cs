@@ -7,9 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 using InterLayer.AppConfiguration;
-using InterLayer.AppConfiguration.XMLBaseConfiguration;
 using InterLayer.BaseClasses.Regions;
-using SmartHelpers.LogicSqLite;
 
 namespace InterLayer.BaseClasses.Formulas
 {

@@ -1,5 +1,4 @@
 using InterLayer.Core;
-using InterLayer.Current;
 using InterLayer.LanguageSupport;
 using System;
 using System.Drawing;
@@ -8,7 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using InterLayer.Common.Errors;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 
 namespace InterLayer.BaseClasses.GenericGroups
 {

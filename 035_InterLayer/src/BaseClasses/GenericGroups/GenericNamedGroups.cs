@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 
 namespace InterLayer.BaseClasses.GenericGroups
 {

@@ -1,10 +1,8 @@
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.Extensions;
 using InterLayer.BaseClasses.Interfaces;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
 using InterLayer.Common.Errors;
-using InterLayer.Common.TreeViewCoient.Extendors;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Fuses;
@@ -19,9 +17,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using InterLayer.UserRolesManagement.Extensions;
-using MeasurementDataBase;
-using InterLayer.AppConfiguration.Extensions;
 
 namespace InterLayer.Common.CommonSimpleNodes
 {
@@ -372,7 +367,7 @@ namespace InterLayer.Common.CommonSimpleNodes
         /// The certificate is looked up again on every read, so it always reflects the current
         /// certificate list.
         /// </summary>
-        public InterLayer.Certificates.Certificate Certificate
+        public global::InterLayer.Certificates.Certificate Certificate
         {
             get
             {

@@ -9,15 +9,11 @@ using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
-using InterLayer.Common.TypedTreeNodes;
 using InterLayer.Core;
-using InterLayer.DataSets.ChangesForVersions;
-using InterLayer.InterlayerInterface;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
 using SqlLiteIxvoTro;
-using static InterLayer.AppConfigInstance;
 
 namespace InterLayer.DataSets.Result
 {

@@ -1,7 +1,6 @@
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
-using InterLayer.BaseClasses.Serialization;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.Core;
@@ -11,7 +10,7 @@ using System.Data;
 using System.Linq;
 using System.Xml.Linq;
 using InterLayer.Common.Errors;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using SqlLiteIxvoTro;
 using System.Windows.Forms;

@@ -11,7 +11,6 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Certificates;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.Common.DataTypes;
 using InterLayer.Common.Errors;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.DBParameters.DataSets.StructureObjects;

@@ -18,9 +18,6 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 using InterLayer.BaseClasses.GenericGroups;
-using InterLayer.Common.References;
-using InterLayer.Parameters;
-using InterLayer.Wizard.WizardParameters.ParametersReferences;
 using DataRow = System.Data.DataRow;
 
 namespace InterLayer.Wizard.WizardParameters

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using InterLayer.AppConfiguration.XMLDataSettings;
-using InterLayer.AppNotification;
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;

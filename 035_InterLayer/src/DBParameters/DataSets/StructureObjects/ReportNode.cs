@@ -1,14 +1,9 @@
 using InterLayer.AppConfiguration;
-using InterLayer.AppConfigClasses.XmlAppConfigClasses;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using InterLayer.CsvReports;
-using InterLayer.Reports;
 using InterLayer.BaseClasses;
-using InterLayer.Component.RebarCalc;
 using InterLayer.Core;
 using InterLayer.Certificates;
-using InterLayer.Component.CLabReferenceEquipment;
 using SmartHelpers;
 using System;
 using System.IO;
@@ -19,9 +14,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using InterLayer.Core.DataBase;
-using InterLayer.DbCommon.BaseClasses;
-using InterLayer.DbCommon.DataPhyLayer;
 
 
 namespace InterLayer.DBParameters.DataSets.StructureObjects

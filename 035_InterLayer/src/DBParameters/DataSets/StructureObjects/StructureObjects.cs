@@ -1,15 +1,13 @@
-using InterLayer.AppConfigInstance;
+using static InterLayer.InterLayer;
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
-using InterLayer.BaseClasses.SimpleVector;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.IntLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,7 +20,6 @@ using static InterLayer.AppConfiguration.DataBaseAppConfig;
 using System.Security.AccessControl;
 using Ion.Tools.IonLogger;
 using InterLayer.DBParameters;
-using InterLayer.IntLayer.NonCore;
 
 namespace InterLayer.DBParameters.DataSets.StructureObjects
 {

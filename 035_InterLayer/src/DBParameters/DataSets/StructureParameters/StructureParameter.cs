@@ -3,7 +3,6 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.UnitsAndPrefixes;
-using InterLayer.DBParameters.DataSets.UnitsAndPrefixes;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,8 +9,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using InterLayer.Instruments;
-using InterLayer.Interfaces;
-using InterLayer.DdrLoader.Interfaces.Car;
 using CarConverter.Models;
 using InterLayer.Measurements.DataSets;
 using InterLayer.Measurements.DataSets.Limits;

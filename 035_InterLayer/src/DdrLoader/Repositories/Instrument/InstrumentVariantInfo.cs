@@ -6,8 +6,6 @@ using InterLayer.Instruments;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using InterLayer.Interfaces;
-using InterLayer.DdrLoader.Interfaces.Car;
 using CarConverter.Models;
 using InterLayer.Measurements.DataSets;
 using InterLayer.Measurements.DataSets.Parameter;

@@ -7,9 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using InterLayer.Measurements.DataSets.Limits;
-using InterLayer.Interfaces;
 using Ion.Sdk.Ddr.Models.PropertiesModels;
-using InterLayer.DdrLoader.Interfaces.Car;
 using CarConverter.Models;
 using InterLayer.Measurements.DataSets.Parameter;
 

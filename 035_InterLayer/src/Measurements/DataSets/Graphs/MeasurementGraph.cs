@@ -12,7 +12,7 @@ using System.Data.Common;
 using SqlLiteIxvoTro;
 using System.Drawing;
 using InterLayer.Common.Errors;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 

@@ -1,7 +1,7 @@
 using InterLayer.BaseClasses;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using System;
 using System.Collections.Generic;
 using System.Data;

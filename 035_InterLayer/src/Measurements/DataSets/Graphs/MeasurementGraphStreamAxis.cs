@@ -1,9 +1,8 @@
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.ExtensionMethods;
 using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using SmartHelpers;
 using System;
 using System.Data;

@@ -6,17 +6,15 @@ using System.Linq;
 using InterLayer.AppConfiguration;
 using InterLayer.AreaGroups;
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.Exceptions;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
 using InterLayer.Core;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
 using InterLayer.Common.Errors;
 using System.Windows.Forms;
-using InterLayer.StationsLayer;
 using System.Xml.Linq;
 
 namespace InterLayer.Measurements.DataSets.Inspections

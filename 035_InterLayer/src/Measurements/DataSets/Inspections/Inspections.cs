@@ -5,7 +5,6 @@ using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.LanguageSupport;
-using Ion.Log;
 using SqlLiteIxvoTro;
 using System;
 using System.Collections.Generic;

@@ -12,7 +12,6 @@ using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.Core;
-using InterLayer.Descriptors;
 using SmartHelpers;
 
 namespace InterLayer.Measurements.DataSets.Limits

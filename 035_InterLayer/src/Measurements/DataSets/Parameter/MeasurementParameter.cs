@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using InterLayer.BaseClasses;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.Measurements.DataSets.Measurements;
 
 namespace InterLayer.Measurements.DataSets.Parameter
 {

@@ -9,12 +9,10 @@ using InterLayer.Core;
 using InterLayer.Common.Errors;
 using System.IO;
 using System.Drawing;
-using InterLayer.DBCoreManager.Translation;
 using SmartHelpers;
 using SqlLiteIxvoTro;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.LanguageSupport;
-using InterLayer.WinFormsDisplayLayer;
 
 namespace InterLayer.Measurements.DataSets.Parameter
 {
