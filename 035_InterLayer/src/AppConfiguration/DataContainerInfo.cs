@@ -12,7 +12,7 @@ namespace InterLayer.AppConfiguration
         public string LoadingFile { get; set; }
         public DataBaseSchemaLoadingFile LoadingTarget { get; set; }
 
-        public enum DataBaseSchemaLoadingFile { DataBase, XmlFiles }
+        public enum DataBaseSchemaLoadingFile { DataBase, XmlFiles, MainSqLiteDb }
 
         public DataContainerInfo(XElement elementIn, string loadingFileName)
         {

@@ -272,7 +272,7 @@ namespace InterLayer.Certificates
             bool withPasswordProtection;
             // The database is opened with password protection only when the password managing mode
             // is Integrated.
-            withPasswordProtection = (AppConfigInstance.DataBaseAppConfig.PasswordManaging == InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated);
+            withPasswordProtection = (AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated);
 
             SqLiteLogic database = (SqLiteLogic)ToSqlInterface.ConnectToTheDataBase(path, false, withPasswordProtection, SqliteDataBaseType.GeneralDataBase);
             var table = database.GetDataTable("SELECT * FROM ReportCertificates");

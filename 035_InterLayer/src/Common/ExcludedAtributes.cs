@@ -9,7 +9,7 @@ namespace InterLayer.Common
     /// Prefixes that mark attribute names as excluded; the list is built lazily from the public
     /// constants below.
     /// </summary>
-    public class ExcludedAtributes
+    public static class ExcludedAtributes
     {
         private static List<string> _exceptionList;
         private static Dictionary<string, string> _hashtable;
@@ -30,7 +30,7 @@ namespace InterLayer.Common
                 return _exceptionList;
             }
         }
-        public static bool StartsWithExceptionParameter(string nameIn)
+        public static bool StartsWithExceptionParameter(this string nameIn)
         {
             var boolValToRet = false;
             foreach (var s in ExceptionAttributeList)

@@ -10,6 +10,7 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
+using SmartHelpers;
 
 // ReSharper disable once CheckNamespace
 namespace InterLayer.LanguageSupport

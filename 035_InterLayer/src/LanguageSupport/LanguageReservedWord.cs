@@ -7,6 +7,7 @@ using System.Data;
 using SqlLiteIxvoTro;
 using InterLayer.AppConfiguration;
 using System.IO;
+using SmartHelpers;
 
 namespace InterLayer.LanguageSupport
 {

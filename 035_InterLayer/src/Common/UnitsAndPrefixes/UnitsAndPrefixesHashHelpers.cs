@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 namespace InterLayer.Common.UnitsAndPrefixes
 {
-    public class UnitsAndPrefixesHashHelpers
+    public static class UnitsAndPrefixesHashHelpers
     {
         /// <summary>
         /// private collection of units and prefixes
@@ -193,7 +193,7 @@ namespace InterLayer.Common.UnitsAndPrefixes
         /// <param name="value"></param>
         /// <param name="unitAndPrefix"></param>
         /// <returns></returns>
-        public static bool TryConvertToDataWithUnit(string textIn, out double value, out UnitAndPrefix unitAndPrefix)
+        public static bool TryConvertToDataWithUnit(this string textIn, out double value, out UnitAndPrefix unitAndPrefix)
         {
             value = 0;
             unitAndPrefix = null;
@@ -214,7 +214,7 @@ namespace InterLayer.Common.UnitsAndPrefixes
         /// <summary>
         /// Same parsing rules as the overload above, with the mask stored for later formatting.
         /// </summary>
-        public static bool TryConvertToDataWithUnit(string textIn, string maskIn, out ValueWithUnitAndPrefix valueUnitAndPrefix)
+        public static bool TryConvertToDataWithUnit(this string textIn, string maskIn, out ValueWithUnitAndPrefix valueUnitAndPrefix)
         {
             double value = 0;
             valueUnitAndPrefix = null;

@@ -31,7 +31,7 @@ namespace InterLayer.DataSets.Result
             var errors = IsSavable(true);
             if (errors.Count == 0)
             {
-                ToXml().Save(XmlAppConfig.Measurements.XMLFunctionsResultsFilePath);
+                ToXml().Save(AppConfigInstance.XmlAppConfig.Measurements.XMLFunctionsResultsFilePath);
             }
 
             return errors;
@@ -133,8 +133,8 @@ namespace InterLayer.DataSets.Result
         {
             // A password is passed to the connection only when schema passwords are managed in
             // integrated mode.
-            var passwordNeeded = DataBaseAppConfig.PasswordManaging ==
-                                 InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
+            var passwordNeeded = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
+                                 AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
             var cnn = ToSqlInterface.ConnectToTheDataBase(path, false, passwordNeeded, SqliteDataBaseType.GeneralDataBase);
 
             var table = cnn.GetDataTable($"SELECT * FROM HeaderDatas WHERE HeaderType = '{EntityType.MeasurementResult}'");
@@ -161,7 +161,7 @@ namespace InterLayer.DataSets.Result
 
         public override bool SaveTranslatedLanguage(Language language)
         {
-            string folder = XmlAppConfig.BaseStructuresFolder + @"\LanguageSupport\" +
+            string folder = AppConfigInstance.XmlAppConfig.BaseStructuresFolder + @"\LanguageSupport\" +
                      language.LanguagePackFolder + @"\";
             DirectoryInfo fold = new DirectoryInfo(folder);
             if (!fold.Exists)
@@ -213,7 +213,7 @@ namespace InterLayer.DataSets.Result
 
         public override bool LoadTranslatedLanguage(Language language)
         {
-            string folder = XmlAppConfig.BaseStructuresFolder + @"\LanguageSupport\" +
+            string folder = AppConfigInstance.XmlAppConfig.BaseStructuresFolder + @"\LanguageSupport\" +
                             language.LanguagePackFolder + @"\";
 
             DirectoryInfo fold = new DirectoryInfo(folder);
@@ -245,8 +245,8 @@ namespace InterLayer.DataSets.Result
 
         public override bool LoadTranslatedLanguageFromDataBase(Language language, string path)
         {
-            var passwordNeeded = DataBaseAppConfig.PasswordManaging ==
-                                 InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
+            var passwordNeeded = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
+                                 AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
             var cnn = ToSqlInterface.ConnectToTheDataBase(path, false, passwordNeeded, SqliteDataBaseType.LanguageTranslationDataBase);
 
             //translating group names

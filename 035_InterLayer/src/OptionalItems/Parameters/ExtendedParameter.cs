@@ -14,6 +14,7 @@ using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using SqlLiteIxvoTro;
 using System.Windows.Forms;
+using SmartHelpers;
 
 namespace InterLayer.OptionalItems.Parameters
 {
@@ -201,7 +202,7 @@ namespace InterLayer.OptionalItems.Parameters
             List<Tuple<long, int>> pointers2Occurrency = new List<Tuple<long, int>>();
             bool isPasswordNeeded =
                 AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
-                InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
+                AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
             SqlLiteIxvoTro.SqlLiteIxvoTro linkToDataBaseFile =
                 ToSqlInterface.ConnectToTheDataBase(path, false, isPasswordNeeded, SqliteDataBaseType.GeneralDataBase);
             // 2200, 2201 and 2202 select the group type, parameter family and attribute family

@@ -98,7 +98,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
             SavableErrors isSavable = IsSavable(true);
             if (isSavable.Count == 0)
             {
-                ToXml().Save(XmlAppConfig.BaseStructures.XMLDataBaseBaseFilePath);
+                ToXml().Save(AppConfigInstance.XmlAppConfig.BaseStructures.XMLDataBaseBaseFilePath);
             }
 
             return isSavable;
@@ -434,7 +434,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
         #region Перевод
         public override bool SaveTranslatedLanguage(Language language)
         {
-            string groupDirectoryPath = $"{XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
+            string groupDirectoryPath = $"{AppConfigInstance.XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
             DirectoryInfo dirInfo = new DirectoryInfo(groupDirectoryPath);
             if (!dirInfo.Exists)
             {
@@ -501,7 +501,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
 
         public override bool LoadTranslatedLanguage(Language language)
         {
-            string groupDirectoryPath = $"{XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
+            string groupDirectoryPath = $"{AppConfigInstance.XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
 
             DirectoryInfo dirInfo = new DirectoryInfo(groupDirectoryPath);
             if (!dirInfo.Exists)

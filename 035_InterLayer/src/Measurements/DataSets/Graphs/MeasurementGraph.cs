@@ -15,6 +15,7 @@ using InterLayer.Common.Errors;
 using static InterLayer.InterLayer;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
+using SmartHelpers;
 
 namespace InterLayer.Measurements.DataSets.Graphs
 {

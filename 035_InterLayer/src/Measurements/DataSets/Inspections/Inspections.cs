@@ -14,6 +14,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using SmartHelpers;
 
 namespace InterLayer.Measurements.DataSets.Inspections
 {
