@@ -79,6 +79,7 @@ namespace InterLayer.BaseClasses
         /// </summary>
         MeasurementLimits = 900,
         MeasurementLimit = 901,
+        MeasurementResultLimit = MeasurementLimit,
         MeasurementLimitValues = 902,
         MeasurementLimitGroups = 903,
 

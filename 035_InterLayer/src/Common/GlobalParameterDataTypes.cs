@@ -51,7 +51,7 @@ namespace InterLayer.Common
         public void LoadFromSqLite(string path)
         {
             var encript = AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
-            var db = ToSqlInterface.ConnectToTheDataBase(path, false, encript, Common.SqliteDataBaseType.GeneralDataBase);
+            var db = ToSqlInterface.ConnectToTheDataBase(path, false, encript, SqliteDataBaseType.GeneralDataBase);
 
             var table = db.GetDataTable("SELECT * FROM RawDataType");
             var tablePreDefVal = db.GetDataTable("SELECT * FROM RawDataTypePredefinedValues");

@@ -1148,7 +1148,7 @@ namespace InterLayer.Core
         /// </summary>
         /// <param name="groups">Data table with groups</param>
         /// <param name="headerDatas">Data table with single row HeaderData</param>
-        protected void LoadHeaderAndGroupDataFromSqLite(DataTable groups, DataTable headerDatas)
+        protected void LoadHeaderAndGroupDataFromSqLite(DataTable groups, DataTable headerDatas = null)
         {
             // Unlike the XML path, a header table without exactly one row leaves
             // ObjectHeaderDataValues null.

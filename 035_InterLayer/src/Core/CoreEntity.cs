@@ -132,7 +132,7 @@ namespace InterLayer.Core
             }
         }
 
-        protected XElement ToXmlBase(string tagName, int possitionIndex, int groupPossitionIndex, bool useKeystring = false)
+        protected XElement ToXmlBase(string tagName, int possitionIndex = -1, int groupPossitionIndex = -1, bool useKeystring = false)
         {
             var retElement = new XElement(tagName, new XAttribute("Id", Id));
 
@@ -141,7 +141,7 @@ namespace InterLayer.Core
             return retElement;
         }
 
-        protected XElement ToXmlCommon(string tagName, int possitionIndex, int groupPossitionIndex, bool useKeystring = false)
+        protected XElement ToXmlCommon(string tagName, int possitionIndex = -1, int groupPossitionIndex = -1, bool useKeystring = false)
         {
             var retElement = ToXmlBase(tagName, possitionIndex, groupPossitionIndex, useKeystring);
 
@@ -353,7 +353,7 @@ namespace InterLayer.Core
             return treeNode;
         }
 
-        public string ToTreeViewName(int? possitionIndex)
+        public string ToTreeViewName(int? possitionIndex = null)
         {
             // Gives a name such as "Pump [Id = 5,ix =2]". When possitionIndex is null, the ",ix ="
             // part is left out.

@@ -106,7 +106,7 @@ namespace InterLayer.Instruments
         /// Push into XML
         /// </summary>
         /// <returns></returns>
-        public XElement ToXml(string baseElement, int listIndex, int groupIndex)
+        public XElement ToXml(string baseElement, int listIndex, int groupIndex = -1)
         {
             var xElBase = new XElement(baseElement, new XAttribute("Id", Id));
             // A negative index means no position, and the attribute is then left out.
@@ -129,7 +129,7 @@ namespace InterLayer.Instruments
                 xElBase.Add(groupElBase);
             }
             
-            if(InRegions.IsAny())
+            if(InRegions?.Any() == true)
                 xElBase.Add(this.InRegions.ToRegionXml(nameof(this.InRegions)));
 
             // The profiles are added to a local holder that takes its header data from the global
@@ -250,7 +250,7 @@ namespace InterLayer.Instruments
             // either way.
             if (savableErrors.Count == 0)
             {
-                XElement xElement = ToXmlVariants(nameof(SingleInstrumentVariantHolder));
+                XElement xElement = ToXmlVariants("SingleInstrumentVariantHolder");
                 // There is one file per instrument Id, and saving again overwrites the earlier
                 // file.
                 string lFileName = $"Instrument_{this.Id}.xml";

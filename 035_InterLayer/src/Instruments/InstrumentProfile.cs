@@ -583,7 +583,7 @@ namespace InterLayer.Instruments
 
             // AddRange appends to the groups Init left in place, so every call of FromXml on the
             // same instance adds more groups.
-            AreaGroups.AddRange(InterLayer.AreaGroups.AreaGroupsOnCient.FromXml(xElement));
+            AreaGroups.AddRange(global::InterLayer.AreaGroups.AreaGroupsOnCient.FromXml(xElement));
         }
 
         /// <summary>

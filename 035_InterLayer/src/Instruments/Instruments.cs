@@ -141,7 +141,7 @@ namespace InterLayer.Instruments
                 ForeColor = Color.DarkGreen
             };
 
-            var groupNode = CreateGroupParameterTreeView(root, "InstrumentObjectsGroups");
+            CreateGroupParameterTreeView(root, "InstrumentObjectsGroups");
 
             return root;
         }

@@ -70,7 +70,7 @@ namespace InterLayer.Wizard
             // The report-type table must already be loaded: this is null when no entry matches,
             // and throws when two entries match ignoring case.
             ReportDataTypeObject = IntLayer.WizardReportObjectEnhancedDataType.GetByName("UndefinedReportType");
-            ParameterValueType = ParameterDataTypes.GetById(0);
+            ParameterValueType = IntLayer.ParameterDataTypes.GetById(0);
             SelectionMode = BaseBuildingBlockSelectionMode.Single;
         }
 

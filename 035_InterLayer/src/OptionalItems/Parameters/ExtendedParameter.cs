@@ -84,7 +84,7 @@ namespace InterLayer.OptionalItems.Parameters
             int idxPrefix = Convert.ToInt32(sqlDataRow["DefaultPrefix"].ToString());
             int idUnit = Convert.ToInt32(sqlDataRow["DefaultUnit"].ToString());
             dbTitleParam.UnitAndPrefix = UnitAndPrefix.CreateFromSql(idUnit, idxPrefix);
-            dbTitleParam.ValueDataType = ParameterDataTypes.GetById(type);
+            dbTitleParam.ValueDataType = IntLayer.ParameterDataTypes.GetById(type);
 
             return dbTitleParam;
         }

@@ -101,7 +101,7 @@ namespace InterLayer.DBParameters.DataSets.ProfileParameters
             var defaultUnit = Convert.ToInt32( sqlDataRow["DefaultUnit"].ToString() );
             d.UnitAndPrefix = UnitAndPrefix.CreateFromSql( defaultUnit,
                                                            defaultPrefix );
-            d.ValueDataType = ParameterDataTypes.GetById( dataTypeId );
+            d.ValueDataType = IntLayer.ParameterDataTypes.GetById( dataTypeId );
             return d;
         }
 

@@ -243,7 +243,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                 foreach (DataRow groupRow in dataBaseAreaGroupTableRows)
                 {
                     int groupId = Convert.ToInt32(groupRow["AreaGroupId"].ToString());
-                    newDataBaseObject.AreaGroups.Add(AreaGroups.GetById(groupId));
+                    newDataBaseObject.AreaGroups.Add(IntLayer.AreaGroups.GetById(groupId));
                 }
 
                foreach (DataBaseBaseObjectParameter parameter in newDataBaseObject.Parameters)

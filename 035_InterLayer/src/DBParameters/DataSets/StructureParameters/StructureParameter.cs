@@ -88,7 +88,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             return base.ToTreeViewNodes(treeNodeSettings);
         }
 
-        public XElement ToXml(int possitionIndex, int groupPossitionIndex)
+        public XElement ToXml(int possitionIndex, int groupPossitionIndex = -1)
         {
             // Writes the element as "DataBaseParameter" with both position indexes.
             return StoreToXml(this, "DataBaseParameter", possitionIndex, groupPossitionIndex, true);

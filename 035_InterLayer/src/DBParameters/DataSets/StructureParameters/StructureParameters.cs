@@ -39,7 +39,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
         /// </summary>
         public override SavableErrors SaveList()
         {
-            var @out = IsSavable(saveAll: true);
+            var @out = IsSavable(true);
             if (@out.Count == 0)
                 ToXml().Save(AppConfigInstance.XmlAppConfig.BaseStructures.XMLDataBaseParametersFilePath);
             return @out;
@@ -182,7 +182,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             {
                 if (string.IsNullOrEmpty(parameter.groupGuIdCode))
                 {
-                    elBase.Add(parameter.ToXml(pIndex: IndexOf(parameter)));
+                    elBase.Add(parameter.ToXml(IndexOf(parameter)));
                 }
                 else
                 {
@@ -205,8 +205,8 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             var bPassMan = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
                            DataBaseSchemaPasswordManaging.Integrated;
             // Create connection to dataBase
-            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, saveGroupsToDataBase: false,
-                integratedPasswordManaging: bPassMan, dataBaseType: SqliteDataBaseType.GeneralDataBase);
+            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, false,
+                bPassMan, SqliteDataBaseType.GeneralDataBase);
 
             // Load the General group DataTable
             var dtGenericGroups =
@@ -217,7 +217,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
                 sqIxvoTro.GetDataTable("SELECT * FROM HeaderDatas " +
                                             $"WHERE HeaderType = '{EntityType.Parameters}'");
 
-            LoadHeaderAndGroupDataFromSqLite(groupsTable: dtGenericGroups, headerTable: dtHeaders);
+            LoadHeaderAndGroupDataFromSqLite(dtGenericGroups, dtHeaders);
 
             //select data from the table of Parameters
             var dtStructParameters =
@@ -424,8 +424,8 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             var bPassMan = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
                            DataBaseSchemaPasswordManaging.Integrated;
             // Create connection to dataBase
-            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, saveGroupsToDataBase: false,
-                integratedPasswordManaging: bPassMan, dataBaseType: SqliteDataBaseType.LanguageTranslationDataBase);
+            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, false,
+                bPassMan, SqliteDataBaseType.LanguageTranslationDataBase);
 
             // Load the General group DataTable
             var dtGenericGroups = sqIxvoTro.GetDataTable(

@@ -90,12 +90,12 @@ namespace InterLayer.Measurements.DataSets.Graphs
             if (xElement.Element("ValueDataType").IsObjNullOrEmpty() == false)
             {
                 int valueDataTypeId = Convert.ToInt32(xElement.Element("ValueDataType").Value);
-                MeasurementGraph.ValueDataType = ParameterDataTypes.GetById(valueDataTypeId);
+                MeasurementGraph.ValueDataType = IntLayer.ParameterDataTypes.GetById(valueDataTypeId);
             }
             else
             {
                 // 11 is the value data type used when the XML has no ValueDataType element.
-                MeasurementGraph.ValueDataType = ParameterDataTypes.GetById(11);
+                MeasurementGraph.ValueDataType = IntLayer.ParameterDataTypes.GetById(11);
             }
 
 
@@ -106,7 +106,7 @@ namespace InterLayer.Measurements.DataSets.Graphs
                 int streamId = Convert.ToInt32(streamElement.Attribute("Id").Value);
                 // A stream id with no loaded stream adds whatever GetById returns, possibly null,
                 // to GraphStreams.
-                MeasurementGraphStream newStream = MeasurementGraphStreams.GetById(streamId);
+                MeasurementGraphStream newStream = IntLayer.MeasurementGraphStreams.GetById(streamId);
                 list.Add(new Tuple<int, MeasurementGraphStream>(pIndex, newStream));
             }
             // Streams are placed in pIndex order, e.g. pIndex 1, 0 gives the second listed stream
@@ -141,7 +141,7 @@ namespace InterLayer.Measurements.DataSets.Graphs
         {
             MeasurementGraph newGraph = new MeasurementGraph(sqlDataRow)
             {
-                ValueDataType = ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["ValueDataType"].ToString()))
+                ValueDataType = IntLayer.ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["ValueDataType"].ToString()))
             };
 
             // PossitionIndex sets the stream order; rows whose PossitionIndex cannot be converted
@@ -149,7 +149,7 @@ namespace InterLayer.Measurements.DataSets.Graphs
             foreach (DataRow myRow in axisDataRows.OrderBy(x => Convert.ToInt32(x["PossitionIndex"])))
             {
                 int streamId = Convert.ToInt32(myRow["StreamId"].ToString());
-                MeasurementGraphStream stream = MeasurementGraphStreams.GetById(streamId);  //parameters adding to the graph, not vice versa in this case
+                MeasurementGraphStream stream = IntLayer.MeasurementGraphStreams.GetById(streamId);  //parameters adding to the graph, not vice versa in this case
                 newGraph.GraphStreams.Add(stream);
             }
             return newGraph;

@@ -289,7 +289,7 @@ namespace InterLayer.Measurements.DataSets.Inspections
         {
             dataIn.InspectionType = (InspectionTypes)Convert.ToInt32(sqlDataRow["InspectionType"]); ;
             // add reference to type of the parameter
-            dataIn.ParameterValueDataType = ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["DataType"]));
+            dataIn.ParameterValueDataType = IntLayer.ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["DataType"]));
         }
 
         /// <summary>

@@ -247,7 +247,7 @@ namespace InterLayer.Measurements.DataSets.Limits
             // Integrated password handling is passed to the connection only when it is set that
             // way in the app config.
             bool passwordManaging = InterLayer.AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
-            var ixvoTro = ToSqlInterface.ConnectToTheDataBase(path, passwordManaging: passwordManaging);
+            var ixvoTro = ToSqlInterface.ConnectToTheDataBase(path, false, passwordManaging);
             var groupData = ixvoTro.GetDataTable($"SELECT * FROM {ToSqlInterface.HeaderDatas} WHERE HeaderType = '{EntityType.MeasurementLimit}'");
             LoadHeaderAndGroupDataFromSqLite(null, groupData);
             var parameterData = ixvoTro.GetDataTable($"SELECT * FROM MeasurementLimits");
@@ -341,7 +341,7 @@ namespace InterLayer.Measurements.DataSets.Limits
         public override bool LoadTranslatedLanguageFromDataBase(LanguageSupport.Language language, string path)
         {
             bool passwordManaging = InterLayer.AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
-            var connectionToTranslateFile = ToSqlInterface.ConnectToTheDataBase(path, false,dataBaseType: SqliteDataBaseType.LanguageTranslationDataBase, passwordManaging: passwordManaging);
+            var connectionToTranslateFile = ToSqlInterface.ConnectToTheDataBase(path, false, passwordManaging, SqliteDataBaseType.LanguageTranslationDataBase);
             foreach (DataRow row in connectionToTranslateFile.GetDataTable($"SELECT * FROM {ToSqlInterface.GeneralNamedGroups} WHERE LangId = {language.Id} AND GroupTypeId = {(uint)ToSqlInterface.NamedGroupDescriptions.MeasurementLimits}").Rows)
             {
                 string guid = row["GroupGuId"].ToString();

@@ -457,7 +457,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
         /// Writes the common entity data, then ImportanceIndex when set, the property flags, each
         /// collection with its position, the area groups, and the obsolete items when any exist.
         /// </summary>
-        public XElement ToXml(string baseElement, int possitionIndex, int groupPossitionIndex)
+        public XElement ToXml(string baseElement, int possitionIndex, int groupPossitionIndex = -1)
         {
             XElement xElement = base.ToXmlCommon(baseElement, possitionIndex, groupPossitionIndex, true);
 

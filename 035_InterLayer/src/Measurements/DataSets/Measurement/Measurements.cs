@@ -200,7 +200,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
             // configuration asks for it.
             bool isPasswordManaged = AppConfigInstance.DataBaseAppConfig.PasswordManaging == DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
 
-            var interf = ToSqlInterface.ConnectToTheDataBase(path, isPasswordManaged: isPasswordManaged, dataBaseType: SqliteDataBaseType.GeneralDataBase);
+            var interf = ToSqlInterface.ConnectToTheDataBase(path, false, isPasswordManaged, SqliteDataBaseType.GeneralDataBase);
 
             // get the data tables for,
             // group captions / description's
@@ -430,7 +430,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
 		{
 			bool isPasswordManaged = AppConfigInstance.DataBaseAppConfig.PasswordManaging == DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
 
-			var interf = ToSqlInterface.ConnectToTheDataBase(path, isPasswordManaged: isPasswordManaged, dataBaseType: SqliteDataBaseType.LanguageTranslationDataBase);
+			var interf = ToSqlInterface.ConnectToTheDataBase(path, false, isPasswordManaged, SqliteDataBaseType.LanguageTranslationDataBase);
 
 			DataTable table;
 			

@@ -46,7 +46,7 @@ namespace InterLayer.Measurements.DataSets.Parameter
             return base.ToTreeViewNodes(treeNodeSettings);
         }
 
-        public XElement ToXml(int possitionIndex, int groupPositionIndex)
+        public XElement ToXml(int possitionIndex, int groupPositionIndex = -1)
         {
             // The element name "FunctionParameter" has to match what readers of parameter XML look
             // for.

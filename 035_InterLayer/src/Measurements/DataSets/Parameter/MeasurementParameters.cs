@@ -160,7 +160,7 @@ namespace InterLayer.Measurements.DataSets.Parameter
 
             // The connection opens the general database. The translation loader below opens
             // LanguageTranslationDataBase instead.
-            var sqLiteLogic = this.ToSqlInterface.ConnectToTheDataBase(path, false, hasPassword, SqliteDataBaseType.GeneralDataBase);
+            var sqLiteLogic = ToSqlInterface.ConnectToTheDataBase(path, false, hasPassword, SqliteDataBaseType.GeneralDataBase);
 
             // Pairs of (parameter Id, target Id). Pointers are resolved only after every row is
             // loaded, because a parameter may point to one that appears later in the table.
@@ -316,7 +316,7 @@ namespace InterLayer.Measurements.DataSets.Parameter
             var hasPassword = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
                               AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
 
-            var sqLiteLogic = this.ToSqlInterface.ConnectToTheDataBase(path, false, hasPassword, SqliteDataBaseType.LanguageTranslationDataBase);
+            var sqLiteLogic = ToSqlInterface.ConnectToTheDataBase(path, false, hasPassword, SqliteDataBaseType.LanguageTranslationDataBase);
 
 
             var groups = sqLiteLogic.GetDataTable($"SELECT * FROM GeneralNamedGroups WHERE LangId = {language.Id} AND GroupTypeId = 401");

@@ -35,14 +35,14 @@ namespace InterLayer.Measurements.DataSets.Result
         {
             // New results default to no custom values and to the data type with Id 0.
             AllowCustomValues = false;
-            ValueDataType = ParameterDataTypes.GetById(0);
+            ValueDataType = IntLayer.ParameterDataTypes.GetById(0);
         }
 
         public MeasurementResult(int id, string name, MeasurementResult parrent)
             : base(id, name, parrent)
         {
             AllowCustomValues = false;
-            ValueDataType = ParameterDataTypes.GetById(0);
+            ValueDataType = IntLayer.ParameterDataTypes.GetById(0);
         }
 
         public MeasurementResult(DataRow row, Dictionary<OnInitFinishedParameterEnum, IEnumerable<DataRow>> extraDataHolder) : base(row, extraDataHolder)
