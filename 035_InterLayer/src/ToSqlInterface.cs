@@ -5,6 +5,25 @@ namespace InterLayer
     /// <summary>Class holds connection methode to SqlLiteIxvoTro</summary>
     public class ToSqlInterface
     {
+        /// <summary>Table names of the general database</summary>
+        public const string HeaderDatas = "HeaderDatas";
+        public const string AttributeValues = "AttributeValues";
+        public const string GeneralNamedGroups = "GeneralNamedGroups";
+        public const string Parameters = "Parameters";
+
+        /// <summary>FamilyId of the measurement limit rows: their attribute values and their formula connections</summary>
+        public enum AttributeValuesTargets : uint
+        {
+            CustomFormula = BaseClasses.EntityType.MeasurementLimit,
+            Values = BaseClasses.EntityType.MeasurementLimitValues,
+        }
+
+        /// <summary>GroupTypeId of the named groups</summary>
+        public enum NamedGroupDescriptions : uint
+        {
+            MeasurementLimits = BaseClasses.EntityType.MeasurementLimits,
+        }
+
         /// <summary>Connection to Sqlite database. Has in memory load capability!</summary>
         /// <param name="path">File path to Sqlite database.</param>
         /// <param name="createFile">Create file if necessary.</param>

@@ -283,7 +283,7 @@ namespace InterLayer.BaseClasses
                         Formulas.Add(IntLayer.Formulas.GetById(id));
                     }
                 }
-                if (finishedParameterEnum == OnInitFinishedParameterEnum.Attributes)
+                if (finishedParameterEnum == OnInitFinishedParameterEnum.Values)
                 {
                     var defaults = new List<TNode>();
                     // The loader fills the defaults list as a side effect, so DefaultValues holds

@@ -17,9 +17,9 @@ namespace InterLayer.Common
     /// <summary>
     /// Chooses the tree node builder for the concrete type of a simple node's child.
     /// </summary>
-    public class SimpleNodeTypeSwitch
+    public static class SimpleNodeTypeSwitch
     {
-        public static void ToTreeViewNode(SimpleNode simpleNode, CTreeNode trnodeCh, List<CTreeNode> NodesToAttach, bool coloring, string nodePrependix, SimpleRegions regions = null, bool removeNonMatchedInRegion = false)
+        public static void ToTreeViewNode(this SimpleNode simpleNode, CTreeNode trnodeCh, List<CTreeNode> NodesToAttach, bool coloring, string nodePrependix, SimpleRegions regions = null, bool removeNonMatchedInRegion = false)
         {
 
             // Measurement gets no NodesToAttach or prefix, FuseType and

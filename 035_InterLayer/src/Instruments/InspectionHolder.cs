@@ -104,7 +104,7 @@ namespace InterLayer.Instruments
             var inspe = IntLayer.Inspections.GetById(id);
             if (inspe == null)
             {
-                ((Serilog.ILogger)Logger.IonLogger).Information($"{nameof(InspectionHolder)} can not load NULL {nameof(Inspection)} (InspeId:{id})!");
+                ((Serilog.ILogger)ExceptionHandler.Logger.IonLogger).Information($"{nameof(InspectionHolder)} can not load NULL {nameof(Inspection)} (InspeId:{id})!");
                 return null;
             }
 

@@ -55,7 +55,7 @@ namespace InterLayer.LanguageSupport
             // A missing header is replaced by a fresh one so the version element can still be
             // written.
             if (ObjectHeaderDataValues == null)
-                ObjectHeaderDataValues = new HeaderData.ObjectHeaderData();
+                ObjectHeaderDataValues = new Common.HeaderData.ObjectHeaderData();
             baseElement.Add(new XElement("DataDisplayVersion", ObjectHeaderDataValues.InterLayerVersion));
             baseElement.Add(new XElement("TranslateVersion", "1"));
             var groups = TranslateGroups(language);

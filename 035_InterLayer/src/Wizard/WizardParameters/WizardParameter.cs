@@ -616,7 +616,7 @@ namespace InterLayer.Wizard.WizardParameters
 
         foreach (StructureObject baseObj in BaseObjectReferences)
           {
-          objRef.Nodes.Add(baseObj.ToTreeViewNodes());
+          objRef.Nodes.Add(baseObj.ToTreeViewNodes(new TreeViewNodesSettings()));
           }
 
         rootNode.Nodes.Add(objRef);

@@ -257,7 +257,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
                                 {
                                     toAdd = toAdd.Where(x => !x.ResultLimit.InRegions.ContainsMasterRegion(-1000)).ToList();
                                 }
-                                CTreeNode resToAdd = res.ToTreeViewNodes(null, mainNode.Name, null, toAdd, editMode: false, null, treeNodeSettings.Regions, prependix);
+                                CTreeNode resToAdd = res.ToTreeViewNodes(null, mainNode.Name, null, toAdd, false, null, treeNodeSettings.Regions, prependix);
                                 resultsNode.Nodes.Add(resToAdd);
                             }
                         }
@@ -317,7 +317,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
                                     toAdd = toAdd.Where(x => !x.ResultLimit.InRegions.ContainsMasterRegion(-1000)).ToList();
                                 }
 
-                                CTreeNode resToAdd = subres.ToTreeViewNodes(null, mainNode.Name, null, toAdd, editMode: false, null, treeNodeSettings.Regions, prependix);
+                                CTreeNode resToAdd = subres.ToTreeViewNodes(null, mainNode.Name, null, toAdd, false, null, treeNodeSettings.Regions, prependix);
 
                                 subResultsNode.Nodes.Add(resToAdd);
                             }
