@@ -207,6 +207,39 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
 
         #endregion
 
+        /// <summary>
+        /// Writes the children of nodeParent as the Nodes element that ItterateFromXMLChilds reads.
+        /// </summary>
+        static void ItterateToXMLChilds(ReportNode nodeParent, ref XElement xElOut)
+        {
+            var xNodes = new XElement("Nodes");
+            foreach (var child in nodeParent.Childs ?? new System.Collections.Generic.List<ReportNode>())
+            {
+                var xEl = new XElement("Node");
+                if (child.IsDBElement && child.DBParameterReference != null)
+                {
+                    xEl.Add(new XAttribute("dbElementID", child.DBParameterReference.Value));
+                }
+                xEl.Add(new XElement("Id", child.Id));
+                xEl.Add(new XElement("Name", child.Name));
+                xEl.Add(new XElement("IsDBElement", child.IsDBElement));
+                ItterateToXMLChilds(child, ref xEl);
+                xNodes.Add(xEl);
+            }
+            xElOut.Add(xNodes);
+        }
+
+        /// <summary>
+        /// Adds the ToXML_A element of every child of nodeParent, under the same carier name.
+        /// </summary>
+        static void ItterateToXMLChilds_A(ReportNode nodeParent, ref XElement xElOut, string carier)
+        {
+            foreach (var child in nodeParent.Childs ?? new System.Collections.Generic.List<ReportNode>())
+            {
+                xElOut.Add(child.ToXML_A(carier));
+            }
+        }
+
         #endregion 
 
         public static ReportNode LoadNodeTreeFromXml(XElement xElParameter, StructureObject dbObject, string carierParent, string carierChilds)
