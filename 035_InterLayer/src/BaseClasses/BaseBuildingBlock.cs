@@ -907,7 +907,7 @@ namespace InterLayer.BaseClasses
                 // present, or reading its value throws a null reference.
                 if (valueEl.Element("parameterReferenceId") != null)
                 {
-                    var type = valueEl.Element("parameterReferenceType").Value.ParseStringInt<ParameterChildType>();
+                    var type = EnumUtils.ParseStringInt<ParameterChildType>(valueEl.Element("parameterReferenceType").Value);
                     newDefaultValue.SetChildIdAndType(Convert.ToInt32(valueEl.Element("parameterReferenceId").Value), type);
                 }
                 if (!valueEl.Element("InRegions").IsObjNullOrEmpty())

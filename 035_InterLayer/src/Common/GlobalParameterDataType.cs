@@ -151,7 +151,7 @@ namespace InterLayer.Common
         /// </summary>
         public static GlobalParameterDataType FromDataRow(System.Data.DataRow sqlDataRow)
         {
-            var newType = new GlobalParameterDataType(sqlDataRow["Id"].ToString().ToInt32(), sqlDataRow["DataType"].ToString())
+            var newType = new GlobalParameterDataType(SmartConverter.ToInt32(sqlDataRow["Id"].ToString()), sqlDataRow["DataType"].ToString())
             {
                 BoolProperties = new GlobalParameterDataTypeBoolProperties()
             };

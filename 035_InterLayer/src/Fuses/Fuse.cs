@@ -60,17 +60,17 @@ namespace InterLayer.Fuses
 			{
 				throw new Exception("Missing element Attribute: DisconnectionTime");
 			}
-			fuse.DisconnectionTime = element.Element("DisconnectionTime").Value.ToDouble();
+			fuse.DisconnectionTime = SmartConverter.ToDouble(element.Element("DisconnectionTime").Value);
 			if (element.Element("RatedCurrent") == null)
 			{
 				throw new Exception("Missing element Attribute: RatedCurrent");
 			}
-			fuse.RatedCurrent = element.Element("RatedCurrent").Value.ToDouble();
+			fuse.RatedCurrent = SmartConverter.ToDouble(element.Element("RatedCurrent").Value);
 			if (element.Element("Value") == null)
 			{
 				throw new Exception("Missing element Attribute: Value");
 			}
-			fuse.Value = element.Element("Value").Value.ToDouble();
+			fuse.Value = SmartConverter.ToDouble(element.Element("Value").Value);
 
 			return fuse;
 		}
@@ -83,9 +83,9 @@ namespace InterLayer.Fuses
 		{
 			return new Fuse(fuseCnt, string.Empty)
 			{
-				DisconnectionTime = sqlDataRow["DisconnectionTime"].ToString().ToDouble(),
-				RatedCurrent = sqlDataRow["RatedCurrent"].ToString().ToDouble(),
-				Value = sqlDataRow["Value"].ToString().ToDouble()
+				DisconnectionTime = SmartConverter.ToDouble(sqlDataRow["DisconnectionTime"].ToString()),
+				RatedCurrent = SmartConverter.ToDouble(sqlDataRow["RatedCurrent"].ToString()),
+				Value = SmartConverter.ToDouble(sqlDataRow["Value"].ToString())
 			};
 		}
 

@@ -384,7 +384,7 @@ namespace InterLayer.Wizard.WizardParameters
 
           if (xAttr.Element("parameterReferenceId") != null)
             {
-            var parametrType = xAttr.Element("parameterReferenceType").Value.ParseStringInt<ParameterChildType>();
+            var parametrType = EnumUtils.ParseStringInt<ParameterChildType>(xAttr.Element("parameterReferenceType").Value);
 
             // This branch reads DataBaseParameterPointer, which was set earlier in this method
             // from the same XML. It throws if that pointer is null or the referenced attribute Id
@@ -758,7 +758,7 @@ namespace InterLayer.Wizard.WizardParameters
         foreach (WizardSimpleNode wizardSimpleNode in Values)
           {
           if (!ExcludedAtributes.StartsWithExceptionParameter(wizardSimpleNode.Name.Trim())
-            && !wizardSimpleNode.Name.TryParseToDouble(out double dummy))
+            && !SmartConverter.TryParseToDouble(wizardSimpleNode.Name, out double dummy))
             errors.Add(new ClasicSavableError(GetType().Name, "FunctionPrameters", Id, -1,
               SavableErrorEnum.WrongType,
               $"Argument {wizardSimpleNode.Name} not double!"));

@@ -533,7 +533,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
         public override SavableErrors IsSavable()
         {
             var savableErrors = new SavableErrors();
-            if (!this.Name.TextContainsOnlyAnsiCcharachters())
+            if (!RegexMatch.TextContainsOnlyAnsiCcharachters(this.Name))
             {
                 savableErrors.Add(new ClasicSavableError(TAG, "DataBaseObjects", this.Id, -1, SavableErrorEnum.WrongValue, "Text (Name) contains illegal chars!"));
             }
