@@ -1,4 +1,5 @@
 using System.Linq;
+using InterLayer.BaseClasses.Regions;
 using Xunit;
 
 namespace Manager.Tests.InterLayer
@@ -14,6 +15,50 @@ namespace Manager.Tests.InterLayer
             Assert.Equal("Europe", europe.Name);
             Assert.Equal(new[] { "Germany", "United_Kingdom" }, europe.ChildRegions.Select(x => x.Name));
             Assert.Equal("United_Kingdom", regions.GetFromChildsById(1, 2).Name);
+        }
+
+        [Fact]
+        public void StructureObjectsKeepParentsAndParameters()
+        {
+            var objects = Catalogues.IntLayer.StructureObjects;
+
+            var appliance = objects.GetById(40);
+            Assert.Equal("Room", appliance.Parents.Single().BaseObject.Name);
+            Assert.Equal(new[] { "Location", "Protective_class" }, appliance.Parameters.Select(x => x.Parameter.Name));
+            Assert.Null(objects.GetById(99));
+        }
+
+        [Theory]
+        [InlineData(1, 1, new[] { 0, 37 })]
+        [InlineData(1, 2, new[] { 0, 37, 40 })]
+        [InlineData(2, 1, new[] { 0 })]
+        public void StructureObjectsAreFilteredByRegion(int masterRegion, long childMask, int[] expectedIds)
+        {
+            var inRegion = Catalogues.IntLayer.StructureObjects.GetByRegion(new SimpleRegion(masterRegion, childMask));
+
+            Assert.Equal(expectedIds, inRegion.Select(x => x.Id));
+        }
+
+        [Fact]
+        public void MeasurementResolvesItsParametersResultsAndUnits()
+        {
+            var measurement = Catalogues.IntLayer.Measurements.GetById(12);
+
+            Assert.Equal("Test_current", measurement.Parameters.Single().Name);
+            var result = measurement.Results.Single();
+            Assert.Equal("R_PE", result.Name);
+            Assert.Equal("Ohm", result.UnitAndPrefix.Unit.Name);
+            Assert.Equal("V", measurement.SubResults.Single().UnitAndPrefix.Unit.CodedValue);
+        }
+
+        [Fact]
+        public void InspectionChildTakesItsPlaceUnderTheParent()
+        {
+            var inspections = Catalogues.IntLayer.Inspections;
+
+            var visual = inspections.GetById(4);
+            Assert.Same(inspections.GetById(5), visual.Childs.Single());
+            Assert.Same(visual, inspections.GetById(5).Parrent);
         }
     }
 }
