@@ -1,0 +1,58 @@
+using System.Linq;
+using InterLayer.BaseClasses.Regions;
+using InterLayer.Common.Errors;
+using InterLayer.Measurements.DataSets.Inspections;
+using Xunit;
+
+namespace Manager.Tests.InterLayer
+{
+    public class LanguageAndSavingTests
+    {
+        [Fact]
+        public void LanguageLoadsAndReloads()
+        {
+            var intLayer = Catalogues.IntLayer;
+            var german = intLayer.Languages.GetByName("German");
+            var europe = intLayer.DbRegions.GetById(1);
+
+            intLayer.LoadLanguage(german.Id);
+            Assert.True(intLayer.IsLanguageLoaded(german));
+            Assert.Equal("Europa", europe.GetCaption(german));
+            Assert.Equal("Deutschland", europe.ChildRegions.GetById(1).GetCaption(german));
+            Assert.Equal("Europe", europe.GetCaption(intLayer.Languages.GetByName("English")));
+
+            intLayer.ReLoadLanguage(german);
+            Assert.True(intLayer.IsLanguageLoaded(german.Id));
+        }
+
+        [Fact]
+        public void SavedListReadsBackTheChange()
+        {
+            var regions = new DataRegions();
+            regions.LoadList(Catalogues.PathOf("Regions.xml"));
+            regions.GetById(2).Caption = "Australia and Oceania";
+
+            Assert.Empty(regions.SaveList());
+
+            var reread = new DataRegions();
+            reread.LoadList(Catalogues.PathOf("Regions.xml"));
+            Assert.Equal("Australia and Oceania", reread.GetById(2).Caption);
+            Assert.Equal(2, reread.GetById(1).ChildRegions.Count);
+        }
+
+        [Fact]
+        public void ListWithNamesDifferingInCaseIsNotSaved()
+        {
+            var file = Catalogues.PathOf("Inspections.xml");
+            var before = System.IO.File.ReadAllText(file);
+            var inspections = new Inspections();
+            inspections.LoadList(file);
+            inspections.GetById(5).Name = "VISUAL_inspection";
+
+            var errors = inspections.SaveList();
+
+            Assert.Equal(2, errors.Count(x => x.Error == SavableErrorEnum.Duplicates));
+            Assert.Equal(before, System.IO.File.ReadAllText(file));
+        }
+    }
+}
