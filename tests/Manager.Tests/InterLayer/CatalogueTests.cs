@@ -60,5 +60,10 @@ namespace Manager.Tests.InterLayer
             Assert.Same(inspections.GetById(5), visual.Childs.Single());
             Assert.Same(visual, inspections.GetById(5).Parrent);
         }
+        [Fact]
+        public void DataBaseVersionIsReadFromTheVersionFile()
+        {
+            Assert.Equal("1-1", Catalogues.IntLayer.DatabaseVersion);
+        }
     }
 }
