@@ -60,10 +60,22 @@ namespace Manager.Tests.InterLayer
             Assert.Same(inspections.GetById(5), visual.Childs.Single());
             Assert.Same(visual, inspections.GetById(5).Parrent);
         }
+
         [Fact]
         public void DataBaseVersionIsReadFromTheVersionFile()
         {
             Assert.Equal("1-1", Catalogues.IntLayer.DatabaseVersion);
+        }
+
+        [Fact]
+        public void InstrumentComesWithItsProfileAndMeasurements()
+        {
+            var instrument = Catalogues.IntLayer.Instruments.GetByName("MI_3325");
+
+            var profile = instrument.Profiles.Single();
+            Assert.Same(Catalogues.IntLayer.InstrumentProfiles.GetById(1), profile);
+            Assert.Equal("AQAA", profile.ProfileCode);
+            Assert.Equal("R_low", profile.ActiveMeasurements.Single().ModifiedHolderObject.Name);
         }
     }
 }
