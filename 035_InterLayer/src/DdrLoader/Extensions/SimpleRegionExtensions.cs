@@ -8,7 +8,7 @@ namespace InterLayer.DdrLoader.Extensions
         /// <summary>
         /// Converts layer's regions to ddrLoader simple regions
         /// </summary>
-        public static List<SimpleRegionInfo> ConvertToSimpleRegions(this IEnumerable<InterLayer.BaseClasses.Regions.SimpleRegion> regions)
+        public static List<SimpleRegionInfo> ConvertToSimpleRegions(this IEnumerable<global::InterLayer.BaseClasses.Regions.SimpleRegion> regions)
         {
             List<SimpleRegionInfo> simpleRegions = new List<SimpleRegionInfo>();
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using InterLayer.DdrLoader.Interfaces;
 using Ion.Sdk.Ddr.Models.CommonModels;
-using DataDisplayFormula = InterLayer.BaseClasses.Formulas.DataDisplayFormula;
+using DataDisplayFormula = global::InterLayer.BaseClasses.Formulas.DataDisplayFormula;
 
 namespace InterLayer.DdrLoader.Repositories.Common
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GlobalParameterDataType = InterLayer.Common.GlobalParameterDataType;
+using GlobalParameterDataType = global::InterLayer.Common.GlobalParameterDataType;
 using InterLayer.DdrLoader.Interfaces;
 using Ion.Sdk.Ddr.Models.CommonModels;
 

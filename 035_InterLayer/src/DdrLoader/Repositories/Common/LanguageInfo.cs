@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using InterLayer.DdrLoader.Interfaces;
 using Ion.Sdk.Ddr.Models.CommonModels;
-using Language = InterLayer.LanguageSupport.Language;
+using Language = global::InterLayer.LanguageSupport.Language;
 
 namespace InterLayer.DdrLoader.Repositories.Common
 {

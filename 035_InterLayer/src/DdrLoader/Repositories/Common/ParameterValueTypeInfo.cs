@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Ion.Sdk.Ddr.Models.Base;
 using InterLayer.DdrLoader.Interfaces;
 using Ion.Sdk.Ddr.Models.CommonModels;
-using GlobalParameterDataType = InterLayer.Common.GlobalParameterDataType;
+using GlobalParameterDataType = global::InterLayer.Common.GlobalParameterDataType;
 
 namespace InterLayer.DdrLoader.Repositories.Common
 {

@@ -87,7 +87,7 @@ namespace InterLayer.DdrLoader.Repositories.Fuse
         /// <param name="fuseType">Internal layer fuse type of the fuse</param>
         /// <param name="fuse">Internal layer data to convert</param>
         /// <returns>Transformed data</returns>
-        private Ion.Sdk.Ddr.Models.FuseModels.FuseInfo ConvertToModel(FuseType fuseType, InterLayer.Fuses.Fuse fuse)
+        private Ion.Sdk.Ddr.Models.FuseModels.FuseInfo ConvertToModel(FuseType fuseType, global::InterLayer.Fuses.Fuse fuse)
         {
             Ion.Sdk.Ddr.Models.FuseModels.FuseInfo fuseInfo = new Ion.Sdk.Ddr.Models.FuseModels.FuseInfo();
             //Copy the attributes

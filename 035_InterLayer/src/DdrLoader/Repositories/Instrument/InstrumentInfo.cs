@@ -9,7 +9,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using InterLayer.Instruments;
-using CarConverter.Models;
 using InterLayer.Measurements.DataSets;
 using InterLayer.Measurements.DataSets.Limits;
 using Ion.Sdk.Ddr.Models.PropertiesModels;

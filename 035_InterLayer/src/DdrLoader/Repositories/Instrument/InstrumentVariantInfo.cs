@@ -6,7 +6,6 @@ using InterLayer.Instruments;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CarConverter.Models;
 using InterLayer.Measurements.DataSets;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Limits;

@@ -15,7 +15,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo> items)
         {
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
             {
                 items.Add(ConvertToModel(graph));
             }
@@ -26,7 +26,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo GetModel(int id)
         {
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
             {
                 if (graph.Id == id)
                 {
@@ -46,7 +46,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo>();
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in InterLayer.IntLayer.MeasurementGraphs)
             {
                 if (ids.Contains(graph.Id))
                 {
@@ -62,7 +62,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return markets;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo ConvertToModel(InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo ConvertToModel(global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo info =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphInfo();

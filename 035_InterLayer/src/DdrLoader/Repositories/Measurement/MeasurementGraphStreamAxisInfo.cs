@@ -19,9 +19,9 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo> items)
         {
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
             {
-                foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis in graphStream.StreamAxes)
+                foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis in graphStream.StreamAxes)
                 {
                     items.Add(ConvertToModel(streamAxis, graphStream));
                 }
@@ -36,11 +36,11 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo> space =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo>();
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
             {
                 if (graphStream.Id == parentId)
                 {
-                    foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis in graphStream.StreamAxes)
+                    foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis in graphStream.StreamAxes)
                     {
                         space.Add(ConvertToModel(streamAxis, graphStream));
                     }
@@ -51,8 +51,8 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return space;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo ConvertToModel(InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis,
-            InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo ConvertToModel(global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis streamAxis,
+            global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo info =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamAxisInfo();

@@ -18,7 +18,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo> items)
         {
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
             {
                 items.Add(ConvertToModel(graphStream));
             }
@@ -29,7 +29,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo GetModel(int id)
         {
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
             {
                 if (graphStream.Id == id)
                 {
@@ -49,7 +49,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo>();
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream in InterLayer.IntLayer.MeasurementGraphStreams)
             {
                 if (ids.Contains(graphStream.Id))
                 {
@@ -65,7 +65,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return markets;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo ConvertToModel(InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo ConvertToModel(global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream graphStream)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo info =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementGraphStreamInfo();

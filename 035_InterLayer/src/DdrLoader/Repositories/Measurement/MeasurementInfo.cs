@@ -17,7 +17,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo> items)
         {
-            foreach (InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
+            foreach (global::InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
             {
                 items.Add(ConvertToModel(mms));
             }
@@ -28,7 +28,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo GetModel(int id)
         {
-            foreach (InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
+            foreach (global::InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
             {
                 if (mms.Id == id)
                 {
@@ -47,7 +47,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo>();
-            foreach (InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
+            foreach (global::InterLayer.Measurements.DataSets.Measurement.Measurement mms in InterLayer.IntLayer.Measurements)
             {
                 if (ids.Contains(mms.Id))
                 {
@@ -63,7 +63,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return markets;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo ConvertToModel(InterLayer.Measurements.DataSets.Measurement.Measurement measurement)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo ConvertToModel(global::InterLayer.Measurements.DataSets.Measurement.Measurement measurement)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo measurementInfo =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInfo();
@@ -79,7 +79,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
                 measurementInfo.ResultInfoIds.Add(measurementResult.Id);
             }
 
-            foreach (InterLayer.AreaGroups.AreaGroup areaGroup in measurement.AreaGroups)
+            foreach (global::InterLayer.AreaGroups.AreaGroup areaGroup in measurement.AreaGroups)
             {
                 measurementInfo.AreaGroupsIds.Add(areaGroup.Id);
             }
@@ -137,7 +137,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
                 measurementInfo.SubResultInfoIds.Add(measurementResult.Id);
             }
 
-            foreach (InterLayer.Measurements.DataSets.Parameter.MeasurementParameter measurementParameter in measurement.Parameters)
+            foreach (global::InterLayer.Measurements.DataSets.Parameter.MeasurementParameter measurementParameter in measurement.Parameters)
             {
                 measurementInfo.ParameterInfoIds.Add(measurementParameter.Id);
 
@@ -145,11 +145,11 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
                 // when several values point to the same child.
                 foreach (var value in measurementParameter.Values)
                 {
-                    if (value.DataParameterChildType == InterLayer.Common.CommonSimpleNodes.ParameterChildType.MeasurementParameter)
+                    if (value.DataParameterChildType == global::InterLayer.Common.CommonSimpleNodes.ParameterChildType.MeasurementParameter)
                     {
                         // The as-cast yields null when the child is not a MeasurementParameter,
                         // and such a child is skipped.
-                        var childParameter = value.DataParameterChild as InterLayer.Measurements.DataSets.Parameter.MeasurementParameter;
+                        var childParameter = value.DataParameterChild as global::InterLayer.Measurements.DataSets.Parameter.MeasurementParameter;
 
                         if (childParameter != null && !measurementInfo.SubParameterInfoIds.Contains(childParameter.Id))
                         {
@@ -159,7 +159,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
                 }
             }
 
-            foreach (InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in measurement.MeasurementGraphs)
+            foreach (global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraph graph in measurement.MeasurementGraphs)
             {
                 // Guards against a graph listed more than once on the measurement.
                 if (!measurementInfo.GraphInfoIds.Contains(graph.Id))
@@ -168,7 +168,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
                 }
             }
 
-            foreach (InterLayer.BaseClasses.Formulas.DataDisplayFormula dataDisplayFormula in measurement.Formulas)
+            foreach (global::InterLayer.BaseClasses.Formulas.DataDisplayFormula dataDisplayFormula in measurement.Formulas)
             {
                 // Only formulas flagged to run in production are exposed.
                 if (dataDisplayFormula.RunInProduction)

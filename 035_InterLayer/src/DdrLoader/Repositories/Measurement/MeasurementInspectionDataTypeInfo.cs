@@ -15,7 +15,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo> items)
         {
-            foreach (InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
+            foreach (global::InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
             {
                 if (parameterDataType.BoolProperties.IsInspectionTestDataType)
                 {
@@ -30,7 +30,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo GetModel(int id)
         {
-            foreach (InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
+            foreach (global::InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
             {
                 if (parameterDataType.BoolProperties.IsInspectionTestDataType && parameterDataType.Id == id)
                 {
@@ -50,7 +50,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo>();
-            foreach (InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
+            foreach (global::InterLayer.Common.GlobalParameterDataType parameterDataType in InterLayer.IntLayer.ParameterDataTypes)
             {
                 if (parameterDataType.BoolProperties.IsInspectionTestDataType)
                 {
@@ -69,7 +69,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return markets;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo ConvertToModel(InterLayer.Common.GlobalParameterDataType dt)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo ConvertToModel(global::InterLayer.Common.GlobalParameterDataType dt)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo dtInfo =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypeInfo();
@@ -79,7 +79,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
 
             // Only predefined value ids are stored; their models come from the predefined value
             // repository.
-            foreach (InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in dt.PredefinedValues)
+            foreach (global::InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in dt.PredefinedValues)
             {
                 dtInfo.PredefinedValueInfoIds.Add(predefinedValue.Id);
             }

@@ -19,7 +19,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo>();
 
-            foreach (InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
+            foreach (global::InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
             {
                 if (ids.Contains(predefinedValue.Id))
                 {
@@ -40,7 +40,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo GetModel(int id)
         {
-            foreach (InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
+            foreach (global::InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
             {
                 if (predefinedValue.Id == id)
                 {
@@ -56,13 +56,13 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo> items)
         {
-            foreach (InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
+            foreach (global::InterLayer.Common.GlobalParameterDataTypePredefinedValue predefinedValue in InterLayer.IntLayer.ParameterDataTypes.PredefinedValues)
             {
                 items.Add(ConvertToModel(predefinedValue));
             }
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo ConvertToModel(InterLayer.Common.GlobalParameterDataTypePredefinedValue pv)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo ConvertToModel(global::InterLayer.Common.GlobalParameterDataTypePredefinedValue pv)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo predefinedValueInfo =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionDataTypePredefinedValueInfo();

@@ -16,7 +16,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo> items)
         {
-            foreach (InterLayer.Measurements.DataSets.Inspections.Inspection inspection in InterLayer.IntLayer.Inspections)
+            foreach (global::InterLayer.Measurements.DataSets.Inspections.Inspection inspection in InterLayer.IntLayer.Inspections)
             {
                 items.Add(ConvertToModel(inspection));
             }
@@ -27,7 +27,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// </summary>
         public Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo GetModel(int id)
         {
-            foreach (InterLayer.Measurements.DataSets.Inspections.Inspection market in InterLayer.IntLayer.Inspections)
+            foreach (global::InterLayer.Measurements.DataSets.Inspections.Inspection market in InterLayer.IntLayer.Inspections)
             {
                 if (market.Id == id)
                 {
@@ -46,7 +46,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         {
             List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo> markets =
                 new List<Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo>();
-            foreach (InterLayer.Measurements.DataSets.Inspections.Inspection market in InterLayer.IntLayer.Inspections)
+            foreach (global::InterLayer.Measurements.DataSets.Inspections.Inspection market in InterLayer.IntLayer.Inspections)
             {
                 if (ids.Contains(market.Id))
                 {
@@ -62,7 +62,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             return markets;
         }
 
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo ConvertToModel(InterLayer.Measurements.DataSets.Inspections.Inspection inspection)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo ConvertToModel(global::InterLayer.Measurements.DataSets.Inspections.Inspection inspection)
         {
             Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo inspectionInfo =
                 new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementInspectionInfo();

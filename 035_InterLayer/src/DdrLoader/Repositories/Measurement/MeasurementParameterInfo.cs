@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using InterLayer.Measurements.DataSets.Parameter;
 using Ion.Sdk.Ddr.Models.PropertiesModels;
-using CarConverter.Models;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Result;
 

@@ -54,7 +54,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             }
             return list;
         }
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementParameterValueInfo ConvertToModel(Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementParameter parameter)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementParameterValueInfo ConvertToModel(global::InterLayer.Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementParameter parameter)
         {
             var info = new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementParameterValueInfo()
             {

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using InterLayer.Measurements.DataSets.Limits;
 using Ion.Sdk.Ddr.Models.PropertiesModels;
-using CarConverter.Models;
 using InterLayer.Measurements.DataSets.Parameter;
 
 namespace InterLayer.DdrLoader.Repositories.Measurement

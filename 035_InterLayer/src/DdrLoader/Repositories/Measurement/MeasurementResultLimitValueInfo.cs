@@ -54,7 +54,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// <summary>
         /// The parameters hold a limit value and its owning limit despite their names.
         /// </summary>
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultLimitValueInfo ConvertToModel(Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementResultLimit parameter)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultLimitValueInfo ConvertToModel(global::InterLayer.Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementResultLimit parameter)
         {
             var info = new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultLimitValueInfo()
             {

@@ -55,7 +55,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
         /// <summary>
         /// The parameters hold a result value and its owning result despite their names.
         /// </summary>
-        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultValueInfo ConvertToModel(Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementResult parameter)
+        private Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultValueInfo ConvertToModel(global::InterLayer.Common.CommonSimpleNodes.SimpleNode parameterValue, MeasurementResult parameter)
         {
             var info = new Ion.Sdk.Ddr.Models.MeasurementModels.MeasurementResultValueInfo()
             {

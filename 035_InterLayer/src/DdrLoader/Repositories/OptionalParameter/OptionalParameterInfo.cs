@@ -3,10 +3,10 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
     using System.Collections.Generic;
     using System.Linq;
     using Ion.Sdk.Ddr.Models.OptionalParameterModels;
-    using InterLayer.DdrLoader.Extensions;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.OptionalItems.Parameters;
-    using InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.OptionalItems.Parameters;
+    using global::InterLayer.Common.CommonSimpleNodes;
 
     /// <summary>
     /// Repository that exports the catalogue's extended parameters as SDK OptionalParameterInfo
@@ -16,7 +16,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
     {
         public void LoadList(List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo> items)
         {
-            foreach (InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
+            foreach (global::InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
             {
                 items.Add(ConvertToModel(para));
             }
@@ -24,7 +24,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
 
         public Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo GetModel(int id)
         {
-            foreach (InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
+            foreach (global::InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
             {
                 if (para.Id == id)
                 {
@@ -38,7 +38,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
         public List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo> GetListFromIds(List<int> ids)
         {
             List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo> OptionalParameters = new List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo>();
-            foreach (InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
+            foreach (global::InterLayer.OptionalItems.Parameters.ExtendedParameter para in IntLayer.ExtendedParameters)
             {
                 if (ids.Contains(para.Id))
                 {
@@ -55,7 +55,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
             return OptionalParameters;
         }
 
-        private Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo ConvertToModel(InterLayer.OptionalItems.Parameters.ExtendedParameter parameter)
+        private Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo ConvertToModel(global::InterLayer.OptionalItems.Parameters.ExtendedParameter parameter)
         {
             Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo param = new Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterInfo
             {

@@ -21,7 +21,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterValueInfo> items)
         {
-            foreach (InterLayer.OptionalItems.Parameters.ExtendedParameter optionalParameter in InterLayer.IntLayer.ExtendedParameters)
+            foreach (global::InterLayer.OptionalItems.Parameters.ExtendedParameter optionalParameter in InterLayer.IntLayer.ExtendedParameters)
             {
                 foreach (SimpleNode pValue in optionalParameter.Values)
                 {
@@ -39,7 +39,7 @@ namespace InterLayer.DdrLoader.Repositories.OptionalParameter
             List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterValueInfo> values =
                 new List<Ion.Sdk.Ddr.Models.OptionalParameterModels.OptionalParameterValueInfo>();
 
-            foreach (InterLayer.OptionalItems.Parameters.ExtendedParameter optionalParameter in InterLayer.IntLayer.ExtendedParameters)
+            foreach (global::InterLayer.OptionalItems.Parameters.ExtendedParameter optionalParameter in InterLayer.IntLayer.ExtendedParameters)
             {
                 if (optionalParameter.Id == parentId)
                 {

@@ -3,10 +3,10 @@ namespace InterLayer.DdrLoader.Repositories.Profile
     using System.Collections.Generic;
     using System.Linq;
     using Ion.Sdk.Ddr.Models.ProfileModels;
-    using InterLayer.DdrLoader.Extensions;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.DBParameters.DataSets.ProfileParameters;
-    using InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.DBParameters.DataSets.ProfileParameters;
+    using global::InterLayer.Common.CommonSimpleNodes;
 
     /// <summary>
     /// Repository that turns the catalogue's profile parameters into SDK ProfileParameterInfo
@@ -16,7 +16,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
     {
         public void LoadList(List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo> items)
         {
-            foreach (InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
             {
                 items.Add(ConvertToModel(para));
             }
@@ -24,7 +24,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
 
         public Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo GetModel(int id)
         {
-            foreach (InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
             {
                 if (para.Id == id)
                 {
@@ -38,7 +38,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
         public List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo> GetListFromIds(List<int> ids)
         {
             List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo> ProfileParameters = new List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo>();
-            foreach (InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
             {
                 if (ids.Contains(para.Id))
                 {
@@ -55,7 +55,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
             return ProfileParameters;
         }
 
-        private Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo ConvertToModel(InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter)
+        private Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo ConvertToModel(global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter)
         {
             Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo param = new Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterInfo
             {

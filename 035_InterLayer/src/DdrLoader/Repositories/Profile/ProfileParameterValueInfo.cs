@@ -3,10 +3,10 @@ namespace InterLayer.DdrLoader.Repositories.Profile
     using System.Collections.Generic;
     using System.Linq;
     using Ion.Sdk.Ddr.Models.ProfileModels;
-    using InterLayer.DdrLoader.Extensions;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.DBParameters.DataSets.ProfileParameters;
-    using InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.DBParameters.DataSets.ProfileParameters;
+    using global::InterLayer.Common.CommonSimpleNodes;
 
     /// <summary>
     /// Child repository that exports profile parameter values, each one tied to its owning profile
@@ -20,7 +20,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo> items)
         {
-            foreach (InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter in IntLayer.ProfileParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter in IntLayer.ProfileParameters)
             {
                 foreach (SimpleNode parameterValue in parameter.Values)
                 {
@@ -36,7 +36,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
         public List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo> GetList(int? parentId)
         {
             List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo> paramValue = new List<Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo>();
-            foreach (InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter para in IntLayer.ProfileParameters)
             {
                 if (para.Id == parentId)
                 {
@@ -52,7 +52,7 @@ namespace InterLayer.DdrLoader.Repositories.Profile
             return paramValue;
         }
 
-        private Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo ConvertToModel(SimpleNode parameterValue, InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter)
+        private Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo ConvertToModel(SimpleNode parameterValue, global::InterLayer.DBParameters.DataSets.ProfileParameters.ProfileParameter parameter)
         {
             Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo paramValue = new Ion.Sdk.Ddr.Models.ProfileModels.ProfileParameterValueInfo
             {

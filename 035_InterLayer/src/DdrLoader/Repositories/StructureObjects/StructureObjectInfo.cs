@@ -3,12 +3,12 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
     using System.Collections.Generic;
     using System.Linq;
     using Ion.Sdk.Ddr.Models.StructureObjectsModels;
-    using InterLayer.BaseClasses.Formulas;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.DBParameters.DataSets.StructureParameters;
-    using InterLayer.DBParameters.DataSets.StructureObjects;
-    using InterLayer.Common.CommonSimpleNodes;
-    using InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.BaseClasses.Formulas;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.DBParameters.DataSets.StructureParameters;
+    using global::InterLayer.DBParameters.DataSets.StructureObjects;
+    using global::InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
 
     /// <summary>
     /// Repository that turns the catalogue's structure objects into SDK StructureObjectInfo models.
@@ -88,21 +88,21 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
                 StructureObject.ParentInfoList.Add(oi);
             }
 
-            foreach (InterLayer.AreaGroups.AreaGroup areaGroup in obj.AreaGroups)
+            foreach (global::InterLayer.AreaGroups.AreaGroup areaGroup in obj.AreaGroups)
             {
                 StructureObject.AreaGroupsIds.Add(areaGroup.Id);
             }
 
             // Collects parameters reached through parameter values, over all levels, with no
             // duplicates across all of the object's parameters.
-            List<InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter> SubParameters = new List<InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter>();
+            List<global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter> SubParameters = new List<global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter>();
             foreach (DataBaseBaseObjectParameter obj_parameter in obj.Parameters)
             {
                 StructureObject.ParameterIds.Add(obj_parameter.Parameter.Id);
                 FindStructureObjectSubParameters(obj_parameter.Parameter, SubParameters);
             }
 
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter item in SubParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter item in SubParameters)
             {
                 StructureObject.SubParameterInfoIds.Add(item.Id);
             }

@@ -3,12 +3,12 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
     using System.Collections.Generic;
     using System.Linq;
     using Ion.Sdk.Ddr.Models.StructureObjectsModels;
-    using InterLayer.BaseClasses.Formulas;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.DBParameters.DataSets.StructureParameters;
-    using InterLayer.DBParameters.DataSets.StructureObjects;
-    using InterLayer.Common.CommonSimpleNodes;
-    using InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.BaseClasses.Formulas;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.DBParameters.DataSets.StructureParameters;
+    using global::InterLayer.DBParameters.DataSets.StructureObjects;
+    using global::InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
 
     /// <summary>
     /// Repository that turns the catalogue's structure parameters into SDK StructureParameterInfo
@@ -18,7 +18,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
     {
         public void LoadList(List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo> items)
         {
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
             {
                 items.Add(ConvertToModel(para));
             }
@@ -26,7 +26,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
 
         public Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo GetModel(int id)
         {
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
             {
                 if (para.Id == id)
                 {
@@ -40,7 +40,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
         public List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo> GetListFromIds(List<int> ids)
         {
             List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo> StructureParameters = new List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo>();
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in InterLayer.IntLayer.StructureParameters)
             {
                 if (ids.Contains(para.Id))
                 {
@@ -57,7 +57,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
             return StructureParameters;
         }
 
-        private Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo ConvertToModel(InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter)
+        private Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo ConvertToModel(global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter)
         {
             Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo param = new Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterInfo {
                 Id = parameter.Id,

@@ -3,11 +3,11 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
     using System.Linq;
     using System.Collections.Generic;
     using Ion.Sdk.Ddr.Models.StructureObjectsModels;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.DBParameters.DataSets.StructureParameters;
-    using InterLayer.DBParameters.DataSets.StructureObjects;
-    using InterLayer.Common.CommonSimpleNodes;
-    using InterLayer.DdrLoader.Extensions;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using global::InterLayer.DBParameters.DataSets.StructureParameters;
+    using global::InterLayer.DBParameters.DataSets.StructureObjects;
+    using global::InterLayer.Common.CommonSimpleNodes;
+    using global::InterLayer.DdrLoader.Extensions;
 
     /// <summary>
     /// Child repository that exports structure parameter values, each one tied to its owning
@@ -21,7 +21,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
         /// </summary>
         public void LoadList(List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo> items)
         {
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter in IntLayer.StructureParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter in IntLayer.StructureParameters)
             {
                 foreach (SimpleNode parameterValue in parameter.Values)
                 {
@@ -38,7 +38,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
         {
             List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo> paramValue = new List<Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo>();
 
-            foreach (InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in IntLayer.StructureParameters)
+            foreach (global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter para in IntLayer.StructureParameters)
             {
                 if (para.Id == parentId)
                 {
@@ -54,7 +54,7 @@ namespace InterLayer.DdrLoader.Repositories.StructureObjects
             return paramValue;
         }
 
-        private Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo ConvertToModel(SimpleNode parameterValue, InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter)
+        private Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo ConvertToModel(SimpleNode parameterValue, global::InterLayer.DBParameters.DataSets.StructureParameters.StructureParameter parameter)
         {
             Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo paramValue = new Ion.Sdk.Ddr.Models.StructureObjectsModels.StructureParameterValueInfo
             {

@@ -14,7 +14,7 @@ namespace InterLayer.DdrLoader.Repositories.Translation
             // Sets LoadedLanguage to langId, which the caption and description lookups below
             // depend on.
             LoadLanguage(langId);
-            foreach (InterLayer.AreaGroups.AreaGroup g in InterLayer.IntLayer.AreaGroups)
+            foreach (global::InterLayer.AreaGroups.AreaGroup g in InterLayer.IntLayer.AreaGroups)
             {
                 if (g.Id == id)
                 {

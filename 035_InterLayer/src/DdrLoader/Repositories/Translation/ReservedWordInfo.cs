@@ -1,9 +1,9 @@
 namespace InterLayer.DdrLoader.Repositories.Translation
 {
     using Ion.Sdk.Ddr.Models.LanguageTranslationModels;
-    using InterLayer.DdrLoader.Repositories.Translation.Base;
-    using InterLayer.DdrLoader.Interfaces;
-    using InterLayer.LanguageSupport;
+    using global::InterLayer.DdrLoader.Repositories.Translation.Base;
+    using global::InterLayer.DdrLoader.Interfaces;
+    using LanguageSupport;
 
     /// <summary>
     /// Repository that builds SDK reserved-word models with captions and descriptions in a

@@ -1,7 +1,7 @@
 namespace InterLayer.DdrLoader.Repositories.Translation.Base
 {
     using System.Linq;
-    using InterLayer.LanguageSupport;
+    using LanguageSupport;
 
     /// <summary>
     /// Process-wide record of the language last loaded for translation, shared by every translator

@@ -1,0 +1,8 @@
+using Ion.Sdk.Ddr.Models.Base;
+
+namespace Ion.Sdk.Ddr.Models.CommonModels
+{
+    public class AxesValueTypeInfo : Model
+    {
+    }
+}

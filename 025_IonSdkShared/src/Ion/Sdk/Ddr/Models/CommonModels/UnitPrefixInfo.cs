@@ -1,0 +1,10 @@
+using Ion.Sdk.Ddr.Models.Base;
+
+namespace Ion.Sdk.Ddr.Models.CommonModels
+{
+    public class UnitPrefixInfo : Model
+    {
+        public string CodedValue { get; set; }
+        public double Factor { get; set; }
+    }
+}

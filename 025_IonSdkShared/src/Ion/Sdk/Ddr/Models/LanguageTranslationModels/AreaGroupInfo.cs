@@ -1,0 +1,9 @@
+using Ion.Sdk.Ddr.Models.Base;
+
+namespace Ion.Sdk.Ddr.Models.LanguageTranslationModels
+{
+    public class AreaGroupInfo : TranslationModel
+    {
+        public string KeyStringName { get; set; }
+    }
+}

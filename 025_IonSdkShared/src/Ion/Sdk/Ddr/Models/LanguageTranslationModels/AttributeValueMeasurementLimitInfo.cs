@@ -1,0 +1,9 @@
+using Ion.Sdk.Ddr.Models.Base;
+
+namespace Ion.Sdk.Ddr.Models.LanguageTranslationModels
+{
+    public class AttributeValueMeasurementLimitInfo : TranslationModel
+    {
+        public int? BaseId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Ion.Sdk.Ddr.Models.Base;
+
+namespace Ion.Sdk.Ddr.Models.LanguageTranslationModels
+{
+    public class ReservedDataTypeInfo : TranslationModel
+    {
+    }
+}

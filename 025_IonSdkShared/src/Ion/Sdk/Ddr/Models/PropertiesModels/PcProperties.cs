@@ -1,0 +1,10 @@
+namespace Ion.Sdk.Ddr.Models.PropertiesModels
+{
+    public class PcProperties
+    {
+        public bool EditableInSettings { get; set; }
+        public bool EditableLocal { get; set; }
+        public bool VisibleInSettings { get; set; }
+        public bool VisibleLocal { get; set; }
+    }
+}
