@@ -1,0 +1,36 @@
+using InterLayer.DdrLoader;
+using Ion.Sdk.Ddr.Models.CommonModels;
+using Ion.Sdk.Ddr.Models.MeasurementModels;
+using Xunit;
+
+namespace Manager.Tests.InterLayer
+{
+    public class DataProviderTests
+    {
+        [Fact]
+        public void CataloguesAreHandedOutAsModels()
+        {
+            var folder = Catalogues.Folder;
+            var provider = InterLayerDataProvider.Instance;
+
+            var measurement = provider.GetModel<MeasurementInfo>(12);
+            Assert.Equal("R_low", measurement.Name);
+            Assert.Equal(new[] { 1 }, measurement.ResultInfoIds);
+            Assert.Equal(new[] { 2 }, measurement.SubResultInfoIds);
+            Assert.Equal(new[] { 1 }, measurement.ParameterInfoIds);
+            Assert.Equal(2, provider.GetList<MeasurementParameterValueInfo>(1).Count);
+        }
+
+        [Fact]
+        public void RegionsAreKeyedByMasterAndChildMask()
+        {
+            var folder = Catalogues.Folder;
+            var provider = InterLayerDataProvider.Instance;
+
+            Assert.Equal("Europe", provider.GetMasterRegionsDict()[1].Name);
+            Assert.Equal("United_Kingdom", provider.GetRegionsDict()["1_2"].Name);
+            Assert.Equal("Australia_General", provider.GetRegionsDict()["2_1"].Name);
+            Assert.Equal(5, provider.GetList<RegionInfo>().Count);
+        }
+    }
+}
