@@ -1,7 +1,7 @@
 using Ionic.Crc;
 using Ionic.Zip;
 using Manager.AppUtility;
-using Manager.AppUtility.ApplicationSettings;
+using static Manager.AppUtility.ApplicationSettings;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util;

@@ -13,7 +13,7 @@ namespace Manager.Database.StructureDefinition
     using InterLayer.Fuses;
     using InterLayer.ResourceDealer;
     using Interfaces;
-    using Manager.AppUtility.ApplicationSettings;
+    using static Manager.AppUtility.ApplicationSettings;
     using Manager.Database.GUIDataHelper;
     using Manager.Util;
 
