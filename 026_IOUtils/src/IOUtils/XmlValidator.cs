@@ -33,7 +33,7 @@ namespace IOUtils
                 // over into this result.
                 Error = new StringBuilder();
 
-                Uri UriDir = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase));
+                Uri UriDir = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
                 string localPath = UriDir.LocalPath;
                 
                 xml.XmlSchemaSet schemaSet = new xml.XmlSchemaSet();

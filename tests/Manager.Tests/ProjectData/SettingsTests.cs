@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using Manager.AppUtility;
+using Xunit;
+
+namespace Manager.Tests.ProjectData
+{
+    public class SettingsTests
+    {
+        /// <summary>
+        /// Runs the action with the settings file moved aside, and puts the user's file back.
+        /// </summary>
+        private static void WithoutUserSettings(Action action)
+        {
+            var path = ApplicationSettings.SettingsFilePath;
+            var backup = path + ".testbackup";
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            if (File.Exists(path))
+                File.Move(path, backup);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                File.Delete(path);
+                if (File.Exists(backup))
+                    File.Move(backup, path);
+                ApplicationSettings.TryDeserialize();
+            }
+        }
+
+        [Fact]
+        public void SettingsSurviveSaveAndLoad()
+        {
+            WithoutUserSettings(() =>
+            {
+                ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Insert(0, "a.solrerel");
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "x"));
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "y"));
+                ApplicationSettings.Serialize();
+                ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Clear();
+
+                Assert.True(ApplicationSettings.TryDeserialize());
+                Assert.Equal("a.solrerel", ApplicationSettings.ApplicationSettingsPOCO.RecentlyUsedFiles[0]);
+                Assert.Equal("y", Assert.Single(ApplicationSettings.ApplicationSettingsPoco.LastUsedObjectParameters).Value);
+            });
+        }
+
+        [Fact]
+        public void UnreadableSettingsFileKeepsTheSettings()
+        {
+            WithoutUserSettings(() =>
+            {
+                ApplicationSettings.ApplicationSettingsPoco.Operator = "kept";
+                File.WriteAllText(ApplicationSettings.SettingsFilePath, "{ not json");
+
+                Assert.False(ApplicationSettings.TryDeserialize());
+                Assert.Equal("kept", ApplicationSettings.ApplicationSettingsPoco.Operator);
+            });
+        }
+
+        [Theory]
+        [InlineData("NewLine", "\n")]
+        [InlineData(";", ";")]
+        public void DelimiterJoinsValues(string setting, string joined)
+        {
+            var before = ApplicationSettings.ApplicationSettingsPoco.Delimiter;
+            ApplicationSettings.ApplicationSettingsPoco.Delimiter = setting;
+            try
+            {
+                Assert.Equal(joined, ApplicationSettings.GetDelimiterCharacter().Replace("\r\n", "\n"));
+            }
+            finally
+            {
+                ApplicationSettings.ApplicationSettingsPoco.Delimiter = before;
+            }
+        }
+
+        [Fact]
+        public void ProgramIniKeepsTheLanguage()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            try
+            {
+                var ini = new IniFile(path);
+                // Program starts with English when no language is stored (null makes CultureInfo throw).
+                Assert.Null(ini.Read("Language", null));
+                ini.Write("Language", "de-DE");
+                ini.Write("Language", "fr-FR");
+
+                Assert.Equal("fr-FR", new IniFile(path).Read("Language"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
