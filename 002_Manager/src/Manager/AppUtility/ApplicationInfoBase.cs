@@ -7,7 +7,7 @@ namespace Manager.AppUtility
     /// <summary>
     /// Application information base.
     /// </summary>
-    public abstract class ApplicationInfoBase
+    public abstract partial class ApplicationInfoBase
     {
         /// <summary>
         /// Current instance of application information base.

@@ -35,8 +35,8 @@ namespace Manager.AppUtility
         }
 
         /// <summary>
-        /// Reads the settings file into the settings object. A missing file keeps the defaults; an
-        /// unreadable one keeps the defaults and returns false.
+        /// Reads the settings file into the settings object and applies its region scope. A missing
+        /// file keeps the defaults; an unreadable one keeps the defaults and returns false.
         /// </summary>
         public static bool TryDeserialize()
         {
@@ -48,6 +48,7 @@ namespace Manager.AppUtility
                     File.ReadAllText(SettingsFilePath),
                     new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace })
                     ?? new ApplicationSettingsPoco();
+                ApplyDefaultScope();
                 return true;
             }
             catch (JsonException)
@@ -55,6 +56,11 @@ namespace Manager.AppUtility
                 return false;
             }
         }
+
+        /// <summary>
+        /// Makes the stored scope the current region (ApplicationSettings.Regions.cs).
+        /// </summary>
+        static partial void ApplyDefaultScope();
 
         /// <summary>
         /// The text that joins several values of one field: the Delimiter setting, where
