@@ -15,10 +15,7 @@ using InterLayer.DBParameters.DataSets.StructureObjects;
 using System.Windows.Forms;
 using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.StructureDefinition.UnitsManager;
-using Manager.Database.CustomListEdit;
 using System.ComponentModel.DataAnnotations.Schema;
-using Manager.Database.MasterData;
 
 namespace Manager.Database
 {

@@ -1,5 +1,5 @@
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.MT;
 using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;

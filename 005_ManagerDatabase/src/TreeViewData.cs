@@ -10,7 +10,7 @@ using Manager.Database.Interfaces;
 using Manager.Util;
 using InterLayer.Common.Statuses;
 using ResourceDealer.Properties;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.Core;
 using Manager.InterCommunication.Messages;

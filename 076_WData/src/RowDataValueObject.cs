@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using InterLayer.Common.Statuses;
 using InterLayer.Wizard.Appliances;
 using InterLayer.Wizard.WizardParameters;
-using Manager.AppUtility.Interfaces;
 using Manager.Database.Interfaces;
 using Manager.Util;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using InterLayer.Wizard.Appliances;
 using InterLayer.Wizard.WizardParameters;
-using Manager.AppUtility.Interfaces;
 using Manager.Util;
 
 namespace WData

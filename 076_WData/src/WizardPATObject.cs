@@ -14,8 +14,6 @@ using InterLayer.Core.Wizard.WizardTemplate;
 using InterLayer.Core;
 using InterLayer.Measurements.DataSets.Function;
 using WData.Interfaces;
-using Manager.Database.Rows;
-using Manager.Database.TableAdapters;
 using Manager.Database.Rules;
 using Manager.Database;
 using InterLayer.InterLayers.MultiLanguage;

@@ -4,8 +4,6 @@ using System.Xml.Linq;
 using Manager;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.Rows;
-using Manager.Database.TableAdapters;
 using Manager.Database.Rules;
 using Manager.Util;
 using InterLayer.Core;

@@ -6,7 +6,7 @@ using System.Xml.Linq;
 using InterLayer;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Common.CommonSimpleNodes;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using Manager.Util;
 using Manager.Database.StructureDefinition.Parameters;
 using InterLayer.CommunicationGTS;

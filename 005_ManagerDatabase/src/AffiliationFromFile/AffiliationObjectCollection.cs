@@ -3,7 +3,7 @@ using Manager.AppUtility;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Util;
 using static Manager.Util.MLogger;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -4,7 +4,7 @@ using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.UserContext;
 using Manager.AppUtility;
 using Manager.Database.StructureDefinition.Parameters;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -1,5 +1,3 @@
-using Manager.Database.ADO;
-using Manager.Database.DBDataHelper;
 using Manager.Database.GUIDataHelper;
 using Manager.Util;
 using ResourceDealer;

@@ -1,4 +1,4 @@
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Inspections;
 using Manager.Database.DataSets;
 using Manager.Util;

@@ -1,8 +1,6 @@
 using ResourceDealer;
 using System;
 using System.Xml.Linq;
-using Manager.Database.ADO;
-using Manager.Database.DBDataHelper;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition;
 using Manager.Util;

@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Linq;
-using Manager.Database.ADO;
-using Manager.Database.DBDataHelper;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition;
 using Manager.Util;

@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using Manager.Util;
 
 using InterLayer.BaseClasses.Regions;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.BaseClasses.AT;
 using InterLayer.Core;
 using InterLayer.Core.Command;
-using Manager.Database.Helpers;
 using Ion.Cloud.Service.Models.AutoReguest;
 
 namespace Manager.Database.Autotests

@@ -1,5 +1,5 @@
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.AppUtility;
 using Manager.Util;
 using ResourceDealer;

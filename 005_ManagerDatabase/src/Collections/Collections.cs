@@ -8,9 +8,7 @@ using System.IO;
 using Manager.Database.StructureDefinition.Autotests;
 using System.Collections.ObjectModel;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.StructureDefinition.Functions;
 using Manager.Util.Consts;
-using Manager.Database.StructureDefinition.Generic;
 
 namespace Manager.Database.Collections
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using Manager.Util;
 using Manager.Database.InterlayerTools;
 using Manager.Database.Interfaces;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Common;
 using System;
 

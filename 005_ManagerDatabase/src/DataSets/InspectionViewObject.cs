@@ -7,7 +7,7 @@ using InterLayer.Common.Statuses;
 using Manager.Database.Interfaces;
 using Manager.Util;
 using Manager.Database.GUIDataHelper;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Inspections;
 

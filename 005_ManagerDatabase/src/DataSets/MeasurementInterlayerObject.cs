@@ -1,7 +1,6 @@
 using InterLayer.Measurements.DataSets.SequenceStep;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
-using Manager.Database.StructureDefinition.Generic;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.ResourceDealer;
 using Manager.Util;
@@ -12,7 +11,7 @@ using System.Linq;
 using System.Xml.Linq;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Parameter;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Measurements.DataSets.Graphs;

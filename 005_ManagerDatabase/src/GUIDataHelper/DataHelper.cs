@@ -6,8 +6,6 @@ using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.GlobalDataUnits;
 using InterLayer.Common.GlobalDataInstrument;
 using static ResourceDealer.ResourceDealer;
-using Manager.Database.StructureDefinition.Measurements;
-using Manager.Database.StructureDefinition.Instruments;
 using InterLayer.Common.GlobalAttributes;
 using Manager.Database.Rules;
 using Manager.Database.StructureDefinition;

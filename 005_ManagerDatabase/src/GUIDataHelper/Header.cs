@@ -8,7 +8,7 @@ using Manager.Database.Interfaces;
 using Manager.Util;
 
 using InterLayer.BaseClasses.Regions;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 
 namespace Manager.Database.GUIDataHelper {
   /// <summary>

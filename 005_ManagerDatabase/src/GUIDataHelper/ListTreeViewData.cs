@@ -5,7 +5,6 @@ using InterLayer.Measurement.EF.PMCIntLayerApp;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurement.EF.SharedMeasurementDMLModell;
 using Ionic.Zip;
-using Manager.AppUtility.FileSavingAndLoading;
 using Manager.Database.Interfaces;
 using Manager.Database.Parser;
 using Manager.Util;

@@ -1,6 +1,6 @@
 using Manager.Database.Autotests;
 using Manager.Database.Interfaces;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

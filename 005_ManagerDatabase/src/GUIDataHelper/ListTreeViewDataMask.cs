@@ -2,7 +2,7 @@ using Ionic.Zip;
 using Manager.Database.Autotests;
 using Manager.Database.Interfaces;
 using Manager.Util;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;

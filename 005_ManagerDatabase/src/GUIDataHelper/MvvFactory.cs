@@ -16,7 +16,7 @@ using InterLayer.BaseClasses;
 using InterLayer.Common.Statuses;
 using Manager.AppUtility;
 using Manager.Util;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using Manager.Database.StructureDefinition.Parameters;
 
 namespace Manager.Database.GUIDataHelper {

@@ -7,7 +7,7 @@ using InterLayer.BaseClasses.Formulas;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.LanguageSupport;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Measurement;

@@ -1,5 +1,5 @@
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Parameter;
 using Manager.Util;
 using System;

@@ -9,7 +9,7 @@ namespace Manager.Database.GUIDataHelper
     using System.Linq;
     using PropertyDescriptors;
     using Util;
-    using InterLayer.InterLayer;
+    using static InterLayer.InterLayer;
     using InterLayer.InterLayer.ProgramConstants;
     using InterLayer.DBParameters.DataSets.StructureParameters;
     using InterLayer.Common.Statuses;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Manager.Util;
 using InterLayer.Measurements.DataSets.Graphs;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 
 namespace Manager.Database.Graphs
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Manager.Util;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Graphs;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Measurements.DataSets.Parameter;

@@ -6,7 +6,7 @@ using InterLayer.Measurements.DataSets.Graphs;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Common.UnitsAndPrefixes;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Common.Units;
 
 namespace Manager.Database.Graphs

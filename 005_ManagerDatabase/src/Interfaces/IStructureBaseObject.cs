@@ -1,5 +1,4 @@
 using Manager.Database.GUIDataHelper;
-using Manager.Database.StructureDefinition.Tests;
 using System;
 using InterLayer.Common.Statuses;
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Manager.AppUtility;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Ml2Rep;
 using ResourceDealer.Properties;
 using Manager.Util;

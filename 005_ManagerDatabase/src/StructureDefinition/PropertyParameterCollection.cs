@@ -7,7 +7,7 @@ using System.Windows.Forms.Design;
 
 using Manager.Database.StructureHelper;
 using Manager.Database;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.Common.CommonSimpleNodes;
 using Manager.AppUtility;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Manager.Database.Interfaces;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 
 namespace Manager.Database.StructureHelper
 {

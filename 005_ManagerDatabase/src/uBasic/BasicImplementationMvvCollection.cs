@@ -10,7 +10,6 @@ using InterLayer.Fuses;
 using basic.Template;
 using InterLayer.Common.Statuses;
 using Manager.Database;
-using Manager.Database.Helpers;
 
 namespace Manager.Database.uBasic
 {

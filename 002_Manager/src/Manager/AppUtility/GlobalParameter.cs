@@ -9,7 +9,7 @@ using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.ProfileParameters;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Parameter;
 using Manager.Util;
 

@@ -1,6 +1,6 @@
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Graphs;
 using Manager.Database;
 using Manager.Database.DataSets;

@@ -11,7 +11,7 @@ using Manager.Database.Interfaces;
 using InterLayer.BaseClasses;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Result;
