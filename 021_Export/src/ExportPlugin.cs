@@ -32,7 +32,7 @@ namespace Export
         /// Builds the export data from the given tree view data.
         /// </summary>
         /// <param name="datasource"></param>
-        public abstract void CreateDataSource(GUIDataHelper.ListTreeViewData datasource);
+        public abstract void CreateDataSource(Manager.Database.GUIDataHelper.ListTreeViewData datasource);
 
         /// <summary>
         /// To dertermine filer name [note: do not include space]

@@ -7,7 +7,6 @@ namespace Manager.Database.GUIDataHelper
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
 
-    using global::Database.Properties;
 
     using ResourceDealer;
 

@@ -284,9 +284,9 @@ namespace Manager.Database.GUIDataHelper
         /// Reads every entry under "reports/" as XML; a report that fails to parse is logged and
         /// left out of the list.
         /// </summary>
-        public StructureHelper.ReportInfoCollection GetReportInfoList()
+        public Database.StructureHelper.ReportInfoCollection GetReportInfoList()
         {
-            StructureHelper.ReportInfoCollection attachmentCollection = new StructureHelper.ReportInfoCollection();
+            Database.StructureHelper.ReportInfoCollection attachmentCollection = new Database.StructureHelper.ReportInfoCollection();
             foreach (ZipEntry item in ZipArchive.Entries)
             {
                 if (!item.IsDirectory && item.FileName.StartsWith("reports/"))
@@ -299,7 +299,7 @@ namespace Manager.Database.GUIDataHelper
                         string reportName = ReportXDocumentHelper.GetReportName(reportXDocument);
                         int reportId = ReportXDocumentHelper.GetReportId(reportXDocument);
                         System.Globalization.CultureInfo culture = ReportXDocumentHelper.GetCulture(reportXDocument);
-                        attachmentCollection.Add(new StructureHelper.ReportHeaderInformation(item.FileName, reportCreationDate, reportCreatorStructureObjectId, reportName, reportId, culture));
+                        attachmentCollection.Add(new Database.StructureHelper.ReportHeaderInformation(item.FileName, reportCreationDate, reportCreatorStructureObjectId, reportName, reportId, culture));
                     }
                     catch (Exception e)
                     {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using InterLayer.BaseClasses.Regions;
-using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using static InterLayer.InterLayer;
 
 namespace Manager.AppUtility
