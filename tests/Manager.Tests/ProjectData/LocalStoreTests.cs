@@ -1,0 +1,43 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Manager.AppUtility;
+using Manager.Database.Reports;
+using Xunit;
+
+namespace Manager.Tests.ProjectData
+{
+    public class LocalStoreTests
+    {
+        [Fact]
+        public void LastUsedReportsAreReadAndWrittenBack()
+        {
+            var path = Path.Combine(Constants.ApplicationDataFolder, LastUsedReportManager.MlReportsAccesoriesFile);
+            var backup = path + ".testbackup";
+            Directory.CreateDirectory(Constants.ApplicationDataFolder);
+            if (File.Exists(path))
+                File.Move(path, backup);
+            try
+            {
+                File.WriteAllText(path, "<Data><LastUsedReports><LastUsedReport Id=\"43\">PAT_ENG</LastUsedReport></LastUsedReports></Data>");
+
+                var report = Assert.Single(LastUsedReportManager.LastUsedReports);
+                Assert.Equal(43, report.Id);
+                Assert.Equal("PAT_ENG", report.Name);
+
+                LastUsedReportManager.LastUsedReports.Add(new LastUsedReport(new XElement("LastUsedReport", new XAttribute("Id", 44), "MACHINE_ENG")));
+                LastUsedReportManager.SaveToXml();
+
+                var saved = XDocument.Load(path).Root.Element("LastUsedReports").Elements().Select(x => new LastUsedReport(x)).ToList();
+                Assert.Equal(new[] { 43, 44 }, saved.Select(x => x.Id));
+                Assert.Equal("MACHINE_ENG", saved[1].Name);
+            }
+            finally
+            {
+                File.Delete(path);
+                if (File.Exists(backup))
+                    File.Move(backup, path);
+            }
+        }
+    }
+}
