@@ -26,6 +26,11 @@ namespace Manager.Database.GUIDataHelper
         FileSystem,
         Cloud,
         None,
+        // Names under which the windows use the local file system.
+        Local = FileSystem,
+        LocalDB = FileSystem,
+        Computer = FileSystem,
+        File = FileSystem,
     }
 
     public enum DragDropDirection
