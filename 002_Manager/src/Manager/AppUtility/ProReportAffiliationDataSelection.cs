@@ -3,6 +3,8 @@ namespace Manager.AppUtility
     public enum ProReportAffiliationDataSelection
     {
         Automatic, 
-        Custom
+        Custom,
+        // The reports' name for the custom selection made in the settings.
+        AccordingToSettings = Custom
     }
 }
