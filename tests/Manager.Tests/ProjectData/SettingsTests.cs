@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Manager.AppUtility;
 using Xunit;
@@ -38,12 +39,14 @@ namespace Manager.Tests.ProjectData
                 ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Insert(0, "a.solrerel");
                 ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "x"));
                 ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "y"));
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[43] = new LastUserReport(43, "PAT", new CultureInfo("de-DE"));
                 ApplicationSettings.Serialize();
                 ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Clear();
 
                 Assert.True(ApplicationSettings.TryDeserialize());
                 Assert.Equal("a.solrerel", ApplicationSettings.ApplicationSettingsPOCO.RecentlyUsedFiles[0]);
                 Assert.Equal("y", Assert.Single(ApplicationSettings.ApplicationSettingsPoco.LastUsedObjectParameters).Value);
+                Assert.Equal("de-DE", ApplicationSettings.ApplicationSettingsPoco.LastUsedReports[43].CultureInfo.Name);
             });
         }
 
