@@ -77,13 +77,18 @@ namespace Manager.AppUtility
         }
 
         /// <summary>
-        /// Documents shared by all users, where the set-up puts the DemoFiles folder.
+        /// Documents shared by all users, where the set-up puts the DemoFiles folder. Where the
+        /// system has no shared documents folder (Mono on Linux), the program's own folder, to
+        /// which the build copies DemoFiles.
         /// </summary>
         public static string CommonMyDocumentFolder
         {
             get
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)
+                var commonDocuments = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+                if (string.IsNullOrEmpty(commonDocuments))
+                    return AppDomain.CurrentDomain.BaseDirectory;
+                return Path.Combine(commonDocuments
                     , ApplicationInfoBase.Current.Company
                     , ApplicationInfoBase.Current.AppShortName);
             }
