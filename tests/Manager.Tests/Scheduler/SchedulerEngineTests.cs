@@ -53,11 +53,17 @@ namespace Manager.Tests.Scheduler
             }
         }
 
+        private SqliteConnector Open()
+        {
+            var connector = new SqliteConnector($"Data Source={Path.Combine(root, "Data", "Scheduler.db")};Version=3;");
+            connector.SqliteConnection.Open();
+            return connector;
+        }
+
         private List<string> Rows(string query)
         {
-            using (var connector = new SqliteConnector($"Data Source={Path.Combine(root, "Data", "Scheduler.db")};Version=3;"))
+            using (var connector = Open())
             {
-                connector.SqliteConnection.Open();
                 var rows = new List<string>();
                 using (var reader = connector.ExecuteWhereQuery(query))
                     while (reader.Read()) rows.Add(Convert.ToString(reader[0]) + "|" + Convert.ToString(reader[1]));
@@ -114,6 +120,25 @@ namespace Manager.Tests.Scheduler
             RunScheduler();
 
             Assert.Equal(new[] { "New copy|1", "Old copy|0" }, Rows("SELECT Caption, Visible FROM RetestDates ORDER BY Caption"));
+        }
+
+        [Fact]
+        public void AFileIsReadAgainOnlyWhenItsWriteTimeChangesBySeconds()
+        {
+            WriteProject("a.solrerel", ("A-1", "Drill", "01.03.2027"));
+            var file = Path.Combine(Folder, "a.solrerel");
+            var written = new DateTime(2026, 5, 4, 10, 15, 30, 700);
+            File.SetLastWriteTime(file, written);
+            RunScheduler();
+            // Hiding the row shows whether the next run updates it: an update makes it visible.
+            using (var connector = Open()) connector.ExecuteNonQuery("UPDATE RetestDates SET Visible='0'");
+
+            RunScheduler();
+            Assert.Equal(new[] { "A-1|0" }, Rows("SELECT SOUniqueId, Visible FROM RetestDates"));
+
+            File.SetLastWriteTime(file, written.AddSeconds(1));
+            RunScheduler();
+            Assert.Equal(new[] { "A-1|1" }, Rows("SELECT SOUniqueId, Visible FROM RetestDates"));
         }
 
         [Theory]
