@@ -211,7 +211,16 @@ namespace RenreNex
                             DownloadFinished?.Invoke(this, new FinishedDownloadEventArgs(e.Cancelled, e.Error));
                         };
                         DownloadStarted?.Invoke(this, new StartedDownloadEventArgs(dstPath));
-                        _client.DownloadFileAsync(new Uri(_httpPath + _fileName), dstPath);
+                        try
+                        {
+                            _client.DownloadFileAsync(new Uri(_httpPath + _fileName), dstPath);
+                        }
+                        catch (Exception e)
+                        {
+                            IsDownloadInProgress = false;
+                            HasDownloadFinished = true;
+                            DownloadFinished?.Invoke(this, new FinishedDownloadEventArgs(false, e));
+                        }
                     }
 
                     public HtmlUpdateDownload(string fileName, string httpPath)

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using Content = Ion.Cloud.Service.Models.WebApi.Content;
 
 namespace Ion.Cloud.WebApi
 {
@@ -24,7 +25,7 @@ namespace Ion.Cloud.WebApi
         /// </summary>
         public event ProgressChangedHandler ProgressUpdate;
 
-        private const string basePath = "https://testdms-api.example/";
+        private static readonly string basePath = System.Configuration.ConfigurationManager.AppSettings["DmsApiEndPoint"] ?? "https://testdms-api.example/";
 
         #region API calls
 

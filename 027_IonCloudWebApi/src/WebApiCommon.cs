@@ -6,6 +6,7 @@ using Ion.Cloud.WebApi.Models;
 using System.IO;
 using HeyRed.Mime;
 using Newtonsoft.Json;
+using IonError = Ion.Cloud.Service.Models.WebApi.IonError;
 
 namespace Ion.Cloud.WebApi
 {

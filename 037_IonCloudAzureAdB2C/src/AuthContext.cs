@@ -16,7 +16,7 @@ namespace Ion.Cloud.AzureAdB2C
     {
         #region Fields (static)
 
-        private const string httpAddress = "https://login.microsoftonline.com/example-tenant.onmicrosoft.com/oauth2/v2.0/token?p=B2C_1_Sample_Auth";
+        private static readonly string httpAddress = System.Configuration.ConfigurationManager.AppSettings["AzureAdB2CTokenEndPoint"] ?? "https://login.microsoftonline.com/example-tenant.onmicrosoft.com/oauth2/v2.0/token?p=B2C_1_Sample_Auth";
         private const string clientId = "<client-id>";
 
         private static readonly HttpClient _httpClient = new HttpClient();

@@ -1,3 +1,5 @@
+using Ion.Cloud.Service.Models.WebApi;
+
 namespace Ion.Cloud.WebApi.Models
 {
     public class IonStatus

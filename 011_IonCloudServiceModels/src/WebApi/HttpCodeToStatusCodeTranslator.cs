@@ -5,7 +5,7 @@ namespace Ion.Cloud.Service.Models.WebApi
     public static class HttpCodeToStatusCodeTranslator
     {
         /// <summary>
-        /// Maps an HTTP status to a StatusCode. Every 2xx code counts as Ok. Only 400, 401, 402,
+        /// Maps an HTTP status to a StatusCode. Every 2xx code counts as Success. Only 400, 401, 402,
         /// 403 and 404 have their own codes; 402 stands for an exceeded storage quota. Any other
         /// code, redirects and 5xx included, gives UnknownError.
         /// </summary>
@@ -13,7 +13,7 @@ namespace Ion.Cloud.Service.Models.WebApi
         {
             if ((int) httpStatusCode >= 200 && (int) httpStatusCode < 300)
             {
-                return StatusCode.Ok;
+                return StatusCode.Success;
             }
 
             if (httpStatusCode == HttpStatusCode.BadRequest)

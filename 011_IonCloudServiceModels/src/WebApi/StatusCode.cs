@@ -1,11 +1,11 @@
 namespace Ion.Cloud.Service.Models.WebApi
 {
     /// <summary>
-    /// Errors are the negated HTTP codes, e.g. 404 gives -404; Ok is 0, other failures -1.
+    /// Errors are the negated HTTP codes, e.g. 404 gives -404; Success is 0, other failures -1.
     /// </summary>
     public enum StatusCode
     {
-        Ok = 0,
+        Success = 0,
         UnknownError = -1,
         ClientError = -400,
         AuthError = -401,
