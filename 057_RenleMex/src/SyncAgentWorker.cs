@@ -281,7 +281,7 @@ namespace RenleMex
             }
         }
 
-        private static readonly ILogger logger = new Logger().ForContext<SyncAgentWorker>();
+        private static readonly ILogger logger = Log.ForContext<SyncAgentWorker>();
 
         private sealed class WorkerState : ISyncAgentWorkerState
         {

@@ -1,0 +1,14 @@
+namespace RenleMex
+{
+    /// <summary>
+    /// State of the cloud as the sync agent sees it.
+    /// </summary>
+    public enum CloudStatus
+    {
+        UpToDate,
+        Checking,
+        PendingUpdate,
+        Offline,
+        Disconnected,
+    }
+}
