@@ -149,7 +149,7 @@ namespace CloudServiceStub
 
             if (area == "Status")
             {
-                Text(response, 200, "OK");
+                Json(response, new JObject { ["Status"] = "Ok", ["Time"] = DateTime.Now });
                 return;
             }
 
@@ -288,7 +288,7 @@ namespace CloudServiceStub
                 return new JArray(array.Select(CamelCase));
             if (!(token is JObject obj))
                 return token;
-            var result = new JObject { ["rootContentIsProject"] = false, ["isFolder"] = false, ["isProject"] = false, ["version"] = 1, ["versionChanged"] = false };
+            var result = new JObject { ["rootContentIsProject"] = false, ["isFolder"] = false, ["isProject"] = false, ["version"] = 1, ["versionChanged"] = false, ["numberOfPages"] = 0, ["currentPage"] = 0, ["rowsPerPage"] = 0 };
             foreach (var p in obj.Properties())
                 result[char.ToLowerInvariant(p.Name[0]) + p.Name.Substring(1)] = CamelCase(p.Value);
             if (obj["RootContentUrlKey"] != null)

@@ -11,6 +11,8 @@ namespace Ion.Cloud.Auth.Models.Enums {
 
         GeneralError = -500,
 
+        Exception = -1,
+
     }
 
 }

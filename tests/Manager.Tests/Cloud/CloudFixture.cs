@@ -24,14 +24,14 @@ namespace Manager.Tests.Cloud
         public ApiDataAccess Api { get; }
         public string DataRoot { get; }
 
-        public CloudFixture(long quota = long.MaxValue)
+        public CloudFixture(long quota = long.MaxValue, int tokenLifetimeSeconds = 3600)
         {
             DataRoot = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N"));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Server = new CloudServer(DataRoot, port, new[] { ApiKey }, 3600, quota);
+            Server = new CloudServer(DataRoot, port, new[] { ApiKey }, tokenLifetimeSeconds, quota);
             Server.Start();
             Api = new ApiDataAccess(new HttpResolver(new DmsWsAppConfig(Server.BaseUrl)));
         }
