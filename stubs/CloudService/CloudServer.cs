@@ -1,4 +1,5 @@
-// Stand-in for the cloud servers on 127.0.0.1: the token service (OAuth/Token), the document API
+// Stand-in for the cloud servers on 127.0.0.1: the token service (OAuth/Token), the password sign-in
+// of the Azure AD B2C login (oauth2/v2.0/token), the document API
 // (Status, Files/*, Projects/*, ClientData), the web-report API (WebReports/*) and, for the update and
 // news server, the files under <data>/static with the statistics service ("stats").
 using System;
@@ -19,14 +20,17 @@ namespace CloudServiceStub
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly HashSet<string> apiKeys;
+        private readonly Dictionary<string, string> users;
         private readonly int tokenLifetimeSeconds;
         private readonly ConcurrentDictionary<string, DateTime> tokens = new ConcurrentDictionary<string, DateTime>();
 
         public CloudStore Store { get; }
         public string BaseUrl { get; }
 
-        public CloudServer(string dataRoot, int port, IEnumerable<string> apiKeys, int tokenLifetimeSeconds = 3600, long quota = long.MaxValue)
+        public CloudServer(string dataRoot, int port, IEnumerable<string> apiKeys, int tokenLifetimeSeconds = 3600, long quota = long.MaxValue,
+            IDictionary<string, string> users = null)
         {
+            this.users = new Dictionary<string, string>(users ?? new Dictionary<string, string>());
             Store = new CloudStore(dataRoot, quota);
             this.apiKeys = new HashSet<string>(apiKeys);
             this.tokenLifetimeSeconds = tokenLifetimeSeconds;
@@ -83,6 +87,9 @@ namespace CloudServiceStub
                     case "OAuth":
                         Token(request, response);
                         break;
+                    case "oauth2":
+                        UserToken(request, response);
+                        break;
                     case "Status":
                     case "Files":
                     case "Projects":
@@ -121,6 +128,26 @@ namespace CloudServiceStub
                 ["token_type"] = "bearer",
                 ["expires_in"] = tokenLifetimeSeconds,
                 ["auth_api_url"] = BaseUrl,
+            });
+        }
+
+        /// <summary>
+        /// Password sign-in of a user given with --user; the reply carries an id token too.
+        /// </summary>
+        private void UserToken(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            var form = HttpUtility.ParseQueryString(ReadText(request));
+            if (request.HttpMethod != "POST" || form["grant_type"] != "password" || !users.TryGetValue(form["username"] ?? "", out var password) || password != form["password"])
+                throw new StoreException(400, "invalid_grant");
+            var token = Guid.NewGuid().ToString("N");
+            tokens[token] = DateTime.Now.AddSeconds(tokenLifetimeSeconds);
+            Json(response, new JObject
+            {
+                ["access_token"] = token,
+                ["id_token"] = Guid.NewGuid().ToString("N"),
+                ["refresh_token"] = Guid.NewGuid().ToString("N"),
+                ["token_type"] = "Bearer",
+                ["expires_in"] = tokenLifetimeSeconds,
             });
         }
 
