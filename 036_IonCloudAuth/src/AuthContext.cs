@@ -6,7 +6,7 @@ using Ion.Cloud.Auth.Models;
 using Ion.Cloud.Auth.Models.Contracts;
 using Ion.Cloud.Auth.Models.Enums;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Newtonsoft.Json;
 using System.Linq;
 

@@ -2,7 +2,7 @@ using Ion.Cloud.Auth.Models;
 using Ion.Cloud.Auth.Models.Contracts;
 using Ion.Cloud.Auth.Models.Enums;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using System.Threading.Tasks;
 
 namespace Ion.Cloud.Auth;

@@ -9,7 +9,7 @@ using Ion.Cloud.Wr.Service.Models;
 using Ion.Cloud.Wr.Service.Services;
 using Ion.Cloud.Wr.Service.WrApi;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.Cloud.Wr.Service
 {

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using RenleMex.Events;
 using Serilog;
 

@@ -1,4 +1,4 @@
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using System.Threading.Tasks;
 
 namespace Ion.Cloud.Service.Models.Interfaces

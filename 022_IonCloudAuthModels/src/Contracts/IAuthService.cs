@@ -1,9 +1,9 @@
 using Ion.Cloud.Auth.Models.Enums;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 using System.Threading.Tasks;
 
-using Result = Ion.Tools.Result.Result;
+using Result = Ion.Tools.Results.Result;
 
 namespace Ion.Cloud.Auth.Models.Contracts {
     /// <summary>

@@ -21,7 +21,7 @@ using Ion.Cloud.Service.Models.WebApi;
 using Ion.Cloud.Service.RestApi;
 using Ion.Cloud.WebApi;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Newtonsoft.Json;
 using Serilog;
 

@@ -6,7 +6,7 @@ using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.BaseModels;
 using Ion.Cloud.Service.Models.Delegates;
 using Ion.Cloud.Service.RestApi;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.Cloud.Service
 {

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Ion.Cloud.Auth.Models.Contracts;
 using Ion.Cloud.Wr.Service.WrApi;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.Cloud.Wr.Service.Services
 {

@@ -7,7 +7,7 @@ using Ion.Cloud.Service.Models;
 using Ion.Cloud.Wr.Service.Services.Contracts;
 using Ion.Cloud.Wr.Service.WrApi;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.Cloud.Wr.Service.Services
 {

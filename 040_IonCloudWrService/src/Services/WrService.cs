@@ -5,7 +5,7 @@ using Ion.Cloud.Auth.Models.Contracts;
 using Ion.Cloud.Wr.Service.Services.Contracts;
 using Ion.Cloud.Wr.Service.WrApi;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.BaseModels;
 

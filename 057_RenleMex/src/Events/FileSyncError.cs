@@ -1,6 +1,6 @@
 using System;
 using Ion.Tools.Common;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace RenleMex.Events
 {

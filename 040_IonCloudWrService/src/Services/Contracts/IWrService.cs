@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Ion.Cloud.Service.Models;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.Cloud.Wr.Service.Services.Contracts
 {
