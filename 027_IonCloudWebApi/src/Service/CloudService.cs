@@ -123,10 +123,10 @@ namespace Ion.Cloud.Service
             });
 
         public Task<Result<IEnumerable<IonFileFolder>>> GetFolderContentAsync(string path)
-            => WithToken(async token => ToItems(null, await ReadPages(page => _api.GetFilesAsync(path, token, page, CancellationToken.None))));
+            => WithToken(async token => ToItems(null, await ReadPages(page => _api.GetFilesAsync(ToCloudPath(path), token, page, CancellationToken.None))));
 
         public Task<Result<IEnumerable<IonFileFolder>>> GetProjectFolderContentAsync(string path)
-            => WithToken(async token => ToItems(ProjectKeyOf(path), await ReadPages(page => _api.GetProjectFilesAsync(path, token, page, CancellationToken.None))));
+            => WithToken(async token => ToItems(ProjectKeyOf(path), await ReadPages(page => _api.GetProjectFilesAsync(ToCloudPath(path), token, page, CancellationToken.None))));
 
         public Task<Result<IEnumerable<IonFileFolder>>> GetProjectFolderContentAsync(string projectKey, string path)
             => GetProjectFolderContentAsync(Combine(projectKey, path));
