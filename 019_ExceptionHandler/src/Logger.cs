@@ -23,13 +23,13 @@ namespace ExceptionHandler
             // Resets any level chosen by SetLogLevel before this first access back to Warning.
             _logLevel = EventLevel.Warning;
 
-            IonLoggerConfig config = IonLoggerConfig.CreateDefaultProductionConfig("Ion.Dd.InterLayer", EventLevel.Info);
+            IonLoggerConfig config = IonLoggerConfig.CreateDefaultProductionConfig("Ion.Dd.InterLayer", EventLevel.Information);
 
-            config.AddTargets(IonLoggerConfig.CreateTxtFileTarget(EventLevel.Info), IonLoggerConfig.CreateCompactJsonFileTarget(EventLevel.Info));
+            config.AddTargets(new[] { IonLoggerConfig.CreateTxtFileTarget(EventLevel.Information), IonLoggerConfig.CreateCompactJsonFileTarget(EventLevel.Information) });
 
             if (_isConsole)
             {
-                config.AddTarget(IonLoggerConfig.CreateConsoleTarget(EventLevel.Invalid));
+                config.AddTarget(IonLoggerConfig.CreateConsoleTarget(EventLevel.Verbose));
             }
 
             return Ion.Tools.IonLogger.Logger.Create(config);
@@ -78,7 +78,7 @@ namespace ExceptionHandler
 
             if (logLevel.EndsWith("INFO") || logLevel.EndsWith("Information".ToUpper()))
             {
-                _logLevel = EventLevel.Info;
+                _logLevel = EventLevel.Information;
             }
 
             if (logLevel.EndsWith("Warning".ToUpper()))

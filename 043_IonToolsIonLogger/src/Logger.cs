@@ -3,7 +3,6 @@ using Ion.Tools.EventBus.Config.Interfaces;
 using Ion.Tools.IonLogger.Base;
 using Ion.Tools.IonLogger.Config;
 using Ion.Tools.IonLogger.Engine;
-using Ion.Tools.IonLogger.Extensions;
 using Ion.Tools.IonLogger.Models;
 
 using Serilog;
