@@ -21,7 +21,7 @@ public class IonAsyncNativeSeriLogger : Base.IonSeriLoggerBase
     {
         // The logger must exist before Log.Logger is assigned and before the startup messages
         // below are written.
-        CreateLoggerFromConfig(loggerConfig, withOverflow: true);
+        CreateLoggerFromConfig(loggerConfig, isAsyncLogger: true);
         _loggerConfig = loggerConfig;
         Log.Logger = ILogger;
         

@@ -24,7 +24,7 @@ public class IonNativeSeriLogger : Base.IonSeriLoggerBase
     {
         // The logger must exist before Log.Logger is assigned and before the startup messages are
         // written.
-        CreateLoggerFromConfig(loggerConfig, withOverflow: false);
+        CreateLoggerFromConfig(loggerConfig, isAsyncLogger: false);
         _loggerConfig = loggerConfig;
         Log.Logger = ILogger;
         

@@ -38,7 +38,7 @@ public class IonSeriLogger : IonSeriLoggerBase, IIonSeriLogger
     /// </summary>
     private IonSeriLogger(IonLoggerConfig loggerConfig)
     {
-        CreateLoggerFromConfig(loggerConfig, withOverflow: true);
+        CreateLoggerFromConfig(loggerConfig, isAsyncLogger: true);
         _loggerConfig = loggerConfig;
         _logWriterAsync = new LogWriterAsync(ILogger);
             
