@@ -22,27 +22,27 @@ namespace Ion.Tools.Common
 
         public static Maybe<int> ParseInt(this string value, NumberStyles numberStyles, CultureInfo cultureInfo)
         {
-            return Parse(int.TryParse, value, numberStyles, cultureInfo);
+            return Parse<int>(int.TryParse, value, numberStyles, cultureInfo);
         }
 
         public static Maybe<decimal> ParseDecimal(this string value, NumberStyles numberStyles, CultureInfo cultureInfo)
         {
-            return Parse(decimal.TryParse, value, numberStyles, cultureInfo);
+            return Parse<decimal>(decimal.TryParse, value, numberStyles, cultureInfo);
         }
 
         public static Maybe<float> ParseFloat(this string value, NumberStyles numberStyles, CultureInfo cultureInfo)
         {
-            return Parse(float.TryParse, value, numberStyles, cultureInfo);
+            return Parse<float>(float.TryParse, value, numberStyles, cultureInfo);
         }
 
         public static Maybe<double> ParseDouble(this string value, NumberStyles numberStyles, CultureInfo cultureInfo)
         {
-            return Parse(double.TryParse, value, numberStyles, cultureInfo);
+            return Parse<double>(double.TryParse, value, numberStyles, cultureInfo);
         }
 
         public static Maybe<long> ParseLong(this string value, NumberStyles numberStyles, CultureInfo cultureInfo)
         {
-            return Parse(long.TryParse, value, numberStyles, cultureInfo);
+            return Parse<long>(long.TryParse, value, numberStyles, cultureInfo);
         }
 
         public static Maybe<int> ParseInt(this string value)

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using Ion.Tools.Infrastructure;
 
 namespace Ion.Tools.Common
 {
