@@ -6,6 +6,7 @@ using Serilog;
 using Serilog.Configuration;
 using Serilog.Debugging;
 using Serilog.Exceptions;
+using Serilog.Exceptions.Core;
 using Serilog.Formatting;
 using Serilog.Formatting.Compact;
 using Serilog.Formatting.Elasticsearch;
@@ -86,7 +87,9 @@ namespace Ion.Tools.IonLogger.Base
             }
 
             builder.Enrich.WithProperty("AppName", loggerConfig.ApplicationName);
-            builder.Enrich.WithExceptionDetails();
+            // Without the default destructurers: their list names exception types that Mono's
+            // class libraries lack. Exceptions are still destructured by reflection.
+            builder.Enrich.WithExceptionDetails(new DestructuringOptionsBuilder());
             builder.Enrich.FromLogContext();
 
             if (loggerConfig.Enrichment.EnableAppStageEnrichment)

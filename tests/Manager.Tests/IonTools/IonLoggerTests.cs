@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ExceptionHandler;
+using Ion.Tools.IonLogger;
+using Ion.Tools.IonLogger.Config;
+using Ion.Tools.IonLogger.Models;
+using Microsoft.Extensions.Configuration;
+using Xunit;
+using Logger = Ion.Tools.IonLogger.Logger;
+
+namespace Manager.Tests.IonTools
+{
+    public class IonLoggerTests
+    {
+        private static IonLoggerConfig TempConfig(out string folder)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "iontools-log-" + Guid.NewGuid().ToString("N"));
+            var config = IonLoggerConfig.CreateEmptyConfig("Manager.Tests", EventLevel.Information, DeploymentEnvironment.Staging);
+            config.Overrides.SetFullLogPathOverride(folder);
+            config.AddTarget(IonLoggerConfig.CreateTxtFileTarget(EventLevel.Information));
+            return config;
+        }
+
+        [Fact]
+        public void ConfiguredLoggerWritesLineToTextFile()
+        {
+            var logger = Logger.Create(TempConfig(out var folder));
+            logger.Information("Project {Name} saved", "Hall A");
+            logger.Debug("below the minimum level");
+            logger.GetWaitHandle().WaitOne(5000);
+            logger.Dispose();
+
+            var file = Directory.GetFiles(folder, "Ion.Logger-Staging-*.txt").Single();
+            var text = File.ReadAllText(file);
+            Assert.Contains("[INF] Project Hall A saved", text);
+            Assert.DoesNotContain("below the minimum level", text);
+        }
+
+        [Fact]
+        public void EventBusTargetPublishesRenderedMessages()
+        {
+            var config = TempConfig(out _);
+            config.AddTarget(IonLoggerConfig.CreateEventBusTarget(EventLevel.Warning));
+            var logger = (Logger)Logger.Create(config);
+            var messages = new List<IonMessage>();
+            logger.SubscribeToEventBus(m => { lock (messages) messages.Add(m); });
+
+            logger.Information("not published");
+            logger.Warning("Instrument {Serial} not answering", 42);
+            logger.GetWaitHandle().WaitOne(5000);
+            logger.Dispose();
+
+            var message = Assert.Single(messages);
+            Assert.Equal(EventLevel.Warning, message.GetEventLevel());
+            Assert.Contains("Instrument 42 not answering", message.MessageTemplate);
+        }
+
+        [Fact]
+        public void ConfigurationSectionGivesLevelsAndTargets()
+        {
+            var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["MinimumLogLevel"] = "Debug",
+                ["DeploymentTier"] = "Production",
+                ["Name"] = "Manager",
+                ["Targets:TxtFile:LogLevel"] = "Warning",
+                ["Targets:Seq:Url"] = "http://127.0.0.1:5341",
+                ["Targets:Seq:LogLevel"] = "Error",
+            }).Build();
+
+            var config = IonLoggerConfig.FromConfiguration(configuration);
+
+            Assert.Equal(EventLevel.Debug, config.MinimumLevel);
+            Assert.Equal(DeploymentEnvironment.Production, config.DeploymentTier);
+            Assert.Equal("Manager", config.ApplicationName);
+            Assert.Equal(EventLevel.Warning, config.GetActiveTarget(LogTargets.TxtFile).Level);
+            var seq = Assert.IsType<SeqLogTarget>(config.GetActiveTarget(LogTargets.Seq));
+            Assert.Null(seq.ApiKey);
+            Assert.False(config.IsActiveTarget(LogTargets.Console));
+        }
+
+        [Theory]
+        [InlineData("Loud", "Production")]
+        [InlineData("Debug", "Moon")]
+        public void ConfigurationWithUnknownNamesIsRefused(string level, string tier)
+        {
+            var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["MinimumLogLevel"] = level,
+                ["DeploymentTier"] = tier,
+                ["Targets:TxtFile:LogLevel"] = "Warning",
+            }).Build();
+
+            Assert.Throws<IonLoggerConfigException>(() => IonLoggerConfig.FromConfiguration(configuration));
+        }
+
+        [Fact]
+        public void AddTargetRefusesSecondTargetOfSameKindAndUndefinedLevel()
+        {
+            var config = IonLoggerConfig.CreateDefaultProductionConfig("Manager");
+
+            Assert.Null(config.AddTarget(IonLoggerConfig.CreateTxtFileTarget(EventLevel.Verbose)));
+            Assert.Null(config.AddTarget(new LogTarget(LogTargets.Console, (EventLevel)17)));
+            Assert.Equal(EventLevel.Information, config.GetActiveTarget(LogTargets.TxtFile).Level);
+            Assert.Equal(new[] { LogTargets.TxtFile, LogTargets.CompactJsonFile }, config.GetActiveTargets().Select(t => t.Target).ToArray());
+        }
+
+        [Fact]
+        public void ThrowExceptionLogsAndThrowsTheReport()
+        {
+            var logger = Logger.Create(TempConfig(out var folder));
+            ExceptionHandler.Logger.SetIonLogger(logger);
+
+            var thrown = Assert.Throws<Exception>(() => ExceptionHelper.ThrowException("ZipFileInfo", "Save", "disk full"));
+            ExceptionHelper.ThrowException("ZipFileInfo", "Load", null, throwIt: false);
+            logger.GetWaitHandle().WaitOne(5000);
+            logger.Dispose();
+
+            Assert.Contains("Class: ZipFileInfo", thrown.Message);
+            Assert.Contains("Notes: disk full", thrown.Message);
+            var text = File.ReadAllText(Directory.GetFiles(folder, "*.txt").Single());
+            Assert.Contains("Function Save", text);
+            Assert.Contains("Function Load", text);
+        }
+    }
+}
