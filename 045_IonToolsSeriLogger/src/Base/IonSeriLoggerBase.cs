@@ -98,7 +98,9 @@ namespace Ion.Tools.SeriLogger.Base
 
             loggerConfigBuilder.Enrich.WithProperty("AppName", loggerConfig.ApplicationName);
 
-            loggerConfigBuilder.Enrich.WithExceptionDetails();
+            // Without the default destructurers: their list names exception types that Mono's
+            // class libraries lack. Exceptions are still destructured by reflection.
+            loggerConfigBuilder.Enrich.WithExceptionDetails(new Serilog.Exceptions.Core.DestructuringOptionsBuilder());
             loggerConfigBuilder.Enrich.FromLogContext();
 
             if (loggerConfig.Enrichment.EnableEnvMachineName)
