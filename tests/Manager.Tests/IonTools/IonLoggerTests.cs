@@ -12,11 +12,14 @@ using Logger = Ion.Tools.IonLogger.Logger;
 
 namespace Manager.Tests.IonTools
 {
-    public class IonLoggerTests
+    public class IonLoggerTests : IDisposable
     {
-        private static IonLoggerConfig TempConfig(out string folder)
+        private readonly List<string> folders = new List<string>();
+
+        private IonLoggerConfig TempConfig(out string folder)
         {
             folder = Path.Combine(Path.GetTempPath(), "iontools-log-" + Guid.NewGuid().ToString("N"));
+            folders.Add(folder);
             var config = IonLoggerConfig.CreateEmptyConfig("Manager.Tests", EventLevel.Information, DeploymentEnvironment.Staging);
             config.Overrides.SetFullLogPathOverride(folder);
             config.AddTarget(IonLoggerConfig.CreateTxtFileTarget(EventLevel.Information));
@@ -123,6 +126,12 @@ namespace Manager.Tests.IonTools
             var text = File.ReadAllText(Directory.GetFiles(folder, "*.txt").Single());
             Assert.Contains("Function Save", text);
             Assert.Contains("Function Load", text);
+        }
+
+        public void Dispose()
+        {
+            foreach (var folder in folders.Where(Directory.Exists))
+                Directory.Delete(folder, true);
         }
     }
 }

@@ -149,6 +149,8 @@ namespace Manager.Tests.IonTools
             if (listener.IsListening)
                 listener.Stop();
             listener.Close();
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
         }
     }
 }
