@@ -264,24 +264,47 @@ namespace Ion.Tools.Updates
         }
 
         /// <summary>
-        /// Looks for the setting in the userSettings sections of the application's configuration
-        /// (user.config over the exe's config), then in appSettings.
+        /// Looks for the setting in the userSettings sections of the application's configuration,
+        /// the user's own values (user.config) first, then the exe's config, then appSettings.
         /// </summary>
         private static string ReadRepositoryPathSetting()
         {
-            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
-            if (config.GetSectionGroup("userSettings") is ConfigurationSectionGroup group)
+            foreach (var level in new[] { ConfigurationUserLevel.PerUserRoamingAndLocal, ConfigurationUserLevel.None })
             {
-                foreach (ConfigurationSection section in group.Sections)
+                var value = ReadUserSetting(ConfigurationManager.OpenExeConfiguration(level));
+                if (!string.IsNullOrEmpty(value))
                 {
-                    if (section is ClientSettingsSection settings && settings.Settings.Get(RepositoryPathSetting) is SettingElement element)
-                    {
-                        return element.Value.ValueXml.InnerText;
-                    }
+                    return value;
                 }
             }
 
             return ConfigurationManager.AppSettings[RepositoryPathSetting];
+        }
+
+        /// <summary>
+        /// Walks the elements rather than calling Settings.Get, which Mono answers with null for
+        /// the merged user level.
+        /// </summary>
+        private static string ReadUserSetting(Configuration config)
+        {
+            if (config.GetSectionGroup("userSettings") is ConfigurationSectionGroup group)
+            {
+                foreach (ConfigurationSection section in group.Sections)
+                {
+                    if (section is ClientSettingsSection settings)
+                    {
+                        foreach (SettingElement element in settings.Settings)
+                        {
+                            if (element.Name == RepositoryPathSetting && !string.IsNullOrEmpty(element.Value.ValueXml?.InnerText))
+                            {
+                                return element.Value.ValueXml.InnerText;
+                            }
+                        }
+                    }
+                }
+            }
+
+            return null;
         }
 
         private static string FileNameOf(string url)
