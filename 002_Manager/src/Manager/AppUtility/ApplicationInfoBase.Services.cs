@@ -1,4 +1,6 @@
 using System;
+using Ion.Cloud.Service;
+using Ion.Tools.Telemetry;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
@@ -22,9 +24,15 @@ namespace Manager.AppUtility
         /// </summary>
         public bool SendTelemetry => UpdateStatistics;
 
+        /// <summary>
+        /// Logging, the telemetry queue, and one cloud service for the session (it keeps the
+        /// sign-in), addressed by SrvConf/ServerCfg.json.
+        /// </summary>
         public void ConfigureServices()
         {
             services.AddLogging();
+            services.AddSingleton<ITelemetryQueue, TelemetryQueue>();
+            services.AddSingleton<ICloudService>(_ => CloudService.CreateInstance());
         }
 
         public void Initialize()
