@@ -80,7 +80,7 @@ namespace Manager.Util
                 newSize = minFontSize;
             }
 
-            return new XFont(font.Name, (float)newSize, font.Style, font.PdfOptions);
+            return new XFont(font.FontFamily.Name, (float)newSize, font.Style, font.PdfOptions);
         }
 
         /// <summary>
@@ -117,26 +117,26 @@ namespace Manager.Util
             return (float)newSize;
         }
 
-        public static XFontStyle ToXFontStyle(this FontStyle style)
+        public static XFontStyleEx ToXFontStyleEx(this FontStyle style)
         {
-            XFontStyle xStyle = XFontStyle.Regular;
+            XFontStyleEx xStyle = XFontStyleEx.Regular;
 
             switch (style)
             {
                 case FontStyle.Italic:
-                    xStyle = XFontStyle.Italic;
+                    xStyle = XFontStyleEx.Italic;
                     break;
 
                 case FontStyle.Bold:
-                    xStyle = XFontStyle.Bold;
+                    xStyle = XFontStyleEx.Bold;
                     break;
 
                 case FontStyle.Underline:
-                    xStyle = XFontStyle.Underline;
+                    xStyle = XFontStyleEx.Underline;
                     break;
 
                 case FontStyle.Strikeout:
-                    xStyle = XFontStyle.Strikeout;
+                    xStyle = XFontStyleEx.Strikeout;
                     break;
 
                 default:
