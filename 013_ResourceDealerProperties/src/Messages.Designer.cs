@@ -1573,5 +1573,35 @@ namespace ResourceDealer.Properties {
                 return ResourceManager.GetString("WrongStructureElementInCertificate", resourceCulture);
             }
         }
+        
+        public static string CloudStorageFull {
+            get {
+                return ResourceManager.GetString("CloudStorageFull", resourceCulture);
+            }
+        }
+        
+        public static string Failed_to_set_instrument_filter {
+            get {
+                return ResourceManager.GetString("Failed_to_set_instrument_filter", resourceCulture);
+            }
+        }
+        
+        public static string Instrument_filter_successfully_set {
+            get {
+                return ResourceManager.GetString("Instrument_filter_successfully_set", resourceCulture);
+            }
+        }
+        
+        public static string PagesErrorMessage {
+            get {
+                return ResourceManager.GetString("PagesErrorMessage", resourceCulture);
+            }
+        }
+        
+        public static string SendCorruptBinFilesToSupportQuestion {
+            get {
+                return ResourceManager.GetString("SendCorruptBinFilesToSupportQuestion", resourceCulture);
+            }
+        }
     }
 }

@@ -2977,5 +2977,37 @@ namespace ResourceDealer.Properties
                 return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
+
+        public static string ClearLocalContactsConfirmation
+        {
+            get
+            {
+                return ResourceManager.GetString("ClearLocalContactsConfirmation", resourceCulture);
+            }
+        }
+
+        public static string OverwriteContactsInCloudConfirmation
+        {
+            get
+            {
+                return ResourceManager.GetString("OverwriteContactsInCloudConfirmation", resourceCulture);
+            }
+        }
+
+        public static string SynchingClientData
+        {
+            get
+            {
+                return ResourceManager.GetString("SynchingClientData", resourceCulture);
+            }
+        }
+
+        public static string Working
+        {
+            get
+            {
+                return ResourceManager.GetString("Working", resourceCulture);
+            }
+        }
     }
 }

@@ -15,6 +15,31 @@ namespace Manager.Util
 
         #endregion
 
+        #region constructor
+
+        /// <summary>
+        /// Without an NLog.config beside the program, the log goes to
+        /// %APPDATA%\&lt;program&gt;\Logs\&lt;date&gt;.log, from Trace level on.
+        /// </summary>
+        static MLogger()
+        {
+            if (LogManager.Configuration != null)
+            {
+                return;
+            }
+
+            var config = new NLog.Config.LoggingConfiguration();
+            var file = new NLog.Targets.FileTarget("logfile")
+            {
+                FileName = "${specialfolder:folder=ApplicationData}/${processname}/Logs/${shortdate}.log",
+                Layout = "${longdate} ${level:uppercase=true} ${logger} ${message} ${exception:format=tostring}"
+            };
+            config.AddRule(LogLevel.Trace, LogLevel.Fatal, file);
+            LogManager.Configuration = config;
+        }
+
+        #endregion
+
         #region properties
 
         public static Logger Logger { get { return logger; } }
