@@ -226,12 +226,15 @@ namespace Manager.WindowsComponents
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        public static void ShowMessageBoxError(string caption, string errorText)
+        /// <summary>
+        /// If owner is null, a temporary topmost owner is made.
+        /// </summary>
+        public static void ShowMessageBoxError(string errorText, Form owner)
         {
             var text = errorText.Replace(@"\r", Environment.NewLine);
 
             SplashScreenManager.CloseForm(false);
-            XtraMessageBox.Show(new Form { TopMost = true, ShowInTaskbar = false }, text, caption,
+            XtraMessageBox.Show(owner ?? new Form { TopMost = true, ShowInTaskbar = false }, text, applicationName + " - " + Resources.ErrorCaption,
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
@@ -331,6 +334,18 @@ namespace Manager.WindowsComponents
             }
             return XtraMessageBox.Show(parent, text, applicationName + " - " + Resources.InfoCaption,
                 MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+        }
+
+        /// <summary>
+        /// If owner is null, a temporary topmost owner is made. Returns Yes or No.
+        /// </summary>
+        public static DialogResult ShowMessageBoxQuestionYesNo(string questionText, Form owner = null)
+        {
+            var text = questionText.Replace(@"\r", Environment.NewLine);
+
+            SplashScreenManager.CloseForm(false);
+            return XtraMessageBox.Show(owner ?? new Form { TopMost = true, ShowInTaskbar = false }, text, applicationName + " - " + Resources.QuestionCaption,
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
         public static void ShowMessageBoxWarning(string warningText)
@@ -533,6 +548,23 @@ namespace Manager.WindowsComponents
                 case Ion.Tools.Status.IonOperationResult.Warning:
                     ShowMessageBoxWarning(errorsHelper.ErrorBuilder.ToString());
                     break;
+            }
+        }
+
+        /// <summary>
+        /// A failed result shows its reasons as an error, a result with warnings as a warning.
+        /// </summary>
+        public static void ShowMessageBox(Ion.Tools.Results.ResultBase result)
+        {
+            var errorsHelper = new Common.ErrorHandlerHelper(result.Reasons);
+
+            if (result.IsFailed)
+            {
+                ShowMessageBoxError(errorsHelper.ErrorBuilder.ToString());
+            }
+            else if (result.HasWarning(w => true))
+            {
+                ShowMessageBoxWarning(errorsHelper.ErrorBuilder.ToString());
             }
         }
 

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Text;
+using Ion.Tools.Results;
+
+namespace Common
+{
+    /// <summary>
+    /// Collects the messages of a result's reasons into one text, one line each, with the reasons
+    /// behind a reason on the lines after it. The text is built at once, so ErrorBuilder is ready
+    /// right after construction.
+    /// </summary>
+    public class ErrorHandlerHelper
+    {
+        public ErrorHandlerHelper(IEnumerable<Reason> reasons)
+        {
+            Append(reasons);
+        }
+
+        public StringBuilder ErrorBuilder { get; set; } = new StringBuilder();
+
+        private void Append(IEnumerable<Reason> reasons)
+        {
+            if (reasons == null)
+            {
+                return;
+            }
+
+            foreach (Reason reason in reasons)
+            {
+                if (!string.IsNullOrEmpty(reason.Message))
+                {
+                    ErrorBuilder.AppendLine(reason.Message);
+                }
+
+                Append(reason.Reasons);
+            }
+        }
+    }
+}
