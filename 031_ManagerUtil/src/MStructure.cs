@@ -263,6 +263,17 @@ namespace Manager.Util
         public static readonly MStructure UserDataCol = new MStructure("Us");
         public static readonly MStructure UserName = new MStructure("N");
 
+        /// <summary>
+        /// Roots and elements of the local list files (GenericValues.xml, Lists.xml,
+        /// StructureNames.xml), spelled as CLists, CStructureNames and AffiliationObjectCollection
+        /// write them.
+        /// </summary>
+        public static readonly MStructure GVDatabase = new MStructure("GVDataBase");
+        public static readonly MStructure Lists = new MStructure("Lists");
+        public static readonly MStructure CustomNames = new MStructure("CustomNames");
+        public static readonly MStructure CustomStructureName = new MStructure("CustomStructureName");
+        public static readonly MStructure ValueAttribute = new MStructure("Value");
+
 
         /// <summary>
         /// Textual flag values are compared as strings, so their exact case matters when parsing.
