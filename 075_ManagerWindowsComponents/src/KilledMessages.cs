@@ -11,10 +11,7 @@ namespace Manager.WindowsComponents
     /// </summary>
     public static class KilledMessages
     {
-        /// <summary>
-        /// Tests point this at a temporary file.
-        /// </summary>
-        internal static string FilePath = Path.Combine(
+        private static readonly string FilePath = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
             System.Diagnostics.Process.GetCurrentProcess().ProcessName,
             "KilledMessages.txt");
