@@ -40,6 +40,7 @@ namespace Manager.Tests.Utilities
             Assert.NotNull(Resources.dotGreen);
             Assert.NotNull(Resources.dotRed);
             Assert.NotNull(Resources.CASplashScreen);
+            Assert.NotNull(Resources.CAHome);
         }
 
         [Theory]
