@@ -6,8 +6,6 @@ using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.GlobalDataUnits;
 using InterLayer.Common.GlobalDataInstrument;
 using static ResourceDealer.ResourceDealer;
-using Manager.Database.StructureDefinition.Measurements;
-using Manager.Database.StructureDefinition.Instruments;
 using InterLayer.Common.GlobalAttributes;
 using Manager.Database.Rules;
 using Manager.Database.StructureDefinition;
@@ -28,6 +26,11 @@ namespace Manager.Database.GUIDataHelper
         FileSystem,
         Cloud,
         None,
+        // Names under which the windows use the local file system.
+        Local = FileSystem,
+        LocalDB = FileSystem,
+        Computer = FileSystem,
+        File = FileSystem,
     }
 
     public enum DragDropDirection
