@@ -1,4 +1,6 @@
+using System.Linq;
 using InterLayer.DdrLoader;
+using Ion.Sdk.Ddr;
 using Ion.Sdk.Ddr.Models.CommonModels;
 using Ion.Sdk.Ddr.Models.MeasurementModels;
 using Xunit;
@@ -31,6 +33,19 @@ namespace Manager.Tests.InterLayer
             Assert.Equal("United_Kingdom", provider.GetRegionsDict()["1_2"].Name);
             Assert.Equal("Australia_General", provider.GetRegionsDict()["2_1"].Name);
             Assert.Equal(5, provider.GetList<RegionInfo>().Count);
+        }
+
+        [Fact]
+        public void CachedListsAnswerTheDataDisplayInfos()
+        {
+            var folder = Catalogues.Folder;
+            DataProvider.Default = InterLayerDataCacheProvider.Instance;
+
+            var profile = DataDisplayInfos.InstrumentVariantInfoList.Single(x => x.Code == "AQAA");
+            Assert.Equal(1, profile.SimpleRegionInfoList[0].Id);
+            Assert.Equal(3u, profile.SimpleRegionInfoList[0].ChildMask);
+            Assert.Same(DataDisplayInfos.MeasurementInfoList, DataDisplayInfos.MeasurementInfoList);
+            Assert.Equal(new[] { "R_low" }, DataDisplayInfos.MeasurementInfoList.Select(x => x.Name));
         }
     }
 }

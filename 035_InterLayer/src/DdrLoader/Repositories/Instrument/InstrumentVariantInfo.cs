@@ -81,7 +81,7 @@ namespace InterLayer.DdrLoader.Repositories.Instrument
                 Code = intLayerInstrumentProfile.ProfileCode,
                 IsObsolete = intLayerInstrumentProfile.IsObsolete,
             };
-            info.InRegions.AddRange(intLayerInstrumentProfile.InRegions.ConvertToSimpleRegions());
+            info.SimpleRegionInfoList.AddRange(intLayerInstrumentProfile.InRegions.ConvertToSimpleRegions());
             return info;
         }
     }

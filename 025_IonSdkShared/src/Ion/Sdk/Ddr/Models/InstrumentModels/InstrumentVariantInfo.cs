@@ -7,6 +7,6 @@ namespace Ion.Sdk.Ddr.Models.InstrumentModels
     public class InstrumentVariantInfo : Model
     {
         public string Code { get; set; }
-        public List<SimpleRegionInfo> InRegions { get; set; } = new List<SimpleRegionInfo>();
+        public List<SimpleRegionInfo> SimpleRegionInfoList { get; set; } = new List<SimpleRegionInfo>();
     }
 }
