@@ -9,6 +9,7 @@ namespace System.Data.SQLite
     {
         private readonly SqliteCommand _inner = new SqliteCommand();
         private SQLiteConnection _connection;
+        private SQLiteTransaction _transaction;
 
         public SQLiteCommand()
         {
@@ -41,7 +42,15 @@ namespace System.Data.SQLite
         public override bool DesignTimeVisible { get { return _inner.DesignTimeVisible; } set { _inner.DesignTimeVisible = value; } }
         protected override DbConnection DbConnection { get { return Connection; } set { Connection = (SQLiteConnection)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return _inner.Parameters; } }
-        protected override DbTransaction DbTransaction { get { return _inner.Transaction; } set { _inner.Transaction = (SqliteTransaction)value; } }
+        protected override DbTransaction DbTransaction
+        {
+            get { return _transaction; }
+            set
+            {
+                _transaction = (SQLiteTransaction)value;
+                _inner.Transaction = _transaction == null ? null : _transaction.Inner;
+            }
+        }
 
         public override void Cancel()
         {

@@ -65,9 +65,29 @@ namespace System.Data.SQLite
             return CreateCommand();
         }
 
+        public new SQLiteTransaction BeginTransaction()
+        {
+            return new SQLiteTransaction(this, Inner.BeginTransaction());
+        }
+
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return Inner.BeginTransaction(isolationLevel);
+            return new SQLiteTransaction(this, Inner.BeginTransaction(isolationLevel));
+        }
+
+        /// <summary>
+        /// The rowid of the last row inserted on this connection.
+        /// </summary>
+        public long LastInsertRowId
+        {
+            get
+            {
+                using (var command = CreateCommand())
+                {
+                    command.CommandText = "SELECT last_insert_rowid()";
+                    return Convert.ToInt64(command.ExecuteScalar());
+                }
+            }
         }
 
         /// <summary>
