@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Ion.Sdk.Ici.Data.AutoSequences;
+using Ion.Sdk.Ici.Data.Projects;
+
+namespace Ion.Sdk.Ici
+{
+    /// <summary>
+    /// An open line to one instrument. Every operation comes back as an IciTask that runs when
+    /// executed.
+    /// </summary>
+    public abstract class InstrumentChannel
+    {
+        public abstract ProtocolType CommunicationProtocol { get; }
+
+        public abstract IciTask<bool> IsOnline();
+
+        /// <summary>
+        /// singleProperties false keeps repeated ids (licences, 17) as separate properties.
+        /// </summary>
+        public abstract IciTask<IInstrumentInfo> GetInstrumentInfo(bool singleProperties = true);
+
+        public abstract IciTask<IEnumerable<IciProjectInfo>> GetProjectList();
+
+        public abstract IciTask<IEnumerable<IciAutoSequenceGroupInfo>> GetAutotestGroupList();
+
+        public abstract IciTask<bool> DeleteProject(IciProjectInfo project);
+
+        public abstract IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group);
+
+        public abstract void Close();
+    }
+}

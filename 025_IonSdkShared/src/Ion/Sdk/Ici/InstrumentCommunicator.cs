@@ -1,0 +1,34 @@
+using System.Threading.Tasks;
+using Elsalix.SDK.Ipp;
+using Ion.Sdk.Ici.Communication.Ipp;
+
+namespace Ion.Sdk.Ici
+{
+    /// <summary>
+    /// Opens channels to instruments. Serial (and Bluetooth, the same port with a settling lag)
+    /// and TCP channels speak IPP.
+    /// </summary>
+    public static class InstrumentCommunicator
+    {
+        private const int BluetoothLag = 500;
+
+        public static Task<InstrumentChannel> CreateSerialCommunicationChannelAsync(string portName, int baudRate, bool isBluetooth,
+            int sendTimeout, int receiveTimeout, int retryCount)
+        {
+            return Task.Run(() => Open(new SerialIppLink(portName, baudRate, isBluetooth, BluetoothLag), sendTimeout, receiveTimeout, retryCount));
+        }
+
+        public static Task<InstrumentChannel> CreateEthernetCommunicationChannelAsync(string hostName, int port,
+            int sendTimeout, int receiveTimeout, int retryCount)
+        {
+            return Task.Run(() => Open(new TcpIppLink(hostName, port), sendTimeout, receiveTimeout, retryCount));
+        }
+
+        private static InstrumentChannel Open(IIppLink link, int sendTimeout, int receiveTimeout, int retryCount)
+        {
+            var connection = new IppConnection(link, sendTimeout, receiveTimeout, retryCount);
+            connection.Open();
+            return new IppInstrumentChannel(connection);
+        }
+    }
+}
