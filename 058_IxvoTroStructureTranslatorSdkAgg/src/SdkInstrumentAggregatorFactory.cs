@@ -13,7 +13,7 @@ using Ion.Sdk.Ici.Communication.Ipp;
 using Ion.Sdk.Ici.Communication.Standard;
 using Ion.Sdk.Ici.Data.AutoSequences;
 using Ion.Sdk.Ici.Data.Projects;
-using Ion.Sdk.Ipp;
+using Elsalix.SDK.Ipp;
 using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
 using IxvoTro.Legacy.Models.Interfaces;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Elsalix.SDK.Ipp;
 using Ion.Sdk.Ici.Communication.Ipp;
+using Ion.Sdk.Ici.Communication.Standard;
 
 namespace Ion.Sdk.Ici
 {
@@ -15,20 +16,21 @@ namespace Ion.Sdk.Ici
         public static Task<InstrumentChannel> CreateSerialCommunicationChannelAsync(string portName, int baudRate, bool isBluetooth,
             int sendTimeout, int receiveTimeout, int retryCount)
         {
-            return Task.Run(() => Open(new SerialIppLink(portName, baudRate, isBluetooth, BluetoothLag), sendTimeout, receiveTimeout, retryCount));
+            return Task.Run(() => (InstrumentChannel)new SerialInstrumentChannelBase(
+                Open(new SerialIppLink(portName, baudRate, isBluetooth, BluetoothLag), sendTimeout, receiveTimeout, retryCount)));
         }
 
         public static Task<InstrumentChannel> CreateEthernetCommunicationChannelAsync(string hostName, int port,
             int sendTimeout, int receiveTimeout, int retryCount)
         {
-            return Task.Run(() => Open(new TcpIppLink(hostName, port), sendTimeout, receiveTimeout, retryCount));
+            return Task.Run(() => (InstrumentChannel)new IppInstrumentChannel(Open(new TcpIppLink(hostName, port), sendTimeout, receiveTimeout, retryCount)));
         }
 
-        private static InstrumentChannel Open(IIppLink link, int sendTimeout, int receiveTimeout, int retryCount)
+        private static IppConnection Open(IIppLink link, int sendTimeout, int receiveTimeout, int retryCount)
         {
             var connection = new IppConnection(link, sendTimeout, receiveTimeout, retryCount);
             connection.Open();
-            return new IppInstrumentChannel(connection);
+            return connection;
         }
     }
 }
