@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Ion.Sdk.Ici.Data.AutoSequences;
 using Ion.Sdk.Ici.Data.Projects;
+using Ion.Sdk.Idi;
 
 namespace Ion.Sdk.Ici
 {
@@ -26,6 +28,13 @@ namespace Ion.Sdk.Ici
         public abstract IciTask<bool> DeleteProject(IciProjectInfo project);
 
         public abstract IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group);
+
+        /// <summary>
+        /// Custom lists travel over IPP from protocol 1.7 on.
+        /// </summary>
+        public abstract Task<IciTask<bool>> UploadCustomList(CustomList list);
+
+        public abstract IciTask<CustomList> DownloadCustomList();
 
         public abstract void Close();
     }

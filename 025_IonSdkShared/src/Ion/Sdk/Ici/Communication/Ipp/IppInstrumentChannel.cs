@@ -1,8 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
 using Elsalix.SDK.Ipp;
 using Ion.Sdk.Ici.Data.AutoSequences;
 using Ion.Sdk.Ici.Data.Projects;
+using Ion.Sdk.Idi;
 
 namespace Ion.Sdk.Ici.Communication.Ipp
 {
@@ -11,6 +15,11 @@ namespace Ion.Sdk.Ici.Communication.Ipp
     /// </summary>
     public class IppInstrumentChannel : InstrumentChannel
     {
+        /// <summary>
+        /// Where an instrument keeps its custom lists (IPP protocol 1.7 and later).
+        /// </summary>
+        private const string CustomListPath = @".\__MOS__\CUSTOM_LISTS.json";
+
         private readonly IppConnection connection;
 
         internal IppInstrumentChannel(IppConnection connection)
@@ -71,6 +80,36 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         public override IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group)
         {
             return new IciTask<bool>(progress => Delete(group.FullName, progress));
+        }
+
+        /// <summary>
+        /// Writes the lists to the instrument's custom list file; a failed transfer throws.
+        /// </summary>
+        public override Task<IciTask<bool>> UploadCustomList(CustomList list)
+        {
+            return Task.FromResult(new IciTask<bool>(progress =>
+            {
+                using (var content = new MemoryStream(Encoding.UTF8.GetBytes(list.Json)))
+                {
+                    var answer = IppTools.UploadFile(connection, content, CustomListPath);
+                    if (answer.WasError || answer.WasCanceled)
+                        throw new IppException("Uploading " + CustomListPath + " failed", answer.ErrorNumber);
+                }
+
+                progress(100);
+                return true;
+            }));
+        }
+
+        public override IciTask<CustomList> DownloadCustomList()
+        {
+            return new IciTask<CustomList>(progress =>
+            {
+                var answer = IppTools.DownloadFile(connection, CustomListPath, progressChanged: progress);
+                if (answer.WasError || answer.WasCanceled)
+                    throw new IppException("Downloading " + CustomListPath + " failed", answer.ErrorNumber);
+                return CustomList.FromJson(Encoding.UTF8.GetString(answer.Value));
+            });
         }
 
         public override void Close()

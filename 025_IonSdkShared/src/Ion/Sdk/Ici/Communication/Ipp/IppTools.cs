@@ -142,6 +142,63 @@ namespace Ion.Sdk.Ici.Communication.Ipp
             return start;
         }
 
+        /// <summary>
+        /// Reads an instrument's file: FILE_READ;F=path answers S=size, then the content follows
+        /// in data packets until size bytes have come.
+        /// </summary>
+        public static IppCommandResult<byte[]> DownloadFile(IppConnection connection, string instrumentPath,
+            Func<bool> isCanceled = null, Action<int> progressChanged = null)
+        {
+            var result = new IppCommandResult<byte[]>();
+            var start = SendCommand(connection,
+                new IppCommand("FILE_READ", new[] { "F=" + instrumentPath }, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber),
+                isCanceled);
+            if (start.WasError || start.WasCanceled)
+            {
+                result.WasError = start.WasError;
+                result.ErrorNumber = start.ErrorNumber;
+                result.WasCanceled = start.WasCanceled;
+                return result;
+            }
+
+            var size = start.Value.Where(v => v.Tag == "S")
+                .Select(v => int.TryParse(v.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0)
+                .FirstOrDefault();
+            var content = new List<byte>(size);
+            var timeout = Stopwatch.StartNew();
+            while (content.Count < size)
+            {
+                if (isCanceled?.Invoke() == true)
+                {
+                    result.WasCanceled = true;
+                    return result;
+                }
+
+                if (timeout.ElapsedMilliseconds > DefaultActionTimeout)
+                {
+                    result.WasError = true;
+                    return result;
+                }
+
+                var receiveResult = connection.ReceivePackage(out var package);
+                if (receiveResult == IppConnection.ReceiveResult.Connection_Closed)
+                {
+                    result.WasError = true;
+                    return result;
+                }
+
+                if (receiveResult != IppConnection.ReceiveResult.Ok || package == null)
+                    continue;
+
+                content.AddRange(package.GetContent());
+                timeout.Restart();
+                progressChanged?.Invoke(content.Count * 100 / size);
+            }
+
+            result.Value = content.Take(size).ToArray();
+            return result;
+        }
+
         private static IppCommandResult<IEnumerable<TaggedValue>> SendData(IppConnection connection, IList<byte> data)
         {
             var result = new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() };
