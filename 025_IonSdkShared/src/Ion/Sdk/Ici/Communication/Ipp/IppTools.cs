@@ -143,30 +143,25 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         }
 
         /// <summary>
-        /// Reads an instrument's file: FILE_READ;F=path answers S=size, then the content follows
-        /// in data packets until size bytes have come.
+        /// Reads an instrument's file: FILE_READ;F=path answers one row with S=size (or
+        /// ERROR;E&lt;n&gt;), then the content follows in data packets until size bytes have come.
         /// </summary>
         public static IppCommandResult<byte[]> DownloadFile(IppConnection connection, string instrumentPath,
             Func<bool> isCanceled = null, Action<int> progressChanged = null)
         {
             var result = new IppCommandResult<byte[]>();
-            var start = SendCommand(connection,
-                new IppCommand("FILE_READ", new[] { "F=" + instrumentPath }, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber),
-                isCanceled);
-            if (start.WasError || start.WasCanceled)
+            var command = new IppCommand("FILE_READ", new[] { "F=" + instrumentPath }, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber);
+            if (connection.SendPackage(IppPackageHelper.CreateStandardPackage(command.Serialize())) != IppConnection.SendResult.Ok)
             {
-                result.WasError = start.WasError;
-                result.ErrorNumber = start.ErrorNumber;
-                result.WasCanceled = start.WasCanceled;
+                result.WasError = true;
                 return result;
             }
 
-            var size = start.Value.Where(v => v.Tag == "S")
-                .Select(v => int.TryParse(v.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0)
-                .FirstOrDefault();
-            var content = new List<byte>(size);
+            IppAnswer header = null;
+            int size = 0;
+            var content = new List<byte>();
             var timeout = Stopwatch.StartNew();
-            while (content.Count < size)
+            while (header == null || content.Count < size)
             {
                 if (isCanceled?.Invoke() == true)
                 {
@@ -190,9 +185,26 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                 if (receiveResult != IppConnection.ReceiveResult.Ok || package == null)
                     continue;
 
-                content.AddRange(package.GetContent());
                 timeout.Restart();
-                progressChanged?.Invoke(content.Count * 100 / size);
+                if (header != null)
+                {
+                    content.AddRange(package.GetContent());
+                    progressChanged?.Invoke(content.Count * 100 / size);
+                    continue;
+                }
+
+                header = new IppAnswer();
+                header.Add(IppPackageHelper.ConvertByteListToText(package.GetContent()));
+                if (header.ErrorNumber != 0)
+                {
+                    result.WasError = true;
+                    result.ErrorNumber = header.ErrorNumber;
+                    return result;
+                }
+
+                size = header.Values.Where(v => v.Tag == "S")
+                    .Select(v => int.TryParse(v.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0)
+                    .FirstOrDefault();
             }
 
             result.Value = content.Take(size).ToArray();
