@@ -30,6 +30,12 @@ namespace Ion.Sdk.Ici
         public abstract IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group);
 
         /// <summary>
+        /// Saves the instrument's log files into targetDir (a new temp folder when null) and
+        /// gives that folder.
+        /// </summary>
+        public abstract IciTask<string> DownloadLogs(string targetDir = null);
+
+        /// <summary>
         /// Custom lists travel over IPP from protocol 1.7 on.
         /// </summary>
         public abstract Task<IciTask<bool>> UploadCustomList(CustomList list);

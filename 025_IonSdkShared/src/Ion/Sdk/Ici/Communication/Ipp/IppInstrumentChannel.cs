@@ -18,6 +18,8 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         /// <summary>
         /// Where an instrument keeps its custom lists (IPP protocol 1.7 and later).
         /// </summary>
+        private const string LogFolder = @".\__MOS__\LOGS";
+
         private const string CustomListPath = @".\__MOS__\CUSTOM_LISTS.json";
 
         private readonly IppConnection connection;
@@ -109,6 +111,31 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                 if (answer.WasError || answer.WasCanceled)
                     throw new IppException("Downloading " + CustomListPath + " failed", answer.ErrorNumber);
                 return CustomList.FromJson(Encoding.UTF8.GetString(answer.Value));
+            });
+        }
+
+        public override IciTask<string> DownloadLogs(string targetDir = null)
+        {
+            return new IciTask<string>(progress =>
+            {
+                var folder = targetDir ?? Path.Combine(Path.GetTempPath(), "InstrumentLogs_" + System.DateTime.Now.ToString("yyyyMMddHHmmss"));
+                Directory.CreateDirectory(folder);
+
+                var listing = IppTools.SendCommand(connection, IppUtility.Commands.CreateGetFileListCommand(LogFolder));
+                if (listing.WasError)
+                    throw new IppException("Listing " + LogFolder + " failed", listing.ErrorNumber);
+
+                var files = listing.Value.Where(v => v.Tag == "F").Select(v => v.Value).ToList();
+                for (var i = 0; i < files.Count; i++)
+                {
+                    var file = IppTools.DownloadFile(connection, LogFolder + "\\" + files[i]);
+                    if (file.WasError || file.WasCanceled)
+                        throw new IppException("Downloading " + files[i] + " failed", file.ErrorNumber);
+                    File.WriteAllBytes(Path.Combine(folder, Path.GetFileName(files[i].Replace('\\', '/'))), file.Value);
+                    progress((i + 1) * 100 / files.Count);
+                }
+
+                return folder;
             });
         }
 
