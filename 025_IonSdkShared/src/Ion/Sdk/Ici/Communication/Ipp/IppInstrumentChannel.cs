@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Elsalix.SDK.Ipp;
+using Ion.Sdk.Ici.Data.AutoSequences;
+using Ion.Sdk.Ici.Data.Projects;
+using Ion.Sdk.Idi;
+
+namespace Ion.Sdk.Ici.Communication.Ipp
+{
+    /// <summary>
+    /// A channel to an instrument that speaks IPP, over serial, Bluetooth or TCP.
+    /// </summary>
+    public class IppInstrumentChannel : InstrumentChannel
+    {
+        /// <summary>
+        /// Where an instrument keeps its custom lists (IPP protocol 1.7 and later).
+        /// </summary>
+        private const string LogFolder = @".\__MOS__\LOGS";
+
+        private const string CustomListPath = @".\__MOS__\CUSTOM_LISTS.json";
+
+        private readonly IppConnection connection;
+
+        internal IppInstrumentChannel(IppConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        public override ProtocolType CommunicationProtocol => ProtocolType.Ipp;
+
+        public IppConnection GetIppConnection() => connection;
+
+        /// <summary>
+        /// Online means the instrument answers its info query.
+        /// </summary>
+        public override IciTask<bool> IsOnline()
+        {
+            return new IciTask<bool>(progress =>
+            {
+                var info = IppTools.GetInstrumentInfo(connection, () => false, progress);
+                return !info.WasError && info.Value != null;
+            });
+        }
+
+        public override IciTask<IInstrumentInfo> GetInstrumentInfo(bool singleProperties = true)
+        {
+            return new IciTask<IInstrumentInfo>(progress =>
+            {
+                var info = IppTools.GetInstrumentInfo(connection, () => false, progress);
+                if (info.WasError || info.Value == null)
+                    throw new IppException("INSTRUMENT_INFO failed", info.ErrorNumber);
+                if (!singleProperties)
+                    return info.Value;
+
+                // Only the last of a repeated id is kept.
+                return new InstrumentInfo(info.Value.GetAllRawProperties()
+                    .GroupBy(p => p.Key)
+                    .Select(g => g.Last()));
+            });
+        }
+
+        public override IciTask<IEnumerable<IciProjectInfo>> GetProjectList()
+        {
+            return new IciTask<IEnumerable<IciProjectInfo>>(progress =>
+                List(progress, "PROJECT").Select(IciProjectInfo.CreateFrom).ToList());
+        }
+
+        public override IciTask<IEnumerable<IciAutoSequenceGroupInfo>> GetAutotestGroupList()
+        {
+            return new IciTask<IEnumerable<IciAutoSequenceGroupInfo>>(progress =>
+                List(progress, "AUTOTEST").Select(IciAutoSequenceGroupInfo.CreateFrom).ToList());
+        }
+
+        public override IciTask<bool> DeleteProject(IciProjectInfo project)
+        {
+            return new IciTask<bool>(progress => Delete(project.FullName, progress));
+        }
+
+        public override IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group)
+        {
+            return new IciTask<bool>(progress => Delete(group.FullName, progress));
+        }
+
+        /// <summary>
+        /// Writes the lists to the instrument's custom list file; a failed transfer throws.
+        /// </summary>
+        public override Task<IciTask<bool>> UploadCustomList(CustomList list)
+        {
+            return Task.FromResult(new IciTask<bool>(progress =>
+            {
+                using (var content = new MemoryStream(Encoding.UTF8.GetBytes(list.Json)))
+                {
+                    var answer = IppTools.UploadFile(connection, content, CustomListPath);
+                    if (answer.WasError || answer.WasCanceled)
+                        throw new IppException("Uploading " + CustomListPath + " failed", answer.ErrorNumber);
+                }
+
+                progress(100);
+                return true;
+            }));
+        }
+
+        public override IciTask<CustomList> DownloadCustomList()
+        {
+            return new IciTask<CustomList>(progress =>
+            {
+                var answer = IppTools.DownloadFile(connection, CustomListPath, progressChanged: progress);
+                if (answer.WasError || answer.WasCanceled)
+                    throw new IppException("Downloading " + CustomListPath + " failed", answer.ErrorNumber);
+                return CustomList.FromJson(Encoding.UTF8.GetString(answer.Value));
+            });
+        }
+
+        public override IciTask<string> DownloadLogs(string targetDir = null)
+        {
+            return new IciTask<string>(progress =>
+            {
+                var folder = targetDir ?? Path.Combine(Path.GetTempPath(), "InstrumentLogs_" + System.DateTime.Now.ToString("yyyyMMddHHmmss"));
+                Directory.CreateDirectory(folder);
+
+                var listing = IppTools.SendCommand(connection, IppUtility.Commands.CreateGetFileListCommand(LogFolder));
+                if (listing.WasError)
+                    throw new IppException("Listing " + LogFolder + " failed", listing.ErrorNumber);
+
+                var files = listing.Value.Where(v => v.Tag == "F").Select(v => v.Value).ToList();
+                for (var i = 0; i < files.Count; i++)
+                {
+                    var file = IppTools.DownloadFile(connection, LogFolder + "\\" + files[i]);
+                    if (file.WasError || file.WasCanceled)
+                        throw new IppException("Downloading " + files[i] + " failed", file.ErrorNumber);
+                    File.WriteAllBytes(Path.Combine(folder, Path.GetFileName(files[i].Replace('\\', '/'))), file.Value);
+                    progress((i + 1) * 100 / files.Count);
+                }
+
+                return folder;
+            });
+        }
+
+        public override void Close()
+        {
+            connection.Close();
+        }
+
+        private IEnumerable<string> List(System.Action<int> progress, string tag)
+        {
+            var answer = IppTools.SendCommand(connection, IppUtility.Commands.CreateGetListOfProjectsCommand(), progressChanged: progress);
+            if (answer.WasError)
+                throw new IppException("FILES_DIR answered ERROR;E" + answer.ErrorNumber, answer.ErrorNumber);
+            return answer.Value.Where(v => v.Tag == tag).Select(v => v.Value);
+        }
+
+        private bool Delete(string fullName, System.Action<int> progress)
+        {
+            var answer = IppTools.SendCommand(connection,
+                new IppCommand("FILE_DELETE", new[] { "F=" + fullName }, IppCommandResultType.NoValue, IppCommandErrorType.ReturnErrorNumber),
+                progressChanged: progress);
+            return !answer.WasError && !answer.WasCanceled;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Ion.Sdk.Ici.Data.AutoSequences;
+using Ion.Sdk.Ici.Data.Projects;
+using Ion.Sdk.Idi;
+
+namespace Ion.Sdk.Ici
+{
+    /// <summary>
+    /// An open line to one instrument. Every operation comes back as an IciTask that runs when
+    /// executed.
+    /// </summary>
+    public abstract class InstrumentChannel
+    {
+        public abstract ProtocolType CommunicationProtocol { get; }
+
+        public abstract IciTask<bool> IsOnline();
+
+        /// <summary>
+        /// singleProperties false keeps repeated ids (licences, 17) as separate properties.
+        /// </summary>
+        public abstract IciTask<IInstrumentInfo> GetInstrumentInfo(bool singleProperties = true);
+
+        public abstract IciTask<IEnumerable<IciProjectInfo>> GetProjectList();
+
+        public abstract IciTask<IEnumerable<IciAutoSequenceGroupInfo>> GetAutotestGroupList();
+
+        public abstract IciTask<bool> DeleteProject(IciProjectInfo project);
+
+        public abstract IciTask<bool> DeleteAutotestGroup(IciAutoSequenceGroupInfo group);
+
+        /// <summary>
+        /// Saves the instrument's log files into targetDir (a new temp folder when null) and
+        /// gives that folder.
+        /// </summary>
+        public abstract IciTask<string> DownloadLogs(string targetDir = null);
+
+        /// <summary>
+        /// Custom lists travel over IPP from protocol 1.7 on.
+        /// </summary>
+        public abstract Task<IciTask<bool>> UploadCustomList(CustomList list);
+
+        public abstract IciTask<CustomList> DownloadCustomList();
+
+        public abstract void Close();
+    }
+}
