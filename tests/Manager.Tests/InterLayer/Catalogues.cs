@@ -30,6 +30,13 @@ namespace Manager.Tests.InterLayer
                         Copy(Path.Combine(shipped, "BaseStructures"), Path.Combine(copy, "BaseStructures"));
                         File.Copy(Path.Combine(shipped, "InterLayerConfig.xml"), Path.Combine(copy, "InterLayerConfig.xml"));
                         Layer.IntLayer.SetOverridedPath(copy, copy);
+                        EventHandler clean = (sender, args) =>
+                        {
+                            if (Directory.Exists(copy))
+                                Directory.Delete(copy, true);
+                        };
+                        AppDomain.CurrentDomain.DomainUnload += clean;
+                        AppDomain.CurrentDomain.ProcessExit += clean;
                         _folder = copy;
                     }
                     return _folder;
