@@ -14,7 +14,7 @@ using System.Text;
 using System.Windows.Forms;
 using WData;
 using WData.Interfaces;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Common.Statuses;
 using Reports.Interfaces;
 using Manager.Database.IData;

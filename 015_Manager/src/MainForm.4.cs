@@ -17,7 +17,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using IndependentControls;
 using Manager.AppUtility;
-using Manager.AppUtility.ApplicationSettings;
+using static Manager.AppUtility.ApplicationSettings;
 using Manager.Autotests;
 using Manager.Communication;
 using Manager.Controls;

@@ -17,7 +17,7 @@ using InterLayer.Core;
 using InterLayer.DataBase.Primitive;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
 using Manager.Cloud;

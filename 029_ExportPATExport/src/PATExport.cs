@@ -10,7 +10,7 @@ using System.IO;
 using System.Linq;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.DataSets;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;

@@ -1,7 +1,7 @@
 using InterLayer.BaseClasses;
 using InterLayer.Common.Statuses;
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Wizard.WizardParameters;
 using Manager.AppUtility;

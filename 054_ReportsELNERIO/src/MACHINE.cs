@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Manager.Database.GUIDataHelper;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.Util;
 using Manager.AppUtility;
 using Reports.Interfaces;

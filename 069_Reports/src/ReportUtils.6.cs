@@ -8,7 +8,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraRichEdit;
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Wizard.WizardParameters;

@@ -9,7 +9,7 @@ using Manager.Util;
 using System.Text;
 using InterLayer.Wizard.WizardParameters;
 using InterLayer.LanguageSupport.DataSets.CodingList;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;
 using Manager.Database.DataSets;
 using System.Linq;

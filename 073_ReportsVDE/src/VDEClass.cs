@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.StructureParameters;

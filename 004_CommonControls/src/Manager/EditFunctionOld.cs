@@ -8,7 +8,7 @@ using DevExpress.XtraLayout;
 using InterLayer.CommonEnums;
 using InterLayer.Common.Statuses;
 using InterLayer.Core;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Temperature;
 using Manager.AppUtility;
 using Manager.Controls.Editor;

@@ -26,7 +26,7 @@ using Manager.ExtendedControls;
 using Manager.AppUtility;
 using Manager.Util.UndoRedo;
 using InterLayer;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Utils;

@@ -18,7 +18,7 @@ using System.Linq;
 using Manager.AppUtility;
 using WData;
 using WData.Exceptions;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.Util;
 using Manager.Database.Reports;
 using Manager.IOUtils;

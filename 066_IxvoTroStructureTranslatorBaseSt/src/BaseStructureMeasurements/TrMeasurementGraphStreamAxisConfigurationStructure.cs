@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using InterLayer.Core;
 using InterLayer.Core.Types;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Common.Machine;

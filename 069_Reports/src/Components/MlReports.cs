@@ -8,7 +8,7 @@ using Manager.Util;
 using Ml2Rep;
 using Manager.WindowsComponents;
 using Reports.Interfaces;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.Util.Interfaces;
 
 namespace Reports.Components

@@ -21,7 +21,7 @@ using InterLayer.BaseClasses;
 using InterLayer.Wizard.WizardParameters;
 using PdfSharp.Pdf.Advanced;
 using System.Windows.Forms;
-using Manager.AppUtility.ApplicationSettings;
+using static Manager.AppUtility.ApplicationSettings;
 using DevExpress.Office.History;
 using DevExpress.XtraPrinting.Drawing;
 using Manager.DevHelper.Utils;

@@ -12,7 +12,7 @@ using Manager.Database.Interfaces;
 using InterLayer.Utils;
 using Manager.Util;
 using InterLayer.Core;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using PdfSharp.Pdf;
 using Reports.Helper;
 using System.Globalization;

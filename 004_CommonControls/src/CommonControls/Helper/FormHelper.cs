@@ -8,7 +8,7 @@ using Manager.Util;
 
 using DealerSpecificProperties = Manager.AppUtility.DealerSpecificPropertiesBase;
 using CommonControls.Wizards;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 
 namespace CommonControls.Helper
 {

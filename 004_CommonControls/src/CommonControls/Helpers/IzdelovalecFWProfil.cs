@@ -7,7 +7,7 @@ using AppUtility.Licenses;
 using Manager.Forms;
 using Manager.Util;
 using InterLayer;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using AppUtility.Licenses.FeatureSetEnums;
 using IxvoTro.BaseStructures;
 using InterLayer.BaseClasses.Regions;

@@ -10,7 +10,7 @@ using Manager.Util;
 using Reports.Helper;
 using InterLayer.Certificates;
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using WData;
 using WData.Interfaces;

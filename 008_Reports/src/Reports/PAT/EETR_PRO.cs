@@ -44,7 +44,7 @@ namespace Reports.PAT {
     using System.Windows.Forms;
     using WData;
     using WData.Interfaces;
-    using InterLayer.InterLayer;
+    using static InterLayer.InterLayer;
     using ResourceDealer.Properties;
     using InterLayer.Core;
     using InterLayer.SharedClasses;

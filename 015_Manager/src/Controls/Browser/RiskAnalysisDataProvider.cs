@@ -10,7 +10,7 @@ using System.Xml.Linq;
 using Ion.Tools.Common;
 
 using InterLayer.BaseClasses.Regions;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayerDataLink;
 
 using Main.Results.FinalResults;

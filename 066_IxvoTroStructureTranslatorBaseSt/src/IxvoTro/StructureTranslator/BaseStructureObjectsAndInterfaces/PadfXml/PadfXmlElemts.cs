@@ -1,7 +1,7 @@
 using System;
 using InterLayer.BaseClasses;
 using InterLayer.Parameters;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
