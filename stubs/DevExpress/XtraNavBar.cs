@@ -1,0 +1,318 @@
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraNavBar, XtraVerticalGrid, XtraScheduler and namespaces
+// the program only names): the nav bar lists its groups and links as link labels, the property grid is a PropertyGrid.
+// Written from the program's calls; not the real library.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraNavBar
+{
+    public enum NavBarViewKind { Default, ExplorerBar, SideBar, NavigationPane }
+    public enum LinkSelectionModeType { None, OneInGroup, OneInControl, OneInGroupAndAllowAutoSelect }
+    [Flags] public enum NavBarDragDrop { None = 0, AllowDrag = 1, AllowDrop = 2, AllowOuterDrop = 4, Default = 8 }
+    public enum NavBarHitTest { None, GroupCaption, GroupCaptionButton, Link, LinkCaption, LinkImage, GroupBottom, GroupTop, ContentButton }
+    public enum NavBarGroupStyle { Default, LargeIconsText, SmallIconsText, LargeIconsList, SmallIconsList, ControlContainer }
+
+    public class NavBarLinkEventArgs : EventArgs { public NavBarLinkEventArgs(NavBarItemLink link) { Link = link; } public NavBarItemLink Link { get; } }
+    public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
+    public class NavBarGroupEventArgs : EventArgs { public NavBarGroupEventArgs(NavBarGroup group) { Group = group; } public NavBarGroup Group { get; } }
+    public delegate void NavBarGroupEventHandler(object sender, NavBarGroupEventArgs e);
+    public class NavBarGroupCancelEventArgs : NavBarGroupEventArgs { public NavBarGroupCancelEventArgs(NavBarGroup group) : base(group) { } public bool Cancel { get; set; } }
+    public delegate void NavBarGroupCancelEventHandler(object sender, NavBarGroupCancelEventArgs e);
+
+    public class NavBarItem : Component
+    {
+        public NavBarItem() { }
+        public NavBarItem(string caption) { Caption = caption; }
+        public string Caption { get; set; }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+        public string Hint { get; set; }
+        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public int SmallImageIndex { get; set; } = -1;
+        public int LargeImageIndex { get; set; } = -1;
+        public Image SmallImage { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public event NavBarLinkEventHandler LinkClicked;
+        public event NavBarLinkEventHandler LinkPressed;
+        internal void RaiseLinkClicked(NavBarItemLink link) { LinkPressed?.Invoke(this, new NavBarLinkEventArgs(link)); LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link)); }
+    }
+
+    public class NavBarItemLink
+    {
+        internal NavBarItemLink(NavBarItem item, NavBarGroup group) { Item = item; Group = group; }
+        public NavBarItem Item { get; }
+        public NavBarGroup Group { get; }
+        public string Caption { get { return Item.Caption; } }
+        public bool Visible { get { return Item.Visible; } }
+        public NavBarControl NavBar { get { return Group?.NavBar; } }
+    }
+
+    public class NavLinkCollection : Collection<NavBarItemLink>
+    {
+        readonly NavBarGroup group;
+        public NavLinkCollection(NavBarGroup group) { this.group = group; }
+        public NavBarItemLink Add(NavBarItem item) { var l = new NavBarItemLink(item, group); Add(l); return l; }
+        public void AddRange(NavBarItemLink[] links) { foreach (var l in links) Add(l); }
+        protected override void InsertItem(int index, NavBarItemLink item) { base.InsertItem(index, item); group.NavBar?.Rebuild(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); group.NavBar?.Rebuild(); }
+        protected override void ClearItems() { base.ClearItems(); group.NavBar?.Rebuild(); }
+    }
+
+    public class NavBarGroup : Component
+    {
+        bool expanded;
+        public NavBarGroup() { ItemLinks = new NavLinkCollection(this); }
+        public NavBarGroup(string caption) : this() { Caption = caption; }
+        public string Caption { get; set; }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Expanded { get { return expanded; } set { if (expanded == value) return; expanded = value; NavBar?.Rebuild(); } }
+        public NavBarGroupStyle GroupStyle { get; set; }
+        public NavBarGroupStyle GroupCaptionUseImage2 { get; set; }
+        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public NavLinkCollection ItemLinks { get; }
+        public NavBarControl NavBar { get; internal set; }
+        public Control ControlContainer { get; set; }
+        public int GroupClientHeight { get; set; }
+        public NavBarItemLink AddItem() { var item = new NavBarItem(); return ItemLinks.Add(item); }
+    }
+
+    public class NavGroupCollection : Collection<NavBarGroup>
+    {
+        readonly NavBarControl nav;
+        public NavGroupCollection(NavBarControl nav) { this.nav = nav; }
+        public void AddRange(NavBarGroup[] groups) { foreach (var g in groups) Add(g); }
+        public NavBarGroup Add(string caption) { var g = new NavBarGroup(caption); Add(g); return g; }
+        protected override void InsertItem(int index, NavBarGroup item) { item.NavBar = nav; base.InsertItem(index, item); nav.Rebuild(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); nav.Rebuild(); }
+    }
+
+    public class NavItemCollection : Collection<NavBarItem> { public void AddRange(NavBarItem[] items) { foreach (var i in items) Add(i); } }
+
+    public class NavBarHitInfo { public NavBarHitTest HitTest { get; set; } public NavBarItemLink Link { get; set; } public NavBarGroup Group { get; set; } public bool InLink { get { return Link != null; } } public bool InGroupCaption { get { return HitTest == NavBarHitTest.GroupCaption; } } }
+
+    /// <summary>Groups of links: each group is a header button, its links are link labels under it.</summary>
+    public class NavBarControl : Control, ISupportInitialize
+    {
+        readonly FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+        NavBarGroup activeGroup; NavBarItemLink selectedLink; int updates;
+        public NavBarControl() { Groups = new NavGroupCollection(this); Controls.Add(panel); }
+        public NavGroupCollection Groups { get; }
+        public NavItemCollection Items { get; } = new NavItemCollection();
+        public LinkSelectionModeType LinkSelectionMode { get; set; }
+        public NavBarDragDrop DragDropFlags { get; set; }
+        public object SmallImages { get; set; }
+        public object LargeImages { get; set; }
+        public NavBarViewKind PaintStyleKind { get; set; }
+        public string PaintStyleName { get; set; }
+        public OptionsNavPane OptionsNavPane { get; } = new OptionsNavPane();
+        public NavBarAppearances Appearance { get; } = new NavBarAppearances();
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+        public object MenuManager { get; set; }
+        public bool ExplorerBarShowGroupButtons2 { get; set; }
+        public int StoreDefaultPaintStyleName2 { get; set; }
+        public event NavBarGroupEventHandler ActiveGroupChanged;
+        public event NavBarGroupCancelEventHandler GroupExpanding;
+        public event NavBarGroupEventHandler GroupExpanded;
+        public event NavBarGroupEventHandler GroupCollapsed;
+        public event NavBarLinkEventHandler LinkClicked;
+        public event NavBarLinkEventHandler SelectedLinkChanged2;
+        public event EventHandler SelectedLinkChanged;
+        public NavBarGroup ActiveGroup
+        {
+            get { return activeGroup; }
+            set { if (activeGroup == value) return; activeGroup = value; if (value != null) value.Expanded = true; Rebuild(); ActiveGroupChanged?.Invoke(this, new NavBarGroupEventArgs(value)); }
+        }
+        public NavBarItemLink SelectedLink { get { return selectedLink; } set { selectedLink = value; Rebuild(); SelectedLinkChanged?.Invoke(this, EventArgs.Empty); } }
+        public NavBarHitInfo CalcHitInfo(Point p)
+        {
+            var c = panel.GetChildAtPoint(panel.PointToClient(PointToScreen(p)));
+            return new NavBarHitInfo { Link = c?.Tag as NavBarItemLink, Group = c?.Tag as NavBarGroup, HitTest = c?.Tag is NavBarItemLink ? NavBarHitTest.Link : c?.Tag is NavBarGroup ? NavBarHitTest.GroupCaption : NavBarHitTest.None };
+        }
+        public void BeginUpdate() { updates++; }
+        public void EndUpdate() { if (--updates <= 0) { updates = 0; Rebuild(); } }
+        public void BeginInit() { updates++; }
+        public void EndInit() { EndUpdate(); }
+        internal void Rebuild()
+        {
+            if (updates > 0) return;
+            panel.SuspendLayout();
+            panel.Controls.Clear();
+            foreach (var g in Groups.Where(g => g.Visible))
+            {
+                var group = g;
+                var header = new Button { Text = g.Caption, Width = Math.Max(60, panel.ClientSize.Width - 8), TextAlign = ContentAlignment.MiddleLeft, Tag = g, FlatStyle = FlatStyle.Flat };
+                header.Click += (s, e) => Toggle(group);
+                panel.Controls.Add(header);
+                if (!g.Expanded) continue;
+                foreach (var l in g.ItemLinks.Where(l => l.Visible))
+                {
+                    var link = l;
+                    var label = new LinkLabel { Text = l.Caption, AutoSize = true, Tag = l, Margin = new Padding(16, 2, 2, 2), Enabled = l.Item.Enabled };
+                    if (l == selectedLink) label.Font = new Font(label.Font, FontStyle.Bold);
+                    label.LinkClicked += (s, e) => Click(link);
+                    panel.Controls.Add(label);
+                }
+            }
+            panel.ResumeLayout();
+        }
+        void Toggle(NavBarGroup g)
+        {
+            if (!g.Expanded)
+            {
+                var e = new NavBarGroupCancelEventArgs(g); GroupExpanding?.Invoke(this, e); if (e.Cancel) return;
+                g.Expanded = true; GroupExpanded?.Invoke(this, new NavBarGroupEventArgs(g));
+            }
+            else { g.Expanded = false; GroupCollapsed?.Invoke(this, new NavBarGroupEventArgs(g)); }
+            ActiveGroup = g;
+        }
+        void Click(NavBarItemLink link)
+        {
+            if (LinkSelectionMode != LinkSelectionModeType.None) SelectedLink = link;
+            link.Item.RaiseLinkClicked(link);
+            LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link));
+        }
+    }
+    public class OptionsNavPane { public bool ShowOverflowPanel { get; set; } = true; public bool ShowExpandButton { get; set; } = true; public bool ShowSplitter { get; set; } = true; public int ExpandedWidth { get; set; } public NavPaneState NavPaneState { get; set; } public bool ShowGroupImageInHeader { get; set; } }
+    public enum NavPaneState { Expanded, Collapsed }
+    public class NavBarAppearances { public AppearanceObject GroupHeader { get; } = new AppearanceObject(); public AppearanceObject Item { get; } = new AppearanceObject(); public AppearanceObject ItemActive { get; } = new AppearanceObject(); public AppearanceObject Background { get; } = new AppearanceObject(); }
+}
+
+namespace DevExpress.XtraVerticalGrid
+{
+    public enum PropertySort { NoSort, Alphabetical, Categorized }
+    public enum TreeButtonStyle { Default, ExplorerBar, TreeView }
+    public class RowProperties { public string FieldName { get; set; } public string Caption { get; set; } public bool ReadOnly { get; set; } public DevExpress.XtraEditors.Repository.RepositoryItem RowEdit { get; set; } public object Value { get; set; } }
+
+    /// <summary>Properties of the selected object in a PropertyGrid; rows are its grid items.</summary>
+    public class PropertyGridControl : PropertyGrid, ISupportInitialize
+    {
+        public PropertyGridControl()
+        {
+            PropertyValueChanged += (s, e) => CellValueChanged?.Invoke(this, new Events.CellValueChangedEventArgs(RowOf(e.ChangedItem), e.ChangedItem?.Value));
+            SelectedGridItemChanged += (s, e) => FocusedRowChanged?.Invoke(this, new Events.FocusedRowChangedEventArgs(RowOf(e.NewSelection), RowOf(e.OldSelection)));
+        }
+        static Rows.BaseRow RowOf(GridItem item) { return item == null ? null : new Rows.BaseRow(item); }
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+        public PropertySort OptionsBehavior2 { get; set; }
+        public PGOptionsBehavior OptionsBehavior { get; } = new PGOptionsBehavior();
+        public PGOptionsView OptionsView { get; } = new PGOptionsView();
+        public new PropertySort PropertySort { get { return base.PropertySort == System.Windows.Forms.PropertySort.NoSort ? PropertySort.NoSort : base.PropertySort == System.Windows.Forms.PropertySort.Alphabetical ? PropertySort.Alphabetical : PropertySort.Categorized; } set { base.PropertySort = value == PropertySort.NoSort ? System.Windows.Forms.PropertySort.NoSort : value == PropertySort.Alphabetical ? System.Windows.Forms.PropertySort.Alphabetical : System.Windows.Forms.PropertySort.Categorized; } }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public int RecordWidth { get; set; }
+        public int RowHeaderWidth { get; set; }
+        public TreeButtonStyle TreeButtonStyle { get; set; }
+        public object DefaultEditors2 { get; set; }
+        public bool AutoGenerateRows { get; set; } = true;
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
+        public Rows.BaseRow FocusedRow { get { return RowOf(SelectedGridItem); } set { if (value?.Item != null) SelectedGridItem = value.Item; } }
+        public event Events.CellValueChangedEventHandler CellValueChanged;
+        public event Events.CellValueChangedEventHandler CellValueChanging;
+        public event Events.FocusedRowChangedEventHandler FocusedRowChanged;
+        public event Events.GetCustomRowCellEditEventHandler CustomRowCellEdit;
+        public event Events.CustomPropertyDescriptorsEventHandler CustomPropertyDescriptors;
+        public event EventHandler ShownEditor;
+        public event CancelEventHandler ShowingEditor;
+        public PropertyDescriptor GetPropertyDescriptor(Rows.BaseRow row) { return row?.Item?.PropertyDescriptor; }
+        public Rows.BaseRow GetRowByFieldName(string fieldName) { return RowOf(Find(RootItem(), fieldName)); }
+        GridItem RootItem() { var g = SelectedGridItem; while (g?.Parent != null) g = g.Parent; return g; }
+        static GridItem Find(GridItem item, string name) { if (item == null) return null; if (item.PropertyDescriptor?.Name == name) return item; foreach (GridItem c in item.GridItems) { var r = Find(c, name); if (r != null) return r; } return null; }
+        public void ShowEditor() { Focus(); }
+        public void CloseEditor() { }
+        public void PostEditor() { }
+        public void UpdateRows() { Refresh(); }
+        public void RetrieveFields() { Refresh(); }
+        public void ExpandAllRows() { ExpandAllGridItems(); }
+        public void CollapseAllRows() { CollapseAllGridItems(); }
+        public void BeginInit() { }
+        public void EndInit() { }
+        public void BeginUpdate() { }
+        public void EndUpdate() { Refresh(); }
+    }
+    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public bool PropertySort2 { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool AllowSortProperties2 { get; set; } public bool ResizeHeaderPanel { get; set; } = true; }
+    public class PGOptionsView { public bool ShowRootCategories { get; set; } = true; public bool ShowFocusedFrame { get; set; } = true; public bool ShowButtons { get; set; } = true; public bool ShowEmptyRowImage { get; set; } public bool AllowReadOnlyRowAppearance2 { get; set; } public DefaultBoolean AllowReadOnlyRowAppearance { get; set; } public int FixedLineWidth { get; set; } public int MinRowAutoHeight { get; set; } public bool ShowRows2 { get; set; } }
+
+    /// <summary>The description of the property grid's selected row.</summary>
+    public class PropertyDescriptionControl : Label
+    {
+        PropertyGridControl grid;
+        public PropertyGridControl PropertyGrid { get { return grid; } set { grid = value; if (value != null) value.SelectedGridItemChanged += (s, e) => Text = e.NewSelection?.PropertyDescriptor?.Description; } }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle2 { get; set; }
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Rows
+{
+    public class BaseRow
+    {
+        internal BaseRow(GridItem item) { Item = item; Properties = new DevExpress.XtraVerticalGrid.RowProperties { FieldName = item?.PropertyDescriptor?.Name, Caption = item?.Label, Value = item?.Value, ReadOnly = item?.PropertyDescriptor?.IsReadOnly ?? true }; }
+        internal GridItem Item { get; }
+        public DevExpress.XtraVerticalGrid.RowProperties Properties { get; }
+        public bool Visible { get; set; } = true;
+        public bool Expanded { get { return Item?.Expanded ?? false; } set { if (Item != null && Item.Expandable) Item.Expanded = value; } }
+        public string Name { get { return Properties.FieldName; } }
+        public BaseRow ParentRow { get { return Item?.Parent == null ? null : new BaseRow(Item.Parent); } }
+        public override bool Equals(object obj) { return obj is BaseRow r && r.Item == Item; }
+        public override int GetHashCode() { return Item?.GetHashCode() ?? 0; }
+    }
+    public class EditorRow : BaseRow { internal EditorRow(GridItem item) : base(item) { } }
+    public class CategoryRow : BaseRow { internal CategoryRow(GridItem item) : base(item) { } }
+}
+
+namespace DevExpress.XtraVerticalGrid.Events
+{
+    public class RowEventArgs : EventArgs { public RowEventArgs(DevExpress.XtraVerticalGrid.Rows.BaseRow row) { Row = row; } public DevExpress.XtraVerticalGrid.Rows.BaseRow Row { get; } }
+    public class CellValueChangedEventArgs : RowEventArgs { public CellValueChangedEventArgs(DevExpress.XtraVerticalGrid.Rows.BaseRow row, object value) : base(row) { Value = value; } public object Value { get; } public int RecordIndex { get; set; } public int CellIndex { get; set; } }
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+    public class FocusedRowChangedEventArgs : RowEventArgs { public FocusedRowChangedEventArgs(DevExpress.XtraVerticalGrid.Rows.BaseRow row, DevExpress.XtraVerticalGrid.Rows.BaseRow oldRow) : base(row) { OldRow = oldRow; } public DevExpress.XtraVerticalGrid.Rows.BaseRow OldRow { get; } }
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+    public class GetCustomRowCellEditEventArgs : RowEventArgs { public GetCustomRowCellEditEventArgs(DevExpress.XtraVerticalGrid.Rows.BaseRow row, DevExpress.XtraEditors.Repository.RepositoryItem item) : base(row) { RepositoryItem = item; } public DevExpress.XtraEditors.Repository.RepositoryItem RepositoryItem { get; set; } public int RecordIndex { get; set; } public int CellIndex { get; set; } }
+    public delegate void GetCustomRowCellEditEventHandler(object sender, GetCustomRowCellEditEventArgs e);
+    public class CustomPropertyDescriptorsEventArgs : EventArgs { public object Source { get; set; } public PropertyDescriptorCollection Properties { get; set; } public Attribute[] Attributes { get; set; } public object Context { get; set; } }
+    public delegate void CustomPropertyDescriptorsEventHandler(object sender, CustomPropertyDescriptorsEventArgs e);
+}
+
+namespace DevExpress.XtraScheduler
+{
+    public class SchedulerStorage : Component, ISupportInitialize
+    {
+        public SchedulerStorage() { }
+        public SchedulerStorage(IContainer container) { container?.Add(this); }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.Xpo { }
+namespace DevExpress.Portable { }
+namespace DevExpress.Drawing.Native { }
+namespace DevExpress.Spreadsheet { }
+namespace DevExpress.Data.Linq { }
+namespace DevExpress.Data.Linq.Helpers { }
+namespace DevExpress.Data.Helpers { }
+namespace DevExpress.Data.Browsing { }
+namespace DevExpress.Data.Extensions { }
+namespace DevExpress.Utils.Layout { }
+namespace DevExpress.Utils.Serializing { }
+namespace DevExpress.Utils.Registrator { }
+namespace DevExpress.Utils.AccessibleNameProviders { }
+namespace DevExpress.XtraDialogs { }
+namespace DevExpress.XtraEditors.Drawing { }
+namespace DevExpress.XtraEditors.Filtering { }
+namespace DevExpress.XtraEditors.Menu { }
+namespace DevExpress.Datasources { }
+namespace DevExpress.Structures { }
