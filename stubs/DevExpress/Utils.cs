@@ -29,6 +29,8 @@ namespace DevExpress.Utils
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseImage { get; set; }
+        public bool UseImageIndex { get; set; }
+        public bool UseImageList { get; set; }
     }
 
     public class TextOptions
@@ -58,6 +60,12 @@ namespace DevExpress.Utils
         public Color BorderColor { get; set; }
         public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
         public Image Image { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public object ImageList { get; set; }
+        public FontStyle FontStyleDelta { get { return fontStyleDelta; } set { fontStyleDelta = value; if (value != FontStyle.Regular) Font = new Font(Font, Font.Style | value); } }
+        FontStyle fontStyleDelta;
+        public int FontSizeDelta { get; set; }
+        public HorzAlignment HAlignment { get { return TextOptions.HAlignment; } set { TextOptions.HAlignment = value; } }
 
         public void Assign(AppearanceObject source)
         {
@@ -129,6 +137,7 @@ namespace DevExpress.Utils
             keys[index] = name;
         }
         public int IndexOf(string key) { return keys.IndexOf(key); }
+        internal void Set(int index, Image image) { while (images.Count <= index) Add(null); images[index] = image; }
         public bool ContainsKey(string key) { return keys.Contains(key); }
         public void Clear() { images.Clear(); keys.Clear(); }
         public IEnumerator<Image> GetEnumerator() { return images.GetEnumerator(); }
@@ -146,6 +155,21 @@ namespace DevExpress.Utils
         public Size ImageSize { get; set; } = new Size(16, 16);
         public Color TransparentColor { get; set; }
         public void AddImage(Image image) { Images.Add(image); }
+        /// <summary>Puts an image from the named manifest resource of the registered assemblies at an index.</summary>
+        public void InsertImage(int index, string key, string resourceName, int x)
+        {
+            Image image = null;
+            foreach (var a in assemblies)
+            {
+                var asm = Array.Find(AppDomain.CurrentDomain.GetAssemblies(), x2 => x2.GetName().Name == a);
+                var s = asm?.GetManifestResourceStream(resourceName);
+                if (s != null) { image = Image.FromStream(s); break; }
+            }
+            Images.SetKeyName(index, key);
+            Images.Set(index, image);
+        }
+        readonly List<string> assemblies = new List<string>();
+        public void RegisterAssemblies(string[] names) { assemblies.AddRange(names); }
         public void AddImage(Image image, string key) { Images.Add(image, key); }
         public void BeginInit() { }
         public void EndInit() { }
@@ -285,7 +309,7 @@ namespace DevExpress.Utils
         public ToolTipLocation ToolTipLocation { get; set; }
         public int IconSize { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
-        public bool CloseOnClick { get; set; }
+        public DefaultBoolean CloseOnClick { get; set; }
 
         public void SetToolTip(Control control, string text) { tip.SetToolTip(control, text); }
         public string GetToolTip(Control control) { return tip.GetToolTip(control); }
@@ -298,6 +322,7 @@ namespace DevExpress.Utils
             if (form != null) tip.Show(text, form, form.PointToClient(location), 3000);
         }
         public void ShowHint(string text, string title) { ShowHint(text); }
+        public void ShowHint(string text, ToolTipLocation location) { ShowHint(text); }
         public void ShowHint(ToolTipControlInfo info) { if (info != null) ShowHint(info.Text); }
         public void ShowHint(ToolTipControllerShowEventArgs args) { if (args != null) ShowHint(args.ToolTip); }
         public void ShowHint(ToolTipControllerShowEventArgs args, Point location) { if (args != null) ShowHint(args.ToolTip, location); }
@@ -380,6 +405,7 @@ namespace DevExpress.Utils.Drawing
 
     public class GroupObjectInfoArgs : ObjectInfoArgs
     {
+        public Rectangle CaptionBounds { get; set; }
         public string Caption { get; set; }
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
     }
@@ -440,6 +466,9 @@ namespace DevExpress.Utils.Menu
         public DXSubMenuItem() { }
         public DXSubMenuItem(string caption) : base(caption) { }
         public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
+        public void Remove(DXMenuItem item) { Items.Remove(item); }
+        /// <summary>Removes the items whose Tag is the given command.</summary>
+        public void Remove(object command) { Items.RemoveAll(i => Equals(i.Tag, command)); }
         public override ToolStripItem CreateToolStripItem()
         {
             var item = new ToolStripMenuItem(Caption, Image) { Enabled = Enabled, Visible = Visible };
@@ -522,12 +551,34 @@ namespace DevExpress.Utils.DragDrop
         public Point Location { get; set; }
         public bool Handled { get; set; }
         public Keys KeyState { get; set; }
+        public T GetData<T>() { return Data is T t ? t : default(T); }
     }
     public class DragOverEventArgs : DragDropEventArgs
     {
         public Cursor Cursor { get; set; }
         public void Default() { }
+        public Size InsertIndicatorSize { get; set; }
+        public Point InsertIndicatorLocation { get; set; }
+        public object InsertIndicator { get; set; }
     }
+    /// <summary>Drag-over details on a grid view: the dragged rows and the insert place.</summary>
+    public class DragOverGridEventArgs : DragOverEventArgs
+    {
+        public object[] DataRows { get; set; } = new object[0];
+        public object HitInfo { get; set; }
+        /// <summary>The drag over args of a grid view, with the dragged rows taken from their row handles.</summary>
+        public static DragOverGridEventArgs GetDragOverGridEventArgs(DragOverEventArgs e)
+        {
+            var a = new DragOverGridEventArgs { Source = e.Source, Target = e.Target, Data = e.Data, Action = e.Action, InsertType = e.InsertType, Location = e.Location, KeyState = e.KeyState, Cursor = e.Cursor, InsertIndicator = e.InsertIndicator, InsertIndicatorLocation = e.InsertIndicatorLocation, InsertIndicatorSize = e.InsertIndicatorSize };
+            var view = e.Source as DevExpress.XtraGrid.Views.Base.ColumnView;
+            if (e.Data is int[] handles && view != null) a.DataRows = Array.ConvertAll(handles, h => view.GetRow(h));
+            else if (e.Data is object[] rows) a.DataRows = rows;
+            else if (e.Data != null) a.DataRows = new[] { e.Data };
+            if (e.Target is DevExpress.XtraGrid.Views.Grid.GridView target && target.GridControl != null) a.HitInfo = target.CalcHitInfo(target.GridControl.PointToClient(e.Location));
+            return a;
+        }
+    }
+
     public class BeginDragDropEventArgs : DragDropEventArgs
     {
         public bool Cancel { get; set; }
@@ -558,6 +609,9 @@ namespace DevExpress.Utils.DragDrop
         public bool AllowDrag { get; set; } = true;
         public bool InsertIndicatorVisible { get; set; }
         public bool PreviewVisible { get; set; }
+        public event EventHandler<DragOverEventArgs> DragOver;
+        public event EventHandler<DragDropEventArgs> DragDrop;
+        public event EventHandler<BeginDragDropEventArgs> BeginDragDrop;
         public static DragDropBehavior Create(Type type, bool previewVisible, bool insertIndicatorVisible, bool allowDrop, DragDropEvents events)
         {
             return new DragDropBehavior { PreviewVisible = previewVisible, InsertIndicatorVisible = insertIndicatorVisible, AllowDrop = allowDrop, Events = events };
@@ -570,17 +624,18 @@ namespace DevExpress.Utils.DragDrop
         internal void AttachTo(object target)
         {
             var control = target as Control ?? (target as DevExpress.XtraGrid.Views.Base.BaseView)?.GridControl;
-            if (control == null || Events == null) return;
+            if (control == null) return;
             control.AllowDrop = AllowDrop;
             control.DragOver += (s, e) =>
             {
                 var a = new DragOverEventArgs { Target = target, Data = e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move };
-                Events.RaiseDragOver(a);
+                Events?.RaiseDragOver(a); DragOver?.Invoke(this, a);
                 e.Effect = a.Action == DragDropActions.None ? DragDropEffects.None : a.Action == DragDropActions.Copy ? DragDropEffects.Copy : DragDropEffects.Move;
             };
             control.DragDrop += (s, e) =>
             {
-                Events.RaiseDragDrop(new DragDropEventArgs { Target = target, Data = e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move });
+                var a = new DragDropEventArgs { Target = target, Data = e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move };
+                Events?.RaiseDragDrop(a); DragDrop?.Invoke(this, a);
             };
         }
     }
@@ -606,7 +661,15 @@ namespace DevExpress.Utils.Extensions
 
 namespace DevExpress.Utils.Helpers
 {
-    public static class ComponentEventsHelper { public static object Events { get; set; } }
+    public static class ComponentEventsHelper
+    {
+        /// <summary>The event handler list of a component (its protected Events).</summary>
+        public static EventHandlerList Events(Component component)
+        {
+            var p = typeof(Component).GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return component == null ? new EventHandlerList() : (EventHandlerList)p.GetValue(component);
+        }
+    }
 }
 
 namespace DevExpress.Data

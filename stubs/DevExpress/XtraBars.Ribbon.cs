@@ -200,7 +200,8 @@ namespace DevExpress.XtraBars.Ribbon
         public BarItem SearchEditItem { get; set; }
         public List<RibbonMiniToolbar> MiniToolbars { get; } = new List<RibbonMiniToolbar>();
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
-        public BarManager Manager { get; } = new BarManager();
+        RibbonBarManager manager;
+        public RibbonBarManager Manager { get { return manager ?? (manager = new RibbonBarManager(this)); } }
         public bool Minimized { get { return !items.Visible; } set { items.Visible = !value; UpdateHeight(); } }
         public RibbonControl MergedRibbon { get { return mergedChild; } }
         public RibbonPage MergedPages2 { get; }
@@ -315,6 +316,13 @@ namespace DevExpress.XtraBars.Ribbon
         public int GetNewItemId() { return ++MaxItemId; }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); RefreshPages(); }
         internal void RaiseCustomizationMenu(RibbonCustomizationMenuEventArgs e) { ShowCustomizationMenu?.Invoke(this, e); }
+    }
+
+    /// <summary>The bar manager of a ribbon: items made with it belong to the ribbon.</summary>
+    public class RibbonBarManager : BarManager
+    {
+        public RibbonBarManager(RibbonControl ribbon) { Ribbon = ribbon; }
+        public RibbonControl Ribbon { get; }
     }
 
     public class RibbonBarItems : Collection<BarItem>
@@ -512,8 +520,12 @@ namespace DevExpress.XtraBars.Docking2010
         public DocumentManager(IContainer container) { container?.Add(this); }
         public Views.BaseView View { get; set; }
         public List<Views.BaseView> ViewCollection { get; } = new List<Views.BaseView>();
-        public BarManager MenuManager { get; set; }
+        public object MenuManager { get; set; }
         public Control ContainerControl { get; set; }
+        public event Views.DocumentEventHandler DocumentActivate;
+        internal void RaiseDocumentActivate(Views.DocumentEventArgs e) { DocumentActivate?.Invoke(this, e); }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public Form MdiParent
         {
@@ -562,6 +574,9 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public bool IsVisible { get { return Control != null && Control.Visible; } }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
         public BaseDocumentProperties Properties { get; } = new BaseDocumentProperties();
+        public string Tooltip { get; set; }
+        public string TooltipTitle { get; set; }
+        public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
     }
     public class BaseDocumentProperties { public DefaultBoolean AllowClose { get; set; } public DefaultBoolean AllowFloat { get; set; } public DefaultBoolean AllowActivate { get; set; } public DefaultBoolean ShowPinButton { get; set; } }
 
@@ -608,6 +623,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
                 if (ActiveDocument != null) { ActiveDocument.IsActive = false; DocumentDeactivated?.Invoke(this, new DocumentEventArgs(ActiveDocument)); }
                 ActiveDocument = doc; doc.IsActive = true;
                 DocumentActivated?.Invoke(this, new DocumentEventArgs(doc));
+                Manager?.RaiseDocumentActivate(new DocumentEventArgs(doc));
             }
         }
         protected virtual BaseDocument CreateDocument(Control control) { return new BaseDocument { Control = control }; }
@@ -622,8 +638,8 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
     public class Document : DevExpress.XtraBars.Docking2010.Views.BaseDocument { }
     public class DocumentGroup : Component { public List<Document> Items { get; } = new List<Document>(); }
-    public class DocumentProperties { public DefaultBoolean AllowClose { get; set; } public bool AllowClose2 { get; set; } public DefaultBoolean AllowFloat { get; set; } public bool UseFormIconAsDocumentImage { get; set; } public DefaultBoolean AllowPin { get; set; } public DefaultBoolean ShowPinButton { get; set; } public bool AllowTabReordering { get; set; } public int MaxTabWidth { get; set; } public DefaultBoolean AllowAnimation { get; set; } }
-    public class DocumentGroupProperties { public DefaultBoolean ShowTabHeader { get; set; } public DefaultBoolean ClosePageButtonShowMode2 { get; set; } public DevExpress.XtraTab.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; } public DevExpress.XtraTab.PinPageButtonShowMode PinPageButtonShowMode { get; set; } public int MaxDocuments { get; set; } public DefaultBoolean AllowGlyphSkinning { get; set; } public DevExpress.XtraTab.TabHeaderLocation HeaderLocation2 { get; set; } public DefaultBoolean ShowDocumentSelectorButton { get; set; } public DevExpress.XtraTab.TabButtons HeaderButtons { get; set; } public DevExpress.XtraTab.TabButtonShowMode HeaderButtonsShowMode { get; set; } }
+    public class DocumentProperties { public bool AllowClose { get; set; } = true; public bool AllowFloat { get; set; } = true; public bool AllowFloatOnDoubleClick { get; set; } = true; public bool AllowDock { get; set; } = true; public bool UseFormIconAsDocumentImage { get; set; } public bool AllowPin { get; set; } public bool ShowPinButton { get; set; } public bool AllowTabReordering { get; set; } = true; public int MaxTabWidth { get; set; } public bool AllowAnimation { get; set; } }
+    public class DocumentGroupProperties { public DefaultBoolean ShowTabHeader { get; set; } public DefaultBoolean ClosePageButtonShowMode2 { get; set; } public DevExpress.XtraTab.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; } public DevExpress.XtraTab.PinPageButtonShowMode PinPageButtonShowMode { get; set; } public int MaxDocuments { get; set; } public DefaultBoolean AllowGlyphSkinning { get; set; } public DevExpress.XtraTab.TabHeaderLocation HeaderLocation2 { get; set; } public bool ShowDocumentSelectorButton { get; set; } = true; public DevExpress.XtraTab.TabButtons HeaderButtons { get; set; } public DevExpress.XtraTab.TabButtonShowMode HeaderButtonsShowMode { get; set; } }
 
     public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView
     {
@@ -635,6 +651,23 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public AppearanceObject AppearancePage2 { get; } = new AppearanceObject();
         public Orientation Orientation { get; set; }
         protected override DevExpress.XtraBars.Docking2010.Views.BaseDocument CreateDocument(Control control) { return new Document { Control = control }; }
+        TabbedViewController controller;
+        public TabbedViewController Controller { get { return controller ?? (controller = new TabbedViewController(this)); } }
+    }
+
+    public enum TabbedViewControllerCommand { Close, CloseAll, CloseAllButThis, NewHorizontalDocumentGroup, NewVerticalDocumentGroup, Float, Dock, Pin }
+
+    /// <summary>Commands on the documents: activate, close, group (the MDI children are tiled).</summary>
+    public class TabbedViewController
+    {
+        readonly TabbedView view;
+        public TabbedViewController(TabbedView view) { this.view = view; }
+        public void Activate(DevExpress.XtraBars.Docking2010.Views.BaseDocument document) { (document?.Control as Form)?.Activate(); }
+        public void Close(DevExpress.XtraBars.Docking2010.Views.BaseDocument document) { (document?.Control as Form)?.Close(); }
+        public void CloseAll() { foreach (var d in view.Documents.ToList()) (d.Control as Form)?.Close(); }
+        public void ResetLayout() { view.Manager?.MdiParent?.LayoutMdi(MdiLayout.Cascade); }
+        public bool CreateNewDocumentGroup(Document document) { view.Manager?.MdiParent?.LayoutMdi(MdiLayout.TileVertical); return true; }
+        public bool CreateNewDocumentGroup(Document document, Orientation orientation) { view.Manager?.MdiParent?.LayoutMdi(orientation == Orientation.Horizontal ? MdiLayout.TileHorizontal : MdiLayout.TileVertical); return true; }
     }
 }
 

@@ -94,6 +94,7 @@ namespace DevExpress.XtraBars
         public BarItemLinkAlignment Alignment { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
         public Guid CategoryGuid { get; set; }
+        public bool VisibleInSearchMenu { get; set; } = true;
         public int MergeOrder { get; set; }
         public BarMenuMerge MergeType { get; set; }
         public bool AllowHtmlText2 { get; set; }
@@ -160,7 +161,11 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
+        public BarButtonItem(BarManager manager, string caption)
+        {
+            Manager = manager; Caption = caption;
+            if (manager is DevExpress.XtraBars.Ribbon.RibbonBarManager rm) rm.Ribbon.Items.Add(this); else manager?.Items.Add(this);
+        }
         public BarButtonItem(BarManager manager, string caption, int imageIndex) : this(manager, caption) { ImageIndex = imageIndex; }
         public BarButtonStyle ButtonStyle { get; set; }
         public object DropDownControl { get; set; }
@@ -495,6 +500,7 @@ namespace DevExpress.XtraBars
         public bool ShowScreenTipsInToolbars { get; set; } = true;
         public bool ShowShortcutInScreenTips { get; set; } = true;
         public int OptionsMenuMinWidth { get; set; }
+        public bool ShowCloseButton { get; set; }
         public event ItemClickEventHandler ItemClick;
         public event ItemClickEventHandler ItemPress;
         public event HighlightedLinkChangedEventHandler HighlightedLinkChanged;
@@ -605,6 +611,8 @@ namespace DevExpress.XtraBars
     public class PopupControlContainer : PopupContainerBase
     {
         public PopupControlContainer() { Visible = false; }
+        public PopupControlContainer(IContainer container) : this() { }
+        public Size FormMinimumSize { get { return MinimumSize; } set { MinimumSize = value; } }
     }
 
     public class PopupContainerBase : Panel
@@ -646,7 +654,7 @@ namespace DevExpress.XtraBars
     }
 }
 
-namespace DevExpress.XtraBars.Controls { }
+namespace DevExpress.XtraBars.Controls { public static class NamespaceHolder { } }
 
 namespace DevExpress.XtraBars.Ribbon.Gallery
 {

@@ -160,6 +160,8 @@ namespace DevExpress.XtraEditors.Controls
         public bool IsDefaultButton { get; set; }
         public int Index { get; internal set; }
         public SerializableAppearanceObject Appearance { get; } = new SerializableAppearanceObject();
+        public event EventHandler Click;
+        internal void RaiseClick(object sender) { Click?.Invoke(sender ?? this, EventArgs.Empty); }
 
         internal string Glyph
         {

@@ -47,7 +47,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
         public bool AllowMouseWheel { get; set; } = true;
-        public bool AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
         public BorderStyles BorderStyle { get; set; }
         public string NullText { get; set; } = "";
         public string Name { get; set; }
@@ -171,7 +171,8 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment ContextImageAlignment { get; set; }
         public ImageOptions ContextImageOptions { get; } = new ImageOptions();
         public bool AutoComplete { get; set; }
-        public event EventHandler Spin2;
+        public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
+        public event BeforeShowMenuEventHandler BeforeShowMenu;
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
@@ -213,7 +214,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool PopupSizeable { get; set; } = true;
         public bool ShowPopupCloseButton { get; set; } = true;
         public bool ImmediatePopup { get; set; }
-        public bool AllowDropDownWhenReadOnly { get; set; }
+        public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
+        public bool ShowPopupShadow { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
@@ -387,7 +389,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
         public CalendarView CalendarView { get; set; }
         public DefaultBoolean VistaDisplayMode { get; set; }
-        public bool VistaEditTime { get; set; }
+        public DefaultBoolean VistaEditTime { get; set; }
         public DefaultBoolean CalendarTimeEditing { get; set; }
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }
@@ -423,6 +425,7 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueGrayed { get; set; }
         public bool AllowGrayed { get; set; }
         public int RadioGroupIndex { get; set; } = -1;
+        public bool AutoWidth { get; set; }
         public bool FullFocusRect { get; set; }
         public Image PictureChecked { get; set; }
         public Image PictureUnchecked { get; set; }
@@ -558,7 +561,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
     {
         public PopupContainerControl PopupControl { get; set; }
-        public bool ShowPopupShadow { get; set; }
         public bool CloseOnLostFocus { get; set; } = true;
         public bool UsePopupControlMinSize { get; set; }
         public event QueryResultValueEventHandler QueryResultValue;
@@ -616,6 +618,20 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemBreadCrumbEdit : RepositoryItemPopupBase
     {
+        public RepositoryItemBreadCrumbEdit() { Buttons.Clear(); }
+        public BreadCrumbNodeCollection Nodes { get; } = new BreadCrumbNodeCollection();
+        public BreadCrumbHistory History { get; } = new BreadCrumbHistory();
+        public BreadCrumbMode BreadCrumbMode { get; set; }
+        public bool SortNodesByCaption { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public object Images { get; set; }
+        public event EventHandler RootGlyphClick;
+        public event BreadCrumbQueryChildNodesEventHandler QueryChildNodes;
+        public event BreadCrumbValidatePathEventHandler ValidatePath;
+        public event BreadCrumbNewNodeAddingEventHandler NewNodeAdding;
+        internal void RaiseValidatePath(object sender, BreadCrumbValidatePathEventArgs e) { ValidatePath?.Invoke(sender, e); }
+        internal void RaiseQueryChildNodes(object sender, BreadCrumbNode node) { QueryChildNodes?.Invoke(sender, new BreadCrumbQueryChildNodesEventArgs(node)); }
+        internal void RaiseRootGlyphClick(object sender) { RootGlyphClick?.Invoke(sender, EventArgs.Empty); }
     }
 
     public class RepositoryItemCollection : Collection<RepositoryItem>

@@ -50,9 +50,20 @@ namespace DevExpress.XtraEditors
         public static void SetPerMonitorDpiAware() { }
     }
 
+    /// <summary>Base of the DevExpress controls that are no WinForms control of their own.</summary>
+    public class BaseControl : Control
+    {
+        public ToolTipController ToolTipController { get; set; }
+        public string ToolTip { get; set; }
+        public string ToolTipTitle { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+        public ToolTipIconType ToolTipIconType { get; set; }
+        public virtual Size CalcBestSize() { return GetPreferredSize(Size.Empty); }
+    }
+
     /// <summary>Base of all editors: holds the edit value and raises EditValueChanging and EditValueChanged when it changes.</summary>
     [DefaultEvent("EditValueChanged")]
-    public class BaseEdit : Control, ISupportInitialize
+    public class BaseEdit : BaseControl, ISupportInitialize
     {
         object editValue;
         bool updating;
@@ -98,12 +109,8 @@ namespace DevExpress.XtraEditors
         public Image ErrorIcon { get; set; }
         public bool EnterMoveNextControl { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get { return Properties.LookAndFeel; } }
-        public ToolTipController ToolTipController { get; set; }
-        public string ToolTip { get; set; }
-        public string ToolTipTitle { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipIconType ToolTipIconType { get; set; }
         public object MenuManager { get; set; }
+        public bool AutoSizeInLayoutControl { get; set; }
         public bool InplaceType { get; set; }
         public virtual string EditorTypeName { get { return GetType().Name; } }
         public bool IsEditorActive { get { return Focused || ContainsFocus; } }
@@ -317,7 +324,18 @@ namespace DevExpress.XtraEditors
                 buttonPanel.Controls.Add(button);
             }
         }
-        protected virtual void OnButtonClick(EditorButton button) { PerformClick(button); }
+        protected virtual void OnButtonClick(EditorButton button) { button.RaiseClick(this); PerformClick(button); }
+        bool innerReplaced;
+        /// <summary>Shows another WinForms control in place of the text box and buttons.</summary>
+        protected void UseInner(Control inner)
+        {
+            innerReplaced = true;
+            TextBox.Visible = false;
+            buttonPanel.Visible = false;
+            Host(inner);
+        }
+        protected virtual void OnLoaded() { }
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); OnLoaded(); }
         public void PerformClick(EditorButton button)
         {
             if (Properties.ReadOnly && !(this is PopupBaseEdit)) { }
@@ -326,6 +344,7 @@ namespace DevExpress.XtraEditors
         internal override void OnPropertiesChanged()
         {
             base.OnPropertiesChanged();
+            if (innerReplaced) return;
             TextBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
             TextBox.Visible = Properties.TextEditStyle != TextEditStyles.HideTextEditor;
             BuildButtons();
@@ -343,6 +362,7 @@ namespace DevExpress.XtraEditors
         public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
         public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
         public virtual void ShowPopup() { if (Properties.RaiseQueryPopUp(this)) { IsPopupOpen = true; Properties.RaisePopup(this); } }
+        public event QueryResultValueEventHandler QueryResultValue2;
         public virtual void ClosePopup() { ClosePopup(PopupCloseMode.Normal); }
         public void CancelPopup() { ClosePopup(PopupCloseMode.Cancel); }
         protected virtual void ClosePopup(PopupCloseMode mode)
@@ -362,12 +382,12 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A combo box; the edit value is the chosen item or the typed text.</summary>
-    public class ComboBoxEdit : BaseEdit
+    public class ComboBoxEdit : PopupBaseEdit
     {
         readonly ComboBox combo = new ComboBox();
         public ComboBoxEdit()
         {
-            Host(combo);
+            UseInner(combo);
             combo.SelectedIndexChanged += (s, e) =>
             {
                 if (Updating) return;
@@ -387,12 +407,6 @@ namespace DevExpress.XtraEditors
         protected ComboBox Combo { get { return combo; } }
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
-        public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
-        public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-        public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
-        public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
-        public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
-        public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
 
         protected virtual IList ItemList { get { return Properties.Items; } }
         protected virtual void FillItems()
@@ -431,13 +445,13 @@ namespace DevExpress.XtraEditors
         protected virtual object ValueOf(object item) { return item; }
         public object SelectedItem { get { int i = SelectedIndex; return i < 0 ? null : combo.Items[i]; } set { EditValue = ValueOf(value); } }
         public override string Text { get { return combo.Text; } set { EditValue = value; } }
-        public void ShowPopup() { combo.DroppedDown = true; }
-        public void ClosePopup() { combo.DroppedDown = false; }
-        public bool IsPopupOpen { get { return combo.DroppedDown; } }
+        public override void ShowPopup() { combo.DroppedDown = true; }
+        public override void ClosePopup() { combo.DroppedDown = false; }
+        public new bool IsPopupOpen { get { return combo.DroppedDown; } }
         public override void SelectAll() { combo.SelectAll(); }
-        public void Select(int start, int length) { combo.Select(start, length); }
-        public int SelectionStart { get { return combo.SelectionStart; } set { combo.SelectionStart = value; } }
-        public int SelectionLength { get { return combo.SelectionLength; } set { combo.SelectionLength = value; } }
+        public new void Select(int start, int length) { combo.Select(start, length); }
+        public new int SelectionStart { get { return combo.SelectionStart; } set { combo.SelectionStart = value; } }
+        public new int SelectionLength { get { return combo.SelectionLength; } set { combo.SelectionLength = value; } }
     }
 
     public class ImageComboBoxEdit : ComboBoxEdit
@@ -457,12 +471,12 @@ namespace DevExpress.XtraEditors
     public class MRUEdit : ComboBoxEdit { }
 
     /// <summary>A combo box over a data source: shows the display member, keeps the value member.</summary>
-    public class LookUpEditBase : BaseEdit
+    public class LookUpEditBase : PopupBaseEdit
     {
         readonly ComboBox combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         public LookUpEditBase()
         {
-            Host(combo);
+            UseInner(combo);
             combo.SelectedIndexChanged += (s, e) => { if (!Updating) InnerValueChanged(Properties.GetMember(combo.SelectedItem, Properties.ValueMember)); };
             combo.Format += (s, e) => e.Value = Convert.ToString(Properties.GetMember(e.ListItem, Properties.DisplayMember));
             combo.DropDown += (s, e) => Properties.RaisePopup(this);
@@ -470,9 +484,6 @@ namespace DevExpress.XtraEditors
         }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemLookUpEditBase(); }
         public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
-        public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
-        public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-        public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
         public event ProcessNewValueEventHandler ProcessNewValue { add { } remove { } }
         internal override void OnPropertiesChanged()
         {
@@ -502,9 +513,9 @@ namespace DevExpress.XtraEditors
         public object GetColumnValue(string fieldName) { return Properties.GetMember(GetSelectedDataRow(), fieldName); }
         public object GetColumnValue(LookUpColumnInfo column) { return GetColumnValue(column.FieldName); }
         public override string Text { get { return combo.Text; } set { EditValue = Properties.GetKeyValueByDisplayText(value); } }
-        public void ShowPopup() { combo.DroppedDown = true; }
-        public void ClosePopup() { combo.DroppedDown = false; }
-        public bool IsPopupOpen { get { return combo.DroppedDown; } }
+        public override void ShowPopup() { combo.DroppedDown = true; }
+        public override void ClosePopup() { combo.DroppedDown = false; }
+        public new bool IsPopupOpen { get { return combo.DroppedDown; } }
     }
 
     public class LookUpEdit : LookUpEditBase
@@ -579,20 +590,18 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A date picker; an empty value shows the picker unchecked.</summary>
-    public class DateEdit : BaseEdit
+    public class DateEdit : PopupBaseEdit
     {
         readonly DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Short, ShowCheckBox = false };
         public DateEdit()
         {
-            Host(picker);
+            UseInner(picker);
             picker.ValueChanged += (s, e) => { if (!Updating) InnerValueChanged(picker.ShowCheckBox && !picker.Checked ? null : (object)picker.Value); };
             picker.DropDown += (s, e) => Properties.RaisePopup(this);
             picker.CloseUp += (s, e) => { Properties.RaiseCloseUp(this, new CloseUpEventArgs(EditValue)); Properties.RaiseClosed(this, new ClosedEventArgs(PopupCloseMode.Normal)); };
         }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemDateEdit(); }
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
-        public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-        public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
         public DateTime DateTime
         {
             get { return EditValue is DateTime d ? d : DateTime.MinValue; }
@@ -612,14 +621,13 @@ namespace DevExpress.XtraEditors
             if (Properties.MinValue > picker.MinDate) picker.MinDate = Properties.MinValue;
             base.OnPropertiesChanged();
         }
-        public void ShowPopup() { }
-        public void ClosePopup() { }
+        public override string Text { get { return picker.ShowCheckBox && !picker.Checked ? "" : picker.Text; } set { EditValue = DateTime.TryParse(value, out var d) ? (object)d : null; } }
     }
 
-    public class TimeEdit : BaseEdit
+    public class TimeEdit : ButtonEdit
     {
         readonly DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
-        public TimeEdit() { Host(picker); picker.ValueChanged += (s, e) => { if (!Updating) InnerValueChanged(picker.Value); }; }
+        public TimeEdit() { UseInner(picker); picker.ValueChanged += (s, e) => { if (!Updating) InnerValueChanged(picker.Value); }; }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTimeEdit(); }
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)base.Properties; } }
         public DateTime Time { get { return EditValue is DateTime d ? d : DateTime.MinValue; } set { EditValue = value; } }
@@ -627,19 +635,20 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A number box.</summary>
-    public class SpinEdit : BaseEdit
+    public class SpinEdit : ButtonEdit
     {
         readonly NumericUpDown box = new NumericUpDown { Minimum = decimal.MinValue, Maximum = decimal.MaxValue, DecimalPlaces = 0 };
         public SpinEdit()
         {
-            Host(box);
+            UseInner(box);
             base.EditValue = 0m;
             box.ValueChanged += (s, e) => { if (!Updating) { InnerValueChanged(box.Value); Spin?.Invoke(this, EventArgs.Empty); } };
         }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSpinEdit(); }
         public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
-        public event EventHandler Spin;
+        public new event EventHandler Spin;
         public decimal Value { get { try { return Convert.ToDecimal(EditValue ?? 0m); } catch { return 0; } } set { EditValue = value; } }
+        public override string Text { get { return box.Text; } set { EditValue = decimal.TryParse(value, out var d) ? d : 0m; } }
         protected override void ShowValue(object value)
         {
             decimal d; try { d = Convert.ToDecimal(value ?? 0m); } catch { d = 0; }
@@ -713,6 +722,7 @@ namespace DevExpress.XtraEditors
         public void PasteImage() { if (Clipboard.ContainsImage()) Image = Clipboard.GetImage(); }
         public void CutImage() { CopyImage(); Image = null; }
         public Image SvgImage { get; set; }
+        public bool ShowToolTips { get; set; }
     }
 
     /// <summary>A link; clicking raises OpenLink and, unless handled, opens the link.</summary>
@@ -772,6 +782,7 @@ namespace DevExpress.XtraEditors
             Properties.RaiseClosed(this, new ClosedEventArgs(mode));
         }
         protected override void ShowValue(object value) { var t = Properties.RaiseQueryDisplayText(this, value, Properties.GetDisplayText(value)); if (TextBox.Text != t) TextBox.Text = t; }
+        public Control PopupWindow { get { return dropDown; } }
     }
 
     public class PopupContainerControl : PanelControl
@@ -780,11 +791,107 @@ namespace DevExpress.XtraEditors
         public PopupContainerControl() { Visible = false; }
     }
 
+    /// <summary>A path box: Enter validates the typed path (ValidatePath), a path change is kept in the history.</summary>
     public class BreadCrumbEdit : PopupBaseEdit
     {
+        string path = "";
+        int historyIndex = -1;
+        public BreadCrumbEdit()
+        {
+            TextBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { e.Handled = e.SuppressKeyPress = true; TrySetPath(TextBox.Text); } };
+        }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemBreadCrumbEdit(); }
         public new RepositoryItemBreadCrumbEdit Properties { get { return (RepositoryItemBreadCrumbEdit)base.Properties; } }
+        public event BreadCrumbPathChangedEventHandler PathChanged;
+        public string Path { get { return path; } set { SetPath(value, true); } }
+        void TrySetPath(string value)
+        {
+            var e = new BreadCrumbValidatePathEventArgs(value);
+            Properties.RaiseValidatePath(this, e);
+            if (e.ValidationResult == BreadCrumbValidatePathResult.Cancel) { TextBox.Text = path; return; }
+            SetPath(value, true);
+        }
+        void SetPath(string value, bool addToHistory)
+        {
+            value = value ?? "";
+            if (value == path) { TextBox.Text = value; return; }
+            var old = path;
+            path = value;
+            TextBox.Text = value;
+            EditValue = value;
+            if (addToHistory)
+            {
+                var h = Properties.History;
+                while (h.Count > historyIndex + 1) h.RemoveAt(h.Count - 1);
+                h.Add(new BreadCrumbHistoryItem(value));
+                historyIndex = h.Count - 1;
+            }
+            PathChanged?.Invoke(this, new BreadCrumbPathChangedEventArgs(old, value));
+        }
+        public BreadCrumbHistory GetNavigationHistory() { return Properties.History; }
+        public int GetNavigationHistoryCurrentItemIndex() { return historyIndex; }
+        public void SetNavigationHistoryCurrentItemIndex(int index)
+        {
+            if (index < 0 || index >= Properties.History.Count) return;
+            historyIndex = index;
+            SetPath(Properties.History[index].Path, false);
+        }
+        public bool CanGoBack { get { return historyIndex > 0; } }
+        public bool CanGoForward { get { return historyIndex >= 0 && historyIndex < Properties.History.Count - 1; } }
+        public bool CanGoUp { get { return !string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(path.TrimEnd('\\', '/'))); } }
+        public void GoBack() { if (CanGoBack) SetNavigationHistoryCurrentItemIndex(historyIndex - 1); }
+        public void GoForward() { if (CanGoForward) SetNavigationHistoryCurrentItemIndex(historyIndex + 1); }
+        public void GoUp() { if (CanGoUp) Path = System.IO.Path.GetDirectoryName(path.TrimEnd('\\', '/')); }
     }
+
+    public enum BreadCrumbMode { Navigation, Edit }
+    public enum BreadCrumbValidatePathResult { CreateNodes, Cancel }
+    public class BreadCrumbNode
+    {
+        public BreadCrumbNode() { }
+        public BreadCrumbNode(string caption, object value) { Caption = caption; Value = value; }
+        public BreadCrumbNode(string caption, object value, bool populateOnDemand) : this(caption, value) { PopulateOnDemand = populateOnDemand; }
+        public string Caption { get; set; }
+        public object Value { get; set; }
+        public bool PopulateOnDemand { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public List<BreadCrumbNode> ChildNodes { get; } = new List<BreadCrumbNode>();
+        public BreadCrumbNode ParentNode { get; internal set; }
+    }
+    public class BreadCrumbNodeCollection : List<BreadCrumbNode> { public void AddRange(BreadCrumbNode[] nodes) { base.AddRange(nodes); } }
+    public class BreadCrumbHistoryItem
+    {
+        public BreadCrumbHistoryItem() { }
+        public BreadCrumbHistoryItem(string path) { Path = path; }
+        public string Path { get; set; }
+    }
+    public class BreadCrumbHistory : List<BreadCrumbHistoryItem> { }
+    public class BreadCrumbPathChangedEventArgs : EventArgs
+    {
+        public BreadCrumbPathChangedEventArgs(string oldPath, string path) { OldPath = oldPath; Path = path; }
+        public string OldPath { get; }
+        public string Path { get; }
+    }
+    public delegate void BreadCrumbPathChangedEventHandler(object sender, BreadCrumbPathChangedEventArgs e);
+    public class BreadCrumbValidatePathEventArgs : EventArgs
+    {
+        public BreadCrumbValidatePathEventArgs(string path) { Path = path; }
+        public string Path { get; }
+        public BreadCrumbValidatePathResult ValidationResult { get; set; }
+    }
+    public delegate void BreadCrumbValidatePathEventHandler(object sender, BreadCrumbValidatePathEventArgs e);
+    public class BreadCrumbQueryChildNodesEventArgs : EventArgs
+    {
+        public BreadCrumbQueryChildNodesEventArgs(BreadCrumbNode node) { Node = node; }
+        public BreadCrumbNode Node { get; }
+    }
+    public delegate void BreadCrumbQueryChildNodesEventHandler(object sender, BreadCrumbQueryChildNodesEventArgs e);
+    public class BreadCrumbNewNodeAddingEventArgs : EventArgs
+    {
+        public BreadCrumbNewNodeAddingEventArgs(BreadCrumbNode node) { Node = node; }
+        public BreadCrumbNode Node { get; }
+    }
+    public delegate void BreadCrumbNewNodeAddingEventHandler(object sender, BreadCrumbNewNodeAddingEventArgs e);
 
     public class ImageEdit : PopupBaseEdit
     {
@@ -958,24 +1065,20 @@ namespace DevExpress.XtraEditors
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public bool FireScrollEventOnMouseWheel { get; set; }
         public bool AlwaysScrollActiveControlIntoView { get; set; }
-        public event XtraScrollEventHandler Scroll2;
+        public int ScrollBarSmallChange { get { return VerticalScroll.SmallChange; } set { VerticalScroll.SmallChange = value; HorizontalScroll.SmallChange = value; } }
     }
     public delegate void XtraScrollEventHandler(object sender, ScrollEventArgs e);
 
-    /// <summary>A label with DevExpress appearance settings.</summary>
-    public class LabelControl : Label
+    /// <summary>A label drawn with its appearance: text, image and alignment; sizes itself to its text.</summary>
+    public class LabelControl : BaseControl
     {
-        public LabelControl() { AutoSize = true; }
+        public LabelControl() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer, true); SetStyle(ControlStyles.Selectable, false); BackColor = Color.Transparent; TabStop = false; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         LabelAutoSizeMode autoSizeMode;
-        public new LabelAutoSizeMode AutoSizeMode
-        {
-            get { return autoSizeMode; }
-            set { autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
-        }
+        public LabelAutoSizeMode AutoSizeMode { get { return autoSizeMode; } set { autoSizeMode = value; FitSize(); } }
         public bool AllowHtmlString { get; set; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
         public ImageAlignToText ImageAlignToText { get; set; }
@@ -983,24 +1086,57 @@ namespace DevExpress.XtraEditors
         public bool LineVisible { get; set; }
         public LabelLineStyle LineStyle { get; set; }
         public Color LineColor { get; set; }
-        public ToolTipController ToolTipController { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         public bool ShowLineShadow { get; set; }
-        public new BorderStyles BorderStyle { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
+        public BorderStyles BorderStyle { get; set; }
+        public bool AutoEllipsis { get; set; }
+        public bool UseMnemonic { get; set; }
         public event EventHandler<HyperlinkClickEventArgs> HyperlinkClick;
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            if (Appearance.Options.UseFont) Font = Appearance.Font;
-            if (Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor;
-            if (Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty && Appearance.BackColor.A == 255) BackColor = Appearance.BackColor;
-            if (ImageOptions.Image != null) Image = ImageOptions.Image;
-            var h = Appearance.TextOptions.HAlignment; var v = Appearance.TextOptions.VAlignment;
-            if (h != HorzAlignment.Default || v != VertAlignment.Default)
-                TextAlign = (ContentAlignment)((v == VertAlignment.Bottom ? 256 : v == VertAlignment.Center ? 16 : 1) * (h == HorzAlignment.Far ? 4 : h == HorzAlignment.Center ? 2 : 1));
-        }
         internal void RaiseHyperlinkClick(HyperlinkClickEventArgs e) { HyperlinkClick?.Invoke(this, e); }
+        public override string Text { get { return base.Text; } set { base.Text = value; FitSize(); Invalidate(); } }
+        Font PaintFont { get { return Appearance.Options.UseFont ? Appearance.Font : Font; } }
+        Color PaintForeColor { get { return !Enabled ? SystemColors.GrayText : Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty ? Appearance.ForeColor : ForeColor; } }
+        TextFormatFlags Flags
+        {
+            get
+            {
+                var o = Appearance.TextOptions;
+                var f = UseMnemonic ? TextFormatFlags.Default : TextFormatFlags.NoPrefix;
+                f |= o.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : o.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left;
+                f |= o.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : o.VAlignment == VertAlignment.Center ? TextFormatFlags.VerticalCenter : TextFormatFlags.Top;
+                if (o.WordWrap == WordWrap.Wrap || autoSizeMode == LabelAutoSizeMode.Vertical) f |= TextFormatFlags.WordBreak;
+                if (AutoEllipsis || o.Trimming == Trimming.EllipsisCharacter || o.Trimming == Trimming.EllipsisPath || o.Trimming == Trimming.EllipsisWord) f |= TextFormatFlags.EndEllipsis;
+                return f;
+            }
+        }
+        public override Size GetPreferredSize(Size proposed)
+        {
+            var image = ImageOptions.Image;
+            int w = autoSizeMode == LabelAutoSizeMode.Vertical ? Math.Max(1, Width - Padding.Horizontal) : int.MaxValue;
+            var size = TextRenderer.MeasureText(string.IsNullOrEmpty(Text) ? " " : Text, PaintFont, new Size(w, int.MaxValue), Flags);
+            if (image != null) size = new Size(size.Width + image.Width + 4, Math.Max(size.Height, image.Height));
+            return new Size(size.Width + Padding.Horizontal, size.Height + Padding.Vertical);
+        }
+        /// <summary>Sizes the label to its text for the auto-size modes.</summary>
+        void FitSize()
+        {
+            if (autoSizeMode == LabelAutoSizeMode.None) return;
+            var s = GetPreferredSize(Size.Empty);
+            if (autoSizeMode == LabelAutoSizeMode.Vertical) Height = s.Height; else Size = s;
+        }
+        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); FitSize(); }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var a = Appearance;
+            if (a.Options.UseBackColor && !a.BackColor.IsEmpty) using (var b = new SolidBrush(a.BackColor)) e.Graphics.FillRectangle(b, ClientRectangle);
+            var r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
+            var image = ImageOptions.Image;
+            if (image != null) { e.Graphics.DrawImage(image, r.Left, r.Top + (r.Height - image.Height) / 2, image.Width, image.Height); r = new Rectangle(r.Left + image.Width + 4, r.Top, Math.Max(0, r.Width - image.Width - 4), r.Height); }
+            TextRenderer.DrawText(e.Graphics, Text, PaintFont, r, PaintForeColor, Flags);
+            if (LineVisible) using (var p = new Pen(LineColor.IsEmpty ? SystemColors.ControlDark : LineColor)) e.Graphics.DrawLine(p, r.Left, Height / 2, Width, Height / 2);
+        }
     }
     public enum LineOrientation { Default, Horizontal, Vertical }
     public enum LabelLineStyle { Default, Solid, Dash }
@@ -1009,7 +1145,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A label whose click raises HyperlinkClick with its text.</summary>
     public class HyperlinkLabelControl : LabelControl
     {
-        public HyperlinkLabelControl() { Cursor = Cursors.Hand; ForeColor = Color.Blue; }
+        public HyperlinkLabelControl() { Cursor = Cursors.Hand; ForeColor = Color.Blue; Font = new Font(Font, FontStyle.Underline); }
         protected override void OnClick(EventArgs e) { base.OnClick(e); RaiseHyperlinkClick(new HyperlinkClickEventArgs { Link = Text, Text = Text }); }
     }
 
@@ -1026,7 +1162,7 @@ namespace DevExpress.XtraEditors
         public BaseButtonPaintStyle PaintStyle { get; set; }
         public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
         public bool AllowHtmlDraw { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
         public ToolTipController ToolTipController { get; set; }
         public string ToolTip { get; set; }
@@ -1044,9 +1180,15 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class SimpleButtonImageOptions : ImageOptions { }
+    public class SimpleButtonImageOptions : ImageOptions { public object ImageList { get; set; } }
 
     /// <summary>A button that shows a popup menu or control from its arrow.</summary>
+    public class ShowDropDownControlEventArgs : EventArgs
+    {
+        public ShowDropDownControlEventArgs(object dropDownControl) { DropDownControl = dropDownControl; }
+        public object DropDownControl { get; set; }
+    }
+
     public class DropDownButton : SimpleButton
     {
         public object DropDownControl { get; set; }
@@ -1056,7 +1198,7 @@ namespace DevExpress.XtraEditors
         public bool ShowArrowButton { get; set; } = true;
         public object MenuManager { get; set; }
         public event EventHandler ArrowButtonClick;
-        public event EventHandler ShowDropDownControl;
+        public event EventHandler<ShowDropDownControlEventArgs> ShowDropDownControl;
         protected override void OnClick(EventArgs e)
         {
             if (ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show && PointToClient(MousePosition).X > Width - 16) { ShowDropDown(); return; }
@@ -1065,7 +1207,9 @@ namespace DevExpress.XtraEditors
         public void ShowDropDown()
         {
             ArrowButtonClick?.Invoke(this, EventArgs.Empty);
-            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+            var e = new ShowDropDownControlEventArgs(DropDownControl);
+            ShowDropDownControl?.Invoke(this, e);
+            DropDownControl = e.DropDownControl;
             if (DropDownControl is DevExpress.XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
         }
         public void HideDropDown() { (DropDownControl as DevExpress.XtraBars.PopupMenu)?.HidePopup(); }
@@ -1177,12 +1321,14 @@ namespace DevExpress.XtraEditors
         public int ImageIndexMember2 { get; set; }
     }
 
-    public class CheckedListBoxControl : BaseListBoxControl
+    public class CheckedListBoxControl : CheckedListBox
     {
-        public CheckedListBoxControl() { DrawMode = DrawMode.Normal; }
-        public CheckedListBoxItemCollection CheckedItems2 { get; } = new CheckedListBoxItemCollection();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public new BorderStyles BorderStyle { get; set; }
+        public bool HotTrackItems { get; set; }
+        public Size CalcBestSize() { return GetPreferredSize(Size.Empty); }
+        public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
     }
-    public class CheckedListBoxItemCollection : List<CheckedListBoxItem> { }
 
     public class XtraMessageBoxArgs
     {
@@ -1198,6 +1344,8 @@ namespace DevExpress.XtraEditors
         public int AutoCloseOptions2 { get; set; }
         public bool AllowHtmlText2 { get; set; }
         public MessageBoxIcon MessageBoxIcon { get; set; }
+        public event EventHandler<XtraMessageShowingArgs> Showing;
+        internal void RaiseShowing(XtraMessageShowingArgs e) { Showing?.Invoke(this, e); }
     }
 
     public class XtraMessageShowingArgs : EventArgs
@@ -1240,6 +1388,8 @@ namespace DevExpress.XtraEditors
         public XtraOpenFileDialog(IContainer container) { container?.Add(this); }
         public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
         public string[] FileNames { get { return dialog.FileNames; } }
+        public string SafeFileName { get { return dialog.SafeFileName; } }
+        public event CancelEventHandler FileOk { add { dialog.FileOk += value; } remove { dialog.FileOk -= value; } }
         public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
         public int FilterIndex { get { return dialog.FilterIndex; } set { dialog.FilterIndex = value; } }
         public string InitialDirectory { get { return dialog.InitialDirectory; } set { dialog.InitialDirectory = value; } }
@@ -1296,8 +1446,9 @@ namespace DevExpress.XtraEditors
         protected override void Dispose(bool disposing) { if (disposing) dialog.Dispose(); base.Dispose(disposing); }
     }
 
-    public class TextEditController { }
 }
+
+namespace DevExpress.XtraEditors.TextEditController { public static class NamespaceHolder { } }
 
 namespace DevExpress.XtraEditors.ButtonsPanelControl
 {

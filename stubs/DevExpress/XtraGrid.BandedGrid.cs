@@ -151,6 +151,17 @@ namespace DevExpress.XtraGrid.Views.BandedGrid.Drawing
     public class AdvBandedGridPainter : BandedGridPainter
     {
         public AdvBandedGridPainter(AdvBandedGridView view) : base(view) { }
+        /// <summary>The row preview text in the preview bounds.</summary>
+        protected virtual void DrawRowPreview(DevExpress.XtraGrid.Views.Grid.Drawing.GridViewDrawArgs e, DevExpress.XtraGrid.Views.Grid.ViewInfo.GridDataRowInfo ri)
+        {
+            var view = e.ViewInfo?.View;
+            var text = view == null || string.IsNullOrEmpty(view.PreviewFieldName) ? "" : Convert.ToString(view.GetRowCellValue(ri.RowHandle, view.PreviewFieldName));
+            ri.AppearancePreview.DrawString(e.Cache, text, ri.PreviewBounds);
+        }
+        protected void DrawCellEdit(DevExpress.XtraGrid.Views.Grid.Drawing.GridViewDrawArgs e, object editViewInfo, DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo cell, AppearanceObject appearance, bool isSelected)
+        {
+            appearance?.DrawString(e.Cache, cell?.Editor?.GetDisplayText(cell.CellValue) ?? "", cell?.Bounds ?? Rectangle.Empty);
+        }
     }
 }
 
@@ -176,10 +187,10 @@ namespace DevExpress.XtraGrid.Menu
     }
 }
 
-namespace DevExpress.XtraGrid.Design { }
-namespace DevExpress.XtraGrid.Procedures { }
-namespace DevExpress.XtraGrid.Printing { }
-namespace DevExpress.XtraGrid.Repository { }
+namespace DevExpress.XtraGrid.Design { public static class NamespaceHolder { } }
+namespace DevExpress.XtraGrid.Procedures { public static class NamespaceHolder { } }
+namespace DevExpress.XtraGrid.Printing { public static class NamespaceHolder { } }
+namespace DevExpress.XtraGrid.Repository { public static class NamespaceHolder { } }
 
 namespace DevExpress.XtraGrid.Extensions
 {

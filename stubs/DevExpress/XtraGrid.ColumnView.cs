@@ -255,7 +255,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowCount { get { return Source.DataSource == null ? 0 : Source.Count; } }
         public int DataRowCount { get { return RowCount; } }
         public virtual bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
-        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? Source[rowHandle] : null; }
+        public override object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? Source[rowHandle] : null; }
         public DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow; }
         public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
         public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }

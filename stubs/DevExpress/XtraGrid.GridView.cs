@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum ScrollStyleFlags { None = 0, LiveVertScroll = 1, LiveHorzScroll = 2 }
     public enum EditFormModifiedAction { Default, Save, Cancel, Nothing, Ignore }
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
-    public enum GroupDrawMode { Default, Standard, Office }
+    public enum GroupDrawMode { Default, Standard, Office, Office2003 }
     public enum ShowFilterPanelMode2 { Default }
 
     public class GridOptionsView : ColumnViewOptionsView
@@ -68,6 +68,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DefaultBoolean ColumnHeaderAutoHeight { get; set; }
         public bool BestFitMaxRowCount2 { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
+        public bool ShowColumnHeaders2 { get; set; }
         public bool ShowFilterPanel { get; set; }
         public int GroupRowHeight2 { get; set; }
         public bool ShowHorzLines { get; set; } = true;
@@ -142,6 +143,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class RowClickEventArgs : DXMouseEventArgs
     {
         public RowClickEventArgs(DXMouseEventArgs e, int rowHandle, GridHitInfo hitInfo) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; HitInfo = hitInfo; }
+        public RowClickEventArgs(DXMouseEventArgs e, int rowHandle) : this(e, rowHandle, null) { }
         public int RowHandle { get; }
         public GridHitInfo HitInfo { get; }
     }
@@ -150,6 +152,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class RowCellClickEventArgs : MouseEventArgs
     {
         public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column, object cellValue) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; Column = column; CellValue = cellValue; }
+        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column) : this(e, rowHandle, column, null) { }
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public object CellValue { get; }
@@ -200,9 +203,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
 
-    public class CustomRowCellEditEventArgs : DevExpress.XtraGrid.Views.Base.CustomRowCellEditEventArgs
+    public class CustomRowCellEditEventArgs : EventArgs
     {
-        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) : base(rowHandle, column, item) { }
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) { RowHandle = rowHandle; Column = column; RepositoryItem = item; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public RepositoryItem RepositoryItem { get; set; }
     }
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 
@@ -326,8 +332,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public string ChildGridLevelName { get; set; }
         public GridColumnSummaryItemCollection GroupSummary { get; } = new GridColumnSummaryItemCollection();
         public GridState State { get; internal set; }
+        public int BestFitMaxRowCount { get; set; } = -1;
+        public virtual bool IsSizingState { get { return State == GridState.ColumnSizing || State == GridState.RowSizing; } }
+        protected virtual void CheckDataControllerError() { }
+        protected virtual void ShowDataControllerErrorPanel(string error) { }
+        internal IEnumerable<BaseView> OpenDetailViews { get { return detailViews.Values; } }
         public bool IsEditorFocused { get { return IsEditing; } }
-        public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } }
+        /// <summary>The number of grouped columns; setting it groups by the first sort columns.</summary>
+        public int GroupCount
+        {
+            get { return Columns.Count(c => c.GroupIndex >= 0); }
+            set { int i = 0; foreach (var s in SortInfo) s.Column.GroupIndex = i < value ? i++ : -1; }
+        }
         public List<GridColumn> GroupedColumns { get { return Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList(); } }
         public int TopRowIndex
         {
@@ -376,7 +392,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler EndGrouping;
 
         // hit testing
-        public GridHitInfo CalcHitInfo(Point p)
+        public override GridHitInfo CalcHitInfo(Point p)
         {
             var info = new GridHitInfo { HitPoint = p, View = this };
             if (!IsMainView) return info;
@@ -384,7 +400,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             info.Column = h.ColumnIndex >= 0 ? Grid.Columns[h.ColumnIndex].Tag as GridColumn : null;
             switch (h.Type)
             {
-                case DataGridViewHitTestType.Cell: info.RowHandle = h.RowIndex; info.HitTest = GridHitTest.RowCell; break;
+                case DataGridViewHitTestType.Cell: info.RowHandle = h.RowIndex; info.HitTest = GridHitTest.RowCell; info.RowInfo = (GetViewInfo() as GridViewInfo)?.GetGridRowInfo(h.RowIndex); break;
                 case DataGridViewHitTestType.RowHeader: info.RowHandle = h.RowIndex; info.HitTest = GridHitTest.RowIndicator; break;
                 case DataGridViewHitTestType.ColumnHeader: info.HitTest = GridHitTest.Column; break;
                 case DataGridViewHitTestType.TopLeftHeader: info.HitTest = GridHitTest.ColumnPanel; break;
@@ -515,6 +531,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             On<DataGridViewCellMouseEventHandler>(h => grid.CellMouseClick += h, h => grid.CellMouseClick -= h, OnCellMouseClick);
             On<DataGridViewCellMouseEventHandler>(h => grid.ColumnHeaderMouseClick += h, h => grid.ColumnHeaderMouseClick -= h, OnColumnHeaderMouseClick);
             On<MouseEventHandler>(h => grid.MouseUp += h, h => grid.MouseUp -= h, OnGridMouseUp);
+            On<MouseEventHandler>(h => grid.MouseDown += h, h => grid.MouseDown -= h, (s, e) => (Handler as DevExpress.XtraGrid.Views.Grid.Handler.GridHandler)?.Navigator?.OnMouseDown(CalcHitInfo(e.Location), DXMouseEventArgs.GetMouseArgs(e)));
+            On<DataGridViewCellCancelEventHandler>(h => grid.RowValidating += h, h => grid.RowValidating -= h, (s, e) => { if (grid.IsCurrentRowDirty && !RaiseValidateRow(e.RowIndex)) e.Cancel = true; });
             On<EventHandler>(h => grid.CurrentCellChanged += h, h => grid.CurrentCellChanged -= h, (s, e) => { if (grid.CurrentCell != null) { SetFocusedColumnFromGrid(grid.Columns[grid.CurrentCell.ColumnIndex].Tag as GridColumn); } });
             On<EventHandler>(h => grid.SelectionChanged += h, h => grid.SelectionChanged -= h, (s, e) => RaiseSelectionChanged());
             On<DataGridViewCellCancelEventHandler>(h => grid.CellBeginEdit += h, h => grid.CellBeginEdit -= h, (s, e) => { State = GridState.Editing; if (!RaiseShowingEditor()) e.Cancel = true; });
@@ -849,6 +867,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public Point HitPoint { get; set; }
         public BaseView View { get; set; }
         public DevExpress.XtraGrid.Views.BandedGrid.GridBand Band { get; set; }
+        public GridRowInfo RowInfo { get; set; }
         public bool IsValid { get { return View != null; } }
         public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle && (HitTest == GridHitTest.Row || HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator || HitTest == GridHitTest.RowDetail || HitTest == GridHitTest.RowPreview || HitTest == GridHitTest.RowGroupButton); } }
         public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
@@ -865,15 +884,40 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InFooter { get { return HitTest == GridHitTest.Footer; } }
     }
 
-    public class GridRowInfo { public int RowHandle { get; set; } public Rectangle Bounds { get; set; } public Rectangle TotalBounds { get { return Bounds; } } public bool IsGroupRow { get { return false; } } }
-    public class GridDataRowInfo : GridRowInfo { }
-    public class GridCellInfo { public int RowHandle { get; set; } public GridColumn Column { get; set; } public Rectangle Bounds { get; set; } public object CellValue { get; set; } public GridDataRowInfo RowInfo { get; set; } }
+    public class GridRowInfo
+    {
+        public int RowHandle { get; set; }
+        public Rectangle Bounds { get; set; }
+        public Rectangle TotalBounds { get { return Bounds; } }
+        public Rectangle DataBounds { get { return Bounds; } }
+        public Rectangle RowSeparatorBounds { get { return new Rectangle(Bounds.Left, Bounds.Bottom, Bounds.Width, 0); } }
+        public bool IsGroupRow { get { return false; } }
+        public object RowKey { get; set; }
+    }
+    public class GridDataRowInfo : GridRowInfo
+    {
+        public Rectangle PreviewBounds { get; set; }
+        public AppearanceObject AppearancePreview { get; } = new AppearanceObject();
+    }
+    public class GridCellInfo
+    {
+        public GridCellInfo() { }
+        public GridCellInfo(GridColumn column, GridDataRowInfo rowInfo, Rectangle bounds) { Column = column; RowInfo = rowInfo; Bounds = bounds; RowHandle = rowInfo?.RowHandle ?? GridControl.InvalidRowHandle; }
+        public int RowHandle { get; set; }
+        public GridColumn Column { get; set; }
+        public Rectangle Bounds { get; set; }
+        public Rectangle CellButtonRect { get; set; }
+        public object CellValue { get; set; }
+        public GridDataRowInfo RowInfo { get; set; }
+        public RepositoryItem Editor { get; set; }
+    }
 
     public class GridViewInfo : DevExpress.XtraGrid.Views.Base.ViewInfo.BaseViewInfo
     {
         public GridViewInfo(GridView view) : base(view) { }
         public new GridView View { get { return (GridView)base.View; } }
         public virtual int MinRowHeight { get { return 16; } }
+        public GridViewAppearances PaintAppearance { get { return View.Appearance; } }
         public int ColumnRowHeight { get { return View?.Grid?.ColumnHeadersHeight ?? 20; } }
         public int CalcRowHeight2 { get; set; }
         /// <summary>Height that shows all rows: headers, rows, borders.</summary>
@@ -887,7 +931,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             return Math.Min(bounds.Height, h);
         }
         public int CalcRealViewHeight(Rectangle bounds) { return CalcRealViewHeight(bounds, true); }
-        public GridRowInfoCollection RowsInfo { get { var l = new GridRowInfoCollection(); var g = View?.Grid; if (g != null && g.IsHandleCreated) for (int i = 0; i < g.RowCount; i++) { var r = g.GetRowDisplayRectangle(i, true); if (!r.IsEmpty) l.Add(new GridDataRowInfo { RowHandle = i, Bounds = r }); } return l; } }
+        public GridRowInfoCollection RowsInfo { get { var l = new GridRowInfoCollection(); var g = View?.Grid; if (g != null && g.IsHandleCreated) for (int i = 0; i < g.RowCount; i++) { var r = g.GetRowDisplayRectangle(i, true); if (!r.IsEmpty) l.Add(new GridDataRowInfo { RowHandle = i, Bounds = r, RowKey = View.GetRow(i) }); } return l; } }
         public GridRowInfo GetGridRowInfo(int rowHandle) { return RowsInfo.Find(r => r.RowHandle == rowHandle); }
         public GridCellInfo GetGridCellInfo(int rowHandle, GridColumn column)
         {
@@ -899,21 +943,38 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public Rectangle ViewRects2 { get { return Bounds; } }
         public GridViewRects ViewRects { get { return new GridViewRects { Rows = Bounds, Client = Bounds, ColumnPanel = new Rectangle(0, 0, Bounds.Width, ColumnRowHeight) }; } }
     }
-    public class GridViewRects { public Rectangle Rows { get; set; } public Rectangle Client { get; set; } public Rectangle ColumnPanel { get; set; } public Rectangle Bounds { get { return Client; } } }
+    public class GridViewRects { public Rectangle Rows { get; set; } public Rectangle Client { get; set; } public Rectangle ColumnPanel { get; set; } public Rectangle Bounds { get { return Client; } } public int ColumnPanelWidth { get { return ColumnPanel.Width; } } }
     public class GridRowInfoCollection : List<GridRowInfo> { }
 }
 
-namespace DevExpress.XtraGrid.Views.Grid.ViewInfo.GridThemes { }
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo.GridThemes { public static class NamespaceHolder { } }
 namespace DevExpress.XtraGrid.Views.Grid.Drawing { public class GridViewDrawArgs { public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo ViewInfo { get; set; } public DevExpress.Utils.Drawing.GraphicsCache Cache { get; set; } } }
-namespace DevExpress.XtraGrid.Views.Grid.EditForm.Helpers { }
+namespace DevExpress.XtraGrid.Views.Grid.EditForm.Helpers { public static class NamespaceHolder { } }
 
 namespace DevExpress.XtraGrid.Views.Grid.Handler
 {
     public class GridHandler : DevExpress.XtraGrid.Views.Base.Handler.BaseViewHandler
     {
+        GridRowNavigator navigator;
         public GridHandler(GridView view) : base(view) { }
         public new GridView View { get { return (GridView)base.View; } }
+        protected virtual GridRowNavigator CreateRowNavigator() { return new GridRegularRowNavigator(this); }
+        internal GridRowNavigator Navigator { get { return navigator ?? (navigator = CreateRowNavigator()); } }
     }
+
+    /// <summary>Handles the mouse on rows; OnMouseDown focuses the row under the mouse.</summary>
+    public class GridRowNavigator
+    {
+        public GridRowNavigator(GridHandler handler) { Handler = handler; }
+        public GridHandler Handler { get; }
+        public GridView View { get { return Handler.View; } }
+        public virtual bool OnMouseDown(DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo, DXMouseEventArgs e)
+        {
+            if (hitInfo.InRow && View.IsValidRowHandle(hitInfo.RowHandle) && !View.OptionsSelection.MultiSelect) View.FocusedRowHandle = hitInfo.RowHandle;
+            return false;
+        }
+    }
+    public class GridRegularRowNavigator : GridRowNavigator { public GridRegularRowNavigator(GridHandler handler) : base(handler) { } }
 }
 
 namespace DevExpress.XtraGrid.Views.Printing
@@ -922,6 +983,9 @@ namespace DevExpress.XtraGrid.Views.Printing
     {
         public PrintRowEventArgs(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.IBrickGraphics graphics, int rowHandle, int level, int x, int y)
         { PS = ps; BrickGraphics = graphics; RowHandle = rowHandle; Level = level; X = x; Y = y; }
+        public PrintRowEventArgs(DevExpress.XtraPrinting.IPrintingSystem ps, Graphics graphics, DevExpress.XtraPrinting.IBrickGraphics brickGraphics, int rowHandle, int level, int x, int y)
+            : this(ps, brickGraphics, rowHandle, level, x, y) { Graphics = graphics; }
+        public Graphics Graphics { get; }
         public DevExpress.XtraPrinting.IPrintingSystem PS { get; }
         public DevExpress.XtraPrinting.IBrickGraphics BrickGraphics { get; }
         public int RowHandle { get; }
@@ -933,6 +997,7 @@ namespace DevExpress.XtraGrid.Views.Printing
     public class CancelPrintRowEventArgs : PrintRowEventArgs
     {
         public CancelPrintRowEventArgs(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.IBrickGraphics graphics, int rowHandle, int level, int x, int y) : base(ps, graphics, rowHandle, level, x, y) { }
+        public CancelPrintRowEventArgs(DevExpress.XtraPrinting.IPrintingSystem ps, Graphics graphics, DevExpress.XtraPrinting.IBrickGraphics brickGraphics, int rowHandle, int level, int x, int y) : base(ps, graphics, brickGraphics, rowHandle, level, x, y) { }
         public bool Cancel { get; set; }
     }
 }

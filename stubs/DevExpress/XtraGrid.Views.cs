@@ -142,6 +142,8 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, DevExpress.Data.ColumnSortOrder sortOrder, int listSourceRowIndex1, int listSourceRowIndex2)
         { Column = column; Value1 = value1; Value2 = value2; SortOrder = sortOrder; ListSourceRowIndex1 = listSourceRowIndex1; ListSourceRowIndex2 = listSourceRowIndex2; }
+        public object RowObject1 { get; set; }
+        public object RowObject2 { get; set; }
         public GridColumn Column { get; }
         public object Value1 { get; }
         public object Value2 { get; }
@@ -194,13 +196,6 @@ namespace DevExpress.XtraGrid.Views.Base
     }
     public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
 
-    public class CustomRowCellEditEventArgs : EventArgs
-    {
-        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) { RowHandle = rowHandle; Column = column; RepositoryItem = item; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public RepositoryItem RepositoryItem { get; set; }
-    }
 
     public class PrintInitializeEventArgs : EventArgs
     {
@@ -298,6 +293,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         protected internal virtual void Detach() { Grid = null; }
         internal DevExpress.XtraGrid.Views.Base.Handler.BaseViewHandler Handler { get; set; }
+        public virtual object GetRow(int rowHandle) { return null; }
+        public virtual DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo CalcHitInfo(Point p) { return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo { HitPoint = p, View = this }; }
         protected internal virtual void SetDataSource(object source) { DataSourceChanged?.Invoke(this, EventArgs.Empty); }
         protected internal virtual void Sync() { }
         protected internal virtual void ExportToCsvCore(string path, string separator) { }

@@ -41,8 +41,10 @@ namespace DevExpress.XtraGrid
 
     public class GridLevelTree : GridLevelNode { }
 
-    public class GridControlViewCollection : Collection<BaseView>
+    public class GridControlViewCollection : List<BaseView>
     {
+        public GridControlViewCollection() { }
+        public GridControlViewCollection(IEnumerable<BaseView> views) : base(views) { }
         public void AddRange(BaseView[] views) { foreach (var v in views) if (!Contains(v)) Add(v); }
     }
 
@@ -77,7 +79,7 @@ namespace DevExpress.XtraGrid
     public class NavigatorButton { public bool Visible { get; set; } = true; public bool Enabled { get; set; } = true; }
 
     /// <summary>Holds the views; the main view is shown in a DataGridView.</summary>
-    public class GridControl : UserControl, ISupportInitialize
+    public class GridControl : UserControl, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;
@@ -130,7 +132,19 @@ namespace DevExpress.XtraGrid
         public DefaultBoolean AllowRestoreSelectionAndFocusedRow { get; set; }
         public BaseView FocusedView { get; set; }
         public BaseView DefaultView { get { return MainView; } }
-        public List<BaseView> Views { get { var l = new List<BaseView>(); if (mainView != null) l.Add(mainView); foreach (var v in ViewCollection) if (!l.Contains(v)) l.Add(v); return l; } }
+        /// <summary>The main view, the other views of the collection and the open detail views.</summary>
+        public GridControlViewCollection Views
+        {
+            get
+            {
+                var l = new GridControlViewCollection();
+                if (mainView != null) l.Add(mainView);
+                foreach (var v in ViewCollection) if (!l.Contains(v) && v.GridControl == this && (v == mainView || v.ParentView != null)) l.Add(v);
+                if (mainView is GridView gv) foreach (var d in gv.OpenDetailViews) if (!l.Contains(d)) l.Add(d);
+                return l;
+            }
+        }
+        public SizeF ScaleFactor { get { using (var g = CreateGraphics()) return new SizeF(g.DpiX / 96f, g.DpiY / 96f); } }
         public bool IsPrintingAvailable { get { return true; } }
         public event ViewFocusEventHandler FocusedViewChanged;
         public event ViewOperationEventHandler ViewRegistered;
@@ -201,6 +215,34 @@ namespace DevExpress.XtraGrid
         public BaseView KeyboardFocusView { get { return FocusedView ?? mainView; } }
 
         protected override void OnLoad(EventArgs e) { base.OnLoad(e); MainView?.Sync(); }
+
+        // Printing: the main view's visible rows as text bricks, one line each.
+        bool DevExpress.XtraPrinting.IBasePrintable.CreatesIntersectedBricks { get { return false; } }
+        void DevExpress.XtraPrinting.IBasePrintable.Initialize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { (MainView as GridView)?.RaisePrintInitialize(new PrintInitializeEventArgs { PrintingSystem = ps as DevExpress.XtraPrinting.PrintingSystemBase, Link = link }); }
+        void DevExpress.XtraPrinting.IBasePrintable.Finalize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
+        void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
+        {
+            if (areaName != "Detail" || !(MainView is ColumnView view)) return;
+            var cols = view.VisibleColumns;
+            float y = 0, w = cols.Count == 0 ? 0 : 700f / cols.Count;
+            for (int c = 0; c < cols.Count; c++) graph.DrawString(cols[c].Caption, Color.Black, new RectangleF(c * w, y, w, 20), DevExpress.XtraPrinting.BorderSide.All);
+            for (int r = 0; r < view.RowCount; r++)
+            {
+                y += 20;
+                var gv = view as GridView;
+                var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(null, null, graph, r, 0, 0, (int)y);
+                gv?.RaiseBeforePrintRow(e);
+                if (e.Cancel) continue;
+                for (int c = 0; c < cols.Count; c++) graph.DrawString(view.GetRowCellDisplayText(r, cols[c]), Color.Black, new RectangleF(c * w, y, w, 20), DevExpress.XtraPrinting.BorderSide.All);
+                gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(null, null, graph, r, 0, 0, (int)y));
+            }
+        }
+        bool DevExpress.XtraPrinting.IPrintable.HasPropertyEditor() { return false; }
+        UserControl DevExpress.XtraPrinting.IPrintable.PropertyEditorControl { get { return null; } }
+        void DevExpress.XtraPrinting.IPrintable.RejectChanges() { }
+        void DevExpress.XtraPrinting.IPrintable.ShowHelp() { }
+        bool DevExpress.XtraPrinting.IPrintable.SupportsHelp() { return false; }
+        void DevExpress.XtraPrinting.IPrintable.AcceptChanges() { }
         protected override void OnBindingContextChanged(EventArgs e) { base.OnBindingContextChanged(e); }
     }
 }
@@ -284,6 +326,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowEmptyDateFilter { get; set; }
         public bool ShowBlanksFilterItems2 { get; set; }
         public DefaultBoolean ShowBlanksFilterItems { get; set; }
+        public DefaultBoolean AllowInHeaderSearch { get; set; }
     }
 
     public class GridColumnSummaryItem
@@ -354,6 +397,7 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.XtraEditors.Repository.FormatInfo DisplayFormat { get; } = new DevExpress.XtraEditors.Repository.FormatInfo();
         public DevExpress.XtraEditors.Repository.FormatInfo GroupFormat { get; } = new DevExpress.XtraEditors.Repository.FormatInfo();
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEditName2 { get; set; }
         public string UnboundExpression { get; set; }
         public string UnboundDataType2 { get; set; }
         public DevExpress.Data.ColumnSortOrder SortOrder { get { return sortOrder; } set { sortOrder = value; if (SortIndex < 0 && value != DevExpress.Data.ColumnSortOrder.None) SortIndex = 0; View?.ApplySort(); } }
@@ -394,6 +438,7 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
         public void BestFit() { View?.BestFitColumn(this); }
+        public void Resize(int width) { Width = width; }
         public void ClearFilter() { FilterInfo = new ColumnFilterInfo(); View?.ApplyFilter(); }
         void Changed() { View?.OnColumnsChanged(); }
 
@@ -411,7 +456,7 @@ namespace DevExpress.XtraGrid.Columns
         public override string ToString() { return Caption; }
     }
 
-    public class GridColumnImageOptions : ImageOptions { public HorzAlignment Alignment { get; set; } }
+    public class GridColumnImageOptions : ImageOptions { public StringAlignment Alignment { get; set; } }
 
     public class ColumnFilterInfo
     {

@@ -241,7 +241,7 @@ namespace DevExpress.XtraVerticalGrid
         public void BeginUpdate() { }
         public void EndUpdate() { Refresh(); }
     }
-    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public bool PropertySort2 { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool AllowSortProperties2 { get; set; } public bool ResizeHeaderPanel { get; set; } = true; }
+    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public PropertySort PropertySort { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool AllowSortProperties2 { get; set; } public bool ResizeHeaderPanel { get; set; } = true; }
     public class PGOptionsView { public bool ShowRootCategories { get; set; } = true; public bool ShowFocusedFrame { get; set; } = true; public bool ShowButtons { get; set; } = true; public bool ShowEmptyRowImage { get; set; } public bool AllowReadOnlyRowAppearance2 { get; set; } public DefaultBoolean AllowReadOnlyRowAppearance { get; set; } public int FixedLineWidth { get; set; } public int MinRowAutoHeight { get; set; } public bool ShowRows2 { get; set; } }
 
     /// <summary>The description of the property grid's selected row.</summary>
@@ -297,22 +297,23 @@ namespace DevExpress.XtraScheduler
     }
 }
 
-namespace DevExpress.Xpo { }
-namespace DevExpress.Portable { }
-namespace DevExpress.Drawing.Native { }
-namespace DevExpress.Spreadsheet { }
-namespace DevExpress.Data.Linq { }
-namespace DevExpress.Data.Linq.Helpers { }
-namespace DevExpress.Data.Helpers { }
-namespace DevExpress.Data.Browsing { }
-namespace DevExpress.Data.Extensions { }
-namespace DevExpress.Utils.Layout { }
-namespace DevExpress.Utils.Serializing { }
-namespace DevExpress.Utils.Registrator { }
-namespace DevExpress.Utils.AccessibleNameProviders { }
-namespace DevExpress.XtraDialogs { }
-namespace DevExpress.XtraEditors.Drawing { }
-namespace DevExpress.XtraEditors.Filtering { }
-namespace DevExpress.XtraEditors.Menu { }
-namespace DevExpress.Datasources { }
-namespace DevExpress.Structures { }
+// Namespaces that the program's usings name without using a type of them: each holds one empty marker class.
+namespace DevExpress.Xpo { public static class NamespaceHolder { } }
+namespace DevExpress.Portable { public static class NamespaceHolder { } }
+namespace DevExpress.Drawing.Native { public static class NamespaceHolder { } }
+namespace DevExpress.Spreadsheet { public static class NamespaceHolder { } }
+namespace DevExpress.Data.Linq { public static class NamespaceHolder { } }
+namespace DevExpress.Data.Linq.Helpers { public static class NamespaceHolder { } }
+namespace DevExpress.Data.Helpers { public static class NamespaceHolder { } }
+namespace DevExpress.Data.Browsing { public static class NamespaceHolder { } }
+namespace DevExpress.Data.Extensions { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.Layout { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.Serializing { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.Registrator { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.AccessibleNameProviders { public static class NamespaceHolder { } }
+namespace DevExpress.XtraDialogs { public static class NamespaceHolder { } }
+namespace DevExpress.XtraEditors.Drawing { public static class NamespaceHolder { } }
+namespace DevExpress.XtraEditors.Filtering { public static class NamespaceHolder { } }
+namespace DevExpress.XtraEditors.Menu { public static class NamespaceHolder { } }
+namespace DevExpress.Datasources { public static class NamespaceHolder { } }
+namespace DevExpress.Structures { public static class NamespaceHolder { } }

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 
-namespace DevExpress.XtraReports { public interface IReport { } }
+namespace DevExpress.XtraReports.UI { public interface IReport { } }
 
 namespace DevExpress.XtraReports.Localization
 {
@@ -76,21 +76,23 @@ namespace DevExpress.XtraReports.UI
         public XtraReport RootReport { get { var c = this; while (c.Parent != null) c = c.Parent; return c as XtraReport; } }
         public List<object> ExpressionBindings { get; } = new List<object>();
         public List<object> DataBindings { get; } = new List<object>();
-        public event PrintEventHandler BeforePrint;
+        public event System.Drawing.Printing.PrintEventHandler BeforePrint;
         public event EventHandler AfterPrint;
-        public event EventHandler PrintOnPage2;
-        internal void RaiseBeforePrint() { BeforePrint?.Invoke(this, new PrintEventArgs()); foreach (var c in Controls) c.RaiseBeforePrint(); AfterPrint?.Invoke(this, EventArgs.Empty); }
+        protected virtual void OnBeforePrint(System.Drawing.Printing.PrintEventArgs e) { BeforePrint?.Invoke(this, e); }
+        internal void RaiseBeforePrint() { OnBeforePrint(new System.Drawing.Printing.PrintEventArgs()); foreach (var c in Controls) c.RaiseBeforePrint(); AfterPrint?.Invoke(this, EventArgs.Empty); }
+        public PointF LocationF { get { return new PointF(LocationFloat.X, LocationFloat.Y); } set { LocationFloat = new PointFloat(value.X, value.Y); } }
+        public int Bottom { get { return (int)(LocationFloat.Y + SizeF.Height); } }
+        public StylePriority StylePriority { get; } = new StylePriority();
         public void BeginInit() { }
         public void EndInit() { }
         public XRControl FindControl(string name, bool ignoreCase) { foreach (var c in Controls) { if (string.Equals(c.Name, name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal)) return c; var r = c.FindControl(name, ignoreCase); if (r != null) return r; } return null; }
     }
-    public class PrintEventArgs : CancelEventArgs { }
-    public delegate void PrintEventHandler(object sender, PrintEventArgs e);
+    public class StylePriority { public bool UseFont { get; set; } = true; public bool UseBackColor { get; set; } = true; public bool UseForeColor { get; set; } = true; public bool UseBorders { get; set; } = true; public bool UseBorderColor { get; set; } = true; public bool UseBorderWidth { get; set; } = true; public bool UseTextAlignment { get; set; } = true; public bool UsePadding { get; set; } = true; }
     public class XRControlStyles { public XRControlStyle Style { get; set; } public string EvenStyle { get; set; } public string OddStyle { get; set; } }
     public class XRControlStyle : Component { public string Name { get; set; } public Font Font { get; set; } public Color BackColor { get; set; } public Color ForeColor { get; set; } public Color BorderColor { get; set; } public BorderSide Borders { get; set; } public DevExpress.XtraPrinting.PaddingInfo Padding { get; set; } public DevExpress.XtraPrinting.TextAlignment TextAlignment { get; set; } }
     public class XRControlStyleSheet : Collection<XRControlStyle> { public void AddRange(XRControlStyle[] styles) { foreach (var s in styles) Add(s); } }
 
-    public class XRLabel : XRControl { public bool AutoWidth { get; set; } public string TextFormatString { get; set; } public XRSummary Summary { get; set; } public bool AllowMarkupText { get; set; } public float Angle { get; set; } }
+    public class XRLabel : XRControl { public string[] Lines { get { return (Text ?? "").Split('\n'); } set { Text = string.Join("\n", value ?? new string[0]); } } public bool AutoWidth { get; set; } public string TextFormatString { get; set; } public XRSummary Summary { get; set; } public bool AllowMarkupText { get; set; } public float Angle { get; set; } }
     public class XRSummary { }
     public class XRTableCell : XRLabel { public double Weight { get; set; } = 1; public int RowSpan { get; set; } = 1; }
     public class XRTableRow : XRControl
@@ -219,6 +221,7 @@ namespace DevExpress.XtraReports.UI
     public class ReportPrintTool : IDisposable
     {
         public ReportPrintTool(IReport report) { Report = report as XtraReport; }
+        public ReportPrintTool(IReport report, bool useAsyncDocumentCreation) : this(report) { }
         public XtraReport Report { get; }
         public PrintingSystemBase PrintingSystem { get { return Report?.PrintingSystem; } }
         public DevExpress.XtraPrinting.Preview.PrintPreviewFormEx PreviewForm { get; } = new DevExpress.XtraPrinting.Preview.PrintPreviewFormEx();
@@ -256,11 +259,15 @@ namespace DevExpress.XtraRichEdit
     public class ScrollbarOptions { public RichEditScrollbarVisibility Visibility { get; set; } }
     public class RichEditControlOptions
     {
+        public RulerOptions VerticalRuler { get; } = new RulerOptions();
+        public RulerOptions HorizontalRuler { get; } = new RulerOptions();
         public ScrollbarOptions VerticalScrollbar { get; } = new ScrollbarOptions();
         public ScrollbarOptions HorizontalScrollbar { get; } = new ScrollbarOptions();
         public RichEditBehaviorOptions Behavior { get; } = new RichEditBehaviorOptions();
         public object DocumentCapabilities { get; set; }
     }
+    public class RulerOptions { public RichEditRulerVisibility Visibility { get; set; } }
+    public enum RichEditRulerVisibility { Auto, Visible, Hidden }
     public class RichEditBehaviorOptions { public DocumentCapability ShowPopupMenu { get; set; } }
     public enum DocumentCapability { Default, Disabled, Enabled, Hidden }
     public class SimpleView { public Padding Padding { get; set; } public bool AllowDisplayLineNumbers { get; set; } public bool WordWrap { get; set; } = true; public Color BackColor { get; set; } }
@@ -314,16 +321,27 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string Text { get { return owner.Text; } set { owner.Text = value; } }
         public string HtmlText { get { return owner.Text; } set { owner.Text = value; } }
         public DocumentUnit Unit { get; set; }
+        public CharacterProperties DefaultCharacterProperties { get { return new CharacterProperties(owner); } }
         public void AppendText(string text) { owner.AppendText(text); }
         public void BeginUpdate() { }
         public void EndUpdate() { }
     }
     public enum DocumentUnit { Document, Inch, Millimeter, Centimeter, Point }
+    /// <summary>The font of the whole text of a rich-edit control.</summary>
+    public class CharacterProperties
+    {
+        readonly DevExpress.XtraRichEdit.RichEditControl owner;
+        internal CharacterProperties(DevExpress.XtraRichEdit.RichEditControl owner) { this.owner = owner; }
+        public string FontName { get { return owner.Font.Name; } set { owner.Font = new Font(value, owner.Font.Size, owner.Font.Style); } }
+        public float? FontSize { get { return owner.Font.Size; } set { if (value.HasValue) owner.Font = new Font(owner.Font.FontFamily, value.Value, owner.Font.Style); } }
+        public Color? ForeColor { get { return owner.ForeColor; } set { if (value.HasValue) owner.ForeColor = value.Value; } }
+        public bool? Bold { get { return owner.Font.Bold; } set { if (value.HasValue) owner.Font = new Font(owner.Font, value.Value ? owner.Font.Style | FontStyle.Bold : owner.Font.Style & ~FontStyle.Bold); } }
+    }
 }
-namespace DevExpress.XtraRichEdit.Export.OpenXml { }
-namespace DevExpress.XtraRichEdit.Layout { }
-namespace DevExpress.XtraRichEdit.Layout.History { }
-namespace DevExpress.Office.History { }
+namespace DevExpress.XtraRichEdit.Export.OpenXml { public static class NamespaceHolder { } }
+namespace DevExpress.XtraRichEdit.Layout { public static class NamespaceHolder { } }
+namespace DevExpress.XtraRichEdit.Layout.History { public static class NamespaceHolder { } }
+namespace DevExpress.Office.History { public static class NamespaceHolder { } }
 namespace DevExpress.Office.Utils
 {
     public static class Units
@@ -339,14 +357,13 @@ namespace DevExpress.XtraCharts
 {
     public enum ViewType { Line, Spline, Bar, Point, Area, StepLine, Pie, ScatterLine }
     public enum ChartTitleDockStyle { Top, Bottom, Left, Right }
-    public enum ScaleType { Auto, Qualitative, Numerical, DateTime }
+    public enum ScaleType { Auto, Qualitative, Numerical, DateTime, TimeSpan }
     public class ChartTitle { public string Text { get; set; } public ChartTitleDockStyle Dock { get; set; } public Font Font { get; set; } public bool Visible { get; set; } = true; public StringAlignment Alignment { get; set; } }
     public class AxisTitle { public string Text { get; set; } = ""; public DefaultBoolean Visibility { get; set; } public Font Font { get; set; } public StringAlignment Alignment { get; set; } }
     public class WholeRange { public bool AlwaysShowZeroLevel { get; set; } = true; public bool Auto { get; set; } = true; public void SetMinMaxValues(object min, object max) { } }
     public class AxisLabel { public string TextPattern { get; set; } public bool Visible { get; set; } = true; }
     public class AxisBase { public AxisTitle Title { get; } = new AxisTitle(); public WholeRange WholeRange { get; } = new WholeRange(); public WholeRange VisualRange { get; } = new WholeRange(); public AxisLabel Label { get; } = new AxisLabel(); public bool Visible { get; set; } = true; public DefaultBoolean Visibility { get; set; } public string Name { get; set; } public bool Logarithmic { get; set; } public double LogarithmicBase { get; set; } = 10; public NumericScaleOptions NumericScaleOptions { get; } = new NumericScaleOptions(); public GridLines GridLines { get; } = new GridLines(); }
-    public class NumericScaleOptions { public ScaleMode2 AutoGrid2 { get; set; } public ScaleType2 ScaleMode { get; set; } }
-    public enum ScaleMode2 { Automatic }
+    public class NumericScaleOptions { public bool AutoGrid { get; set; } = true; public double GridSpacing { get; set; } = 1; public ScaleType2 ScaleMode { get; set; } }
     public enum ScaleType2 { Automatic, Continuous, Interval, Manual }
     public class GridLines { public bool Visible { get; set; } public bool MinorVisible { get; set; } }
     public class Axis : AxisBase { }
@@ -405,7 +422,7 @@ namespace DevExpress.XtraCharts
     }
     public class SeriesCollection : List<Series> { public void AddRange2(Series[] s) { AddRange(s); } }
     public class CrosshairLabelPosition { }
-    public class CrosshairFreePosition : CrosshairLabelPosition { public DockCorner DockCorner { get; set; } public object DockTarget { get; set; } public Point Offset { get; set; } }
+    public class CrosshairFreePosition : CrosshairLabelPosition { public DockCorner DockCorner { get; set; } public object DockTarget { get; set; } public int OffsetX { get; set; } public int OffsetY { get; set; } }
     public enum DockCorner { LeftTop, RightTop, LeftBottom, RightBottom }
     public class CrosshairOptions { public CrosshairLabelPosition CommonLabelPosition { get; set; } public bool ShowGroupHeaders { get; set; } = true; public bool ShowArgumentLine { get; set; } = true; public bool ShowValueLine { get; set; } public bool ShowOnlyInFocusedPane { get; set; } public bool ShowArgumentLabels { get; set; } public bool ShowValueLabels { get; set; } }
     public class ChartOptionsPrint { public DevExpress.XtraCharts.Printing.PrintSizeMode SizeMode { get; set; } }

@@ -208,10 +208,32 @@ namespace DevExpress.XtraLayout
         public DevExpress.XtraLayout.Utils.Padding Spacing { get; set; }
         public bool AllowHotTrack { get; set; }
         public object Tag { get; set; }
+        public int Width { get { return Size.Width; } set { Size = new Size(value, Size.Height); } }
+        public int Height { get { return Size.Height; } set { Size = new Size(Size.Width, value); } }
+        public double BestFitWeight { get; set; } = 100;
+        public bool ShowInCustomizationForm { get; set; } = true;
+    }
+    public class LayoutItemCollection : List<BaseLayoutItem>
+    {
+        /// <summary>The rectangle that holds all items (their controls where they have no size of their own).</summary>
+        public Rectangle ItemsBounds
+        {
+            get
+            {
+                Rectangle r = Rectangle.Empty;
+                foreach (var i in this)
+                {
+                    var b = i.Size.IsEmpty && i is LayoutControlItem li && li.Control != null ? li.Control.Bounds : new Rectangle(i.Location, i.Size);
+                    if (b.IsEmpty) continue;
+                    r = r.IsEmpty ? b : Rectangle.Union(r, b);
+                }
+                return r;
+            }
+        }
     }
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
-    public class LayoutControlItem : BaseLayoutItem { public Control Control { get; set; } public bool AllowHtmlStringInCaption { get; set; } public TextLocation2 TextLocation { get; set; } }
-    public enum TextLocation2 { Default, Top, Left, Bottom, Right }
+    public class LayoutControlItem : BaseLayoutItem { public Control Control { get; set; } public bool AllowHtmlStringInCaption { get; set; } public TextAlignModeItem TextAlignMode { get; set; } }
+    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, AlignInGroups, AlignInLayoutControl }
     public class EmptySpaceItem : BaseLayoutItem { }
     public class SplitterItem : BaseLayoutItem { }
     public class SimpleLabelItem : BaseLayoutItem { }
@@ -224,6 +246,8 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public int ExpandButtonVisible2 { get; set; }
         public bool Expanded { get; set; } = true;
+        public bool AllowCustomizeChildren { get; set; } = true;
+        public OptionsCustomizationGroup OptionsCustomization { get; } = new OptionsCustomizationGroup();
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Parent = this; Items.Add(i); } }
         public LayoutControlItem AddItem(string text, Control control) { var i = new LayoutControlItem { Text = text, Control = control }; AddRange(new BaseLayoutItem[] { i }); return i; }
         public LayoutControlItem AddItem(BaseLayoutItem item) { AddRange(new[] { item }); return item as LayoutControlItem; }
@@ -234,7 +258,8 @@ namespace DevExpress.XtraLayout
     public class TabbedControlGroup : LayoutControlGroup { public List<LayoutControlGroup> TabPages { get; } = new List<LayoutControlGroup>(); public LayoutControlGroup SelectedTabPage { get; set; } }
     public class OptionsCustomizationForm { public bool ShowLoadButton { get; set; } = true; public bool ShowSaveButton { get; set; } = true; public bool ShowPropertyGrid { get; set; } }
     public class OptionsItemText { public int TextToControlDistance { get; set; } public bool TextAlignMode2 { get; set; } }
-    public class OptionsView { public bool UseDefaultDragAndDropRendering { get; set; } public ItemDragDropMode ItemDragDropMode { get; set; } public bool ShareLookAndFeelWithChildren { get; set; } = true; public bool DrawItemBorders { get; set; } }
+    public class OptionsView { public bool UseDefaultDragAndDropRendering { get; set; } public ItemDragDropMode ItemDragDropMode { get; set; } public bool ShareLookAndFeelWithChildren { get; set; } = true; public bool DrawItemBorders { get; set; } public bool FitControlsToDisplayAreaWidth { get; set; } }
+    public class OptionsCustomizationGroup { public bool AllowDrag2 { get; set; } public ItemDragDropMode AllowDrag { get; set; } public ItemDragDropMode AllowDrop { get; set; } }
 
     /// <summary>Holds controls laid out by its items; the controls keep the places the designer gives them.</summary>
     public class LayoutControl : Panel, ISupportInitialize
@@ -248,6 +273,8 @@ namespace DevExpress.XtraLayout
         public bool AllowCustomizationMenu { get; set; }
         public object MenuManager { get; set; }
         public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
+        public LayoutItemCollection Items { get { var l = new LayoutItemCollection(); Collect(Root, l); return l; } }
+        static void Collect(LayoutControlGroup g, List<BaseLayoutItem> l) { l.Add(g); foreach (var i in g.Items) { if (i is LayoutControlGroup sub) Collect(sub, l); else l.Add(i); } }
         public void BeginInit() { }
         public void EndInit() { }
         public void BeginUpdate() { }

@@ -17,7 +17,11 @@ namespace DevExpress.XtraTab
     [Flags] public enum TabButtons { None = 0, Prev = 1, Next = 2, Close = 4, Default = 3 }
     public enum TabButtonShowMode { Default, Always, WhenNeeded, Never }
     public enum TabOrientation { Default, Horizontal, Vertical }
-    public interface IXtraTab { }
+    public interface IXtraTab
+    {
+        DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo ViewInfo { get; }
+        Point ScreenPointToControl(Point point);
+    }
 
     public class TabPageChangedEventArgs : EventArgs
     {
@@ -72,8 +76,10 @@ namespace DevExpress.XtraTab
     }
 
     /// <summary>Tab pages over a TabControl; hidden pages are taken out of it.</summary>
-    public class XtraTabControl : TabControl, ISupportInitialize
+    public class XtraTabControl : TabControl, ISupportInitialize, IXtraTab
     {
+        public DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo ViewInfo { get { return new DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo(this); } }
+        public Point ScreenPointToControl(Point point) { return PointToClient(point); }
         XtraTabPage lastPage;
         public XtraTabControl() { TabPages2 = new XtraTabPageCollection(this); }
         XtraTabPageCollection TabPages2;
@@ -150,6 +156,32 @@ namespace DevExpress.XtraTab
 
 namespace DevExpress.XtraTab.ViewInfo
 {
+    public class BaseTabPageViewInfo
+    {
+        public XtraTabPage Page { get; set; }
+        public Rectangle Bounds { get; set; }
+        public Rectangle Text { get; set; }
+    }
+    public class BaseTabHeaderViewInfo
+    {
+        readonly XtraTabControl tab;
+        public BaseTabHeaderViewInfo(XtraTabControl tab) { this.tab = tab; }
+        /// <summary>The page whose header is under a point of the control.</summary>
+        public BaseTabPageViewInfo FindPage(Point p)
+        {
+            for (int i = 0; i < tab.BaseTabPages.Count; i++)
+            {
+                var r = tab.GetTabRect(i);
+                if (r.Contains(p)) return new BaseTabPageViewInfo { Page = tab.BaseTabPages[i] as XtraTabPage, Bounds = r, Text = r };
+            }
+            return null;
+        }
+    }
+    public class BaseTabControlViewInfo
+    {
+        public BaseTabControlViewInfo(XtraTabControl tab) { HeaderInfo = new BaseTabHeaderViewInfo(tab); }
+        public BaseTabHeaderViewInfo HeaderInfo { get; }
+    }
     public class ClosePageButtonEventArgs : DevExpress.XtraTab.ClosePageButtonEventArgs { public ClosePageButtonEventArgs(DevExpress.XtraTab.XtraTabPage page) : base(page) { } }
 }
 

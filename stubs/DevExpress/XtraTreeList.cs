@@ -13,6 +13,7 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList.ViewInfo;
 
 namespace DevExpress.XtraTreeList
 {
@@ -65,7 +66,7 @@ namespace DevExpress.XtraTreeList
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
     public class BeforeDragNodeEventArgs : NodeEventArgs { public BeforeDragNodeEventArgs(TreeListNode node) : base(node) { } public bool CanDrag { get; set; } = true; }
     public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
-    public class AfterDragNodeEventArgs : NodeEventArgs { public AfterDragNodeEventArgs(TreeListNode node, TreeListNode oldParent, TreeListNode newParent) : base(node) { OldParent = oldParent; NewParent = newParent; } public TreeListNode OldParent { get; } public TreeListNode NewParent { get; } public int NewIndex { get; set; } }
+    public class AfterDragNodeEventArgs : NodeEventArgs { public AfterDragNodeEventArgs(TreeListNodes nodes, TreeListNode node) : base(node) { NewParent = node?.ParentNode; } public AfterDragNodeEventArgs(TreeListNode node, TreeListNode oldParent, TreeListNode newParent) : base(node) { OldParent = oldParent; NewParent = newParent; } public TreeListNode OldParent { get; } public TreeListNode NewParent { get; } public int NewIndex { get; set; } }
     public delegate void AfterDragNodeEventHandler(object sender, AfterDragNodeEventArgs e);
     public class AfterDropNodeEventArgs : AfterDragNodeEventArgs { public AfterDropNodeEventArgs(TreeListNode node, TreeListNode destination) : base(node, null, destination) { DestinationNode = destination; } public TreeListNode DestinationNode { get; } public bool IsSuccess { get; set; } }
     public delegate void AfterDropNodeEventHandler(object sender, AfterDropNodeEventArgs e);
@@ -164,6 +165,7 @@ namespace DevExpress.XtraTreeList
         int updates, nextId;
         bool building;
 
+        public TreeList(object ignore) : this() { }
         public TreeList()
         {
             Nodes = new TreeListNodes(this, null);
@@ -197,7 +199,45 @@ namespace DevExpress.XtraTreeList
             View.KeyDown += (s, e) => OnKeyDown(e);
             View.KeyUp += (s, e) => OnKeyUp(e);
             View.MouseMove += (s, e) => OnMouseMove(e);
+            View.DragEnter += (s, e) => OnDragEnter(e);
+            View.DragOver += (s, e) => OnDragOver(e);
+            View.DragDrop += (s, e) => OnDragDrop(e);
+            View.DragLeave += (s, e) => OnDragLeave(e);
+            View.ItemDrag += (s, e) => StartDrag(e.Item as TreeNode);
         }
+        public override bool AllowDrop { get { return base.AllowDrop; } set { base.AllowDrop = value; View.AllowDrop = value; } }
+
+        /// <summary>Drags the selected nodes (or the one under the mouse) as an IDragNodesProvider.</summary>
+        void StartDrag(TreeNode viewNode)
+        {
+            if (OptionsDragAndDrop.DragNodesMode == DragNodesMode.None || !(viewNode?.Tag is TreeListNode node)) return;
+            var before = new BeforeDragNodeEventArgs(node);
+            BeforeDragNode?.Invoke(this, before);
+            if (!before.CanDrag) return;
+            var nodes = Selection.Contains(node) ? Selection.ToList() : new List<TreeListNode> { node };
+            var data = new DataObject();
+            data.SetData(typeof(IDragNodesProvider), new DragNodesProvider(nodes));
+            data.SetData(typeof(TreeListNode), node);
+            View.DoDragDrop(data, DragDropEffects.Move | DragDropEffects.Copy);
+        }
+        sealed class DragNodesProvider : IDragNodesProvider { public DragNodesProvider(List<TreeListNode> nodes) { DragNodes = nodes; } public List<TreeListNode> DragNodes { get; } }
+
+        TreeListViewInfo viewInfo;
+        public TreeListViewInfo ViewInfo { get { return viewInfo ?? (viewInfo = CreateViewInfo()); } }
+        protected virtual TreeListViewInfo CreateViewInfo() { return new TreeListViewInfo(this); }
+        protected virtual TreeListNode CreateNode(int nodeID, TreeListNodes owner, object tag) { return new TreeListNode(nodeID, owner) { Tag = tag }; }
+        internal TreeListNode NewNode(TreeListNodes owner, object row, object tag)
+        {
+            var node = CreateNode(NextId(), owner, tag);
+            node.TreeList = this;
+            node.Row = row;
+            return node;
+        }
+        protected virtual void RaiseCalcNodeDragImageIndex(CalcNodeDragImageIndexEventArgs e) { CalcNodeDragImageIndex?.Invoke(this, e); }
+        /// <summary>The nodes are built again from the data source.</summary>
+        protected virtual void DoDataSourceChanged() { BuildFromDataSource(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
+        public TreeListOptionsClipboard OptionsClipboard { get; } = new TreeListOptionsClipboard();
 
         public TreeListNodes Nodes { get; }
         public TreeListColumnCollection Columns { get; }
@@ -273,7 +313,7 @@ namespace DevExpress.XtraTreeList
         public event CreateCustomNodeEventHandler CreateCustomNode;
         public event VirtualTreeGetChildNodesEventHandler VirtualTreeGetChildNodes2;
 
-        public object DataSource { get { return dataSource; } set { dataSource = value; BuildFromDataSource(); DataSourceChanged?.Invoke(this, EventArgs.Empty); } }
+        public object DataSource { get { return dataSource; } set { dataSource = value; DoDataSourceChanged(); } }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? ""; BuildFromDataSource(); } }
         internal IList List { get { return dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList; } }
         internal PropertyDescriptor FindProperty(string name)
@@ -313,7 +353,7 @@ namespace DevExpress.XtraTreeList
                 var pending = new List<KeyValuePair<TreeListNode, object>>();
                 foreach (var row in list)
                 {
-                    var node = new TreeListNode(this, row);
+                    var node = NewNode(Nodes, row, null);
                     var k = key?.GetValue(row);
                     if (k != null && !byKey.ContainsKey(k)) byKey[k] = node;
                     pending.Add(new KeyValuePair<TreeListNode, object>(node, parent?.GetValue(row)));
@@ -416,7 +456,7 @@ namespace DevExpress.XtraTreeList
         public TreeListNode AppendNode(object nodeData, int parentNodeId) { return AppendNode(nodeData, FindNodeByID(parentNodeId)); }
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
         {
-            var node = new TreeListNode(this, null) { Tag = tag };
+            var node = NewNode(parentNode?.Nodes ?? Nodes, null, tag);
             if (nodeData is object[] values) for (int i = 0; i < values.Length && i < Columns.Count; i++) node.SetValueSilent(Columns[i], values[i]);
             (parentNode?.Nodes ?? Nodes).AddNode(node);
             RaiseNodeChanged(node, NodeChangeTypeEnum.Add);
@@ -486,6 +526,29 @@ namespace DevExpress.XtraTreeList
         public RepositoryItem GetCustomNodeCellEdit(TreeListNode node, TreeListColumn column) { var e = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit); CustomNodeCellEdit?.Invoke(this, e); return e.RepositoryItem; }
         internal void RaisePopupMenuShowing(PopupMenuShowingEventArgs e) { PopupMenuShowing?.Invoke(this, e); }
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
+    }
+
+    public enum DragInsertPosition { None, AsChildNode, Before, After }
+    public interface IDragNodesProvider { List<TreeListNode> DragNodes { get; } }
+    public class TreeListOptionsClipboard { public DefaultBoolean AllowCopy { get; set; } public DefaultBoolean CopyColumnHeaders { get; set; } }
+
+    public class DXDragEventArgs
+    {
+        public DragInsertPosition DragInsertPosition { get; set; }
+        public TreeListNode TargetNode { get; set; }
+        public DragEventArgs Args { get; set; }
+    }
+    /// <summary>Where a drop lands on a node: its upper quarter before it, its lower quarter after it, else as its child.</summary>
+    public static class DXDragEventArgsExtension
+    {
+        public static DXDragEventArgs GetDXDragEventArgs(this TreeList tree, DragEventArgs e)
+        {
+            var p = tree.PointToClient(new Point(e.X, e.Y));
+            var node = tree.CalcHitInfo(p).Node;
+            var r = node?.ViewNode?.Bounds ?? Rectangle.Empty;
+            var pos = node == null ? DragInsertPosition.None : p.Y < r.Top + r.Height / 4 ? DragInsertPosition.Before : p.Y > r.Bottom - r.Height / 4 ? DragInsertPosition.After : DragInsertPosition.AsChildNode;
+            return new DXDragEventArgs { DragInsertPosition = pos, TargetNode = node, Args = e };
+        }
     }
 
     public class BeforeExpandEventArgs : NodeEventArgs { public BeforeExpandEventArgs(TreeListNode node) : base(node) { } public bool CanExpand { get; set; } = true; }
@@ -589,11 +652,10 @@ namespace DevExpress.XtraTreeList.Nodes
         CheckState checkState; bool expanded; bool visible = true;
         internal TreeNode ViewNode;
 
-        public TreeListNode(TreeList tree, object row) { TreeList = tree; Row = row; Id = tree?.NextId() ?? 0; Nodes = new TreeListNodes(tree, this); }
-        protected TreeListNode(int id, TreeListNodes owner) { TreeList = owner?.TreeList; Id = id; Nodes = new TreeListNodes(TreeList, this); }
+        public TreeListNode(int id, TreeListNodes owner) { TreeList = owner?.TreeList; Id = id; Nodes = new TreeListNodes(this); }
         public int Id { get; }
         public TreeList TreeList { get; internal set; }
-        public object Row { get; }
+        public object Row { get; internal set; }
         public object Tag { get; set; }
         public TreeListNodes Nodes { get; }
         public TreeListNode ParentNode { get; internal set; }
@@ -703,8 +765,10 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNodes : IEnumerable<TreeListNode>
     {
         readonly List<TreeListNode> list = new List<TreeListNode>();
-        public TreeListNodes(TreeList tree, TreeListNode parent) { TreeList = tree; ParentNode = parent; }
-        public TreeList TreeList { get; }
+        readonly TreeList tree;
+        public TreeListNodes(TreeList tree, TreeListNode parent) { this.tree = tree; ParentNode = parent; }
+        internal TreeListNodes(TreeListNode parent) { ParentNode = parent; }
+        public TreeList TreeList { get { return tree ?? ParentNode?.TreeList; } }
         public TreeListNode ParentNode { get; }
         public int Count { get { return list.Count; } }
         public TreeListNode this[int index] { get { return list[index]; } }
@@ -760,5 +824,40 @@ namespace DevExpress.XtraTreeList
 }
 
 namespace DevExpress.XtraTreeList.Data { public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object } }
-namespace DevExpress.XtraTreeList.ViewInfo { public class TreeListViewInfo { public TreeListViewInfo(DevExpress.XtraTreeList.TreeList tree) { TreeList = tree; } public DevExpress.XtraTreeList.TreeList TreeList { get; } } }
-namespace DevExpress.XtraTreeList.Filtering.Nodes { }
+namespace DevExpress.XtraTreeList.ViewInfo
+{
+    public class RowInfo
+    {
+        public TreeListNode Node { get; set; }
+        public Rectangle Bounds { get; set; }
+        public Point SelectImageLocation { get; set; }
+        public Rectangle PreviewBounds { get; set; }
+    }
+    public class TreeListResourceCache { public Size SelectImageSize { get; set; } public Size StateImageSize { get; set; } }
+    public class TreeListHitTest { public RowInfo RowInfo { get; set; } public DevExpress.XtraTreeList.HitInfoType HitInfoType { get; set; } }
+
+    /// <summary>Layout of the rows of a tree list, from its TreeView.</summary>
+    public class TreeListViewInfo
+    {
+        public TreeListViewInfo(DevExpress.XtraTreeList.TreeList tree) { TreeList = tree; }
+        public DevExpress.XtraTreeList.TreeList TreeList { get; }
+        public int RowHeight { get { return TreeList.View.ItemHeight; } }
+        public TreeListResourceCache RC { get { var il = TreeList.View.ImageList; return new TreeListResourceCache { SelectImageSize = il == null ? Size.Empty : il.ImageSize }; } }
+        public TreeListHitTest GetHitTest(Point p)
+        {
+            var node = TreeList.CalcHitInfo(p).Node;
+            if (node?.ViewNode == null) return new TreeListHitTest { HitInfoType = DevExpress.XtraTreeList.HitInfoType.Empty };
+            var info = new RowInfo { Node = node, Bounds = node.ViewNode.Bounds };
+            CalcSelectImageBounds(info, new Rectangle(0, info.Bounds.Top, info.Bounds.Left, info.Bounds.Height));
+            CalcRowPreviewInfo(info);
+            return new TreeListHitTest { RowInfo = info, HitInfoType = DevExpress.XtraTreeList.HitInfoType.Cell };
+        }
+        protected virtual void CalcSelectImageBounds(RowInfo rInfo, Rectangle indentBounds)
+        {
+            var size = RC.SelectImageSize;
+            rInfo.SelectImageLocation = size.IsEmpty ? Point.Empty : new Point(Math.Max(0, indentBounds.Right - size.Width), indentBounds.Top + (indentBounds.Height - size.Height) / 2);
+        }
+        protected virtual void CalcRowPreviewInfo(RowInfo rInfo) { rInfo.PreviewBounds = Rectangle.Empty; }
+    }
+}
+namespace DevExpress.XtraTreeList.Filtering.Nodes { public static class NamespaceHolder { } }
