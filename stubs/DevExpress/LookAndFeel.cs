@@ -23,7 +23,6 @@ namespace DevExpress.LookAndFeel
         public LookAndFeelStyle ActiveStyle { get { return Style; } }
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public bool UseWindowsXPTheme { get; set; }
-        public string SkinMaskColor2 { get; set; }
         public event EventHandler StyleChanged;
         public void SetSkinStyle(string skinName) { SkinName = skinName; Style = LookAndFeelStyle.Skin; StyleChanged?.Invoke(this, EventArgs.Empty); }
         public void SetSkinStyle(SkinStyle skin) { SetSkinStyle(skin.ToString()); }
@@ -100,9 +99,7 @@ namespace DevExpress.Skins
         public static void EnableFormSkinsIfNotVista() { }
         public static bool AllowFormSkins { get { return false; } }
         public static List<SkinContainer> Skins { get; } = new List<SkinContainer>();
-        public static SkinManager2 Default { get; } = new SkinManager2();
     }
-    public class SkinManager2 { public List<SkinContainer> Skins { get { return SkinManager.Skins; } } }
 }
 
 namespace DevExpress.UserSkins

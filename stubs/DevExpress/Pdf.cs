@@ -75,7 +75,6 @@ namespace DevExpress.XtraPdfViewer
         public int CurrentPageNumber { get; set; } = 1;
         public PdfZoomMode ZoomMode { get; set; }
         public float ZoomFactor { get; set; } = 100;
-        public bool NavigationPaneVisibility2 { get; set; }
         public bool ReadOnly { get; set; }
         public object MenuManager { get; set; }
         public event EventHandler DocumentChanged;

@@ -56,7 +56,6 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Visible { get; set; } = true;
         public bool ShowCaptionButton { get; set; } = true;
         public bool AllowTextClipping { get; set; } = true;
-        public bool CaptionButtonVisible2 { get; set; }
         public DefaultBoolean CaptionButtonVisible { get; set; }
         public RibbonPageGroupState State { get; set; }
         public object Tag { get; set; }
@@ -171,7 +170,6 @@ namespace DevExpress.XtraBars.Ribbon
         public ShowPageHeadersMode ShowPageHeadersMode { get { return showPageHeadersMode; } set { showPageHeadersMode = value; tabs.Visible = value != ShowPageHeadersMode.Hide; } }
         public DefaultBoolean ShowApplicationButton { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; } = true;
-        public bool ShowExpandCollapseButton2 { get; set; }
         public DefaultBoolean ShowExpandCollapseButton { get; set; }
         public bool ShowCategoryInCaption { get; set; } = true;
         public bool ShowQatLocationSelector { get; set; } = true;
@@ -187,7 +185,6 @@ namespace DevExpress.XtraBars.Ribbon
         public int PageAnimationLength { get; set; }
         public int ItemAnimationLength { get; set; }
         public int GroupAnimationLength { get; set; }
-        public int ButtonGroupsLayout2 { get; set; }
         public DefaultBoolean ShowItemCaptionsInQAT { get; set; }
         public DefaultBoolean DrawGroupCaptions { get; set; }
         public DefaultBoolean ShowMoreCommandsButton { get; set; }
@@ -204,10 +201,8 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonBarManager Manager { get { return manager ?? (manager = new RibbonBarManager(this)); } }
         public bool Minimized { get { return !items.Visible; } set { items.Visible = !value; UpdateHeight(); } }
         public RibbonControl MergedRibbon { get { return mergedChild; } }
-        public RibbonPage MergedPages2 { get; }
         public RibbonPageCollection MergedPages { get { return mergedChild?.Pages ?? new RibbonPageCollection(null); } }
         public RibbonControlColorScheme ColorScheme { get; set; }
-        public Form Form2 { get { return FindForm(); } }
 
         public event ItemClickEventHandler ItemClick;
         public event ItemClickEventHandler ItemPress;
@@ -235,7 +230,6 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
         IEnumerable<RibbonPage> VisiblePages { get { return Pages.Concat(mergedChild?.Pages ?? Enumerable.Empty<RibbonPage>()).Where(p => p.Visible); } }
-        public List<RibbonPage> TotalPageCategory2 { get { return VisiblePages.ToList(); } }
 
         /// <summary>The page tabs and, for the selected page, its groups' items.</summary>
         internal void RefreshPages()
@@ -293,7 +287,7 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginUpdate() { updates++; }
         public void EndUpdate() { if (--updates <= 0) { updates = 0; RefreshPages(); } }
         public void ForceInitialize() { RefreshPages(); }
-        public void Refresh2() { RefreshPages(); }
+       
         public void MergeRibbon(RibbonControl child)
         {
             if (child == null || child == this) return;
@@ -368,11 +362,8 @@ namespace DevExpress.XtraBars.Ribbon
     {
         public RibbonControl Ribbon { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
-        public bool AllowFormGlass2 { get; set; }
         public DefaultBoolean AllowFormGlass { get; set; }
-        public bool RibbonVisibility2 { get; set; }
         public RibbonVisibility RibbonVisibility { get; set; }
-        public bool ShowRibbonInCaption2 { get; set; }
     }
     public enum RibbonVisibility { Auto, Visible, Hidden }
 
@@ -394,7 +385,6 @@ namespace DevExpress.XtraBars.Ribbon
         public PopupMenu PopupMenu { get; set; }
         public RibbonControl Ribbon { get; set; }
         public Control ParentControl { get; set; }
-        public float Alignment2 { get; set; }
         public void Show(Point p) { PopupMenu?.ShowPopup(p); }
         public void Hide() { PopupMenu?.HidePopup(); }
     }
@@ -435,7 +425,6 @@ namespace DevExpress.XtraBars.Docking
         public DockPanel() { Controls.Add(caption); }
         public ControlContainer ControlContainer { get { return Controls.OfType<ControlContainer>().FirstOrDefault(); } }
         public DockManager DockManager { get; internal set; }
-        public string ID2 { get; set; }
         public Guid ID { get; set; }
         public Size OriginalSize { get; set; }
         public Point FloatLocation { get; set; }
@@ -462,7 +451,6 @@ namespace DevExpress.XtraBars.Docking
         public override string Text { get { return base.Text; } set { base.Text = value; caption.Text = value; } }
         public DockVisibility Visibility { get { return visibility; } set { visibility = value; Visible = value != DockVisibility.Hidden; VisibilityChanged?.Invoke(this, EventArgs.Empty); } }
         public event EventHandler VisibilityChanged;
-        public event EventHandler ClosingPanel2;
         public event EventHandler ClosedPanel;
         public void Close() { Visibility = DockVisibility.Hidden; ClosedPanel?.Invoke(this, EventArgs.Empty); }
         public void Show() { Visibility = DockVisibility.Visible; }
@@ -594,7 +582,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public event DocumentEventHandler DocumentClosed;
         public event DocumentCancelEventHandler DocumentClosing;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
-        public event EventHandler QueryControl2;
         public void BeginInit() { }
         public void EndInit() { }
         public void BeginUpdate() { }
@@ -628,7 +615,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
         }
         protected virtual BaseDocument CreateDocument(Control control) { return new BaseDocument { Control = control }; }
         public void ActivateDocument(Control control) { (control as Form)?.Activate(); }
-        public void Controller2() { }
         internal void RaisePopupMenuShowing(PopupMenuShowingEventArgs e) { PopupMenuShowing?.Invoke(this, e); }
         public BaseDocument AddDocument(Control control) { var f = control as Form; if (f != null && Manager?.MdiParent != null) { f.MdiParent = Manager.MdiParent; f.Show(); } else OnMdiChildActivate(f); return Documents.FirstOrDefault(d => d.Control == control); }
     }
@@ -639,7 +625,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
     public class Document : DevExpress.XtraBars.Docking2010.Views.BaseDocument { }
     public class DocumentGroup : Component { public List<Document> Items { get; } = new List<Document>(); }
     public class DocumentProperties { public bool AllowClose { get; set; } = true; public bool AllowFloat { get; set; } = true; public bool AllowFloatOnDoubleClick { get; set; } = true; public bool AllowDock { get; set; } = true; public bool UseFormIconAsDocumentImage { get; set; } public bool AllowPin { get; set; } public bool ShowPinButton { get; set; } public bool AllowTabReordering { get; set; } = true; public int MaxTabWidth { get; set; } public bool AllowAnimation { get; set; } }
-    public class DocumentGroupProperties { public DefaultBoolean ShowTabHeader { get; set; } public DefaultBoolean ClosePageButtonShowMode2 { get; set; } public DevExpress.XtraTab.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; } public DevExpress.XtraTab.PinPageButtonShowMode PinPageButtonShowMode { get; set; } public int MaxDocuments { get; set; } public DefaultBoolean AllowGlyphSkinning { get; set; } public DevExpress.XtraTab.TabHeaderLocation HeaderLocation2 { get; set; } public bool ShowDocumentSelectorButton { get; set; } = true; public DevExpress.XtraTab.TabButtons HeaderButtons { get; set; } public DevExpress.XtraTab.TabButtonShowMode HeaderButtonsShowMode { get; set; } }
+    public class DocumentGroupProperties { public DefaultBoolean ShowTabHeader { get; set; } public DevExpress.XtraTab.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; } public DevExpress.XtraTab.PinPageButtonShowMode PinPageButtonShowMode { get; set; } public int MaxDocuments { get; set; } public DefaultBoolean AllowGlyphSkinning { get; set; } public bool ShowDocumentSelectorButton { get; set; } = true; public DevExpress.XtraTab.TabButtons HeaderButtons { get; set; } public DevExpress.XtraTab.TabButtonShowMode HeaderButtonsShowMode { get; set; } }
 
     public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView
     {
@@ -648,7 +634,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public List<DocumentGroup> DocumentGroups { get; } = new List<DocumentGroup>();
         public DocumentProperties DocumentProperties { get; } = new DocumentProperties();
         public DocumentGroupProperties DocumentGroupProperties { get; } = new DocumentGroupProperties();
-        public AppearanceObject AppearancePage2 { get; } = new AppearanceObject();
         public Orientation Orientation { get; set; }
         protected override DevExpress.XtraBars.Docking2010.Views.BaseDocument CreateDocument(Control control) { return new Document { Control = control }; }
         TabbedViewController controller;
@@ -730,7 +715,6 @@ namespace DevExpress.XtraBars.Alerter
         public event AlertClickEventHandler AlertClick;
         public event AlertFormLoadEventHandler FormLoad;
         public event AlertFormClosingEventHandler FormClosing;
-        public event EventHandler BeforeFormShow2;
         public void Show(Form owner, string caption, string text) { Show(owner, new AlertInfo(caption, text)); }
         public void Show(Form owner, string caption, string text, Image image) { Show(owner, new AlertInfo(caption, text, image)); }
         public void Show(Form owner, string caption, string text, string hotTrackedText) { Show(owner, new AlertInfo(caption, text) { HotTrackedText = hotTrackedText }); }

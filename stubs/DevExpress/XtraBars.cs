@@ -97,7 +97,6 @@ namespace DevExpress.XtraBars
         public bool VisibleInSearchMenu { get; set; } = true;
         public int MergeOrder { get; set; }
         public BarMenuMerge MergeType { get; set; }
-        public bool AllowHtmlText2 { get; set; }
         public DefaultBoolean AllowHtmlText { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
         public bool CausesValidation { get; set; }
@@ -111,7 +110,6 @@ namespace DevExpress.XtraBars
         public event ItemClickEventHandler ItemClick;
         public event ItemClickEventHandler ItemDoubleClick;
         public event ItemClickEventHandler ItemPress;
-        public event EventHandler HyperlinkClick2;
 
         public virtual void PerformClick() { PerformClick(Links.FirstOrDefault()); }
         internal void PerformClick(BarItemLink link)
@@ -269,7 +267,6 @@ namespace DevExpress.XtraBars
             }
         }
         public event EventHandler EditValueChanged;
-        public event EventHandler ShowingEditor2;
         public void ShowEditor() { }
         public void HideEditor() { }
         internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu, bool large)
@@ -310,7 +307,6 @@ namespace DevExpress.XtraBars
     {
         public BarSubItem() { }
         public BarSubItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
-        public bool AllowDrawArrow2 { get; set; }
         public DefaultBoolean AllowDrawArrow { get; set; }
         public MenuDrawMode MenuDrawMode { get; set; }
         public BarSubItemAppearance MenuAppearance { get; } = new BarSubItemAppearance();
@@ -337,7 +333,6 @@ namespace DevExpress.XtraBars
         public Rectangle ScreenBounds { get { var t = Item.Shown.FirstOrDefault(); return t?.Owner == null ? Rectangle.Empty : t.Owner.RectangleToScreen(t.Bounds); } }
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles UserRibbonStyle { get; set; }
         public string UserCaption { get; set; }
-        public bool UserDefine2 { get; set; }
         public object Data { get; set; }
         public bool ActAsButtonGroup { get; set; }
         public BarLinkContainerItem OwnerItem { get; internal set; }
@@ -419,7 +414,6 @@ namespace DevExpress.XtraBars
         public bool DisableClose { get; set; }
         public bool AllowCollapse { get; set; }
         public bool RotateWhenVertical { get; set; } = true;
-        public bool AutoPopupMode2 { get; set; }
     }
 
     /// <summary>A toolbar or menu bar of a BarManager, shown as a ToolStrip in its dock control.</summary>
@@ -492,7 +486,6 @@ namespace DevExpress.XtraBars
         public bool ShowFullMenus { get; set; }
         public bool UseAltKeyForMenu { get; set; } = true;
         public bool UseF10KeyForMenu { get; set; } = true;
-        public bool TransparentEditorsMode2 { get; set; }
         public DefaultBoolean TransparentEditorsMode { get; set; }
         public ToolTipController ToolTipController { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
@@ -540,7 +533,6 @@ namespace DevExpress.XtraBars
         public BarDockControl() { AutoSize = true; AutoSizeMode = AutoSizeMode.GrowAndShrink; Height = 0; }
         public BarManager Manager { get; set; }
         public BarDockStyle DockStyle { get; set; }
-        public bool CausesValidation2 { get; set; }
         internal void AddStrip(ToolStrip strip)
         {
             strip.Dock = System.Windows.Forms.DockStyle.Top;
@@ -552,7 +544,6 @@ namespace DevExpress.XtraBars
 
     public class StandaloneBarDockControl : BarDockControl
     {
-        public bool AutoSize2 { get; set; }
         public bool IsVertical { get; set; }
     }
 
@@ -624,7 +615,6 @@ namespace DevExpress.XtraBars
         public bool CloseOnLostFocus { get; set; } = true;
         public bool ShowCloseButton { get; set; }
         public bool ShowSizeGrip { get; set; }
-        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle2 { get; set; }
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public AppearanceObject Appearance { get; } = new AppearanceObject();

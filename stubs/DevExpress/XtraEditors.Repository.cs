@@ -149,7 +149,6 @@ namespace DevExpress.XtraEditors.Repository
         public void EndUpdate() { OwnerEdit?.OnPropertiesChanged(); PropertiesChanged?.Invoke(this, EventArgs.Empty); }
         public void CancelUpdate() { }
         public virtual bool IsFilterLookUp { get { return false; } }
-        public event EventHandler Disposed2;
     }
 
     public class RepositoryItemTextEdit : RepositoryItem
@@ -220,7 +219,6 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
         public ResizeMode PopupResizeMode { get; set; }
-        public ShowDropDown ShowDropDown2 { get; set; }
         public AppearanceObject AppearanceDropDown { get; } = new AppearanceObject();
         public event EventHandler Popup;
         public event CloseUpEventHandler CloseUp;
@@ -244,7 +242,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool HotTrackItems { get; set; } = true;
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
-        public event EventHandler DrawItem2;
         internal void RaiseSelectedIndexChanged(object sender) { SelectedIndexChanged?.Invoke(sender, EventArgs.Empty); SelectedValueChanged?.Invoke(sender, EventArgs.Empty); }
         public override void Assign(RepositoryItem item)
         {
@@ -286,7 +283,6 @@ namespace DevExpress.XtraEditors.Repository
         public string ValueMember { get; set; } = "";
         public BestFitMode BestFitMode { get; set; }
         public SearchMode SearchMode { get; set; }
-        public DevExpress.XtraEditors.Controls.TextEditStyles TextEditStyle2 { get; set; }
         public event ProcessNewValueEventHandler ProcessNewValue;
 
         internal IList List { get { return dataSource == null ? null : ListBindingHelper.GetList(dataSource) as IList; } }
@@ -347,10 +343,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
         public bool ShowLines { get; set; } = true;
-        public bool AutoSearchColumnIndex2 { get; set; }
         public int DropDownRows { get; set; } = 7;
         public int DropDownItemHeight { get; set; }
-        public bool HeaderClickMode2 { get; set; }
         public void PopulateColumns()
         {
             Columns.Clear();
@@ -488,7 +482,6 @@ namespace DevExpress.XtraEditors.Repository
         public PictureSizeMode SizeMode { get; set; }
         public bool ShowMenu { get; set; } = true;
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
-        public bool ShowZoomSubMenu2 { get; set; }
         public DefaultBoolean ShowZoomSubMenu { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
@@ -519,7 +512,6 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1;
         public bool IsFloatValue { get; set; } = true;
-        public bool AllowNullInput2 { get; set; }
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);

@@ -105,7 +105,6 @@ namespace DevExpress.XtraEditors
         public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; } }
         public string ErrorText { get { return errorText; } set { errorText = value; ErrorProviderFor(this).SetError(this, value); } }
         string errorText;
-        public ErrorType ErrorIconAlignment2 { get; set; }
         public Image ErrorIcon { get; set; }
         public bool EnterMoveNextControl { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get { return Properties.LookAndFeel; } }
@@ -362,7 +361,6 @@ namespace DevExpress.XtraEditors
         public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
         public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
         public virtual void ShowPopup() { if (Properties.RaiseQueryPopUp(this)) { IsPopupOpen = true; Properties.RaisePopup(this); } }
-        public event QueryResultValueEventHandler QueryResultValue2;
         public virtual void ClosePopup() { ClosePopup(PopupCloseMode.Normal); }
         public void CancelPopup() { ClosePopup(PopupCloseMode.Cancel); }
         protected virtual void ClosePopup(PopupCloseMode mode)
@@ -607,7 +605,6 @@ namespace DevExpress.XtraEditors
             get { return EditValue is DateTime d ? d : DateTime.MinValue; }
             set { EditValue = value; }
         }
-        public DateTime? DateTimeOffset2 { get; set; }
         protected override void ShowValue(object value)
         {
             if (value is DateTime d && d >= picker.MinDate && d <= picker.MaxDate) { picker.Value = d; if (picker.ShowCheckBox) picker.Checked = true; }
@@ -1042,7 +1039,6 @@ namespace DevExpress.XtraEditors
         public GroupControl() { ShowCaption = true; base.Padding = new Padding(2, CaptionHeight + 2, 2, 2); SetStyle(ControlStyles.ResizeRedraw, true); }
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public Locations CaptionLocation { get; set; }
-        public HorzAlignment CaptionImageLocation2 { get; set; }
         public ImageOptions CaptionImageOptions { get; } = new ImageOptions();
         public DevExpress.XtraEditors.ButtonsPanelControl.BaseButtonCollection CustomHeaderButtons { get; } = new DevExpress.XtraEditors.ButtonsPanelControl.BaseButtonCollection();
         public event DevExpress.XtraBars.Docking2010.BaseButtonEventHandler CustomButtonClick;
@@ -1192,7 +1188,6 @@ namespace DevExpress.XtraEditors
     public class DropDownButton : SimpleButton
     {
         public object DropDownControl { get; set; }
-        public bool DropDownArrowStyle2 { get; set; }
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
         public bool ActAsDropDown { get; set; }
         public bool ShowArrowButton { get; set; } = true;
@@ -1232,7 +1227,6 @@ namespace DevExpress.XtraEditors
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;
         public Orientation LineOrientation { get; set; }
-        public bool AutoSizeMode2 { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -1247,13 +1241,11 @@ namespace DevExpress.XtraEditors
     public class SplitterControl : Splitter
     {
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
-        public bool ShowSplitGlyph2 { get; set; }
         public DefaultBoolean ShowSplitGlyph { get; set; }
     }
 
     public class SplitGroupPanel : Panel
     {
-        public string Text2 { get; set; }
         public bool ShowCaption { get; set; }
         [Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
         public override string Text { get { return base.Text; } set { base.Text = value; } }
@@ -1286,7 +1278,6 @@ namespace DevExpress.XtraEditors
         }
         public bool Collapsed { get { return Panel1Collapsed || Panel2Collapsed; } set { if (fixedPanel == SplitFixedPanel.Panel2) Panel2Collapsed = value; else Panel1Collapsed = value; } }
         public SplitCollapsePanel CollapsePanel { get; set; }
-        public bool ShowSplitGlyph2 { get; set; }
         public DefaultBoolean ShowSplitGlyph { get; set; }
         public bool AlwaysScrollActiveControlIntoView { get; set; }
         public new BorderStyles BorderStyle { get; set; }
@@ -1305,8 +1296,6 @@ namespace DevExpress.XtraEditors
         public new BorderStyles BorderStyle { get; set; }
         public new string ValueMember { get { return base.ValueMember; } set { base.ValueMember = value; } }
         public bool HotTrackItems { get; set; }
-        public bool HighlightedItemStyle2 { get; set; }
-        public event EventHandler<ListBoxDrawItemEventArgs> DrawItem2;
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
         public object GetItemValue(int index) { var item = GetItem(index); if (item is ImageListBoxItem i) return i.Value; if (item is CheckedListBoxItem c) return c.Value; return item; }
@@ -1318,7 +1307,6 @@ namespace DevExpress.XtraEditors
     public class ImageListBoxControl : BaseListBoxControl
     {
         public object ImageList { get; set; }
-        public int ImageIndexMember2 { get; set; }
     }
 
     public class CheckedListBoxControl : CheckedListBox
@@ -1341,8 +1329,6 @@ namespace DevExpress.XtraEditors
         public DialogResult[] Buttons { get; set; }
         public Icon Icon { get; set; }
         public int DefaultButtonIndex { get; set; }
-        public int AutoCloseOptions2 { get; set; }
-        public bool AllowHtmlText2 { get; set; }
         public MessageBoxIcon MessageBoxIcon { get; set; }
         public event EventHandler<XtraMessageShowingArgs> Showing;
         internal void RaiseShowing(XtraMessageShowingArgs e) { Showing?.Invoke(this, e); }

@@ -35,7 +35,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public int Width { get; set; } = 75;
         public int MinWidth { get; set; }
         public int RowCount { get; set; } = 1;
-        public int AutoFillDown2 { get; set; }
         public bool AutoFillDown { get; set; }
         public object Tag { get; set; }
         public int ImageIndex { get; set; } = -1;
@@ -98,7 +97,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     public class BandedGridOptionsView : GridOptionsView
     {
         public bool ShowBands { get; set; } = true;
-        public bool ShowColumnHeaders2 { get; set; }
     }
 
     public class BandedGridView : GridView
@@ -110,11 +108,9 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public new BandedGridOptionsView OptionsView { get; } = new BandedGridOptionsView();
         public int BandPanelRowHeight { get; set; } = -1;
         public int MinBandPanelRowCount { get; set; } = 1;
-        public new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumnViewCollection Columns2 { get; }
         public void SetColumnPosition(BandedGridColumn column, int rowIndex, int colIndex) { column.RowIndex = rowIndex; column.ColVIndex = colIndex; }
         public event EventHandler<BandCustomDrawEventArgs> CustomDrawBandHeader;
     }
-    public class BandedGridColumnViewCollection { }
     public class BandCustomDrawEventArgs : DevExpress.XtraGrid.Views.Base.CustomDrawEventArgs
     {
         public BandCustomDrawEventArgs(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, GridBand band) : base(cache, bounds, appearance) { Band = band; }

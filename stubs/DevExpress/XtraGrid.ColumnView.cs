@@ -21,9 +21,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean AllowAddRows { get; set; }
         public DefaultBoolean AllowDeleteRows { get; set; }
         public bool AutoExpandAllGroups { get; set; }
-        public bool AllowFixedGroups2 { get; set; }
         public DefaultBoolean AllowFixedGroups { get; set; }
-        public bool AllowPixelScrolling2 { get; set; }
         public DefaultBoolean AllowPixelScrolling { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
         public bool AutoSelectAllInEditor { get; set; } = true;
@@ -32,13 +30,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool FocusLeaveOnTab { get; set; }
         public bool KeepFocusedRowOnUpdate { get; set; } = true;
-        public bool CacheValuesOnRowUpdating2 { get; set; }
         public DevExpress.Data.CacheRowValuesMode CacheValuesOnRowUpdating { get; set; }
         public bool SmartVertScrollBar { get; set; } = true;
         public bool AutoUpdateTotalSummary { get; set; } = true;
-        public bool AllowGroupExpandAnimation2 { get; set; }
         public DefaultBoolean AllowGroupExpandAnimation { get; set; }
-        public bool AllowSortAnimation2 { get; set; }
         public DefaultBoolean AllowSortAnimation { get; set; }
         public DefaultBoolean AllowPartialGroups { get; set; }
         public DefaultBoolean AllowValidationErrors { get; set; }
@@ -55,9 +50,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool InvertSelection { get; set; }
         public bool UseIndicatorForSelection { get; set; } = true;
         public DevExpress.XtraGrid.Views.Grid.GridMultiSelectMode MultiSelectMode { get; set; }
-        public bool ShowCheckBoxSelectorInColumnHeader2 { get; set; }
         public DefaultBoolean ShowCheckBoxSelectorInColumnHeader { get; set; }
-        public bool CheckBoxSelectorColumnWidth2 { get; set; }
         public int CheckBoxSelectorColumnWidth { get; set; }
         public DefaultBoolean ShowCheckBoxSelectorInGroupRow { get; set; }
         public DefaultBoolean ShowCheckBoxSelectorInPrintExport { get; set; }
@@ -71,19 +64,15 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AllowColumnMRUFilterList { get; set; } = true;
         public bool AllowMRUFilterList { get; set; } = true;
         public bool AllowFilterIncrementalSearch { get; set; } = true;
-        public DefaultBoolean ShowAllTableValuesInFilterPopup2 { get; set; }
         public bool ShowAllTableValuesInFilterPopup { get; set; }
         public bool ShowAllTableValuesInCheckedFilterPopup { get; set; } = true;
         public bool AllowMultiSelectInCheckedFilterPopup { get; set; } = true;
-        public DefaultBoolean ColumnFilterPopupMode2 { get; set; }
         public DevExpress.XtraGrid.Columns.FilterPopupMode ColumnFilterPopupMode { get; set; }
-        public DefaultBoolean DefaultFilterEditorView2 { get; set; }
         public bool UseNewCustomFilterDialog { get; set; }
         public int ColumnFilterPopupRowCount { get; set; } = 20;
         public int MaxCheckedListItemCount { get; set; }
         public bool FilterEditorUseMenuForOperandsAndOperators { get; set; } = true;
         public DefaultBoolean ShowCustomFunctions { get; set; }
-        public bool AllowFilter2 { get; set; }
     }
 
     public class ColumnViewOptionsFind
@@ -107,9 +96,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool ShowViewCaption { get; set; }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
-        public bool ShowFilterPanel2 { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public bool AnimationType2 { get; set; }
     }
 
     public class ColumnViewPrintOptions
@@ -135,7 +122,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AllowCancelPrintExport { get; set; } = true;
         public bool SplitDataCellAcrossPages { get; set; }
         public bool SplitCellPreviewAcrossPages { get; set; }
-        public bool RtfReportHeader2 { get; set; }
         public string RtfPageHeader { get; set; }
         public string RtfPageFooter { get; set; }
         public string RtfReportHeader { get; set; }
@@ -148,12 +134,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean ShowOnDoubleClick { get; set; }
         public DefaultBoolean ShowOnEnterKey { get; set; }
         public DefaultBoolean ShowOnF2Key { get; set; }
-        public bool ShowUpdateCancelPanel2 { get; set; }
         public DefaultBoolean ShowUpdateCancelPanel { get; set; }
         public int EditFormColumnCount { get; set; } = 3;
         public string FormCaptionFormat { get; set; }
-        public DefaultBoolean BindingMode2 { get; set; }
-        public DevExpress.XtraGrid.Views.Grid.EditFormModifiedAction ActionOnModifiedRowChange2 { get; set; }
     }
 
     public class ColumnViewOptionsHint
@@ -173,13 +156,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ShowGroupSortSummaryItems { get; set; } = true;
         public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
         public bool ShowSplitItem { get; set; } = true;
-        public bool ShowAddNewSummaryItem2 { get; set; }
         public DefaultBoolean ShowAddNewSummaryItem { get; set; }
         public bool ShowConditionalFormattingItem { get; set; }
         public bool ShowGroupSummaryEditorItem { get; set; }
         public bool ShowFooterItem { get; set; }
-        public bool DialogFormBorderEffect2 { get; set; }
-        public DefaultBoolean ShowConditionalFormattingItem2 { get; set; }
         public bool EnableGroupRowMenu { get; set; }
     }
 
@@ -246,9 +226,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event ValidateRowEventHandler ValidateRow;
         public event DevExpress.XtraEditors.Controls.InvalidValueExceptionEventHandler InvalidValueException;
         public event EventHandler ColumnPositionChanged;
-        public event EventHandler ColumnWidthChanged2;
         public event DragObjectStartEventHandler DragObjectStart;
-        public event EventHandler FocusedRowLoaded2;
 
         // rows and values
         public IList List { get { return Source; } }
@@ -369,7 +347,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             return text;
         }
-        public string GetRowCellDisplayText2(int rowHandle, GridColumn column) { return GetRowCellDisplayText(rowHandle, column); }
+       
 
         // focus
         public int FocusedRowHandle
@@ -584,7 +562,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int Count { get { return 0; } }
         public string Expression { get { return ""; } }
         public void Add(GridColumn column, ColumnFilterInfo info) { column.FilterInfo = info; column.View?.ApplyFilter(); }
-        public void NonColumnFilter2() { }
         public string NonColumnFilter { get; set; }
     }
 

@@ -29,7 +29,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum EditFormModifiedAction { Default, Save, Cancel, Nothing, Ignore }
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
     public enum GroupDrawMode { Default, Standard, Office, Office2003 }
-    public enum ShowFilterPanelMode2 { Default }
 
     public class GridOptionsView : ColumnViewOptionsView
     {
@@ -38,7 +37,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowDetailButtons { get; set; } = true;
         public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-        public bool ShowHorizontalLines2 { get; set; }
         public DefaultBoolean ShowHorizontalLines { get; set; }
         public DefaultBoolean ShowVerticalLines { get; set; }
         public bool ShowFooter { get; set; }
@@ -46,7 +44,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowPreview { get; set; }
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowChildrenInGroupPanel { get; set; }
-        public bool ShowPreviewRowLines2 { get; set; }
         public DefaultBoolean ShowPreviewRowLines { get; set; }
         public bool ColumnAutoWidth { get; set; } = true;
         public bool RowAutoHeight { get; set; }
@@ -59,26 +56,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public NewItemRowPosition NewItemRowPosition { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
         public GroupDrawMode GroupDrawMode { get; set; }
-        public bool ShowButtonMode2 { get; set; }
         public bool ShowEmptyPriorityImage { get; set; }
-        public bool ShowIndicator2 { get; set; }
-        public bool HeaderFilterButtonShowMode2 { get; set; }
         public bool ShowDetailTabs { get; set; }
-        public bool ColumnHeaderAutoHeight2 { get; set; }
         public DefaultBoolean ColumnHeaderAutoHeight { get; set; }
-        public bool BestFitMaxRowCount2 { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
-        public bool ShowColumnHeaders2 { get; set; }
         public bool ShowFilterPanel { get; set; }
-        public int GroupRowHeight2 { get; set; }
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
-        public bool WaitAnimationOptions2 { get; set; }
     }
 
     public class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
-        public bool AllowDeleteRows2 { get; set; }
     }
 
     public class GridOptionsSelection : ColumnViewOptionsSelection { }
@@ -110,20 +98,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowExpandEmptyDetails { get; set; }
         public bool AutoZoomDetail { get; set; }
         public bool AllowOnlyOneMasterRowExpanded { get; set; }
-        public bool ShowEmbeddedDetailIndent2 { get; set; }
         public DefaultBoolean ShowEmbeddedDetailIndent { get; set; }
         public bool EnableDetailToolTip { get; set; }
         public DetailExpandButtonMode SmartDetailExpandButtonMode { get; set; }
         public bool SmartDetailExpand { get; set; } = true;
         public bool SmartDetailHeight { get; set; }
         public DetailMode DetailMode { get; set; }
-        public bool ShowDetailTabs2 { get; set; }
     }
 
     public class GridOptionsMenu : ColumnViewOptionsMenu { }
     public class GridOptionsFilter : ColumnViewOptionsFilter
     {
-        public bool AllowFilter2 { get; set; }
     }
     public class GridOptionsPrint : ColumnViewPrintOptions { }
     public class GridOptionsNavigation
@@ -355,7 +340,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowCellClickEventHandler RowCellClick;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
-        public event RowObjectCustomDrawEventHandler CustomDrawFooter2;
         public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
         public event CustomDrawEventHandler CustomDrawEmptyForeground;
@@ -381,7 +365,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowEventHandler GroupRowCollapsed;
         public event BeforePrintRowEventHandler BeforePrintRow;
         public event AfterPrintRowEventHandler AfterPrintRow;
-        public event EventHandler<CustomColumnGroupEventArgs> CustomColumnGroup2;
         public event CustomColumnSortEventHandler CustomColumnGroup;
         public event EventHandler<RowCellAlignmentEventArgs> RowCellDefaultAlignment;
         public event EventHandler ShowCustomizationForm;
@@ -416,7 +399,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsGroupRow(int rowHandle) { return false; }
         public bool IsDataRow(int rowHandle) { return IsValidRowHandle(rowHandle); }
         public bool IsMasterRow(int rowHandle) { return GetRelationCount(rowHandle) > 0; }
-        public bool IsRowVisible2(int rowHandle) { return IsValidRowHandle(rowHandle); }
+       
         public RowVisibleState IsRowVisible(int rowHandle) { return IsValidRowHandle(rowHandle) ? RowVisibleState.Visible : RowVisibleState.Hidden; }
         public int GetVisibleRowHandle(int visibleIndex) { return IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle; }
         public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
@@ -438,7 +421,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (rowHandle < first || rowHandle >= first + count) TopRowIndex = rowHandle;
         }
         public void FocusInvalidRow() { }
-        public int CalcRowHeight2(int rowHandle) { return RowHeight > 0 ? RowHeight : DefaultRowHeight; }
+       
 
         public int GetRelationCount(int rowHandle)
         {
@@ -499,7 +482,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
         public void CollapseMasterRow(int rowHandle, int relationIndex) { SetMasterRowExpandedEx(rowHandle, relationIndex, false); }
         public void CollapseAllDetails() { foreach (var h in expandedMasterRows.Keys.ToList()) SetMasterRowExpanded(h, false); }
-        public void ExpandAllDetails2() { }
         public bool CanExpandMasterRow(int rowHandle) { return GetRelationCount(rowHandle) > 0 && !IsMasterRowEmpty(rowHandle); }
         public bool CanExpandMasterRowEx(int rowHandle, int relationIndex) { return !IsMasterRowEmptyEx(rowHandle, relationIndex); }
         public BaseView GetDetailView(int rowHandle, int relationIndex) { return detailViews.TryGetValue(rowHandle, out var v) ? v : null; }
@@ -880,7 +862,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InGroupColumn { get { return HitTest == GridHitTest.GroupPanelColumn; } }
         public bool InBandPanel { get { return HitTest == GridHitTest.BandPanel || HitTest == GridHitTest.Band; } }
         public bool InDetail { get { return HitTest == GridHitTest.Detail || HitTest == GridHitTest.RowDetail; } }
-        public bool InRowDetail2 { get { return InDetail; } }
         public bool InFooter { get { return HitTest == GridHitTest.Footer; } }
     }
 
@@ -919,7 +900,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public virtual int MinRowHeight { get { return 16; } }
         public GridViewAppearances PaintAppearance { get { return View.Appearance; } }
         public int ColumnRowHeight { get { return View?.Grid?.ColumnHeadersHeight ?? 20; } }
-        public int CalcRowHeight2 { get; set; }
         /// <summary>Height that shows all rows: headers, rows, borders.</summary>
         public int CalcRealViewHeight(Rectangle bounds, bool allowCalcRowHeight = true)
         {
@@ -940,7 +920,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             return new GridCellInfo { RowHandle = rowHandle, Column = column, Bounds = g.GetCellDisplayRectangle(dc.Index, rowHandle, true), CellValue = View.GetRowCellValue(rowHandle, column) };
         }
         public GridCellInfo GetGridCellInfo(GridHitInfo hit) { return GetGridCellInfo(hit.RowHandle, hit.Column); }
-        public Rectangle ViewRects2 { get { return Bounds; } }
         public GridViewRects ViewRects { get { return new GridViewRects { Rows = Bounds, Client = Bounds, ColumnPanel = new Rectangle(0, 0, Bounds.Width, ColumnRowHeight) }; } }
     }
     public class GridViewRects { public Rectangle Rows { get; set; } public Rectangle Client { get; set; } public Rectangle ColumnPanel { get; set; } public Rectangle Bounds { get { return Client; } } public int ColumnPanelWidth { get { return ColumnPanel.Width; } } }

@@ -271,7 +271,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler LostFocus;
         public event EventHandler DataSourceChanged;
         public event EventHandler Layout;
-        public event EventHandler LayoutUpgrade2;
         public event PrintInitializeEventHandler PrintInitialize;
 
         protected internal virtual void Attach(DataGridView grid)

@@ -128,7 +128,6 @@ namespace DevExpress.XtraGrid
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public object MenuManager { get; set; }
         public bool UseDisabledStatePainter { get; set; }
-        public bool AllowRestoreSelectionAndFocusedRow2 { get; set; }
         public DefaultBoolean AllowRestoreSelectionAndFocusedRow { get; set; }
         public BaseView FocusedView { get; set; }
         public BaseView DefaultView { get { return MainView; } }
@@ -305,13 +304,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowInExpressionEditor { get; set; } = true;
         public bool AllowShowHide { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
-        public bool AllowMerge2 { get; set; }
         public DefaultBoolean AllowMerge { get; set; }
-        public bool Printable2 { get; set; }
         public DefaultBoolean Printable { get; set; }
         public bool TabStop { get; set; } = true;
-        public bool ImmediateUpdateRowPosition2 { get; set; }
-        public bool ShowCaption2 { get; set; }
     }
 
     public class OptionsColumnFilter
@@ -321,10 +316,8 @@ namespace DevExpress.XtraGrid.Columns
         public bool ImmediateUpdateAutoFilter { get; set; } = true;
         public FilterPopupMode FilterPopupMode { get; set; }
         public AutoFilterCondition AutoFilterCondition { get; set; }
-        public bool AllowFilterModeChanging2 { get; set; }
         public DefaultBoolean AllowFilterModeChanging { get; set; }
         public bool ShowEmptyDateFilter { get; set; }
-        public bool ShowBlanksFilterItems2 { get; set; }
         public DefaultBoolean ShowBlanksFilterItems { get; set; }
         public DefaultBoolean AllowInHeaderSearch { get; set; }
     }
@@ -397,9 +390,7 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.XtraEditors.Repository.FormatInfo DisplayFormat { get; } = new DevExpress.XtraEditors.Repository.FormatInfo();
         public DevExpress.XtraEditors.Repository.FormatInfo GroupFormat { get; } = new DevExpress.XtraEditors.Repository.FormatInfo();
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEditName2 { get; set; }
         public string UnboundExpression { get; set; }
-        public string UnboundDataType2 { get; set; }
         public DevExpress.Data.ColumnSortOrder SortOrder { get { return sortOrder; } set { sortOrder = value; if (SortIndex < 0 && value != DevExpress.Data.ColumnSortOrder.None) SortIndex = 0; View?.ApplySort(); } }
         public int SortIndex { get; set; } = -1;
         public ColumnSortMode SortMode { get; set; }

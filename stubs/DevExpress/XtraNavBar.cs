@@ -78,7 +78,6 @@ namespace DevExpress.XtraNavBar
         public bool Visible { get; set; } = true;
         public bool Expanded { get { return expanded; } set { if (expanded == value) return; expanded = value; NavBar?.Rebuild(); } }
         public NavBarGroupStyle GroupStyle { get; set; }
-        public NavBarGroupStyle GroupCaptionUseImage2 { get; set; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public NavLinkCollection ItemLinks { get; }
@@ -120,14 +119,11 @@ namespace DevExpress.XtraNavBar
         public NavBarAppearances Appearance { get; } = new NavBarAppearances();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public object MenuManager { get; set; }
-        public bool ExplorerBarShowGroupButtons2 { get; set; }
-        public int StoreDefaultPaintStyleName2 { get; set; }
         public event NavBarGroupEventHandler ActiveGroupChanged;
         public event NavBarGroupCancelEventHandler GroupExpanding;
         public event NavBarGroupEventHandler GroupExpanded;
         public event NavBarGroupEventHandler GroupCollapsed;
         public event NavBarLinkEventHandler LinkClicked;
-        public event NavBarLinkEventHandler SelectedLinkChanged2;
         public event EventHandler SelectedLinkChanged;
         public NavBarGroup ActiveGroup
         {
@@ -206,7 +202,6 @@ namespace DevExpress.XtraVerticalGrid
         static Rows.BaseRow RowOf(GridItem item) { return item == null ? null : new Rows.BaseRow(item); }
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
-        public PropertySort OptionsBehavior2 { get; set; }
         public PGOptionsBehavior OptionsBehavior { get; } = new PGOptionsBehavior();
         public PGOptionsView OptionsView { get; } = new PGOptionsView();
         public new PropertySort PropertySort { get { return base.PropertySort == System.Windows.Forms.PropertySort.NoSort ? PropertySort.NoSort : base.PropertySort == System.Windows.Forms.PropertySort.Alphabetical ? PropertySort.Alphabetical : PropertySort.Categorized; } set { base.PropertySort = value == PropertySort.NoSort ? System.Windows.Forms.PropertySort.NoSort : value == PropertySort.Alphabetical ? System.Windows.Forms.PropertySort.Alphabetical : System.Windows.Forms.PropertySort.Categorized; } }
@@ -214,7 +209,6 @@ namespace DevExpress.XtraVerticalGrid
         public int RecordWidth { get; set; }
         public int RowHeaderWidth { get; set; }
         public TreeButtonStyle TreeButtonStyle { get; set; }
-        public object DefaultEditors2 { get; set; }
         public bool AutoGenerateRows { get; set; } = true;
         public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
         public Rows.BaseRow FocusedRow { get { return RowOf(SelectedGridItem); } set { if (value?.Item != null) SelectedGridItem = value.Item; } }
@@ -241,15 +235,14 @@ namespace DevExpress.XtraVerticalGrid
         public void BeginUpdate() { }
         public void EndUpdate() { Refresh(); }
     }
-    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public PropertySort PropertySort { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool AllowSortProperties2 { get; set; } public bool ResizeHeaderPanel { get; set; } = true; }
-    public class PGOptionsView { public bool ShowRootCategories { get; set; } = true; public bool ShowFocusedFrame { get; set; } = true; public bool ShowButtons { get; set; } = true; public bool ShowEmptyRowImage { get; set; } public bool AllowReadOnlyRowAppearance2 { get; set; } public DefaultBoolean AllowReadOnlyRowAppearance { get; set; } public int FixedLineWidth { get; set; } public int MinRowAutoHeight { get; set; } public bool ShowRows2 { get; set; } }
+    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public PropertySort PropertySort { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool ResizeHeaderPanel { get; set; } = true; }
+    public class PGOptionsView { public bool ShowRootCategories { get; set; } = true; public bool ShowFocusedFrame { get; set; } = true; public bool ShowButtons { get; set; } = true; public bool ShowEmptyRowImage { get; set; } public DefaultBoolean AllowReadOnlyRowAppearance { get; set; } public int FixedLineWidth { get; set; } public int MinRowAutoHeight { get; set; } }
 
     /// <summary>The description of the property grid's selected row.</summary>
     public class PropertyDescriptionControl : Label
     {
         PropertyGridControl grid;
         public PropertyGridControl PropertyGrid { get { return grid; } set { grid = value; if (value != null) value.SelectedGridItemChanged += (s, e) => Text = e.NewSelection?.PropertyDescriptor?.Description; } }
-        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle2 { get; set; }
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }

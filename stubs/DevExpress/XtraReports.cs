@@ -29,7 +29,6 @@ namespace DevExpress.XtraReports.Localization
 
 namespace DevExpress.XtraReports.UI
 {
-    public enum DockStyle2 { None }
     public class XRControlCollection : Collection<XRControl>
     {
         readonly XRControl owner;
@@ -112,7 +111,6 @@ namespace DevExpress.XtraReports.UI
     {
         public XRTableRowCollection Rows { get; }
         public XRTable() { Rows = new XRTableRowCollection(this); }
-        public void BeginInit2() { }
         public void AdjustSize() { }
         public void BeginUpdate() { }
         public void EndUpdate() { }
@@ -124,7 +122,7 @@ namespace DevExpress.XtraReports.UI
         public void AddRange(XRTableRow[] rows) { foreach (var r in rows) Add(r); }
         protected override void InsertItem(int index, XRTableRow item) { base.InsertItem(index, item); table.Controls.Add(item); }
     }
-    public class XRPictureBox : XRControl { public Image Image { get; set; } public object ImageSource { get; set; } public string ImageUrl { get; set; } public ImageSizeMode Sizing { get; set; } public DevExpress.XtraPrinting.ImageAlignment2 ImageAlignment { get; set; } }
+    public class XRPictureBox : XRControl { public Image Image { get; set; } public object ImageSource { get; set; } public string ImageUrl { get; set; } public ImageSizeMode Sizing { get; set; } }
     public class XRPageInfo : XRLabel { public PageInfo PageInfo { get; set; } public string Format { get; set; } public int StartPageNumber { get; set; } = 1; }
     public class XRLine : XRControl { public float LineWidth { get; set; } = 1; public LineDirection LineDirection { get; set; } public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; } }
     public enum LineDirection { Horizontal, Vertical, Slant, BackSlant }
@@ -135,8 +133,7 @@ namespace DevExpress.XtraReports.UI
     public class XRShape : XRControl { }
     public class XRCheckBox : XRControl { public bool Checked { get; set; } }
 
-    public class Band : XRControl { public BandKind2 Kind { get; set; } public bool KeepTogether { get; set; } public PageBreak PageBreak { get; set; } public SubBandCollection SubBands { get; } = new SubBandCollection(); }
-    public enum BandKind2 { None }
+    public class Band : XRControl { public bool KeepTogether { get; set; } public PageBreak PageBreak { get; set; } public SubBandCollection SubBands { get; } = new SubBandCollection(); }
     public enum PageBreak { None, BeforeBand, AfterBand, BeforeBandExceptFirstEntry, AfterBandExceptLastEntry }
     public class SubBand : Band { }
     public class SubBandCollection : Collection<SubBand> { public void AddRange(SubBand[] bands) { foreach (var b in bands) Add(b); } }
@@ -184,10 +181,8 @@ namespace DevExpress.XtraReports.UI
         public bool ShowPrintStatusDialog { get; set; }
         public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
         public PrintingSystemBase PrintingSystem { get; } = new PrintingSystem();
-        public DevExpress.XtraPrinting.Document2 Document2 { get; }
         public List<Page> Pages { get { return PrintingSystem.Pages; } }
         public ExportOptions ExportOptions { get { return PrintingSystem.ExportOptions; } }
-        public event EventHandler AfterPrint2;
         public event EventHandler ParametersRequestSubmit;
         /// <summary>Runs the controls' BeforePrint handlers and makes one page.</summary>
         public void CreateDocument() { CreateDocument(false); }
@@ -243,18 +238,11 @@ namespace DevExpress.XtraReports.UI
     }
 }
 
-namespace DevExpress.XtraPrinting
-{
-    public class Document2 { }
-    public enum ImageAlignment2 { Default, TopLeft, TopCenter, MiddleCenter }
-}
-
 namespace DevExpress.XtraRichEdit
 {
     public enum DocumentLayoutUnit { Document, Twip, Pixel, Point }
     public enum RichEditViewType { Simple, Draft, PrintLayout }
     public enum RichEditScrollbarVisibility { Auto, Visible, Hidden }
-    public enum ActiveViewType2 { Simple }
 
     public class ScrollbarOptions { public RichEditScrollbarVisibility Visibility { get; set; } }
     public class RichEditControlOptions
@@ -363,8 +351,7 @@ namespace DevExpress.XtraCharts
     public class WholeRange { public bool AlwaysShowZeroLevel { get; set; } = true; public bool Auto { get; set; } = true; public void SetMinMaxValues(object min, object max) { } }
     public class AxisLabel { public string TextPattern { get; set; } public bool Visible { get; set; } = true; }
     public class AxisBase { public AxisTitle Title { get; } = new AxisTitle(); public WholeRange WholeRange { get; } = new WholeRange(); public WholeRange VisualRange { get; } = new WholeRange(); public AxisLabel Label { get; } = new AxisLabel(); public bool Visible { get; set; } = true; public DefaultBoolean Visibility { get; set; } public string Name { get; set; } public bool Logarithmic { get; set; } public double LogarithmicBase { get; set; } = 10; public NumericScaleOptions NumericScaleOptions { get; } = new NumericScaleOptions(); public GridLines GridLines { get; } = new GridLines(); }
-    public class NumericScaleOptions { public bool AutoGrid { get; set; } = true; public double GridSpacing { get; set; } = 1; public ScaleType2 ScaleMode { get; set; } }
-    public enum ScaleType2 { Automatic, Continuous, Interval, Manual }
+    public class NumericScaleOptions { public bool AutoGrid { get; set; } = true; public double GridSpacing { get; set; } = 1; }
     public class GridLines { public bool Visible { get; set; } public bool MinorVisible { get; set; } }
     public class Axis : AxisBase { }
     public class Axis2D : Axis { }
@@ -416,17 +403,16 @@ namespace DevExpress.XtraCharts
         public SeriesViewBase View { get; set; } = new LineSeriesView();
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
-        public DefaultBoolean ShowInLegend2 { get; set; }
         public bool ShowInLegend { get; set; } = true;
         public string LegendText { get; set; }
     }
-    public class SeriesCollection : List<Series> { public void AddRange2(Series[] s) { AddRange(s); } }
+    public class SeriesCollection : List<Series> { }
     public class CrosshairLabelPosition { }
     public class CrosshairFreePosition : CrosshairLabelPosition { public DockCorner DockCorner { get; set; } public object DockTarget { get; set; } public int OffsetX { get; set; } public int OffsetY { get; set; } }
     public enum DockCorner { LeftTop, RightTop, LeftBottom, RightBottom }
     public class CrosshairOptions { public CrosshairLabelPosition CommonLabelPosition { get; set; } public bool ShowGroupHeaders { get; set; } = true; public bool ShowArgumentLine { get; set; } = true; public bool ShowValueLine { get; set; } public bool ShowOnlyInFocusedPane { get; set; } public bool ShowArgumentLabels { get; set; } public bool ShowValueLabels { get; set; } }
     public class ChartOptionsPrint { public DevExpress.XtraCharts.Printing.PrintSizeMode SizeMode { get; set; } }
-    public class Legend { public bool Visible2 { get; set; } public DefaultBoolean Visibility { get; set; } public LegendAlignmentHorizontal AlignmentHorizontal { get; set; } public LegendAlignmentVertical AlignmentVertical { get; set; } }
+    public class Legend { public DefaultBoolean Visibility { get; set; } public LegendAlignmentHorizontal AlignmentHorizontal { get; set; } public LegendAlignmentVertical AlignmentVertical { get; set; } }
     public enum LegendAlignmentHorizontal { Left, LeftOutside, Center, Right, RightOutside }
     public enum LegendAlignmentVertical { Top, TopOutside, Center, Bottom, BottomOutside }
 
@@ -440,7 +426,6 @@ namespace DevExpress.XtraCharts
         public CrosshairOptions CrosshairOptions { get; } = new CrosshairOptions();
         public ChartOptionsPrint OptionsPrint { get; } = new ChartOptionsPrint();
         public Legend Legend { get; } = new Legend();
-        public bool CrosshairEnabled2 { get; set; }
         public DefaultBoolean CrosshairEnabled { get; set; }
         public DefaultBoolean ToolTipEnabled { get; set; }
         public object DataSource { get; set; }

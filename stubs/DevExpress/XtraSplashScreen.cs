@@ -61,9 +61,6 @@ namespace DevExpress.XtraSplashScreen
         public Color BackColor { get; set; } = Color.White;
         public double Opacity { get; set; } = 0.5;
         public IOverlayWindowPainter CustomPainter { get; set; }
-        public Image Image2 { get; set; }
-        public int FadeIn2 { get; set; }
-        public bool UseDirectX2 { get; set; }
     }
 
     /// <summary>A half-transparent window over a control while it is busy; closed by Close or CloseOverlayForm.</summary>
@@ -92,7 +89,7 @@ namespace DevExpress.XtraSplashScreen
         public bool ShowOnTopMode { get; set; }
     }
     public class DemoWaitForm : WaitForm { }
-    public class SplashScreen : WaitForm { public virtual void ProcessCommand2(Enum cmd, object arg) { } }
+    public class SplashScreen : WaitForm { }
     public class ProgressPanel : Control { public string Caption { get; set; } public string Description { get; set; } public bool ShowCaption { get; set; } = true; public bool ShowDescription { get; set; } = true; public DevExpress.Utils.Animation.WaitAnimationType WaitAnimationType { get; set; } public AppearanceObject Appearance { get; } = new AppearanceObject(); public AppearanceObject AppearanceCaption { get; } = new AppearanceObject(); public AppearanceObject AppearanceDescription { get; } = new AppearanceObject(); }
 
     /// <summary>Shows one splash or wait form at a time on the UI thread.</summary>
@@ -108,11 +105,9 @@ namespace DevExpress.XtraSplashScreen
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, int closingDelay) : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
         public static SplashScreenManager Default { get { return defaultManager; } }
         public bool IsSplashFormVisible { get { return current != null && !current.IsDisposed && current.Visible; } }
-        public Form ActiveSplashForm2 { get { return current; } }
         public int ClosingDelay { get; set; }
         public SplashFormStartPosition SplashFormStartPosition { get; set; }
         public Point SplashFormLocation { get; set; }
-        public Type ActiveSplashFormTypeInfo2 { get { return formType; } }
         public string ActiveSplashFormTypeInfo { get; set; }
 
         static void ShowForm(Form form, Form owner)
@@ -240,11 +235,9 @@ namespace DevExpress.XtraLayout
     public class SimpleSeparator : BaseLayoutItem { }
     public class LayoutControlGroup : BaseLayoutItem
     {
-        public List<BaseLayoutItem> Items { get; } = new List<BaseLayoutItem>();
-        public bool EnableIndentsWithoutBorders2 { get; set; }
+        public LayoutItemCollection Items { get; } = new LayoutItemCollection();
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public bool GroupBordersVisible { get; set; } = true;
-        public int ExpandButtonVisible2 { get; set; }
         public bool Expanded { get; set; } = true;
         public bool AllowCustomizeChildren { get; set; } = true;
         public OptionsCustomizationGroup OptionsCustomization { get; } = new OptionsCustomizationGroup();
@@ -257,9 +250,9 @@ namespace DevExpress.XtraLayout
     }
     public class TabbedControlGroup : LayoutControlGroup { public List<LayoutControlGroup> TabPages { get; } = new List<LayoutControlGroup>(); public LayoutControlGroup SelectedTabPage { get; set; } }
     public class OptionsCustomizationForm { public bool ShowLoadButton { get; set; } = true; public bool ShowSaveButton { get; set; } = true; public bool ShowPropertyGrid { get; set; } }
-    public class OptionsItemText { public int TextToControlDistance { get; set; } public bool TextAlignMode2 { get; set; } }
+    public class OptionsItemText { public int TextToControlDistance { get; set; } }
     public class OptionsView { public bool UseDefaultDragAndDropRendering { get; set; } public ItemDragDropMode ItemDragDropMode { get; set; } public bool ShareLookAndFeelWithChildren { get; set; } = true; public bool DrawItemBorders { get; set; } public bool FitControlsToDisplayAreaWidth { get; set; } }
-    public class OptionsCustomizationGroup { public bool AllowDrag2 { get; set; } public ItemDragDropMode AllowDrag { get; set; } public ItemDragDropMode AllowDrop { get; set; } }
+    public class OptionsCustomizationGroup { public ItemDragDropMode AllowDrag { get; set; } public ItemDragDropMode AllowDrop { get; set; } }
 
     /// <summary>Holds controls laid out by its items; the controls keep the places the designer gives them.</summary>
     public class LayoutControl : Panel, ISupportInitialize
@@ -368,7 +361,6 @@ namespace DevExpress.XtraWizard
         public WizardStyle WizardStyle { get; set; }
         public Image Image { get; set; }
         public Image HeaderImage { get; set; }
-        public string Text2 { get; set; }
         public string PreviousText { get { return back.Text; } set { back.Text = value; } }
         public string NextText { get { return next.Text; } set { next.Text = value; } }
         public string FinishText { get { return finish.Text; } set { finish.Text = value; } }

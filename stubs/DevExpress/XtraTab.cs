@@ -40,7 +40,6 @@ namespace DevExpress.XtraTab
 
     public class XtraTabPage : TabPage
     {
-        public AppearanceObject Appearance2 { get; } = new AppearanceObject();
         public PageAppearance Appearance { get; } = new PageAppearance();
         public ImageOptions ImageOptions { get; } = new ImageOptions();
         public bool PageVisible { get { return visible; } set { visible = value; (Parent as XtraTabControl)?.SyncVisible(this); } }
@@ -51,7 +50,6 @@ namespace DevExpress.XtraTab
         public string Tooltip { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
-        public XtraTabControl TabControl2 { get { return Parent as XtraTabControl; } }
     }
     public class PageAppearance { public AppearanceObject Header { get; } = new AppearanceObject(); public AppearanceObject HeaderActive { get; } = new AppearanceObject(); public AppearanceObject PageClient { get; } = new AppearanceObject(); public AppearanceObject HeaderHotTracked { get; } = new AppearanceObject(); }
 
@@ -81,16 +79,16 @@ namespace DevExpress.XtraTab
         public DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo ViewInfo { get { return new DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo(this); } }
         public Point ScreenPointToControl(Point point) { return PointToClient(point); }
         XtraTabPage lastPage;
-        public XtraTabControl() { TabPages2 = new XtraTabPageCollection(this); }
-        XtraTabPageCollection TabPages2;
-        public new XtraTabPageCollection TabPages { get { return TabPages2; } }
+        public XtraTabControl() { pageList = new XtraTabPageCollection(this); }
+        XtraTabPageCollection pageList;
+        public new XtraTabPageCollection TabPages { get { return pageList; } }
         internal TabPageCollection BaseTabPages { get { return base.TabPages; } }
         public XtraTabPage SelectedTabPage
         {
             get { return SelectedTab as XtraTabPage; }
             set { if (value != null && base.TabPages.Contains(value)) SelectedTab = value; }
         }
-        public int SelectedTabPageIndex { get { return SelectedTabPage == null ? -1 : TabPages2.IndexOf(SelectedTabPage); } set { if (value >= 0 && value < TabPages2.Count) SelectedTabPage = TabPages2[value]; } }
+        public int SelectedTabPageIndex { get { return SelectedTabPage == null ? -1 : pageList.IndexOf(SelectedTabPage); } set { if (value >= 0 && value < pageList.Count) SelectedTabPage = pageList[value]; } }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public PageAppearance AppearancePage { get; } = new PageAppearance();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -99,21 +97,17 @@ namespace DevExpress.XtraTab
         public TabButtons HeaderButtons { get; set; }
         public TabButtonShowMode HeaderButtonsShowMode { get; set; }
         public TabOrientation HeaderOrientation { get; set; }
-        public DefaultBoolean ShowTabHeader { get { return showTabHeader; } set { showTabHeader = value; if (value == DefaultBoolean.False) { Appearance2 = TabSizeMode.Fixed; ItemSize = new Size(0, 1); SizeMode = TabSizeMode.Fixed; } } }
+        public DefaultBoolean ShowTabHeader { get { return showTabHeader; } set { showTabHeader = value; if (value == DefaultBoolean.False) { ItemSize = new Size(0, 1); SizeMode = TabSizeMode.Fixed; } } }
         DefaultBoolean showTabHeader;
-        TabSizeMode Appearance2 { get; set; }
         public DefaultBoolean ShowHeaderFocus { get; set; }
         public DefaultBoolean ShowToolTips { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStylePage { get; set; }
-        public bool MultiLine2 { get; set; }
         public object Images { get; set; }
         public int TabPageWidth { get; set; }
-        public bool PageImagePosition2 { get; set; }
         public event TabPageChangedEventHandler SelectedPageChanged;
         public event TabPageChangingEventHandler SelectedPageChanging;
         public event EventHandler CloseButtonClick;
-        public event EventHandler CustomHeaderButtonClick2;
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             var e2 = new TabPageChangingEventArgs(SelectedTabPage, e.TabPage as XtraTabPage);
@@ -131,7 +125,7 @@ namespace DevExpress.XtraTab
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
-            if (e.Control is XtraTabPage p && !TabPages2.All.Contains(p)) TabPages2.All.Add(p);
+            if (e.Control is XtraTabPage p && !pageList.All.Contains(p)) pageList.All.Add(p);
             if (lastPage == null) lastPage = SelectedTabPage;
         }
         /// <summary>A page shows in the TabControl while PageVisible, in its collection's order.</summary>
@@ -141,7 +135,7 @@ namespace DevExpress.XtraTab
             if (page.PageVisible && !shown)
             {
                 int index = 0;
-                foreach (var p in TabPages2.All) { if (p == page) break; if (base.TabPages.Contains(p)) index++; }
+                foreach (var p in pageList.All) { if (p == page) break; if (base.TabPages.Contains(p)) index++; }
                 base.TabPages.Insert(Math.Min(index, base.TabPages.Count), page);
             }
             else if (!page.PageVisible && shown) base.TabPages.Remove(page);

@@ -94,17 +94,12 @@ namespace DevExpress.XtraTreeList
         public DefaultNodeCheckBoxStyle RootCheckBoxStyle { get; set; }
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public ShowButtonModeEnum ShowButtonMode2 { get; set; }
-        public bool ShowTreeLines2 { get; set; }
         public DefaultBoolean ShowTreeLines { get; set; }
         public bool AutoCalcPreviewLineCount { get; set; }
         public bool ShowRowFooterSummary { get; set; }
         public bool ShowFilterPanel { get; set; }
-        public bool ShowBandsMode2 { get; set; }
         public DefaultBoolean ShowBandsMode { get; set; }
-        public bool ShowHierarchyIndentationLines2 { get; set; }
         public DefaultBoolean ShowHierarchyIndentationLines { get; set; }
-        public DefaultBoolean ShowCaption2 { get; set; }
         public bool ShowCaption { get; set; }
         public bool ShowFirstLines { get; set; }
     }
@@ -125,7 +120,6 @@ namespace DevExpress.XtraTreeList
         public bool ExpandNodeOnDrag { get; set; } = true;
         public bool SmartMouseHover { get; set; } = true;
         public bool AutoNodeHeight { get; set; } = true;
-        public bool AllowPixelScrolling2 { get; set; }
         public DefaultBoolean AllowPixelScrolling { get; set; }
         public DefaultBoolean AllowBoundCheckBoxesInVirtualMode { get; set; }
         public TreeListEditorShowMode EditorShowMode { get; set; }
@@ -139,10 +133,10 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsSelection { public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool InvertSelection { get; set; } public bool UseIndicatorForSelection { get; set; } public DevExpress.XtraTreeList.TreeListMultiSelectMode MultiSelectMode { get; set; } public bool SelectNodesOnRightClick { get; set; } }
     public enum TreeListMultiSelectMode { RowSelect, CellSelect }
     public class TreeListOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableNodeMenu { get; set; } = true; public bool ShowAutoFilterRowItem { get; set; } = true; public bool ShowExpandCollapseItems { get; set; } = true; public bool ShowConditionalFormattingItem { get; set; } }
-    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ShowAllValuesInFilterPopup { get; set; } public DefaultBoolean ShowAllValuesInCheckedFilterPopup { get; set; } public DefaultBoolean ExpandNodesOnFiltering { get; set; } public DefaultBoolean ExpandNodesOnSearch2 { get; set; } }
+    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ShowAllValuesInFilterPopup { get; set; } public DefaultBoolean ShowAllValuesInCheckedFilterPopup { get; set; } public DefaultBoolean ExpandNodesOnFiltering { get; set; } }
     public enum FilterMode { Default, Standard, Extended, Smart, Matches, ParentBranch, EntireBranch }
     public class TreeListOptionsCustomization { public bool AllowColumnMoving { get; set; } = true; public bool AllowColumnResizing { get; set; } = true; public bool AllowFilter { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowQuickHideColumns { get; set; } = true; public bool AllowBandMoving { get; set; } = true; public bool AllowBandResizing { get; set; } = true; public bool ShowBandsInCustomizationForm { get; set; } = true; public bool AllowChangeColumnParent { get; set; } }
-    public class TreeListOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool ShowFindButton { get; set; } = true; public bool ShowClearButton { get; set; } = true; public int FindDelay { get; set; } = 1000; public FilterMode FindMode2 { get; set; } public DefaultBoolean ExpandNodesOnSearch { get; set; } public string FindNullPrompt { get; set; } public DevExpress.XtraTreeList.FindMode FindMode { get; set; } }
+    public class TreeListOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool ShowFindButton { get; set; } = true; public bool ShowClearButton { get; set; } = true; public int FindDelay { get; set; } = 1000; public DefaultBoolean ExpandNodesOnSearch { get; set; } public string FindNullPrompt { get; set; } public DevExpress.XtraTreeList.FindMode FindMode { get; set; } }
     public enum FindMode { Default, Always, FindClick }
     public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } public DropNodesMode DropNodesMode { get; set; } public bool AcceptOuterNodes { get; set; } public bool CanCloneNodesOnDrop { get; set; } public DefaultBoolean ExpandNodeOnDrag { get; set; } }
     public class TreeListOptionsPrint { public bool PrintPreview { get; set; } public bool PrintHorzLines { get; set; } = true; public bool PrintVertLines { get; set; } = true; public bool PrintTree { get; set; } = true; public bool PrintTreeButtons { get; set; } = true; public bool PrintImages { get; set; } = true; public bool PrintPageHeader { get; set; } = true; public bool PrintReportFooter { get; set; } = true; public bool PrintFilledTreeIndent { get; set; } public bool AutoWidth { get; set; } = true; public bool PrintAllNodes { get; set; } = true; public bool PrintCheckBoxes { get; set; } public bool UsePrintStyles { get; set; } = true; }
@@ -151,7 +145,6 @@ namespace DevExpress.XtraTreeList
     public class TreeListAppearanceCollection : DevExpress.XtraGrid.Views.Base.ViewAppearances
     {
         public AppearanceObject FocusedNode { get { return Get("FocusedNode"); } }
-        public AppearanceObject SelectedRow2 { get { return Get("SelectedRow2"); } }
         public AppearanceObject TreeLine { get { return Get("TreeLine"); } }
     }
 
@@ -270,7 +263,6 @@ namespace DevExpress.XtraTreeList
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public TreeListState State { get; internal set; }
         public object MenuManager { get; set; }
-        public string EmptyNodeText2 { get; set; }
         public int AllNodesCount { get { return AllNodes().Count(); } }
         public TreeListColumn FocusedColumn { get; set; }
         public object FocusedValue { get { return focusedNode?.GetValue(FocusedColumn); } set { focusedNode?.SetValue(FocusedColumn, value); } }
@@ -309,9 +301,7 @@ namespace DevExpress.XtraTreeList
         public event EventHandler DataSourceChanged;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event KeyEventHandler EditorKeyDown;
-        public event EventHandler<CustomDrawNodeCellEventArgs> CustomDrawNodeIndicator2;
         public event CreateCustomNodeEventHandler CreateCustomNode;
-        public event VirtualTreeGetChildNodesEventHandler VirtualTreeGetChildNodes2;
 
         public object DataSource { get { return dataSource; } set { dataSource = value; DoDataSourceChanged(); } }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? ""; BuildFromDataSource(); } }
@@ -592,7 +582,7 @@ namespace DevExpress.XtraTreeList
 
 namespace DevExpress.XtraTreeList.Columns
 {
-    public class TreeListOptionsColumn { public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; public bool AllowMoveToCustomizationForm { get; set; } = true; public bool ShowCaption { get; set; } = true; public bool Printable2 { get; set; } public DefaultBoolean Printable { get; set; } public bool AllowFilter2 { get; set; } public DefaultBoolean AllowFilter2b { get; set; } public bool ShowInExpressionEditor { get; set; } = true; }
+    public class TreeListOptionsColumn { public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; public bool AllowMoveToCustomizationForm { get; set; } = true; public bool ShowCaption { get; set; } = true; public DefaultBoolean Printable { get; set; } public DefaultBoolean AllowFilter2b { get; set; } public bool ShowInExpressionEditor { get; set; } = true; }
     public class TreeListOptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; }
 
     public class TreeListColumn : Component
@@ -621,12 +611,11 @@ namespace DevExpress.XtraTreeList.Columns
         public int ImageIndex { get; set; } = -1;
         public DevExpress.XtraTreeList.Columns.FixedStyle Fixed { get; set; }
         public TreeList TreeList { get; internal set; }
-        public ShowButtonModeEnum2 ShowButtonMode { get; set; }
+        public DevExpress.XtraTreeList.ShowButtonModeEnum ShowButtonMode { get; set; }
         public Type ColumnType { get { return TreeList?.FindProperty(FieldName)?.PropertyType ?? typeof(object); } }
         public void BestFit() { }
     }
     public enum FixedStyle { None, Left, Right }
-    public enum ShowButtonModeEnum2 { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
 
     public class TreeListColumnCollection : Collection<TreeListColumn>
     {
@@ -700,7 +689,6 @@ namespace DevExpress.XtraTreeList.Nodes
                 TreeList?.RaiseNodeChanged(this, NodeChangeTypeEnum.CheckedState);
             }
         }
-        public bool AllowCheck2 { get; set; }
         internal void SetCheckedFromView(bool value) { checkState = value ? CheckState.Checked : CheckState.Unchecked; }
         internal void SetExpandedFromView(bool value) { expanded = value; }
 
