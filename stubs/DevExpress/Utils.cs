@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -688,6 +689,32 @@ namespace DevExpress.Data
         public int ControllerRow { get; }
     }
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
+    /// <summary>The list of a data source and the properties of its items (Mono lacks some ListBindingHelper overloads).</summary>
+    internal static class DataSourceHelper
+    {
+        public static IList GetList(object dataSource, string dataMember = null)
+        {
+            if (dataSource == null) return null;
+            if (dataSource is System.Data.DataSet ds && !string.IsNullOrEmpty(dataMember)) return ds.Tables.Contains(dataMember) ? ds.Tables[dataMember].DefaultView : null;
+            var list = dataSource is IListSource ls ? ls.GetList() : dataSource as IList;
+            if (list == null) return dataSource is IEnumerable e && !(dataSource is string) ? new ArrayList(e.Cast<object>().ToList()) : new ArrayList { dataSource };
+            if (!string.IsNullOrEmpty(dataMember))
+            {
+                var p = GetItemProperties(list).Find(dataMember, true);
+                if (p != null && list.Count > 0) return GetList(p.GetValue(list[0]));
+            }
+            return list;
+        }
+        public static PropertyDescriptorCollection GetItemProperties(IList list)
+        {
+            if (list is ITypedList typed) return typed.GetItemProperties(null);
+            var type = list?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>))?.GetGenericArguments()[0];
+            if (type != null && type != typeof(object)) return TypeDescriptor.GetProperties(type);
+            if (list != null && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+        }
+    }
 
     public class CustomSummaryEventArgs : EventArgs
     {

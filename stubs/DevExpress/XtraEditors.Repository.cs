@@ -285,7 +285,7 @@ namespace DevExpress.XtraEditors.Repository
         public SearchMode SearchMode { get; set; }
         public event ProcessNewValueEventHandler ProcessNewValue;
 
-        internal IList List { get { return dataSource == null ? null : ListBindingHelper.GetList(dataSource) as IList; } }
+        internal IList List { get { return dataSource == null ? null : DevExpress.Data.DataSourceHelper.GetList(dataSource); } }
         internal object GetMember(object row, string member)
         {
             if (row == null) return null;
@@ -349,7 +349,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             Columns.Clear();
             var list = List;
-            var props = list == null ? null : ListBindingHelper.GetListItemProperties(list);
+            var props = list == null ? null : DevExpress.Data.DataSourceHelper.GetItemProperties(list);
             if (props != null) foreach (PropertyDescriptor p in props) Columns.Add(new LookUpColumnInfo(p.Name, p.DisplayName));
         }
         public override void Assign(RepositoryItem item)

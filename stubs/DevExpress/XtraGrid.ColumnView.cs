@@ -241,13 +241,13 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(rowHandle);
             if (row == null) return -1;
-            var inner = ListBindingHelper.GetList(Source.DataSource, Source.DataMember) as IList;
+            var inner = DevExpress.Data.DataSourceHelper.GetList(Source.DataSource, Source.DataMember);
             if (inner is DataView dv && row is DataRowView drv) return dv.Table.Rows.IndexOf(drv.Row);
             return inner == null ? rowHandle : inner.IndexOf(row);
         }
         public int GetRowHandle(int dataSourceIndex)
         {
-            var inner = ListBindingHelper.GetList(Source.DataSource, Source.DataMember) as IList;
+            var inner = DevExpress.Data.DataSourceHelper.GetList(Source.DataSource, Source.DataMember);
             if (inner == null || dataSourceIndex < 0) return GridControl.InvalidRowHandle;
             object row;
             if (inner is DataView dv) { if (dataSourceIndex >= dv.Table.Rows.Count) return GridControl.InvalidRowHandle; var r = dv.Table.Rows[dataSourceIndex]; for (int i = 0; i < Source.Count; i++) if ((Source[i] as DataRowView)?.Row == r) return i; return GridControl.InvalidRowHandle; }
@@ -471,6 +471,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The filter string, the column filters and the find text, in the DataView's syntax where the list filters.</summary>
         internal void ApplyFilter()
         {
+            if (IsMainView && Grid.IsCurrentCellInEditMode) Grid.EndEdit();
             var parts = new List<string>();
             if (!string.IsNullOrWhiteSpace(activeFilterString)) parts.Add("(" + activeFilterString + ")");
             foreach (var c in Columns) if (!string.IsNullOrWhiteSpace(c.FilterInfo?.FilterString)) parts.Add("(" + c.FilterInfo.FilterString + ")");
@@ -508,10 +509,11 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (syncing || Source.DataSource == null) return;
             var keys = new List<string>();
-            foreach (var s in SortInfo) if (s.SortOrder != DevExpress.Data.ColumnSortOrder.None && FindProperty(s.Column.FieldName) != null) keys.Add("[" + s.Column.FieldName + "]" + (s.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : " ASC"));
+            foreach (var s in SortInfo) if (s.SortOrder != DevExpress.Data.ColumnSortOrder.None && FindProperty(s.Column.FieldName) != null) keys.Add(s.Column.FieldName + (s.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : " ASC"));
             foreach (var c in Columns.Where(c => c.SortOrder != DevExpress.Data.ColumnSortOrder.None && SortInfo.All(s => s.Column != c)).OrderBy(c => c.SortIndex))
-                if (FindProperty(c.FieldName) != null) keys.Add("[" + c.FieldName + "]" + (c.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : " ASC"));
+                if (FindProperty(c.FieldName) != null) keys.Add(c.FieldName + (c.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : " ASC"));
             if (!Source.SupportsSorting) return;
+            if (IsMainView && Grid.IsCurrentCellInEditMode) Grid.EndEdit();
             try { Source.Sort = keys.Count == 0 ? null : string.Join(", ", keys); } catch (ArgumentException) { }
         }
 

@@ -97,7 +97,7 @@ namespace DevExpress.XtraGrid
             {
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = true,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None,
-                RowHeadersWidth = 24, EditMode = DataGridViewEditMode.EditOnEnter
+                RowHeadersWidth = 24, EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2
             };
             Controls.Add(Grid);
             RegisterAvailableViewsCore(AvailableViews);
@@ -184,7 +184,7 @@ namespace DevExpress.XtraGrid
             {
                 if (dataSource == null) return null;
                 if (string.IsNullOrEmpty(dataMember)) return dataSource;
-                return ListBindingHelper.GetList(dataSource, dataMember);
+                return DevExpress.Data.DataSourceHelper.GetList(dataSource, dataMember);
             }
         }
         void OnDataSourceChanged()

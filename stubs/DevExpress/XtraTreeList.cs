@@ -305,11 +305,11 @@ namespace DevExpress.XtraTreeList
 
         public object DataSource { get { return dataSource; } set { dataSource = value; DoDataSourceChanged(); } }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? ""; BuildFromDataSource(); } }
-        internal IList List { get { return dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList; } }
+        internal IList List { get { return dataSource == null ? null : DevExpress.Data.DataSourceHelper.GetList(dataSource, dataMember); } }
         internal PropertyDescriptor FindProperty(string name)
         {
             if (string.IsNullOrEmpty(name) || dataSource == null) return null;
-            return ListBindingHelper.GetListItemProperties(dataSource, dataMember, null).Find(name, true);
+            return DevExpress.Data.DataSourceHelper.GetItemProperties(List).Find(name, true);
         }
 
         public TreeListNode FocusedNode
@@ -360,7 +360,7 @@ namespace DevExpress.XtraTreeList
         {
             Columns.Clear();
             if (dataSource == null) return;
-            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(dataSource, dataMember, null))
+            foreach (PropertyDescriptor p in DevExpress.Data.DataSourceHelper.GetItemProperties(List))
                 if (p.IsBrowsable && p.Name != KeyFieldName && p.Name != ParentFieldName) Columns.Add(new TreeListColumn { FieldName = p.Name, Caption = p.DisplayName, Visible = true });
         }
 
