@@ -511,7 +511,7 @@ namespace DevExpress.Utils.Behaviors
     }
 
     /// <summary>Keeps the behaviours attached to controls.</summary>
-    public class BehaviorManager : Component
+    public class BehaviorManager : Component, ISupportInitialize
     {
         readonly Dictionary<object, List<Behavior>> behaviors = new Dictionary<object, List<Behavior>>();
         public BehaviorManager() { }

@@ -294,7 +294,9 @@ namespace DevExpress.XtraBars.Ribbon
             mergedChild = child;
             foreach (var i in child.Items) i.Ribbon = i.Ribbon ?? child;
             RefreshPages();
-            Merge?.Invoke(this, new RibbonMergeEventArgs(child) { MergeOwner = this });
+            var e = new RibbonMergeEventArgs(child) { MergeOwner = this };
+            Merge?.Invoke(this, e);
+            child.Merge?.Invoke(child, e);
         }
         public void UnMergeRibbon()
         {
@@ -302,13 +304,40 @@ namespace DevExpress.XtraBars.Ribbon
             mergedChild = null;
             if (selectedPage != null && !Pages.Contains(selectedPage)) selectedPage = null;
             RefreshPages();
-            if (child != null) UnMerge?.Invoke(this, new RibbonMergeEventArgs(child) { MergeOwner = this });
+            if (child == null) return;
+            var e = new RibbonMergeEventArgs(child) { MergeOwner = this };
+            UnMerge?.Invoke(this, e);
+            child.UnMerge?.Invoke(child, e);
         }
         public RibbonHitInfo CalcHitInfo(Point p) { return new RibbonHitInfo(); }
         public void ShowApplicationButtonContentControl() { (ApplicationButtonDropDownControl as PopupMenu)?.ShowPopup(PointToScreen(new Point(0, tabs.Height))); }
         public void HideApplicationButtonContentControl() { (ApplicationButtonDropDownControl as PopupMenu)?.HidePopup(); }
         public int GetNewItemId() { return ++MaxItemId; }
-        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); RefreshPages(); }
+        Form mdiParent;
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            RefreshPages();
+            var form = FindForm();
+            if (form != null && form.IsMdiContainer && mdiParent != form && MdiMergeStyle != RibbonMdiMergeStyle.Never)
+            {
+                mdiParent = form;
+                form.MdiChildActivate += (s, a) => MergeActiveChild();
+            }
+        }
+        /// <summary>The ribbon of the active MDI child shows its pages in this one; its own ribbon is hidden meanwhile.</summary>
+        void MergeActiveChild()
+        {
+            var child = mdiParent?.ActiveMdiChild;
+            var childRibbon = (child as RibbonForm)?.Ribbon ?? child?.Controls.OfType<RibbonControl>().FirstOrDefault();
+            if (childRibbon == mergedChild) return;
+            if (mergedChild != null) { mergedChild.Visible = true; UnMergeRibbon(); }
+            if (childRibbon != null && (MdiMergeStyle != RibbonMdiMergeStyle.OnlyWhenMaximized || child.WindowState == FormWindowState.Maximized))
+            {
+                childRibbon.Visible = false;
+                MergeRibbon(childRibbon);
+            }
+        }
         internal void RaiseCustomizationMenu(RibbonCustomizationMenuEventArgs e) { ShowCustomizationMenu?.Invoke(this, e); }
     }
 

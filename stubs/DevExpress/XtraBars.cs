@@ -606,8 +606,10 @@ namespace DevExpress.XtraBars
         public Size FormMinimumSize { get { return MinimumSize; } set { MinimumSize = value; } }
     }
 
-    public class PopupContainerBase : Panel
+    public class PopupContainerBase : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         ToolStripDropDown dropDown;
         public BarManager Manager { get; set; }
         public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; }

@@ -1244,8 +1244,10 @@ namespace DevExpress.XtraEditors
         public DefaultBoolean ShowSplitGlyph { get; set; }
     }
 
-    public class SplitGroupPanel : Panel
+    public class SplitGroupPanel : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public bool ShowCaption { get; set; }
         [Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
         public override string Text { get { return base.Text; } set { base.Text = value; } }
@@ -1290,8 +1292,10 @@ namespace DevExpress.XtraEditors
     public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
     /// <summary>A list box with DevExpress names.</summary>
-    public class BaseListBoxControl : ListBox
+    public class BaseListBoxControl : ListBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public new BorderStyles BorderStyle { get; set; }
         public new string ValueMember { get { return base.ValueMember; } set { base.ValueMember = value; } }
@@ -1309,8 +1313,10 @@ namespace DevExpress.XtraEditors
         public object ImageList { get; set; }
     }
 
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public new BorderStyles BorderStyle { get; set; }
         public bool HotTrackItems { get; set; }

@@ -38,7 +38,7 @@ namespace DevExpress.XtraReports.UI
     }
 
     /// <summary>An element of a report; keeps its text, place and style.</summary>
-    public class XRControl : Component
+    public class XRControl : Component, ISupportInitialize
     {
         public XRControl() { Controls = new XRControlCollection(this); }
         public string Name { get; set; }

@@ -185,8 +185,10 @@ namespace DevExpress.XtraWaitForm { public class ProgressPanel : DevExpress.Xtra
 namespace DevExpress.XtraLayout
 {
     public enum ItemDragDropMode { Default, Disable, Allow }
-    public class BaseLayoutItem : Component
+    public class BaseLayoutItem : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public string Name { get; set; }
         public string Text { get; set; }
         public bool TextVisible { get; set; } = true;

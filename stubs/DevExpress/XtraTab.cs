@@ -186,8 +186,10 @@ namespace DevExpress.XtraTabbedMdi
     public delegate void MdiTabPageEventHandler(object sender, MdiTabPageEventArgs e);
 
     /// <summary>Follows the MDI children of its parent form as pages.</summary>
-    public class XtraTabbedMdiManager : Component
+    public class XtraTabbedMdiManager : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         Form mdiParent;
         public XtraTabbedMdiManager() { }
         public XtraTabbedMdiManager(IContainer container) { container?.Add(this); }
