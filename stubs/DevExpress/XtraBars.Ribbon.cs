@@ -535,7 +535,8 @@ namespace DevExpress.XtraBars.Docking2010
         Form mdiParent;
         public DocumentManager() { }
         public DocumentManager(IContainer container) { container?.Add(this); }
-        public Views.BaseView View { get; set; }
+        Views.BaseView view;
+        public Views.BaseView View { get { return view; } set { view = value; if (value != null) value.Manager = this; } }
         public List<Views.BaseView> ViewCollection { get; } = new List<Views.BaseView>();
         public object MenuManager { get; set; }
         public Control ContainerControl { get; set; }
@@ -632,6 +633,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
                     DocumentClosed?.Invoke(this, new DocumentEventArgs(doc));
                     DocumentRemoved?.Invoke(this, new DocumentEventArgs(doc));
                 };
+                if (this is Tabbed.TabbedView) child.WindowState = FormWindowState.Maximized;
                 DocumentAdded?.Invoke(this, new DocumentEventArgs(doc));
             }
             if (ActiveDocument != doc)

@@ -532,7 +532,25 @@ namespace DevExpress.XtraBars
     {
         public BarDockControl() { AutoSize = true; AutoSizeMode = AutoSizeMode.GrowAndShrink; Height = 0; }
         public BarManager Manager { get; set; }
-        public BarDockStyle DockStyle { get; set; }
+        BarDockStyle dockStyle;
+        /// <summary>The edge: as set, else from Dock, else from its place in the manager's DockControls (top, bottom, left, right).</summary>
+        public BarDockStyle DockStyle
+        {
+            get
+            {
+                if (dockStyle != BarDockStyle.None) return dockStyle;
+                switch (base.Dock)
+                {
+                    case System.Windows.Forms.DockStyle.Top: return BarDockStyle.Top;
+                    case System.Windows.Forms.DockStyle.Bottom: return BarDockStyle.Bottom;
+                    case System.Windows.Forms.DockStyle.Left: return BarDockStyle.Left;
+                    case System.Windows.Forms.DockStyle.Right: return BarDockStyle.Right;
+                }
+                int i = Manager?.DockControls.IndexOf(this) ?? -1;
+                return i == 0 ? BarDockStyle.Top : i == 1 ? BarDockStyle.Bottom : i == 2 ? BarDockStyle.Left : i == 3 ? BarDockStyle.Right : BarDockStyle.None;
+            }
+            set { dockStyle = value; }
+        }
         internal void AddStrip(ToolStrip strip)
         {
             strip.Dock = System.Windows.Forms.DockStyle.Top;

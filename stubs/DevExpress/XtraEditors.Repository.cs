@@ -185,7 +185,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         TextEditStyles textEditStyle;
         public TextEditStyles TextEditStyle { get { return textEditStyle; } set { textEditStyle = value; OwnerEdit?.OnPropertiesChanged(); } }
@@ -208,7 +207,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
-        public RepositoryItemPopupBase() { Buttons[0].Kind = ButtonPredefines.Combo; }
         public ShowDropDown ShowDropDown { get; set; }
         public bool PopupSizeable { get; set; } = true;
         public bool ShowPopupCloseButton { get; set; } = true;
@@ -370,7 +368,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
-        public RepositoryItemTimeEdit() { Buttons[0].Kind = ButtonPredefines.SpinUp; }
         public string TimeEditStyle { get; set; }
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }

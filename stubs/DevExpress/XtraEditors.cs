@@ -475,8 +475,7 @@ namespace DevExpress.XtraEditors
         public LookUpEditBase()
         {
             UseInner(combo);
-            combo.SelectedIndexChanged += (s, e) => { if (!Updating) InnerValueChanged(Properties.GetMember(combo.SelectedItem, Properties.ValueMember)); };
-            combo.Format += (s, e) => e.Value = Convert.ToString(Properties.GetMember(e.ListItem, Properties.DisplayMember));
+            combo.SelectedIndexChanged += (s, e) => { if (!Updating) InnerValueChanged(Properties.GetMember(RowAt(combo.SelectedIndex), Properties.ValueMember)); };
             combo.DropDown += (s, e) => Properties.RaisePopup(this);
             combo.DropDownClosed += (s, e) => { Properties.RaiseCloseUp(this, new CloseUpEventArgs(EditValue)); Properties.RaiseClosed(this, new ClosedEventArgs(PopupCloseMode.Normal)); };
         }
@@ -490,7 +489,7 @@ namespace DevExpress.XtraEditors
                 combo.BeginUpdate();
                 combo.Items.Clear();
                 var list = Properties.List;
-                if (list != null) foreach (var row in list) combo.Items.Add(row);
+                if (list != null) foreach (var row in list) combo.Items.Add(new RowItem(this, row));
                 combo.EndUpdate();
             }
             combo.Enabled = Enabled && !Properties.ReadOnly;
@@ -499,15 +498,25 @@ namespace DevExpress.XtraEditors
         protected override void ShowValue(object value)
         {
             var row = Properties.GetDataSourceRowByKeyValue(value);
-            int index = row == null ? -1 : combo.Items.IndexOf(row);
+            int index = IndexOfRow(row);
             if (combo.SelectedIndex != index) combo.SelectedIndex = index;
         }
         public int ItemIndex
         {
-            get { return combo.Items.IndexOf(Properties.GetDataSourceRowByKeyValue(EditValue)); }
-            set { EditValue = value >= 0 && value < combo.Items.Count ? Properties.GetMember(combo.Items[value], Properties.ValueMember) : null; }
+            get { return IndexOfRow(Properties.GetDataSourceRowByKeyValue(EditValue)); }
+            set { EditValue = value >= 0 && value < combo.Items.Count ? Properties.GetMember(RowAt(value), Properties.ValueMember) : null; }
         }
         public object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
+        /// <summary>A row of the list shown by its display member.</summary>
+        sealed class RowItem
+        {
+            readonly LookUpEditBase owner;
+            public RowItem(LookUpEditBase owner, object row) { this.owner = owner; Row = row; }
+            public object Row { get; }
+            public override string ToString() { return Convert.ToString(owner.Properties.GetMember(Row, owner.Properties.DisplayMember)); }
+        }
+        object RowAt(int index) { return index >= 0 && index < combo.Items.Count ? ((RowItem)combo.Items[index]).Row : null; }
+        int IndexOfRow(object row) { if (row != null) for (int i = 0; i < combo.Items.Count; i++) if (Equals(((RowItem)combo.Items[i]).Row, row)) return i; return -1; }
         public object GetColumnValue(string fieldName) { return Properties.GetMember(GetSelectedDataRow(), fieldName); }
         public object GetColumnValue(LookUpColumnInfo column) { return GetColumnValue(column.FieldName); }
         public override string Text { get { return combo.Text; } set { EditValue = Properties.GetKeyValueByDisplayText(value); } }

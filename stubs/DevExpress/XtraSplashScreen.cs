@@ -147,7 +147,7 @@ namespace DevExpress.XtraSplashScreen
         public static void ShowImage(Image image) { }
         public static void HideImage() { }
 
-        public void ShowWaitForm() { ShowForm(Create(formType), parent); }
+        public void ShowWaitForm() { defaultManager = this; ShowForm(Create(formType), parent); }
         public void CloseWaitForm() { CloseCurrent(); }
         public void SetWaitFormCaption(string caption) { Invoke(f => (f as WaitForm)?.SetCaption(caption)); }
         public void SetWaitFormDescription(string description) { Invoke(f => (f as WaitForm)?.SetDescription(description)); }
