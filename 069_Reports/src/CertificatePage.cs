@@ -95,7 +95,7 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
 
     public virtual void FillAndModifyPageControls()
     {
-        var fileStream = ReportPageInfo.IReport.CResultEntity.GetProjectFile(PageStreamNumber, Ml2Rep.FileType.JPG)?.Content;
+        var fileStream = ReportPageInfo.IReport.CResultEntity.GetProjectFile(PageStreamNumber, Ml2Rep.FileType.Image)?.Content;
         // The stream position is reset after the image is read so the same project file stream can
         // be read again from the start.
         var img = System.Drawing.Image.FromStream(fileStream);
@@ -138,7 +138,7 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
         System.IO.Stream stream = null;
         if (PageStreamNumber != null)
         {
-            stream = ReportPageInfo.IReport.CResultEntity.GetProjectFile(PageStreamNumber, Ml2Rep.FileType.PDF)?.Content;
+            stream = ReportPageInfo.IReport.CResultEntity.GetProjectFile(PageStreamNumber, Ml2Rep.FileType.Pdf)?.Content;
         }
         if (stream == null)
         {

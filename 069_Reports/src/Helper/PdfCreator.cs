@@ -43,6 +43,7 @@ namespace Reports.Helper
     public class PdfCreator: IDisposable
     {
         private string watermark = Resources.Watermark;
+        private static readonly bool fontResolverRegistered = PdfFontResolver.Register();
         private static XPdfFontOptions options = new PdfSharp.Drawing.XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Default);
         private static XFont watermarkfont = new XFont("Helvetica", 100, XFontStyle.Regular, options);
 
