@@ -256,9 +256,9 @@ namespace Export.PATExport
                     }
                     else
                     {
-                        InspectionInterlayerObject iiobc = new InspectionInterlayerObject(insp);
+                        InspectionViewObject iiobc = new InspectionViewObject(insp);
 
-                        foreach (InspectionInterlayerObject iiO in iiobc.Values)
+                        foreach (InspectionViewObject iiO in iiobc.Values)
                         {
                             currentRow = tableResult.NewRow();
                             currentRow[StructurePath] = datasource.GetStructurePath(insp.Id, false);
@@ -447,7 +447,7 @@ namespace Export.PATExport
                         }
                         else if (meas is TVDInspection)
                         {
-                            InspectionInterlayerObject ciobj = new InspectionInterlayerObject(meas);
+                            InspectionViewObject ciobj = new InspectionViewObject(meas);
                             currentRow[colTestDate] = ciobj.TestDate.HasValue ? MDateTime.GetSolrerelFormat(ciobj.TestDate) : "";
                         }
                         else if (meas is TVDMeasurement)

@@ -356,7 +356,7 @@ namespace Reports.ELNERIO
                         }
                         else
                         {
-                            InspectionInterlayerObject inspection = new InspectionInterlayerObject(IntLayer.Inspections.FirstOrDefault(f => f.Id == treeVisNodeData.ObjectID), treeVisNodeData);
+                            InspectionViewObject inspection = new InspectionViewObject(IntLayer.Inspections.FirstOrDefault(f => f.Id == treeVisNodeData.ObjectID), treeVisNodeData);
 
                             name = IntLayer.Inspections.GetById(iTVDM.ObjectID).GetCaption(MlReport?.Language, false);
 
@@ -366,17 +366,17 @@ namespace Reports.ELNERIO
                             foreach (object row in inspection.Values)
                             {
                                 string empty = "";
-                                for (int i = 0; i < (row as InspectionInterlayerObject).LevelIndent; i++)
+                                for (int i = 0; i < (row as InspectionViewObject).LevelIndent; i++)
                                 {
                                     empty += "      ";
                                 }
-                                results.AppendLine(empty + (row as InspectionInterlayerObject).GetCaption(MlReport?.Language));
+                                results.AppendLine(empty + (row as InspectionViewObject).GetCaption(MlReport?.Language));
 
                                 // A blank status line is still written for an item without a
                                 // value, to keep status aligned with the results lines.
-                                if ((row as InspectionInterlayerObject).Value != null)
+                                if ((row as InspectionViewObject).Value != null)
                                 {
-                                    status.AppendLine((row as InspectionInterlayerObject).Value.GetCaption(MlReport?.Language));
+                                    status.AppendLine((row as InspectionViewObject).Value.GetCaption(MlReport?.Language));
                                 }
                                 else
                                 {

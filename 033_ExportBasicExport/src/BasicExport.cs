@@ -184,9 +184,9 @@ namespace Export.BasicExport
                     }
                     else
                     {
-                        InspectionInterlayerObject inspObj = new InspectionInterlayerObject(tVDInspection);
+                        InspectionViewObject inspObj = new InspectionViewObject(tVDInspection);
 
-                        foreach (InspectionInterlayerObject cidRow in inspObj.Values)
+                        foreach (InspectionViewObject cidRow in inspObj.Values)
                         {
                             row = tbl.NewRow();
 
@@ -365,7 +365,7 @@ namespace Export.BasicExport
                     }
                     else if (tVDmea is TVDInspection)
                     {
-                        InspectionInterlayerObject customInspectionObject = new InspectionInterlayerObject(tVDmea);
+                        InspectionViewObject customInspectionObject = new InspectionViewObject(tVDmea);
 
                         row[this.colTestDate] = customInspectionObject.TestDate.HasValue ? MDateTime.GetSolrerelFormat(customInspectionObject.TestDate) : "";
                     }

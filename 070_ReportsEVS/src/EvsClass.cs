@@ -318,7 +318,7 @@ namespace Reports.EVS
                         }
                         else
                         {
-                            DataSets.InspectionInterlayerObject inspectionObject = new DataSets.InspectionInterlayerObject(IntLayer.Inspections.FirstOrDefault<InterLayer.Measurements.DataSets.Inspections.Inspection>(delegate (InterLayer.Measurements.DataSets.Inspections.Inspection f)
+                            DataSets.InspectionViewObject inspectionObject = new DataSets.InspectionViewObject(IntLayer.Inspections.FirstOrDefault<InterLayer.Measurements.DataSets.Inspections.Inspection>(delegate (InterLayer.Measurements.DataSets.Inspections.Inspection f)
                             {
                                 return f.Id == treeVisNodeData.ObjectID;
                             }), treeVisNodeData);
@@ -330,14 +330,14 @@ namespace Reports.EVS
                             foreach (object inspectionRow in inspectionObject.Values)
                             {
                                 string indent = "";
-                                for (level = 0; level < (inspectionRow as DataSets.InspectionInterlayerObject).LevelIndent; level++)
+                                for (level = 0; level < (inspectionRow as DataSets.InspectionViewObject).LevelIndent; level++)
                                 {
                                     indent = indent + "      ";
                                 }
-                                resultsBuilder.AppendLine(indent + (inspectionRow as DataSets.InspectionInterlayerObject).Name);
-                                if ((inspectionRow as DataSets.InspectionInterlayerObject).Value != null)
+                                resultsBuilder.AppendLine(indent + (inspectionRow as DataSets.InspectionViewObject).Name);
+                                if ((inspectionRow as DataSets.InspectionViewObject).Value != null)
                                 {
-                                    statusBuilder.AppendLine((inspectionRow as DataSets.InspectionInterlayerObject).Value.Caption);
+                                    statusBuilder.AppendLine((inspectionRow as DataSets.InspectionViewObject).Value.Caption);
                                 }
                                 else
                                 {

@@ -422,10 +422,10 @@ namespace Reports.PAT
           //for VIs    
           else
           {
-            var selectedInspection = new InspectionInterlayerObject(InterLayer.InterLayer.IntLayer.Inspections.FirstOrDefault(f => f.Id == child.iTVD.ObjectID), child.iTVD);
+            var selectedInspection = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.FirstOrDefault(f => f.Id == child.iTVD.ObjectID), child.iTVD);
             inspectionDescription = InterLayer.InterLayer.IntLayer.Inspections.GetById(child.iTVD.ObjectID)?.Caption + "   (" + para + ":" + DatasourceHelper.ValueToCaption(selectedInspection.TestDate) + ")" + user;
             selectedInspection.LoadFromXML();
-            foreach (InspectionInterlayerObject rowObject in selectedInspection.Values)
+            foreach (InspectionViewObject rowObject in selectedInspection.Values)
             {
               var indentString = "";
               for (var data = 0; data < rowObject.LevelIndent; ++data)
