@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using ExportPlugin;
 using InterLayer.Measurements.DataSets.Limits;
 using Manager.Database;
 using Manager.Database.DataSets;

@@ -1,4 +1,3 @@
-using MACHINE_ENG.PDF;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -12,7 +11,6 @@ using Reports.Interfaces;
 using Reports.Helper;
 using WData.Interfaces;
 using InterLayer.MachineSpecial;
-using Reports.Parser;
 using Manager.Resource;
 using WData;
 using ResourceDealer.Controls;

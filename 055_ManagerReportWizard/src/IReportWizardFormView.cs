@@ -2,7 +2,6 @@ using Manager.Database.GUIDataHelper;
 using System;
 using System.Windows.Forms;
 using Reports.Interfaces;
-using WizardDataInterface;
 
 namespace Manager.ReportWizard
 {

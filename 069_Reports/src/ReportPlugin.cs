@@ -22,9 +22,7 @@ using InterLayer.Wizard.WizardParameters;
 
 using Reports.Interfaces;
 using Reports.Components;
-using Reports.Enums;
 using Reports.Helper;
-using Reports.AddPageAndLogo;
 
 using ResourceDealer;
 

@@ -10,7 +10,6 @@ using InterLayer.Wizard.WizardSteps;
 using Manager.AppUtility;
 using Manager.Util;
 using Manager.WindowsComponents;
-using MLReport.Protocol;
 using Reports.Interfaces;
 using ResourceDealer;
 using System;

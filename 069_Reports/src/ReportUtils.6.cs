@@ -20,14 +20,12 @@ using Manager.GUI.CoreObjectControl;
 using Manager.Util;
 using Reports.CustomControls;
 using Reports.Helper;
-using ReportUtility.Helper;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using UI.HelperMethodics;
 using WData;
 
 namespace Reports

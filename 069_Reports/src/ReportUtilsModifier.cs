@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WData;
 using WData.Interfaces;
 using Reports;
-using Reports.Structures;
 using InterLayer.Wizard.WizardParameters;
 using DevExpress.XtraEditors;
 using Reports.Interfaces;

@@ -3,7 +3,6 @@ using Manager.Database.Constants;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util;
-using ReportPlugin;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,7 +18,7 @@ using InterLayer.DBParameters.DataSets.StructureParameters;
 
 namespace Reports.VDE
 {
-    public abstract class VDEClass : ReportPlugin.ReportPlugin
+    public abstract class VDEClass : Reports.ReportPlugin
     {
         protected WData.WizardData wizard;
 

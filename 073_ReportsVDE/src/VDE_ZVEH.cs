@@ -1,4 +1,3 @@
-using Database;
 using InterLayer;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
@@ -16,12 +15,10 @@ using Manager.Database;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util.MStructure;
-using ReportPlugin;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Util;
 using WData;
 using WData.Plugin.DataSourceManager;
 

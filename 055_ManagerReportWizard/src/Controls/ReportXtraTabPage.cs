@@ -1,5 +1,4 @@
 using DevExpress.XtraTab;
-using Manager.ReportWizard.Controls.TreeViewControls;
 using Reports;
 using Reports.Interfaces;
 using InterLayer.Synchronisation;

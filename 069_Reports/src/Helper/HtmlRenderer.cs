@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using DevExpress.XtraPrinting;
-using Reports.Components.CellRenderer;
 using Reports.Helper;
 
 namespace Reports.Helper

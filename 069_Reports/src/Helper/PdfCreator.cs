@@ -16,7 +16,6 @@ using DevExpress.XtraSplashScreen;
 using DevExpress.XtraEditors;
 
 using Reports;
-using Reports.Structures;
 using InterLayer.BaseClasses;
 using InterLayer.Wizard.WizardParameters;
 using PdfSharp.Pdf.Advanced;

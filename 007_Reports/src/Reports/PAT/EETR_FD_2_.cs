@@ -27,7 +27,6 @@ using Manager.AppUtility.ReportUtils;
 using Manager.Database.GUIDataHelper;
 using Manager.Util;
 using Manager.WindowsComponents;
-using ReportPlugin;
 using Reports.Components;
 using Reports.CustomControls;
 using Reports.Helper;

@@ -2,7 +2,6 @@ namespace Reports.PAT
 {
     using DevExpress.XtraEditors;
     using Reports.CustomControls;
-    using Reports.Properties;
     using System;
     using System.ComponentModel;
     using System.Data;

@@ -6,7 +6,6 @@ using Manager.Util;
 using Reports.Helper;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
-using Reports.Helper.Extensions;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
