@@ -14,6 +14,7 @@ using WData;
 using WData.Exceptions;
 using InterLayer.Wizard.WizardParameters;
 using WData.Interfaces;
+using Reports;
 
 namespace RalteRel
 {
