@@ -372,7 +372,7 @@ namespace Reports
                 }
 
                 // Equal values do not compare Better, so among ties the earliest item is kept.
-                if (statusRule.CompareResults(item.LimitValue, result.LimitValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.LimitValue, result.LimitValue) == ResultComparison.IsBetter)
                 {
                     result = item;
                 }
@@ -414,7 +414,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }
@@ -455,7 +455,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }
@@ -536,7 +536,7 @@ namespace Reports
                         }
                     }
                 }
-                if ((statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better))
+                if ((statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter))
                 {
                     resultOld = item;
                 }
@@ -577,7 +577,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }
