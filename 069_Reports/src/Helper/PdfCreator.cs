@@ -44,7 +44,7 @@ namespace Reports.Helper
         private string watermark = Resources.Watermark;
         private static readonly bool fontResolverRegistered = PdfFontResolver.Register();
         private static XPdfFontOptions options = new PdfSharp.Drawing.XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Default);
-        private static XFont watermarkfont = new XFont("Helvetica", 100, XFontStyle.Regular, options);
+        private static XFont watermarkfont = new XFont("Helvetica", 100, XFontStyleEx.Regular, options);
 
         private BindingList<ReportPageInfo> pagesToPrint;
         private IReportPlugin iReport;
@@ -181,7 +181,7 @@ namespace Reports.Helper
 
                             }
 
-                            font = new XFont("Helvetica", control.Font.Size, XFontStyle.Regular, options);
+                            font = new XFont("Helvetica", control.Font.Size, XFontStyleEx.Regular, options);
 
                             // Shrinks the font so the text fits the control width converted to PDF
                             // units via CorrX.

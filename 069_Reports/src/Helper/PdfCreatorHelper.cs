@@ -48,10 +48,10 @@ namespace Reports.Helper
         private static string fontName = "Segoe UI";
         static XPdfFontOptions options = new XPdfFontOptions(PdfSharp.Pdf.PdfFontEncoding.Unicode, PdfSharp.Pdf.PdfFontEmbedding.Default);
         static double fontSize;
-        static XFontStyle fontStyle;
-        static XFont gridFont = new XFont(fontName, 8, XFontStyle.Italic, options);
-        static XFont watermarkfont = new XFont("Helvetica", 100, XFontStyle.Regular, options);
-        static XFont fontWingdings = new XFont("Wingdings 2", 10, XFontStyle.Bold, options);
+        static XFontStyleEx fontStyle;
+        static XFont gridFont = new XFont(fontName, 8, XFontStyleEx.Italic, options);
+        static XFont watermarkfont = new XFont("Helvetica", 100, XFontStyleEx.Regular, options);
+        static XFont fontWingdings = new XFont("Wingdings 2", 10, XFontStyleEx.Bold, options);
         private bool IsWizardIdPrint;
         static XParagraphAlignment textPosition = XParagraphAlignment.Left;
         private ReportPageInfo iReportInfo;
@@ -85,7 +85,7 @@ namespace Reports.Helper
             // data rows fit on one page and must be a positive integer, or the split, parse or the
             // division below throws.
             int rowsPerPage = Convert.ToInt32(tablePanel.Tag.ToString().Split(';')[1]);
-            XFont f = new XFont(fontName, printSettings.Font.Size, XFontStyle.Italic, options);
+            XFont f = new XFont(fontName, printSettings.Font.Size, XFontStyleEx.Italic, options);
 
             // Each row gets an equal slice of the panel height. For example a 200 px panel with 8
             // rows per page gives 25 px per row, so the third row on the page starts 50 px below
@@ -522,9 +522,9 @@ namespace Reports.Helper
                         // such as Bold and Italic become Regular.
                         switch (itemStyle.ToString())
                         {
-                            case "Italic": fontStyle = XFontStyle.Italic; break;
-                            case "Bold": fontStyle = XFontStyle.Bold; break;
-                            default: fontStyle = XFontStyle.Regular; break;
+                            case "Italic": fontStyle = XFontStyleEx.Italic; break;
+                            case "Bold": fontStyle = XFontStyleEx.Bold; break;
+                            default: fontStyle = XFontStyleEx.Regular; break;
                         }
 
                         printSettings.OffsetY = initValueOffsetY; printSettings.OffsetX = initValueOffsetX;
@@ -630,7 +630,7 @@ namespace Reports.Helper
                                     Alignment = textPosition
                                 };
                                 xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
-                                    new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                    new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -720,7 +720,7 @@ namespace Reports.Helper
                                     // resulting exception is caught by the outer handler and the
                                     // rest of the page is not drawn.
                                     xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
-                                        new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                        new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                         XBrushes.Red,
                                         new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                         (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -742,7 +742,7 @@ namespace Reports.Helper
                                     Alignment = textPosition
                                 };
                                 xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
-                                    new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                    new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -771,7 +771,7 @@ namespace Reports.Helper
                                     Alignment = textPosition
                                 };
 
-                                xtextFormatter.DrawString(button.Caption, new XFont(fontName, fontSize, XFontStyle.Bold, options), XBrushes.Black,
+                                xtextFormatter.DrawString(button.Caption, new XFont(fontName, fontSize, XFontStyleEx.Bold, options), XBrushes.Black,
                                 new XRect((item.Left + (int)(buttonOrder * inc_x) + printSettings.OffsetX) * printSettings.CorrX,
                                 (item.Top + printSettings.OffsetY) * printSettings.CorrY,
                                 inc_x * printSettings.CorrX,
@@ -934,7 +934,7 @@ namespace Reports.Helper
                                 };
                                 loc = item.Location;
                                 xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                    new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                    new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((loc.X + printSettings.OffsetX) * printSettings.CorrX,
                                     (loc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1083,7 +1083,7 @@ namespace Reports.Helper
                                     Alignment = textPosition
                                 };
                                 xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                            new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                            new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                             XBrushes.Red,
                                             new XRect((piktoLoc.X + printSettings.OffsetX) * printSettings.CorrX,
                                             (piktoLoc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1175,13 +1175,13 @@ namespace Reports.Helper
                                 gfx.RotateAtTransform(-90, center);
                                 if (!IsWizardIdPrint)
                                 {
-                                    xtextFormatter.DrawString(storedData.Value, new XFont(fontName, fontSize, XFontStyle.Italic, options), XBrushes.Black, (XRect)rt);
+                                    xtextFormatter.DrawString(storedData.Value, new XFont(fontName, fontSize, XFontStyleEx.Italic, options), XBrushes.Black, (XRect)rt);
 
 
                                 }
                                 else
                                 {
-                                    xtextFormatter.DrawString((item as RotatedTextEdit).Tag.ToString(), new XFont(fontName, fontSize, XFontStyle.Italic, options), XBrushes.Red, (XRect)rt);
+                                    xtextFormatter.DrawString((item as RotatedTextEdit).Tag.ToString(), new XFont(fontName, fontSize, XFontStyleEx.Italic, options), XBrushes.Red, (XRect)rt);
                                 }
 
 
@@ -1195,7 +1195,7 @@ namespace Reports.Helper
 
                                 gfx.RotateAtTransform(-90, center);
                                 gfx.DrawString((item as RotatedTextEdit).Tag.ToString(),
-                                    new XFont(fontName, fontSize, XFontStyle.Italic, options),
+                                    new XFont(fontName, fontSize, XFontStyleEx.Italic, options),
                                     XBrushes.Red, center);
                                 gfx.RotateAtTransform(90, center);
 
@@ -1333,7 +1333,7 @@ namespace Reports.Helper
                                                 item.Height * printSettings.CorrY),
                                     Alignment = XParagraphAlignment.Center
                                 }.DrawString((item as RichEditControl).Tag.ToString(),
-                                    new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                    new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -1374,7 +1374,7 @@ namespace Reports.Helper
                                         Alignment = textPosition
                                     };
                                     xtextFormatter.DrawString(storedData.Value,
-                                        new XFont(fontName, fontSize, XFontStyle.Bold, options),
+                                        new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                         XBrushes.Black,
                                         new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                         (item.Top + printSettings.OffsetY) * printSettings.CorrY,
