@@ -799,6 +799,8 @@ namespace Reports.ELNERIO
         protected virtual void addResultsToStoredDataCollection(WizardPATObject objekt, RecursiveTreeViewData data) => throw new System.NotSupportedException();
 
         protected virtual void fillStructureObjectWithResults(DataRow row, RecursiveTreeViewData viewdata) => throw new System.NotSupportedException();
+
+        protected virtual void addResultsToTable(DataRow dataRow, ITreeViewData meas) => throw new System.NotSupportedException();
         #endregion
     }
 }
