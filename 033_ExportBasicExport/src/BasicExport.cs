@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using ExportPlugin;
 using InterLayer.Measurements.DataSets.Limits;
 using Manager.Database;
 using Manager.Database.DataSets;
@@ -184,9 +183,9 @@ namespace Export.BasicExport
                     }
                     else
                     {
-                        InspectionInterlayerObject inspObj = new InspectionInterlayerObject(tVDInspection);
+                        InspectionViewObject inspObj = new InspectionViewObject(tVDInspection);
 
-                        foreach (InspectionInterlayerObject cidRow in inspObj.Values)
+                        foreach (InspectionViewObject cidRow in inspObj.Values)
                         {
                             row = tbl.NewRow();
 
@@ -365,7 +364,7 @@ namespace Export.BasicExport
                     }
                     else if (tVDmea is TVDInspection)
                     {
-                        InspectionInterlayerObject customInspectionObject = new InspectionInterlayerObject(tVDmea);
+                        InspectionViewObject customInspectionObject = new InspectionViewObject(tVDmea);
 
                         row[this.colTestDate] = customInspectionObject.TestDate.HasValue ? MDateTime.GetSolrerelFormat(customInspectionObject.TestDate) : "";
                     }
