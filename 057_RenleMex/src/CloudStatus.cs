@@ -10,5 +10,7 @@ namespace RenleMex
         PendingUpdate,
         Offline,
         Disconnected,
+        // Not yet known: the agent has not signed in or checked the cloud since it started.
+        Unknown,
     }
 }
