@@ -14,16 +14,14 @@ namespace Manager.Cloud
         private readonly object syncObject = new object();
 
         /// <summary>
-        /// The files not up to date, one line each, for the status button's hint.
+        /// The files not up to date, one line each, for the status button's hint. Read without the
+        /// lock: the ListChanged handlers that read it may wait for the window's thread.
         /// </summary>
         public string ToolTip
         {
             get
             {
-                lock (this.syncObject)
-                {
-                    return string.Join("\r\n", this.Where(item => item.Status != FileStatus.UpToDate).Select(item => $"{item.File.Filename}: {item.Status}"));
-                }
+                return string.Join("\r\n", this.ToArray().Where(item => item.Status != FileStatus.UpToDate).Select(item => $"{item.File.Filename}: {item.Status}"));
             }
         }
 
