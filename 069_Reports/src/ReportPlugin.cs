@@ -10,13 +10,8 @@ using System.Text;
 
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.Regions;
-using InterLayer.Languages;
-using InterLayer.DataCalculationParameters;
-using InterLayer.DataBaseParameterCalculation;
 using InterLayer.Certificates;
-using InterLayer.Certificates.Parameters;
 using InterLayer.DBParameters;
-using InterLayer.DBParameters.ParameterSets;
 using InterLayer.Wizard;
 using InterLayer.Wizard.WizardParameters;
 
@@ -32,8 +27,6 @@ using WData.Interfaces;
 using Manager;
 using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.Parameters;
-using Manager.AppUtility.Sorter;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Database;
 

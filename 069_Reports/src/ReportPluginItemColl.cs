@@ -1,4 +1,5 @@
 using Manager.AppUtility;
+using Manager.Database.Reports;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;

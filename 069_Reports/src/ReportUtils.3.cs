@@ -1,12 +1,9 @@
 using DevExpress.XtraGrid.Views.Grid;
-using DevHelper.CustomControls;
 using InterLayer.BaseClasses;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
 using InterLayer.Wizard;
-using InterLayer.Wizard.Storage;
 using InterLayer.Wizard.WizardParameters;
-using Ml2.Val;
 using Ml2Rep;
 using NLog;
 using NLog.Fluent;

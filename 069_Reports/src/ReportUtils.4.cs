@@ -21,7 +21,6 @@ using Manager.DevHelper.AdvancedGUI;
 using Manager.Util;
 using ResourceDealer.Properties;
 using WData;
-using WindowsComponents;
 
 namespace Reports
 {

@@ -6,7 +6,6 @@ using DevExpress.XtraRichEdit;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.Wizard.WizardSteps;
 using Manager.AppUtility;
 using Manager.Util;
 using Manager.WindowsComponents;

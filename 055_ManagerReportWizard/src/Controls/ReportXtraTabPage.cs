@@ -1,11 +1,8 @@
 using DevExpress.XtraTab;
 using Reports;
 using Reports.Interfaces;
-using InterLayer.Synchronisation;
 using InterLayer.BaseClasses;
-using Manager.Core;
 using Manager.Util;
-using Manager.Core.Util;
 using Manager.Database.GUIDataHelper;
 
 namespace Manager.ReportWizard.Controls

@@ -9,7 +9,6 @@ using Ml2Rep;
 using Manager.WindowsComponents;
 using Reports.Interfaces;
 using static InterLayer.InterLayer;
-using Manager.Util.Interfaces;
 
 namespace Reports.Components
     {

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using DevExpress.XtraPrinting;
 using Reports.Helper;
+using static Reports.Components.CellRenderer;
 
 namespace Reports.Helper
 {

@@ -3,6 +3,7 @@ using Common;
 using InterLayer;
 using InterLayer.Core;
 using Manager.Database;
+using GUIDataHelper = Manager.Database.GUIDataHelper;
 using Reports.Interfaces;
 using System;
 using System.Data.SqlClient;

@@ -23,8 +23,6 @@ using System.Windows.Forms;
 using static Manager.AppUtility.ApplicationSettings;
 using DevExpress.Office.History;
 using DevExpress.XtraPrinting.Drawing;
-using Manager.DevHelper.Utils;
-using Manager.DevHelper.LocalizationIDs;
 using PdfSharp.Pdf.Security;
 using IndependentControls;
 using ResourceDealer;

@@ -16,7 +16,6 @@ using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;
 using Manager.DevHelper;
 using Manager.DevHelper.AdvancedGUI;
-using Manager.DevHelper.Utils;
 using Manager.Util;
 using Manager.WindowsComponents;
 using Ml2Rep;
@@ -36,7 +35,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WData;
-using WizardData.CommonData.Parameters;
 using Common;
 
 

@@ -9,7 +9,6 @@ using System.Drawing;
 using Manager.Database.GUIDataHelper;
 using System.Xml.Serialization;
 using Manager.Database.Interfaces;
-using InterLayer.Utils;
 using Manager.Util;
 using InterLayer.Core;
 using static InterLayer.InterLayer;
@@ -22,8 +21,6 @@ using InterLayer.Certificates;
 using WData;
 using WData.Interfaces;
 using System.ComponentModel;
-using InterLayer.Device;
-using Manager.Util.Interfaces;
 
 namespace Reports.Interfaces
     {
