@@ -382,9 +382,9 @@ namespace Manager.ReportWizard
 		    // The default is stored back in settings only when no entry existed, which the
 		    // reference check detects. After that, the persisted culture decides which variant is
 		    // painted and run.
-		    var lidAndDefaultCultureInfo = new LastUsedReport(reportGroup.Id, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
+		    var lidAndDefaultCultureInfo = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
 
-		    LastUsedReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
+		    LastUserReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
 
 		    if(ReferenceEquals(lastUsedReportItem,lidAndDefaultCultureInfo))
         {
@@ -977,7 +977,7 @@ namespace Manager.ReportWizard
 
 					if (lastUsedReportItem is null)
 					{
-						lastUsedReportItem = new LastUsedReport(reportGroup.Id, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+						lastUsedReportItem = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 						ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[reportGroup.Id] = lastUsedReportItem;
 					}
 					// If the last-used culture has no matching item, lookup throws and the group's

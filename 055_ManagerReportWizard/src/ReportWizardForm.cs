@@ -138,7 +138,7 @@ namespace Manager.ReportWizard
 			{
 				var page = (CertificatePage)Activator.CreateInstance(pageInfo.CertificatePageType, pageInfo);
 				page.FillAndModifyPageControls();
-				var tab = new ReportXtraTabPage();
+				var tab = new Reports.ReportXtraTabPage();
 				tab.Controls.Add(page);
 				tab.Text = string.IsNullOrEmpty(page.Text) ? pageInfo.PageIndex.ToString() : page.Text;
 				tabPages.TabPages.Add(tab);

@@ -44,7 +44,7 @@ namespace Manager.ReportWizard
 
         public void CreateReportWizardForm()
         {
-            createReportProcedure(new RecursiveTreeViewData().FlatObjectsToRecursiveObjects(DatasourceTv, true));
+            createReportProcedure(RecursiveTreeViewData.FlatObjectsToRecursiveObjects(DatasourceTv, true));
         }
 
         private void createReportProcedure(RecursiveTreeViewdataCollection coll)

@@ -214,10 +214,10 @@ namespace Manager.ReportWizard
             // A value is applied only when the key exists and holds a string. It is split on line
             // feeds into separate label lines.
             if (ps.ContainsKey("Operator") && ps["Operator"] is string)
-                txtField2.Lines = (ps["Operator"] as string).RemoveCarriageReturn().Split('\n');
+                txtField2.Lines = MXElement.RemoveCarriageReturn(ps["Operator"] as string).Split('\n');
 
             if (ps.ContainsKey("Location") && ps["Location"] is string)
-                txtField1.Lines = (ps["Location"] as string).RemoveCarriageReturn().Split('\n');
+                txtField1.Lines = MXElement.RemoveCarriageReturn(ps["Location"] as string).Split('\n');
 
 
             // Today's date in the current culture's short format, taken when the parameters are

@@ -1,5 +1,4 @@
 using Manager.AppUtility;
-using Manager.Database.Reports;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
@@ -8,7 +7,7 @@ namespace Reports
 {
     public class ReportPluginItemColl : BindingList<ReportPluginItem>
     {
-        public ReportPluginItem FindByLastUsedReport(LastUsedReport lastUsedReport)
+        public ReportPluginItem FindByLastUsedReport(LastUserReport lastUsedReport)
         {
 			return this.FirstOrDefault(x => x.MlReport.CultureInfo.Equals(lastUsedReport.CultureInfo));
 		}

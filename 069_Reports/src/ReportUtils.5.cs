@@ -11,6 +11,7 @@ using Manager.Util;
 using Manager.WindowsComponents;
 using Reports.Interfaces;
 using ResourceDealer;
+using Properties = ResourceDealer.Properties;
 using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
@@ -154,7 +155,7 @@ namespace Reports
                     {
                         (c as PictureEdit).EditValueChanged += delegate
                         {
-                            dataValue.Value = (c as PictureEdit).Image?.ImageToBase64();
+                            dataValue.Value = (c as PictureEdit).Image == null ? null : MImage.ImageToBase64((c as PictureEdit).Image, System.Drawing.Imaging.ImageFormat.Png);
                         };
                     }
                 }

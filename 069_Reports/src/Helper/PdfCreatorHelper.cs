@@ -655,12 +655,12 @@ namespace Reports.Helper
                                 if (data == null || !Convert.ToBoolean(data.Value))
                                     break;
 
-                                bm = Constants.Fixed_Logo_Base64.Base64ToImage();
+                                bm = MImage.Base64ToImage(Constants.Fixed_Logo_Base64);
                             }
                             else
                             {
                                 if (string.IsNullOrEmpty(storedData?.Value)) break;
-                                bm = storedData?.Value.Base64ToImage();
+                                bm = MImage.Base64ToImage(storedData.Value);
                             }
 
                             if ((item as PictureEdit).Enabled)
@@ -690,7 +690,7 @@ namespace Reports.Helper
                                         imgWidth = bm.Width * ratioByWidth;
                                     }
 
-                                    XImage image = XImage.FromGdiPlusImage(bm);
+                                    XImage image = XImage.FromStream(MImage.ToStream(bm, ImageFormat.Png));
 
                                     // The offsets that center the image are truncated to whole
                                     // pixels.
@@ -808,7 +808,7 @@ namespace Reports.Helper
                                     };
 
                                     xtextFormatter1.DrawString(iremStr,
-                                        new XFont("Arial Narrow", fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont("Arial Narrow", fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Black,
                                         new XRect((loc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (loc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -852,7 +852,7 @@ namespace Reports.Helper
                                         };
                                         loc = item.Location;
                                         xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Red,
                                         new XRect((loc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (loc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -906,7 +906,7 @@ namespace Reports.Helper
 
                                         loc = item.Location;
                                         xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Red,
                                         new XRect((loc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (loc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -969,7 +969,7 @@ namespace Reports.Helper
                                     };
 
                                     xtextFormatter44.DrawString(storedData.Value,
-                                        new XFont("Arial Narrow", fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont("Arial Narrow", fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Black,
                                         new XRect((piktoLoc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (piktoLoc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1010,7 +1010,7 @@ namespace Reports.Helper
                                             Alignment = textPosition
                                         };
                                         xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Red,
                                         new XRect((piktoLoc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (piktoLoc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1058,7 +1058,7 @@ namespace Reports.Helper
                                         };
 
                                         xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                        new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                         XBrushes.Red,
                                         new XRect((piktoLoc.X + printSettings.OffsetX) * printSettings.CorrX,
                                         (piktoLoc.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1133,7 +1133,7 @@ namespace Reports.Helper
                                     Alignment = textPosition
                                 };
                                 xtextFormatter.DrawString((item as BaseEdit).Tag.ToString(),
-                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                     XBrushes.Red,
                                     new XRect((item.Location.X + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Location.Y + printSettings.OffsetY) * printSettings.CorrY,
@@ -1161,7 +1161,7 @@ namespace Reports.Helper
                                                                                                 item.Height * printSettings.CorrY);
                             // The corners are turned by -90 degrees about that center so the text
                             // box matches the rotated drawing space.
-                            var rt = RotatedRectangle.GetRotatedCorners(xRect.ToRectangleF(), -90, center.ToPointF());
+                            var rt = RotatedRectangle.GetRotatedCorners(xRect, -90, center);
 
                             if (storedData?.Value != null)
                             {
@@ -1236,7 +1236,7 @@ namespace Reports.Helper
                                         int totalLines = int.Parse(xx[1]);
                                         double lineSpacing = ((item.Height * printSettings.CorrY) - (totalLines * fontSize)) / (totalLines - 1);
                                         new XTextFormatterEx2(gfx, new XTextFormatterEx2.LayoutOptions() { Spacing = Convert.ToSingle(lineSpacing + fontSize * printSettings.CorrY), SpacingMode = XTextFormatterEx2.SpacingMode.Absolute })
-                                            .DrawString(storedData.Value, new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options), XBrushes.Black,
+                                            .DrawString(storedData.Value, new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options), XBrushes.Black,
                                         new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                         (item.Top + printSettings.OffsetY) * printSettings.CorrY,
                                         item.Width * printSettings.CorrX,
@@ -1245,7 +1245,7 @@ namespace Reports.Helper
                                         break;
                                     }
 
-                                    xtextFormatter.DrawString(storedData.Value, new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options), XBrushes.Black,
+                                    xtextFormatter.DrawString(storedData.Value, new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options), XBrushes.Black,
                                          new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                          (item.Top + printSettings.OffsetY) * printSettings.CorrY,
                                          item.Width * printSettings.CorrX,
@@ -1268,7 +1268,7 @@ namespace Reports.Helper
                                     // which yields null; the exception is caught by the outer
                                     // handler and the rest of the page is not drawn.
                                     xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
-                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -1289,7 +1289,7 @@ namespace Reports.Helper
                                 item.Height * printSettings.CorrY),
                                     Alignment = textPosition
                                 }; xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
-                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyle(), options),
+                                    new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                     (item.Top + printSettings.OffsetY) * printSettings.CorrY,
@@ -1312,7 +1312,7 @@ namespace Reports.Helper
                                                 item.Width * printSettings.CorrX,
                                                 item.Height * printSettings.CorrY),
                                         Alignment = XParagraphAlignment.Center
-                                    }.DrawString("P", fontWingdings, Brushes.DarkSlateGray,
+                                    }.DrawString("P", fontWingdings, XBrushes.DarkSlateGray,
                                         new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
                                         (item.Top + printSettings.OffsetY) * printSettings.CorrY,
                                         item.Width * printSettings.CorrX,

@@ -96,5 +96,11 @@ namespace WData.Exceptions
     public enum WizardDataErrorType
     {
         WrongStructureElement,
+        StructureObjectElementNotFound,
+        InvalidData,
+        NO_DATA_FOR_CERTIFICATE,
+        NoContent,
+        NoStructureObjectData,
+        WrongObjectType,
     }
 }
