@@ -32,6 +32,18 @@ namespace Reports.ELNERIO
         private List<DataRowDataKeeper> dataKeeper;
         private Font _mainComboFont;
         private Rectangle rowIndicatorBounds;
+
+        /// <summary>
+        /// A click in a row's indicator opens or closes that appliance's detail rows, as the +/-
+        /// drawn there shows.
+        /// </summary>
+        private void advBandedGridView1_RowClick(object sender, DevExpress.XtraGrid.Views.Grid.RowClickEventArgs e)
+        {
+            var view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
+            if (view.CalcHitInfo(e.Location).HitTest != DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.RowIndicator)
+                return;
+            view.SetMasterRowExpanded(e.RowHandle, !view.GetMasterRowExpanded(e.RowHandle));
+        }
         private bool isCalculated;
         private float MinFontHeight;
         private int printedRowCount;

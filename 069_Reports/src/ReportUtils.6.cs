@@ -206,7 +206,7 @@ namespace Reports
         /// </summary>
         public static void AppendValueToSpecifiedControl(ReportPageInfo pageInfo, List<Control> ctrls, WizardParameter wp, string value)
         {
-            var delimiter = Delimiters.GetDelimiterCharacter(ApplicationSettings.ApplicationSettingsPOCO.Delimiter);
+            var delimiter = ApplicationSettings.GetDelimiterCharacter();
             StoredData store = null;
             string newvalue = null;
             foreach (var c in ctrls)

@@ -158,6 +158,21 @@ namespace Reports
             return -1;
         }
 
+        /// <summary>
+        /// The master-detail table on a banded master view: the bands and columns are made from the
+        /// master row panel's controls, and columnvisible holds the visibility of the column groups
+        /// G1, G2, ... by position (a field of a hidden group gets no column).
+        /// </summary>
+        public static int CreateAndFillBandedMasterDetailTable(IReportPlugin ireport, CertificatePage page, WizardApplianceCollection appliances,
+            XtraScrollableControl bt_bandedtableScrollablePanel, PanelControl masterRowPanel, GridControl gridControl1, AdvBandedGridView masterGridView, GridView detailGridView_SAV, Certificate Cert, bool[] columnvisible = null)
+        {
+            masterGridView.Columns.Clear();
+            masterGridView.Bands.Clear();
+            CreateBandedColumns(ireport, page, null, masterRowPanel, gridControl1, masterGridView, Cert, columnvisible);
+            SetGridViewColumnsWidthAndPosition(masterRowPanel.Controls, masterGridView);
+            return CreateAndFillMasterDetailTable(ireport, page, appliances, bt_bandedtableScrollablePanel, masterRowPanel, gridControl1, masterGridView, detailGridView_SAV, Cert);
+        }
+
 
         private static void CreateNotReferencedColumns(WizardApplianceCollection appliances, PanelControl masterRowPanel)
         {

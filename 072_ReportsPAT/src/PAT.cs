@@ -8,7 +8,6 @@ using Manager.Database.GUIDataHelper;
 using Manager.Util;
 using System.Text;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.LanguageSupport.DataSets.CodingList;
 using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;
 using Manager.Database.DataSets;

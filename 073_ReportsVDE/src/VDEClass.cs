@@ -1,5 +1,4 @@
 using Manager.Database;
-using Manager.Database.Constants;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util;

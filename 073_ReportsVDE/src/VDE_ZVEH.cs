@@ -1,14 +1,8 @@
 using InterLayer;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
-using InterLayer.DBParameters.DataSets.AutotestParameters;
-using InterLayer.DBParameters.DataSets.CertificateParameters;
-using InterLayer.DBParameters.DataSets.CertificateTemplateParameters;
-using InterLayer.DBParameters.DataSets.InstrumentDefinitionParameters;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.DBParameters.DataSets.StructureTypeDefinition;
-using InterLayer.DefinedCertificateStructure;
 using InterLayer.Wizard.WizardParameters;
 using Manager;
 using Manager.Database;
@@ -20,7 +14,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using WData;
-using WData.Plugin.DataSourceManager;
 
 namespace Reports.VDE
 {

@@ -14,7 +14,6 @@ using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using WData;
 using WData.Interfaces;
-using WData.Interfaces.AttachmentFunctions;
 using Tuple = System.Tuple;
 
 namespace Reports.PAT

@@ -23,7 +23,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Printing;
 using Manager.AppUtility;
-using Manager.AppUtility.ReportUtils;
 using Manager.Database.GUIDataHelper;
 using Manager.Util;
 using Manager.WindowsComponents;
@@ -31,9 +30,6 @@ using Reports.Components;
 using Reports.CustomControls;
 using Reports.Helper;
 using Reports.Interfaces;
-using ResourceDealer.Multilanguage;
-using ResourceDealer.Multilanguage.ControlPropertyHelper;
-using ResourceDealer.Resources;
 using WData;
 
 #endregion
@@ -54,6 +50,18 @@ namespace Reports.PAT
         private bool isCalculated;
         private float MinFontHeight = 16.0f;
         private Rectangle rowIndicatorBounds;
+
+        /// <summary>
+        /// A click in a row's indicator opens or closes that appliance's detail rows, as the +/-
+        /// drawn there shows.
+        /// </summary>
+        private void advBandedGridView1_RowClick(object sender, DevExpress.XtraGrid.Views.Grid.RowClickEventArgs e)
+        {
+            var view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
+            if (view.CalcHitInfo(e.Location).HitTest != DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.RowIndicator)
+                return;
+            view.SetMasterRowExpanded(e.RowHandle, !view.GetMasterRowExpanded(e.RowHandle));
+        }
 
         private int printedRowCount;
 

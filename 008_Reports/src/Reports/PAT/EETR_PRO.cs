@@ -1,37 +1,10 @@
 namespace Reports.PAT {
     using Manager.AppUtility;
-    using Manager.Database.DatabaseObjects;
-    using Manager.Database.DatabaseObjects.Enums;
-    using Manager.Database.FunctionParameterValueCalcEngine;
-    using Manager.Database.FunctionParameterValueCalcEngine.Entities;
-    using Manager.Database.Functions;
     using Manager.Database.GUIDataHelper;
-    using Manager.Database.GUIDataHelper.WizardHelpers;
-    using Manager.Database.GUIDataHelper.XmlParser;
     using Manager.Database.Interfaces;
-    using Manager.Database.PropertiesCollection;
-    using Manager.Database.PropertiesCollection.Sheet.Items;
-    using Manager.Database.PropertiesCollection.XmlProperties;
-    using Manager.Database.PropertiesCollection.XmlProperties.Structs;
-    using Manager.Database.Repositories.Objects;
     using Manager.Database.Reports;
-    using Manager.Database.RunTimeConstants;
-    using Manager.Database.RunTimeConstants.Enums;
-    using Manager.Database.RunTimeConstants.Handler;
-    using Manager.Database.RunTimeConstants.Model.EnumHelper;
-    using Manager.Globalization;
-    using Manager.GUI.UI;
-    using Manager.GUI.UI.ObjectTabPage;
-    using Manager.GUI.UI.ObjectTabPage.EETR;
-    using Manager.GUI.UI.ObjectTabPage.EETR.Layouts;
-    using Manager.GUI.UI.ObjectTabPage.EETR.PGTPM;
-    using Manager.GUI.UI.ObjectTabPage.MGT2400;
     using Manager.Util;
 
-    using Manager.Database.GUIDataHelper.WizardHelpers.GeneralCertObject;
-    using Manager.Database.GUIDataHelper.WizardHelpers.PatReports;
-    using Manager.Database.PropertiesCollection.Xml;
-    using Manager.Model;
     using Reports;
     using Reports.Helper;
     using Reports.Interfaces;
@@ -47,15 +20,9 @@ namespace Reports.PAT {
     using static InterLayer.InterLayer;
     using ResourceDealer.Properties;
     using InterLayer.Core;
-    using InterLayer.SharedClasses;
     using System.ComponentModel;
     using InterLayer.Common.Statuses;
-    using Manager.Database.RunTimeConstants.Handler.WizardHandler;
     using System.Text;
-    using InterLayer.Common.Constants;
-    using InterLayer.Common.Helpers;
-    using InterLayer.Core.Data;
-    using InterLayer.Core.Attributes;
 
     public class EETR_PRO : PAT, Interfaces.IMultiSelectedReport
     {

@@ -143,6 +143,18 @@ namespace Reports.PAT
 
         private Rectangle rowIndicatorBounds = new Rectangle();
 
+        /// <summary>
+        /// A click in a row's indicator opens or closes that appliance's detail rows, as the +/-
+        /// drawn there shows.
+        /// </summary>
+        private void advBandedGridView1_RowClick(object sender, DevExpress.XtraGrid.Views.Grid.RowClickEventArgs e)
+        {
+            var view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
+            if (view.CalcHitInfo(e.Location).HitTest != DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.RowIndicator)
+                return;
+            view.SetMasterRowExpanded(e.RowHandle, !view.GetMasterRowExpanded(e.RowHandle));
+        }
+
         private void advBandedGridView1_CustomDrawRowIndicator(object sender, DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventArgs e)
         {
             if(e.Info.IsRowIndicator && e.RowHandle >= 0)
