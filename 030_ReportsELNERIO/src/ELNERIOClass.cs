@@ -1,5 +1,6 @@
 using InterLayer.BaseClasses;
 using InterLayer.Common.Statuses;
+using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;

@@ -229,7 +229,7 @@ namespace Reports.VDE.IEC_HD_60364_6
 
                 // When both parts are empty, the cell is left unset instead of being written as
                 // "--/--".
-                if (String.IsNullOrEmpty(additionalPropValue) & String.IsNullOrEmpty(ReportUtils.ConvertStoredValue(wizardParameter, propertyValue).ToString()))
+                if (String.IsNullOrEmpty(additionalPropValue) & String.IsNullOrEmpty(DataConverter.ConvertStoredValue(wizardParameter, propertyValue).ToString()))
                 {
                     return;
                 }
@@ -238,10 +238,10 @@ namespace Reports.VDE.IEC_HD_60364_6
                 {
                     additionalPropValue = "--";
                 }
-                if (!String.IsNullOrEmpty(ReportUtils.ConvertStoredValue(wizardParameter, propertyValue).ToString()))
+                if (!String.IsNullOrEmpty(DataConverter.ConvertStoredValue(wizardParameter, propertyValue).ToString()))
                 {
                     id = wizardParameter.Id;
-                    row[id.ToString()] = ReportUtils.ConvertStoredValue(wizardParameter, propertyValue) + "/" + additionalPropValue;
+                    row[id.ToString()] = DataConverter.ConvertStoredValue(wizardParameter, propertyValue) + "/" + additionalPropValue;
                 }
                 else
                 {
@@ -253,7 +253,7 @@ namespace Reports.VDE.IEC_HD_60364_6
             else
             {
                 id = wizardParameter.Id;
-                row[id.ToString()] = ReportUtils.ConvertStoredValue(wizardParameter, propertyValue);
+                row[id.ToString()] = DataConverter.ConvertStoredValue(wizardParameter, propertyValue);
             }
         }
 
@@ -685,7 +685,7 @@ namespace Reports.VDE.IEC_HD_60364_6
             }
             // Column 161 receives the table's row count at this point. If this row is already in
             // the table, that count is its 1-based position.
-            row[wizardParameter.Id.ToString()] = ReportUtils.ConvertStoredValue(wizardParameter, row.Table.Rows.Count);
+            row[wizardParameter.Id.ToString()] = DataConverter.ConvertStoredValue(wizardParameter, row.Table.Rows.Count);
         }
     }
 

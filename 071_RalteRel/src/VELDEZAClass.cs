@@ -693,7 +693,7 @@ namespace RalteRel
                 row.Table.Columns.Add(wizardParameter.Id.ToString());
             }
             
-            row[wizardParameter.Id.ToString()] = ReportUtils.ConvertStoredValue(wizardParameter, propertyValue);
+            row[wizardParameter.Id.ToString()] = DataConverter.ConvertStoredValue(wizardParameter, propertyValue);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Reports.VDE
         public override WData.WizardData CreateWizardData(RecursiveTreeViewdataCollection recursiveColl, IEnumerable<ITreeViewData> focusedTVD,
             string certName)
         {
-            this.wizard = new Reports.WData.WizardData();
+            this.wizard = new WData.WizardData();
             this.wizard.ReportFilter = recursiveColl.ReportFilter;
 
             try
@@ -469,7 +469,7 @@ namespace Reports.VDE
             XElement elem = treeViewData.Element.Element(MStructure.Parameters.StringValue).Descendants(MStructure.Parameter.StringValue).FirstOrDefault(p => p.Attribute(MStructure.Id.StringValue).Value.Equals(additionParamId.ToString()));               
             string vdeScope = elem.Element(MStructure.Value.StringValue).Value.ToString();
 
-            row[wizardParameter.Id.ToString()] = ReportUtils.ConvertStoredValue(wizardParameter, propertyValue) +" / "+ vdeScope;
+            row[wizardParameter.Id.ToString()] = WData.DataConverter.ConvertStoredValue(wizardParameter, propertyValue) +" / "+ vdeScope;
         }
 
         /// <summary>

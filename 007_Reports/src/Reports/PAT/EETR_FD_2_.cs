@@ -480,7 +480,7 @@ namespace Reports.PAT
             {
                 foreach (GridColumn column in (sender as AdvBandedGridView).Columns)
                 {
-                    var newFontSize = MFont.ScaleFontSize(column.Width - 9, column.AppearanceCell.Font, column.ColumnEdit?.NullText, wildcard: ' ', 5.9f);
+                    var newFontSize = MFont.ScaleFontSize(column.Width - 9, column.AppearanceCell.Font, column.ColumnEdit?.NullText, ' ', 5.9f);
                     this.MinFontHeight = Math.Min(newFontSize, this.MinFontHeight);
                 }
 
@@ -510,7 +510,7 @@ namespace Reports.PAT
                     // Each string cell is shrunk to fit its column but never grows past the shared
                     // MinFontHeight. The font is set on the column, so it carries over to the rows
                     // that follow.
-                    var fontSize = MFont.ScaleFontSize(column.Width - 9, column.AppearanceCell.Font, value, wildcard: ' ', 5.9f);
+                    var fontSize = MFont.ScaleFontSize(column.Width - 9, column.AppearanceCell.Font, value, ' ', 5.9f);
                     column.AppearanceCell.Font = new Font(column.AppearanceCell.Font.FontFamily, Math.Min(fontSize, this.MinFontHeight), column.AppearanceCell.Font.Style);
                 }
             }
