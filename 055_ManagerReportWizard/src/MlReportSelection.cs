@@ -1003,7 +1003,7 @@ namespace Manager.ReportWizard
 				}
 				else if (val is ReportPluginItem item)
 				{
-					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUsedReport(item.Id, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
+					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUserReport(item.Id, null, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
 					ireport = item.MlReport.IReport;
 					ireport.MlReport = item.MlReport;
 					_selectedReportsItemsInfo = item.SelectedReportsInfo;
@@ -1190,16 +1190,16 @@ namespace Manager.ReportWizard
 
 			if (this.SelectedItem is ReportPluginGroup cn)
 			{
-				LastUsedReport lastUsedReport = null;
+				LastUserReport lastUsedReport = null;
 				if (cn.ReportPluginItems[0].MlReport is not null)
 				{
-					lastUsedReport = new LastUsedReport(cn.Id, cn.ReportPluginItems[0].MlReport?.CultureInfo);
+					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport?.CultureInfo);
 				}
 				else
 				{
-					lastUsedReport = new LastUsedReport(cn.Id, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 				}
-				LastUsedReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
+				LastUserReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
 				try
 				{
 
