@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using MlReports = Reports.Components.MlReports;
 using System.Windows.Forms;
 using AppUtility.Licenses;
 using Manager.AppUtility;

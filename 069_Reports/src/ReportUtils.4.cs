@@ -414,5 +414,13 @@ namespace Reports
         }
 
         #endregion
+
+        /// <summary>
+        /// The text box inside a memo editor, which tells the line of a character position.
+        /// </summary>
+        private static Control GetMemoTextBox(MemoEdit memoEdit)
+        {
+            return memoEdit.MaskBox;
+        }
     }
 }
