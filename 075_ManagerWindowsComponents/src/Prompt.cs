@@ -542,10 +542,10 @@ namespace Manager.WindowsComponents
             // Only Error and Warning show a box. Any other general status shows nothing.
             switch (statusList.GeneralStatus)
             {
-                case Ion.Tools.Status.IonOperationResult.Error:
+                case Ion.Tools.Status.OperationResult.Error:
                     ShowMessageBoxError(errorsHelper.ErrorBuilder.ToString());
                     break;
-                case Ion.Tools.Status.IonOperationResult.Warning:
+                case Ion.Tools.Status.OperationResult.Warning:
                     ShowMessageBoxWarning(errorsHelper.ErrorBuilder.ToString());
                     break;
             }
@@ -588,11 +588,11 @@ namespace Manager.WindowsComponents
 
             switch (statusList.GeneralStatus)
             {
-                case Ion.Tools.Status.IonOperationResult.Error:
+                case Ion.Tools.Status.OperationResult.Error:
                     // messageText is appended after the collected status lines.
                     ShowMessageBoxError(errorsHelper.ErrorBuilder.AppendLine(messageText).ToString());
                     break;
-                case Ion.Tools.Status.IonOperationResult.Warning:
+                case Ion.Tools.Status.OperationResult.Warning:
                     ShowMessageBoxWarning(errorsHelper.ErrorBuilder.AppendLine(messageText).ToString());
                     break;
             }

@@ -1352,7 +1352,7 @@ namespace DevExpress.XtraEditors
     public class XtraMessageShowingArgs : EventArgs
     {
         public Form Form { get; set; }
-        public List<SimpleButton> Buttons { get; } = new List<SimpleButton>();
+        public Dictionary<DialogResult, SimpleButton> Buttons { get; } = new Dictionary<DialogResult, SimpleButton>();
     }
 
     /// <summary>Message boxes over the WinForms MessageBox.</summary>
@@ -1374,10 +1374,27 @@ namespace DevExpress.XtraEditors
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, DefaultBoolean allowHtml) { return MessageBox.Show(owner, text, caption, buttons, icon); }
         public static DialogResult Show(XtraMessageBoxArgs args)
         {
-            var buttons = args.Buttons == null || args.Buttons.Length <= 1 ? MessageBoxButtons.OK
-                : Array.IndexOf(args.Buttons, DialogResult.Yes) >= 0 ? (Array.IndexOf(args.Buttons, DialogResult.Cancel) >= 0 ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo)
-                : Array.IndexOf(args.Buttons, DialogResult.Retry) >= 0 ? MessageBoxButtons.RetryCancel : MessageBoxButtons.OKCancel;
-            return MessageBox.Show(args.Owner, args.Text, args.Caption, buttons, args.MessageBoxIcon);
+            // A small form of its own, so that a Showing handler can relabel the buttons.
+            var buttons = args.Buttons == null || args.Buttons.Length == 0 ? new[] { DialogResult.OK } : args.Buttons;
+            using (var form = new Form { Text = args.Caption, FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink })
+            {
+                var layout = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(12) };
+                layout.Controls.Add(new Label { Text = args.Text, AutoSize = true, MaximumSize = new Size(480, 0) });
+                var row = new FlowLayoutPanel { AutoSize = true };
+                var e = new XtraMessageShowingArgs { Form = form };
+                foreach (var result in buttons)
+                {
+                    var button = new SimpleButton { Text = result.ToString(), DialogResult = result };
+                    e.Buttons[result] = button;
+                    row.Controls.Add(button);
+                }
+                layout.Controls.Add(row);
+                form.Controls.Add(layout);
+                if (args.DefaultButtonIndex >= 0 && args.DefaultButtonIndex < buttons.Length)
+                    form.AcceptButton = e.Buttons[buttons[args.DefaultButtonIndex]];
+                args.RaiseShowing(e);
+                return args.Owner == null ? form.ShowDialog() : form.ShowDialog(args.Owner);
+            }
         }
     }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Ion.Tools.Results;
+using Ion.Tools.Status;
 
 namespace Common
 {
@@ -14,6 +15,17 @@ namespace Common
         public ErrorHandlerHelper(IEnumerable<Reason> reasons)
         {
             Append(reasons);
+        }
+
+        /// <summary>
+        /// One line for each status of an instrument operation, its message text.
+        /// </summary>
+        public ErrorHandlerHelper(IonOperationStatusList statusList)
+        {
+            foreach (IonOperationStatus status in statusList)
+            {
+                ErrorBuilder.AppendLine(status.Message.ToString());
+            }
         }
 
         public StringBuilder ErrorBuilder { get; set; } = new StringBuilder();
