@@ -671,7 +671,7 @@ namespace Elsalix.SDK.Ipp
                 AcknowledgeIppPackage.AckStatus acknowledgeStatus;
                 if (package.CrcStatus == BaseIppPackage.CrcStatusType.Invalid)
                     acknowledgeStatus = AcknowledgeIppPackage.AckStatus.Not_Ok;
-                else if (package.CrcStatus == BaseIppPackage.CrcStatusType.Ok)
+                else if (package.CrcStatus == BaseIppPackage.CrcStatusType.Valid)
                     acknowledgeStatus = AcknowledgeIppPackage.AckStatus.Ok;
                 else
                     acknowledgeStatus = AcknowledgeIppPackage.AckStatus.Ok_NoCrc;

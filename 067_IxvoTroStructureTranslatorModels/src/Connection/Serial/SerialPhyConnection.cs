@@ -1,3 +1,5 @@
+using IxvoTro.StructureTranslator.Models.Connection;
+
 namespace IxvoTro.StructureTranslator.Models.Connection.Serial
 {
     public class SerialPhyConnection : IPhyConnection
