@@ -12,6 +12,8 @@ namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Ipp
         /// success from failure.
         /// </summary>
         GlobalOk = 1,
+        Ok = Successful,
+        NoError = GlobalOk,
 
         //error
         Timeout = -100,
@@ -25,6 +27,7 @@ namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Ipp
         ConnectionClosedAfterOpenRetries = -104,
         FileCanNotBeOpenedOrParsed = -105,
         FileMissingOrInaccessible = -106,
+        Error_00008 = FileMissingOrInaccessible,
 
         //General error
         UnknownError = -1000

@@ -11,5 +11,6 @@ namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Ipp.IppInterfaces
         Ascii = 1,
         Base64 = 2,
         Hex = 3,
+        HexEncoding = Hex,
     }
 }
