@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Elsalix.SDK.Ipp;
+using Xunit;
+
+namespace Manager.Tests.Instruments
+{
+    public class IppTests
+    {
+        [Fact]
+        public void SessionListsStorageAndBufferSizeWithAlternatingPacketIds()
+        {
+            using (var instrument = StandIn.StartTcp())
+            using (var connection = new IppConnection(new TcpIppLink(instrument.Port), 5000, 5000, 4))
+            {
+                connection.Open();
+                Assert.Equal(instrument.Data.StorageRows.Concat(new[] { "DONE" }), Command(connection, "FILES_DIR"));
+                Assert.Equal(new[] { "COM_BUF_SIZE;R=256" }, Command(connection, "COM_BUF_SIZE", "COM_BUF_SIZE;R"));
+                Assert.Equal(new[] { "ERROR;E9", "DONE" }, Command(connection, @"DIR;F=.\__MOS__\NONE"));
+
+                Assert.True(connection.IsConnected(IppPackageHelper.REMOTE_ADDRESS));
+                Assert.Equal(new[] { '0', '1', '0' }, instrument.LastIppSession.ReceivedIds);
+            }
+        }
+
+        private static List<string> Command(IppConnection connection, string command, string lastRow = "DONE")
+        {
+            Assert.Equal(IppConnection.SendResult.Ok, connection.SendPackage(IppPackageHelper.CreateStandardPackage(command)));
+            var rows = new List<string>();
+            IIppPackage package;
+            while (!rows.Any(r => r.StartsWith(lastRow)) && connection.ReceivePackage(out package) == IppConnection.ReceiveResult.Ok)
+                rows.Add(Encoding.UTF8.GetString(package.GetContent().ToArray()));
+            return rows;
+        }
+
+        [Theory]
+        [InlineData(BaseIppPackage.PacketTypeId.Zero, "~SpG--0A{FILES_DIR}!")]
+        [InlineData(BaseIppPackage.PacketTypeId.One, "~SpG--1A{FILES_DIR}!")]
+        public void StandardPackageCarriesCrcOfTheFrame(BaseIppPackage.PacketTypeId id, string head)
+        {
+            var package = IppPackageHelper.CreateStandardPackage("FILES_DIR");
+            package.PacketId = id;
+            var frame = Encoding.ASCII.GetString(package.Serialize());
+
+            var crc = new Crc16().CalculateCrc16(Encoding.ASCII.GetBytes(head.TrimEnd('!'))).ToString("X4");
+            Assert.Equal(head + crc + "^", frame);
+            Assert.Equal(BaseIppPackage.CrcStatusType.Valid, new StandardIppPackage(package.Serialize()).CrcStatus);
+        }
+
+        [Theory]
+        [InlineData("~SGp--0A{DONE}!0000^", BaseIppPackage.CrcStatusType.Invalid, null)]
+        [InlineData("~SGp--NA{DONE}^", BaseIppPackage.CrcStatusType.Missing, "DONE")]
+        [InlineData("~SGp--NA{a#7Eb}^", BaseIppPackage.CrcStatusType.Missing, "a~b")]
+        public void ReceivedPackageChecksCrcAndUnescapesContent(string frame, BaseIppPackage.CrcStatusType status, string content)
+        {
+            var package = new StandardIppPackage(Encoding.ASCII.GetBytes(frame));
+            Assert.Equal(status, package.CrcStatus);
+            Assert.Equal(content, package.GetContent() == null ? null : Encoding.UTF8.GetString(package.GetContent().ToArray()));
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using Elsalix.SDK.Ipp;
+using InstrumentStandIn;
+
+namespace Manager.Tests.Instruments
+{
+    /// <summary>
+    /// Starts the instrument stand-in on the test data in Instruments/Data, on a free loopback port.
+    /// </summary>
+    internal static class StandIn
+    {
+        public static InstrumentServer StartTcp()
+        {
+            var server = new InstrumentServer(InstrumentData.Load(DataFolder()));
+            server.StartTcp(0);
+            return server;
+        }
+
+        private static string DataFolder()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "tests", "Manager.Tests", "Instruments", "Data")))
+                dir = dir.Parent;
+            return Path.Combine(dir.FullName, "tests", "Manager.Tests", "Instruments", "Data");
+        }
+    }
+
+    /// <summary>
+    /// An IPP link over TCP to 127.0.0.1 (the program's own one lives in the instrument SDK, which
+    /// is not here): a reader thread queues the bytes and raises DataReceived.
+    /// </summary>
+    internal class TcpIppLink : IIppLink
+    {
+        private readonly int _port;
+        private readonly Queue<byte> _received = new Queue<byte>();
+        private TcpClient _client;
+
+        public TcpIppLink(int port)
+        {
+            _port = port;
+        }
+
+        public event EventHandler DataReceived;
+        public int BytesToRead { get { lock (_received) return _received.Count; } }
+        public int RecommendedReadBufferSize => 4096;
+        public int RecommendedWriteBufferSize => 4096;
+
+        public void Open()
+        {
+            _client = new TcpClient("127.0.0.1", _port);
+            var stream = _client.GetStream();
+            new Thread(() =>
+            {
+                var buffer = new byte[4096];
+                int n;
+                try
+                {
+                    while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        lock (_received)
+                            for (int i = 0; i < n; i++) _received.Enqueue(buffer[i]);
+                        DataReceived?.Invoke(this, EventArgs.Empty);
+                    }
+                }
+                catch (IOException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Close() => _client?.Close();
+        public void Dispose() => Close();
+        public void Write(byte[] buffer, int offset, int count) => _client.GetStream().Write(buffer, offset, count);
+
+        public int Read(byte[] buffer, int offset, int count)
+        {
+            lock (_received)
+            {
+                int n = 0;
+                for (; n < count && _received.Count > 0; n++) buffer[offset + n] = _received.Dequeue();
+                return n;
+            }
+        }
+    }
+}
