@@ -49,6 +49,45 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
         /// Catch-all when no other code fits.
         /// </summary>
         UnknownError = 1000,
+
+        // The names the callers use for the same errors.
+        Ok = NoError,
+        None = NoError,
+        ErrorNoError = NoError,
+        ErrorNoSupported = InstrumentNotSupported,
+        InstrumentIsNotCompatible = InstrumentNotSupported,
+        ErrorInstrumentNotReady = InstrumentNotReady,
+        ErrorSerialPort = InstrumentNotReady,
+        CannotConnectToTheInstrument = InstrumentNotReady,
+        ErrorNoAnswer = InstrumentNoAnswer,
+        ErrorTranslatingGeneralObject = TranslatingGeneralObjectError,
+        ErrorUpload = UploadErrors,
+        ErrorUploadLevelsNotSupported = UploadLevelsNotSupported,
+        ProjectTooDeep = UploadLevelsNotSupported,
+        ErrorUploadStructureNotSuppored = UploadStructureNotSupported,
+        ProjectNotUploable = UploadStructureNotSupported,
+        ErrorUploadStructureNameOverFlov = UploadStructureNameOverflow,
+        ObjectNameTooLong = UploadStructureNameOverflow,
+        CrcNotOk = DownloadingCrcError,
+        FirmwareIsNotCompatible = FirmwareNotCompatible,
+        NoXmlFoundInFile = InstrumentDataNotFoundInFile,
+        UploadingOperationNotAllowed = UploadNotSupported,
+        NotSupported = UploadNotSupported,
+        InstrumentIsNotFound = InstrumentNotDefined,
+        ErrorOnParsing = ParsingFileError,
+        ErrorParsingError = ParsingError,
+
+        // Errors the callers report that have no number above.
+        InstrumentCannotBeRecognizedOrDataIsNotCorrect = 19,
+        ProjectHasNoInstrument = 20,
+        SchemaIsObsoleteCheckProgrammerApp = 21,
+        NotParsedInstrumentData = 22,
+        ObjectNotUploadable = 23,
+        MissingLevel = 24,
+        MissingDataToTranslate = 53,
+        NullReferenceObject = 54,
+        NoPreparedTranslationsFound = 55,
+        ProjectHasBeenProcessedWithErrors = 56,
          
     }
 }

@@ -7,10 +7,7 @@ namespace IxvoTro.StructureTranslator.Models.StorageBlocks
     {
         Project,
         AutoSequence,
-        AutoSeq,
-        XmlFile,
         File,
-        FilePackage,
         Directory
     }
 }
