@@ -57,7 +57,7 @@ namespace Ion.Translator.PtLiPro
 
                         // get an instrumentId to create structure instrument
                         var id = Convert.ToInt32(el.Element("Id").Value);
-                        StructureInstrument structureInstrument = new StructureInstrument(isLot2: true)
+                        StructureInstrument structureInstrument = new StructureInstrument(true)
                         {
                             Name = "Patlink " + el.Element("Name").Value,
                             MiName = el.Element("MIName").Value,

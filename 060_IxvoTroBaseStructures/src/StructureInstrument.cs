@@ -24,10 +24,10 @@ namespace IxvoTro.BaseStructures
       Init(false);
     }
 
-    public StructureInstrument(string overridenGuId)
+    public StructureInstrument(string overridenGuId, bool virtualInstrument = false)
     {
       this._overridenGuId = overridenGuId;
-      Init(false);
+      Init(virtualInstrument);
     }
 
     /// <summary>

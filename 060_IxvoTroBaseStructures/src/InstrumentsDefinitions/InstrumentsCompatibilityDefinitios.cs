@@ -15,7 +15,19 @@ namespace IxvoTro.BaseStructures.InstrumentsDefinitions
         GammaPat = 6,
         StepContactMeter = 7,
         PatLinkPro = 99, //assigned to dummy object
-        NewGenerationInstrument = 100
+        NewGenerationInstrument = 100,
+
+        // The names the callers use for the same families.
+        Unknown = UnknownFamily,
+        DeltaPAT = DeltaPat,
+        SigmaPAT = SigmaPat,
+        ObsoleteEurotestAtXa = ObsoleteEurotestsAtXa,
+        SmartDash = EurotestXe,
+        BloodPressure = EurotestXe,
+        Ecg = DeltaPat,
+        DoubleBp = StepContactMeter,
+        ObsoleteBloodPressure = ObsoleteEurotestsAtXa,
+        ObsoleteEcg = PatLinkPro
     }
 
     /// <summary>
