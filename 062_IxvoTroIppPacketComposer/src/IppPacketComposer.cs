@@ -16,8 +16,8 @@ namespace IxvoTro.IppPacketComposer
   /// <summary>
   /// Sends one command as a standard package over the shared IppCommunicationInterface and
   /// collects the answer rows (one row per package) until an ending row or the global timeout.
-  /// Files travel as packages whose content is the file bytes, in the packet encoding that
-  /// matches the transfer encoding, framed by FILE_READ / FILE_WRITE and a closing DONE row.
+  /// A file travels as rows of encoded text (see IppPacketEncoderDecoder) after a FILE_READ or
+  /// FILE_WRITE command, up to a closing DONE row.
   /// </summary>
   public class IppPacketComposer : IIppPacketCmps
   {
@@ -26,9 +26,16 @@ namespace IxvoTro.IppPacketComposer
     private const string DoneRow = "DONE";
     private const string ErrorRowStart = "ERROR;E";
 
+    private readonly IIppPacketEncoderInterfaces _encoder;
+
     public event GeneralCallBackObjects.CountReset DownloadCountReset;
     public event GeneralCallBackObjects.DownloadStep DownloadStepExecuted;
     public event GeneralCallBackObjects.ProgressStep ProgressStepExecuted;
+
+    public IppPacketComposer(IIppPacketEncoderInterfaces encoder)
+    {
+      _encoder = encoder;
+    }
 
     #region Interface Implementation
 
@@ -62,8 +69,8 @@ namespace IxvoTro.IppPacketComposer
       if (answer != null)
       {
         errorCode.AddRange(answer.GetErrorCodes(Encoding.UTF8));
-        foreach (var package in answer.GetIppPackages())
-          fileContainer.Append(package.GetContent());
+        foreach (var row in answer.GetAllPackagesDatas(Encoding.UTF8))
+          fileContainer.Append(_encoder.DecodeDataFromTheInstrumentInByte(row).ToArray());
       }
       if (status == IppPackageComposerStatus.Successful && errorCode.Any())
         return IppPackageComposerStatus.OperationNotComplete;
@@ -92,11 +99,11 @@ namespace IxvoTro.IppPacketComposer
       int chunks = chunkSize == 0 ? 0 : (content.Length + chunkSize - 1) / chunkSize;
       DownloadCountReset?.Invoke(chunks, CallBackDownloadEvents.UploadXmlItems);
 
-      status = Send(IppPackageHelper.CreateStandardPackage($"{FileWriteCommand}{fileName};S={content.Length}"));
+      status = Send(IppPackageHelper.CreateStandardPackage($"{FileWriteCommand}{fileName};S={content.Length};E={encoding}"));
       for (int i = 0; i < chunks && status == IppPackageComposerStatus.Successful; i++)
       {
-        var chunk = content.Skip(i * chunkSize).Take(chunkSize).ToList();
-        status = Send(IppPackageHelper.CreateStandardPackage(chunk, ToPackageEncoding(encoding)));
+        var chunk = content.Skip(i * chunkSize).Take(chunkSize).ToArray();
+        status = Send(IppPackageHelper.CreateStandardPackage(_encoder.EncodeDataForTheInstrument(chunk, encoding)));
         DownloadStepExecuted?.Invoke();
       }
       if (status != IppPackageComposerStatus.Successful)
@@ -185,19 +192,6 @@ namespace IxvoTro.IppPacketComposer
         DownloadStepExecuted?.Invoke();
       }
       return IppPackageComposerStatus.Timeout;
-    }
-
-    private static DataIppPackage.Encoding ToPackageEncoding(IppTransferEncoding encoding)
-    {
-      switch (encoding)
-      {
-        case IppTransferEncoding.Hex:
-          return DataIppPackage.Encoding.Hex;
-        case IppTransferEncoding.Base64:
-          return DataIppPackage.Encoding.Base64;
-        default:
-          return DataIppPackage.Encoding.Utf8;
-      }
     }
   }
 }

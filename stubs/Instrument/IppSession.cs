@@ -24,6 +24,7 @@ namespace InstrumentStandIn
         private string _fileBeingWritten;
         private int _fileBytesLeft;
         private List<byte> _fileContent;
+        private string _fileEncoding;
 
         /// <summary>
         /// Every packet id the PC used in its data packets, in order (for checking the alternation).
@@ -79,8 +80,9 @@ namespace InstrumentStandIn
             {
                 if (_fileBeingWritten != null)
                 {
-                    _fileContent.AddRange(content);
-                    _fileBytesLeft -= content.Count;
+                    var chunk = DecodeFileRow(Encoding.UTF8.GetString(content.ToArray()));
+                    _fileContent.AddRange(chunk);
+                    _fileBytesLeft -= chunk.Length;
                     if (_fileBytesLeft <= 0)
                     {
                         _data.WrittenFiles[_fileBeingWritten] = _fileContent.ToArray();
@@ -118,11 +120,12 @@ namespace InstrumentStandIn
                     if (!File.Exists(path)) { yield return "ERROR;E9"; break; }
                     var bytes = File.ReadAllBytes(path);
                     for (int i = 0; i < bytes.Length; i += BufferSize)
-                        SendPacket(bytes.Skip(i).Take(BufferSize).ToArray(), 'H');
+                        SendRow(string.Concat(bytes.Skip(i).Take(BufferSize).Select(b => b.ToString("X2"))));
                     break;
                 case "FILE_WRITE":
                     _fileBeingWritten = Arg("F");
                     _fileBytesLeft = int.Parse(Arg("S") ?? "0");
+                    _fileEncoding = Arg("E") ?? "Hex";
                     _fileContent = new List<byte>();
                     if (_fileBytesLeft > 0) yield break;
                     _data.WrittenFiles[_fileBeingWritten] = new byte[0];
@@ -143,6 +146,22 @@ namespace InstrumentStandIn
                     break;
             }
             yield return "DONE";
+        }
+
+        /// <summary>
+        /// A row of an uploaded file, in the encoding FILE_WRITE named: Hex, Base64 or Ascii.
+        /// </summary>
+        private byte[] DecodeFileRow(string row)
+        {
+            switch (_fileEncoding)
+            {
+                case "Hex":
+                    return Enumerable.Range(0, row.Length / 2).Select(i => Convert.ToByte(row.Substring(i * 2, 2), 16)).ToArray();
+                case "Base64":
+                    return Convert.FromBase64String(row);
+                default:
+                    return Encoding.UTF8.GetBytes(row);
+            }
         }
 
         private void SendRow(string row)
@@ -175,7 +194,7 @@ namespace InstrumentStandIn
             {
                 frame.Add((byte)encoding.Value);
                 frame.Add((byte)'{');
-                frame.AddRange(encoding == 'H' ? Encoding.ASCII.GetBytes(string.Concat(content.Select(b => b.ToString("X2")))) : Escape(content));
+                frame.AddRange(Escape(content));
                 frame.Add((byte)'}');
             }
             if (status.HasValue) frame.Add(status.Value);
