@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Text;
 using Elsalix.SDK.Ipp;
 using Xunit;
@@ -22,6 +25,54 @@ namespace Manager.Tests.Instruments
                 Assert.True(connection.IsConnected(IppPackageHelper.REMOTE_ADDRESS));
                 Assert.Equal(new[] { '0', '1', '0' }, instrument.LastIppSession.ReceivedIds);
             }
+        }
+
+        [Fact]
+        public void ResentPacketsAreAcknowledgedAgainButDeliveredOnceAndBadCrcIsRefused()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (var connection = new IppConnection(new TcpIppLink(((IPEndPoint)listener.LocalEndpoint).Port), 2000, 2000, 2))
+            {
+                connection.Open();
+                using (var peer = listener.AcceptTcpClient())
+                {
+                    var stream = peer.GetStream();
+                    Write(stream, "~CGp--NA{SYN}^", "~CGp--NA{ACK}^");
+                    Thread.Sleep(200);
+                    var badCrc = Frame("X", BaseIppPackage.PacketTypeId.One);
+                    badCrc[badCrc.Length - 2] = (byte)(badCrc[badCrc.Length - 2] == (byte)'0' ? '1' : '0');
+                    foreach (var frame in new[] { Frame("A", BaseIppPackage.PacketTypeId.Zero), Frame("A", BaseIppPackage.PacketTypeId.Zero),
+                        badCrc, Frame("B", BaseIppPackage.PacketTypeId.One), Frame("C", BaseIppPackage.PacketTypeId.One), Frame("D", BaseIppPackage.PacketTypeId.Zero) })
+                        stream.Write(frame, 0, frame.Length);
+
+                    var rows = new List<string>();
+                    IIppPackage package;
+                    while (rows.Count < 4 && connection.ReceivePackage(out package) == IppConnection.ReceiveResult.Ok)
+                        rows.Add(Encoding.UTF8.GetString(package.GetContent().ToArray()));
+                    Assert.Equal(new[] { "A", "B", "D" }, rows);
+
+                    var answer = new byte[4096];
+                    var sent = Encoding.ASCII.GetString(answer, 0, stream.Read(answer, 0, answer.Length));
+                    Assert.StartsWith("~CpG--NA{SYN-ACK}^", sent);
+                    Assert.Equal(new[] { "0O", "0O", "1N", "1O", "1O", "0O" },
+                        sent.Split('^').Where(f => f.StartsWith("~ApG--")).Select(f => f.Substring(6, 2)));
+                }
+            }
+            listener.Stop();
+        }
+
+        private static byte[] Frame(string text, BaseIppPackage.PacketTypeId id)
+        {
+            var package = IppPackageHelper.CreateStandardPackage(text, DataIppPackage.Encoding.Utf8, IppPackageHelper.REMOTE_ADDRESS, IppPackageHelper.HOME_ADDRESS);
+            package.PacketId = id;
+            return package.Serialize();
+        }
+
+        private static void Write(NetworkStream stream, params string[] frames)
+        {
+            foreach (var frame in frames)
+                stream.Write(Encoding.ASCII.GetBytes(frame), 0, frame.Length);
         }
 
         private static List<string> Command(IppConnection connection, string command, string lastRow = "DONE")
