@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Linq;
 
 namespace IxvoTro.StructureTranslator.Helpers
@@ -7,9 +8,25 @@ namespace IxvoTro.StructureTranslator.Helpers
         /// <summary>
         /// True for a missing element or one without text.
         /// </summary>
-        public static bool IsObjNullOrEmpty(XElement element)
+        public static bool IsObjNullOrEmpty(this XElement element)
         {
             return element == null || string.IsNullOrEmpty(element.Value);
+        }
+
+        /// <summary>
+        /// True for a missing attribute or an empty one.
+        /// </summary>
+        public static bool IsObjNullOrEmpty(this XAttribute attribute)
+        {
+            return attribute == null || string.IsNullOrEmpty(attribute.Value);
+        }
+
+        /// <summary>
+        /// The enum member of the given name, e.g. "Status".ToEnum&lt;FunctObjectParamType&gt;().
+        /// </summary>
+        public static T ToEnum<T>(this string value) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), value);
         }
     }
 }
