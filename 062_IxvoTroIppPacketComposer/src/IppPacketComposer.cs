@@ -63,7 +63,7 @@ namespace IxvoTro.IppPacketComposer
       errorCode = new List<string>();
 
       var command = new IppCommand(FileReadCommand + fileName, new List<string> { DoneRow },
-        new List<string> { ErrorRowStart }, true, true);
+        new List<string> { ErrorRowStart }, false, true);
       IIppAggregatedPck answer;
       var status = SendReciveStandardPackage(serialPort, command, out answer, globalTimeOut);
       if (answer != null)
@@ -110,7 +110,7 @@ namespace IxvoTro.IppPacketComposer
         return status;
 
       var answer = new IppAggregatedPackage();
-      status = ReceiveRows(new IppCommand(fileName, new List<string> { DoneRow }, new List<string> { ErrorRowStart }, true, true),
+      status = ReceiveRows(new IppCommand(fileName, new List<string> { DoneRow }, new List<string> { ErrorRowStart }, false, true),
         answer, globalTimeOut);
       errorCode.AddRange(answer.GetErrorCodes(Encoding.UTF8));
       if (status == IppPackageComposerStatus.Successful && errorCode.Any())

@@ -62,8 +62,12 @@ namespace InstrumentStandIn
             {
                 int n;
                 try { n = read(buffer); }
-                catch (Exception) { return; }
-                if (n == 0) return;
+                catch (Exception) { n = 0; }
+                if (n == 0)
+                {
+                    ipp.Close();
+                    return;
+                }
                 for (int i = 0; i < n; i++)
                 {
                     byte b = buffer[i];

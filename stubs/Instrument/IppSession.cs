@@ -1,6 +1,7 @@
 // Stand-in for a measuring instrument: the instrument's side of an IPP session (frames, handshake,
 // acknowledgements, alternating packet ids) and the IPP commands it answers.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,6 +26,7 @@ namespace InstrumentStandIn
         private int _fileBytesLeft;
         private List<byte> _fileContent;
         private string _fileEncoding;
+        private readonly BlockingCollection<List<byte>> _commands = new BlockingCollection<List<byte>>();
 
         /// <summary>
         /// Every packet id the PC used in its data packets, in order (for checking the alternation).
@@ -35,6 +37,27 @@ namespace InstrumentStandIn
         {
             _data = data;
             _write = write;
+            // The instrument handles one packet after the other, in the order they came.
+            new Thread(() =>
+            {
+                try
+                {
+                    foreach (var content in _commands.GetConsumingEnumerable())
+                        Handle(content);
+                }
+                catch (Exception)
+                {
+                    // The connection is gone.
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Ends the session: packets still waiting are dropped.
+        /// </summary>
+        public void Close()
+        {
+            _commands.CompleteAdding();
         }
 
         public void OnFrame(byte[] frame)
@@ -69,7 +92,7 @@ namespace InstrumentStandIn
                         _lastReceivedId = id;
                     }
                     var content = Payload(frame);
-                    ThreadPool.QueueUserWorkItem(_ => Handle(content));
+                    if (!_commands.IsAddingCompleted) _commands.Add(content);
                     return;
             }
         }

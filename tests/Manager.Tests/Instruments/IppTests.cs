@@ -1,10 +1,17 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Text;
 using Elsalix.SDK.Ipp;
+using IxvoTro.IppPacketComposer;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Ipp;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Ipp.IppInterfaces;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.SerialPortData;
+using IxvoTro.StructureTranslator.Helpers;
 using Xunit;
 
 namespace Manager.Tests.Instruments
@@ -25,6 +32,54 @@ namespace Manager.Tests.Instruments
                 Assert.True(connection.IsConnected(IppPackageHelper.REMOTE_ADDRESS));
                 Assert.Equal(new[] { '0', '1', '0' }, instrument.LastIppSession.ReceivedIds);
             }
+        }
+
+        /// <summary>
+        /// The composer's shared IppCommunicationInterface opens a serial port, which Mono cannot
+        /// open on a pseudo-terminal, so the test puts a TCP connection to the stand-in under it.
+        /// </summary>
+        [Fact]
+        public void ComposerListsStorageAndMovesFilesBothWays()
+        {
+            using (var instrument = StandIn.StartTcp())
+            {
+                var shared = IppCommunicationInterface.Instance;
+                var connection = new IppConnection(new TcpIppLink(instrument.Port), 5000, 5000, 4);
+                SetField(shared, "_ippConnection", connection);
+                SetField(shared, "_link", new SerialIppLink("unused", 115200, false, 0));
+                connection.Open();
+                var composer = new IppPacketComposer(new IppPacketEncoderDecoder());
+                var port = new SerialPortProperties { Name = "unused", Speed = 115200, UploadDownloadBufferSize = 8 };
+                try
+                {
+                    IIppAggregatedPck answer;
+                    Assert.Equal(IppPackageComposerStatus.Successful, composer.SendReciveStandardPackage(port,
+                        new IppCommand("FILES_DIR", new List<string> { "DONE" }, null, false, true), out answer));
+                    Assert.Equal(instrument.Data.StorageRows, answer.GetAllPackagesDatas(Encoding.UTF8));
+
+                    ByteArrayBuilder file;
+                    List<string> errors;
+                    Assert.Equal(IppPackageComposerStatus.Successful, composer.ReceiveFile(port, @".\__MOS__\EXPORTS\SiteA.xml", out file, out errors));
+                    Assert.Equal("<project name=\"Site A\"/>\n", Encoding.UTF8.GetString(file.ToArray()));
+                    Assert.Equal(IppPackageComposerStatus.OperationNotComplete, composer.ReceiveFile(port, "none.xml", out file, out errors));
+                    Assert.Equal(new[] { "ERROR;E9" }, errors);
+
+                    var upload = Path.GetTempFileName();
+                    File.WriteAllText(upload, "uploaded ~^# content, longer than a chunk");
+                    Assert.Equal(IppPackageComposerStatus.Successful, composer.SendFile(port, "up", new FileInfo(upload), IppTransferEncoding.Hex, out errors));
+                    Assert.Equal("uploaded ~^# content, longer than a chunk", Encoding.UTF8.GetString(instrument.Data.WrittenFiles["up"]));
+                    File.Delete(upload);
+                }
+                finally
+                {
+                    composer.CloseCommunicationHandle();
+                }
+            }
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         }
 
         [Fact]
