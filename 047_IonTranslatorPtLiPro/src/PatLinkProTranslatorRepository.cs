@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
+using static IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Interfaces;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.BrokenRules;

@@ -2,7 +2,7 @@ using System;
 using IxvoTro.BaseStructures;
 using IxvoTro.ComRoot;
 using IxvoTro.GeneralInterfaces;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
+using static IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.SerialPortData;
 
 

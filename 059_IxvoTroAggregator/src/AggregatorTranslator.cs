@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
+using static IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.ObsoleteSoftware;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.GeneralInterfaces;
