@@ -10,7 +10,6 @@ using IxvoTro.GeneralInterfaces;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Interfaces;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.SerialPortData;
 using IxvoTro.ComRoot;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.BaseObjects.AllInstrumentsMeasurements;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.BaseObjects.TranslatorObjects;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;

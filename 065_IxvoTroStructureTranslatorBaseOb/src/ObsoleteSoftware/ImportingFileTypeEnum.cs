@@ -7,6 +7,13 @@ namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.ObsoleteSoftware
         /// </summary>
         EuroLinkEul,
         PatLinkPro,
-        aPat
+        aPat,
+
+        // The names the callers use for the same kinds.
+        EuroLink = EuroLinkEul,
+        EuLiEul = EuroLinkEul,
+        PatLink = PatLinkPro,
+        PtLiPro = PatLinkPro,
+        AndroidProject = aPat
     }
 }
