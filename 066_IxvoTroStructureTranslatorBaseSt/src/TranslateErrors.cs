@@ -81,6 +81,27 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
         /// An Error happened in the Measurement Translation.
         /// </summary>
         MeasurementTranslationError,
+        Error_Head,
+        Error_ParsingData,
+        Error_InvalidStructureObject,
+        NotStructural,
+        YoungInstrument,
+        InstrumentNotConfigured,
+        DownObjectIdRecognise,
+        TransferObjectFormat,
+        InternalSchemaError,
+        InternalStructureError,
+        OfflineDataBlockEmpty,
+        ParsingDataError,
+        UnknownObject,
+        Unknown,
 
+        // The names the callers use for the same errors.
+        None = NoError,
+        Ok = NoError,
+        DataOk = NoError,
+        Error_Crc = ParsingCrcError,
+        Error_EmptyData = EmptyLine,
+        Error_Measurement = MeasurementTranslationError,
     }
 }

@@ -40,5 +40,17 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
         /// </summary>
         Holder = 8,
 
+        /// <summary>
+        /// Inspection custom value object type.
+        /// </summary>
+        BaseEnumTranslatorObjectTypeCustomValue = 6,
+
+        // The names the callers use for the same types.
+        BaseEnumTranslatorObjectTypeResult = Result,
+        EnumResult = Result,
+        BaseEnumTranslatorObjectTypeParameter = MeasurementParameter,
+        EnumParameterValue = MeasurementParameter,
+        BaseEnumTranslatorObjectTypeStatus = Status,
+        EnumCommon = Status,
     }
 }
