@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using RenleMex.Events;
 using Serilog;
 
@@ -281,7 +281,7 @@ namespace RenleMex
             }
         }
 
-        private static readonly ILogger logger = new Logger().ForContext<SyncAgentWorker>();
+        private static readonly ILogger logger = Log.ForContext<SyncAgentWorker>();
 
         private sealed class WorkerState : ISyncAgentWorkerState
         {

@@ -17,7 +17,6 @@ using System;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
-using InterLayer.Country;
 using InterLayer.Helpers;
 using System.Collections.Generic;
 using System.Data;
@@ -284,7 +283,7 @@ namespace InterLayer.BaseClasses
                         Formulas.Add(IntLayer.Formulas.GetById(id));
                     }
                 }
-                if (finishedParameterEnum == OnInitFinishedParameterEnum.Attributes)
+                if (finishedParameterEnum == OnInitFinishedParameterEnum.Values)
                 {
                     var defaults = new List<TNode>();
                     // The loader fills the defaults list as a side effect, so DefaultValues holds
@@ -908,7 +907,7 @@ namespace InterLayer.BaseClasses
                 // present, or reading its value throws a null reference.
                 if (valueEl.Element("parameterReferenceId") != null)
                 {
-                    var type = valueEl.Element("parameterReferenceType").Value.ParseStringInt<ParameterChildType>();
+                    var type = EnumUtils.ParseStringInt<ParameterChildType>(valueEl.Element("parameterReferenceType").Value);
                     newDefaultValue.SetChildIdAndType(Convert.ToInt32(valueEl.Element("parameterReferenceId").Value), type);
                 }
                 if (!valueEl.Element("InRegions").IsObjNullOrEmpty())

@@ -8,14 +8,10 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using SmartHelpers;
 using InterLayer.Common.Errors;
-using InterLayer.Common.TreeViewCoient.Extendors;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.BaseClasses.Interfaces;
 using InterLayer.Core;
-using InterLayer.AppConfiguration.Extensions;
-using MeasurementDataBase;
 using System.Data;
-using InterLayer.BaseClasses.Extensions;
 
 namespace InterLayer.Certificates
 {
@@ -276,7 +272,7 @@ namespace InterLayer.Certificates
             bool withPasswordProtection;
             // The database is opened with password protection only when the password managing mode
             // is Integrated.
-            withPasswordProtection = (AppConfigInstance.DataBaseAppConfig.PasswordManaging == InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated);
+            withPasswordProtection = (AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated);
 
             SqLiteLogic database = (SqLiteLogic)ToSqlInterface.ConnectToTheDataBase(path, false, withPasswordProtection, SqliteDataBaseType.GeneralDataBase);
             var table = database.GetDataTable("SELECT * FROM ReportCertificates");

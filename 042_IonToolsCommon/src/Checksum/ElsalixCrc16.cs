@@ -3,24 +3,29 @@ using System.Text;
 namespace Ion.Tools.Common.Checksum
 {
     /// <summary>
-    /// The CRC the instruments put after ";!" on their text records: CRC-16 with polynomial 0x1021
-    /// taken bit-reversed (0x8408), start value 0xFFFF and the result inverted, over the record's
-    /// text in the instrument's encoding.
+    /// CRC-16 of the instruments' text lines (the four hex digits after ";!"): polynomial 0x1021
+    /// processed bit-reversed (0x8408), start value 0xFFFF, result inverted (CRC-16/X-25).
     /// </summary>
     public static class ElsalixCrc16
     {
-        private const int POLYNOMIAL = 0x8408;
-
         public static int CalculateCrc(string text, Encoding encoding)
         {
+            return CalculateCrc(encoding.GetBytes(text));
+        }
+
+        public static int CalculateCrc(byte[] data)
+        {
             int crc = 0xFFFF;
-            foreach (byte value in encoding.GetBytes(text))
+            foreach (byte b in data)
             {
-                crc ^= value;
-                for (int bit = 0; bit < 8; bit++)
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ POLYNOMIAL : crc >> 1;
+                crc ^= b;
+                for (int i = 0; i < 8; i++)
+                {
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0x8408 : crc >> 1;
+                }
             }
-            return ~crc & 0xFFFF;
+
+            return crc ^ 0xFFFF;
         }
     }
 }

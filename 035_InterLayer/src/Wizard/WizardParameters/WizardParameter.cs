@@ -11,7 +11,6 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Certificates;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.Common.DataTypes;
 using InterLayer.Common.Errors;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.DBParameters.DataSets.StructureObjects;
@@ -385,7 +384,7 @@ namespace InterLayer.Wizard.WizardParameters
 
           if (xAttr.Element("parameterReferenceId") != null)
             {
-            var parametrType = xAttr.Element("parameterReferenceType").Value.ParseStringInt<ParameterChildType>();
+            var parametrType = EnumUtils.ParseStringInt<ParameterChildType>(xAttr.Element("parameterReferenceType").Value);
 
             // This branch reads DataBaseParameterPointer, which was set earlier in this method
             // from the same XML. It throws if that pointer is null or the referenced attribute Id
@@ -617,7 +616,7 @@ namespace InterLayer.Wizard.WizardParameters
 
         foreach (StructureObject baseObj in BaseObjectReferences)
           {
-          objRef.Nodes.Add(baseObj.ToTreeViewNodes());
+          objRef.Nodes.Add(baseObj.ToTreeViewNodes(new TreeViewNodesSettings()));
           }
 
         rootNode.Nodes.Add(objRef);
@@ -759,7 +758,7 @@ namespace InterLayer.Wizard.WizardParameters
         foreach (WizardSimpleNode wizardSimpleNode in Values)
           {
           if (!ExcludedAtributes.StartsWithExceptionParameter(wizardSimpleNode.Name.Trim())
-            && !wizardSimpleNode.Name.TryParseToDouble(out double dummy))
+            && !SmartConverter.TryParseToDouble(wizardSimpleNode.Name, out double dummy))
             errors.Add(new ClasicSavableError(GetType().Name, "FunctionPrameters", Id, -1,
               SavableErrorEnum.WrongType,
               $"Argument {wizardSimpleNode.Name} not double!"));

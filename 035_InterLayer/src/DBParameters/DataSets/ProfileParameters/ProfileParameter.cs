@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml.Linq;
-using InterLayer.AppConfiguration.XMLDataSettings;
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.Comparers;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
@@ -12,7 +10,7 @@ using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.Core;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
 using SqlLiteIxvoTro;
@@ -103,7 +101,7 @@ namespace InterLayer.DBParameters.DataSets.ProfileParameters
             var defaultUnit = Convert.ToInt32( sqlDataRow["DefaultUnit"].ToString() );
             d.UnitAndPrefix = UnitAndPrefix.CreateFromSql( defaultUnit,
                                                            defaultPrefix );
-            d.ValueDataType = ParameterDataTypes.GetById( dataTypeId );
+            d.ValueDataType = IntLayer.ParameterDataTypes.GetById( dataTypeId );
             return d;
         }
 

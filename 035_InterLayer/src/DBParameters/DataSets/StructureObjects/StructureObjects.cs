@@ -1,15 +1,13 @@
-using InterLayer.AppConfigInstance;
+using static InterLayer.InterLayer;
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
-using InterLayer.BaseClasses.SimpleVector;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.IntLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
-using SmartHelpers.Randomizer;
+using static SmartHelpers.Randomizer;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,7 +20,6 @@ using static InterLayer.AppConfiguration.DataBaseAppConfig;
 using System.Security.AccessControl;
 using Ion.Tools.IonLogger;
 using InterLayer.DBParameters;
-using InterLayer.IntLayer.NonCore;
 
 namespace InterLayer.DBParameters.DataSets.StructureObjects
 {
@@ -101,7 +98,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
             SavableErrors isSavable = IsSavable(true);
             if (isSavable.Count == 0)
             {
-                ToXml().Save(XmlAppConfig.BaseStructures.XMLDataBaseBaseFilePath);
+                ToXml().Save(AppConfigInstance.XmlAppConfig.BaseStructures.XMLDataBaseBaseFilePath);
             }
 
             return isSavable;
@@ -246,7 +243,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                 foreach (DataRow groupRow in dataBaseAreaGroupTableRows)
                 {
                     int groupId = Convert.ToInt32(groupRow["AreaGroupId"].ToString());
-                    newDataBaseObject.AreaGroups.Add(AreaGroups.GetById(groupId));
+                    newDataBaseObject.AreaGroups.Add(IntLayer.AreaGroups.GetById(groupId));
                 }
 
                foreach (DataBaseBaseObjectParameter parameter in newDataBaseObject.Parameters)
@@ -437,7 +434,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
         #region Перевод
         public override bool SaveTranslatedLanguage(Language language)
         {
-            string groupDirectoryPath = $"{XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
+            string groupDirectoryPath = $"{AppConfigInstance.XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
             DirectoryInfo dirInfo = new DirectoryInfo(groupDirectoryPath);
             if (!dirInfo.Exists)
             {
@@ -504,7 +501,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
 
         public override bool LoadTranslatedLanguage(Language language)
         {
-            string groupDirectoryPath = $"{XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
+            string groupDirectoryPath = $"{AppConfigInstance.XmlAppConfig.BaseStructuresFolder}\\LanguageSupport\\{language.LanguagePackFolder}\\";
 
             DirectoryInfo dirInfo = new DirectoryInfo(groupDirectoryPath);
             if (!dirInfo.Exists)

@@ -5,7 +5,6 @@ using InterLayer.Common;
 using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.LanguageSupport;
-using Ion.Log;
 using SqlLiteIxvoTro;
 using System;
 using System.Collections.Generic;
@@ -15,6 +14,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using SmartHelpers;
 
 namespace InterLayer.Measurements.DataSets.Inspections
 {
