@@ -3,7 +3,6 @@ using Ion.Translator.Base;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using System.Windows.Forms;
 using InterLayer.Common.Statuses;
-using InterLayer.Common.Common;
 
 
 namespace Ion.Translator.Base

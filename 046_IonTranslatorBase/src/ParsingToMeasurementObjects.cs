@@ -11,7 +11,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using InterLayer.Common;
 using InterLayer.Core;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.BaseObjects.BinnaryConvertionObjects;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;

@@ -7,7 +7,6 @@ using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Interfaces;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
-using IxvoTro.StructureTranslator.Helpers.Resource;
 using IxvoTro.TraceAndConsoleHelper;
 using Ion.Translator.Base;
 using System.Text.RegularExpressions;

@@ -13,13 +13,9 @@ using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Bas
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
 using IxvoTro.StructureTranslator.Helpers;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.Core.DAL.NHibernateBase;
-using InterLayer.Measurements.DataSets.Device;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Parameter;
-using InterLayer.Measurements.DataSets.Token;
 using Ion.Translator.Base;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.Overlay.Objects;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using IxvoTro.TraceAndConsoleHelper;
 

@@ -9,7 +9,6 @@ using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements;
-using IxvoTro.StructureTranslator.Helpers.ExceptionTypes;
 
 
 namespace Ion.Translator.PtLiPro.TranslationDictionaries

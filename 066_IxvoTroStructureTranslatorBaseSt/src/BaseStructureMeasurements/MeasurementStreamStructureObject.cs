@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Graphs;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Result;

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using InterLayer.Core;
-using InterLayer.Core.Types;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;
-using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Common.Machine;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 
 namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements

@@ -4,9 +4,8 @@ using System.Linq;
 using System.Xml.Linq;
 using InterLayer.BaseClasses;
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Units;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Common;
 

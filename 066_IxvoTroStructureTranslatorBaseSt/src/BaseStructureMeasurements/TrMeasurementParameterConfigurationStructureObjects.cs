@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Parameter;
-using InterLayer.Types;
-using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Common.Machine;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 
 namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements

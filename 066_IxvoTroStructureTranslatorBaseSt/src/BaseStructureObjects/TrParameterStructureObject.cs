@@ -5,7 +5,7 @@ using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Bas
 using System.Xml.Linq;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using InterLayer.BaseClasses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using System.Runtime.Serialization;
 using System.Reflection;
 

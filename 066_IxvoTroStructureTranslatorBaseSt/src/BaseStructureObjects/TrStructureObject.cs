@@ -8,7 +8,7 @@ using InterLayer.DBParameters.DataSets.StructureParameters;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using InterLayer.BaseClasses;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using IxvoTro.BaseStructures;
 using System.Runtime.Serialization;

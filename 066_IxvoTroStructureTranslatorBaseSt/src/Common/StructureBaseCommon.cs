@@ -1,6 +1,5 @@
 using System;
 using InterLayer.Core;
-using InterLayer.Core.Types;
 
 namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Common
 {

@@ -10,7 +10,7 @@ using Ion.Sdk.Ici.Data.Tests;
 using Ion.Tools.Results;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Core;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Newtonsoft.Json;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.Legacy.Software.Models;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using InterLayer.Measurements.DataSets;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements;
 using InterLayer.Measurements.DataSets.Parameter;

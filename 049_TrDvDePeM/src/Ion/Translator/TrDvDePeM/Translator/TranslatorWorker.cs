@@ -8,7 +8,6 @@ using Ion.Translator.Base;
 using Ion.Translator.TrDvDePeM.Model;
 using Ion.Tools.Common.Checksum;
 using InterLayer.Core;
-using InterLayer.Measurements.DataSets;
 using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;

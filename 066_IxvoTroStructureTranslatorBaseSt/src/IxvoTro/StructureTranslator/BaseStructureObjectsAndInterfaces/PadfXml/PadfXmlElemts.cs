@@ -1,13 +1,10 @@
 using System;
 using InterLayer.BaseClasses;
-using InterLayer.Parameters;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureMeasurements;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using IxvoTro.BaseStructures;
-using InterLayer.DBParameters.DataSets.Graphs.GraphAxes;
-using InterLayer.DBParameters.DataSets.BuildingBlockCollections.MeasurementCollections;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 
