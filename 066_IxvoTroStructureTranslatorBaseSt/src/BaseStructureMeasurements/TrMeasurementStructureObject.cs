@@ -65,7 +65,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
 
             BaseObject = dataBaseBaseObject;
 
-            Status = new GeneralStatusWraper(GeneralStatus.NoStatus);
+            Status = new GeneralStatusWraper(GeneralStatus.Nothing);
             GuId = guid;
             
             // These start empty; AddResult and AddLimit fill them afterwards.
