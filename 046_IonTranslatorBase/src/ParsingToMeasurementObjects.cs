@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using InterLayer.Common;
 using InterLayer.Core;
+using InterLayer.BaseClasses.Regions;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
