@@ -504,7 +504,7 @@ namespace Ion.Translator.SoldeRex
 
             // General
             measurementObject.MeasurementParameters.Single(x => x.BaseObject.Id == 1)
-                .AddValue(new TrDataValue(dateTimeOfMeas, unitDecodingNeeded: true));
+                .AddValue(new TrDataValue(dateTimeOfMeas, decodeValueWithUnit: true));
 
             if (instrument != null)
             {

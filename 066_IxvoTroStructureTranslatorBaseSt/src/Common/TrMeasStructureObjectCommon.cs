@@ -20,17 +20,20 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
 
         public StructureInstrument Instrument { get; private set; }
 
+        /// <summary>
+        /// The id built from the record (date, time and instrument), by which the same measurement
+        /// is known across downloads.
+        /// </summary>
+        public string MeasurementId { get; private set; }
+
         public void SetInstrument(StructureInstrument instrument)
         {
             Instrument = instrument;
         }
 
-        /// <summary>
-        /// The id built from the record (date, time and instrument) replaces the random one.
-        /// </summary>
         public void SetMeasurementId(string measurementId)
         {
-            GuId = measurementId;
+            MeasurementId = measurementId;
         }
 
         /// <summary>
