@@ -13,9 +13,14 @@ namespace Manager.Tests.Instruments
     /// </summary>
     internal static class StandIn
     {
+        public static InstrumentData LoadData()
+        {
+            return InstrumentData.Load(DataFolder());
+        }
+
         public static InstrumentServer StartTcp()
         {
-            var server = new InstrumentServer(InstrumentData.Load(DataFolder()));
+            var server = new InstrumentServer(LoadData());
             server.StartTcp(0);
             return server;
         }
