@@ -1941,5 +1941,181 @@ namespace Manager.Controls.Browser
             this.PerformLayout();
 
         }
+    
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        protected DevExpress.XtraEditors.SplitContainerControl splitContainerControl1;
+        protected DevExpress.XtraEditors.PanelControl panelControlRiskAnalysis;
+        protected DevExpress.XtraEditors.DateEdit riskAnalysisFilterToDateEdit;
+        protected DevExpress.XtraBars.BarManager barManager1;
+        protected DevExpress.XtraBars.BarButtonItem AddPictureButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem bbiAddAttachment;
+        protected DevExpress.XtraBars.BarButtonItem bbiAddTextDocument;
+        protected DevExpress.XtraBars.BarButtonItem addResultbtn;
+        protected DevExpress.XtraBars.BarButtonItem OpenWithItem;
+        protected DevExpress.XtraBars.BarButtonItem SendToItem;
+        protected DevExpress.XtraBars.BarButtonItem DeleteItem;
+        protected DevExpress.XtraBars.BarButtonItem btnAddComment;
+        protected DevExpress.XtraBars.BarButtonItem bbiInstrumentData;
+        protected DevExpress.XtraBars.BarButtonItem bbiCut;
+        protected DevExpress.XtraBars.BarButtonItem bbiCopy;
+        protected DevExpress.XtraBars.BarButtonItem bbiPaste;
+        protected DevExpress.XtraBars.BarButtonItem bbiDelete;
+        protected DevExpress.XtraBars.BarButtonItem bbiEdit;
+        protected DevExpress.XtraBars.BarButtonItem btnPrintAllNodes;
+        protected DevExpress.XtraBars.BarButtonItem btnPrintTreeView;
+        protected DevExpress.XtraBars.BarButtonItem btnPasteAsSame;
+        protected DevExpress.XtraBars.BarButtonItem btnShowFindPanel;
+        protected DevExpress.XtraBars.BarButtonItem bbiPasteCutItems;
+        protected DevExpress.XtraEditors.LabelControl labelControl2;
+        protected DevExpress.XtraEditors.DateEdit riskAnalysisFilterFromDateEdit;
+        protected DevExpress.XtraEditors.LabelControl labelControl1;
+        protected DevExpress.XtraEditors.CheckEdit riskAnalysisApplyFilterCheckEdit;
+        protected DevExpress.XtraEditors.SeparatorControl separatorControl1;
+        protected DevExpress.XtraEditors.SimpleButton btnRiskAnalPrint;
+        protected System.Windows.Forms.Label lblRiskElementName;
+        protected System.Windows.Forms.Label lblRiskErrorRateValue;
+        protected System.Windows.Forms.Label lblRiskFailedItemsValue;
+        protected System.Windows.Forms.Label lblRiskPassedItemsValue;
+        protected System.Windows.Forms.Label lblRiskTestedItemsValue;
+        protected System.Windows.Forms.Label lblRiskTotalItemsValue;
+        protected System.Windows.Forms.Label lblRiskEvalDateValue;
+        protected System.Windows.Forms.Label lblRiskErrorRateCaption;
+        protected System.Windows.Forms.Label lblRiskEvalDateCaption;
+        protected System.Windows.Forms.Label lblRiskFailedItemsCaption;
+        protected System.Windows.Forms.Label lblRiskPassedItemsCaption;
+        protected System.Windows.Forms.Label lblRiskTestedItemsCaption;
+        protected System.Windows.Forms.Label lblCaptionRiskTotalItems;
+        protected System.Windows.Forms.Label LblRiskAnalysisTitle;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonPicture;
+        protected DevExpress.XtraEditors.ImageListBoxControl docsListBoxControl;
+        protected DevExpress.XtraBars.PopupMenu attachmentRightClickpopupMenu;
+        protected DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl1;
+        protected DevExpress.XtraBars.Ribbon.ApplicationMenu applicationMenu1;
+        protected DevExpress.XtraBars.BarButtonItem saveBarButton;
+        protected DevExpress.XtraBars.PopupMenu savePopupMenu;
+        protected DevExpress.XtraBars.BarButtonItem saveButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem saveAsButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem btnSaveToCloud;
+        protected DevExpress.XtraBars.BarButtonItem btnSaveToComp;
+        protected DevExpress.XtraBars.BarButtonItem createReportBarButton;
+        protected DevExpress.XtraBars.PopupMenu createReportPopupMenu;
+        protected DevExpress.XtraBars.BarButtonItem createReportButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem createReportFromTemplateButtonItem;
+        protected DevExpress.Utils.SharedImageCollection sharedImageCollection1;
+        protected DevExpress.XtraBars.BarButtonItem uploadBarButton;
+        protected DevExpress.XtraBars.BarButtonItem manageReportsBarButton;
+        protected DevExpress.XtraBars.BarButtonItem printResultsBarButton;
+        protected DevExpress.XtraBars.BarButtonItem copyBarButton;
+        protected DevExpress.XtraBars.BarButtonItem cutBarButton;
+        protected DevExpress.XtraBars.BarButtonItem pasteAsNewBarButton;
+        protected DevExpress.XtraBars.BarButtonItem pasteAsSameBarButton;
+        protected DevExpress.XtraBars.BarButtonItem deleteBarButton;
+        protected DevExpress.XtraBars.BarButtonItem addMeasurementsBarButton;
+        protected DevExpress.XtraBars.BarButtonItem addInspectionsBarButton;
+        protected DevExpress.XtraBars.BarButtonItem addAutotestsBarButton;
+        protected DevExpress.XtraBars.PopupMenu groupOfAutotestsPopup;
+        protected DevExpress.XtraBars.BarButtonItem chooseAutotestsButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem chooseAutotestPcButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem chooseAutotestsCloudButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem btnRecalculateStatus;
+        protected DevExpress.XtraBars.BarButtonItem btnCustomPrintResults;
+        protected DevExpress.XtraBars.PopupMenu pmBasicReport;
+        protected DevExpress.XtraBars.BarButtonItem btnFilteredBasicReport;
+        protected DevExpress.XtraBars.BarButtonItem exportToTextBtnWithId;
+        protected DevExpress.XtraBars.BarButtonItem btnCopyGuidToClipboard;
+        protected DevExpress.XtraBars.BarButtonItem exportToTextBtnWithoutId;
+        protected DevExpress.XtraBars.BarButtonItem viewMeasurementsBarButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem runMeasurementsBarButtonItem;
+        protected DevExpress.XtraBars.BarButtonItem btnPostProcModule;
+        protected DevExpress.XtraBars.BarSubItem btnPv;
+        protected DevExpress.XtraBars.BarButtonItem addPvModuleBtn;
+        protected DevExpress.XtraBars.BarButtonItem editPvModuleBtn;
+        protected DevExpress.XtraBars.BarButtonItem removePvModuleBtn;
+        protected DevExpress.XtraBars.BarButtonItem webReportsBarButton;
+        protected DevExpress.XtraBars.BarButtonItem filterPopupBarButtonItem;
+        protected DevExpress.XtraBars.PopupMenu filterListPopupMenu;
+        protected DevExpress.XtraBars.BarButtonItem btnRibbonCutFromGridView;
+        protected DevExpress.XtraBars.BarButtonItem btnRibbonPasteCutItems;
+        protected DevExpress.Utils.ImageCollection ribbonLargeImgCollection;
+        protected DevExpress.XtraBars.Ribbon.RibbonPage homeRibbonPage;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup documentRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup communicationRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup reportsRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup toolsRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPage structureRibbonPage;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup editRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup structureRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup measurementsRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup testingRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup filteringRibbonPageGroup;
+        protected DevExpress.XtraBars.Ribbon.RibbonPage DALVORIXPage;
+        protected DevExpress.XtraBars.Ribbon.RibbonPageGroup Export;
+        protected DevExpress.XtraBars.PopupMenu treeListPopupMenu;
+        protected DevExpress.Utils.ImageCollection statusImageCollection;
+        protected DevExpress.Utils.ToolTipController toolTipController1;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
+        protected DevExpress.Utils.ImageCollection TreeViewImages;
+        protected DevExpress.Utils.ImageCollection imagesAttachment;
+        protected DevExpress.XtraBars.PopupControlContainer popupControlContainerDocs;
+        protected DevExpress.XtraBars.Docking.DockManager dockManager1;
+        protected DevExpress.XtraBars.Docking.DockPanel dockTreeList;
+        protected DevExpress.XtraBars.Docking.ControlContainer dockPanel1_Container;
+        protected Manager.DevHelper.MyTreeList treeList1;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colId;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn tlcName;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit2;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn tlcInfo;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colAttachments;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonDocument;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn tlcTestDate;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn tlcRetestDate;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colIndex;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colObjectType;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colViewMeasurements;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEditViewMeasurements;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colRunMeasurements;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEditRunMeasurements;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEditDocument;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemDateEdit repositoryItemDateEdit;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEditFalse;
+        protected DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox repositoryItemImageComboBox1;
+        protected DevExpress.XtraEditors.PanelControl panelControl1a;
+        protected DevExpress.XtraEditors.SearchControl searchControl1;
+        protected DevExpress.XtraEditors.SimpleButton btnCollapseAllTreeNodes;
+        protected DevExpress.XtraEditors.SimpleButton btnExpandAllTreeNodes;
+        protected DevExpress.XtraBars.Docking.DockPanel dockProperties1;
+        protected DevExpress.XtraBars.Docking.ControlContainer controlContainer1;
+        protected DevExpress.XtraEditors.PanelControl dockProperties2;
+        protected DevExpress.XtraEditors.LabelControl lblCharCount;
+        protected DevExpress.XtraBars.PopupControlContainer autotestDropDownControl;
+        protected DevExpress.XtraTreeList.TreeList groupOfAutotestsTreeList;
+        protected DevExpress.XtraTreeList.Columns.TreeListColumn colName;
+        protected DevExpress.XtraBars.PopupControlContainer popupControlContainer;
+        protected DevExpress.XtraEditors.MemoEdit memoEdit1;
+        protected DevExpress.XtraEditors.PanelControl panelControl1;
+        protected Manager.SizablePopupContainer measurementsDropDownPopup;
+        protected Manager.ExtendedControls.NoEmptyGroupsGridControl measurementsDrowDownGridControl;
+        protected Manager.ExtendedControls.NoEmptyGroupsGridView measurementsDropDownGridView;
+        protected DevExpress.XtraGrid.Columns.GridColumn measurementGroupColumn;
+        protected DevExpress.XtraGrid.Columns.GridColumn measurementCaptionColumn;
+        protected DevExpress.XtraBars.BarButtonItem barButtonItem1;
+        protected DevExpress.XtraSplashScreen.SplashScreenManager splashScreenManager1;
     }
 }
