@@ -220,7 +220,7 @@ namespace Manager.Autotests
 
                 var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                     return;
@@ -628,7 +628,7 @@ namespace Manager.Autotests
 
             var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-            if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+            if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
             {
                 Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                 return;
@@ -905,7 +905,7 @@ namespace Manager.Autotests
 
                 var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                     return;

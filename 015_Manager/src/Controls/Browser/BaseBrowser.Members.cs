@@ -410,7 +410,7 @@ namespace Manager.Controls.Browser
             var target = treeList1.GetDataRecordByNode(treeList1.FocusedNode) as ITreeViewData;
             if (!SelectedDataHelper.AllowPaste(DatasourceTv.Header.DatabaseRegion, target, treeList1))
             {
-                Prompt.ShowMessageBoxWarning(Messages.PasteNotAllowed);
+                Prompt.ShowMessageBoxWarning(Messages.PasteIsNotAllowed);
                 return;
             }
 
@@ -515,18 +515,18 @@ namespace Manager.Controls.Browser
 
                     if (result.IsSuccess && result.Value)
                     {
-                        Prompt.ShowMessageBoxInfo(Messages.CorruptBinFilesSentToSupport);
+                        Prompt.ShowMessageBoxInfo(Resources.UploadComplete);
                     }
                     else
                     {
-                        Prompt.ShowMessageBoxError(Messages.CorruptBinFilesNotSentToSupport);
+                        Prompt.ShowMessageBoxError(Messages.UploadingError);
                     }
                 }
             }
             catch (Exception ex)
             {
                 MLogger.WriteError("BaseBrowser.PackageCorruptDataAndSendToSupport", ex);
-                Prompt.ShowMessageBoxError(Messages.CorruptBinFilesNotSentToSupport);
+                Prompt.ShowMessageBoxError(Messages.UploadingError);
             }
             finally
             {

@@ -348,7 +348,7 @@ namespace Manager.Controls.Browser
                 // Cloud availability is checked first so the user gets a specific connectivity
                 // message instead of a failed upload.
                 var cloudStatus = CloudTools.CheckIfAvailable();
-                if (cloudStatus != CloudTools.CloudConnectivityStatus.CloudAvailable)
+                if (cloudStatus != CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(cloudStatus.StringFor(Messages.ResourceManager));
                     return;
@@ -683,7 +683,7 @@ namespace Manager.Controls.Browser
             try
             {
                 var cloudStatus = CloudTools.CheckIfAvailable();
-                webReportsBarButton.Enabled = cloudStatus.Equals(CloudTools.CloudConnectivityStatus.CloudAvailable);
+                webReportsBarButton.Enabled = cloudStatus.Equals(CloudTools.CloudConnectivityStatus.OK);
             }
             catch (Exception ex)
             {
