@@ -47,7 +47,7 @@ namespace CommonControls.Helper
         /// Waits for a download of the same file already under way, then opens it from the cache.
         /// The overlay shows only when a control is given.
         /// </summary>
-        public async Task<Result<(string tempFilePath, IonFile ionFile)>> OpenSelectedCloudFile(CloudFileItem fileItem, Control control)
+        public async Task<Result<(string filePath, IonFile ionFile)>> OpenSelectedCloudFile(CloudFileItem fileItem, Control control)
         {
             if (fileItem is null)
             {
