@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Common;
 using Ion.Cloud.Service.Models.BaseModels;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.Cloud;
 
 namespace CommonControls

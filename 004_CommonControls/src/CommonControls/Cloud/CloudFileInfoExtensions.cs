@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Common;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.Cloud;
 
 namespace CommonControls.Cloud

@@ -1,7 +1,7 @@
 using Ion.Cloud.Service;
 using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.BaseModels;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.Database.FileSystemItem;
 using Manager.Util;
 using System;

@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.AppUtility;
 using Manager.Cloud;
 using Manager.Util;

@@ -1,6 +1,6 @@
 using DevExpress.XtraSplashScreen;
 using Ion.Cloud.Service.Models;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.Cloud;
 using Manager.Database;
 using Manager.Database.FileSystemItem;
@@ -103,7 +103,7 @@ namespace CommonControls.Helper
                 {
                     // A token error is only traced; the user still gets the generic
                     // download-failed message.
-                    if (result.HasError<Ion.Tools.Result.Error.TokenError>())
+                    if (result.HasError<Ion.Tools.Results.Error.TokenError>())
                     {
                         MLogger.WriteTrace("Token Error");
                     }

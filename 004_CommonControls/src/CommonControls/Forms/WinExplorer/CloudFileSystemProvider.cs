@@ -1,7 +1,7 @@
 using CommonControls.Forms.WinExplorer.FileSystemItem;
 using Ion.Cloud.Service;
 using Ion.Cloud.Service.Models;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Manager.AppUtility;
 using Manager.Util;
 using Manager.WindowsComponents;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Common.Util;
 using Ion.Cloud.Service.Models;
 using Ion.Tools.IonLogger;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Common.Database.GUIDataHelper;
 using CommonControls.Forms.MVP;
 using Manager.Database.FileSystemItem;

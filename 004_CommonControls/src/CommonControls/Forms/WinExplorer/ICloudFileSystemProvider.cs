@@ -18,6 +18,6 @@ namespace CommonControls.Forms.WinExplorer
         /// <summary>
         /// The folder path argument supplies the target folder as its joined item names.
         /// </summary>
-        Task<Ion.Tools.Result.Result<bool>> SendFile(IonProject project, ListSelectedFolderPath folderPath, FileInfo fullName, string targetFileName, Ion.Cloud.Service.Models.Delegates.StreamProgressDelegate progressHandler);
+        Task<Ion.Tools.Results.Result<bool>> SendFile(IonProject project, ListSelectedFolderPath folderPath, FileInfo fullName, string targetFileName, Ion.Cloud.Service.Models.Delegates.StreamProgressDelegate progressHandler);
     }
 }
