@@ -74,11 +74,14 @@ namespace Manager.Controls.Browser
 
         private void RibbonControl1_Merge(object sender, RibbonMergeEventArgs e)
         {
-            // The merged page of the project window is selected when the window becomes active.
+            // After a merge the merged copy of the child's selected page is shown (merged pages
+            // are copies, found in MergedPages).
             var parentRibbon = sender as RibbonControl;
-            if (parentRibbon != null && e.MergedChild.Pages.Count > 0)
+            var childPage = e.MergedChild?.SelectedPage;
+            var mergedPage = parentRibbon?.MergedPages.Cast<RibbonPage>().FirstOrDefault(p => p.Text == childPage?.Text);
+            if (mergedPage != null)
             {
-                parentRibbon.SelectedPage = parentRibbon.MergedPages[e.MergedChild.Pages[0].Text] ?? parentRibbon.SelectedPage;
+                parentRibbon.SelectedPage = mergedPage;
             }
         }
 
@@ -685,7 +688,7 @@ namespace Manager.Controls.Browser
                 return;
             }
             // A new, empty text document named after the node is attached and opened.
-            var name = Prompt.ShowDialog(Resources.OpenFile, Resources.Comment);
+            var name = Prompt.ShowDialog(Resources.NewDocument, Resources.NewDocument);
             if (string.IsNullOrWhiteSpace(name))
             {
                 return;
