@@ -22,10 +22,24 @@ namespace CommonControls.Helper
         protected ViewType viewType;
 
         /// <summary>
-        /// Derived classes load stream i and are expected to build its series and axes with the
-        /// helpers below.
+        /// Loads stream i: one series per Y axis against axis 0, the third and later axes on their
+        /// own secondary Y axes. Derived classes may build the series and axes otherwise with the
+        /// helpers below. The chart control is created on the first call only.
         /// </summary>
-        public abstract void LoadStream(int i);
+        public virtual void LoadStream(int i)
+        {
+            if (GraphControl == null)
+            {
+                GraphControl = CreateChartControl(GraphData);
+            }
+
+            for (int j = 1; j < GraphData.GraphStreams[i].StreamDefinition.StreamAxes.Count; j++)
+            {
+                CreateNewSeries(GraphData.GraphStreams[i], 0, j);
+                setAxisTitles(GraphData.GraphStreams[i], i, j);
+                loadPoints(i, j);
+            }
+        }
 
         public GraphCreator(Graph _graph)
         {
