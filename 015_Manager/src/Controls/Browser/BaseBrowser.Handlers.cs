@@ -1163,10 +1163,9 @@ namespace Manager.Controls.Browser
             {
                 return;
             }
-            using (var container = new EditFunctionContainer(curve))
-            {
-                container.ShowDialog(this);
-            }
+            // The I-U curve's graphs open in the measurement editor's container.
+            var curveObject = TableViewControlHelper.FillFunctionViewData(treeList1.FindNodeByKeyID(MeasIuCurveId), curve);
+            TableViewControlHelper.ShowGraphDialog(curveObject, null);
         }
 
         #endregion
