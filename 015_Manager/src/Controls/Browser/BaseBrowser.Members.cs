@@ -32,7 +32,7 @@ namespace Manager.Controls.Browser
     /// <summary>
     /// The project window's state and the members its handlers, its grids and the main window share.
     /// </summary>
-    public partial class BaseBrowser : Browser, IUserActionManageble
+    public partial class BaseBrowser
     {
         // Set while selected nodes are removed, so focus and selection handlers leave the views alone.
         private bool deletingNodes;
