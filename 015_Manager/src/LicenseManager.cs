@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Manager.AppUtility.ApplicationSettings;
+using static Manager.AppUtility.ApplicationSettings;
 using Manager.Communication;
 using Manager.DevHelper.Helper;
 using Manager.Main.Communication;

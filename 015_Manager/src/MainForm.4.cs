@@ -17,7 +17,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using IndependentControls;
 using Manager.AppUtility;
-using Manager.AppUtility.ApplicationSettings;
+using static Manager.AppUtility.ApplicationSettings;
 using Manager.Autotests;
 using Manager.Communication;
 using Manager.Controls;
@@ -206,7 +206,7 @@ namespace Manager
 
                     // The info window and the filter are applied only when the read sequence
                     // completed. A cancelled or failed read shows nothing.
-                    if (seq.SequenceState == StepState.Completed)
+                    if (seq.SequenceState == StepState.FinishedOK)
                     {
                         StructureInstrument inst = seq.InstrumentData;
 

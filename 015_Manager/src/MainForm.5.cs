@@ -581,7 +581,7 @@ namespace Manager
                 using (var communicationDialog = new Communication.CommunicationDialog(step))
                 {
                     communicationDialog.ShowDialog();
-                    if (step.SequenceState == Main.Communication.StepState.Success)
+                    if (step.SequenceState == Main.Communication.StepState.FinishedOK)
                     {
                         var instrumentFromStep = step.InstrumentData;
                         

@@ -579,7 +579,7 @@ namespace Manager {
             if ( ! dealerSpecificProperties.CheckForUpdates )
                 return;
 
-            Main.Updating.UpdateChecker updateChecker = SoftwareUpdateHelper.GetUpdateChecker();
+            Ion.Tools.Updates.UpdateChecker updateChecker = SoftwareUpdateHelper.GetUpdateChecker();
 
             await updateChecker.CheckForUpdateAsync(CancellationToken.None);
             this.OnUpdateCheckerUpdateCheckCompleted( updateChecker.FoundUpdate );

@@ -43,7 +43,7 @@ namespace Manager.Main
 
 		public static AppUtility.ThreeStateStatus GetThreeStateStatus(bool success)
 		{
-            return success ? AppUtility.ThreeStateStatus.Ok : AppUtility.ThreeStateStatus.Error;
+            return success ? AppUtility.ThreeStateStatus.Success : AppUtility.ThreeStateStatus.Failure;
 		}
 	}
 }

@@ -753,11 +753,11 @@ namespace Manager.Controls
                 // example, "1.6" compares lower than "1.7".
                 if (Version.Parse(InstrumentData.CommProtocolVersion).CompareTo(new Version("1.7")) < 0)
                 {
-                    sequenceState = StepState.Error;
-                    step.StepState = StepState.Info;
+                    sequenceState = StepState.FinishedFailed;
+                    step.StepState = StepState.InstrumentNotSupported;
                 }
 
-                step.StepState = StepState.Done;
+                step.StepState = StepState.FinishedOK;
 
                 return step.StepState;
             }
@@ -792,11 +792,11 @@ namespace Manager.Controls
                         , MessageBoxButtons.YesNo
                         , MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    step.StepState = StepState.Done;
+                    step.StepState = StepState.FinishedOK;
                 }
                 else
                 {
-                    step.StepState = StepState.Canceled;
+                    step.StepState = StepState.Cancelled;
                     Cancel();
                 }
 
@@ -814,18 +814,18 @@ namespace Manager.Controls
                         if (result.IsFailed)
                         {
                             MLogger.WriteError($"Communication error --> Status: {result}");
-                            step.StepState = StepState.Error;
+                            step.StepState = StepState.FinishedFailed;
                         }
                         else
                         {
-                            step.StepState = StepState.Done;
+                            step.StepState = StepState.FinishedOK;
                         }
                     }
                 }
                 catch (Exception e)
                 {
                     MLogger.WriteError("Error while uploading custom list ", e);
-                    step.StepState = StepState.Error;
+                    step.StepState = StepState.FinishedFailed;
                 }
 
                 return step.StepState;
@@ -857,18 +857,18 @@ namespace Manager.Controls
                         if (result.IsFailed)
                         {
                             MLogger.WriteError($"Communication error --> Status: {result}");
-                            step.StepState = StepState.Error;
+                            step.StepState = StepState.FinishedFailed;
                         }
                         else
                         {
-                            step.StepState = StepState.Done;
+                            step.StepState = StepState.FinishedOK;
                         }
                     }
                 }
                 catch (Exception e)
                 {
                     MLogger.WriteError("Error while downloading custom list", e);
-                    step.StepState = StepState.Error;
+                    step.StepState = StepState.FinishedFailed;
                 }
 
                 return step.StepState;

@@ -18,6 +18,7 @@ using Manager.AppUtility;
 using Manager.AppUtility.Telemetry.Software;
 using Manager.Helpers;
 using Manager.Main.Updating;
+using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
 using Manager.Util;
 using Manager.Util.IconPack;
 using Manager.WindowsComponents;

@@ -3,6 +3,7 @@ using Ion.Tools.Results;
 using Ion.Tools.Updates;
 using Manager.AppUtility;
 using Manager.Main.Updating;
+using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
 using Manager.Util;
 using System;
 using System.Diagnostics;

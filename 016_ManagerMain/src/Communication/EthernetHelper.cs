@@ -1,7 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
-using Ion.Tools.Result;
-using Manager.AppUtility.ApplicationSettings;
+using Ion.Tools.Results;
+using static Manager.AppUtility.ApplicationSettings;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Ethernet;
 using IxvoTro.StructureTranslator.Models.Enums;

@@ -1,4 +1,4 @@
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Enums;
 using System.Threading;

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using AppUtility.Licenses;
 using Common;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Ion.Tools.Status;
 using InterLayer;
 using Manager.Database;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using Manager.AppUtility;
 using Manager.Main.Properties;
 using Manager.Util;
 using RenreNex;
