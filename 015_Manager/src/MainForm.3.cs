@@ -306,7 +306,7 @@ namespace Manager
                 // A file whose instrument ids are flagged as broken opens as dirty, so it counts
                 // as unsaved.
                 listTvDS.IsDirty = listTvDS.IsInstrumentIdsBroken.Item1;
-                DoConvertFileUsingFormuls(listTvDS);
+                SolrerelParser.DoConvertFileUsingFormuls(listTvDS);
                 AddNewMDIAndOpen(listTvDS);
                 Cursor.Current = current;
                 // XML schema validation runs only when the Nadstandard constant is set. A failed

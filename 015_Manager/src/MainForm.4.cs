@@ -571,7 +571,7 @@ namespace Manager
                     // The exporter is chosen before the save dialog so the licence check can use
                     // it. If no exporter is found, the dialog is still shown and an error is
                     // reported afterwards.
-                    Export.IExporter exporter = GetLastUsedExport(ExportExtension.xlsx);
+                    Export.IExporter exporter = GetLastUsedExport(ExportExtension.excel);
                        
                     if (!dealerSpecificProperties.LicensingDisabled && exporter != null && exporter.IsLicenseCheckNeeded 
                         && !new global::AppUtility.Licenses.LicenseTable(licTable,
