@@ -24,7 +24,6 @@ using Manager.Controls.Browser;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.DevHelper;
-using Manager.District;
 using Manager.Properties;
 using Manager.Util;
 using Manager.WindowsComponents;

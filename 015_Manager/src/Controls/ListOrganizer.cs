@@ -22,7 +22,7 @@ using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraDialogs;
 using DevExpress.XtraPrinting.Native;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.AppUtility;
 using Manager.Communication;
 using Manager.Database;

@@ -26,7 +26,7 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using Manager.AppUtility;
 using Manager.Cloud;
 using Manager.Database.StructureDefinition.Parameters;

@@ -11,7 +11,7 @@ using Manager.Database;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.BaseStructures;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Inspections;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using Manager.Database.Interfaces;
