@@ -61,11 +61,9 @@ using Settings = Manager.Properties.Settings;
 namespace Manager {
     public partial class MainForm : RibbonForm {
         XtraAbouForm                        aboutBox;
-        ApplicationMenuMergeHandler         mergeHandler;
 
         CommonControls.Forms.UserControls.CloudActivityLogControl    logControl;
         ITelemetryQueue                     telemetryQueue;
-        InstrumentAreaGroupGridHandler      areaGroupGridHandler;
 
         string                              _InitialOpenedFile;
 
