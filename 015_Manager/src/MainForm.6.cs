@@ -47,7 +47,6 @@ using Manager.Database.Interfaces;
 using Manager.Database.StructureDefinition.Parameters;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking2010;
-using LogLevel = Ion.Tools.IonLogger.LogLevel;
 
 namespace Manager
 {

@@ -19,6 +19,7 @@ using DevExpress.XtraGrid.Printing;
 using DevExpress.XtraGrid.Views.Grid.EditForm.Helpers;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList;
+using CustomColumnDisplayTextEventArgs = DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs;
 using Manager.AppUtility;
 using Manager.Controls.Browser;
 using Manager.Database.GUIDataHelper;
