@@ -575,7 +575,7 @@ namespace Manager
                        
                     if (!dealerSpecificProperties.LicensingDisabled && exporter != null && exporter.IsLicenseCheckNeeded 
                         && !new global::AppUtility.Licenses.LicenseTable(licTable,
-                        global::AppUtility.Licenses.FeatureName.ExportToExcelCode).PreveriNaborDovoljenj(Constants.CurrentRegion))
+                        global::AppUtility.Licenses.FeatureName.DataImport_Export).PreveriNaborDovoljenj(Constants.CurrentRegion))
                     {
                         throw new MessageBoxException(ResourceDealer.Properties.Messages.NotEnoughPrivileges);
                     }

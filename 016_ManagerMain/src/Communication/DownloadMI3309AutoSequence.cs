@@ -89,7 +89,7 @@ namespace Manager.Main.Communication
       if (DealerSpecificProperties.LicensingDisabled)
         return StepState.FinishedOK;
 
-      using (var table = new LicenseTable(FeatureName.AutoTest))
+      using (var table = new LicenseTable(FeatureName.AutoSequenceEditor))
       {
         try
         {
