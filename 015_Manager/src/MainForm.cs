@@ -1,6 +1,5 @@
 using CommonControls.Forms;
 using CommonControls.Medical;
-using CommonControls.MinOps;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils.Svg;
 using DevExpress.XtraBars;
@@ -18,50 +17,32 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
-using GeneralUtilities;
 using Ion.Cloud.Service;
 using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.Delegates;
-using Ion.Cloud.Service.Models.Reports;
 using Ion.Cloud.Service.Models.WebApi;
 using Ion.Cloud.Service.RestApi;
 using Ion.Tools.Results;
 using Ion.Tools.Telemetry;
-using IonUtils.ResultObjects;
-using Manager.AnalysisPlugin;
 using Manager.AppUtility;
-using Manager.AppUtility.Common.GlobalDialogs;
-using Manager.AppUtility.DbAccess;
 using Manager.AppUtility.Telemetry.Software;
-using Manager.AppUtility.UserManagement;
 using Manager.Cloud;
 using Manager.Controls;
 using Manager.Data;
-using Manager.Data.DataAccess;
-using Manager.Data.SQLite;
 using Manager.Database;
 using Manager.Database.AffiliationFromFile;
 using Manager.Database.FileSystemItem;
 using Manager.Database.StructureDefinition.Parameters;
-using Manager.Databaseless;
 using Manager.DevHelper;
 using Manager.DevHelper.Helper.InstrumentFilter;
-using Manager.Dialogs;
-using Manager.DockForms;
 using Manager.ExtendedControls;
-using Manager.FileManagement;
 using Manager.Helpers;
 using Manager.Main;
-using Manager.Main.Prompts;
 using Manager.Properties;
 using Manager.ReportTemplateLayoutEditor;
-using Manager.ReportTemplateLayoutEditor.Verification;
 using Manager.ReportWizard.Properties;
-using ManagerGUI.AutoSequenceEditor;
-using MedicalUserInterface.Reports.Preview;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
-using ReportingControls;
 using ResourceDealer.Properties;
 using SchedulerDataLayer;
 using System;
@@ -72,7 +53,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Manager.Util;
-using Manager.Cloud.Credentials;
 using System.Runtime;
 using Microsoft.Extensions.Logging.Abstractions;
 using Resources = ResourceDealer.Properties.Resources;
@@ -81,11 +61,9 @@ using Settings = Manager.Properties.Settings;
 namespace Manager {
     public partial class MainForm : RibbonForm {
         XtraAbouForm                        aboutBox;
-        ApplicationMenuMergeHandler         mergeHandler;
 
         CommonControls.Forms.UserControls.CloudActivityLogControl    logControl;
         ITelemetryQueue                     telemetryQueue;
-        InstrumentAreaGroupGridHandler      areaGroupGridHandler;
 
         string                              _InitialOpenedFile;
 
@@ -579,7 +557,7 @@ namespace Manager {
             if ( ! dealerSpecificProperties.CheckForUpdates )
                 return;
 
-            Main.Updating.UpdateChecker updateChecker = SoftwareUpdateHelper.GetUpdateChecker();
+            Ion.Tools.Updates.UpdateChecker updateChecker = SoftwareUpdateHelper.GetUpdateChecker();
 
             await updateChecker.CheckForUpdateAsync(CancellationToken.None);
             this.OnUpdateCheckerUpdateCheckCompleted( updateChecker.FoundUpdate );

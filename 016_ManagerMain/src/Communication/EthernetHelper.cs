@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using static Manager.AppUtility.ApplicationSettings;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Ethernet;
