@@ -206,7 +206,7 @@ namespace Manager
 
                     // The info window and the filter are applied only when the read sequence
                     // completed. A cancelled or failed read shows nothing.
-                    if (seq.SequenceState == StepState.Completed)
+                    if (seq.SequenceState == StepState.FinishedOK)
                     {
                         StructureInstrument inst = seq.InstrumentData;
 
@@ -571,11 +571,11 @@ namespace Manager
                     // The exporter is chosen before the save dialog so the licence check can use
                     // it. If no exporter is found, the dialog is still shown and an error is
                     // reported afterwards.
-                    Export.IExporter exporter = GetLastUsedExport(ExportExtension.xlsx);
+                    Export.IExporter exporter = GetLastUsedExport(ExportExtension.excel);
                        
                     if (!dealerSpecificProperties.LicensingDisabled && exporter != null && exporter.IsLicenseCheckNeeded 
                         && !new global::AppUtility.Licenses.LicenseTable(licTable,
-                        global::AppUtility.Licenses.FeatureName.ExportToExcelCode).PreveriNaborDovoljenj(Constants.CurrentRegion))
+                        global::AppUtility.Licenses.FeatureName.DataImport_Export).PreveriNaborDovoljenj(Constants.CurrentRegion))
                     {
                         throw new MessageBoxException(ResourceDealer.Properties.Messages.NotEnoughPrivileges);
                     }

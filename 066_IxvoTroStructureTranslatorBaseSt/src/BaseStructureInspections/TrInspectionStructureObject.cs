@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using InterLayer.Common.LogicBlocks;
 using InterLayer.Common.Statuses;
-using InterLayer.Common.Topology;
 using InterLayer.Measurements.DataSets.Inspections;
-using InterLayer.Measurements.NodeObjects.ProfileTypeNodes;
 using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Common;
 using IxvoTro.StructureTranslator.Helpers;
@@ -38,7 +35,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
                 throw new Exception("Implementation Exception: inspection in TrInspectionStructureObject : StructureBaseCommon<Inspection>  NotFound");
             }
             BaseObject = dataBaseBaseObject;
-            Status = new GeneralStatusWraper(GeneralStatus.NoStatus);
+            Status = new GeneralStatusWraper(GeneralStatus.Nothing);
             GuId = guid;
         }
 

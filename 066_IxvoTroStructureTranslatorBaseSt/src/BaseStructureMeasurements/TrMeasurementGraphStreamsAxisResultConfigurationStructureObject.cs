@@ -6,7 +6,6 @@ using InterLayer.BaseClasses;
 using InterLayer.Common.Statuses;
 using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Units;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.Common;
 
