@@ -10,6 +10,7 @@ namespace System.Data.SQLite
         private readonly SqliteCommand _inner = new SqliteCommand();
         private SQLiteConnection _connection;
         private SQLiteTransaction _transaction;
+        private SQLiteParameterCollection _parameters;
 
         public SQLiteCommand()
         {
@@ -41,7 +42,8 @@ namespace System.Data.SQLite
         public override UpdateRowSource UpdatedRowSource { get { return _inner.UpdatedRowSource; } set { _inner.UpdatedRowSource = value; } }
         public override bool DesignTimeVisible { get { return _inner.DesignTimeVisible; } set { _inner.DesignTimeVisible = value; } }
         protected override DbConnection DbConnection { get { return Connection; } set { Connection = (SQLiteConnection)value; } }
-        protected override DbParameterCollection DbParameterCollection { get { return _inner.Parameters; } }
+        public new SQLiteParameterCollection Parameters { get { return _parameters ?? (_parameters = new SQLiteParameterCollection(_inner.Parameters)); } }
+        protected override DbParameterCollection DbParameterCollection { get { return Parameters; } }
         protected override DbTransaction DbTransaction
         {
             get { return _transaction; }

@@ -1,7 +1,7 @@
 using Dapper;
 using Ion.PvDb.Core.Models;
 using Ion.PvDb.Core.OverLoads;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 
 namespace Ion.PvDb.Core.DbContext;
 
