@@ -1,6 +1,7 @@
 using Ion.Sdk.Ddr.Models.Base;
 using Ion.Sdk.Ddr.Models.CommonModels;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Ion.Sdk.Ddr.Models.MeasurementModels
 {
@@ -16,5 +17,10 @@ namespace Ion.Sdk.Ddr.Models.MeasurementModels
         public List<int> AreaGroupsIds { get; set; } = new List<int>();
         public List<MeasurementResultLimitWithComparerInfo> ResultLimitWithComparerInfoList { get; set; } = new List<MeasurementResultLimitWithComparerInfo>();
         public List<MeasurementResultLimitWithComparerInfo> SubResultLimitWithComparerInfoList { get; set; } = new List<MeasurementResultLimitWithComparerInfo>();
+
+        public Task<List<MeasurementResultInfo>> GetResultInfoListAsync()
+        {
+            return Task.FromResult(DataProvider.Default.GetListFromIds<MeasurementResultInfo>(ResultInfoIds));
+        }
     }
 }
