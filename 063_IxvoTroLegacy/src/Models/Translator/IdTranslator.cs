@@ -1,5 +1,4 @@
 using Ion.Sdk.Ici.Data.Projects;
-using IxvoTro.Legacy.Primitives;
 
 namespace IxvoTro.Legacy.Models.Translator
 {
