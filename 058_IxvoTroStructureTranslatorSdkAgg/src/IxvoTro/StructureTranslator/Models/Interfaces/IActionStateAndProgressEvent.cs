@@ -1,0 +1,11 @@
+using IxvoTro.StructureTranslator.Models.Connection;
+
+namespace IxvoTro.StructureTranslator.Models.Interfaces
+{
+    /// <summary>
+    /// A factory that reports both the state of its actions and their progress.
+    /// </summary>
+    public interface IActionStateAndProgressEvent : IActionStateEvent, IProgressEvent
+    {
+    }
+}
