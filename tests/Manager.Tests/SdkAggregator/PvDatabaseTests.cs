@@ -61,7 +61,7 @@ namespace Manager.Tests.SdkAggregator
             new MigrationUtility(_file, "").Migrate();
             new MigrationUtility(_file, "").Migrate();
 
-            using (var db = new SqlLiteIxvoTro(_file, "", true))
+            using (var db = new Ion.PvDb.Core.DbContext.SqlLiteIxvoTro(_file, "", true))
             {
                 var row = db.GetDataTable("SELECT GuId, CurrentCoefficient FROM PvPanels").Rows[0];
                 Assert.Equal(0.0055, Convert.ToDouble(row["CurrentCoefficient"]), 10);
