@@ -1,4 +1,5 @@
 using System.Text;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 
 namespace IxvoTro.Legacy.Models

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
-using IxvoTro.Legacy.Models.Enums;
+using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 
 namespace IxvoTro.Legacy.Models;
