@@ -17,6 +17,7 @@ using Elsalix.SDK.Ipp;
 using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
 using IxvoTro.Legacy.Models.Interfaces;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Ethernet;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Ion.Tools.Results;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.StructureTranslator.Models.StorageBlocks;
 

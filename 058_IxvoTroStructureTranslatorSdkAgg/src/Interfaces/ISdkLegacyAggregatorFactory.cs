@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Ion.Tools.Results;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 
 namespace IxvoTro.StructureTranslator.SdkAggregator.Interfaces
