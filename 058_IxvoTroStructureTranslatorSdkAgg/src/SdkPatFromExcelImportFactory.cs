@@ -6,10 +6,6 @@ using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
 using IxvoTro.Modules.Import;
 using IxvoTro.Modules.Import.Models.Schema.Interfaces;
-using IxvoTro.Modules.Import.Models.Schema.Models;
-using IxvoTro.Modules.Import.Models.Schema.Models.CellModels;
-using IxvoTro.Modules.Import.Models.Schema.Models.CellModels.GlobalSettingsModels;
-using IxvoTro.Modules.Import.Models.Schema.Models.EnumerationModels;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Enums;
 using IxvoTro.StructureTranslator.SdkAggregator.Factory;
@@ -17,10 +13,7 @@ using IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications.Base;
 using System.IO;
 using Ion.Sdk.Ici;
 using Ion.Sdk.Idi;
-using Phy.Interlayer.Model.Projects;
-using IxvoTro.Modules.Import.Models.Migrator.Interfaces;
 using IxvoTro.StructureTranslator.SdkAggregator.AsyncHelpers;
-using IxvoTro.StructureTranslator.SdkAggregator.Extensions;
 
 #endregion
 
