@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using static Manager.Util.MLogger.Logger;
 
 namespace Manager.Database.AffiliationFromFile
 {

@@ -9,7 +9,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Linq;
-using static Manager.Util.MLogger.Logger;
+using static Manager.Util.MLogger;
 
 namespace Manager.Database.AffiliationFromFile
 {

@@ -39,7 +39,7 @@ namespace Manager.Tests.ProjectData
                 ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Insert(0, "a.solrerel");
                 ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "x"));
                 ApplicationSettings.ApplicationSettingsPOCO.LastUsedObjectParameters.AddOrModify(new LastUsedParameter(7, "y"));
-                ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[43] = new LastUserReport(43, "PAT", new CultureInfo("de-DE"));
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[43] = new LastUsedReport(43, new CultureInfo("de-DE"));
                 ApplicationSettings.Serialize();
                 ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Clear();
 

@@ -79,7 +79,7 @@ namespace Manager.AppUtility
         /// <summary>
         /// Report language last used, by report group id.
         /// </summary>
-        public Dictionary<int, LastUserReport> LastUsedReports { get; set; } = new Dictionary<int, LastUserReport>();
+        public Dictionary<int, LastUsedReport> LastUsedReports { get; set; } = new Dictionary<int, LastUsedReport>();
 
         public List<LastUsedExport> LastUsedExports { get; set; } = new List<LastUsedExport>();
 

@@ -1,14 +1,18 @@
 using System;
 
 namespace Manager.AppUtility {
-    public class LastUserReport {
+    public class LastUsedReport {
         /// <summary>
         /// Stores arguments as given; a null name or culture is not rejected.
         /// </summary>
-        public LastUserReport(int id, String name, System.Globalization.CultureInfo cultureInfo) {
+        [Newtonsoft.Json.JsonConstructor]
+        public LastUsedReport(int id, String name, System.Globalization.CultureInfo cultureInfo) {
             this.Id = id;
             this.ReportName = name;
             this.CultureInfo = cultureInfo;
+        }
+
+        public LastUsedReport(int id, System.Globalization.CultureInfo cultureInfo) : this(id, null, cultureInfo) {
         }
 
         public int Id { get; set; }
