@@ -22,10 +22,9 @@ namespace Manager.Database.GUIDataHelper
 
         public int GetHashCode(UserData obj)
         {
-            // A null name hashes as 0, but GuId must not be null.
-            int hashProductName = ((obj.Name == null) ? 0 : obj.Name.GetHashCode());
+            // Hashes the GuId alone, as Equals compares GuIds only; GuId must not be null.
             int hashProductCode = obj.GuId.GetHashCode();
-            return hashProductName ^ hashProductCode;
+            return hashProductCode;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Manager.AppUtility;
 using Manager.Database.Reports;
+using LastUsedReport = Manager.Database.Reports.LastUsedReport;
 using Xunit;
 
 namespace Manager.Tests.ProjectData
