@@ -8,7 +8,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraRichEdit;
 using InterLayer.Common.Statuses;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Wizard.WizardParameters;
@@ -20,14 +20,12 @@ using Manager.GUI.CoreObjectControl;
 using Manager.Util;
 using Reports.CustomControls;
 using Reports.Helper;
-using ReportUtility.Helper;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using UI.HelperMethodics;
 using WData;
 
 namespace Reports
@@ -374,7 +372,7 @@ namespace Reports
                 }
 
                 // Equal values do not compare Better, so among ties the earliest item is kept.
-                if (statusRule.CompareResults(item.LimitValue, result.LimitValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.LimitValue, result.LimitValue) == ResultComparison.IsBetter)
                 {
                     result = item;
                 }
@@ -416,7 +414,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }
@@ -457,7 +455,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }
@@ -538,7 +536,7 @@ namespace Reports
                         }
                     }
                 }
-                if ((statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better))
+                if ((statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter))
                 {
                     resultOld = item;
                 }
@@ -579,7 +577,7 @@ namespace Reports
                         }
                     }
                 }
-                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == CompareResult.Better)
+                if (statusRule.CompareResults(item.ResultValue, resultOld.ResultValue) == ResultComparison.IsBetter)
                 {
                     resultOld = item;
                 }

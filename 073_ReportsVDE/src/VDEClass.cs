@@ -3,7 +3,6 @@ using Manager.Database.Constants;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util;
-using ReportPlugin;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,14 +11,14 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using InterLayer.InterLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 
 namespace Reports.VDE
 {
-    public abstract class VDEClass : ReportPlugin.ReportPlugin
+    public abstract class VDEClass : Reports.ReportPlugin
     {
         protected WData.WizardData wizard;
 

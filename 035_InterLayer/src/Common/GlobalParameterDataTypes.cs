@@ -8,7 +8,6 @@ using InterLayer.Common.Statuses;
 using InterLayer.Core;
 using SmartHelpers;
 using SqlLiteIxvoTro;
-using SqliteDataBaseType = InterLayer.Common.SqliteDataBaseType;
 
 
 namespace InterLayer.Common
@@ -52,7 +51,7 @@ namespace InterLayer.Common
         public void LoadFromSqLite(string path)
         {
             var encript = AppConfigInstance.DataBaseAppConfig.PasswordManaging == AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
-            var db = ToSqlInterface.ConnectToTheDataBase(path, false, encript, Common.SqliteDataBaseType.GeneralDataBase);
+            var db = ToSqlInterface.ConnectToTheDataBase(path, false, encript, SqliteDataBaseType.GeneralDataBase);
 
             var table = db.GetDataTable("SELECT * FROM RawDataType");
             var tablePreDefVal = db.GetDataTable("SELECT * FROM RawDataTypePredefinedValues");

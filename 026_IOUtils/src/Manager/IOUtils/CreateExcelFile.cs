@@ -1,81 +1,107 @@
 using System;
 using System.Data;
 using System.IO;
-using NPOI.SS.UserModel;
-using NPOI.SS.Util;
-using NPOI.XSSF.UserModel;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace Manager.IOUtils
 {
     /// <summary>
-    /// Writes a DataSet to an Excel workbook (.xlsx) for the exports: one sheet for each table,
-    /// named after it, with the column names in the first row and one row for each data row.
+    /// Writes a DataSet to an Excel (xlsx) file: one worksheet per table, named after the table,
+    /// with the column names in the first row and one row per data row below. The Open XML SDK
+    /// does the writing.
     /// </summary>
     public static class CreateExcelFile
     {
         /// <summary>
-        /// Numbers and booleans keep their type, empty values leave the cell out and everything
-        /// else is written as text. Returns false when the file can't be written, for example
-        /// while another program holds it open.
+        /// Returns false when the file can't be written because another program holds it.
         /// </summary>
-        public static bool CreateExcelDocument(DataSet ds, string excelFilename)
+        public static bool CreateExcelDocument(DataSet dataSet, string excelFilename)
         {
-            IWorkbook workbook = new XSSFWorkbook();
-            foreach (DataTable table in ds.Tables)
-            {
-                ISheet sheet = workbook.CreateSheet(WorkbookUtil.CreateSafeSheetName(table.TableName));
-                IRow header = sheet.CreateRow(0);
-                for (int column = 0; column < table.Columns.Count; column++)
-                {
-                    header.CreateCell(column).SetCellValue(table.Columns[column].ColumnName);
-                }
-                for (int row = 0; row < table.Rows.Count; row++)
-                {
-                    IRow excelRow = sheet.CreateRow(row + 1);
-                    for (int column = 0; column < table.Columns.Count; column++)
-                    {
-                        object value = table.Rows[row][column];
-                        if (value == null || value == DBNull.Value)
-                            continue;
-                        ICell cell = excelRow.CreateCell(column);
-                        switch (Type.GetTypeCode(value.GetType()))
-                        {
-                            case TypeCode.Byte:
-                            case TypeCode.SByte:
-                            case TypeCode.Int16:
-                            case TypeCode.UInt16:
-                            case TypeCode.Int32:
-                            case TypeCode.UInt32:
-                            case TypeCode.Int64:
-                            case TypeCode.UInt64:
-                            case TypeCode.Single:
-                            case TypeCode.Double:
-                            case TypeCode.Decimal:
-                                cell.SetCellValue(Convert.ToDouble(value));
-                                break;
-                            case TypeCode.Boolean:
-                                cell.SetCellValue((bool)value);
-                                break;
-                            default:
-                                cell.SetCellValue(value.ToString());
-                                break;
-                        }
-                    }
-                }
-            }
-
             try
             {
-                using (FileStream stream = new FileStream(excelFilename, FileMode.Create, FileAccess.Write, FileShare.None))
+                using (var document = SpreadsheetDocument.Create(excelFilename, SpreadsheetDocumentType.Workbook))
                 {
-                    workbook.Write(stream);
+                    WriteExcelFile(dataSet, document);
                 }
+                return true;
             }
             catch (IOException)
             {
                 return false;
             }
-            return true;
+        }
+
+        private static void WriteExcelFile(DataSet dataSet, SpreadsheetDocument document)
+        {
+            var workbookPart = document.AddWorkbookPart();
+            workbookPart.Workbook = new Workbook();
+            var sheets = workbookPart.Workbook.AppendChild(new Sheets());
+
+            uint sheetId = 1;
+            foreach (DataTable table in dataSet.Tables)
+            {
+                var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                var sheetData = new SheetData();
+                worksheetPart.Worksheet = new Worksheet(sheetData);
+
+                var header = new Row();
+                foreach (DataColumn column in table.Columns)
+                {
+                    header.AppendChild(TextCell(column.ColumnName));
+                }
+                sheetData.AppendChild(header);
+
+                foreach (DataRow dataRow in table.Rows)
+                {
+                    var row = new Row();
+                    foreach (DataColumn column in table.Columns)
+                    {
+                        row.AppendChild(ValueCell(dataRow[column]));
+                    }
+                    sheetData.AppendChild(row);
+                }
+
+                // Excel allows 31 characters in a sheet name.
+                var name = string.IsNullOrEmpty(table.TableName) ? "Sheet" + sheetId : table.TableName;
+                sheets.AppendChild(new Sheet
+                {
+                    Id = workbookPart.GetIdOfPart(worksheetPart),
+                    SheetId = sheetId++,
+                    Name = name.Length > 31 ? name.Substring(0, 31) : name
+                });
+            }
+            workbookPart.Workbook.Save();
+        }
+
+        private static Cell TextCell(string text)
+        {
+            return new Cell
+            {
+                DataType = CellValues.InlineString,
+                InlineString = new InlineString(new Text(text ?? string.Empty) { Space = SpaceProcessingModeValues.Preserve })
+            };
+        }
+
+        private static Cell ValueCell(object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return new Cell();
+            }
+            if (value is int || value is long || value is short || value is double || value is float || value is decimal)
+            {
+                return new Cell
+                {
+                    DataType = CellValues.Number,
+                    CellValue = new CellValue(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture))
+                };
+            }
+            // Strip characters that XML does not allow (control characters from instrument text).
+            var text = new string(value.ToString().Where(c => c == '\t' || c == '\n' || c == '\r' || c >= ' ').ToArray());
+            return TextCell(text);
         }
     }
 }

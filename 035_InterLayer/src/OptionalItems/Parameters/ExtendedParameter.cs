@@ -1,7 +1,6 @@
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
-using InterLayer.BaseClasses.Serialization;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.Core;
@@ -11,10 +10,11 @@ using System.Data;
 using System.Linq;
 using System.Xml.Linq;
 using InterLayer.Common.Errors;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Wizard.WizardParameters;
 using SqlLiteIxvoTro;
 using System.Windows.Forms;
+using SmartHelpers;
 
 namespace InterLayer.OptionalItems.Parameters
 {
@@ -84,7 +84,7 @@ namespace InterLayer.OptionalItems.Parameters
             int idxPrefix = Convert.ToInt32(sqlDataRow["DefaultPrefix"].ToString());
             int idUnit = Convert.ToInt32(sqlDataRow["DefaultUnit"].ToString());
             dbTitleParam.UnitAndPrefix = UnitAndPrefix.CreateFromSql(idUnit, idxPrefix);
-            dbTitleParam.ValueDataType = ParameterDataTypes.GetById(type);
+            dbTitleParam.ValueDataType = IntLayer.ParameterDataTypes.GetById(type);
 
             return dbTitleParam;
         }
@@ -202,7 +202,7 @@ namespace InterLayer.OptionalItems.Parameters
             List<Tuple<long, int>> pointers2Occurrency = new List<Tuple<long, int>>();
             bool isPasswordNeeded =
                 AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
-                InterLayer.AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
+                AppConfiguration.DataBaseAppConfig.DataBaseSchemaPasswordManaging.Integrated;
             SqlLiteIxvoTro.SqlLiteIxvoTro linkToDataBaseFile =
                 ToSqlInterface.ConnectToTheDataBase(path, false, isPasswordNeeded, SqliteDataBaseType.GeneralDataBase);
             // 2200, 2201 and 2202 select the group type, parameter family and attribute family

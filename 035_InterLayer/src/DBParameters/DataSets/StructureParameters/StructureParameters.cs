@@ -1,19 +1,10 @@
-using InterLayer.AppConfigClasses.XmlAppConfigClasses;
 using InterLayer.BaseClasses;
 using InterLayer.BaseClasses.GenericGroups;
-using InterLayer.BaseClasses.GenericGroups.GenericParameterGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Core;
-using InterLayer.Core.Exceptions;
-using InterLayer.DbCommon.DataPhyLayer.SqlLiteIxvoTro;
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using InterLayer.BaseClasses.DataValues.Attributes;
-using InterLayer.BaseClasses.DataValues.GenericDataValues;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
-using InterLayer.Component.RebarCalc;
-using InterLayer.Core.DataBase;
-using InterLayer.DBWizard;
 using SqlLiteIxvoTro;
 using System;
 using System.Collections.Concurrent;
@@ -24,12 +15,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using InterLayer.AppConfiguration.DataBaseAppConfig;
+using static InterLayer.AppConfiguration.DataBaseAppConfig;
 using InterLayer.Certificates;
-using InterLayer.CsvReports.CustomReports;
-using InterLayer.DBParameters.BaseComponents;
 using InterLayer.LanguageSupport;
-using InterLayer.Reports.XsltreportDefs;
 using InterLayer.Wizard.WizardParameters;
 using SmartHelpers;
 
@@ -51,7 +39,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
         /// </summary>
         public override SavableErrors SaveList()
         {
-            var @out = IsSavable(saveAll: true);
+            var @out = IsSavable(true);
             if (@out.Count == 0)
                 ToXml().Save(AppConfigInstance.XmlAppConfig.BaseStructures.XMLDataBaseParametersFilePath);
             return @out;
@@ -194,7 +182,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             {
                 if (string.IsNullOrEmpty(parameter.groupGuIdCode))
                 {
-                    elBase.Add(parameter.ToXml(pIndex: IndexOf(parameter)));
+                    elBase.Add(parameter.ToXml(IndexOf(parameter)));
                 }
                 else
                 {
@@ -217,8 +205,8 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             var bPassMan = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
                            DataBaseSchemaPasswordManaging.Integrated;
             // Create connection to dataBase
-            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, saveGroupsToDataBase: false,
-                integratedPasswordManaging: bPassMan, dataBaseType: SqliteDataBaseType.GeneralDataBase);
+            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, false,
+                bPassMan, SqliteDataBaseType.GeneralDataBase);
 
             // Load the General group DataTable
             var dtGenericGroups =
@@ -229,7 +217,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
                 sqIxvoTro.GetDataTable("SELECT * FROM HeaderDatas " +
                                             $"WHERE HeaderType = '{EntityType.Parameters}'");
 
-            LoadHeaderAndGroupDataFromSqLite(groupsTable: dtGenericGroups, headerTable: dtHeaders);
+            LoadHeaderAndGroupDataFromSqLite(dtGenericGroups, dtHeaders);
 
             //select data from the table of Parameters
             var dtStructParameters =
@@ -436,8 +424,8 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
             var bPassMan = AppConfigInstance.DataBaseAppConfig.PasswordManaging ==
                            DataBaseSchemaPasswordManaging.Integrated;
             // Create connection to dataBase
-            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, saveGroupsToDataBase: false,
-                integratedPasswordManaging: bPassMan, dataBaseType: SqliteDataBaseType.LanguageTranslationDataBase);
+            var sqIxvoTro = ToSqlInterface.ConnectToTheDataBase(path, false,
+                bPassMan, SqliteDataBaseType.LanguageTranslationDataBase);
 
             // Load the General group DataTable
             var dtGenericGroups = sqIxvoTro.GetDataTable(

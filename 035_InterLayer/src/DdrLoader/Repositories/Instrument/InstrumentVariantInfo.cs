@@ -6,9 +6,6 @@ using InterLayer.Instruments;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using InterLayer.Interfaces;
-using InterLayer.DdrLoader.Interfaces.Car;
-using CarConverter.Models;
 using InterLayer.Measurements.DataSets;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Limits;
@@ -84,7 +81,7 @@ namespace InterLayer.DdrLoader.Repositories.Instrument
                 Code = intLayerInstrumentProfile.ProfileCode,
                 IsObsolete = intLayerInstrumentProfile.IsObsolete,
             };
-            info.InRegions.AddRange(intLayerInstrumentProfile.InRegions.ConvertToSimpleRegions());
+            info.SimpleRegionInfoList.AddRange(intLayerInstrumentProfile.InRegions.ConvertToSimpleRegions());
             return info;
         }
     }

@@ -6,17 +6,15 @@ using System.Linq;
 using InterLayer.AppConfiguration;
 using InterLayer.AreaGroups;
 using InterLayer.BaseClasses;
-using InterLayer.BaseClasses.Exceptions;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common;
 using InterLayer.Core;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.LanguageSupport;
 using SmartHelpers;
 using InterLayer.Common.Errors;
 using System.Windows.Forms;
-using InterLayer.StationsLayer;
 using System.Xml.Linq;
 
 namespace InterLayer.Measurements.DataSets.Inspections
@@ -291,7 +289,7 @@ namespace InterLayer.Measurements.DataSets.Inspections
         {
             dataIn.InspectionType = (InspectionTypes)Convert.ToInt32(sqlDataRow["InspectionType"]); ;
             // add reference to type of the parameter
-            dataIn.ParameterValueDataType = ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["DataType"]));
+            dataIn.ParameterValueDataType = IntLayer.ParameterDataTypes.GetById(Convert.ToInt32(sqlDataRow["DataType"]));
         }
 
         /// <summary>

@@ -7,13 +7,11 @@ using InterLayer.Common.Errors;
 using InterLayer.Core;
 using InterLayer.DataSets.Result;
 using InterLayer.GuiRelated;
-using InterLayer.IntLayer;
-using InterLayer.IntLayer.Definitions;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Graphs;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.PeripheralHelpers;
 using Serilog;
 using SmartHelpers;
 using System;
@@ -259,7 +257,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
                                 {
                                     toAdd = toAdd.Where(x => !x.ResultLimit.InRegions.ContainsMasterRegion(-1000)).ToList();
                                 }
-                                CTreeNode resToAdd = res.ToTreeViewNodes(null, mainNode.Name, null, toAdd, editMode: false, null, treeNodeSettings.Regions, prependix);
+                                CTreeNode resToAdd = res.ToTreeViewNodes(null, mainNode.Name, null, toAdd, false, null, treeNodeSettings.Regions, prependix);
                                 resultsNode.Nodes.Add(resToAdd);
                             }
                         }
@@ -319,7 +317,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
                                     toAdd = toAdd.Where(x => !x.ResultLimit.InRegions.ContainsMasterRegion(-1000)).ToList();
                                 }
 
-                                CTreeNode resToAdd = subres.ToTreeViewNodes(null, mainNode.Name, null, toAdd, editMode: false, null, treeNodeSettings.Regions, prependix);
+                                CTreeNode resToAdd = subres.ToTreeViewNodes(null, mainNode.Name, null, toAdd, false, null, treeNodeSettings.Regions, prependix);
 
                                 subResultsNode.Nodes.Add(resToAdd);
                             }
@@ -459,7 +457,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
         /// Writes the common entity data, then ImportanceIndex when set, the property flags, each
         /// collection with its position, the area groups, and the obsolete items when any exist.
         /// </summary>
-        public XElement ToXml(string baseElement, int possitionIndex, int groupPossitionIndex)
+        public XElement ToXml(string baseElement, int possitionIndex, int groupPossitionIndex = -1)
         {
             XElement xElement = base.ToXmlCommon(baseElement, possitionIndex, groupPossitionIndex, true);
 

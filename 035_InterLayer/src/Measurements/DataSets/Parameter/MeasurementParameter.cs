@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using InterLayer.BaseClasses;
 using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.Measurements.DataSets.Measurements;
 
 namespace InterLayer.Measurements.DataSets.Parameter
 {
@@ -47,7 +46,7 @@ namespace InterLayer.Measurements.DataSets.Parameter
             return base.ToTreeViewNodes(treeNodeSettings);
         }
 
-        public XElement ToXml(int possitionIndex, int groupPositionIndex)
+        public XElement ToXml(int possitionIndex, int groupPositionIndex = -1)
         {
             // The element name "FunctionParameter" has to match what readers of parameter XML look
             // for.

@@ -11,8 +11,7 @@ using InterLayer.Common;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Errors;
 using InterLayer.Common.UnitsAndPrefixes;
-using InterLayer.InterlayerInterface;
-using InterLayer.IntLayer;
+using static InterLayer.InterLayer;
 using InterLayer.Measurements.DataSets.Limits;
 using SmartHelpers;
 using SqlLiteIxvoTro;
@@ -36,14 +35,14 @@ namespace InterLayer.Measurements.DataSets.Result
         {
             // New results default to no custom values and to the data type with Id 0.
             AllowCustomValues = false;
-            ValueDataType = ParameterDataTypes.GetById(0);
+            ValueDataType = IntLayer.ParameterDataTypes.GetById(0);
         }
 
         public MeasurementResult(int id, string name, MeasurementResult parrent)
             : base(id, name, parrent)
         {
             AllowCustomValues = false;
-            ValueDataType = ParameterDataTypes.GetById(0);
+            ValueDataType = IntLayer.ParameterDataTypes.GetById(0);
         }
 
         public MeasurementResult(DataRow row, Dictionary<OnInitFinishedParameterEnum, IEnumerable<DataRow>> extraDataHolder) : base(row, extraDataHolder)
