@@ -5,7 +5,6 @@ using Manager.Util;
 using System;
 using System.ComponentModel;
 using System.Linq;
-using InterLayer.DBParameters.DataSets.PropertyParameterDefinitions;
 using InterLayer.Common.CommonSimpleNodes;
 
 namespace Manager.Database

@@ -1,6 +1,5 @@
 using InterLayer.Common.Statuses;
 using static InterLayer.InterLayer;
-using InterLayer.MT;
 using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;

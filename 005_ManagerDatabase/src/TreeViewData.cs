@@ -13,7 +13,6 @@ using ResourceDealer.Properties;
 using static InterLayer.InterLayer;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.Core;
-using Manager.InterCommunication.Messages;
 using System.Collections.Concurrent;
 
 namespace Manager.Database

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using InterLayer.Common.Statuses;
-using InterLayer.Wizard.Appliances;
 using InterLayer.Wizard.WizardParameters;
 using Manager.Database.Interfaces;
 using Manager.Util;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using InterLayer.Wizard.Appliances;
 using InterLayer.Wizard.WizardParameters;
 using Manager.Util;
 

@@ -1,5 +1,4 @@
 using System.Data;
-using InterLayer.Wizard.Appliances;
 
 namespace WData
 {

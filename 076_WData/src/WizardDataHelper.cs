@@ -6,7 +6,6 @@ namespace WData
 	using Manager.Database.GUIDataHelper;
 	using Manager.Database.Interfaces;
 	using Manager.Database.Rules;
-	using Manager.DBL.Statuses;
 	using Manager.Util;
 	using System;
 	using System.Collections.Generic;
@@ -16,7 +15,7 @@ namespace WData
 	using System.Xml.Linq;
 	using WData.Exceptions;
 	using WData.Interfaces;
-	using MInterLayer = InterLayer.InterLayer.IntLayer;
+	using static global::InterLayer.InterLayer;
 	using MMeasurementParameter = InterLayer.Measurements.DataSets.Parameter.MeasurementParameter;
 	using MStructure = Manager.Util.MStructure;
 	using ResourceDealer = ResourceDealer.Properties;
@@ -104,7 +103,7 @@ namespace WData
 				{
 					// For a parameter whose value data type id is 9, the raw recorded string is
 					// used as both caption and name, and no lookup in the value list is done.
-					if (MInterLayer.MeasurementParameters.GetById(parameterId.Value).ValueDataType.Id == 9)
+					if (IntLayer.MeasurementParameters.GetById(parameterId.Value).ValueDataType.Id == 9)
 					{
 						obj.ParameterNameValuePair = new NameValuePair(paramVal, paramVal);
 						return;
@@ -113,7 +112,7 @@ namespace WData
 					// Otherwise the recorded string is matched against the parameter's
 					// KeyStringName values. If nothing matches, both caption and name become null,
 					// but a pair object is still assigned.
-					var simpleNode = MInterLayer.MeasurementParameters.GetById(parameterId.Value).Values.FirstOrDefault(x => x.KeyStringName.Equals(paramVal));
+					var simpleNode = IntLayer.MeasurementParameters.GetById(parameterId.Value).Values.FirstOrDefault(x => x.KeyStringName.Equals(paramVal));
 					obj.ParameterNameValuePair = new NameValuePair(simpleNode?.Caption, simpleNode?.Name);
 				}
 			}

@@ -3,20 +3,12 @@ using Manager.Util;
 using System.ComponentModel;
 using System.Xml.Linq;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.Util;
-using InterLayer.InterLayers;
-using InterLayer.Functions.Groups;
-using InterLayer.ProjectStructure.Elements;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Wizard.Objects;
-using InterLayer.Core.Wizard.WizardTemplate;
 using InterLayer.Core;
-using InterLayer.Measurements.DataSets.Function;
 using WData.Interfaces;
 using Manager.Database.Rules;
 using Manager.Database;
-using InterLayer.InterLayers.MultiLanguage;
 using Manager.Database.GUIDataHelper;
 
 namespace WData

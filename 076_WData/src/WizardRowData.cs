@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.Measurements.DataSets.ParameterTemplate;
 using InterLayer.Measurements.DataSets.Measurement;
-using InterLayer.ProjectStructure.Elements;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Functions.Groups;
-using InterLayer.InterLayers;
-using InterLayer.Measurements.DataSets.Function;
-using InterLayer.Measurements.DataSets.ParameterTemplate.Parameter;
 using Manager.Database;
 using Manager.Database.Rules;
-using static Manager.Database.MDatabase2;
 using static Manager.Util.MStructure;
 
 namespace WData

@@ -7,18 +7,10 @@ using Manager.Database.GUIDataHelper;
 using Manager.Database.Rules;
 using Manager.Util;
 using InterLayer.Core;
-using InterLayer.Measurements.DataSets.Function;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.Wizard.Objects;
 using WData.Interfaces;
-using InterLayer.Core.Wizard.WizardTemplate;
-using InterLayer.InterLayers;
-using InterLayer.Functions.Groups;
-using InterLayer.Measurements.Manager.Measurements;
-using InterLayer.ProjectStructure.Elements;
-using InterLayer.Properties;
 
 namespace WData
 {

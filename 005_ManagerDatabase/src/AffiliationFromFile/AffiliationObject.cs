@@ -9,10 +9,6 @@ using InterLayer.Common.CommonSimpleNodes;
 using static Manager.Util.MStructure;
 using Manager.Util;
 using Manager.Database.StructureDefinition.Parameters;
-using InterLayer.CommunicationGTS;
-using InterLayer.CommunicationGTS.Requests;
-using InterLayer.UserContext;
-using InterLayer.UserContext.ServiceRequestSender;
 using System.Windows.Forms;
 
 

@@ -1,7 +1,6 @@
 using InterLayer;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.UserContext;
 using Manager.AppUtility;
 using Manager.Database.StructureDefinition.Parameters;
 using static Manager.Util.MStructure;

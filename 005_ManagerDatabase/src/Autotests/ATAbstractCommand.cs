@@ -1,4 +1,3 @@
-using Manager.GeneralDialog.CommandHandling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Manager.AppUtility;
 using Manager.Util;
-using Manager.GeneralDialog.CommandScriptObjectModels;
 
 namespace Manager.Database.Autotests
 {

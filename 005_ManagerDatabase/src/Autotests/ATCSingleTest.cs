@@ -1,17 +1,7 @@
-using InterLayer.Measurements.Inspections.InspectionTests;
-using InterLayer.Measurements.Resonance;
-using ManagerUXComponents;
 using Manager.AppUtility;
 using Manager.Database.Autotests;
 using Manager.Database.DataSets;
-using Manager.Database.Functions.RemoteFunctions;
-using Manager.UI.Controls;
-using Manager.UI.Forms;
-using Manager.UI.Forms.Autotests;
-using Manager.UI.Forms.Charts;
-using Manager.UI.Forms.Inspection.Resonances;
 using Manager.Util;
-using IxvoTro.StructureTranslator.Helpers;
 using ResourceDealer;
 using System;
 using System.Collections.Generic;

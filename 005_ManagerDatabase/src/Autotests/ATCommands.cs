@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
-using UBasicImplementation;
-using Manager.GeneralDialog.CommandHandling;
 using Manager.Util;
 
 namespace Manager.Database.Autotests

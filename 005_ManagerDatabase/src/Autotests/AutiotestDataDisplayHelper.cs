@@ -3,10 +3,7 @@ using Manager.Util;
 
 using InterLayer.BaseClasses.Regions;
 using static InterLayer.InterLayer;
-using InterLayer.BaseClasses.AT;
 using InterLayer.Core;
-using InterLayer.Core.Command;
-using Ion.Cloud.Service.Models.AutoReguest;
 
 namespace Manager.Database.Autotests
 {

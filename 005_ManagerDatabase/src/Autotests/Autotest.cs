@@ -1,6 +1,5 @@
 using Common;
 using Manager.Util;
-using IxvoTro.UBasic;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

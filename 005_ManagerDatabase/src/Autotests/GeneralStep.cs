@@ -1,6 +1,5 @@
 using Manager.AppUtility;
 using Manager.Database.Autotests;
-using Manager.UI.Controls.AutotestSplitPanels;
 using System.Linq;
 using System.Xml.Linq;
 

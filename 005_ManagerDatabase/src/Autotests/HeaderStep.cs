@@ -1,6 +1,5 @@
 using Common;
 using Manager.Util;
-using IxvoTro.StructureTranslator.Helpers;
 using ResourceDealer;
 using System;
 using System.Collections.Generic;

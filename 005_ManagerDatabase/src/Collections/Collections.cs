@@ -8,7 +8,6 @@ using System.IO;
 using Manager.Database.StructureDefinition.Autotests;
 using System.Collections.ObjectModel;
 using Manager.Database.GUIDataHelper;
-using Manager.Util.Consts;
 
 namespace Manager.Database.Collections
 {

@@ -1,4 +1,3 @@
-using InterLayer.CustomInspectionDefinition;
 using InterLayer.LanguageSupport;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.InterlayerTools;

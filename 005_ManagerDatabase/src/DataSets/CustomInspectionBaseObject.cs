@@ -1,5 +1,4 @@
 using InterLayer.Common;
-using InterLayer.CustomInspectionDefinition;
 using InterLayer.Measurements.DataSets.Parameter;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.InterlayerTools;

@@ -1,11 +1,7 @@
-using InterLayer.Measurements.DataSets.SequenceStep;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Database.StructureDefinition.Parameters;
-using Manager.ResourceDealer;
 using Manager.Util;
-using Manager.Util.Interfaces;
-using IxvoTro.StructureTranslator.Helpers;
 using System;
 using System.Linq;
 using System.Xml.Linq;

@@ -3,17 +3,10 @@ using System.Xml.Linq;
 using System;
 using System.Collections.Generic;
 using InterLayer.Common.CommonSimpleNodes;
-using InterLayer.Common.GlobalDataUnits;
-using InterLayer.Common.GlobalDataInstrument;
-using static ResourceDealer.ResourceDealer;
-using InterLayer.Common.GlobalAttributes;
 using Manager.Database.Rules;
 using Manager.Database.StructureDefinition;
-using InterLayer.Common.GlobalMeasure;
 using Manager.Database.Attributes;
 using Manager.Database.Autotests;
-using InterLayer.Common.GlobalDataHint;
-using InterLayer.Common.GlobalDataHints;
 
 namespace Manager.Database.GUIDataHelper
 {
@@ -90,18 +83,4 @@ namespace Manager.Database.GUIDataHelper
         void SetChildViewValue(IEnumerable<XElement> enumerable);
     }
 
-    /// <summary>
-    /// Attribute skips the runtime security stack walk on each native call.
-    /// </summary>
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static class SafeNativeMethods
-    {
-        /// <summary>
-        /// Natural string ordering from the Windows shell, so embedded digits compare by numeric
-        /// value, for example "Item2" sorts before "Item10". Returns negative, zero or positive
-        /// like a normal comparer.
-        /// </summary>
-        [System.Runtime.InteropServices.DllImport("shlwapi.dll", EntryPoint = "StrCmpLogicalW", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        public static extern int StrCmpLogicalW(String psz1, String psz2);
-    }
 }

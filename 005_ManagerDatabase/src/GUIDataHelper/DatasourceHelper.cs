@@ -4,10 +4,6 @@ namespace Manager.Database.GUIDataHelper
     using InterLayer.BaseClasses.Regions;
     using InterLayer.Common;
     using InterLayer.Core;
-    using InterLayer.Measurements.StructureDefinition.ModularMeasurement;
-    using InterLayer.Measurements.StructureDefinition.ModularMeasurement.MessageHandling;
-    using InterLayer.PhyParamDefinitions;
-    using InterLayer.Properties;
     using Manager.AppUtility;
     using Manager.Util;
     using ResourceDealer.Properties;

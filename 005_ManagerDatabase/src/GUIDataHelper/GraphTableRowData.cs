@@ -2,7 +2,6 @@ namespace Manager.Database.GUIDataHelper
 {
     using InterLayer.Common;
     using InterLayer.Measurements.DataSets.Graphs;
-    using InterLayer.Measurements.DataSets.Results;
 
     /// <summary>
     /// Graph rows are always visible and report value type -1.

@@ -4,7 +4,6 @@ using System.Xml.Linq;
 
 using Manager.Util;
 
-using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
 
 using ResourceDealer.Properties;

@@ -1,9 +1,6 @@
 using Ionic.Crc;
 using InterLayer.Core;
-using InterLayer.InterLayer.CoreCommonInterfaces;
-using InterLayer.Measurement.EF.PMCIntLayerApp;
 using InterLayer.Measurements.DataSets.Measurement;
-using InterLayer.Measurement.EF.SharedMeasurementDMLModell;
 using Ionic.Zip;
 using Manager.Database.Interfaces;
 using Manager.Database.Parser;
@@ -11,7 +8,6 @@ using Manager.Util;
 using Manager.Util.Exceptions;
 using Manager.WindowsComponents;
 using IxvoTro.StructureTranslator;
-using IxvoTro.StructureTranslator.Helpers;
 using Ion.Cloud.Service.Models;
 using System;
 using System.Collections.Generic;
@@ -24,11 +20,9 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using InterLayer.Common.Statuses;
 using InterLayer.LanguageSupport;
-using static InterLayer.Measurement.EF.PMCIntLayerApp.InspectionsModel;
 using IxvoTro.StructureTranslator.Models;
 using ResourceDealer.Properties;
 using Manager.AppUtility;
-using InterLayer.Common.MeasApp;
 using InterLayer.Instruments;
 
 namespace Manager.Database.GUIDataHelper

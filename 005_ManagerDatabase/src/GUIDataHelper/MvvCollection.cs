@@ -5,7 +5,6 @@ using InterLayer.BaseClasses.Regions;
 using Manager.Database.Interfaces;
 using Manager.Database.StructureDefinition;
 using Manager.Util;
-using InterLayer.Devices;
 using InterLayer.Fuses;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Measurements.DataSets.Parameter;

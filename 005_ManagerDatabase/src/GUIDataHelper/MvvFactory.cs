@@ -140,7 +140,7 @@ namespace Manager.Database.GUIDataHelper {
 
         public abstract BaseObjectFormulas Formulas { get; }
 
-        public abstract UnitsAndPrefixes.UnitAndPrefix UnitAndPrefix { get; }
+        public abstract InterLayer.Common.UnitsAndPrefixes.UnitAndPrefix UnitAndPrefix { get; }
 
         public abstract SimpleNode GetDefaultValue();
 
@@ -465,7 +465,7 @@ namespace Manager.Database.GUIDataHelper {
             }
         }
 
-        public override UnitsAndPrefixes.UnitAndPrefix UnitAndPrefix {
+        public override InterLayer.Common.UnitsAndPrefixes.UnitAndPrefix UnitAndPrefix {
             get {
                 return ObjectDefinition.UnitAndPrefix;
             }

@@ -9,7 +9,6 @@ namespace Manager.Database.GUIDataHelper
     using InterLayer.Core;
     using InterLayer.Measurements.DataSets.Limits;
     using InterLayer.Measurements.DataSets.Result;
-    using InterLayer.Utilities.Implements;
     using Manager.AppUtility;
     using Manager.Database.Interfaces;
     using Manager.Database.StructureDefinition;

@@ -23,7 +23,6 @@ using Manager.Database.StructureDefinition;
 using Manager.Database.uBasic;
 using Manager.Util;
 using Manager.WindowsComponents;
-using basic;
 
 namespace Manager.Database.GUIDataHelper {
     /// <summary>

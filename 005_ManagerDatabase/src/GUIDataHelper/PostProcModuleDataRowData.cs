@@ -1,7 +1,6 @@
 namespace Manager.Database.GUIDataHelper
 {
     using InterLayer.Measurements.DataSets.Graphs;
-    using InterLayer.Measurements.DataSets.Results;
 
     /// <summary>
     /// Graph rows are always visible and report value type -1.

@@ -10,7 +10,6 @@ namespace Manager.Database.GUIDataHelper
     using PropertyDescriptors;
     using Util;
     using static InterLayer.InterLayer;
-    using InterLayer.InterLayer.ProgramConstants;
     using InterLayer.DBParameters.DataSets.StructureParameters;
     using InterLayer.Common.Statuses;
 

@@ -7,7 +7,6 @@ using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Common.UnitsAndPrefixes;
 using static InterLayer.InterLayer;
-using InterLayer.Common.Units;
 
 namespace Manager.Database.Graphs
 {

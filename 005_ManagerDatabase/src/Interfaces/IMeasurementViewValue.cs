@@ -5,11 +5,9 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.CommonSimpleNodes;
 using System.Collections.Generic;
 using InterLayer.BaseClasses.Formulas;
-using InterLayer.Common.GlobalAttributes;
 using System.ComponentModel;
 using Manager.Util;
 using InterLayer.Core;
-using InterLayer.Common.GlobalMeasure;
 using InterLayer.Common.UnitsAndPrefixes;
 
 namespace Manager.Database.Interfaces

@@ -4,7 +4,6 @@ using InterLayer.Common.Statuses;
 using InterLayer.LanguageSupport;
 using InterLayer.Measurements.DataSets.Inspections;
 using InterLayer.Measurements.DataSets.Measurement;
-using InterLayer.Measurements.DataSets.ProcedureLibrary;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Util;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Linq;
-using InterLayer.Common.CommonSimpleNodes.DataSets;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using ResourceDealer.Properties;
 using Manager.Database.GUIDataHelper;

@@ -1,5 +1,4 @@
 using InterLayer.Common.Statuses;
-using InterLayer.DBConstants;
 using Manager.Util;
 
 namespace Manager.Database.Rules

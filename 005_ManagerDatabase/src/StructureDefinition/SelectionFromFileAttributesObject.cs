@@ -11,7 +11,6 @@ namespace Manager.Database.StructureDefinition
     using InterLayer.Common.CommonSimpleNodes;
     using InterLayer.Core;
     using InterLayer.Fuses;
-    using InterLayer.ResourceDealer;
     using Interfaces;
     using static Manager.AppUtility.ApplicationSettings;
     using Manager.Database.GUIDataHelper;

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using InterLayer.Fuses;
-using basic.Template;
 using InterLayer.Common.Statuses;
 using Manager.Database;
 

@@ -2,8 +2,6 @@ using System.Xml.Linq;
 using Manager.Util;
 using Manager.Util.Exceptions;
 using InterLayer.Common;
-using Manager.Layers.DataMapping;
-using Manager.Util.AppStatistics;
 using ResourceDealer;
 
 namespace Manager.AppUtility

@@ -5,15 +5,12 @@ using Manager.Util;
 using ResourceDealer;
 using Manager.AppUtility.Properties;
 using Common;
-using InterLayer.Common.CustomInspectionExtensions;
 using InterLayer.BaseClasses.Regions;
 using System.Security.Principal;
 using System.IO;
 using Manager.Util.Exceptions;
 using InterLayer.Common.Statuses;
 using InterLayer.Common;
-using Manager.Layers.DataMapping;
-using InterLayer.BaseClasses.CommonProperties;
 
 namespace Manager.AppUtility
 {
