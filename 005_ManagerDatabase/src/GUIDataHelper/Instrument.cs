@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Manager.Util;
 
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 
 using ResourceDealer.Properties;
 
