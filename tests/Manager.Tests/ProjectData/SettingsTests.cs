@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.IO;
+using Common;
 using Manager.AppUtility;
+using Manager.Helpers;
 using Xunit;
 
 namespace Manager.Tests.ProjectData
@@ -47,6 +49,38 @@ namespace Manager.Tests.ProjectData
                 Assert.Equal("a.solrerel", ApplicationSettings.ApplicationSettingsPOCO.RecentlyUsedFiles[0]);
                 Assert.Equal("y", Assert.Single(ApplicationSettings.ApplicationSettingsPoco.LastUsedObjectParameters).Value);
                 Assert.Equal("de-DE", ApplicationSettings.ApplicationSettingsPoco.LastUsedReports[43].CultureInfo.Name);
+            });
+        }
+
+        private class CloudFile : ICloudFileInfo
+        {
+            public string FolderName { get; set; }
+            public string FileName { get; set; }
+            public string ProjectKey { get; set; }
+            public string ProjectName { get; set; }
+        }
+
+        [Fact]
+        public void RecentFilesKeepTheNewestFifteenWithCloudFilesAmongThem()
+        {
+            WithoutUserSettings(() =>
+            {
+                var recent = ApplicationSettings.ApplicationSettingsPOCO.RecentlyUsedFiles;
+                recent.Clear();
+                for (int i = 0; i < 16; i++)
+                    SettingsHelper.AddFileToRecentOpened($"p{i}.solrerel");
+                SettingsHelper.AddFileToRecentOpened("p3.solrerel");
+                SettingsHelper.AddCloudFileToRecentlyOpened(new CloudFile { FolderName = "/site/", FileName = "a.solrerel", ProjectKey = "PRJ", ProjectName = "Site" });
+
+                Assert.Equal(15, recent.Count);
+                Assert.DoesNotContain("p0.solrerel", recent);
+                Assert.Equal("p3.solrerel", SettingsHelper.RecentlyUsedFile.ResolveFile(recent[1]).Name);
+                Assert.Equal("p15.solrerel", recent[2]);
+                Assert.Null(SettingsHelper.RecentlyUsedFile.ResolveFile(recent[0]));
+                var cloud = SettingsHelper.RecentlyUsedFile.ResolveCloudFile(recent[0]);
+                Assert.Equal("/site/a.solrerel PRJ Site", cloud.FolderName + cloud.FileName + " " + cloud.ProjectKey + " " + cloud.ProjectName);
+                Assert.True(ApplicationSettings.TryDeserialize());
+                Assert.Equal(15, ApplicationSettings.ApplicationSettingsPOCO.RecentlyUsedFiles.Count);
             });
         }
 
