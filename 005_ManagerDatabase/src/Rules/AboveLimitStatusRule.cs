@@ -37,7 +37,7 @@ namespace Manager.Database.Rules
 
             // Reaching the limit exactly fails this rule. Otherwise the comparison is inverted
             // before getStatus, which BelowLimitStatusRule calls uninverted.
-            if (comparison == ResultComparison.Equal)
+            if (comparison == ResultComparison.IsEqual)
                 return new GeneralStatusWraper( GeneralStatus.Fail);
             else
                 return getStatus(this.invertComparison(comparison));
