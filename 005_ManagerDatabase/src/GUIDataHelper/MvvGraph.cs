@@ -9,6 +9,7 @@ using Manager.Database.Interfaces;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Util;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Manager.Database.GUIDataHelper
@@ -63,6 +64,43 @@ namespace Manager.Database.GUIDataHelper
                 // HasValues is always false, so it should be checked before asking for defaults.
                 throw new NotSupportedException("DefaultValues are not supported in graph");
             }
+        }
+
+        public override bool AllowCutomValues
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// A graph has no values to choose from, so it has no attributes, values or default value.
+        /// </summary>
+        public override List<CaptionNamePair> Attributes
+        {
+            get
+            {
+                return new List<CaptionNamePair>();
+            }
+        }
+
+        public override SimpleNodes Values
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        public override SimpleNode GetDefaultValue()
+        {
+            return null;
+        }
+
+        public override BaseCoreEntity GetObjectDefinition()
+        {
+            return ObjectDefinition;
         }
 
         public override string Caption
