@@ -67,14 +67,14 @@ namespace Manager.Database.Autotests
             {
                 // Starts from the registry entry with that id, then applies the stored settings on
                 // top of it.
-                Inspection = new InspectionInterlayerObject(InterLayer.InterLayer.IntLayer.Inspections.GetById(value));
+                Inspection = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.GetById(value));
                 Inspection.LoadFromXML(xComm.Element(MStructure.Measurements.StringValue).Element(MStructure.InspectionTest.StringValue));
             }
             else
                 throw new System.MissingFieldException("Inspection Id is Missing");
         }
 
-        public InspectionInterlayerObject Inspection { get; set; }
+        public InspectionViewObject Inspection { get; set; }
 
         public override IEnumerable<object> GetDetails()
         {

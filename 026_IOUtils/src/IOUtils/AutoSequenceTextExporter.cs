@@ -483,7 +483,7 @@ namespace IOUtils
 				// Values are cast to BindingList<object>, so another list type throws;
 				// non-inspection entries are skipped and the rest are ordered by definition id for
 				// a stable output.
-				foreach ( InspectionInterlayerObject value in ((BindingList<object>)inspectionCommand.Inspection.Values).OfType<InspectionInterlayerObject>( ).OrderBy( e => e.BaseInterlayerObjectDefinition.Id ).ToArray( ) ) {
+				foreach ( InspectionViewObject value in inspectionCommand.Inspection.Values.OfType<InspectionViewObject>( ).OrderBy( e => e.BaseInterlayerObjectDefinition.Id ).ToArray( ) ) {
 					string valueString = string.Empty;
 					MPredefinedValue predefinedValue = value.Value;
 					if ( predefinedValue != null ) {

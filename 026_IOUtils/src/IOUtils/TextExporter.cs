@@ -406,7 +406,7 @@ namespace IOUtils
             {
                 // The inspection definition is matched by the tree item's ObjectID. If none is
                 // found, FirstOrDefault passes null on.
-                var ii = new InspectionInterlayerObject(InterLayer.InterLayer.IntLayer.Inspections.FirstOrDefault(item => item.Id == this.TreeViewData.ObjectID), this.TreeViewData);
+                var ii = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.FirstOrDefault(item => item.Id == this.TreeViewData.ObjectID), this.TreeViewData);
                 ii.LoadFromXML();
                 var parentFullStructure = string.Empty;
                 if (this.Parent != null)
@@ -416,7 +416,7 @@ namespace IOUtils
 
                 var basicStructure = parentFullStructure + this.GetBasicTextStructure();
                 var toStringMeasurementOutput = new StringBuilder();
-                foreach (var item in ii.Values.OfType<InspectionInterlayerObject>().OrderBy(item => item.BaseInterlayerObjectDefinition.Id))
+                foreach (var item in ii.Values.OfType<InspectionViewObject>().OrderBy(item => item.BaseInterlayerObjectDefinition.Id))
                 {
                     var valueString = string.Empty;
                     var value = item.Value;

@@ -225,7 +225,7 @@ namespace IOUtils.Export
             }
             else if ((item.iTVD as TVDInspection) != null)
             {
-                InspectionInterlayerObject table1 = new InspectionInterlayerObject(item.iTVD as TVDInspection);
+                InspectionViewObject table1 = new InspectionViewObject(item.iTVD as TVDInspection);
                 string key = null;
 
                 key = "MP1";
@@ -242,8 +242,8 @@ namespace IOUtils.Export
 
                 foreach (var value in table1.Values)
                 {
-                    key = "I" + (value as InspectionInterlayerObject).BaseInterlayerObjectDefinition.Id.ToString();
-                    CreateInspectionColumns(table, row, item, 0, (value as InspectionInterlayerObject).Status.Caption, key);
+                    key = "I" + (value as InspectionViewObject).BaseInterlayerObjectDefinition.Id.ToString();
+                    CreateInspectionColumns(table, row, item, 0, (value as InspectionViewObject).Status.Caption, key);
                 }
             }
         }

@@ -202,10 +202,10 @@ namespace Manager.IOUtils
                     }
                     else
                     {
-                        InspectionInterlayerObject ii = new InspectionInterlayerObject(treeViewInsp);
+                        InspectionViewObject ii = new InspectionViewObject(treeViewInsp);
                         // Standard inspections keep the plain structure path. Their rows differ
                         // only in InspectionName, written as "parent caption//child caption".
-                        foreach (InspectionInterlayerObject inspIl in ii.Values)
+                        foreach (InspectionViewObject inspIl in ii.Values)
                         {
                             _row = datatable.NewRow();
 
