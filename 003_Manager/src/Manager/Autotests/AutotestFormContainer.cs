@@ -32,7 +32,7 @@ using DevExpress.XtraSplashScreen;
 using IndependentControls;
 using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.Extensions;
-using Ion.Tools.Result;
+using Ion.Tools.Results;
 using Common;
 using Manager.Autotests.AutotestWorkflowEditor.Dialogs;
 using Manager.Communication;
@@ -57,7 +57,6 @@ using Manager.Plugins;
 using Manager.Util;
 using Manager.WindowsComponents;
 using Ion.Tools.Extensions;
-using Ion.Tools.Result.Exceptions;
 using NLog;
 using InterLayer.BaseClasses.Regions;
 using ResourceDealer.Models;
@@ -220,7 +219,7 @@ namespace Manager.Autotests
 
                 var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                     return;
@@ -628,7 +627,7 @@ namespace Manager.Autotests
 
             var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-            if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+            if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
             {
                 Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                 return;
@@ -905,7 +904,7 @@ namespace Manager.Autotests
 
                 var cloudAvailability = CommonControls.Cloud.CloudTools.CheckIfAvailable();
 
-                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.Online)
+                if (cloudAvailability != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(cloudAvailability.StringFor(Messages.ResourceManager));
                     return;
