@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using MlReports = Reports.Components.MlReports;
 using System.Windows.Forms;
 using AppUtility.Licenses;
 using Manager.AppUtility;
@@ -382,9 +383,9 @@ namespace Manager.ReportWizard
 		    // The default is stored back in settings only when no entry existed, which the
 		    // reference check detects. After that, the persisted culture decides which variant is
 		    // painted and run.
-		    var lidAndDefaultCultureInfo = new LastUsedReport(reportGroup.Id, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
+		    var lidAndDefaultCultureInfo = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
 
-		    LastUsedReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
+		    LastUserReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
 
 		    if(ReferenceEquals(lastUsedReportItem,lidAndDefaultCultureInfo))
         {
@@ -977,7 +978,7 @@ namespace Manager.ReportWizard
 
 					if (lastUsedReportItem is null)
 					{
-						lastUsedReportItem = new LastUsedReport(reportGroup.Id, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+						lastUsedReportItem = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 						ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[reportGroup.Id] = lastUsedReportItem;
 					}
 					// If the last-used culture has no matching item, lookup throws and the group's
@@ -1003,7 +1004,7 @@ namespace Manager.ReportWizard
 				}
 				else if (val is ReportPluginItem item)
 				{
-					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUsedReport(item.Id, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
+					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUserReport(item.Id, null, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
 					ireport = item.MlReport.IReport;
 					ireport.MlReport = item.MlReport;
 					_selectedReportsItemsInfo = item.SelectedReportsInfo;
@@ -1190,16 +1191,16 @@ namespace Manager.ReportWizard
 
 			if (this.SelectedItem is ReportPluginGroup cn)
 			{
-				LastUsedReport lastUsedReport = null;
+				LastUserReport lastUsedReport = null;
 				if (cn.ReportPluginItems[0].MlReport is not null)
 				{
-					lastUsedReport = new LastUsedReport(cn.Id, cn.ReportPluginItems[0].MlReport?.CultureInfo);
+					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport?.CultureInfo);
 				}
 				else
 				{
-					lastUsedReport = new LastUsedReport(cn.Id, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 				}
-				LastUsedReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
+				LastUserReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
 				try
 				{
 

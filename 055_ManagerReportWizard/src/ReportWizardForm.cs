@@ -1,5 +1,4 @@
 using Manager.ReportWizard.Controls;
-using Manager.Core;
 using Manager.Database.Interfaces;
 using DevExpress.Pdf;
 using System;
@@ -15,7 +14,6 @@ using Manager.WindowsComponents;
 using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraBars.Ribbon;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.DetailValues;
 using WData;
 using PdfSharp.Drawing;
 using ResourceDealer.Properties;
@@ -26,7 +24,6 @@ using DevExpress.XtraReports.UI;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf;
 using DevExpress.XtraPdfViewer;
-using Manager.Util.Images;
 using DevExpress.Utils;
 using Reports;
 using Reports.Helper;
@@ -141,7 +138,7 @@ namespace Manager.ReportWizard
 			{
 				var page = (CertificatePage)Activator.CreateInstance(pageInfo.CertificatePageType, pageInfo);
 				page.FillAndModifyPageControls();
-				var tab = new ReportXtraTabPage();
+				var tab = new Reports.ReportXtraTabPage();
 				tab.Controls.Add(page);
 				tab.Text = string.IsNullOrEmpty(page.Text) ? pageInfo.PageIndex.ToString() : page.Text;
 				tabPages.TabPages.Add(tab);

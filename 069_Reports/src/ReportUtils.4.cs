@@ -21,7 +21,6 @@ using Manager.DevHelper.AdvancedGUI;
 using Manager.Util;
 using ResourceDealer.Properties;
 using WData;
-using WindowsComponents;
 
 namespace Reports
 {
@@ -415,5 +414,13 @@ namespace Reports
         }
 
         #endregion
+
+        /// <summary>
+        /// The text box inside a memo editor, which tells the line of a character position.
+        /// </summary>
+        private static Control GetMemoTextBox(MemoEdit memoEdit)
+        {
+            return memoEdit.MaskBox;
+        }
     }
 }

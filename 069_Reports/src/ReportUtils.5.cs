@@ -6,12 +6,12 @@ using DevExpress.XtraRichEdit;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Core;
 using InterLayer.Wizard.WizardParameters;
-using InterLayer.Wizard.WizardSteps;
 using Manager.AppUtility;
 using Manager.Util;
 using Manager.WindowsComponents;
 using Reports.Interfaces;
 using ResourceDealer;
+using Properties = ResourceDealer.Properties;
 using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
@@ -155,7 +155,7 @@ namespace Reports
                     {
                         (c as PictureEdit).EditValueChanged += delegate
                         {
-                            dataValue.Value = (c as PictureEdit).Image?.ImageToBase64();
+                            dataValue.Value = (c as PictureEdit).Image == null ? null : MImage.ImageToBase64((c as PictureEdit).Image, System.Drawing.Imaging.ImageFormat.Png);
                         };
                     }
                 }

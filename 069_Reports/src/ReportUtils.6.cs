@@ -13,10 +13,7 @@ using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Wizard.WizardParameters;
 using Manager.AppUtility;
-using Manager.Database.DalObjectSet;
-using Manager.Database.DbToXml;
 using Manager.Database.Rules;
-using Manager.GUI.CoreObjectControl;
 using Manager.Util;
 using Reports.CustomControls;
 using Reports.Helper;
@@ -209,7 +206,7 @@ namespace Reports
         /// </summary>
         public static void AppendValueToSpecifiedControl(ReportPageInfo pageInfo, List<Control> ctrls, WizardParameter wp, string value)
         {
-            var delimiter = Delimiters.GetDelimiterCharacter(ApplicationSettings.ApplicationSettingsPOCO.Delimiter);
+            var delimiter = ApplicationSettings.GetDelimiterCharacter();
             StoredData store = null;
             string newvalue = null;
             foreach (var c in ctrls)
