@@ -1,7 +1,6 @@
 using InterLayer;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.DBParameters.DataSets.StructureParameters;
-using InterLayer.UserContext;
 using Manager.AppUtility;
 using Manager.Database.StructureDefinition.Parameters;
 using static Manager.Util.MStructure;
@@ -9,7 +8,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Linq;
-using static Manager.Util.MLogger.Logger;
+using static Manager.Util.MLogger;
 
 namespace Manager.Database.AffiliationFromFile
 {

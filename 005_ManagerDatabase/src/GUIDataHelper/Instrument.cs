@@ -4,8 +4,8 @@ using System.Xml.Linq;
 
 using Manager.Util;
 
-using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 
 using ResourceDealer.Properties;
 
