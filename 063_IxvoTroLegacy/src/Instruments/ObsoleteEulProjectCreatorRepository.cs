@@ -19,6 +19,7 @@ using Ion.Sdk.Ici.Data.StructureObjects;
 using Ion.Sdk.Ici.Data.Tests;
 using Ion.Tools.Results;
 using IxvoTro.Legacy.Models;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;

@@ -35,7 +35,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
                 throw new Exception("Implementation Exception: inspection in TrInspectionStructureObject : StructureBaseCommon<Inspection>  NotFound");
             }
             BaseObject = dataBaseBaseObject;
-            Status = new GeneralStatusWraper(GeneralStatus.Nothing);
+            Status = new GeneralStatusWraper(GeneralStatus.NoStatus);
             GuId = guid;
         }
 

@@ -65,7 +65,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
 
             BaseObject = dataBaseBaseObject;
 
-            Status = new GeneralStatusWraper(GeneralStatus.Nothing);
+            Status = new GeneralStatusWraper(GeneralStatus.NoStatus);
             GuId = guid;
             
             // These start empty; AddResult and AddLimit fill them afterwards.

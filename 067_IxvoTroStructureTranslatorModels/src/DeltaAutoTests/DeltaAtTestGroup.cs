@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IxvoTro.BaseStructures;
 
 namespace IxvoTro.StructureTranslator.Models.DeltaAutoTests
 {

@@ -7,6 +7,7 @@ using Ion.Sdk.Ici.Data.Tests;
 using Ion.Tools.Results;
 using IxvoTro.Legacy.Instruments;
 using IxvoTro.Legacy.Models;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.Legacy.Software.Models;
 using IxvoTro.StructureTranslator.Helpers;

@@ -1,4 +1,5 @@
 using IxvoTro.Legacy.Models;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.StructureTranslator.Models;
 using System;

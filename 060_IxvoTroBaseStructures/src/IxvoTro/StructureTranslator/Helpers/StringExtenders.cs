@@ -22,6 +22,14 @@ namespace IxvoTro.StructureTranslator.Helpers
         }
 
         /// <summary>
+        /// True for a missing or empty text.
+        /// </summary>
+        public static bool IsObjNullOrEmpty(this string text)
+        {
+            return string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
         /// The enum member of the given name, e.g. "Status".ToEnum&lt;FunctObjectParamType&gt;().
         /// </summary>
         public static T ToEnum<T>(this string value) where T : struct

@@ -1,7 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Text;
-using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 
-namespace IxvoTro.Legacy.Models
+namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData
 {
     /// <summary>
     /// Download container for one family; the Encoding is kept for decoding the raw strings.

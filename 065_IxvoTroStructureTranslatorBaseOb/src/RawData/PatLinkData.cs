@@ -1,7 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
-using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 
-namespace IxvoTro.Legacy.Models;
+namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 
 /// <summary>
 /// Keeps instruments both by internal id and in the shared list.

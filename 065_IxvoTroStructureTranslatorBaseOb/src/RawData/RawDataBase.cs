@@ -1,8 +1,8 @@
-using System.Diagnostics.CodeAnalysis;
-using IxvoTro.Legacy.Models.Enums;
-using IxvoTro.StructureTranslator.Models;
+using System.Collections.Generic;
+using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
+using IxvoTro.BaseStructures;
 
-namespace IxvoTro.Legacy.Models;
+namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 
 /// <summary>
 /// Shared shape of a download: instruments, raw objects, error state and optional region.
@@ -17,7 +17,6 @@ public class RawDataBase<TRawListObj>
     /// <summary>
     /// May be null when the download carries no region.
     /// </summary>
-    [AllowNull]
     public EuroLinkRawDataRegion DataRegion { get; set; }
 
     public int FileVersion { get; set; }
