@@ -25,7 +25,7 @@ namespace Manager.Tests.Instruments
             return server;
         }
 
-        private static string DataFolder()
+        internal static string DataFolder()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "tests", "Manager.Tests", "Instruments", "Data")))
