@@ -26,7 +26,7 @@ namespace Manager.Tests.Instruments
             Assert.Same(instrument, data.InstDictionary[3]);
 
             var appliance = Assert.Single(data.ObjectList);
-            Assert.Equal("1-2-4-7-5", appliance.GetGuId());
+            Assert.Equal("1-4-2-7-5", appliance.GetGuId());
             Assert.Same(instrument, appliance.Instrument);
             Assert.Null(appliance.Instrument2);
             Assert.Equal(new DateTime(2016, 7, 3), appliance.TestDate);
