@@ -1,5 +1,6 @@
 using Ion.Sdk.Ici.Data.Projects;
 using Ion.Tools.Results;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using System;
 
 namespace IxvoTro.Legacy.Models.Interfaces

@@ -1,8 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Text;
 using IxvoTro.BaseStructures;
-using IxvoTro.StructureTranslator.Models;
 
-namespace IxvoTro.Legacy.Models
+namespace IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData
 {
     /// <summary>
     /// Download container for one family; the Encoding is kept for decoding the raw strings.
