@@ -658,6 +658,14 @@ namespace DevExpress.Utils.Extensions
         }
         public static bool IsNullOrEmpty(this string s) { return string.IsNullOrEmpty(s); }
     }
+    public static class EnumerableExtensions
+    {
+        /// <summary>Runs an action on every item of a sequence.</summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items) action(item);
+        }
+    }
 }
 
 namespace DevExpress.Utils.Helpers

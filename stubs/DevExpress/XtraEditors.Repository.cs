@@ -473,6 +473,12 @@ namespace DevExpress.XtraEditors.Repository
             if (item is RepositoryItemMemoEdit m) { ScrollBars = m.ScrollBars; WordWrap = m.WordWrap; LinesCount = m.LinesCount; }
         }
     }
+    /// <summary>A rich text cell editor; the stand-in edits its text as a memo.</summary>
+    public class RepositoryItemRichTextEdit : RepositoryItemMemoEdit
+    {
+        public DevExpress.XtraRichEdit.ScrollbarOptions OptionsHorizontalScrollbar { get; } = new DevExpress.XtraRichEdit.ScrollbarOptions();
+        public DevExpress.XtraRichEdit.ScrollbarOptions OptionsVerticalScrollbar { get; } = new DevExpress.XtraRichEdit.ScrollbarOptions();
+    }
 
     public class RepositoryItemPictureEdit : RepositoryItem
     {

@@ -1192,6 +1192,7 @@ namespace DevExpress.XtraEditors
     {
         public ShowDropDownControlEventArgs(object dropDownControl) { DropDownControl = dropDownControl; }
         public object DropDownControl { get; set; }
+        public bool Allow { get; set; } = true;
     }
 
     public class DropDownButton : SimpleButton
@@ -1214,7 +1215,7 @@ namespace DevExpress.XtraEditors
             var e = new ShowDropDownControlEventArgs(DropDownControl);
             ShowDropDownControl?.Invoke(this, e);
             DropDownControl = e.DropDownControl;
-            if (DropDownControl is DevExpress.XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
+            if (e.Allow && DropDownControl is DevExpress.XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
         }
         public void HideDropDown() { (DropDownControl as DevExpress.XtraBars.PopupMenu)?.HidePopup(); }
     }
@@ -1395,6 +1396,42 @@ namespace DevExpress.XtraEditors
                 args.RaiseShowing(e);
                 return args.Owner == null ? form.ShowDialog() : form.ShowDialog(args.Owner);
             }
+        }
+    }
+
+    /// <summary>A message box that shows a control of the caller's instead of a text.</summary>
+    public class XtraDialogArgs : XtraMessageBoxArgs
+    {
+        public XtraDialogArgs(IWin32Window owner, Control content, string caption, DialogResult[] buttons) { Owner = owner; Content = content; Caption = caption; Buttons = buttons; }
+        public Control Content { get; set; }
+    }
+
+    /// <summary>The window of an XtraDialogArgs dialog: the content above a row of buttons.</summary>
+    public class XtraDialogForm : XtraForm
+    {
+        public DialogResult ShowMessageBoxDialog(XtraDialogArgs args)
+        {
+            var buttons = args.Buttons == null || args.Buttons.Length == 0 ? new[] { DialogResult.OK } : args.Buttons;
+            Text = args.Caption; FormBorderStyle = FormBorderStyle.Sizable; StartPosition = FormStartPosition.CenterParent; MinimizeBox = false; MaximizeBox = false;
+            var row = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Padding = new Padding(6) };
+            var e = new XtraMessageShowingArgs { Form = this };
+            foreach (var result in buttons)
+            {
+                var button = new SimpleButton { Text = result.ToString(), DialogResult = result };
+                e.Buttons[result] = button;
+                row.Controls.Add(button);
+            }
+            if (args.Content != null)
+            {
+                ClientSize = new Size(Math.Max(args.Content.Width, 200), args.Content.Height + 40);
+                args.Content.Dock = DockStyle.Fill;
+                Controls.Add(args.Content);
+            }
+            Controls.Add(row);
+            if (args.DefaultButtonIndex >= 0 && args.DefaultButtonIndex < buttons.Length)
+                AcceptButton = e.Buttons[buttons[args.DefaultButtonIndex]];
+            args.RaiseShowing(e);
+            return args.Owner == null || args.Owner == this ? ShowDialog() : ShowDialog(args.Owner);
         }
     }
 

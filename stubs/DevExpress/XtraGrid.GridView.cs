@@ -134,14 +134,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
 
-    public class RowCellClickEventArgs : MouseEventArgs
+    public class RowCellClickEventArgs : RowClickEventArgs
     {
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column, object cellValue) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; Column = column; CellValue = cellValue; }
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column) : this(e, rowHandle, column, null) { }
-        public int RowHandle { get; }
+        public RowCellClickEventArgs(DXMouseEventArgs e, int rowHandle, GridColumn column, object cellValue, GridHitInfo hitInfo) : base(e, rowHandle, hitInfo) { Column = column; CellValue = cellValue; }
+        public RowCellClickEventArgs(DXMouseEventArgs e, int rowHandle, GridColumn column) : this(e, rowHandle, column, null, null) { }
         public GridColumn Column { get; }
         public object CellValue { get; }
-        public bool Handled { get; set; }
     }
     public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
 
@@ -714,7 +712,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var loc = Grid.PointToClient(Control.MousePosition);
             var hit = CalcHitInfo(loc);
             var dx = new DXMouseEventArgs(e.Button, e.Clicks, loc.X, loc.Y, e.Delta);
-            if (e.ColumnIndex >= 0 && RowCellClick != null) RowCellClick(this, new RowCellClickEventArgs(dx, e.RowIndex, ColumnAt(e.ColumnIndex), GetRowCellValue(e.RowIndex, ColumnAt(e.ColumnIndex))));
+            if (e.ColumnIndex >= 0 && RowCellClick != null) RowCellClick(this, new RowCellClickEventArgs(dx, e.RowIndex, ColumnAt(e.ColumnIndex), GetRowCellValue(e.RowIndex, ColumnAt(e.ColumnIndex)), hit));
             RowClick?.Invoke(this, new RowClickEventArgs(dx, e.RowIndex, hit));
             var c = ColumnAt(e.ColumnIndex);
             if (c?.ColumnEdit is RepositoryItemButtonEdit be && Grid.Columns[e.ColumnIndex] is DataGridViewButtonColumn && be.Buttons.Count > 0)
@@ -879,6 +877,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public Rectangle PreviewBounds { get; set; }
         public AppearanceObject AppearancePreview { get; } = new AppearanceObject();
+    }
+    public class GridGroupRowInfo : GridRowInfo
+    {
+        public string GroupText { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
     public class GridCellInfo
     {

@@ -293,7 +293,14 @@ namespace DevExpress.XtraScheduler
 // Namespaces that the program's usings name without using a type of them: each holds one empty marker class.
 namespace DevExpress.Xpo { public static class NamespaceHolder { } }
 namespace DevExpress.Portable { public static class NamespaceHolder { } }
-namespace DevExpress.Drawing.Native { public static class NamespaceHolder { } }
+namespace DevExpress.Drawing.Native
+{
+    public static class RectangleExtensions
+    {
+        /// <summary>The middle point of a rectangle.</summary>
+        public static System.Drawing.Point Center(this System.Drawing.Rectangle r) { return new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2); }
+    }
+}
 namespace DevExpress.Spreadsheet { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Linq { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Linq.Helpers { public static class NamespaceHolder { } }

@@ -132,6 +132,16 @@ namespace DevExpress.XtraReports.UI
     public class XRPageBreak : XRControl { }
     public class XRShape : XRControl { }
     public class XRCheckBox : XRControl { public bool Checked { get; set; } }
+    public enum WinControlPrintMode { Default, AsImage, AsBricks }
+    /// <summary>Holds a Windows Forms control in a report; takes the control's size.</summary>
+    public class XRWinControlContainerBase : XRControl
+    {
+        Control winControl;
+        public Control WinControl { get { return winControl; } set { winControl = value; if (value != null) SizeF = value.Size; } }
+        public WinControlPrintMode PrintMode { get; set; }
+        public bool KeepTogether { get; set; }
+    }
+    public class WinControlContainer : XRWinControlContainerBase { }
 
     public class Band : XRControl { public bool KeepTogether { get; set; } public PageBreak PageBreak { get; set; } public SubBandCollection SubBands { get; } = new SubBandCollection(); }
     public enum PageBreak { None, BeforeBand, AfterBand, BeforeBandExceptFirstEntry, AfterBandExceptLastEntry }
@@ -163,6 +173,18 @@ namespace DevExpress.XtraReports.UI
     {
         public XtraReport() { Bands = new BandCollection(this); }
         public BandCollection Bands { get; }
+        /// <summary>Every control of the report's bands and sub bands, at any depth, that is a T.</summary>
+        public IEnumerable<T> AllControls<T>() where T : XRControl
+        {
+            var stack = new Stack<XRControl>(Bands.Cast<XRControl>().Reverse());
+            while (stack.Count > 0)
+            {
+                var c = stack.Pop();
+                if (c is T t && !(c is Band)) yield return t;
+                if (c is Band band) foreach (var sub in band.SubBands.Reverse()) stack.Push(sub);
+                foreach (var child in c.Controls.Reverse()) stack.Push(child);
+            }
+        }
         public List<DevExpress.XtraReports.Localization.LocalizationItem> LocalizationItems { get; } = new List<DevExpress.XtraReports.Localization.LocalizationItem>();
         public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(100, 100, 100, 100);
@@ -252,8 +274,9 @@ namespace DevExpress.XtraRichEdit
         public ScrollbarOptions VerticalScrollbar { get; } = new ScrollbarOptions();
         public ScrollbarOptions HorizontalScrollbar { get; } = new ScrollbarOptions();
         public RichEditBehaviorOptions Behavior { get; } = new RichEditBehaviorOptions();
-        public object DocumentCapabilities { get; set; }
+        public DocumentCapabilitiesOptions DocumentCapabilities { get; } = new DocumentCapabilitiesOptions();
     }
+    public class DocumentCapabilitiesOptions { public DocumentCapability Bookmarks { get; set; } public DocumentCapability Comments { get; set; } public DocumentCapability Hyperlinks { get; set; } }
     public class RulerOptions { public RichEditRulerVisibility Visibility { get; set; } }
     public enum RichEditRulerVisibility { Auto, Visible, Hidden }
     public class RichEditBehaviorOptions { public DocumentCapability ShowPopupMenu { get; set; } }

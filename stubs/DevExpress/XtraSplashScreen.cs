@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraWaitForm;
 
 namespace DevExpress.XtraSplashScreen
 {
@@ -73,24 +74,15 @@ namespace DevExpress.XtraSplashScreen
         public void QueueCloseUpAction(Action action) { action?.Invoke(); }
     }
 
-    /// <summary>A plain top-most window that shows a caption and a description.</summary>
-    public class WaitForm : Form
+    /// <summary>The default wait form: a progress panel that shows the caption and the description.</summary>
+    public class DemoWaitForm : WaitForm
     {
-        readonly Label caption = new Label { Dock = DockStyle.Top, Height = 24, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold), TextAlign = ContentAlignment.MiddleCenter };
-        readonly Label description = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
-        public WaitForm()
-        {
-            FormBorderStyle = FormBorderStyle.FixedSingle; ControlBox = false; ShowInTaskbar = false; TopMost = true; StartPosition = FormStartPosition.CenterScreen; Size = new Size(260, 90);
-            Controls.Add(description); Controls.Add(caption); caption.Text = "Please wait"; description.Text = "Loading...";
-        }
-        public virtual void SetCaption(string text) { caption.Text = text; }
-        public virtual void SetDescription(string text) { description.Text = text; }
-        public virtual void ProcessCommand(Enum cmd, object arg) { }
-        public bool ShowOnTopMode { get; set; }
+        readonly ProgressPanel panel = new ProgressPanel { Dock = DockStyle.Fill, Caption = "Please wait", Description = "Loading..." };
+        public DemoWaitForm() { Controls.Add(panel); }
+        public override void SetCaption(string text) { panel.Caption = text; }
+        public override void SetDescription(string text) { panel.Description = text; }
     }
-    public class DemoWaitForm : WaitForm { }
-    public class SplashScreen : WaitForm { }
-    public class ProgressPanel : Control { public string Caption { get; set; } public string Description { get; set; } public bool ShowCaption { get; set; } = true; public bool ShowDescription { get; set; } = true; public DevExpress.Utils.Animation.WaitAnimationType WaitAnimationType { get; set; } public AppearanceObject Appearance { get; } = new AppearanceObject(); public AppearanceObject AppearanceCaption { get; } = new AppearanceObject(); public AppearanceObject AppearanceDescription { get; } = new AppearanceObject(); }
+    public class SplashScreen : DemoWaitForm { }
 
     /// <summary>Shows one splash or wait form at a time on the UI thread.</summary>
     public class SplashScreenManager : Component
@@ -118,7 +110,7 @@ namespace DevExpress.XtraSplashScreen
             form.Refresh();
         }
         static void CloseCurrent() { var f = current; current = null; if (f != null && !f.IsDisposed) { if (f.InvokeRequired) f.BeginInvoke(new Action(f.Close)); else f.Close(); } }
-        static Form Create(Type type) { return (type != null && typeof(Form).IsAssignableFrom(type) ? Activator.CreateInstance(type) as Form : null) ?? new WaitForm(); }
+        static Form Create(Type type) { return (type != null && typeof(Form).IsAssignableFrom(type) ? Activator.CreateInstance(type) as Form : null) ?? new DemoWaitForm(); }
 
         public static void ShowForm(Type type) { ShowForm(null, type, false, false, false); }
         public static void ShowForm(Form parent, Type type) { ShowForm(parent, type, false, false, false); }
@@ -131,7 +123,7 @@ namespace DevExpress.XtraSplashScreen
         public static void ShowDefaultWaitForm(string caption, string description) { ShowDefaultWaitForm(null, false, false, false, caption, description); }
         public static void ShowDefaultWaitForm(Form parent, bool useFadeIn, bool useFadeOut, bool throwException, string caption, string description)
         {
-            var f = new WaitForm();
+            var f = new DemoWaitForm();
             if (caption != null) f.SetCaption(caption);
             if (description != null) f.SetDescription(description);
             defaultManager = new SplashScreenManager(parent, typeof(WaitForm), false, false);
@@ -180,7 +172,49 @@ namespace DevExpress.XtraSplashScreen
 }
 
 namespace DevExpress.Utils.Animation { public enum WaitAnimationType { Default, Ring, Bar, Line } }
-namespace DevExpress.XtraWaitForm { public class ProgressPanel : DevExpress.XtraSplashScreen.ProgressPanel { } public class ManualWaitForm : DevExpress.XtraSplashScreen.WaitForm { } }
+namespace DevExpress.XtraWaitForm
+{
+    public enum ShowFormOnTopMode { Default, AboveParent, AboveAll, ObsoleteAboveAll }
+
+    /// <summary>A plain top-most window; the forms derived from it show the caption, description and progress.</summary>
+    public class WaitForm : Form
+    {
+        public WaitForm()
+        {
+            FormBorderStyle = FormBorderStyle.FixedSingle; ControlBox = false; ShowInTaskbar = false; TopMost = true; StartPosition = FormStartPosition.CenterScreen; Size = new Size(260, 90);
+        }
+        public virtual void SetCaption(string caption) { }
+        public virtual void SetDescription(string description) { }
+        public virtual void ProcessCommand(Enum cmd, object arg) { }
+        public ShowFormOnTopMode ShowOnTopMode { get; set; }
+    }
+    public class ManualWaitForm : WaitForm { }
+
+    /// <summary>Draws the caption in bold and the description under it.</summary>
+    public class ProgressPanel : Control
+    {
+        string caption, description;
+        public ProgressPanel() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true); }
+        public string Caption { get { return caption; } set { caption = value; Invalidate(); } }
+        public string Description { get { return description; } set { description = value; Invalidate(); } }
+        public bool ShowCaption { get; set; } = true;
+        public bool ShowDescription { get; set; } = true;
+        public int AnimationToTextDistance { get; set; }
+        public DevExpress.Utils.Animation.WaitAnimationType WaitAnimationType { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceDescription { get; } = new AppearanceObject();
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var captionFont = AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : new Font(Font, FontStyle.Bold);
+            var descriptionFont = AppearanceDescription.Options.UseFont ? AppearanceDescription.Font : Font;
+            var half = ClientSize.Height / 2;
+            if (ShowCaption) TextRenderer.DrawText(e.Graphics, caption ?? string.Empty, captionFont, new Rectangle(0, 0, ClientSize.Width, half), ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.Bottom | TextFormatFlags.EndEllipsis);
+            if (ShowDescription) TextRenderer.DrawText(e.Graphics, description ?? string.Empty, descriptionFont, new Rectangle(0, half, ClientSize.Width, ClientSize.Height - half), ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.Top | TextFormatFlags.EndEllipsis);
+        }
+    }
+}
 
 namespace DevExpress.XtraLayout
 {

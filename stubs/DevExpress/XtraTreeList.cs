@@ -368,6 +368,8 @@ namespace DevExpress.XtraTreeList
         public void EndUnboundLoad() { if (--updates <= 0) { updates = 0; RebuildView(); } }
         public void BeginUpdate() { updates++; }
         public void EndUpdate() { if (--updates <= 0) { updates = 0; RebuildView(); } }
+        public void BeginSort() { BeginUpdate(); }
+        public void EndSort() { EndUpdate(); }
         public void BeginDataUpdate() { BeginUpdate(); }
         public void EndDataUpdate() { EndUpdate(); }
         public void LockReloadNodes() { BeginUpdate(); }
@@ -518,7 +520,7 @@ namespace DevExpress.XtraTreeList
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
     }
 
-    public enum DragInsertPosition { None, AsChildNode, Before, After }
+    public enum DragInsertPosition { None, AsChild, Before, After }
     public interface IDragNodesProvider { List<TreeListNode> DragNodes { get; } }
     public class TreeListOptionsClipboard { public DefaultBoolean AllowCopy { get; set; } public DefaultBoolean CopyColumnHeaders { get; set; } }
 
@@ -536,7 +538,7 @@ namespace DevExpress.XtraTreeList
             var p = tree.PointToClient(new Point(e.X, e.Y));
             var node = tree.CalcHitInfo(p).Node;
             var r = node?.ViewNode?.Bounds ?? Rectangle.Empty;
-            var pos = node == null ? DragInsertPosition.None : p.Y < r.Top + r.Height / 4 ? DragInsertPosition.Before : p.Y > r.Bottom - r.Height / 4 ? DragInsertPosition.After : DragInsertPosition.AsChildNode;
+            var pos = node == null ? DragInsertPosition.None : p.Y < r.Top + r.Height / 4 ? DragInsertPosition.Before : p.Y > r.Bottom - r.Height / 4 ? DragInsertPosition.After : DragInsertPosition.AsChild;
             return new DXDragEventArgs { DragInsertPosition = pos, TargetNode = node, Args = e };
         }
     }
