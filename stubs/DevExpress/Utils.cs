@@ -350,7 +350,7 @@ namespace DevExpress.Utils
         public object LargeImages { get; set; }
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public DevExpress.XtraEditors.ImageLocation Location { get; set; }
         public string ImageUri { get; set; }
     }

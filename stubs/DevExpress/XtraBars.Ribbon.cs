@@ -171,6 +171,9 @@ namespace DevExpress.XtraBars.Ribbon
         public DefaultBoolean ShowApplicationButton { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; } = true;
         public DefaultBoolean ShowExpandCollapseButton { get; set; }
+        public DefaultBoolean ShowFullScreenButton { get; set; }
+        public int OptionsMenuMinWidth { get; set; }
+        public DefaultBoolean TransparentEditorsMode { get; set; }
         public bool ShowCategoryInCaption { get; set; } = true;
         public bool ShowQatLocationSelector { get; set; } = true;
         public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
@@ -495,6 +498,12 @@ namespace DevExpress.XtraBars.Docking
 
     public class DockManager : Component, ISupportInitialize
     {
+        public string LayoutVersion { get; set; }
+        public DockManagerSerializationOptions SerializationOptions { get; } = new DockManagerSerializationOptions();
+        public bool ValidateDockPanelOnDeactivate { get; set; } = true;
+        public bool ValidateFloatFormChildrenOnDeactivate { get; set; } = true;
+        public int AutoHideSpeed { get; set; } = 1;
+        public DockPanelCollection HiddenPanels { get; } = new DockPanelCollection();
         public DockManager() { }
         public DockManager(IContainer container) { container?.Add(this); }
         public Control Form { get; set; }
@@ -511,11 +520,12 @@ namespace DevExpress.XtraBars.Docking
         public DockPanel ActivePanel { get; set; }
         public DockPanel AddPanel(DockingStyle dock) { var p = new DockPanel { Dock = dock, DockManager = this }; RootPanels.Add(p); Form?.Controls.Add(p); return p; }
         public void BeginInit() { }
-        public void EndInit() { foreach (var p in RootPanels) p.DockManager = this; }
+        public void EndInit() { foreach (var p in RootPanels) p.DockManager = this; foreach (var p in HiddenPanels) { p.DockManager = this; p.Visible = false; } }
         public void BeginUpdate() { }
         public void EndUpdate() { }
     }
-    public class DockingOptions { public bool ShowCloseButton { get; set; } = true; public bool HideImmediatelyOnAutoHide { get; set; } public bool ShowAutoHideButton { get; set; } = true; public bool ShowMaximizeButton { get; set; } = true; public bool FloatOnDblClick { get; set; } = true; }
+    public class DockManagerSerializationOptions { public bool RestoreDockPanelsText { get; set; } = true; }
+    public class DockingOptions { public bool CloseActiveTabOnly { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool HideImmediatelyOnAutoHide { get; set; } public bool ShowAutoHideButton { get; set; } = true; public bool ShowMaximizeButton { get; set; } = true; public bool FloatOnDblClick { get; set; } = true; }
 }
 
 namespace DevExpress.XtraBars.Docking.Helpers
@@ -654,12 +664,14 @@ namespace DevExpress.XtraBars.Docking2010.Views
 namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
     public class Document : DevExpress.XtraBars.Docking2010.Views.BaseDocument { }
-    public class DocumentGroup : Component { public List<Document> Items { get; } = new List<Document>(); }
-    public class DocumentProperties { public bool AllowClose { get; set; } = true; public bool AllowFloat { get; set; } = true; public bool AllowFloatOnDoubleClick { get; set; } = true; public bool AllowDock { get; set; } = true; public bool UseFormIconAsDocumentImage { get; set; } public bool AllowPin { get; set; } public bool ShowPinButton { get; set; } public bool AllowTabReordering { get; set; } = true; public int MaxTabWidth { get; set; } public bool AllowAnimation { get; set; } }
+    public class DocumentGroup : Component { public DocumentGroup() { } public DocumentGroup(IContainer container) { container?.Add(this); } public List<Document> Items { get; } = new List<Document>(); }
+    public class DocumentProperties { public bool AllowDockFill { get; set; } = true; public bool AllowClose { get; set; } = true; public bool AllowFloat { get; set; } = true; public bool AllowFloatOnDoubleClick { get; set; } = true; public bool AllowDock { get; set; } = true; public bool UseFormIconAsDocumentImage { get; set; } public bool AllowPin { get; set; } public bool ShowPinButton { get; set; } public bool AllowTabReordering { get; set; } = true; public int MaxTabWidth { get; set; } public bool AllowAnimation { get; set; } }
     public class DocumentGroupProperties { public DefaultBoolean ShowTabHeader { get; set; } public DevExpress.XtraTab.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; } public DevExpress.XtraTab.PinPageButtonShowMode PinPageButtonShowMode { get; set; } public int MaxDocuments { get; set; } public DefaultBoolean AllowGlyphSkinning { get; set; } public bool ShowDocumentSelectorButton { get; set; } = true; public DevExpress.XtraTab.TabButtons HeaderButtons { get; set; } public DevExpress.XtraTab.TabButtonShowMode HeaderButtonsShowMode { get; set; } }
 
+    public class LoadingIndicatorProperties { public string Caption { get; set; } public string Description { get; set; } }
     public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView
     {
+        public LoadingIndicatorProperties LoadingIndicatorProperties { get; } = new LoadingIndicatorProperties();
         public TabbedView() { }
         public TabbedView(IContainer container) { container?.Add(this); }
         public List<DocumentGroup> DocumentGroups { get; } = new List<DocumentGroup>();

@@ -60,11 +60,12 @@ namespace DevExpress.XtraBars
         public AppearanceObject Disabled { get; } = new AppearanceObject();
     }
 
-    public class BarItemImageOptions : ImageOptions { }
+    public class BarItemImageOptions : ImageOptions { public int DisabledLargeImageIndex { get; set; } = -1; }
 
     /// <summary>A command of bars, ribbons and menus; ItemClick is raised by PerformClick.</summary>
     public class BarItem : Component
     {
+        public bool AllowRightClickInMenu { get; set; } = true;
         string caption = "";
         bool enabled = true;
         BarItemVisibility visibility;
@@ -158,6 +159,7 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
+        public DefaultBoolean CloseSubMenuOnClickMode { get; set; }
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption)
         {
@@ -568,6 +570,7 @@ namespace DevExpress.XtraBars
     /// <summary>A context menu of bar items, shown as a ContextMenuStrip.</summary>
     public class PopupMenu : Component, ISupportInitialize
     {
+        public bool AllowRibbonQATMenu { get; set; } = true;
         ContextMenuStrip strip;
         public PopupMenu() { LinksPersistInfo = new LinkPersistInfoCollection(ItemLinks); }
         public PopupMenu(IContainer container) : this() { container?.Add(this); }
@@ -676,8 +679,14 @@ namespace DevExpress.XtraBars.Ribbon.Gallery
         public int ColumnCount { get; set; }
         public int RowCount { get; set; }
         public bool ShowItemText { get; set; }
+        public bool AllowHoverImages { get; set; }
+        public bool FixedHoverImageSize { get; set; } = true;
+        public Size ImageSize { get; set; }
+        public Locations ItemImageLocation { get; set; }
+        public GalleryAppearances Appearance { get; } = new GalleryAppearances();
         public event EventHandler<GalleryItemClickEventArgs> ItemClick;
         internal void RaiseItemClick(GalleryItem item) { ItemClick?.Invoke(this, new GalleryItemClickEventArgs { Item = item }); }
     }
+    public class GalleryAppearances { public BarItemAppearance ItemCaptionAppearance { get; } = new BarItemAppearance(); }
     public class GalleryItemClickEventArgs : EventArgs { public GalleryItem Item { get; set; } }
 }

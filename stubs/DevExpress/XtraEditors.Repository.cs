@@ -183,8 +183,14 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
+    public class RepositoryItemSearchControl : RepositoryItemButtonEdit
+    {
+        public bool AllowAutoApply { get; set; } = true;
+        public ShowDropDown ShowDropDown { get; set; }
+    }
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         TextEditStyles textEditStyle;
         public TextEditStyles TextEditStyle { get { return textEditStyle; } set { textEditStyle = value; OwnerEdit?.OnPropertiesChanged(); } }
@@ -402,6 +408,7 @@ namespace DevExpress.XtraEditors.Repository
         public Image SvgImage { get; set; }
     }
 
+    public class CheckEditImageOptions : ImageOptions { public Image ImageChecked { get; set; } public Image ImageUnchecked { get; set; } }
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         string caption = "";
@@ -420,7 +427,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool FullFocusRect { get; set; }
         public Image PictureChecked { get; set; }
         public Image PictureUnchecked { get; set; }
-        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
         public event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
         public event QueryCheckStateByValueEventHandler QueryCheckStateByValue;
@@ -489,7 +496,7 @@ namespace DevExpress.XtraEditors.Repository
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
         public int ZoomAccelerationFactor { get; set; } = 1;
-        public bool AllowZoomOnMouseWheel { get; set; }
+        public DefaultBoolean AllowZoomOnMouseWheel { get; set; }
         public DefaultBoolean AllowScrollOnMouseWheel { get; set; }
         public bool AllowScrollViaMouseDrag { get; set; }
         public PictureStoreMode PictureStoreMode { get; set; }

@@ -861,10 +861,20 @@ namespace DevExpress.XtraEditors
         public object Value { get; set; }
         public bool PopulateOnDemand { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public List<BreadCrumbNode> ChildNodes { get; } = new List<BreadCrumbNode>();
+        public BreadCrumbNodeCollection ChildNodes { get { return childNodes ?? (childNodes = new BreadCrumbNodeCollection(this)); } }
+        BreadCrumbNodeCollection childNodes;
         public BreadCrumbNode ParentNode { get; internal set; }
+        /// <summary>The node's folder: its value under a root node, else the parent's path and the caption.</summary>
+        public string Path { get { return ParentNode == null || ParentNode.ParentNode == null || ParentNode.Path == null ? Value?.ToString() : System.IO.Path.Combine(ParentNode.Path, Caption ?? ""); } }
     }
-    public class BreadCrumbNodeCollection : List<BreadCrumbNode> { public void AddRange(BreadCrumbNode[] nodes) { base.AddRange(nodes); } }
+    public class BreadCrumbNodeCollection : System.Collections.ObjectModel.Collection<BreadCrumbNode>
+    {
+        readonly BreadCrumbNode owner;
+        public BreadCrumbNodeCollection() { }
+        public BreadCrumbNodeCollection(BreadCrumbNode owner) { this.owner = owner; }
+        public void AddRange(BreadCrumbNode[] nodes) { foreach (var n in nodes) Add(n); }
+        protected override void InsertItem(int index, BreadCrumbNode item) { item.ParentNode = owner; base.InsertItem(index, item); }
+    }
     public class BreadCrumbHistoryItem
     {
         public BreadCrumbHistoryItem() { }
@@ -973,8 +983,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A text box that filters a client control as the text changes.</summary>
-    public class SearchControl : TextEdit
+    public class SearchControl : ButtonEdit
     {
+        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSearchControl(); }
+        public new RepositoryItemSearchControl Properties { get { return (RepositoryItemSearchControl)base.Properties; } }
         public object Client { get; set; }
         public void SetFilter(string text) { EditValue = text; }
         public void ClearFilter() { EditValue = null; }

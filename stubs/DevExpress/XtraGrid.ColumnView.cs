@@ -55,7 +55,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean ShowCheckBoxSelectorInGroupRow { get; set; }
         public DefaultBoolean ShowCheckBoxSelectorInPrintExport { get; set; }
         public string CheckBoxSelectorField { get; set; }
-        public DefaultBoolean ResetSelectionClickOutsideCheckboxSelector { get; set; }
+        public bool ResetSelectionClickOutsideCheckboxSelector { get; set; }
     }
 
     public class ColumnViewOptionsFilter

@@ -406,7 +406,7 @@ namespace DevExpress.XtraGrid.Columns
         public List<GridColumnSummaryItem> Summary { get; } = new List<GridColumnSummaryItem>();
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public DevExpress.XtraGrid.Columns.ColumnFilterInfo FilterInfo { get; set; } = new ColumnFilterInfo();
-        public DefaultBoolean AllowSummaryMenu { get; set; }
+        public bool AllowSummaryMenu { get; set; } = true;
         public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
         public int ColumnHandle { get { return AbsoluteIndex; } }
         public ColumnView View { get; internal set; }

@@ -64,7 +64,7 @@ namespace DevExpress.XtraTreeList
         public bool Handled { get; set; }
     }
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
-    public class BeforeDragNodeEventArgs : NodeEventArgs { public BeforeDragNodeEventArgs(TreeListNode node) : base(node) { } public bool CanDrag { get; set; } = true; }
+    public class BeforeDragNodeEventArgs : NodeEventArgs { public BeforeDragNodeEventArgs(TreeListNode node, List<TreeListNode> nodes) : base(node) { Nodes = nodes; } public List<TreeListNode> Nodes { get; } public bool CanDrag { get; set; } = true; }
     public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
     public class AfterDragNodeEventArgs : NodeEventArgs { public AfterDragNodeEventArgs(TreeListNodes nodes, TreeListNode node) : base(node) { NewParent = node?.ParentNode; } public AfterDragNodeEventArgs(TreeListNode node, TreeListNode oldParent, TreeListNode newParent) : base(node) { OldParent = oldParent; NewParent = newParent; } public TreeListNode OldParent { get; } public TreeListNode NewParent { get; } public int NewIndex { get; set; } }
     public delegate void AfterDragNodeEventHandler(object sender, AfterDragNodeEventArgs e);
@@ -133,10 +133,10 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsSelection { public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool InvertSelection { get; set; } public bool UseIndicatorForSelection { get; set; } public DevExpress.XtraTreeList.TreeListMultiSelectMode MultiSelectMode { get; set; } public bool SelectNodesOnRightClick { get; set; } }
     public enum TreeListMultiSelectMode { RowSelect, CellSelect }
     public class TreeListOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableNodeMenu { get; set; } = true; public bool ShowAutoFilterRowItem { get; set; } = true; public bool ShowExpandCollapseItems { get; set; } = true; public bool ShowConditionalFormattingItem { get; set; } }
-    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ShowAllValuesInFilterPopup { get; set; } public DefaultBoolean ShowAllValuesInCheckedFilterPopup { get; set; } public DefaultBoolean ExpandNodesOnFiltering { get; set; } }
+    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ShowAllValuesInFilterPopup { get; set; } public bool ShowAllValuesInCheckedFilterPopup { get; set; } = true; public DefaultBoolean ExpandNodesOnFiltering { get; set; } }
     public enum FilterMode { Default, Standard, Extended, Smart, Matches, ParentBranch, EntireBranch }
     public class TreeListOptionsCustomization { public bool AllowColumnMoving { get; set; } = true; public bool AllowColumnResizing { get; set; } = true; public bool AllowFilter { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowQuickHideColumns { get; set; } = true; public bool AllowBandMoving { get; set; } = true; public bool AllowBandResizing { get; set; } = true; public bool ShowBandsInCustomizationForm { get; set; } = true; public bool AllowChangeColumnParent { get; set; } }
-    public class TreeListOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool ShowFindButton { get; set; } = true; public bool ShowClearButton { get; set; } = true; public int FindDelay { get; set; } = 1000; public DefaultBoolean ExpandNodesOnSearch { get; set; } public string FindNullPrompt { get; set; } public DevExpress.XtraTreeList.FindMode FindMode { get; set; } }
+    public class TreeListOptionsFind { public string FindFilterColumns { get; set; } = "*"; public bool AllowIncrementalSearch { get; set; } public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool ShowFindButton { get; set; } = true; public bool ShowClearButton { get; set; } = true; public int FindDelay { get; set; } = 1000; public DefaultBoolean ExpandNodesOnSearch { get; set; } public string FindNullPrompt { get; set; } public DevExpress.XtraTreeList.FindMode FindMode { get; set; } }
     public enum FindMode { Default, Always, FindClick }
     public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } public DropNodesMode DropNodesMode { get; set; } public bool AcceptOuterNodes { get; set; } public bool CanCloneNodesOnDrop { get; set; } public DefaultBoolean ExpandNodeOnDrag { get; set; } }
     public class TreeListOptionsPrint { public bool PrintPreview { get; set; } public bool PrintHorzLines { get; set; } = true; public bool PrintVertLines { get; set; } = true; public bool PrintTree { get; set; } = true; public bool PrintTreeButtons { get; set; } = true; public bool PrintImages { get; set; } = true; public bool PrintPageHeader { get; set; } = true; public bool PrintReportFooter { get; set; } = true; public bool PrintFilledTreeIndent { get; set; } public bool AutoWidth { get; set; } = true; public bool PrintAllNodes { get; set; } = true; public bool PrintCheckBoxes { get; set; } public bool UsePrintStyles { get; set; } = true; }
@@ -204,10 +204,10 @@ namespace DevExpress.XtraTreeList
         void StartDrag(TreeNode viewNode)
         {
             if (OptionsDragAndDrop.DragNodesMode == DragNodesMode.None || !(viewNode?.Tag is TreeListNode node)) return;
-            var before = new BeforeDragNodeEventArgs(node);
+            var nodes = Selection.Contains(node) ? Selection.ToList() : new List<TreeListNode> { node };
+            var before = new BeforeDragNodeEventArgs(node, nodes);
             BeforeDragNode?.Invoke(this, before);
             if (!before.CanDrag) return;
-            var nodes = Selection.Contains(node) ? Selection.ToList() : new List<TreeListNode> { node };
             var data = new DataObject();
             data.SetData(typeof(IDragNodesProvider), new DragNodesProvider(nodes));
             data.SetData(typeof(TreeListNode), node);
@@ -587,8 +587,11 @@ namespace DevExpress.XtraTreeList.Columns
     public class TreeListOptionsColumn { public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; public bool AllowMoveToCustomizationForm { get; set; } = true; public bool ShowCaption { get; set; } = true; public DefaultBoolean Printable { get; set; } public DefaultBoolean AllowFilter2b { get; set; } public bool ShowInExpressionEditor { get; set; } = true; }
     public class TreeListOptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; }
 
+    public class TreeListColumnImageOptions : ImageOptions { public StringAlignment Alignment { get; set; } }
     public class TreeListColumn : Component
     {
+        public TreeListColumnImageOptions ImageOptions { get; } = new TreeListColumnImageOptions();
+        public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
         string caption; bool visible; int visibleIndex = -1;
         public string Name { get; set; }
         public string FieldName { get; set; } = "";
