@@ -687,7 +687,6 @@ namespace DevExpress.Data
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
     public enum CacheRowValuesMode { Default, CacheAll, Disabled }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
-    public enum CollectionChangeAction { Add, Remove, Refresh }
 
     public class SelectionChangedEventArgs : EventArgs
     {

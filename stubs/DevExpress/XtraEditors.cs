@@ -26,7 +26,42 @@ namespace DevExpress.XtraEditors
     public class FilterChangedEventArgs : EventArgs
     {
         public FilterChangedEventArgs(FilterChangedAction action) { Action = action; }
+        public FilterChangedEventArgs(FilterChangedAction action, DevExpress.XtraEditors.Filtering.Node currentNode) : this(action) { CurrentNode = currentNode; }
         public FilterChangedAction Action { get; }
+        public DevExpress.XtraEditors.Filtering.Node CurrentNode { get; }
+    }
+    public delegate void FilterChangedEventHandler(object sender, FilterChangedEventArgs e);
+
+    /// <summary>Edits a filter string as text: Enter or leaving the box applies it.</summary>
+    public class FilterControl : Control, ISupportInitialize
+    {
+        readonly TextBox box = new TextBox { Dock = DockStyle.Top };
+        string filterString = "";
+        public FilterControl()
+        {
+            Controls.Add(box);
+            box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { e.Handled = e.SuppressKeyPress = true; FilterString = box.Text; } };
+            box.Leave += (s, e) => FilterString = box.Text;
+        }
+        public object SourceControl { get; set; }
+        public string FilterString
+        {
+            get { return filterString; }
+            set
+            {
+                value = value ?? "";
+                box.Text = value;
+                if (value == filterString) return;
+                filterString = value;
+                FilterChanged?.Invoke(this, new FilterChangedEventArgs(FilterChangedAction.FilterStringChanged));
+                FilterStringChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+        public void ClearFilter() { FilterString = ""; }
+        public event FilterChangedEventHandler FilterChanged;
+        public event EventHandler FilterStringChanged;
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public static class WindowsFormsSettings
@@ -1554,6 +1589,7 @@ namespace DevExpress.XtraEditors.Events
         public DevExpress.Utils.Menu.DXPopupMenu Menu { get; set; }
         public Point Point { get; set; }
         public bool Allow { get; set; } = true;
+        public bool Cancel { get { return !Allow; } set { Allow = !value; } }
         public bool RestoreMenu { get; set; }
     }
 }

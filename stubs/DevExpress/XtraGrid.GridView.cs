@@ -264,12 +264,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool Allow { get; set; } = true;
     }
     public delegate void CustomMasterRowEventHandler(object sender, CustomMasterRowEventArgs e);
+    public class MasterRowCanExpandEventArgs : CustomMasterRowEventArgs { public MasterRowCanExpandEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { } }
+    public delegate void MasterRowCanExpandEventHandler(object sender, MasterRowCanExpandEventArgs e);
 
     public class RowCellAlignmentEventArgs : EventArgs { public int RowHandle { get; set; } public GridColumn Column { get; set; } public HorzAlignment HorzAlignment { get; set; } }
 
     /// <summary>The table view: shows its rows in the grid's DataGridView and raises the grid events from it.</summary>
+    public class CustomFilterDialogEventArgs : EventArgs
+    {
+        public CustomFilterDialogEventArgs(DevExpress.XtraGrid.Columns.GridColumn column) { Column = column; }
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
+        public bool ResetEditorEventHandlers { get; set; } = true;
+        public bool Handled { get; set; }
+    }
+    public delegate void CustomFilterDialogEventHandler(object sender, CustomFilterDialogEventArgs e);
+
     public class GridView : ColumnView
     {
+        public event CustomFilterDialogEventHandler CustomFilterDialog;
         const int DefaultRowHeight = 20;
         readonly Dictionary<int, bool> expandedMasterRows = new Dictionary<int, bool>();
         readonly Dictionary<int, BaseView> detailViews = new Dictionary<int, BaseView>();
@@ -353,9 +365,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MasterRowGetRelationCountEventHandler MasterRowGetRelationCount;
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationName;
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationDisplayCaption;
-        public event CustomMasterRowEventHandler MasterRowExpanding;
+        public event MasterRowCanExpandEventHandler MasterRowExpanding;
         public event CustomMasterRowEventHandler MasterRowExpanded;
-        public event CustomMasterRowEventHandler MasterRowCollapsing;
+        public event MasterRowCanExpandEventHandler MasterRowCollapsing;
         public event CustomMasterRowEventHandler MasterRowCollapsed;
         public event RowAllowEventHandler GroupRowCollapsing;
         public event RowAllowEventHandler GroupRowExpanding;
@@ -467,7 +479,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expanded)
         {
             if (!IsValidRowHandle(rowHandle) || GetMasterRowExpanded(rowHandle) == expanded) return;
-            var e = new CustomMasterRowEventArgs(rowHandle, relationIndex);
+            var e = new MasterRowCanExpandEventArgs(rowHandle, relationIndex);
             (expanded ? MasterRowExpanding : MasterRowCollapsing)?.Invoke(this, e);
             if (!e.Allow) return;
             expandedMasterRows[rowHandle] = expanded;

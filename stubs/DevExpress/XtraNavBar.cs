@@ -313,7 +313,7 @@ namespace DevExpress.Utils.Registrator { public static class NamespaceHolder { }
 namespace DevExpress.Utils.AccessibleNameProviders { public static class NamespaceHolder { } }
 namespace DevExpress.XtraDialogs { public static class NamespaceHolder { } }
 namespace DevExpress.XtraEditors.Drawing { public static class NamespaceHolder { } }
-namespace DevExpress.XtraEditors.Filtering { public static class NamespaceHolder { } }
+namespace DevExpress.XtraEditors.Filtering { public class Node { } }
 namespace DevExpress.XtraEditors.Menu { public static class NamespaceHolder { } }
 namespace DevExpress.Datasources { public static class NamespaceHolder { } }
 namespace DevExpress.Structures { public static class NamespaceHolder { } }

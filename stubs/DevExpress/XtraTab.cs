@@ -108,6 +108,14 @@ namespace DevExpress.XtraTab
         public event TabPageChangedEventHandler SelectedPageChanged;
         public event TabPageChangingEventHandler SelectedPageChanging;
         public event EventHandler CloseButtonClick;
+        public event DevExpress.XtraTab.ViewInfo.PageEventHandler TabMiddleClick;
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button != MouseButtons.Middle) return;
+            for (int i = 0; i < base.TabPages.Count; i++)
+                if (GetTabRect(i).Contains(e.Location)) { TabMiddleClick?.Invoke(this, new DevExpress.XtraTab.ViewInfo.PageEventArgs(base.TabPages[i] as XtraTabPage)); return; }
+        }
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             var e2 = new TabPageChangingEventArgs(SelectedTabPage, e.TabPage as XtraTabPage);
@@ -150,6 +158,8 @@ namespace DevExpress.XtraTab
 
 namespace DevExpress.XtraTab.ViewInfo
 {
+    public class PageEventArgs : EventArgs { public PageEventArgs(DevExpress.XtraTab.XtraTabPage page) { Page = page; } public DevExpress.XtraTab.XtraTabPage Page { get; } }
+    public delegate void PageEventHandler(object sender, PageEventArgs e);
     public class BaseTabPageViewInfo
     {
         public XtraTabPage Page { get; set; }
@@ -176,7 +186,6 @@ namespace DevExpress.XtraTab.ViewInfo
         public BaseTabControlViewInfo(XtraTabControl tab) { HeaderInfo = new BaseTabHeaderViewInfo(tab); }
         public BaseTabHeaderViewInfo HeaderInfo { get; }
     }
-    public class ClosePageButtonEventArgs : DevExpress.XtraTab.ClosePageButtonEventArgs { public ClosePageButtonEventArgs(DevExpress.XtraTab.XtraTabPage page) : base(page) { } }
 }
 
 namespace DevExpress.XtraTabbedMdi

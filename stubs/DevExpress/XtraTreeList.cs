@@ -299,7 +299,6 @@ namespace DevExpress.XtraTreeList
         public event CancelEventHandler ShowingEditor;
         public event EventHandler SelectionChanged;
         public event EventHandler DataSourceChanged;
-        public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event KeyEventHandler EditorKeyDown;
         public event CreateCustomNodeEventHandler CreateCustomNode;
 
@@ -516,7 +515,6 @@ namespace DevExpress.XtraTreeList
         public void RestoreLayoutFromStream(System.IO.Stream stream) { }
         public TreeListNode TopVisibleNode { get { return View.TopNode?.Tag as TreeListNode; } set { if (value?.ViewNode != null) View.TopNode = value.ViewNode; } }
         public RepositoryItem GetCustomNodeCellEdit(TreeListNode node, TreeListColumn column) { var e = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit); CustomNodeCellEdit?.Invoke(this, e); return e.RepositoryItem; }
-        internal void RaisePopupMenuShowing(PopupMenuShowingEventArgs e) { PopupMenuShowing?.Invoke(this, e); }
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
     }
 
@@ -544,8 +542,6 @@ namespace DevExpress.XtraTreeList
     }
 
     public class BeforeExpandEventArgs : NodeEventArgs { public BeforeExpandEventArgs(TreeListNode node) : base(node) { } public bool CanExpand { get; set; } = true; }
-    public class PopupMenuShowingEventArgs : EventArgs { public DevExpress.Utils.Menu.DXPopupMenu Menu { get; set; } public Point Point { get; set; } public bool Allow { get; set; } = true; public TreeListHitInfo HitInfo { get; set; } }
-    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
     public class CreateCustomNodeEventArgs : EventArgs { public CreateCustomNodeEventArgs(int nodeId, TreeListNodes owner, object tag) { NodeID = nodeId; Owner = owner; Tag = tag; } public int NodeID { get; } public TreeListNodes Owner { get; } public object Tag { get; } public TreeListNode Node { get; set; } }
     public delegate void CreateCustomNodeEventHandler(object sender, CreateCustomNodeEventArgs e);
     public class VirtualTreeGetChildNodesInfo : EventArgs { public object Node { get; set; } public IEnumerable Children { get; set; } }
