@@ -367,7 +367,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
     {
-        public DevExpress.XtraTreeList.TreeList TreeList { get; } = new DevExpress.XtraTreeList.TreeList();
+        public DevExpress.XtraTreeList.TreeList TreeList { get; set; } = new DevExpress.XtraTreeList.TreeList();
         public string KeyMember { get; set; }
         public bool AutoExpandAllNodes { get; set; }
     }

@@ -1407,6 +1407,7 @@ namespace DevExpress.XtraEditors
     public static class XtraMessageBox
     {
         public static bool AllowHtmlText { get; set; }
+        public static bool AllowCustomLookAndFeel { get; set; }
         public static DefaultBoolean SmartTextWrap { get; set; }
         public static DialogResult Show(string text) { return MessageBox.Show(text); }
         public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
@@ -1515,6 +1516,8 @@ namespace DevExpress.XtraEditors
         readonly SaveFileDialog dialog = new SaveFileDialog();
         public XtraSaveFileDialog() { }
         public XtraSaveFileDialog(IContainer container) { container?.Add(this); }
+        public event CancelEventHandler FileOk { add { dialog.FileOk += value; } remove { dialog.FileOk -= value; } }
+        public bool SupportMultiDottedExtensions { get { return dialog.SupportMultiDottedExtensions; } set { dialog.SupportMultiDottedExtensions = value; } }
         public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
         public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
         public int FilterIndex { get { return dialog.FilterIndex; } set { dialog.FilterIndex = value; } }

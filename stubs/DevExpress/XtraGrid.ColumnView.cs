@@ -413,10 +413,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public void DeleteRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Source.RemoveAt(rowHandle); }
         public void DeleteSelectedRows() { foreach (var h in GetSelectedRows().OrderByDescending(h => h)) DeleteRow(h); }
         public void AddNewRow() { var row = Source.AddNew(); InitNewRow?.Invoke(this, new InitNewRowEventArgs(Source.IndexOf(row))); }
-        public bool UpdateCurrentRow() { CloseEditor(); Source.EndEdit(); RowUpdated?.Invoke(this, new RowObjectEventArgs(FocusedRowHandle, GetFocusedRow())); return true; }
+        public override bool UpdateCurrentRow() { CloseEditor(); Source.EndEdit(); RowUpdated?.Invoke(this, new RowObjectEventArgs(FocusedRowHandle, GetFocusedRow())); return true; }
         public void CancelUpdateCurrentRow() { Source.CancelEdit(); }
         public bool PostEditor() { return Grid == null || Grid.EndEdit(); }
-        public void CloseEditor() { if (Grid != null && Grid.IsCurrentCellInEditMode) Grid.EndEdit(); }
+        public override void CloseEditor() { if (Grid != null && Grid.IsCurrentCellInEditMode) Grid.EndEdit(); }
+        public int GetVisibleRowHandle(int visibleIndex) { return IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle; }
+        public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
         public void HideEditor() { Grid?.CancelEdit(); }
         public void ShowEditor() { Grid?.BeginEdit(true); }
         public void ShowEditorByMouse() { ShowEditor(); }
@@ -434,7 +436,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseDragObjectStart(DragObjectStartEventArgs e) { DragObjectStart?.Invoke(this, e); }
 
         // columns
-        public void PopulateColumns()
+        public override void PopulateColumns()
         {
             BeginUpdate();
             Columns.Clear();

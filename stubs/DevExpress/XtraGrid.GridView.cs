@@ -220,9 +220,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class FilterPopupListBoxEventArgs : EventArgs
     {
-        public FilterPopupListBoxEventArgs(GridColumn column, DevExpress.XtraEditors.ComboBoxEdit comboBox) { Column = column; ComboBox = comboBox; }
+        public FilterPopupListBoxEventArgs(GridColumn column, DevExpress.XtraEditors.Repository.RepositoryItemComboBox comboBox) { Column = column; ComboBox = comboBox; }
         public GridColumn Column { get; }
-        public DevExpress.XtraEditors.ComboBoxEdit ComboBox { get; }
+        public DevExpress.XtraEditors.Repository.RepositoryItemComboBox ComboBox { get; }
     }
     public delegate void FilterPopupListBoxEventHandler(object sender, FilterPopupListBoxEventArgs e);
 
@@ -411,8 +411,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsMasterRow(int rowHandle) { return GetRelationCount(rowHandle) > 0; }
        
         public RowVisibleState IsRowVisible(int rowHandle) { return IsValidRowHandle(rowHandle) ? RowVisibleState.Visible : RowVisibleState.Hidden; }
-        public int GetVisibleRowHandle(int visibleIndex) { return IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle; }
-        public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
         public int GetParentRowHandle(int rowHandle) { return GridControl.InvalidRowHandle; }
         public int GetChildRowCount(int rowHandle) { return 0; }
         public int GetChildRowHandle(int rowHandle, int childIndex) { return GridControl.InvalidRowHandle; }

@@ -311,6 +311,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void BeginInit() { UpdateCount++; IsInitialized = false; }
         public virtual void EndInit() { IsInitialized = true; if (UpdateCount > 0) UpdateCount--; Sync(); }
         public virtual void RefreshData() { Sync(); }
+        public virtual void PopulateColumns() { }
+        public virtual void CloseEditor() { }
+        public virtual bool UpdateCurrentRow() { return true; }
         public void LayoutChanged() { Sync(); Layout?.Invoke(this, EventArgs.Empty); }
         public void Invalidate() { Grid?.Invalidate(); }
         public void Refresh() { Grid?.Refresh(); }

@@ -311,6 +311,7 @@ namespace DevExpress.XtraGrid.Columns
 
     public class OptionsColumnFilter
     {
+        public DefaultBoolean FilterBySortField { get; set; }
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
         public bool ImmediateUpdateAutoFilter { get; set; } = true;

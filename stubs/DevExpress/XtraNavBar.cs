@@ -54,6 +54,8 @@ namespace DevExpress.XtraNavBar
         public string Caption { get { return Item.Caption; } }
         public bool Visible { get { return Item.Visible; } }
         public NavBarControl NavBar { get { return Group?.NavBar; } }
+        /// <summary>Clicks the link as the user would.</summary>
+        public void PerformClick() { if (NavBar != null) NavBar.PerformLinkClick(this); else Item.RaiseLinkClicked(this); }
     }
 
     public class NavLinkCollection : Collection<NavBarItemLink>
@@ -85,6 +87,8 @@ namespace DevExpress.XtraNavBar
         public Control ControlContainer { get; set; }
         public int GroupClientHeight { get; set; }
         public NavBarItemLink AddItem() { var item = new NavBarItem(); return ItemLinks.Add(item); }
+        /// <summary>The group's selected link, kept by the nav bar.</summary>
+        public NavBarItemLink SelectedLink { get { return NavBar?.SelectedLink?.Group == this ? NavBar.SelectedLink : null; } set { if (NavBar != null) NavBar.SelectedLink = value; } }
     }
 
     public class NavGroupCollection : Collection<NavBarGroup>
@@ -104,6 +108,7 @@ namespace DevExpress.XtraNavBar
     /// <summary>Groups of links: each group is a header button, its links are link labels under it.</summary>
     public class NavBarControl : Control, ISupportInitialize
     {
+        public bool StoreDefaultPaintStyleName { get; set; }
         readonly FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
         NavBarGroup activeGroup; NavBarItemLink selectedLink; int updates;
         public NavBarControl() { Groups = new NavGroupCollection(this); Controls.Add(panel); }
@@ -173,6 +178,7 @@ namespace DevExpress.XtraNavBar
             else { g.Expanded = false; GroupCollapsed?.Invoke(this, new NavBarGroupEventArgs(g)); }
             ActiveGroup = g;
         }
+        internal void PerformLinkClick(NavBarItemLink link) { Click(link); }
         void Click(NavBarItemLink link)
         {
             if (LinkSelectionMode != LinkSelectionModeType.None) SelectedLink = link;
@@ -180,7 +186,7 @@ namespace DevExpress.XtraNavBar
             LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link));
         }
     }
-    public class OptionsNavPane { public bool ShowOverflowPanel { get; set; } = true; public bool ShowExpandButton { get; set; } = true; public bool ShowSplitter { get; set; } = true; public int ExpandedWidth { get; set; } public NavPaneState NavPaneState { get; set; } public bool ShowGroupImageInHeader { get; set; } }
+    public class OptionsNavPane { public int AnimationFramesCount { get; set; } public bool ShowOverflowPanel { get; set; } = true; public bool ShowExpandButton { get; set; } = true; public bool ShowSplitter { get; set; } = true; public int ExpandedWidth { get; set; } public NavPaneState NavPaneState { get; set; } public bool ShowGroupImageInHeader { get; set; } }
     public enum NavPaneState { Expanded, Collapsed }
     public class NavBarAppearances { public AppearanceObject GroupHeader { get; } = new AppearanceObject(); public AppearanceObject Item { get; } = new AppearanceObject(); public AppearanceObject ItemActive { get; } = new AppearanceObject(); public AppearanceObject Background { get; } = new AppearanceObject(); }
 }
@@ -216,6 +222,10 @@ namespace DevExpress.XtraVerticalGrid
         public event Events.CellValueChangedEventHandler CellValueChanging;
         public event Events.FocusedRowChangedEventHandler FocusedRowChanged;
         public event Events.GetCustomRowCellEditEventHandler CustomRowCellEdit;
+        public event Events.GetCustomRowCellEditEventHandler CustomRecordCellEdit;
+        public event Events.GetCustomRowCellEditEventHandler CustomRecordCellEditForEditing;
+        public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
+        public PGOptionsMenu OptionsMenu { get; } = new PGOptionsMenu();
         public event Events.CustomPropertyDescriptorsEventHandler CustomPropertyDescriptors;
         public event EventHandler ShownEditor;
         public event CancelEventHandler ShowingEditor;
@@ -235,7 +245,8 @@ namespace DevExpress.XtraVerticalGrid
         public void BeginUpdate() { }
         public void EndUpdate() { Refresh(); }
     }
-    public class PGOptionsBehavior { public bool Editable { get; set; } = true; public PropertySort PropertySort { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool ResizeHeaderPanel { get; set; } = true; }
+    public class PGOptionsBehavior { public bool CopyToClipboardWithRowHeaders { get; set; } = true; public bool Editable { get; set; } = true; public PropertySort PropertySort { get; set; } public bool UseEnterAsTab { get; set; } public bool ResizeRowHeaders { get; set; } = true; public bool ResizeHeaderPanel { get; set; } = true; }
+    public class PGOptionsMenu { public bool EnableContextMenu { get; set; } = true; }
     public class PGOptionsView { public bool ShowRootCategories { get; set; } = true; public bool ShowFocusedFrame { get; set; } = true; public bool ShowButtons { get; set; } = true; public bool ShowEmptyRowImage { get; set; } public DefaultBoolean AllowReadOnlyRowAppearance { get; set; } public int FixedLineWidth { get; set; } public int MinRowAutoHeight { get; set; } }
 
     /// <summary>The description of the property grid's selected row.</summary>

@@ -91,7 +91,8 @@ namespace DevExpress.XtraReports.UI
     public class XRControlStyle : Component { public string Name { get; set; } public Font Font { get; set; } public Color BackColor { get; set; } public Color ForeColor { get; set; } public Color BorderColor { get; set; } public BorderSide Borders { get; set; } public DevExpress.XtraPrinting.PaddingInfo Padding { get; set; } public DevExpress.XtraPrinting.TextAlignment TextAlignment { get; set; } }
     public class XRControlStyleSheet : Collection<XRControlStyle> { public void AddRange(XRControlStyle[] styles) { foreach (var s in styles) Add(s); } }
 
-    public class XRLabel : XRControl { public string[] Lines { get { return (Text ?? "").Split('\n'); } set { Text = string.Join("\n", value ?? new string[0]); } } public bool AutoWidth { get; set; } public string TextFormatString { get; set; } public XRSummary Summary { get; set; } public bool AllowMarkupText { get; set; } public float Angle { get; set; } }
+    public class EditOptions { public bool Enabled { get; set; } public bool ReadOnly { get; set; } }
+    public class XRLabel : XRControl { public EditOptions EditOptions { get; } = new EditOptions(); public string[] Lines { get { return (Text ?? "").Split('\n'); } set { Text = string.Join("\n", value ?? new string[0]); } } public bool AutoWidth { get; set; } public string TextFormatString { get; set; } public XRSummary Summary { get; set; } public bool AllowMarkupText { get; set; } public float Angle { get; set; } }
     public class XRSummary { }
     public class XRTableCell : XRLabel { public double Weight { get; set; } = 1; public int RowSpan { get; set; } = 1; }
     public class XRTableRow : XRControl
