@@ -647,6 +647,11 @@ namespace DevExpress.Utils.CommonDialogs
     public enum FolderBrowserDialogStyle { Default, Compact, Wide }
 }
 
+namespace DevExpress.Utils
+{
+    public delegate TResult Function<TResult>();
+}
+
 namespace DevExpress.Utils.Extensions
 {
     public static class ControlExtensions
