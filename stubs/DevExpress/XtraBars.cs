@@ -326,6 +326,7 @@ namespace DevExpress.XtraBars
     public class BarItemLink
     {
         internal BarItemLink(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        internal static BarItemLink Create(BarItem item, bool beginGroup) { return item is BarSubItem sub ? new BarSubItemLink(sub, beginGroup) : new BarItemLink(item, beginGroup); }
         public BarItem Item { get; }
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
@@ -342,15 +343,21 @@ namespace DevExpress.XtraBars
         public Point GetScreenPoint() { return ScreenBounds.Location; }
     }
 
+    public class BarSubItemLink : BarItemLink
+    {
+        internal BarSubItemLink(BarSubItem item, bool beginGroup) : base(item, beginGroup) { }
+        public new BarSubItem Item { get { return (BarSubItem)base.Item; } }
+    }
+
     /// <summary>The links of a bar, menu, group or sub-item; a change rebuilds the ToolStrips that show them.</summary>
     public class BarItemLinkCollection : Collection<BarItemLink>
     {
         public event EventHandler CollectionChanged;
         public BarItemLink Add(BarItem item) { return Add(item, false); }
-        public BarItemLink Add(BarItem item, bool beginGroup) { var l = new BarItemLink(item, beginGroup); Add(l); return l; }
+        public BarItemLink Add(BarItem item, bool beginGroup) { var l = BarItemLink.Create(item, beginGroup); Add(l); return l; }
         public BarItemLink Add(BarItem item, string keyTip) { return Add(item, false); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-        public BarItemLink Insert(int index, BarItem item) { var l = new BarItemLink(item, false); Insert(index, l); return l; }
+        public BarItemLink Insert(int index, BarItem item) { var l = BarItemLink.Create(item, false); Insert(index, l); return l; }
         public void Remove(BarItem item) { foreach (var l in this.Where(l => l.Item == item).ToList()) Remove(l); }
         public bool Contains(BarItem item) { return this.Any(l => l.Item == item); }
         public int IndexOf(BarItem item) { for (int i = 0; i < Count; i++) if (this[i].Item == item) return i; return -1; }

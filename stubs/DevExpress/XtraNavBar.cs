@@ -319,7 +319,11 @@ namespace DevExpress.Data.Helpers { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Browsing { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Extensions { public static class NamespaceHolder { } }
 namespace DevExpress.Utils.Layout { public static class NamespaceHolder { } }
-namespace DevExpress.Utils.Serializing { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.Serializing
+{
+    /// <summary>Base of the program's XML settings classes; they write their own files.</summary>
+    public class XmlXtraSerializer { }
+}
 namespace DevExpress.Utils.Registrator { public static class NamespaceHolder { } }
 namespace DevExpress.Utils.AccessibleNameProviders { public static class NamespaceHolder { } }
 namespace DevExpress.XtraDialogs { public static class NamespaceHolder { } }

@@ -65,7 +65,8 @@ namespace DevExpress.XtraSplashScreen
     }
 
     /// <summary>A half-transparent window over a control while it is busy; closed by Close or CloseOverlayForm.</summary>
-    public class OverlayHandle : IDisposable
+    public interface IOverlaySplashScreenHandle : IDisposable { void Close(); void QueueFocus(IntPtr handle); void QueueCloseUpAction(Action action); }
+    public class OverlayHandle : IOverlaySplashScreenHandle
     {
         internal Form Window;
         public void Close() { var w = Window; Window = null; if (w != null) { if (w.InvokeRequired) w.BeginInvoke(new Action(w.Close)); else w.Close(); } }
@@ -151,8 +152,8 @@ namespace DevExpress.XtraSplashScreen
         }
 
         /// <summary>Covers a control with a half-transparent window drawn by the painter.</summary>
-        public static OverlayHandle ShowOverlayForm(Control owner) { return ShowOverlayForm(owner, new OverlayWindowOptions()); }
-        public static OverlayHandle ShowOverlayForm(Control owner, OverlayWindowOptions options)
+        public static IOverlaySplashScreenHandle ShowOverlayForm(Control owner) { return ShowOverlayForm(owner, new OverlayWindowOptions()); }
+        public static IOverlaySplashScreenHandle ShowOverlayForm(Control owner, OverlayWindowOptions options)
         {
             var handle = new OverlayHandle();
             if (owner == null || !owner.IsHandleCreated) return handle;
@@ -163,11 +164,11 @@ namespace DevExpress.XtraSplashScreen
             window.Show(owner.FindForm());
             return handle;
         }
-        public static OverlayHandle ShowOverlayForm(Control owner, bool? fadeIn = null, bool? fadeOut = null, Color? backColor = null, Color? foreColor = null, int? opacity = null, Image image = null, IOverlayWindowPainter customPainter = null, string skinName = null, bool? useDirectX = null, int? startupDelay = null)
+        public static IOverlaySplashScreenHandle ShowOverlayForm(Control owner, bool? fadeIn = null, bool? fadeOut = null, Color? backColor = null, Color? foreColor = null, int? opacity = null, Image image = null, IOverlayWindowPainter customPainter = null, string skinName = null, bool? useDirectX = null, int? startupDelay = null)
         {
             return ShowOverlayForm(owner, new OverlayWindowOptions { BackColor = backColor ?? Color.White, Opacity = opacity.HasValue ? opacity.Value / 255.0 : 0.5, CustomPainter = customPainter });
         }
-        public static void CloseOverlayForm(OverlayHandle handle) { handle?.Close(); }
+        public static void CloseOverlayForm(IOverlaySplashScreenHandle handle) { handle?.Close(); }
     }
 }
 
