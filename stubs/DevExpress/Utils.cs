@@ -350,7 +350,7 @@ namespace DevExpress.Utils
         public object LargeImages { get; set; }
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public DevExpress.XtraEditors.ImageLocation Location { get; set; }
         public string ImageUri { get; set; }
     }
@@ -647,6 +647,11 @@ namespace DevExpress.Utils.CommonDialogs
     public enum FolderBrowserDialogStyle { Default, Compact, Wide }
 }
 
+namespace DevExpress.Utils
+{
+    public delegate TResult Function<TResult>();
+}
+
 namespace DevExpress.Utils.Extensions
 {
     public static class ControlExtensions
@@ -657,6 +662,14 @@ namespace DevExpress.Utils.Extensions
             if (control.InvokeRequired) control.Invoke(action); else action();
         }
         public static bool IsNullOrEmpty(this string s) { return string.IsNullOrEmpty(s); }
+    }
+    public static class EnumerableExtensions
+    {
+        /// <summary>Runs an action on every item of a sequence.</summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items) action(item);
+        }
     }
 }
 
@@ -679,7 +692,6 @@ namespace DevExpress.Data
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
     public enum CacheRowValuesMode { Default, CacheAll, Disabled }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
-    public enum CollectionChangeAction { Add, Remove, Refresh }
 
     public class SelectionChangedEventArgs : EventArgs
     {

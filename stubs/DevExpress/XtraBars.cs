@@ -60,11 +60,12 @@ namespace DevExpress.XtraBars
         public AppearanceObject Disabled { get; } = new AppearanceObject();
     }
 
-    public class BarItemImageOptions : ImageOptions { }
+    public class BarItemImageOptions : ImageOptions { public int DisabledLargeImageIndex { get; set; } = -1; }
 
     /// <summary>A command of bars, ribbons and menus; ItemClick is raised by PerformClick.</summary>
     public class BarItem : Component
     {
+        public bool AllowRightClickInMenu { get; set; } = true;
         string caption = "";
         bool enabled = true;
         BarItemVisibility visibility;
@@ -158,6 +159,7 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
+        public DefaultBoolean CloseSubMenuOnClickMode { get; set; }
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption)
         {
@@ -324,6 +326,7 @@ namespace DevExpress.XtraBars
     public class BarItemLink
     {
         internal BarItemLink(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        internal static BarItemLink Create(BarItem item, bool beginGroup) { return item is BarSubItem sub ? new BarSubItemLink(sub, beginGroup) : new BarItemLink(item, beginGroup); }
         public BarItem Item { get; }
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
@@ -340,15 +343,21 @@ namespace DevExpress.XtraBars
         public Point GetScreenPoint() { return ScreenBounds.Location; }
     }
 
+    public class BarSubItemLink : BarItemLink
+    {
+        internal BarSubItemLink(BarSubItem item, bool beginGroup) : base(item, beginGroup) { }
+        public new BarSubItem Item { get { return (BarSubItem)base.Item; } }
+    }
+
     /// <summary>The links of a bar, menu, group or sub-item; a change rebuilds the ToolStrips that show them.</summary>
     public class BarItemLinkCollection : Collection<BarItemLink>
     {
         public event EventHandler CollectionChanged;
         public BarItemLink Add(BarItem item) { return Add(item, false); }
-        public BarItemLink Add(BarItem item, bool beginGroup) { var l = new BarItemLink(item, beginGroup); Add(l); return l; }
+        public BarItemLink Add(BarItem item, bool beginGroup) { var l = BarItemLink.Create(item, beginGroup); Add(l); return l; }
         public BarItemLink Add(BarItem item, string keyTip) { return Add(item, false); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-        public BarItemLink Insert(int index, BarItem item) { var l = new BarItemLink(item, false); Insert(index, l); return l; }
+        public BarItemLink Insert(int index, BarItem item) { var l = BarItemLink.Create(item, false); Insert(index, l); return l; }
         public void Remove(BarItem item) { foreach (var l in this.Where(l => l.Item == item).ToList()) Remove(l); }
         public bool Contains(BarItem item) { return this.Any(l => l.Item == item); }
         public int IndexOf(BarItem item) { for (int i = 0; i < Count; i++) if (this[i].Item == item) return i; return -1; }
@@ -568,6 +577,7 @@ namespace DevExpress.XtraBars
     /// <summary>A context menu of bar items, shown as a ContextMenuStrip.</summary>
     public class PopupMenu : Component, ISupportInitialize
     {
+        public bool AllowRibbonQATMenu { get; set; } = true;
         ContextMenuStrip strip;
         public PopupMenu() { LinksPersistInfo = new LinkPersistInfoCollection(ItemLinks); }
         public PopupMenu(IContainer container) : this() { container?.Add(this); }
@@ -676,8 +686,14 @@ namespace DevExpress.XtraBars.Ribbon.Gallery
         public int ColumnCount { get; set; }
         public int RowCount { get; set; }
         public bool ShowItemText { get; set; }
+        public bool AllowHoverImages { get; set; }
+        public bool FixedHoverImageSize { get; set; } = true;
+        public Size ImageSize { get; set; }
+        public Locations ItemImageLocation { get; set; }
+        public GalleryAppearances Appearance { get; } = new GalleryAppearances();
         public event EventHandler<GalleryItemClickEventArgs> ItemClick;
         internal void RaiseItemClick(GalleryItem item) { ItemClick?.Invoke(this, new GalleryItemClickEventArgs { Item = item }); }
     }
+    public class GalleryAppearances { public BarItemAppearance ItemCaptionAppearance { get; } = new BarItemAppearance(); }
     public class GalleryItemClickEventArgs : EventArgs { public GalleryItem Item { get; set; } }
 }

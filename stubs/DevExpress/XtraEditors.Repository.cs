@@ -183,8 +183,14 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
+    public class RepositoryItemSearchControl : RepositoryItemButtonEdit
+    {
+        public bool AllowAutoApply { get; set; } = true;
+        public ShowDropDown ShowDropDown { get; set; }
+    }
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         TextEditStyles textEditStyle;
         public TextEditStyles TextEditStyle { get { return textEditStyle; } set { textEditStyle = value; OwnerEdit?.OnPropertiesChanged(); } }
@@ -361,7 +367,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
     {
-        public DevExpress.XtraTreeList.TreeList TreeList { get; } = new DevExpress.XtraTreeList.TreeList();
+        public DevExpress.XtraTreeList.TreeList TreeList { get; set; } = new DevExpress.XtraTreeList.TreeList();
         public string KeyMember { get; set; }
         public bool AutoExpandAllNodes { get; set; }
     }
@@ -402,6 +408,7 @@ namespace DevExpress.XtraEditors.Repository
         public Image SvgImage { get; set; }
     }
 
+    public class CheckEditImageOptions : ImageOptions { public Image ImageChecked { get; set; } public Image ImageUnchecked { get; set; } }
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         string caption = "";
@@ -420,7 +427,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool FullFocusRect { get; set; }
         public Image PictureChecked { get; set; }
         public Image PictureUnchecked { get; set; }
-        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
         public event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
         public event QueryCheckStateByValueEventHandler QueryCheckStateByValue;
@@ -473,6 +480,12 @@ namespace DevExpress.XtraEditors.Repository
             if (item is RepositoryItemMemoEdit m) { ScrollBars = m.ScrollBars; WordWrap = m.WordWrap; LinesCount = m.LinesCount; }
         }
     }
+    /// <summary>A rich text cell editor; the stand-in edits its text as a memo.</summary>
+    public class RepositoryItemRichTextEdit : RepositoryItemMemoEdit
+    {
+        public DevExpress.XtraRichEdit.ScrollbarOptions OptionsHorizontalScrollbar { get; } = new DevExpress.XtraRichEdit.ScrollbarOptions();
+        public DevExpress.XtraRichEdit.ScrollbarOptions OptionsVerticalScrollbar { get; } = new DevExpress.XtraRichEdit.ScrollbarOptions();
+    }
 
     public class RepositoryItemPictureEdit : RepositoryItem
     {
@@ -483,7 +496,7 @@ namespace DevExpress.XtraEditors.Repository
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
         public int ZoomAccelerationFactor { get; set; } = 1;
-        public bool AllowZoomOnMouseWheel { get; set; }
+        public DefaultBoolean AllowZoomOnMouseWheel { get; set; }
         public DefaultBoolean AllowScrollOnMouseWheel { get; set; }
         public bool AllowScrollViaMouseDrag { get; set; }
         public PictureStoreMode PictureStoreMode { get; set; }

@@ -26,7 +26,42 @@ namespace DevExpress.XtraEditors
     public class FilterChangedEventArgs : EventArgs
     {
         public FilterChangedEventArgs(FilterChangedAction action) { Action = action; }
+        public FilterChangedEventArgs(FilterChangedAction action, DevExpress.XtraEditors.Filtering.Node currentNode) : this(action) { CurrentNode = currentNode; }
         public FilterChangedAction Action { get; }
+        public DevExpress.XtraEditors.Filtering.Node CurrentNode { get; }
+    }
+    public delegate void FilterChangedEventHandler(object sender, FilterChangedEventArgs e);
+
+    /// <summary>Edits a filter string as text: Enter or leaving the box applies it.</summary>
+    public class FilterControl : Control, ISupportInitialize
+    {
+        readonly TextBox box = new TextBox { Dock = DockStyle.Top };
+        string filterString = "";
+        public FilterControl()
+        {
+            Controls.Add(box);
+            box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { e.Handled = e.SuppressKeyPress = true; FilterString = box.Text; } };
+            box.Leave += (s, e) => FilterString = box.Text;
+        }
+        public object SourceControl { get; set; }
+        public string FilterString
+        {
+            get { return filterString; }
+            set
+            {
+                value = value ?? "";
+                box.Text = value;
+                if (value == filterString) return;
+                filterString = value;
+                FilterChanged?.Invoke(this, new FilterChangedEventArgs(FilterChangedAction.FilterStringChanged));
+                FilterStringChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+        public void ClearFilter() { FilterString = ""; }
+        public event FilterChangedEventHandler FilterChanged;
+        public event EventHandler FilterStringChanged;
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public static class WindowsFormsSettings
@@ -861,10 +896,20 @@ namespace DevExpress.XtraEditors
         public object Value { get; set; }
         public bool PopulateOnDemand { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public List<BreadCrumbNode> ChildNodes { get; } = new List<BreadCrumbNode>();
+        public BreadCrumbNodeCollection ChildNodes { get { return childNodes ?? (childNodes = new BreadCrumbNodeCollection(this)); } }
+        BreadCrumbNodeCollection childNodes;
         public BreadCrumbNode ParentNode { get; internal set; }
+        /// <summary>The node's folder: its value under a root node, else the parent's path and the caption.</summary>
+        public string Path { get { return ParentNode == null || ParentNode.ParentNode == null || ParentNode.Path == null ? Value?.ToString() : System.IO.Path.Combine(ParentNode.Path, Caption ?? ""); } }
     }
-    public class BreadCrumbNodeCollection : List<BreadCrumbNode> { public void AddRange(BreadCrumbNode[] nodes) { base.AddRange(nodes); } }
+    public class BreadCrumbNodeCollection : System.Collections.ObjectModel.Collection<BreadCrumbNode>
+    {
+        readonly BreadCrumbNode owner;
+        public BreadCrumbNodeCollection() { }
+        public BreadCrumbNodeCollection(BreadCrumbNode owner) { this.owner = owner; }
+        public void AddRange(BreadCrumbNode[] nodes) { foreach (var n in nodes) Add(n); }
+        protected override void InsertItem(int index, BreadCrumbNode item) { item.ParentNode = owner; base.InsertItem(index, item); }
+    }
     public class BreadCrumbHistoryItem
     {
         public BreadCrumbHistoryItem() { }
@@ -973,8 +1018,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A text box that filters a client control as the text changes.</summary>
-    public class SearchControl : TextEdit
+    public class SearchControl : ButtonEdit
     {
+        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSearchControl(); }
+        public new RepositoryItemSearchControl Properties { get { return (RepositoryItemSearchControl)base.Properties; } }
         public object Client { get; set; }
         public void SetFilter(string text) { EditValue = text; }
         public void ClearFilter() { EditValue = null; }
@@ -1192,6 +1239,7 @@ namespace DevExpress.XtraEditors
     {
         public ShowDropDownControlEventArgs(object dropDownControl) { DropDownControl = dropDownControl; }
         public object DropDownControl { get; set; }
+        public bool Allow { get; set; } = true;
     }
 
     public class DropDownButton : SimpleButton
@@ -1214,7 +1262,7 @@ namespace DevExpress.XtraEditors
             var e = new ShowDropDownControlEventArgs(DropDownControl);
             ShowDropDownControl?.Invoke(this, e);
             DropDownControl = e.DropDownControl;
-            if (DropDownControl is DevExpress.XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
+            if (e.Allow && DropDownControl is DevExpress.XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
         }
         public void HideDropDown() { (DropDownControl as DevExpress.XtraBars.PopupMenu)?.HidePopup(); }
     }
@@ -1359,6 +1407,7 @@ namespace DevExpress.XtraEditors
     public static class XtraMessageBox
     {
         public static bool AllowHtmlText { get; set; }
+        public static bool AllowCustomLookAndFeel { get; set; }
         public static DefaultBoolean SmartTextWrap { get; set; }
         public static DialogResult Show(string text) { return MessageBox.Show(text); }
         public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
@@ -1398,6 +1447,42 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>A message box that shows a control of the caller's instead of a text.</summary>
+    public class XtraDialogArgs : XtraMessageBoxArgs
+    {
+        public XtraDialogArgs(IWin32Window owner, Control content, string caption, DialogResult[] buttons) { Owner = owner; Content = content; Caption = caption; Buttons = buttons; }
+        public Control Content { get; set; }
+    }
+
+    /// <summary>The window of an XtraDialogArgs dialog: the content above a row of buttons.</summary>
+    public class XtraDialogForm : XtraForm
+    {
+        public DialogResult ShowMessageBoxDialog(XtraDialogArgs args)
+        {
+            var buttons = args.Buttons == null || args.Buttons.Length == 0 ? new[] { DialogResult.OK } : args.Buttons;
+            Text = args.Caption; FormBorderStyle = FormBorderStyle.Sizable; StartPosition = FormStartPosition.CenterParent; MinimizeBox = false; MaximizeBox = false;
+            var row = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Padding = new Padding(6) };
+            var e = new XtraMessageShowingArgs { Form = this };
+            foreach (var result in buttons)
+            {
+                var button = new SimpleButton { Text = result.ToString(), DialogResult = result };
+                e.Buttons[result] = button;
+                row.Controls.Add(button);
+            }
+            if (args.Content != null)
+            {
+                ClientSize = new Size(Math.Max(args.Content.Width, 200), args.Content.Height + 40);
+                args.Content.Dock = DockStyle.Fill;
+                Controls.Add(args.Content);
+            }
+            Controls.Add(row);
+            if (args.DefaultButtonIndex >= 0 && args.DefaultButtonIndex < buttons.Length)
+                AcceptButton = e.Buttons[buttons[args.DefaultButtonIndex]];
+            args.RaiseShowing(e);
+            return args.Owner == null || args.Owner == this ? ShowDialog() : ShowDialog(args.Owner);
+        }
+    }
+
     /// <summary>File dialogs over the WinForms dialogs.</summary>
     public class XtraOpenFileDialog : Component
     {
@@ -1431,6 +1516,8 @@ namespace DevExpress.XtraEditors
         readonly SaveFileDialog dialog = new SaveFileDialog();
         public XtraSaveFileDialog() { }
         public XtraSaveFileDialog(IContainer container) { container?.Add(this); }
+        public event CancelEventHandler FileOk { add { dialog.FileOk += value; } remove { dialog.FileOk -= value; } }
+        public bool SupportMultiDottedExtensions { get { return dialog.SupportMultiDottedExtensions; } set { dialog.SupportMultiDottedExtensions = value; } }
         public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
         public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
         public int FilterIndex { get { return dialog.FilterIndex; } set { dialog.FilterIndex = value; } }
@@ -1505,6 +1592,7 @@ namespace DevExpress.XtraEditors.Events
         public DevExpress.Utils.Menu.DXPopupMenu Menu { get; set; }
         public Point Point { get; set; }
         public bool Allow { get; set; } = true;
+        public bool Cancel { get { return !Allow; } set { Allow = !value; } }
         public bool RestoreMenu { get; set; }
     }
 }

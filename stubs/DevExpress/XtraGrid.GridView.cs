@@ -134,14 +134,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
 
-    public class RowCellClickEventArgs : MouseEventArgs
+    public class RowCellClickEventArgs : RowClickEventArgs
     {
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column, object cellValue) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; Column = column; CellValue = cellValue; }
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column) : this(e, rowHandle, column, null) { }
-        public int RowHandle { get; }
+        public RowCellClickEventArgs(DXMouseEventArgs e, int rowHandle, GridColumn column, object cellValue, GridHitInfo hitInfo) : base(e, rowHandle, hitInfo) { Column = column; CellValue = cellValue; }
+        public RowCellClickEventArgs(DXMouseEventArgs e, int rowHandle, GridColumn column) : this(e, rowHandle, column, null, null) { }
         public GridColumn Column { get; }
         public object CellValue { get; }
-        public bool Handled { get; set; }
     }
     public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
 
@@ -222,9 +220,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class FilterPopupListBoxEventArgs : EventArgs
     {
-        public FilterPopupListBoxEventArgs(GridColumn column, DevExpress.XtraEditors.ComboBoxEdit comboBox) { Column = column; ComboBox = comboBox; }
+        public FilterPopupListBoxEventArgs(GridColumn column, DevExpress.XtraEditors.Repository.RepositoryItemComboBox comboBox) { Column = column; ComboBox = comboBox; }
         public GridColumn Column { get; }
-        public DevExpress.XtraEditors.ComboBoxEdit ComboBox { get; }
+        public DevExpress.XtraEditors.Repository.RepositoryItemComboBox ComboBox { get; }
     }
     public delegate void FilterPopupListBoxEventHandler(object sender, FilterPopupListBoxEventArgs e);
 
@@ -266,12 +264,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool Allow { get; set; } = true;
     }
     public delegate void CustomMasterRowEventHandler(object sender, CustomMasterRowEventArgs e);
+    public class MasterRowCanExpandEventArgs : CustomMasterRowEventArgs { public MasterRowCanExpandEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { } }
+    public delegate void MasterRowCanExpandEventHandler(object sender, MasterRowCanExpandEventArgs e);
 
     public class RowCellAlignmentEventArgs : EventArgs { public int RowHandle { get; set; } public GridColumn Column { get; set; } public HorzAlignment HorzAlignment { get; set; } }
 
     /// <summary>The table view: shows its rows in the grid's DataGridView and raises the grid events from it.</summary>
+    public class CustomFilterDialogEventArgs : EventArgs
+    {
+        public CustomFilterDialogEventArgs(DevExpress.XtraGrid.Columns.GridColumn column) { Column = column; }
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
+        public bool ResetEditorEventHandlers { get; set; } = true;
+        public bool Handled { get; set; }
+    }
+    public delegate void CustomFilterDialogEventHandler(object sender, CustomFilterDialogEventArgs e);
+
     public class GridView : ColumnView
     {
+        public event CustomFilterDialogEventHandler CustomFilterDialog;
         const int DefaultRowHeight = 20;
         readonly Dictionary<int, bool> expandedMasterRows = new Dictionary<int, bool>();
         readonly Dictionary<int, BaseView> detailViews = new Dictionary<int, BaseView>();
@@ -355,9 +365,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MasterRowGetRelationCountEventHandler MasterRowGetRelationCount;
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationName;
         public event MasterRowGetRelationNameEventHandler MasterRowGetRelationDisplayCaption;
-        public event CustomMasterRowEventHandler MasterRowExpanding;
+        public event MasterRowCanExpandEventHandler MasterRowExpanding;
         public event CustomMasterRowEventHandler MasterRowExpanded;
-        public event CustomMasterRowEventHandler MasterRowCollapsing;
+        public event MasterRowCanExpandEventHandler MasterRowCollapsing;
         public event CustomMasterRowEventHandler MasterRowCollapsed;
         public event RowAllowEventHandler GroupRowCollapsing;
         public event RowAllowEventHandler GroupRowExpanding;
@@ -401,8 +411,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsMasterRow(int rowHandle) { return GetRelationCount(rowHandle) > 0; }
        
         public RowVisibleState IsRowVisible(int rowHandle) { return IsValidRowHandle(rowHandle) ? RowVisibleState.Visible : RowVisibleState.Hidden; }
-        public int GetVisibleRowHandle(int visibleIndex) { return IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle; }
-        public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
         public int GetParentRowHandle(int rowHandle) { return GridControl.InvalidRowHandle; }
         public int GetChildRowCount(int rowHandle) { return 0; }
         public int GetChildRowHandle(int rowHandle, int childIndex) { return GridControl.InvalidRowHandle; }
@@ -469,7 +477,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expanded)
         {
             if (!IsValidRowHandle(rowHandle) || GetMasterRowExpanded(rowHandle) == expanded) return;
-            var e = new CustomMasterRowEventArgs(rowHandle, relationIndex);
+            var e = new MasterRowCanExpandEventArgs(rowHandle, relationIndex);
             (expanded ? MasterRowExpanding : MasterRowCollapsing)?.Invoke(this, e);
             if (!e.Allow) return;
             expandedMasterRows[rowHandle] = expanded;
@@ -714,7 +722,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var loc = Grid.PointToClient(Control.MousePosition);
             var hit = CalcHitInfo(loc);
             var dx = new DXMouseEventArgs(e.Button, e.Clicks, loc.X, loc.Y, e.Delta);
-            if (e.ColumnIndex >= 0 && RowCellClick != null) RowCellClick(this, new RowCellClickEventArgs(dx, e.RowIndex, ColumnAt(e.ColumnIndex), GetRowCellValue(e.RowIndex, ColumnAt(e.ColumnIndex))));
+            if (e.ColumnIndex >= 0 && RowCellClick != null) RowCellClick(this, new RowCellClickEventArgs(dx, e.RowIndex, ColumnAt(e.ColumnIndex), GetRowCellValue(e.RowIndex, ColumnAt(e.ColumnIndex)), hit));
             RowClick?.Invoke(this, new RowClickEventArgs(dx, e.RowIndex, hit));
             var c = ColumnAt(e.ColumnIndex);
             if (c?.ColumnEdit is RepositoryItemButtonEdit be && Grid.Columns[e.ColumnIndex] is DataGridViewButtonColumn && be.Buttons.Count > 0)
@@ -879,6 +887,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public Rectangle PreviewBounds { get; set; }
         public AppearanceObject AppearancePreview { get; } = new AppearanceObject();
+    }
+    public class GridGroupRowInfo : GridRowInfo
+    {
+        public string GroupText { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
     public class GridCellInfo
     {
