@@ -17,11 +17,11 @@ using Manager.WindowsComponents;
 using Manager.AppUtility;
 using IxvoTro.StructureTranslator.Models.Enums;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models.Connection;
 using Manager.Util;
 using RenreNex;
 using ResourceDealer.Properties;
-using Application = Manager.AppUtility.Application;
 using IxvoTro.StructureTranslator.SdkAggregator;
 using InterLayer.Instruments;
 

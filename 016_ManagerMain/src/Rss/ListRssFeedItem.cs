@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Text;
-using Util;
 using ResourceDealer.Properties;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
 using RenreNex;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 
 
 namespace Manager.Main.Updating
