@@ -135,7 +135,7 @@ namespace Manager.Helpers
 
             if (result.IsFailed)
             {
-                MLogger.WriteError(result);
+                MLogger.WriteError(result.ToString());
                 return false;
             }
 
