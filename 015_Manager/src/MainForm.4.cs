@@ -38,7 +38,6 @@ using IxvoTro.StructureTranslator.Models;
 using Reports;
 using Reports.Interfaces;
 using WData;
-using WData.Exceptions;
 
 namespace Manager
 {

@@ -14,7 +14,6 @@ using DevExpress.XtraEditors;
 using Export;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Core;
-using InterLayer.DataBase.Primitive;
 using InterLayer.DBParameters.DataSets.StructureObjects;
 using InterLayer.DBParameters.DataSets.StructureParameters;
 using static InterLayer.InterLayer;

@@ -28,7 +28,6 @@ using Manager.Communication;
 using Manager.Database;
 using Manager.Database.AffiliationFromFile;
 using Manager.Main.Communication;
-using Manager.Main.DataService;
 using Manager.Properties;
 using Manager.Util;
 using Manager.WindowsComponents;

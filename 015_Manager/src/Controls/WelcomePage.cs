@@ -12,7 +12,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Manager.AppUtility;
 using Manager.ExtendedControls;
-using Manager.MainResources;
 using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer.Properties;

@@ -21,7 +21,6 @@ using Manager.Main.Updating;
 using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
 using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
 using Manager.Util;
-using Manager.Util.IconPack;
 using Manager.WindowsComponents;
 using Microsoft.Extensions.DependencyInjection;
 using ResourceDealer.Properties;
