@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ColumnLayout;
+using JetBrains.Annotations;
 using DevExpress.LookAndFeel;
 using Manager.AppUtility;
 using Manager.Database.Autotests;

@@ -1,4 +1,4 @@
-using ColumnLayout;
+using JetBrains.Annotations;
 using Manager.AppUtility;
 using Manager.Database.GUIDataHelper;
 using Manager.Main.Autotest;
