@@ -23,7 +23,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
-using MLogger = Manager.Util.MLogger.Logger;
 
 namespace Manager.DevHelper
 {
@@ -553,7 +552,7 @@ namespace Manager.DevHelper
             catch (Exception ex)
             {
                 e.Effect = DragDropEffects.None;
-                MLogger.Trace(ex, "Drag over exception");
+                MLogger.Logger.Trace(ex, "Drag over exception");
             }
         }
 
