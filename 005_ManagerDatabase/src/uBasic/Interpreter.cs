@@ -16,8 +16,9 @@ namespace Manager.Database.uBasic
     /// for v = expr to expr [step expr] / next [v], print, end, rem. Variables hold integers and
     /// start at 0. Any other name is a method of the interface, called with its arguments either in
     /// brackets or after the name, separated by commas or spaces. Member names are string literals;
-    /// a number given where a string is expected becomes a signed number ("+5", "-3"). Keywords,
-    /// variables and method names ignore case. An error throws an Exception naming the line.
+    /// a number given where a string is expected becomes a signed number ("+5", "-3"), and a string
+    /// ends an argument, so "S1" -a passes two. Keywords, variables and method names ignore case.
+    /// An error throws an Exception naming the line.
     /// </summary>
     public class Interpreter
     {
@@ -497,7 +498,7 @@ namespace Manager.Database.uBasic
         private object relation()
         {
             object left = sum();
-            if (position < tokens.Count && tokens[position].Type == TokenType.Symbol)
+            if (left is int && position < tokens.Count && tokens[position].Type == TokenType.Symbol)
             {
                 string op = tokens[position].Text;
                 if (op == "=" || op == "<>" || op == "<" || op == ">" || op == "<=" || op == ">=")
@@ -524,7 +525,7 @@ namespace Manager.Database.uBasic
         private object sum()
         {
             object left = product();
-            while (isSymbol(position, "+") || isSymbol(position, "-"))
+            while (left is int && (isSymbol(position, "+") || isSymbol(position, "-")))
             {
                 string op = tokens[position++].Text;
                 int right = number(product());
@@ -536,7 +537,7 @@ namespace Manager.Database.uBasic
         private object product()
         {
             object left = unary();
-            while (isSymbol(position, "*") || isSymbol(position, "/") || isSymbol(position, "%"))
+            while (left is int && (isSymbol(position, "*") || isSymbol(position, "/") || isSymbol(position, "%")))
             {
                 string op = tokens[position++].Text;
                 int right = number(unary());
