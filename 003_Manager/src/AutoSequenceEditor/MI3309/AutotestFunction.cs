@@ -1,6 +1,5 @@
 using Manager.AppUtility;
 using IxvoTro.StructureTranslator.Models.DeltaAutoTests;
-using IxvoTro.StructureTranslator.SdkAggregator.Overloads.Delta;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;

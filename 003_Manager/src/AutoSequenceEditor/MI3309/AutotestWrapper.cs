@@ -3,7 +3,6 @@ using IxvoTro.StructureTranslator.SdkAggregator;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using IxvoTro.StructureTranslator.SdkAggregator.Overloads.Delta;
 using Manager.AppUtility;
 using System.ComponentModel.Design;
 using System.Runtime.InteropServices.ComTypes;

@@ -1,4 +1,3 @@
-using AutoSequenceEditor.AutotestEditors;
 using DevExpress.Utils;
 using DevExpress.Utils.DragDrop;
 using DevExpress.XtraBars;

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using InterLayer.DBParameters.DataSets.StructureObjects;
-using Manager.Controls.Editor.AutotestEditors;
 using Manager.Database.Autotests;
 using Manager.Util;
 using Manager.WindowsComponents;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Common;
 using Manager.Database.Autotests;
-using Manager.DevHelper.DataSet;
 using Manager.Util;
 using Manager.Util.UndoRedo;
 using Manager.WindowsComponents;

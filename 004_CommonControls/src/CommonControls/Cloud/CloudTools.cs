@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Linq;
 using CommonControls.Forms;
 using CommonControls.Forms.WinExplorer;
-using CommonControls.MessageBoxes;
-using CommonControls.Properties;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Common.Util.Composite;
 using Ion.PvDb.Core.Models;
 using Manager.Database;
 using Manager.Database.Interfaces;

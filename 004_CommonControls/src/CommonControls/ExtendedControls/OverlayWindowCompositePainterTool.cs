@@ -1,4 +1,3 @@
-using CommonControls.Properties;
 using DevExpress.XtraSplashScreen;
 using System;
 using System.Drawing;

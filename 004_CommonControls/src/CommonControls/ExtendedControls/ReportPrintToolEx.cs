@@ -3,7 +3,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraReports.UI;
-using Manager.Database.File;
 using ResourceDealer;
 
 namespace CommonControls.ExtendedControls

@@ -1,6 +1,4 @@
-using CommonControls.Forms.UserControls;
 using CommonControls.Forms.WinExplorer;
-using CommonControls.Forms.WinExplorer.ItemEditors;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;
 using ResourceDealer;

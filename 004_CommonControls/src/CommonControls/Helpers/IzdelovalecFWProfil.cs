@@ -8,7 +8,7 @@ using Manager.Forms;
 using Manager.Util;
 using InterLayer;
 using static InterLayer.InterLayer;
-using AppUtility.Licenses.FeatureSetEnums;
+using static AppUtility.Licenses.FeatureSetEnums;
 using IxvoTro.BaseStructures;
 using InterLayer.BaseClasses.Regions;
 

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraWizard;
 using Manager.Communication;
-using Manager.Helpers.WizardControlHelper;
 using ResourceDealer.Properties;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,7 +8,6 @@ using System.Windows.Forms;
 using Manager.AppUtility;
 using Manager.WindowsComponents;
 using Manager.Util;
-using Manager.UserControls;
 using Manager.Main;
 using Manager.Main.Updating;
 using System.IO;

@@ -1,8 +1,6 @@
 using System;
 using DevExpress.XtraEditors;
 using InterLayer.Core;
-using InterLayer.DBParameters.DataSets.ParameterObject;
-using InterLayer.ReportsData;
 using Manager.Database;
 
 namespace Manager.ExtendedControls

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using Ion.Tools.Results;
-using Manager.Controls.Browser.Views;
 using Manager.Database;
 using Manager.Database.Interfaces;
 

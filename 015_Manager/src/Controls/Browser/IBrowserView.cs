@@ -1,4 +1,3 @@
-using CommonControls.Forms.MVP;
 
 namespace Manager.Controls.Browser
 {

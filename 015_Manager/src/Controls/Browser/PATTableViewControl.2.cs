@@ -17,7 +17,6 @@ namespace Manager.Controls.Browser
     using Manager.Database.Interfaces;
     using Manager.DevHelper;
     using Manager.Helpers;
-    using Manager.Reports.Base.Helpers;
     using Manager.Util;
     using Manager.WindowsComponents;
     using ResourceDealer;

@@ -1,4 +1,3 @@
-using Manager.Common;
 using DevExpress.XtraEditors;
 
 
@@ -12,15 +11,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraScheduler;
-using DevHelper;
-using IrmsScheduler;
-using MessageBoxEx;
 using System.Windows.Forms;
 using DevExpress.Data.Browsing;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Manager.Common.Messenger;
-using Manager.Common.TopValue;
-using Manager.ResourceDealer;
 using ResourceDealer;
 
 

@@ -30,8 +30,6 @@ using InterLayer.Common.Statuses;
 using InterLayer.Measurements.DataSets.Inspections;
 using InterLayer.Measurements.DataSets.Measurement;
 using InterLayer.Measurements.DataSets.Result;
-using Ion.Tools.CustomerSupport.Connector;
-using Ion.Tools.Logger;
 using Manager.AppUtility;
 using Manager.Database;
 using Manager.Database.DataSets;
@@ -41,8 +39,6 @@ using Manager.Database.Interfaces;
 using Manager.DevHelper;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.UIHelper;
-using Manager.UIHelper.Reports;
 using Manager.Util;
 
 

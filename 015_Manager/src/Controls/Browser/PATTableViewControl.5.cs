@@ -24,8 +24,6 @@ using InterLayer.Measurements.DataSets.Inspections;
 using InterLayer.Measurements.DataSets.Measurement;
 using Manager.AppUtility;
 using Manager.Database;
-using Manager.Database.DataHelper;
-using Manager.Database.DataHelperExtension;
 using Manager.Database.DataSets;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;

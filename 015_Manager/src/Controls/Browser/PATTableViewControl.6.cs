@@ -16,26 +16,16 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Ion.Tools.Common;
 
-using InterLayer.BaseClasses.BaseTypes;
 using InterLayer.Common;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Measurements.DataSets.Setting.RealrunSetting;
 
-using Main;
-using Main.MeasurementsGroup;
-using ManagerAppUtils;
 
 using Manager.AppUtility;
 using Manager.Database;
 using Manager.Database.DataSets;
 using Manager.Database.GUIDataHelper;
-using Manager.Database.Types.TreeViewDataTypes.CompleteInspectionTVD;
 using Manager.DevHelper;
-using Manager.IxvoTro.Export.Structure;
 using Manager.Properties;
-using Manager.Wombat.Manager.AuxCode;
-using Manager.Wombat.Util;
-using Manager.WombatUI;
 
 using ResourceDealer.Properties;
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Runtime.Caching;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 
@@ -11,19 +11,13 @@ using Ion.Tools.Common;
 
 using InterLayer.BaseClasses.Regions;
 using static InterLayer.InterLayer;
-using InterLayerDataLink;
 
-using Main.Results.FinalResults;
 
 using Manager.Controls.RiskAnalysis;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
-using Manager.Database.Types.TestDataTypes;
-using Manager.Database.Types.TreeViewDataTypes.StructureObjectTVD;
 using Manager.DevHelper;
-using Manager.IxvoTro.StructureTranslator.Models.RiskAnalysisModels;
-using Manager.WombatUI;
 namespace Manager.Controls.Browser
 {
     /// <summary>

@@ -7,7 +7,6 @@ using InterLayer.Measurements.DataSets.Graphs;
 using InterLayer.Measurements.DataSets.Limits;
 using InterLayer.Measurements.DataSets.Parameter;
 using InterLayer.Measurements.DataSets.Result;
-using InterLayer.Measurements.Graphs.SeriesViews;
 using Manager.Database.Graphs;
 using Manager.Util;
 using ResourceDealer;

@@ -1,5 +1,4 @@
 using CommonControls.Cloud;
-using CommonControls.Forms.WinExplorer.ProjectDialog;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;

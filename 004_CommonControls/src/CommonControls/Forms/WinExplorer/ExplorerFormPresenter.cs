@@ -4,17 +4,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Common.Util;
 using Ion.Cloud.Service.Models;
 using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
-using Common.Database.GUIDataHelper;
-using CommonControls.Forms.MVP;
 using Manager.Database.FileSystemItem;
 using Manager.Util;
 using Manager.WindowsComponents;
 using IxvoTro.StructureTranslator.Models;
-using Reports.Base;
 using static CommonControls.Forms.ExplorerForm;
 using Manager.Database.GUIDataHelper;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Common.Util;
 using Manager.Database.FileSystemItem;
 using Manager.Util;
-using MO.CommonFiles;
-using MO.Util;
 using ResourceDealer.Properties;
 
 namespace CommonControls.Forms.WinExplorer

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
-using Manager.ApplicationController;
 using Manager.AppUtility;
 using Manager.Database.Attributes;
 using Manager.Database.GUIDataHelper;
@@ -19,8 +18,7 @@ using Manager.Util;
 using InterLayer;
 using InterLayer.Common.CommonSimpleNodes;
 using InterLayer.Common.Statuses;
-using InterLayer.DedicatedBoolVariants;
-using InterLayer.PrimeNodes;
+using static InterLayer.DedicatedBoolVariants;
 
 namespace Manager.Controls.Editor
 {

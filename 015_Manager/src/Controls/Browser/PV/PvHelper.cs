@@ -11,7 +11,7 @@ using Manager.AppUtility;
 using Manager.Database;
 using Manager.Database.Interfaces;
 using Manager.Util;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using ResourceDealer.Properties;
 
 namespace Manager.Controls.Browser.PV
