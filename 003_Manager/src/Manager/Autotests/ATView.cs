@@ -754,7 +754,7 @@ namespace Manager.Autotests
                     throw new NotSupportedException(string.Format("Type {0} is not supported in this context!", inspection.GetType()));
                 }
 
-                inspection.Inspection = new InspectionInterlayerObject(InterLayer.InterLayer.IntLayer.Inspections.GetById(inspectionId));
+                inspection.Inspection = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.GetById(inspectionId));
                 generalStep.Name = inspection.Inspection.BaseInterlayerObjectDefinition.Caption;
                 generalStep.Commands.Add(inspection);
                 generalStep.Commands.Add(new ATCOperationAfterEndTest(generalStep.Commands));

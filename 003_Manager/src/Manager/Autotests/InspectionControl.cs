@@ -20,10 +20,10 @@ namespace Manager.Autotests
         private System.Drawing.Rectangle upRect;
         private System.Drawing.Rectangle downRect;
 
-        private InspectionInterlayerObject inspection;
+        private InspectionViewObject inspection;
         public event UpDownBtnHandler UpDownButtonClicked;
 
-        public InspectionInterlayerObject Inspection
+        public InspectionViewObject Inspection
         {
             get => inspection;
             set
@@ -46,7 +46,7 @@ namespace Manager.Autotests
             upRect = new Rectangle(Width - 42, 2, 16, 16);
             downRect = new Rectangle(Width - 25, 2, 16, 16);
         }
-        public InspectionControl(InspectionInterlayerObject insp):this()
+        public InspectionControl(InspectionViewObject insp):this()
         {
             // The tile keeps its own deep copy, so edits here do not reach the caller's object.
             Inspection = insp.DeepCopy();
@@ -56,7 +56,7 @@ namespace Manager.Autotests
         {
             // This sets the field directly, so unlike the other constructors it does not run the
             // setter that turns dragging off.
-            inspection = new InspectionInterlayerObject(insp);
+            inspection = new InspectionViewObject(insp);
         }
 
         protected override void OnPaint(PaintEventArgs e)

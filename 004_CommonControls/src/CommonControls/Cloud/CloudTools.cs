@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using CommonControls.Forms;
 using CommonControls.Forms.WinExplorer;
+using CommonControls.Properties;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

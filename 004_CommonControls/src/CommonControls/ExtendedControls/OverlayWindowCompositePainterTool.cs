@@ -1,3 +1,4 @@
+using CommonControls.Properties;
 using DevExpress.XtraSplashScreen;
 using System;
 using System.Drawing;

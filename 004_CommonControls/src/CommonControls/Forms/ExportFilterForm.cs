@@ -522,7 +522,7 @@ namespace CommonControls.Forms
                 var key = "";
                 foreach (var item in inspColl)
                 {
-                    var insp = new Manager.Database.DataSets.InspectionInterlayerObject(item);
+                    var insp = new Manager.Database.DataSets.InspectionViewObject(item);
                     key = $"I{insp.BaseInterlayerObjectDefinition.Id}";
 
                     if (!gridView1.Columns.Any(x => x.Name == key))
@@ -592,13 +592,13 @@ namespace CommonControls.Forms
             }
         }
 
-        private string CreateInspectionColumnsRecursively(StructureObjectNode data, int insertOffset, Manager.Database.DataSets.InspectionInterlayerObject insp, string key)
+        private string CreateInspectionColumnsRecursively(StructureObjectNode data, int insertOffset, Manager.Database.DataSets.InspectionViewObject insp, string key)
         {
             foreach (var item in insp.Values)
             {
-                if (item is Manager.Database.DataSets.InspectionInterlayerObject)
+                if (item is Manager.Database.DataSets.InspectionViewObject)
                 {
-                    key = $"I{(item as Manager.Database.DataSets.InspectionInterlayerObject).BaseInterlayerObjectDefinition.Id }";
+                    key = $"I{(item as Manager.Database.DataSets.InspectionViewObject).BaseInterlayerObjectDefinition.Id }";
                     // If its already shown exit!
                     if (!gridView1.Columns.Any(x => x.Name == key)) 
                     {
@@ -607,7 +607,7 @@ namespace CommonControls.Forms
                             OptionsColumn = { AllowShowHide = false },
                             Name = key,
                             FieldName = key,
-                            Caption = (item as Manager.Database.DataSets.InspectionInterlayerObject).BaseInterlayerObjectDefinition.Caption,
+                            Caption = (item as Manager.Database.DataSets.InspectionViewObject).BaseInterlayerObjectDefinition.Caption,
                             MinWidth = 50,
                             Tag = "Inspection",
                             Visible = true 

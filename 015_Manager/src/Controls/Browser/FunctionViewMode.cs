@@ -1,3 +1,5 @@
+using Manager.Util;
+
 namespace Manager.Controls.Browser
 {
     /// <summary>

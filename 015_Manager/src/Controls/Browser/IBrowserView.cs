@@ -1,3 +1,4 @@
+using CommonControls.Forms.MVP;
 
 namespace Manager.Controls.Browser
 {

@@ -10,6 +10,7 @@ using Ion.Tools.Results;
 using Manager.Database.FileSystemItem;
 using Manager.Util;
 using Manager.WindowsComponents;
+using CommonControls.Forms.MVP;
 using IxvoTro.StructureTranslator.Models;
 using static CommonControls.Forms.ExplorerForm;
 using Manager.Database.GUIDataHelper;

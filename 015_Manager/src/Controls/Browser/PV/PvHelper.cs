@@ -114,10 +114,10 @@ namespace Manager.Controls.Browser.PV
         {
             if (data is TVDStructureObject)
             {
-                return PvModuleParameterType.DBParameter;
+                return PvModuleParameterType.StructureObject;
             }
 
-            return PvModuleParameterType.MeasurementParameters;
+            return PvModuleParameterType.Measurement;
         }
 
         public static XElement GetModuleParameters(ITreeViewData tvd, PvModule pvModule) => PvModuleFactory.ToXML(pvModule, GetParameterTypeFromTvd(tvd));
