@@ -301,7 +301,7 @@ namespace DevExpress.Data.Helpers { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Browsing { public static class NamespaceHolder { } }
 namespace DevExpress.Data.Extensions { public static class NamespaceHolder { } }
 namespace DevExpress.Utils.Layout { public static class NamespaceHolder { } }
-namespace DevExpress.Utils.Serializing { public static class NamespaceHolder { } }
+namespace DevExpress.Utils.Serializing { public static class NamespaceHolder { } public class XmlXtraSerializer { } }
 namespace DevExpress.Utils.Registrator { public static class NamespaceHolder { } }
 namespace DevExpress.Utils.AccessibleNameProviders { public static class NamespaceHolder { } }
 namespace DevExpress.XtraDialogs { public static class NamespaceHolder { } }

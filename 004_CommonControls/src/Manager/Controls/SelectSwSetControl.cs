@@ -2,6 +2,7 @@ using AppUtility.Licenses;
 using Manager.AppUtility.Licenses;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using ResourceDealer.Properties;
 using System;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using Manager.AppUtility.Licenses;
 using Manager.Util;
 using Manager.WindowsComponents;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using ResourceDealer.Properties;
 using System;
 using System.Linq;

@@ -168,10 +168,10 @@ namespace Manager.Forms
 
         Stopwatch stopWatch;
         RenreNex.VersionNumber currentVersionNumber;
-        IxvoTro.StructureTranslator.Models.StructureInstrument instrumentData;
+        IxvoTro.BaseStructures.StructureInstrument instrumentData;
         string kopaKoda;
 
-        public InstrumentInfoForm(IxvoTro.StructureTranslator.Models.StructureInstrument _instrumentData)
+        public InstrumentInfoForm(IxvoTro.BaseStructures.StructureInstrument _instrumentData)
             : this ()
         {
             using (new WaitCursor())

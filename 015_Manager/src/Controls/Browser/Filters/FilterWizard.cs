@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DevExpress.Utils.Serializing;
-using Manager.AppUtility;
+using ApplicationSettings = Manager.AppUtility.ApplicationSettings;
 using static Manager.AppUtility.ApplicationSettings;
 
 namespace Manager.Controls.Browser.Filters
