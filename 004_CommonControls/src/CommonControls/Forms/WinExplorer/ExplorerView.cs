@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using Manager.Database.FileSystemItem;
+using Manager.Database.GUIDataHelper;
+using Manager.Util;
+
+namespace CommonControls.Forms.WinExplorer
+{
+    /// <summary>
+    /// Lists the cloud's projects, then a project's folders and files (only files ending in Filter).
+    /// A double click on a project or folder opens it, Backspace goes one level up.
+    /// </summary>
+    public class ExplorerView : XtraUserControl, IExplorerView
+    {
+        private GridControl gridControl;
+        private GridView gridView;
+        private List<IFileSystemItem> items = new List<IFileSystemItem>();
+
+        public event EventHandler ItemsLoaded;
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ExplorerFormPresenter Presenter { get; set; }
+
+        public CloudFileSystem CloudFileSystem { get; } = new CloudFileSystem();
+
+        /// <summary>
+        /// The extension of the files shown, e.g. ".atmpx"; null shows every file.
+        /// </summary>
+        public string Filter { get; set; }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IFileSystemItem FocusedItem { get; set; }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IFileSystemItem OldFocusedItem { get; set; }
+
+        public ExplorerView()
+        {
+            gridControl = new GridControl();
+            gridView = new GridView(gridControl);
+            gridControl.MainView = gridView;
+            gridControl.Dock = DockStyle.Fill;
+            gridView.OptionsBehavior.Editable = false;
+            gridView.Columns.Add(new GridColumn { FieldName = nameof(IFileSystemItem.Name), Caption = ResourceDealer.Properties.Resources.Name, Visible = true });
+            gridView.FocusedRowChanged += (sender, e) => { OldFocusedItem = FocusedItem; FocusedItem = gridView.GetFocusedRow() as IFileSystemItem; };
+            gridView.DoubleClick += async (sender, e) => await OpenFocusedItem();
+            gridView.KeyDown += async (sender, e) => { if (e.KeyCode == Keys.Back) await GoUp(); };
+            Controls.Add(gridControl);
+        }
+
+        protected override async void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (DesignMode || Presenter == null)
+                return;
+
+            try
+            {
+                await Presenter.LoadItemsFromCloud();
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError($"{nameof(ExplorerView)}.{nameof(OnLoad)}", ex, true);
+            }
+        }
+
+        public void LoadItems(List<IFileSystemItem> loadedItems)
+        {
+            items = (loadedItems ?? new List<IFileSystemItem>())
+                .Where(x => !(x is CloudFileItem) || string.IsNullOrEmpty(Filter) || x.Name.EndsWith(Filter, StringComparison.OrdinalIgnoreCase))
+                .ToList();
+            CloudFileSystem.AddRange(items, CloudFileSystem.GetSelectedFolderIdByPath());
+            gridControl.DataSource = items;
+            FocusedItem = items.FirstOrDefault();
+            ItemsLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public List<IFileSystemItem> GetDataSourceItems()
+        {
+            return items;
+        }
+
+        /// <summary>
+        /// Opens the project of that name, as the save dialog does for a file that already lives in the cloud.
+        /// </summary>
+        public async void InitializeStartProject(string projectName)
+        {
+            var project = await Presenter.GetSelectedProject(projectName);
+            if (project == null)
+                return;
+
+            CloudFileSystem.SelectedProject = project;
+            CloudFileSystem.SelectedPath = @"Root\" + project.Name;
+            await Presenter.LoadItemsFromCloud();
+        }
+
+        /// <summary>
+        /// Opens the focused project or folder; a file is left for the dialog's OK.
+        /// </summary>
+        public async Task OpenFocusedItem()
+        {
+            switch (FocusedItem)
+            {
+                case CloudProjectItem project:
+                    CloudFileSystem.SelectedProject = project.Project;
+                    CloudFileSystem.SelectedPath = @"Root\" + project.Name;
+                    break;
+                case CloudFolderItem folder:
+                    CloudFileSystem.SelectedPath += @"\" + folder.Name;
+                    break;
+                default:
+                    return;
+            }
+            await Presenter.LoadItemsFromCloud();
+        }
+
+        /// <summary>
+        /// One level up: from a project's top folder back to the list of projects.
+        /// </summary>
+        public async Task GoUp()
+        {
+            var path = CloudFileSystem.SelectedPath;
+            var last = path.LastIndexOf('\\');
+            if (CloudFileSystem.SelectedProject == null || last < 0)
+                return;
+
+            CloudFileSystem.SelectedPath = path.Substring(0, last);
+            if (CloudFileSystem.SelectedPath == "Root")
+            {
+                CloudFileSystem.SelectedProject = null;
+                CloudFileSystem.SelectedPath = "";
+            }
+            await Presenter.LoadItemsFromCloud();
+        }
+
+        public DialogResult ShowDialog()
+        {
+            return FindForm()?.ShowDialog() ?? DialogResult.None;
+        }
+    }
+}
