@@ -114,7 +114,7 @@ namespace CommonControls.Forms.WinExplorer
                     CloudFileSystem.SelectedPath = @"Root\" + project.Name;
                     break;
                 case CloudFolderItem folder:
-                    CloudFileSystem.SelectedPath += @"\" + folder.Name;
+                    CloudFileSystem.SelectedPath = (CloudFileSystem.SelectedPath == "" ? "Root" : CloudFileSystem.SelectedPath) + @"\" + folder.Name;
                     break;
                 default:
                     return;
@@ -123,13 +123,13 @@ namespace CommonControls.Forms.WinExplorer
         }
 
         /// <summary>
-        /// One level up: from a project's top folder back to the list of projects.
+        /// One level up: from a project or a top folder back to the root list.
         /// </summary>
         public async Task GoUp()
         {
             var path = CloudFileSystem.SelectedPath;
             var last = path.LastIndexOf('\\');
-            if (CloudFileSystem.SelectedProject == null || last < 0)
+            if (last < 0)
                 return;
 
             CloudFileSystem.SelectedPath = path.Substring(0, last);
