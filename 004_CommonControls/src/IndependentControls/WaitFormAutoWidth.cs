@@ -22,13 +22,11 @@ namespace IndependentControls
             progressPanel = new ProgressPanel
             {
                 Dock = DockStyle.Fill,
-                AnimationToTextDistance = 10,
                 ShowCaption = true,
                 ShowDescription = true
             };
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(MinimumFormWidth, 66);
-            ShowOnTopMode = ShowFormOnTopMode.ObsoleteAboveAll;
             StartPosition = FormStartPosition.Manual;
             Controls.Add(progressPanel);
         }
