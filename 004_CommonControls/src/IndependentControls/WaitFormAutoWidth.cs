@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraWaitForm;
+using WaitForm = DevExpress.XtraSplashScreen.WaitForm;
 
 namespace IndependentControls
 {
@@ -21,13 +22,11 @@ namespace IndependentControls
             progressPanel = new ProgressPanel
             {
                 Dock = DockStyle.Fill,
-                AnimationToTextDistance = 10,
                 ShowCaption = true,
                 ShowDescription = true
             };
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(MinimumFormWidth, 66);
-            ShowOnTopMode = ShowFormOnTopMode.ObsoleteAboveAll;
             StartPosition = FormStartPosition.Manual;
             Controls.Add(progressPanel);
         }

@@ -11,7 +11,7 @@ using Manager.AppUtility;
 using Manager.Database;
 using Manager.Database.Interfaces;
 using Manager.Util;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using ResourceDealer.Properties;
 
 namespace Manager.Controls.Browser.PV
@@ -114,10 +114,10 @@ namespace Manager.Controls.Browser.PV
         {
             if (data is TVDStructureObject)
             {
-                return PvModuleParameterType.DBParameter;
+                return PvModuleParameterType.StructureObject;
             }
 
-            return PvModuleParameterType.MeasurementParameters;
+            return PvModuleParameterType.Measurement;
         }
 
         public static XElement GetModuleParameters(ITreeViewData tvd, PvModule pvModule) => PvModuleFactory.ToXML(pvModule, GetParameterTypeFromTvd(tvd));
