@@ -58,7 +58,7 @@ namespace Manager.Database
         /// True when any definition value node has a child of type Property. False when there is no
         /// definition.
         /// </summary>
-        public bool HasReference => Values?.Any(cn => cn.DataParameterChildType == ParameterChildType.Property) == true;
+        public bool HasReference => Values?.Any(cn => cn.DataParameterChildType == ParameterChildType.DataBaseParameter) == true;
 
         public SelectionFromFileAttributesObject SelectionFromFileObject
         {

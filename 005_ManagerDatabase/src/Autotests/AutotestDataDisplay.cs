@@ -690,12 +690,9 @@ else delay ""C{0};P0""";
                 // Lists the Ids of structure objects of the listed equipment types. If none match,
                 // Values[0] below throws. The catch then logs the error and parameters 17 to 21
                 // are never added, so later GetById calls for them find nothing.
-                tempObj.Values = IntLayer.StructureObjects.Where(x => x.EquipmentType == EquipmentType.Universal
-                                                                                   || x.EquipmentType == EquipmentType.CombinedLF
-                                                                                   || x.EquipmentType == EquipmentType.LFOne
-                                                                                   || x.EquipmentType == EquipmentType.Insulation
-                                                                                   || x.EquipmentType == EquipmentType.KIS
-                                                                                   || x.EquipmentType == EquipmentType.ZS)
+                tempObj.Values = IntLayer.StructureObjects.Where(x => x.EquipmentType == EquipmentType.Appliance
+                                                                                   || x.EquipmentType == EquipmentType.ApplianceMedical
+                                                                                   || x.EquipmentType == EquipmentType.ApplianceWelding)
                                                                                 .Select(y => y.Id as object)
                                                     .ToList();
                 // The first matching object becomes the default appliance type.

@@ -169,7 +169,7 @@ namespace Manager.Database.GUIDataHelper {
             get {
                 if (Values != null) {
                     foreach (var v in Values) {
-                        if (v.DataParameterChildsId != null && v.DataParameterChildType == ParameterChildType.Parameter)
+                        if (v.DataParameterChildsId != null && v.DataParameterChildType == ParameterChildType.MeasurementParameter)
                             return true;
                     }
                 }

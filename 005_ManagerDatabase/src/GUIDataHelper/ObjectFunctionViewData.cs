@@ -227,7 +227,7 @@ namespace Manager.Database.GUIDataHelper {
                     // CaptionNamePair, otherwise the raw value is used.
                     if (par.IsGlobal) {
                         GlobalParameter globalParameter = ApplicationSettings.ApplicationSettingsPOCO.GlobalParameterColl.
-                            FirstOrDefault(x => x.Type == GlobalParameterType.Parameter && x.Id == par.Id);
+                            FirstOrDefault(x => x.Type == GlobalParameterType.MeasurementParameter && x.Id == par.Id);
                         if (globalParameter != null) {
                             var value = globalParameter.Values.GetByName(globalParameter.Value?.ToString());
                             if (value != null) {
@@ -692,11 +692,11 @@ namespace Manager.Database.GUIDataHelper {
                         }
                     }
                     // Only when this parameter already had an element: sibling elements of its
-                    // OptionHasReferenceAndChild children are removed. The chain walk below then
+                    // MeasurementParameter children are removed. The chain walk below then
                     // writes the child that is current now.
                     if (tempViewValue.HasReference) {
                         foreach (SimpleNode node in tempViewValue.Values) {
-                            if (tempParameterElement != null && node.DataParameterChildType == ParameterChildType.OptionHasReferenceAndChild) {
+                            if (tempParameterElement != null && node.DataParameterChildType == ParameterChildType.MeasurementParameter) {
                                 tempElement = tempParameterElement.Parent.Elements(MStructure.MeasurementParameter.StringValue)
                                     .FirstOrDefault(p => p.Attribute(MStructure.Id.StringValue).Value.Equals(node.DataParameterChildsId.ToString()));
                                 if (tempElement != null) {

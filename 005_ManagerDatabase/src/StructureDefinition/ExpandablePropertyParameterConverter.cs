@@ -64,7 +64,7 @@ namespace Manager.Database.StructureDefinition
                 SimpleNode sn = ((InterLayer.BaseClasses.BaseBuildingBlock<StructureParameter, SimpleNode, SimpleNodes>)obj.ParameterDefinition).Values.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).FirstOrDefault(x => x.KeyStringName.Equals(obj.Value.ToString()));
 
                 // Only values whose child type is Children point to a dependent parameter.
-                if (sn != null && sn.DataParameterChildType == ParameterChildType.Children)
+                if (sn != null && sn.DataParameterChildType == ParameterChildType.DataBaseParameter)
                     result  = (from PropertyParameter pp in (PropertyParameterCollection)context.Instance where pp.ParameterDefinition?.Id == sn.DataParameterChildsId select pp).FirstOrDefault();
             }
             catch

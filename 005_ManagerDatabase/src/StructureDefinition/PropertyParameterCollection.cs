@@ -114,7 +114,7 @@ namespace Manager.Database.StructureDefinition
                     // region filter.
                     SimpleNode sn = ((InterLayer.BaseClasses.BaseBuildingBlock<StructureParameter, SimpleNode, SimpleNodes>)_val.ParameterDefinition).Values.FirstOrDefault(x => x.KeyStringName.Equals(_val.Value.ToString()));
 
-                    if (sn != null && sn.DataParameterChildType == ParameterChildType.Children)
+                    if (sn != null && sn.DataParameterChildType == ParameterChildType.DataBaseParameter)
                         csc = Collection.FirstOrDefault(pp => pp.ParameterDefinition?.Id == sn.DataParameterChildsId);
 
                     if (csc != null && csc.Value != null)

@@ -133,7 +133,7 @@ namespace Manager.Database.StructureDefinition
                                             // down to the last chosen option. The chain stops at
                                             // an option with no table child, or at the one named
                                             // "Custom".
-                                            while (node.DataParameterChildsId != null && node.DataParameterChildType == ParameterChildType.Table && !node.KeyStringName.Equals("Custom"))
+                                            while (node.DataParameterChildsId != null && node.DataParameterChildType == ParameterChildType.DataBaseParameter && !node.KeyStringName.Equals("Custom"))
                                             {
                                                 param = selectedObject.GetPropertyParameter((int)node.DataParameterChildsId);
                                                 if (param == null || param.Value == null || param.ParameterDefinition.Values.GetByRegion(this.WorkingRegion, !Constants.Nadstandard).Count == 0)
@@ -282,10 +282,10 @@ namespace Manager.Database.StructureDefinition
 
                                                     if (int.TryParse(parameterId, out parsedID))
                                                     {
-                                                        // Only gmpString global parameters that are valid in
+                                                        // Only measurement-parameter global parameters that are valid in
                                                         // Constants.CurrentRegion qualify. Ids are compared
                                                         // as text.
-                                                        var globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.InRegions != null && x.InRegions.ContainsRegion(Constants.CurrentRegion) && x.Type == GlobalParameterType.gmpString && x.Id.ToString() == parameterId);
+                                                        var globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.InRegions != null && x.InRegions.ContainsRegion(Constants.CurrentRegion) && x.Type == GlobalParameterType.MeasurementParameter && x.Id.ToString() == parameterId);
                                                         if (globalParameter != null)
                                                         {
                                                             double t2;
@@ -318,7 +318,7 @@ namespace Manager.Database.StructureDefinition
                                                 // GSPId takes a single id, with no region filter,
                                                 // and its value is parsed with the invariant
                                                 // culture. For example, "1.5" gives 1.5.
-                                                var globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.Type == GlobalParameterType.gspString && x.Id == parsedID);
+                                                var globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.Type == GlobalParameterType.StructureParameter && x.Id == parsedID);
                                                 double t;
                                                 if (globalParameter == null || !double.TryParse(globalParameter.Value.ToString(), NumberStyles.Number, NumberFormatInfo.InvariantInfo, out t))
                                                 {
@@ -596,7 +596,7 @@ namespace Manager.Database.StructureDefinition
                                                     {
                                                         // Unlike the other overload, there is no region
                                                         // check and ids are compared as integers.
-                                                        globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.Type == GlobalParameterType.gmpString && x.Id == parsedID);
+                                                        globalParameter = ApplicationSettingsPOCO.GlobalParameterColl.FirstOrDefault(x => x.Type == GlobalParameterType.MeasurementParameter && x.Id == parsedID);
                                                         if (globalParameter != null)
                                                         {
                                                             break;

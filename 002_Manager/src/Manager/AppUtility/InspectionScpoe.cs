@@ -7,6 +7,8 @@ namespace Manager.AppUtility
         [HumanReadable("Visual")]
         Visual,
         [HumanReadable("Functional")]
-        Functional
+        Functional,
+        [HumanReadable("Selected raster")]
+        SelecedRaster
     }
 }

@@ -9,6 +9,7 @@ namespace Manager.Database.StructureDefinition.Autotests
         /// Off is zero and therefore the default.
         /// </summary>
         Off,
-        On
+        On,
+        Unknown
     }
 }
