@@ -838,7 +838,7 @@ namespace Manager.Database
             Status = data.Status;
             // Attachments are only merged in, never removed. Items already in the list are
             // skipped.
-            MList.AddRange(Attachments, data.Attachments.Where(x => Attachments.All(x2 => x2 != x)).ToList());
+            data.Attachments.Where(x => Attachments.All(x2 => x2 != x)).ToList().ForEach(Attachments.Add);
             HasAttachments = Attachments.Count > 0;
 
             IsLoading = false;

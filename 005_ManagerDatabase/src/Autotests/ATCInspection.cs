@@ -117,7 +117,7 @@ namespace Manager.Database.Autotests
                 xIT.SetElementValue(MStructure.AT_Index.StringValue, index);
                 XElement xMeas = new XElement(MStructure.Measurements.StringValue, "");
                 var temp = Inspection.ToXML();
-                temp.RemoveTagAndInstrumentId(MStructure.IT_BaseTests.StringValue);
+                MXElement.RemoveTagAndInstrumentId(temp, MStructure.IT_BaseTests.StringValue);
                 xMeas.Add(temp);
                 xIT.Add(xMeas);
 

@@ -119,7 +119,7 @@ namespace Manager.Database.Autotests
                 // A new unique key is drawn on every call, so saving the same command twice gives
                 // different keys.
                 var measurementElement = this.Measurement.createXMLElement(DatabaseUtils.GetUniqueKey());
-                measurementElement.RemoveTagAndInstrumentId(MStructure.Results.StringValue);
+                MXElement.RemoveTagAndInstrumentId(measurementElement, MStructure.Results.StringValue);
 
                 xMeasurements.Add(measurementElement);
                 xCommand.Add(xMeasurements);

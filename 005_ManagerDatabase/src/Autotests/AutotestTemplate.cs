@@ -153,7 +153,7 @@ namespace Manager.Database.Autotests
             // template modified in any case.
             TreeViewLinks.ListChanged += TreeViewLinks_ListChanged;
             AutotestItems.ListChanged += AutotestItems_ListChanged;
-            Name = ResourceDealer.Properties.Resources.NewGroupOfAutotests.RemoveSpecialCharacters();
+            Name = MString.RemoveSpecialCharacters(ResourceDealer.Properties.Resources.NewGroupOfAutotests);
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace Manager.Database.Autotests
         /// </summary>
         public void UpdateWithTemplate(AutotestTemplate defaultAutotests)
         {
-            Name = ResourceDealer.Properties.Resources.NewGroupOfAutotests.RemoveSpecialCharacters();
+            Name = MString.RemoveSpecialCharacters(ResourceDealer.Properties.Resources.NewGroupOfAutotests);
             foreach (var item in defaultAutotests.AutotestItems)
             {
                 AutotestItems.Add(item.DeepCopy(false) as Autotest);
@@ -425,7 +425,7 @@ namespace Manager.Database.Autotests
         {
             Random randomNumber = new Random();
             string newName = Path.Combine(template.ImagePath, proposedName);
-            while (template.FileArchiveInfo.ZipArchive.Entries.Any(x => x.FileName.IsEqualRelativePath(newName)))
+            while (template.FileArchiveInfo.ZipArchive.Entries.Any(x => MPath.IsEqualRelativePath(x.FileName, newName)))
             {
                 newName = Path.Combine(template.ImagePath, $"{randomNumber.Next(10000, 99999)}\\{proposedName}");
             }

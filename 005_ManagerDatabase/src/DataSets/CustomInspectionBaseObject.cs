@@ -41,7 +41,7 @@ namespace Manager.Database.DataSets
         /// </summary>
         public void CommitChanges()
         {
-            this.CustomInspectionDefinition.XElement.SetElementValue(MStructure.IT_DateTime.StringValue, TestDate.GetSolrerelFormat());
+            this.CustomInspectionDefinition.XElement.SetElementValue(MStructure.IT_DateTime.StringValue, MDateTime.GetSolrerelFormat(TestDate));
             foreach (CIDRowObject item in Values)
             {
                 item.Definition.XElement.SetElementValue(MStructure.Value.StringValue, item.Value.Value);
@@ -71,7 +71,7 @@ namespace Manager.Database.DataSets
         {
             XElement inspectionDefinition = new XElement(this.CustomInspectionDefinition.XElement);
             inspectionDefinition.Attribute(MStructure.Id.StringValue).Value = UniqueId;
-            inspectionDefinition.RemoveTagAndInstrumentId(MStructure.IT_BaseTests.StringValue);
+            MXElement.RemoveTagAndInstrumentId(inspectionDefinition, MStructure.IT_BaseTests.StringValue);
             foreach (CIDRowObject item in Values)
             {
                 XElement inspectionItemDefinition = new XElement(item.Definition.XElement);

@@ -76,7 +76,7 @@ namespace Manager.Database.DataSets
         {
             XElement inspectionDefinition = new XElement(this.CustomInspectionDefinition.XElement);
             inspectionDefinition.Attribute(MStructure.Id.StringValue).Value = UniqueId;
-            inspectionDefinition.RemoveTagAndInstrumentId(MStructure.IT_BaseTests.StringValue);
+            MXElement.RemoveTagAndInstrumentId(inspectionDefinition, MStructure.IT_BaseTests.StringValue);
             foreach (CIDRowObject item in Values)
             {
                 XElement inspectionItemDefinition = new XElement(item.Definition.XElement);

@@ -2,6 +2,7 @@ using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Util;
+using SmartHelpers;
 using System;
 using System.Linq;
 using System.Xml.Linq;

@@ -4,6 +4,7 @@ using System.Xml.Linq;
 
 using Manager.Util;
 
+using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.BaseStructures;
 

@@ -739,11 +739,11 @@ namespace Manager.Database.GUIDataHelper
                             //this sets all baseTest values to not measured
                             if (el.Name.ToString().Equals(TVD.CIT))
                             {
-                                // Every IB value in a custom inspection is reset to NonMeasured
+                                // Every IB value in a custom inspection is reset to NotMeasured
                                 // instead of being removed.
                                 foreach (var isp in el.Descendants("IB"))
                                 {
-                                    isp.SetElementValue(MStructure.Value.StringValue, (int)BaseTestValue.NonMeasured);
+                                    isp.SetElementValue(MStructure.Value.StringValue, (int)GeneralStatus.NotMeasured);
                                 }
                             }
                             else

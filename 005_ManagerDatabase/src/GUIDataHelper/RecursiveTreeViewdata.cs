@@ -22,7 +22,7 @@ namespace Manager.Database.GUIDataHelper
         /// <summary>
         /// Never null: a node without children yields an empty sequence.
         /// </summary>
-        public IEnumerable<RecursiveTreeViewData> Children { get { return _Children ?? (IEnumerable<RecursiveTreeViewData>)EmptyEnumerable<RecursiveTreeViewData>.Default; } }
+        public IEnumerable<RecursiveTreeViewData> Children { get { return _Children ?? Enumerable.Empty<RecursiveTreeViewData>(); } }
 
         public IEnumerable<RecursiveTreeViewData> StructureObjectChildren { get { return this.Children?.Where(x => x.iTVD is TVDStructureObject); } }
         
