@@ -29,7 +29,7 @@ namespace Manager.Database.Autotests
     [Serializable]
     public class AutotestTemplate : INotifyPropertyChanged, ICloudDataSourceFile, IDisposable
     {
-        DealerSpecificProperties DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
+        DealerSpecificPropertiesBase DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
 
         public event EventHandler<EventArgs<bool>> ModifiedChanged;
 
@@ -137,9 +137,9 @@ namespace Manager.Database.Autotests
             AutotestItems = new AutotestCollection();
             Header = new Header();
 
-            Header.GUID = Guid.NewGuid().ToString().Replace("-", "");
+            Header.GUID = System.Guid.NewGuid().ToString().Replace("-", "");
             IsVirtual = true;
-            FileInfo path = new FileInfo(Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString().Replace("-", "")));
+            FileInfo path = new FileInfo(Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString().Replace("-", "")));
             FileArchiveInfo = new ZipFileInfo(path);
             FileArchiveInfo.ZipArchive = new ZipFile(path.FullName, Encoding.UTF8);
 
@@ -309,7 +309,7 @@ namespace Manager.Database.Autotests
                 // empty GUID.
                 if (string.IsNullOrEmpty(Header.GUID))
                 {
-                    Header.GUID = Guid.NewGuid().ToString().Replace("-", "");
+                    Header.GUID = System.Guid.NewGuid().ToString().Replace("-", "");
                 }
 
                 // Descendants picks up Autotests elements at any depth under the data tag. All of

@@ -53,7 +53,7 @@ namespace Manager.Database.GUIDataHelper
                 {
                     // Children are added without instrument data. Those that have it are added
                     // again through AddNew with instrument data.
-                    ListTVD.Add(child.iTVD.Element, item.iTVD, addInstrumentData: false);
+                    ListTVD.Add(child.iTVD.Element, item.iTVD, removeResultsdTag: false);
                     if (child.iTVD.HavingInstrumentData)
                     {
                         ListTVD.AddNew(child.iTVD.Element, item.iTVD, true);
@@ -91,7 +91,7 @@ namespace Manager.Database.GUIDataHelper
                 // Recursion continues past ones already present.
                 if (!ListTVD.Any(x => x.Id.Equals(item.iTVD.Id)))
                 {
-                    ListTVD.Add(item.iTVD.Element, item.Parent?.iTVD, addInstrumentData: false);
+                    ListTVD.Add(item.iTVD.Element, item.Parent?.iTVD, removeResultsdTag: false);
                     foreach (var att in item.iTVD.Element.Descendants(Attachment.StringValue))
                     {
                         AttachmentsList.Add(att.Value);

@@ -189,7 +189,7 @@ namespace Manager.Database.GUIDataHelper
                                     Double.TryParse(Parameter.TempValue.ToString(), System.Globalization.NumberStyles.Number,
                                         System.Globalization.NumberFormatInfo.InvariantInfo, out time);
 
-                                    _fuseForSelection.DisconnectionTime = new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
+                                    _fuseForSelection.DisconnectionTime = (double)new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
                                     break;
 
                                 case FuseColumnName.RatedCurrent:
@@ -197,7 +197,7 @@ namespace Manager.Database.GUIDataHelper
                                     Double.TryParse(Parameter.TempValue.ToString(), System.Globalization.NumberStyles.Number,
                                         System.Globalization.NumberFormatInfo.InvariantInfo, out rCurr);
 
-                                    _fuseForSelection.RatedCurrent = new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
+                                    _fuseForSelection.RatedCurrent = (double)new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
                                     break;
                                 default:
                                     break;

@@ -497,7 +497,7 @@ namespace Manager.Database.GUIDataHelper {
                 ChildViewValue = null;
                 // Fallback source: the sub-values inside this parameter's own element whose value
                 // type is "KeyValuesArray". Only the first such array is used.
-                IEnumerable<XElement> subparams = enumerable.FirstOrDefault(MatchesObjectDefinitionId)?.Elements(GenericValue.StringValue).Where(gv => gv.Attribute(GenericValueType.StringValue)?.Value == "KeyValuesArray").Select(gv => gv.Elements(Manager.Util.MStructure.Value.StringValue)).FirstOrDefault();
+                IEnumerable<XElement> subparams = enumerable.FirstOrDefault(MatchesObjectDefinitionId)?.Elements(MStructure.GenericValue.StringValue).Where(gv => gv.Attribute(GenericValueType.StringValue)?.Value == "KeyValuesArray").Select(gv => gv.Elements(Manager.Util.MStructure.Value.StringValue)).FirstOrDefault();
                 // A child stored as a top-level element wins over one in the key/value array. When
                 // several choices match, the last one overwrites ChildViewValue. Recursion gets
                 // the full list, so deeper levels resolve the same way.

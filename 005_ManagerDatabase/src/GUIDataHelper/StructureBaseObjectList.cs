@@ -100,7 +100,7 @@ namespace Manager.Database.GUIDataHelper
                     PropertyDescriptorCollection result = new PropertyDescriptorCollection((PropertyDescriptor[])arrListProp.ToArray(typeof(PropertyDescriptor)));
 
                     // Taken from the interface type and added last as the nested single test list.
-                    result.Add(TypeDescriptor.GetProperties(typeof(IStructureBaseObject), new BrowsableAttribute(true))[nameof(IStructureBaseObject.SingleTestCollection)]);
+                    result.Add(TypeDescriptor.GetProperties(typeof(IStructureBaseObject), new Attribute[] { new BrowsableAttribute(true) })[nameof(IStructureBaseObject.SingleTestCollection)]);
 
                     return result;
                 }

@@ -122,7 +122,7 @@ namespace Manager.Database.Reports
                     }
                     sb.AppendLine();
                     html.Append($"<font color =\" #5dade2 \">{elem.Name}//");
-                    string dateSkip = DatasourceHelper.ValueToString(testDateTime);
+                    string dateSkip = DatasourceHelper.ValueToString(testDateTime, null);
                     html.Append($"{dateSkip } </font> //");
 
                     if (!string.IsNullOrWhiteSpace(elem.Comment))

@@ -18,6 +18,11 @@ namespace Manager.Util
         public string Name { get; set; }
 
         /// <summary>
+        /// Shown unless hidden, as attributes are (MvvValue.SetAttributeVisible).
+        /// </summary>
+        public bool Visible { get; set; } = true;
+
+        /// <summary>
         /// Lists and combo boxes that display the pair show its caption.
         /// </summary>
         public override string ToString()
@@ -28,6 +33,13 @@ namespace Manager.Util
 
     public class CaptionNamePairCollection : List<CaptionNamePair>
     {
+        /// <summary>
+        /// Empties the collection.
+        /// </summary>
+        public void Dispose()
+        {
+            Clear();
+        }
     }
 
     /// <summary>
