@@ -83,6 +83,15 @@ namespace Manager.Database.DataSets
             return inspectionDefinition;
         }
 
+        /// <summary>
+        /// A copy built from ToXML, so it has its own definition element and rows with the current
+        /// values.
+        /// </summary>
+        public CustomInspectionBaseObject DeepCopy()
+        {
+            return new CustomInspectionBaseObject(ToXML()) { TreeVieeDataInfo = TreeVieeDataInfo, TestDate = TestDate };
+        }
+
         public virtual void CalculateFormulas()
         {
         }

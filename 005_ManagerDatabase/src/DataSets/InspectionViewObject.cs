@@ -75,6 +75,39 @@ namespace Manager.Database.DataSets
             }
         }
 
+        /// <summary>
+        /// A copy with rows of its own: the date row and every inspection row keep their value.
+        /// </summary>
+        public InspectionViewObject DeepCopy()
+        {
+            var copy = new InspectionViewObject
+            {
+                BaseInterlayerObjectDefinition = BaseInterlayerObjectDefinition,
+                UniqueId = UniqueId,
+                FunctionPath = FunctionPath,
+                Status = Status,
+                TreeVieeDataInfo = TreeVieeDataInfo,
+                RowDataSets = RowDataSets,
+                IsNew = IsNew,
+                Value = Value,
+                Comment = Comment,
+                xInspection = xInspection == null ? null : new XElement(xInspection),
+                LevelIndent = LevelIndent
+            };
+            foreach (IRowObject row in Values)
+            {
+                if (row is InspectionRowObject inspectionRow)
+                {
+                    copy.Values.Add(new InspectionRowObject(inspectionRow.InspectionDefinition) { LevelIndent = inspectionRow.LevelIndent, CategoryIndex = inspectionRow.CategoryIndex, Value = inspectionRow.Value });
+                }
+                else if (row is DateTimeRowObject dateRow)
+                {
+                    copy.Values.Add(new DateTimeRowObject { Name = dateRow.Name, CategoryIndex = dateRow.CategoryIndex, Value = dateRow.Value });
+                }
+            }
+            return copy;
+        }
+
         private void AddDateTimeToValues(InspectionViewObject insp)
         {
             var yve = new DateTimeRowObject();

@@ -759,6 +759,17 @@ namespace Manager.Database.GUIDataHelper {
 
         }
 
+        /// <summary>
+        /// Unlike Clone, the copy has its own values collection and its own copy of the XML element.
+        /// </summary>
+        public ObjectFunctionViewData DeepCopy() {
+            var copy = new ObjectFunctionViewData(this);
+            if (XMLElement != null) {
+                copy.XMLElement = new XElement(XMLElement);
+            }
+            return copy;
+        }
+
 
         /// <summary>
         /// An existing XMLElement is returned as it is, and uniqueKey is then ignored. Only
