@@ -29,7 +29,7 @@ namespace Manager.Database.Autotests
     [Serializable]
     public class AutotestTemplate : INotifyPropertyChanged, ICloudDataSourceFile, IDisposable
     {
-        DealerSpecificProperties DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
+        DealerSpecificPropertiesBase DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
 
         public event EventHandler<EventArgs<bool>> ModifiedChanged;
 
@@ -137,9 +137,9 @@ namespace Manager.Database.Autotests
             AutotestItems = new AutotestCollection();
             Header = new Header();
 
-            Header.GUID = Guid.NewGuid().ToString().Replace("-", "");
+            Header.GUID = System.Guid.NewGuid().ToString().Replace("-", "");
             IsVirtual = true;
-            FileInfo path = new FileInfo(Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString().Replace("-", "")));
+            FileInfo path = new FileInfo(Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString().Replace("-", "")));
             FileArchiveInfo = new ZipFileInfo(path);
             FileArchiveInfo.ZipArchive = new ZipFile(path.FullName, Encoding.UTF8);
 
@@ -153,7 +153,7 @@ namespace Manager.Database.Autotests
             // template modified in any case.
             TreeViewLinks.ListChanged += TreeViewLinks_ListChanged;
             AutotestItems.ListChanged += AutotestItems_ListChanged;
-            Name = ResourceDealer.Properties.Resources.NewGroupOfAutotests.RemoveSpecialCharacters();
+            Name = MString.RemoveSpecialCharacters(ResourceDealer.Properties.Resources.NewGroupOfAutotests);
         }
 
         /// <summary>
@@ -309,7 +309,7 @@ namespace Manager.Database.Autotests
                 // empty GUID.
                 if (string.IsNullOrEmpty(Header.GUID))
                 {
-                    Header.GUID = Guid.NewGuid().ToString().Replace("-", "");
+                    Header.GUID = System.Guid.NewGuid().ToString().Replace("-", "");
                 }
 
                 // Descendants picks up Autotests elements at any depth under the data tag. All of
@@ -405,7 +405,7 @@ namespace Manager.Database.Autotests
         /// </summary>
         public void UpdateWithTemplate(AutotestTemplate defaultAutotests)
         {
-            Name = ResourceDealer.Properties.Resources.NewGroupOfAutotests.RemoveSpecialCharacters();
+            Name = MString.RemoveSpecialCharacters(ResourceDealer.Properties.Resources.NewGroupOfAutotests);
             foreach (var item in defaultAutotests.AutotestItems)
             {
                 AutotestItems.Add(item.DeepCopy(false) as Autotest);
@@ -425,7 +425,7 @@ namespace Manager.Database.Autotests
         {
             Random randomNumber = new Random();
             string newName = Path.Combine(template.ImagePath, proposedName);
-            while (template.FileArchiveInfo.ZipArchive.Entries.Any(x => x.FileName.IsEqualRelativePath(newName)))
+            while (template.FileArchiveInfo.ZipArchive.Entries.Any(x => MPath.IsEqualRelativePath(x.FileName, newName)))
             {
                 newName = Path.Combine(template.ImagePath, $"{randomNumber.Next(10000, 99999)}\\{proposedName}");
             }
