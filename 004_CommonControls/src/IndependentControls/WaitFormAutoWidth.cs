@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraWaitForm;
-using WaitForm = DevExpress.XtraSplashScreen.WaitForm;
+using WaitForm = DevExpress.XtraWaitForm.WaitForm;
 
 namespace IndependentControls
 {

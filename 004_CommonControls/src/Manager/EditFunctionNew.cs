@@ -38,7 +38,6 @@ using Manager.WindowsComponents;
 using ResourceDealer;
 using ResourceDealer.Properties;
 
-using MLinq = Manager.Util.MLinq;
 using Regions = InterLayer.BaseClasses.Regions;
 
 namespace Manager

@@ -63,15 +63,15 @@ namespace Manager.Communication
         private void comPortList_CustomDisplayText(object sender, DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs e) {
             // EditValue holds the Port object itself, so without this the editor would show the
             // object's default text instead of its Caption.
-            if (e.Value != null && e.Value is Common.SPorts.Port) {
-                e.DisplayText = (e.Value as Common.SPorts.Port).Caption;
+            if (e.Value != null && e.Value is Manager.Util.MSerialPorts.Port) {
+                e.DisplayText = (e.Value as Manager.Util.MSerialPorts.Port).Caption;
             }
         }
         #endregion
 
         #region Public interface
-        internal Common.SPorts.Port GetSelectedComPort() {
-            return comPortList.EditValue as Common.SPorts.Port;
+        internal Manager.Util.MSerialPorts.Port GetSelectedComPort() {
+            return comPortList.EditValue as Manager.Util.MSerialPorts.Port;
         }
         #endregion
 

@@ -1,5 +1,6 @@
 using DevExpress.XtraEditors.Controls;
 using Manager.Database;
+using GUIDataHelper = Manager.Database.GUIDataHelper;
 using System;
 using System.Windows.Forms;
 

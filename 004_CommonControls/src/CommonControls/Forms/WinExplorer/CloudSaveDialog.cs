@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Manager.Database.FileSystemItem;
 using Manager.Database.GUIDataHelper;
+using GUIDataHelper = Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
 using Manager.WindowsComponents;
 using ResourceDealer.Properties;
