@@ -32,7 +32,7 @@ namespace CommonControls.Wizards {
         private InstrumentData model;
         private Manager.AppUtility.DealerSpecificPropertiesBase DealerSpecificProperties = Manager.AppUtility.DealerSpecificPropertiesBase.Current;
 
-        private Manager.Helpers.WizardControlHelper.ListWizardPageHelper wizardPageList = new ListWizardPageHelper();
+        private Manager.Helpers.WizardHelper.ListWizardPageHelper wizardPageList = new Manager.Helpers.WizardHelper.ListWizardPageHelper();
 
         private Manager.Main.Updating.UpdateChecker updateChecker;
         private  System.Diagnostics.Stopwatch stopWatch;
