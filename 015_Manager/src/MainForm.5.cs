@@ -21,7 +21,6 @@ using InterLayer.BaseClasses.Regions;
 using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
 using Manager.Controls.Browser;
-using Manager.DevHelper.Helper.InstrumentFilter;
 using Manager.Helpers;
 using Manager.Util;
 using Manager.WindowsComponents;

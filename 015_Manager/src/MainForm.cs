@@ -33,7 +33,6 @@ using Manager.Database.AffiliationFromFile;
 using Manager.Database.FileSystemItem;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.DevHelper;
-using Manager.DevHelper.Helper.InstrumentFilter;
 using Manager.ExtendedControls;
 using Manager.Helpers;
 using Manager.Main;

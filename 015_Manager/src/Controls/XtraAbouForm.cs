@@ -19,7 +19,6 @@ using Manager.AppUtility.Telemetry.Software;
 using Manager.Helpers;
 using Manager.Main.Updating;
 using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
-using UpdateChecker = Ion.Tools.Updates.UpdateChecker;
 using Manager.Util;
 using Manager.WindowsComponents;
 using Microsoft.Extensions.DependencyInjection;

@@ -7,7 +7,6 @@ using Manager.Database;
 using Manager.Database.DataSets;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
-using Manager.Database.TreeViewDataProvider.Customer;
 using Manager.InspectionControls;
 using Manager.ReportWizard;
 using Manager.Util;

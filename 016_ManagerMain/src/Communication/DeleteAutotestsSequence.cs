@@ -9,16 +9,12 @@ using Manager.AppUtility;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
-using IxvoTro.StructureTranslator.Models.AdvSettings;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Serial;
-using IxvoTro.StructureTranslator.Models.DataGenerations;
 using IxvoTro.StructureTranslator.Models.DeltaAutoTests;
-using IxvoTro.StructureTranslator.Models.DeltaSettings;
 using IxvoTro.StructureTranslator.Models.Enums;
 using IxvoTro.StructureTranslator.SdkAggregator;
 using ResourceDealer.Properties;
-using Util;
 using DateTime = System.DateTime;
 
 namespace Manager.Main.Communication

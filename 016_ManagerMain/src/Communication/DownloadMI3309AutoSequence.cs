@@ -3,21 +3,16 @@ using System.ComponentModel;
 using AppUtility;
 using AppUtility.Licenses;
 using Common;
-using Ion.Tools.Extensions;
 using Manager.AppUtility;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
-using IxvoTro.StructureTranslator.Models.AdvSettings;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Serial;
-using IxvoTro.StructureTranslator.Models.DataGenerations;
 using IxvoTro.StructureTranslator.Models.DeltaAutoTests;
-using IxvoTro.StructureTranslator.Models.DeltaSettings;
 using IxvoTro.StructureTranslator.Models.Enums;
 using IxvoTro.StructureTranslator.SdkAggregator;
 using ResourceDealer.Properties;
-using Util;
 using DateTime = System.DateTime;
 
 

@@ -10,7 +10,6 @@ using Manager.Database.GUIDataHelper;
 using Manager.Main.Autotest;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Models.Enums;
-using IxvoTro.StructureTranslator.SdkHelpers;
 using ResourceDealer.Properties;
 
 

@@ -4,7 +4,6 @@ using Manager.Database.GUIDataHelper;
 using Manager.Main.Autotest;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Models.Enums;
-using IxvoTro.StructureTranslator.SdkHelpers;
 using ResourceDealer;
 using ResourceDealer.Properties;
 using System;

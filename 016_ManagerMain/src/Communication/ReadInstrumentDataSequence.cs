@@ -1,7 +1,6 @@
 using Manager.Main.Autotest;
 using Manager.Util;
 using IxvoTro.StructureTranslator.Models.Enums;
-using IxvoTro.StructureTranslator.SdkHelpers;
 using ResourceDealer;
 using ResourceDealer.Properties;
 

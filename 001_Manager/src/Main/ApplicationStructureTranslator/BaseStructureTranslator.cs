@@ -16,8 +16,7 @@ using InterLayer.Measurements.DataSets.Inspections;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureInspections;
 using Manager.Database.Interfaces;
 using System.Xml.Linq;
-using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
-using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Interface;
+using static IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.CallBackObjects.GeneralCallBackObjects;
 using InterLayer.BaseClasses.Regions;
 
 namespace Manager.Main.ApplicationStructureTranslator

@@ -28,7 +28,6 @@ using Manager.DevHelper;
 using Manager.Util;
 using Manager.Util.UndoRedo;
 using Manager.WindowsComponents;
-using wct = CommonControls.WindowsComponentsTools;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid;
 using Newtonsoft.Json;
