@@ -20,6 +20,7 @@ using Ion.Tools.Results;
 using InterLayer.BaseClasses.Regions;
 using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
+using IxvoTro.BaseStructures;
 using Manager.Controls.Browser;
 using Manager.Helpers;
 using Manager.Util;

@@ -19,6 +19,7 @@ using InterLayer.DBParameters.DataSets.StructureParameters;
 using static InterLayer.InterLayer;
 using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
+using Ion.Cloud.Service.RestApi;
 using Manager.Cloud;
 using Manager.Controls.Browser;
 using Manager.DevHelper;

@@ -13,6 +13,8 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using Ion.PvDb.Core.Models;
 using Manager.AppUtility;
+using Manager.AppUtility.InstrumentFilter;
+using IxvoTro.BaseStructures;
 using Manager.Cloud;
 using Manager.Controls.Browser.PV;
 using Manager.Controls.RiskAnalysis;

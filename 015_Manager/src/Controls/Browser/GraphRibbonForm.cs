@@ -7,6 +7,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraPrinting;
 using Manager.Database.Graphs;
 using Manager.Database.Interfaces;
+using Manager.Database.GUIDataHelper;
 using Manager.Util;
 
 namespace Manager.Controls.Browser

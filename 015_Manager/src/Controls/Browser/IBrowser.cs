@@ -13,7 +13,7 @@ namespace Manager.Controls.Browser
     /// </summary>
     public interface IBrowser
     {
-        GUIDataHelper.ListTreeViewData DatasourceTv { get; set; }
+        Manager.Database.GUIDataHelper.ListTreeViewData DatasourceTv { get; set; }
 
         void DeleteSelectedNodes();
 

@@ -31,7 +31,6 @@ using ResourceDealer.Properties;
 
 
 
-using static Manager.GlobalSettings.AppPath;
 
 namespace Manager.Controls.Browser
 {

@@ -16,6 +16,7 @@ using static InterLayer.InterLayer;
 using Manager.Controls.RiskAnalysis;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
+using DevExpress.XtraGrid.Views.Grid;
 using Manager.Database.Interfaces;
 using Manager.DevHelper;
 namespace Manager.Controls.Browser
