@@ -383,9 +383,9 @@ namespace Manager.ReportWizard
 		    // The default is stored back in settings only when no entry existed, which the
 		    // reference check detects. After that, the persisted culture decides which variant is
 		    // painted and run.
-		    var lidAndDefaultCultureInfo = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
+		    var lidAndDefaultCultureInfo = new LastUsedReport(reportGroup.Id, null, reportGroup.ReportPluginItems.GetCurrentCultureOrDefault());
 
-		    LastUserReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
+		    LastUsedReport lastUsedReportItem = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(reportGroup.Id, lidAndDefaultCultureInfo);
 
 		    if(ReferenceEquals(lastUsedReportItem,lidAndDefaultCultureInfo))
         {
@@ -978,7 +978,7 @@ namespace Manager.ReportWizard
 
 					if (lastUsedReportItem is null)
 					{
-						lastUsedReportItem = new LastUserReport(reportGroup.Id, null, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+						lastUsedReportItem = new LastUsedReport(reportGroup.Id, null, reportGroup.ReportPluginItems[0].MlReport?.CultureInfo ?? reportGroup.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 						ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[reportGroup.Id] = lastUsedReportItem;
 					}
 					// If the last-used culture has no matching item, lookup throws and the group's
@@ -1004,7 +1004,7 @@ namespace Manager.ReportWizard
 				}
 				else if (val is ReportPluginItem item)
 				{
-					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUserReport(item.Id, null, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
+					ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports[item.Id] = new LastUsedReport(item.Id, null, item.MlReport?.CultureInfo ?? item.MlReport.IReport.CertificateCulture);
 					ireport = item.MlReport.IReport;
 					ireport.MlReport = item.MlReport;
 					_selectedReportsItemsInfo = item.SelectedReportsInfo;
@@ -1191,16 +1191,16 @@ namespace Manager.ReportWizard
 
 			if (this.SelectedItem is ReportPluginGroup cn)
 			{
-				LastUserReport lastUsedReport = null;
+				LastUsedReport lastUsedReport = null;
 				if (cn.ReportPluginItems[0].MlReport is not null)
 				{
-					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport?.CultureInfo);
+					lastUsedReport = new LastUsedReport(cn.Id, null, cn.ReportPluginItems[0].MlReport?.CultureInfo);
 				}
 				else
 				{
-					lastUsedReport = new LastUserReport(cn.Id, null, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
+					lastUsedReport = new LastUsedReport(cn.Id, null, cn.ReportPluginItems[0].MlReport.IReport.CertificateCulture);
 				}
-				LastUserReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
+				LastUsedReport lastUsedCulture = ApplicationSettings.ApplicationSettingsPOCO.LastUsedReports.GetValueOrDefault(cn.Id, lastUsedReport);
 				try
 				{
 

@@ -1,4 +1,3 @@
-using Manager.ReportWizard.Controls;
 using Manager.Database.Interfaces;
 using DevExpress.Pdf;
 using System;

@@ -7,7 +7,7 @@ namespace Reports
 {
     public class ReportPluginItemColl : BindingList<ReportPluginItem>
     {
-        public ReportPluginItem FindByLastUsedReport(LastUserReport lastUsedReport)
+        public ReportPluginItem FindByLastUsedReport(LastUsedReport lastUsedReport)
         {
 			return this.FirstOrDefault(x => x.MlReport.CultureInfo.Equals(lastUsedReport.CultureInfo));
 		}
