@@ -30,11 +30,11 @@ namespace WData
 		public static RowDataValueObject CompareResults(IEnumerable<RowDataValueObject> items, IStatusRule statusRule)
 		{
 			var result = new RowDataValueObject();
-			var resultComparison = ResultComparison.OK_IN_PREFERED_RANGE;
+			var resultComparison = ResultComparison.IsBetter;
 			foreach (var item in items)
 			{
 				// The first item is always taken as the starting candidate. After that, an item
-				// replaces the current one only when the rule reports OK_IN_PREFERED_RANGE against
+				// replaces the current one only when the rule reports IsBetter against
 				// it. Across the whole sequence this keeps the last item that beat its
 				// predecessor, not a global best.
 				if (result.ResultValue == null)
@@ -45,7 +45,7 @@ namespace WData
 				// resultComparison holds its last value between iterations. Items skipped because
 				// the running result has a null ResultValue, which includes the first item, still
 				// pass this check using the previous comparison.
-				if (resultComparison == ResultComparison.OK_IN_PREFERED_RANGE)
+				if (resultComparison == ResultComparison.IsBetter)
 				{
 					result = item;
 				}

@@ -68,7 +68,7 @@ namespace WData
                 }
                 // An item wins only when CompareResults returns -1, so on a tie the earlier item
                 // stays.
-                if (this.resultOld == null || statusRule.CompareResults(item.ResultValue, this.resultOld.ResultValue) == -1)
+                if (this.resultOld == null || (int)statusRule.CompareResults(item.ResultValue, this.resultOld.ResultValue) == -1)
                 {
                     this.resultOld = item;  
                     }
