@@ -124,7 +124,7 @@ namespace Reports
                         reportDatasourcesRecursive = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.DatasourceTV, false);
                     }
 
-                    int index = WizardData.WizardStructureObjectList[0].MainWizardStructureObjectId;
+                    string index = WizardData.WizardStructureObjectList[0].MainWizardStructureObjectId;
 
                     foreach (var creatorId in WizardData.Header.CertificateCreatorId)
                     {

@@ -738,7 +738,7 @@ namespace Manager.ReportWizard.HelperClasses
                     // and duplicate serial and profile pairs are removed. The pairs are also kept
                     // in Serials, whatever the license result.
                     var serialProfilPairs = item.Children.Flatten(x => x.Children).Where(x => x.iTVD.IsMeasurementType && x.iTVD.GetInstrumentInfo().Count != 0).Select(y => (y.iTVD.GetInstrumentInfo().GetFirst()?.Serial, y.iTVD.GetInstrumentInfo().GetFirst()?.ProfilCode)).Distinct().ToList();
-                    global::AppUtility.Licenses.LicenseTable licTable = new global::AppUtility.Licenses.LicenseTable(serialProfilPairs, global::AppUtility.Licenses.FeatureName.Report);
+                    global::AppUtility.Licenses.LicenseTable licTable = new global::AppUtility.Licenses.LicenseTable(serialProfilPairs, global::AppUtility.Licenses.FeatureName.Reporting);
                     if (DealerSpecificProperties.LicensingDisabled)
                     {
                         selectedReportsInfo.LicensedItems.Add(item.iTVD);
@@ -757,7 +757,7 @@ namespace Manager.ReportWizard.HelperClasses
             {
                 foreach (RecursiveTreeViewdataCollection rtvdc in recursiveList)
                 {
-                    licenseTable = new global::AppUtility.Licenses.LicenseTable(rtvdc.List.Where(x => x.iTVD.IsMeasurementType).Where(x => x.iTVD.GetInstrumentInfo().Count != 0).Select(y => (y.iTVD.GetInstrumentInfo().GetFirst()?.Serial, y.iTVD.GetInstrumentInfo().GetFirst()?.ProfilCode)).Distinct().ToList(), global::AppUtility.Licenses.FeatureName.Report);
+                    licenseTable = new global::AppUtility.Licenses.LicenseTable(rtvdc.List.Where(x => x.iTVD.IsMeasurementType).Where(x => x.iTVD.GetInstrumentInfo().Count != 0).Select(y => (y.iTVD.GetInstrumentInfo().GetFirst()?.Serial, y.iTVD.GetInstrumentInfo().GetFirst()?.ProfilCode)).Distinct().ToList(), global::AppUtility.Licenses.FeatureName.Reporting);
                     // Each collection is represented by its first entry, so an empty list throws
                     // here.
                     var item = rtvdc.List[0].iTVD;
