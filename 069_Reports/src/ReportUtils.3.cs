@@ -32,7 +32,7 @@ namespace Reports
         public static void fillControlWithAffiliationFromFileRow(Manager.Database.StructureDefinition.Parameters.GenericValueParameter obj, string[] fields, Helper.ReportPageInfo pageInfo, System.Windows.Forms.Control.ControlCollection Controls)
         {
             WData.StoredData n_storedData = null;
-            if (Manager.AppUtility.ApplicationSettings.ApplicationSettingsPOCO.ProReportAffiliationDataSelection == Manager.AppUtility.ProReportAffiliationDataSelection.Source)
+            if (Manager.AppUtility.ApplicationSettings.ApplicationSettingsPOCO.ProReportAffiliationDataSelection == Manager.AppUtility.ProReportAffiliationDataSelection.Automatic)
             {
                 foreach (string field in fields)
                 {
@@ -61,7 +61,7 @@ namespace Reports
                 }
                 return;
             }
-            else if (Manager.AppUtility.ApplicationSettings.ApplicationSettingsPOCO.ProReportAffiliationDataSelection == Manager.AppUtility.ProReportAffiliationDataSelection.AffFromFile)
+            else if (Manager.AppUtility.ApplicationSettings.ApplicationSettingsPOCO.ProReportAffiliationDataSelection == Manager.AppUtility.ProReportAffiliationDataSelection.Custom)
             {
                 foreach (string field in fields)
                 {
