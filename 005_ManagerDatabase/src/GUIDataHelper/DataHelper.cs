@@ -30,7 +30,8 @@ namespace Manager.Database.GUIDataHelper
     {
         None,
         Before,
-        After
+        After,
+        AsChild
     }
 
     /// <summary>
