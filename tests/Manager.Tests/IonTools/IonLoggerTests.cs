@@ -114,6 +114,8 @@ namespace Manager.Tests.IonTools
         public void ThrowExceptionLogsAndThrowsTheReport()
         {
             var logger = Logger.Create(TempConfig(out var folder));
+            // The default logger is built first, so that no other thread's first use replaces the one set here.
+            Assert.NotNull(ExceptionHandler.Logger.IonLogger);
             ExceptionHandler.Logger.SetIonLogger(logger);
 
             var thrown = Assert.Throws<Exception>(() => ExceptionHelper.ThrowException("ZipFileInfo", "Save", "disk full"));
