@@ -658,3 +658,15 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum EditValueChangedFiringMode { Default, Buffered }
 }
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    /// <summary>What an editor draws in a cell: its settings, the value and the bounds.</summary>
+    public class BaseEditViewInfo
+    {
+        public BaseEditViewInfo(DevExpress.XtraEditors.Repository.RepositoryItem item) { Item = item; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem Item { get; }
+        public object EditValue { get; set; }
+        public System.Drawing.Rectangle Bounds { get; set; }
+    }
+}

@@ -156,7 +156,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid.Drawing
         }
         protected void DrawCellEdit(DevExpress.XtraGrid.Views.Grid.Drawing.GridViewDrawArgs e, object editViewInfo, DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo cell, AppearanceObject appearance, bool isSelected)
         {
-            appearance?.DrawString(e.Cache, cell?.Editor?.GetDisplayText(cell.CellValue) ?? "", cell?.Bounds ?? Rectangle.Empty);
+            appearance?.DrawString(e.Cache, cell?.Editor?.GetDisplayText(editViewInfo is DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo vi ? vi.EditValue : cell.CellValue) ?? "", cell?.Bounds ?? Rectangle.Empty);
         }
     }
 }
