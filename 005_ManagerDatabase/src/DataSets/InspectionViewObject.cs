@@ -22,6 +22,11 @@ namespace Manager.Database.DataSets
 
         public XElement xInspection { get; set; }
         public int LevelIndent { get; set; }
+
+        /// <summary>
+        /// The date of the inspection: the value of its date row, null when it has no date.
+        /// </summary>
+        public DateTime? TestDate => Values.OfType<DateTimeRowObject>().FirstOrDefault()?.Value;
         private InspectionViewObject()
         {
 

@@ -485,9 +485,9 @@ namespace IOUtils
 				// a stable output.
 				foreach ( InspectionViewObject value in inspectionCommand.Inspection.Values.OfType<InspectionViewObject>( ).OrderBy( e => e.BaseInterlayerObjectDefinition.Id ).ToArray( ) ) {
 					string valueString = string.Empty;
-					MPredefinedValue predefinedValue = value.Value;
+					MPredefinedValue predefinedValue = (MPredefinedValue)value.Value;
 					if ( predefinedValue != null ) {
-						valueString = DatasourceHelper.ValueToString( predefinedValue );
+						valueString = DatasourceHelper.ValueToString( predefinedValue, null );
 					}
 
 					// Non-short-circuit "|" is used; both operands are plain values, so the result
@@ -552,7 +552,7 @@ namespace IOUtils
 					GenericItem item = null;
 					// Values in any other category are left out of the export.
 					switch ( measurementValue.CategoryIndex ) {
-						case DataHelper.CategoryIndex.Properties:
+						case DataHelper.CategoryIndex.Parameters:
 							item = new GenericItem( "MP" ) { Id = measurementValue.ObjectDefinitionId };
 							break;
 						case DataHelper.CategoryIndex.Limits:

@@ -296,7 +296,7 @@ namespace IOUtils
                 }
 
                 // Results
-                foreach (var result in mi.RowDataSets.OfType<ResultTableRowData>().Where(item => item.CategoryIndex == DataHelper.CategoryIndex.PrimaryResult).OrderBy(item => item.ObjectId))
+                foreach (var result in mi.RowDataSets.OfType<ResultTableRowData>().Where(item => item.CategoryIndex == DataHelper.CategoryIndex.Results).OrderBy(item => item.ObjectId))
                 {
                     var value = result.Value;
                     var valueString = value?.ValueToString(result.Definition.ValueDataType) ?? string.Empty;
@@ -335,7 +335,7 @@ namespace IOUtils
                     }
                 }
 
-                foreach (var subResult in mi.RowDataSets.OfType<ResultTableRowData>().Where(item => item.CategoryIndex == DataHelper.CategoryIndex.SecondaryResult).OrderBy(item => item.ObjectId))
+                foreach (var subResult in mi.RowDataSets.OfType<ResultTableRowData>().Where(item => item.CategoryIndex == DataHelper.CategoryIndex.SubResults).OrderBy(item => item.ObjectId))
                 {
                     var value = subResult.Value;
                     var valueString = value?.ValueToString(subResult.Definition.ValueDataType) ?? string.Empty;

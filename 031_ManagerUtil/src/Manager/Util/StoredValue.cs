@@ -19,6 +19,12 @@ namespace Manager.Util
         private static readonly Regex numberAndUnit =
             new Regex(@"^\s*([-+]?(?:\d+(?:[.,]\d*)?|[.,]\d+)(?:[eE][-+]?\d+)?)\s*(.*?)\s*$");
 
+        /// <summary>
+        /// A comparison sign before the number, as instruments write results out of their range:
+        /// ">199.9 MOhm", "<0.01 Ohm".
+        /// </summary>
+        private static readonly Regex symbolPrefix = new Regex(@"^\s*([<>≤≥]=?)\s*");
+
         public StoredValue(string value)
         {
             Value = value;
@@ -56,6 +62,13 @@ namespace Manager.Util
         public string Value { get; private set; }
 
         public bool IsFloat { get; private set; }
+
+        /// <summary>
+        /// The comparison sign before the number, e.g. ">" for ">199.9 MOhm"; empty when there is
+        /// none. A value with a sign stays text (IsFloat is false), but its number and unit are
+        /// read into FloatValue and UnitPrefix.
+        /// </summary>
+        public string Symbol { get; private set; } = string.Empty;
 
         /// <summary>
         /// The number as written, in the prefix of UnitPrefix.
@@ -169,6 +182,20 @@ namespace Manager.Util
         }
 
         /// <summary>
+        /// The invariant number without the sign, prefix and unit: "199.9" for ">199.9 MOhm".
+        /// Other text comes back unchanged.
+        /// </summary>
+        public string ToStringWithoutSymbolPrefUnit()
+        {
+            if (Symbol.Length == 0)
+            {
+                return ToStringWithoutPrefUnit(false);
+            }
+
+            return FloatValue.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// A stored value in display form for the culture; other text unchanged.
         /// </summary>
         public static string Format(string value, CultureInfo culture)
@@ -228,6 +255,19 @@ namespace Manager.Util
         {
             if (string.IsNullOrWhiteSpace(text))
             {
+                return;
+            }
+
+            Match symbol = symbolPrefix.Match(text);
+            if (symbol.Success)
+            {
+                StoredValue rest = new StoredValue(text.Substring(symbol.Length));
+                if (rest.IsFloat)
+                {
+                    Symbol = symbol.Groups[1].Value;
+                    FloatValue = rest.FloatValue;
+                    UnitPrefix = rest.UnitPrefix;
+                }
                 return;
             }
 
