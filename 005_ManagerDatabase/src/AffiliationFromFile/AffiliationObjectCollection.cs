@@ -87,6 +87,7 @@ namespace Manager.Database.AffiliationFromFile
                     {
                         affObjectColl.Add(new GenericValueParameter(clientEntry));
                     }
+                    affObjectColl.IsDirty = false;
                 }
                 catch
                 {
@@ -99,8 +100,34 @@ namespace Manager.Database.AffiliationFromFile
             }
         }
 
+        /// <summary>
+        /// Raised after the collection has been written to the file.
+        /// </summary>
+        public static event EventHandler AffObjectCollSaved;
+
+        /// <summary>
+        /// Drops the loaded collection, so the next read of AffObjectColl loads the file again.
+        /// </summary>
+        public static void ResetAffiliationObjects()
+        {
+            affObjectColl = null;
+            xDoc = null;
+        }
+
         public static void Save()
         {
+            Save(null);
+        }
+
+        /// <summary>
+        /// Writes the collection to the file; a collection given here first becomes AffObjectColl.
+        /// </summary>
+        public static void Save(AffiliationObjectTypedList collection)
+        {
+            if (collection != null)
+            {
+                AffObjectColl = collection;
+            }
             if (affObjectColl != null)
             {
                 try
@@ -118,11 +145,14 @@ namespace Manager.Database.AffiliationFromFile
                         xDoc.Element("GVDataBase").Add(item.ToXML(true));
                     }
                     xDoc.Save(dataPath);
+                    affObjectColl.IsDirty = false;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error while saving an error: " + ex.Message);
+                    return;
                 }
+                AffObjectCollSaved?.Invoke(affObjectColl, EventArgs.Empty);
             }
         }          
 

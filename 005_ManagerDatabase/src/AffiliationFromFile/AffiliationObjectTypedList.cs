@@ -46,6 +46,27 @@ namespace Manager.Database.AffiliationFromFile
             }
         }
 
+        /// <summary>
+        /// Set by every change of the list or of an entry; AffiliationObjectCollection clears it
+        /// when it loads or saves the list.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            IsDirty = true;
+            base.OnListChanged(e);
+        }
+
+        /// <summary>
+        /// Forgets the column descriptors, so the next grid binding builds them again for the
+        /// current FilterParameterId.
+        /// </summary>
+        public void ClearCache()
+        {
+            propertyDescriptors = null;
+        }
+
         private PropertyDescriptorCollection propertyDescriptors;
 
         #region ITypedList Members

@@ -155,6 +155,21 @@ namespace Manager.Database.GUIDataHelper
             }
         }
 
+        /// <summary>
+        /// Modified, under the name the project windows use.
+        /// </summary>
+        public bool IsDirty
+        {
+            get { return Modified; }
+            set { Modified = value; }
+        }
+
+        public event EventHandler IsDirtyChanged
+        {
+            add { ModifiedChanged += value; }
+            remove { ModifiedChanged -= value; }
+        }
+
         private void OnModifiedChanged(EventArgs e)
         {
             // Handlers receive the boxed Modified value as sender, not this list.
