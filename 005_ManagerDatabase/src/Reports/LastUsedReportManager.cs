@@ -55,7 +55,7 @@ namespace Manager.Database.Reports
             foreach (var lastUsedReport in _lastUsedReports)
             {
                 xElement.Add(new XElement(LastUsedReportString, new XAttribute("Id", lastUsedReport.Id),
-                    lastUsedReport.Name));
+                    lastUsedReport.ReportName));
             }
 
             document.Root.Add(xElement);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using Manager.AppUtility;
 using Manager.Database.Reports;
-using LastUsedReport = Manager.Database.Reports.LastUsedReport;
 using Xunit;
 
 namespace Manager.Tests.ProjectData
@@ -24,14 +23,14 @@ namespace Manager.Tests.ProjectData
 
                 var report = Assert.Single(LastUsedReportManager.LastUsedReports);
                 Assert.Equal(43, report.Id);
-                Assert.Equal("PAT_ENG", report.Name);
+                Assert.Equal("PAT_ENG", report.ReportName);
 
                 LastUsedReportManager.LastUsedReports.Add(new LastUsedReport(new XElement("LastUsedReport", new XAttribute("Id", 44), "MACHINE_ENG")));
                 LastUsedReportManager.SaveToXml();
 
                 var saved = XDocument.Load(path).Root.Element("LastUsedReports").Elements().Select(x => new LastUsedReport(x)).ToList();
                 Assert.Equal(new[] { 43, 44 }, saved.Select(x => x.Id));
-                Assert.Equal("MACHINE_ENG", saved[1].Name);
+                Assert.Equal("MACHINE_ENG", saved[1].ReportName);
             }
             finally
             {
