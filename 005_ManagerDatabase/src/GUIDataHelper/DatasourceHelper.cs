@@ -270,7 +270,7 @@ namespace Manager.Database.GUIDataHelper
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns></returns>
-        private static string ValueToString(this object value)
+        public static string ValueToString(this object value)
         {
             if (value != null)
             {

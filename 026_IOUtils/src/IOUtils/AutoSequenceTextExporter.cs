@@ -487,7 +487,7 @@ namespace IOUtils
 					string valueString = string.Empty;
 					MPredefinedValue predefinedValue = (MPredefinedValue)value.Value;
 					if ( predefinedValue != null ) {
-						valueString = DatasourceHelper.ValueToString( predefinedValue, null );
+						valueString = DatasourceHelper.ValueToString( predefinedValue );
 					}
 
 					// Non-short-circuit "|" is used; both operands are plain values, so the result

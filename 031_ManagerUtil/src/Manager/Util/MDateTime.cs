@@ -41,7 +41,7 @@ namespace Manager.Util
             return GetSolrerelFormat(dateTime);
         }
 
-        public static bool TryParseSOLRERELDateTime(string text, out DateTime dateTime)
+        public static bool TryParseSOLRERELDateTime(this string text, out DateTime dateTime)
         {
             dateTime = default(DateTime);
             if (string.IsNullOrWhiteSpace(text))
@@ -55,7 +55,7 @@ namespace Manager.Util
         /// <summary>
         /// Null when the text holds no date.
         /// </summary>
-        public static DateTime? TryParseSOLRERELDateTime(string text)
+        public static DateTime? TryParseSOLRERELDateTime(this string text)
         {
             DateTime dateTime;
             return TryParseSOLRERELDateTime(text, out dateTime) ? dateTime : (DateTime?)null;

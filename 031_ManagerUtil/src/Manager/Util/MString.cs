@@ -82,9 +82,24 @@ namespace Manager.Util
             return sb.ToString();
         }
 
-        public static bool AllCharactersAreLegal(string text)
+        public static bool AllCharactersAreLegal(this string text)
         {
             return text != null && legalCharacters.IsMatch(text);
+        }
+
+        /// <summary>
+        /// Substring that never throws: at most length characters from startIndex, fewer when the
+        /// text is shorter; null stays null. "Insulation resistance".MSubString(0, 10) gives
+        /// "Insulation".
+        /// </summary>
+        public static string MSubString(this string text, int startIndex, int length)
+        {
+            if (text == null || startIndex >= text.Length)
+            {
+                return text == null ? null : string.Empty;
+            }
+
+            return text.Substring(startIndex, Math.Min(length, text.Length - startIndex));
         }
 
         /// <summary>
