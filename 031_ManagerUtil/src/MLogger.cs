@@ -48,7 +48,7 @@ namespace Manager.Util
 
         #region methods
 
-        public static void WriteError(string message, bool showMessageBox = true)
+        public static void WriteError(string message, bool logToNLog = true)
         {
             logger.Error(message);
         }
@@ -77,7 +77,7 @@ namespace Manager.Util
         {
         }
 
-        public static void WriteError(string message, Exception ex, bool showMessageBoxInDebug = true)
+        public static void WriteError(string message, Exception ex, bool logToNLog = true)
         {
             // Message, exception text and stack trace go into one log entry, each on its own line.
             logger.Error(message + Environment.NewLine + ex.Message + Environment.NewLine + ex.StackTrace);
@@ -89,6 +89,14 @@ namespace Manager.Util
                 ShowErrorMessageBoxException(ex.Message);
                 return;
             }
+        }
+
+        /// <summary>
+        /// Logs the message with the reasons of a failed result, each on its own line.
+        /// </summary>
+        public static void WriteError(string message, Ion.Tools.Results.ResultBase result, bool logToNLog = true)
+        {
+            logger.Error(message + Environment.NewLine + result);
         }
 
         public static void WriteTrace(string message)

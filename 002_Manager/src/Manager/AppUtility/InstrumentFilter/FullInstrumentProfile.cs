@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using InterLayer.AreaGroups;
 using InterLayer.Instruments;
 
 namespace Manager.AppUtility.InstrumentFilter
@@ -16,6 +18,11 @@ namespace Manager.AppUtility.InstrumentFilter
         public Instrument Instrument { get; }
 
         public InstrumentProfile Profile { get; }
+
+        /// <summary>
+        /// The area groups of the profile, which group the profiles in the filter list.
+        /// </summary>
+        public IEnumerable<AreaGroup> Groups => Profile?.AreaGroups;
 
         /// <summary>
         /// Shown in the status bar, for example "MI 3155 (ABCD)".

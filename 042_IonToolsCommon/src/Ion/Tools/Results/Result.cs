@@ -158,5 +158,13 @@ namespace Ion.Tools.Results
         {
             return new Result<TValue>().WithReasons(result.Reasons);
         }
+
+        /// <summary>
+        /// The reasons without the value, where a caller returns a valued result as a plain one.
+        /// </summary>
+        public static implicit operator Result(Result<TValue> result)
+        {
+            return new Result().WithReasons(result.Reasons);
+        }
     }
 }
