@@ -61,10 +61,12 @@ namespace Manager.Database.GUIDataHelper
     {
         /// <summary>
         /// Copies every entry under the attachment folder. A destination entry with an equal
-        /// relative path is replaced.
+        /// relative path is replaced. Returns, for each copied entry, its normalized source path
+        /// and the name it has in the destination, for rewriting the references to it.
         /// </summary>
-        public static void CopyAttachments(ZipFileInfo sourceZipFile, ZipFileInfo destinationZipFile)
+        public static Dictionary<string, string> CopyAttachments(ZipFileInfo sourceZipFile, ZipFileInfo destinationZipFile)
         {
+            var attachmentMap = new Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase);
             // The destination is saved first when it holds empty entries whose names contain a
             // backslash.
             if (destinationZipFile.ZipArchive.Entries.Any(a => a.UncompressedSize == 0 && a.FileName.Contains(@"\")))
@@ -86,7 +88,9 @@ namespace Manager.Database.GUIDataHelper
                     stream.Position = 0;
                     destinationZipFile.ZipArchive.AddEntry(att.FileName, stream.ToArray());
                 }
+                attachmentMap[MPath.NormalizePath(att.FileName)] = att.FileName;
             }
+            return attachmentMap;
         }
 
         /// <summary>
