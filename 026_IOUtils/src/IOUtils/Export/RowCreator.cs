@@ -33,6 +33,47 @@ namespace IOUtils.Export
 
         }
 
+        /// <summary>
+        /// Adds one row for each measurement, inspection and custom inspection in the collection,
+        /// at any depth: its structure path, the parameters of the structure objects above it (the
+        /// nearest object's value wins where two hold the same parameter), its values and the
+        /// additional columns.
+        /// </summary>
+        public void FillTableWithData()
+        {
+            if (recursiveColl?.List == null)
+                return;
+
+            foreach (RecursiveTreeViewData item in recursiveColl.List)
+            {
+                AddRows(item);
+            }
+        }
+
+        private void AddRows(RecursiveTreeViewData item)
+        {
+            if (item.iTVD.IsMeasurementType)
+            {
+                DataRow row = table.NewRow();
+                AddPathName(table, row, item);
+                foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(x => x.iTVD is TVDStructureObject))
+                {
+                    using (TreeViewDataMask mask = new TreeViewDataMask(parent.iTVD))
+                    {
+                        AddStructureObjectsParameters(table, row, parent, mask);
+                    }
+                }
+                AddResultsToTable(table, row, item);
+                AddAdditionalColumns(table, row, item);
+                table.Rows.Add(row);
+            }
+
+            foreach (RecursiveTreeViewData child in item.Children)
+            {
+                AddRows(child);
+            }
+        }
+
         private void AddStructureObjectsParameters(System.Data.DataTable table, System.Data.DataRow row, RecursiveTreeViewData value, TreeViewDataMask mask)
         {
             foreach (PropertyParameter par in mask.GetParameterCollection())
