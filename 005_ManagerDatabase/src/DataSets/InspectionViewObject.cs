@@ -237,8 +237,8 @@ namespace Manager.Database.DataSets
             }
         }
         /// <summary>
-        /// Each Values entry is cast to InspectionViewObject and its Value to MPredefinedValue; an
-        /// entry of another type throws InvalidCastException, which is logged and rethrown.
+        /// Each answer row of Values is written with its definition id and predefined value; the
+        /// date row is not written here. Errors are logged and rethrown.
         /// </summary>
         public override XElement ToXML()
         {
@@ -252,12 +252,12 @@ namespace Manager.Database.DataSets
                 baseElement.SetElementValue(MStructure.Status.StringValue, (int)Status.Value);
 
                 XElement values = new XElement(MStructure.IT_BaseTests.StringValue);
-                foreach (var item in Values)
+                foreach (var item in Values.OfType<InspectionRowObject>())
                 {
                     values.Add(
                         new XElement(MStructure.IT_BaseTest.StringValue
-                        , new XAttribute(MStructure.Id.StringValue, (((InspectionViewObject)item).BaseInterlayerObjectDefinition.Id))
-                        , new XElement(MStructure.Value.StringValue, ((MPredefinedValue)((InspectionViewObject)item).Value).Value)
+                        , new XAttribute(MStructure.Id.StringValue, item.InspectionDefinition.Id)
+                        , new XElement(MStructure.Value.StringValue, item.Value.Value)
                         )
                         );
                 }

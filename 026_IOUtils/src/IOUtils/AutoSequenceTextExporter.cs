@@ -483,9 +483,9 @@ namespace IOUtils
 				// Values are cast to BindingList<object>, so another list type throws;
 				// non-inspection entries are skipped and the rest are ordered by definition id for
 				// a stable output.
-				foreach ( InspectionViewObject value in inspectionCommand.Inspection.Values.OfType<InspectionViewObject>( ).OrderBy( e => e.BaseInterlayerObjectDefinition.Id ).ToArray( ) ) {
+				foreach ( InspectionRowObject value in inspectionCommand.Inspection.Values.OfType<InspectionRowObject>( ).OrderBy( e => e.InspectionDefinition.Id ).ToArray( ) ) {
 					string valueString = string.Empty;
-					MPredefinedValue predefinedValue = (MPredefinedValue)value.Value;
+					MPredefinedValue predefinedValue = value.Value;
 					if ( predefinedValue != null ) {
 						valueString = DatasourceHelper.ValueToString( predefinedValue );
 					}
@@ -493,7 +493,7 @@ namespace IOUtils
 					// Non-short-circuit "|" is used; both operands are plain values, so the result
 					// matches "||".
 					if ( !string.IsNullOrEmpty( valueString ) | exportEmpty ) {
-						result.AppendLine( $"{currentStructure}.{Name}[Id={value.BaseInterlayerObjectDefinition.Id}|C={value.BaseInterlayerObjectDefinition.Caption}].V=[{valueString}]" );
+						result.AppendLine( $"{currentStructure}.{Name}[Id={value.InspectionDefinition.Id}|C={value.InspectionDefinition.Caption}].V=[{valueString}]" );
 					}
 				}
 

@@ -416,7 +416,7 @@ namespace IOUtils
 
                 var basicStructure = parentFullStructure + this.GetBasicTextStructure();
                 var toStringMeasurementOutput = new StringBuilder();
-                foreach (var item in ii.Values.OfType<InspectionViewObject>().OrderBy(item => item.BaseInterlayerObjectDefinition.Id))
+                foreach (var item in ii.Values.OfType<InspectionRowObject>().OrderBy(item => item.InspectionDefinition.Id))
                 {
                     var valueString = string.Empty;
                     var value = item.Value;
@@ -429,7 +429,7 @@ namespace IOUtils
                     {
                         // Inspection rows are keyed by definition Id and use ".S=" rather than
                         // ".V=". The value is formatted with a null data type.
-                        toStringMeasurementOutput.AppendLine(string.Format("{0}.MI[Id={1:0000}].S=[{2}]", basicStructure, item.BaseInterlayerObjectDefinition.Id, valueString));
+                        toStringMeasurementOutput.AppendLine(string.Format("{0}.MI[Id={1:0000}].S=[{2}]", basicStructure, item.InspectionDefinition.Id, valueString));
                     }
                 }
 

@@ -281,10 +281,10 @@ namespace IOUtils.Export
                 key = key.Replace(" ", "");
                 CreateInspectionColumns(table, row, item, 0, table1.Status.Caption, key);
 
-                foreach (var value in table1.Values)
+                foreach (var value in table1.Values.OfType<InspectionRowObject>())
                 {
-                    key = "I" + (value as InspectionViewObject).BaseInterlayerObjectDefinition.Id.ToString();
-                    CreateInspectionColumns(table, row, item, 0, (value as InspectionViewObject).Status.Caption, key);
+                    key = "I" + value.InspectionDefinition.Id.ToString();
+                    CreateInspectionColumns(table, row, item, 0, value.Value?.Caption, key);
                 }
             }
         }
