@@ -62,6 +62,15 @@ namespace Manager.Database
         }
 
 
+        /// <summary>
+        /// Drops the loaded lists, so the next read of Parameters loads Lists.xml again.
+        /// </summary>
+        public static void ResetCLists()
+        {
+            parameters = null;
+            xDoc = null;
+        }
+
         private static void loadParameters()
         {
             parameters = new BindingList<CListParameter>();

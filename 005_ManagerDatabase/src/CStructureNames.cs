@@ -46,6 +46,15 @@ namespace Manager.Database
             }
         }
 
+        /// <summary>
+        /// Drops the loaded names, so the next read loads StructureNames.xml again.
+        /// </summary>
+        public static void ResetStructureNames()
+        {
+            defaultStructureNames = null;
+            xDoc = null;
+        }
+
         private static void loadDefaultStructureNames()
         {
             defaultStructureNames = new Dictionary<int, string>();

@@ -50,6 +50,15 @@ namespace Manager.Database.GUIDataHelper
         public string FileName { get; }
         public string ProjectKey { get; }
         public string ProjectName { get; }
+
+        /// <summary>
+        /// Where the file is in the cloud, as the tab tooltip shows it: the project name, the
+        /// folder and the file name joined by '/', e.g. "Site A/2024/Building.solrerel".
+        /// </summary>
+        public string GetFriendlyLocation()
+        {
+            return string.Join("/", new[] { ProjectName, FolderName?.Replace("\\", "/").Trim('/'), FileName }.Where(x => !string.IsNullOrEmpty(x)));
+        }
     }
 
     public class ElementMergedEventArgs : System.EventArgs

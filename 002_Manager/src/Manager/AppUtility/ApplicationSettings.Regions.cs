@@ -67,7 +67,7 @@ namespace Manager.AppUtility
 
         private static void SetScopeWork(int masterRegionId, int childRegionId)
         {
-            ApplicationSettingsPoco.ScopeWorkDictionary.RemoveAll(x => x.MasterRegionId == masterRegionId);
+            ApplicationSettingsPoco.ScopeWorkDictionary.RemoveAll(x => x.Region == masterRegionId);
             ApplicationSettingsPoco.ScopeWorkDictionary.Add(new ScopeWork(masterRegionId, childRegionId));
         }
 

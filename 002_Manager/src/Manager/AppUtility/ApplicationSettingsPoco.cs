@@ -123,13 +123,19 @@ namespace Manager.AppUtility
     {
         public ScopeWork(int masterRegionId, int childRegionId)
         {
-            MasterRegionId = masterRegionId;
-            ChildRegionId = childRegionId;
+            Region = masterRegionId;
+            ChildRegion = childRegionId;
         }
 
-        public int MasterRegionId { get; set; }
+        /// <summary>
+        /// The id of the master region.
+        /// </summary>
+        public int Region { get; set; }
 
-        public int ChildRegionId { get; set; }
+        /// <summary>
+        /// The id of the child region chosen for it.
+        /// </summary>
+        public int ChildRegion { get; set; }
     }
 
     public class ScopeWorkDictionary : List<ScopeWork>
@@ -139,7 +145,7 @@ namespace Manager.AppUtility
         /// </summary>
         public int? GetChildRegion(int masterRegionId)
         {
-            return this.FirstOrDefault(x => x.MasterRegionId == masterRegionId)?.ChildRegionId;
+            return this.FirstOrDefault(x => x.Region == masterRegionId)?.ChildRegion;
         }
     }
 

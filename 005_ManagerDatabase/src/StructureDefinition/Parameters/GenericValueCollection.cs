@@ -124,6 +124,23 @@ namespace Manager.Database.StructureDefinition.Parameters
         }
 
         /// <summary>
+        /// The values by key; of several values with the same key only the first is kept.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<TKey, GenericValue> ToIndex<TKey>(System.Func<GenericValue, TKey> keySelector)
+        {
+            var index = new System.Collections.Generic.Dictionary<TKey, GenericValue>();
+            foreach (var item in this)
+            {
+                var key = keySelector(item);
+                if (!index.ContainsKey(key))
+                {
+                    index.Add(key, item);
+                }
+            }
+            return index;
+        }
+
+        /// <summary>
         /// Values become empty strings, not null; GenericValueParameter.ToXML writes none of them.
         /// </summary>
         public void ResetAll()

@@ -12,7 +12,23 @@ namespace Manager.DevHelper.AdvancedGUI
     }
     public class MyGridView : GridView
     {
-        public MyGridView() { }
-        public MyGridView(GridControl grid) : base(grid) { }
+        public MyGridView() { SelectionChanged += OnSelectionChanged; }
+        public MyGridView(GridControl grid) : base(grid) { SelectionChanged += OnSelectionChanged; }
+
+        /// <summary>
+        /// The most rows that can be selected at once; -1 (the default) allows any number.
+        /// </summary>
+        public int MaxSelectedRowsCount { get; set; } = -1;
+
+        /// <summary>
+        /// Rows selected beyond MaxSelectedRowsCount are unselected again, the latest first.
+        /// </summary>
+        private void OnSelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
+        {
+            if (MaxSelectedRowsCount < 0 || SelectedRowsCount <= MaxSelectedRowsCount)
+                return;
+            var selected = GetSelectedRows();
+            UnselectRow(selected[selected.Length - 1]);
+        }
     }
 }
