@@ -2,7 +2,10 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Manager.AppUtility;
+using Manager.Database.AffiliationFromFile;
 using Manager.Database.Reports;
+using Manager.Database.StructureDefinition.Parameters;
+using Manager.Tests.InterLayer;
 using Xunit;
 
 namespace Manager.Tests.ProjectData
@@ -34,6 +37,43 @@ namespace Manager.Tests.ProjectData
             }
             finally
             {
+                File.Delete(path);
+                if (File.Exists(backup))
+                    File.Move(backup, path);
+            }
+        }
+
+        [Fact]
+        public void ContactListIsSavedAndReadBackAfterAReset()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var path = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
+            var backup = path + ".testbackup";
+            Directory.CreateDirectory(Constants.ApplicationDataFolder);
+            if (File.Exists(path))
+                File.Move(path, backup);
+            object savedList = null;
+            System.EventHandler saved = (sender, e) => savedList = sender;
+            try
+            {
+                AffiliationObjectCollection.ResetAffiliationObjects();
+                var contacts = AffiliationObjectCollection.AffObjectColl;
+                Assert.False(contacts.IsDirty);
+
+                contacts.Add(new GenericValueParameter(Catalogues.IntLayer.StructureParameters.GetById(2)));
+                Assert.True(contacts.IsDirty);
+                AffiliationObjectCollection.AffObjectCollSaved += saved;
+                AffiliationObjectCollection.Save(null);
+
+                Assert.False(contacts.IsDirty);
+                Assert.Same(contacts, savedList);
+                AffiliationObjectCollection.ResetAffiliationObjects();
+                Assert.Equal(new[] { 2 }, AffiliationObjectCollection.AffObjectColl.Select(x => x.ParameterId));
+            }
+            finally
+            {
+                AffiliationObjectCollection.AffObjectCollSaved -= saved;
+                AffiliationObjectCollection.ResetAffiliationObjects();
                 File.Delete(path);
                 if (File.Exists(backup))
                     File.Move(backup, path);
