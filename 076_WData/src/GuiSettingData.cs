@@ -39,6 +39,8 @@ namespace WData
 
 		public GeneralConstats SettingsParameterName { get; set; }
 
+		public string Dependency { get; set; }
+
 		private string value;
 		/// <summary>
 		/// Raises PropertyChanged on every set, even when the value is the same, and never touches

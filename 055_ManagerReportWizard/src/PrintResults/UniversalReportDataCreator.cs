@@ -301,7 +301,7 @@ namespace Manager.ReportWizard.PrintResults
             measurement.Comment = recData.iTVD.Comment;
             
             // The P1 value holds the test date. getValues skips it so it is not listed twice.
-            measurement.TestDate = ofvData.Values.FirstOrDefault(x => x.ObjectPresenter.Equals("P1"))?.Value?.ValueToString().TryParseSOLRERELDateTime();
+            measurement.TestDate = ofvData.Values.FirstOrDefault(x => x.ObjectPresenter.Equals("P1"))?.Value?.ValueToString(null).TryParseSOLRERELDateTime();
 
             return measurement;
         }
@@ -315,7 +315,7 @@ namespace Manager.ReportWizard.PrintResults
             // Keeps only visible, non-null values that render to a non-empty string.
             foreach (IMeasurementViewValue v in ofvData.Values.Where(y => (y.Visible && y.Value != null) && DatasourceHelper.ValueToString(y.Value, y.ValueType) != ""))
             {
-                if (!includeSubResults && v is MvvResult && (v as MvvResult).CategoryIndex == DataHelper.CategoryIndex.Result001) continue;
+                if (!includeSubResults && v is MvvResult && (v as MvvResult).CategoryIndex == DataHelper.CategoryIndex.SubResults) continue;
                 if (!includeLimits && v is MvvLimit) continue; 
                 if (v.ObjectPresenter.Equals("P1")) continue;
                 if (v is MvvLimit)

@@ -1,0 +1,16 @@
+namespace WData
+{
+	/// <summary>
+	/// Ids in IntLayer.ParameterDataTypes of the value types that DataConverter formats.
+	/// </summary>
+	public enum MParameterValueDataType
+	{
+		Date = 3,
+		Time = 4,
+		DateTime = 5,
+		Measure = 6,
+		Cost = 11,
+		StringForUnits = 12,
+		NumericForUnits = 13
+	}
+}
