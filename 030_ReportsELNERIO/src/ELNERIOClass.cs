@@ -457,7 +457,7 @@ namespace Reports.ELNERIO
                             this.fillWizardRowData("GroupName", dataRow, $"{groupName}{groupValue.ToString()}?_%{Resources.ResourceManager.GetString("VisualInspections", this.MlReport?.CultureInfo ?? CultureInfo.CurrentCulture)}");
                         }
 
-                        this.fillWizardRowData("RowType", dataRow, TableRowType.Inspection.ToString());
+                        this.fillWizardRowData("RowType", dataRow, TableRowType.VisualInspection.ToString());
                     }
                 }
                 else if (iTVDM is TVDMeasurement && visualID == "-1" && !((autotestID != "-1") && isFirst))
@@ -488,8 +488,8 @@ namespace Reports.ELNERIO
                             {
                                 switch (item.CategoryIndex)
                                 {
-                                    case DataHelper.CategoryIndex.Result:
-                                    case DataHelper.CategoryIndex.Limit:
+                                    case DataHelper.CategoryIndex.Results:
+                                    case DataHelper.CategoryIndex.Limits:
                                         if (item.Value != null && item.Value as string != "")
                                         {
                                             results.AppendLine(item.GetCaption(MlReport?.Language) + ":    " + item.Value?.ToString());
@@ -555,7 +555,7 @@ namespace Reports.ELNERIO
                                         }
 
                                         break;
-                                    case DataHelper.CategoryIndex.Parameter:
+                                    case DataHelper.CategoryIndex.Parameters:
                                         if (item.Value != null && item.Value as string != "")
                                         {
                                             parameters.AppendLine(item.GetCaption(MlReport?.Language) + ":    " + item.Value.ToString());

@@ -57,7 +57,7 @@ namespace Reports.ELNERIO
         {
             string valuesCombine = "";
             string limitsCombine = "";
-            var values = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.RESULTS);
+            var values = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Results);
             foreach (var value in values)
             {
                 // Every value in the RESULTS category must be an MvvResult; any other type throws
@@ -90,7 +90,7 @@ namespace Reports.ELNERIO
         private string CombineParameters(ObjectFunctionViewData function)
         {
             StringBuilder parameters = new StringBuilder();
-            var parameterCollection = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.DRIVEPARAMETER);
+            var parameterCollection = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameters);
             foreach (var p in parameterCollection)
             {
                 // Parameters with a null value are left out. AppendLine leaves a trailing line

@@ -115,7 +115,7 @@ namespace Reports.ELNERIO
                 // Parameters, Status). Returning null means the row gets no group template.
                 if (d != null && d.Table.Columns.Contains("RowType"))
                 {
-                    if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"]) == Manager.AppUtility.TableRowType.Group.ToString())
+                    if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"]) == Manager.AppUtility.TableRowType.Measurement.ToString())
                     {
                         return this.groupRowdetailSAVPopupContainer;
                     }
@@ -315,7 +315,7 @@ namespace Reports.ELNERIO
                 {
                     // Group rows open the "Measurements" relation and Visual rows open "Visuals".
                     // Other row types keep the relation name the grid supplied.
-                    if (row["RowType"].ToString() == Manager.AppUtility.TableRowType.Group.ToString())
+                    if (row["RowType"].ToString() == Manager.AppUtility.TableRowType.Measurement.ToString())
                     {
                         e.RelationName = "Measurements";
                     }
@@ -323,7 +323,7 @@ namespace Reports.ELNERIO
 
                 if (row.Table.Columns.Contains("RowType"))
                 {
-                    if (row["RowType"].ToString() == Manager.AppUtility.TableRowType.Visual.ToString())
+                    if (row["RowType"].ToString() == Manager.AppUtility.TableRowType.VisualInspection.ToString())
                     {
                         e.RelationName = "Visuals";
                     }
@@ -1004,7 +1004,7 @@ namespace Reports.ELNERIO
 
             if (d != null && d.Table.Columns.Contains("RowType"))
             {
-                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"]) == Manager.AppUtility.TableRowType.Group.ToString())
+                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"]) == Manager.AppUtility.TableRowType.Measurement.ToString())
                 {
                     return this.groupRowdetailSAVPopupContainer;
                 }

@@ -408,7 +408,7 @@ namespace Reports.EVS
                             {
                                 this.fillWizardRowData("GroupName", row, string.Concat(new object[] { groupPrefix, groupValue, "?_%", Resources.VisualInspections }));
                             }
-                            this.fillWizardRowData("RowType", row, TableRowType.Visual.ToString());
+                            this.fillWizardRowData("RowType", row, TableRowType.VisualInspection.ToString());
                             break;
                         }
                     }
@@ -484,7 +484,7 @@ namespace Reports.EVS
                                         }
                                     }
                                 }
-                                else if (categoryIndex == DataHelper.CategoryIndex.ByResultValue)
+                                else if (categoryIndex == DataHelper.CategoryIndex.Parameters)
                                 {
                                     if ((resultViewValue.Value != null) && (resultViewValue.Value != ""))
                                     {

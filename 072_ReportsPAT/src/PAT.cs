@@ -342,7 +342,7 @@ namespace Reports.PAT
       StringBuilder sbResults, sbLimits, sbParameters, stbStatus;
       // The caption for parameter 9 is used in the US region and the caption for parameter 1
       // elsewhere. It labels the test date that is added to each inspection name.
-      string para = Constants.CurrentRegion == RegionType.US ? InterLayer.InterLayer.IntLayer.MeasurementParameters.GetById(9).Caption : InterLayer.InterLayer.IntLayer.MeasurementParameters.GetById(1).Caption;  //Length parameter
+      string para = Constants.CurrentRegion.Id == (int)RegionType.US ? InterLayer.InterLayer.IntLayer.MeasurementParameters.GetById(9).Caption : InterLayer.InterLayer.IntLayer.MeasurementParameters.GetById(1).Caption;  //Length parameter
       var treeViewData = recursiveData.iTVD;
       string eventForGroup = "", user = "";
 
@@ -382,7 +382,7 @@ namespace Reports.PAT
             // indexing assumes the list has at least one entry.
             if (instrumentTestingDate != null && !instListVi[0].IsVirtual)
             {
-              addWizardCalculatedPropertyToTable(applDataSets, instrumentTestingDate, instListVi[0].Date.ToString(Constants.DateFormat), applianceObject.Id, false);
+              addWizardCalculatedPropertyToTable(applDataSets, instrumentTestingDate, instListVi[0].CalibrationDate?.ToString(Constants.DateFormat), applianceObject.Id, false);
             }
             var instrumentSerialNumber = CertificateDefinition.WizardParameters
               .Where(x => x.ValueDataType.Id == 24).FirstOrDefault(x => x.Values[0].Caption.ToString() == "InstrumentSerialNumber");
@@ -464,7 +464,7 @@ namespace Reports.PAT
             fillWizardRowData("GroupName", row, groupName + groupValue + "?_%" + treeViewData.Name + "  -  " + Resources.VisualInspections);
           else
             fillWizardRowData("GroupName", row, groupName + groupValue + "?_%" + Resources.VisualInspections);
-          fillWizardRowData("RowType", row, TableRowType.Inspection);
+          fillWizardRowData("RowType", row, TableRowType.VisualInspection);
         }
         else if (child.iTVD is TVDMeasurement && visualID == "-1" && !(autotestID != "-1" && isFirst == true))
         {
@@ -482,7 +482,7 @@ namespace Reports.PAT
               .Where(x => x.ValueDataType.Id == 24).FirstOrDefault(x => x.Values[0].Caption.ToString() == "InstrumentTestingDate");
             if (instrumentTestingDate != null && !instListMea[0].IsVirtual)
             {
-              addWizardCalculatedPropertyToTable(applDataSets, instrumentTestingDate, instListMea[0].Date.ToString(Constants.DateFormat), applianceObject.Id, false);
+              addWizardCalculatedPropertyToTable(applDataSets, instrumentTestingDate, instListMea[0].CalibrationDate?.ToString(Constants.DateFormat), applianceObject.Id, false);
             }
             var instrumentSerialNumber = CertificateDefinition.WizardParameters
               .Where(x => x.ValueDataType.Id == 24).FirstOrDefault(x => x.Values[0].Caption.ToString() == "InstrumentSerialNumber");
@@ -511,8 +511,8 @@ namespace Reports.PAT
             {
               switch (mvv.CategoryIndex)
               {
-                case DataHelper.CategoryIndex.Result:
-                case DataHelper.CategoryIndex.Limit:
+                case DataHelper.CategoryIndex.Results:
+                case DataHelper.CategoryIndex.Limits:
 
                   if (mvv.Value == null || mvv.Value as string == "") continue;
 
@@ -554,7 +554,7 @@ namespace Reports.PAT
                     stbStatus.AppendLine();
                   }
                   break;
-                case DataHelper.CategoryIndex.Parameter:
+                case DataHelper.CategoryIndex.Parameters:
                   if (mvv.Value != null && mvv.Value as string != "")
                   {
                     sbParameters.AppendLine(mvv.GetCaption(MlReport?.Language) + ":    " + mvv.Value);

@@ -8,7 +8,7 @@ using Manager;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
-using Manager.Util.MStructure;
+using static Manager.Util.MStructure;
 using System;
 using System.Collections.Generic;
 using System.Data;

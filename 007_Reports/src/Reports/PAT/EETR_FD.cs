@@ -78,8 +78,8 @@ namespace Reports.PAT
         {
             var result = "";
             var limits = "";
-            var results = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Result);
-            var parameters = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameter);
+            var results = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Results);
+            var parameters = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameters);
             // No separator is added between two results or between the limits of different
             // results. The next result's text follows straight on from the previous one.
             foreach (var mvvResult in results)
@@ -108,7 +108,7 @@ namespace Reports.PAT
             var parameters = new System.Text.StringBuilder();
             // Only Input values with a non-null Value are listed, one per line. Each line ends
             // with a line break, including the last, and the result is empty when there are none.
-            foreach (var p in function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Input))
+            foreach (var p in function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameters))
             {
                 if (p.Value != null)
                 {

@@ -86,7 +86,7 @@ namespace Reports.PAT
                 {
                     var dataRow = (row as DataRowView)?.Row;
                     if (dataRow != null && dataRow.Table.Columns.Contains("RowType") &&
-                        DatasourceHelper.ValueToString(dataRow["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == TableRowType.TestResultsRow.ToString())
+                        DatasourceHelper.ValueToString(dataRow["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == TableRowType.Measurement.ToString())
                     {
                         return this.groupRowdetailSAVPopupContainer;
                     }
@@ -391,13 +391,13 @@ namespace Reports.PAT
             {
                 var dataRow = gridView.GetDataRow(e.RowHandle);
                 if (dataRow.Table.Columns.Contains("RowType") &&dataRow["RowType"]
-                .ToString() == TableRowType.TestResultsRow.ToString())
+                .ToString() == TableRowType.Measurement.ToString())
                 {
                     e.RelationName = "Measurements";
                 }
 
                 if (dataRow.Table.Columns.Contains("RowType") &&dataRow["RowType"]
-                .ToString() == TableRowType.VisualCheckEnergyRow.ToString())
+                .ToString() == TableRowType.VisualInspection.ToString())
                 {
                     e.RelationName = "Visuals";
                 }

@@ -274,7 +274,7 @@ namespace Reports.PAT
                 }
                 if (dataRow.Table.Columns.Contains("RowType"))
                 {
-                    if (dataRow["RowType"].ToString() == Manager.AppUtility.TableRowType.Visual.ToString())
+                    if (dataRow["RowType"].ToString() == Manager.AppUtility.TableRowType.VisualInspection.ToString())
                         e.RelationName = "Visuals";
                 }
             }
