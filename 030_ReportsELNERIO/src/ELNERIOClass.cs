@@ -364,20 +364,20 @@ namespace Reports.ELNERIO
                             sParam = "(" + measParameter + ":" + DatasourceHelper.ValueToCaption(inspection.TestDate) + ")";
                             inspection.LoadFromXML();
 
-                            foreach (object row in inspection.Values)
+                            foreach (object row in inspection.Values.OfType<InspectionRowObject>())
                             {
                                 string empty = "";
-                                for (int i = 0; i < (row as InspectionViewObject).LevelIndent; i++)
+                                for (int i = 0; i < (row as InspectionRowObject).LevelIndent; i++)
                                 {
                                     empty += "      ";
                                 }
-                                results.AppendLine(empty + (row as InspectionViewObject).GetCaption(MlReport?.Language));
+                                results.AppendLine(empty + (row as InspectionRowObject).InspectionDefinition.GetCaption(MlReport?.Language, false));
 
                                 // A blank status line is still written for an item without a
                                 // value, to keep status aligned with the results lines.
-                                if ((row as InspectionViewObject).Value != null)
+                                if ((row as InspectionRowObject).Value != null)
                                 {
-                                    status.AppendLine((row as InspectionViewObject).Value.GetCaption(MlReport?.Language));
+                                    status.AppendLine((row as InspectionRowObject).Value.GetCaption(MlReport?.Language));
                                 }
                                 else
                                 {

@@ -327,17 +327,17 @@ namespace Reports.EVS
                             // Values are read only after LoadFromXML. The test date above is read
                             // before it.
                             inspectionObject.LoadFromXML();
-                            foreach (object inspectionRow in inspectionObject.Values)
+                            foreach (object inspectionRow in inspectionObject.Values.OfType<DataSets.InspectionRowObject>())
                             {
                                 string indent = "";
-                                for (level = 0; level < (inspectionRow as DataSets.InspectionViewObject).LevelIndent; level++)
+                                for (level = 0; level < (inspectionRow as DataSets.InspectionRowObject).LevelIndent; level++)
                                 {
                                     indent = indent + "      ";
                                 }
-                                resultsBuilder.AppendLine(indent + (inspectionRow as DataSets.InspectionViewObject).Name);
-                                if ((inspectionRow as DataSets.InspectionViewObject).Value != null)
+                                resultsBuilder.AppendLine(indent + (inspectionRow as DataSets.InspectionRowObject).Name);
+                                if ((inspectionRow as DataSets.InspectionRowObject).Value != null)
                                 {
-                                    statusBuilder.AppendLine((inspectionRow as DataSets.InspectionViewObject).Value.Caption);
+                                    statusBuilder.AppendLine((inspectionRow as DataSets.InspectionRowObject).Value.Caption);
                                 }
                                 else
                                 {

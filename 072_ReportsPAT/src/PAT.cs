@@ -424,12 +424,12 @@ namespace Reports.PAT
             var selectedInspection = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.FirstOrDefault(f => f.Id == child.iTVD.ObjectID), child.iTVD);
             inspectionDescription = InterLayer.InterLayer.IntLayer.Inspections.GetById(child.iTVD.ObjectID)?.Caption + "   (" + para + ":" + DatasourceHelper.ValueToCaption(selectedInspection.TestDate) + ")" + user;
             selectedInspection.LoadFromXML();
-            foreach (InspectionViewObject rowObject in selectedInspection.Values)
+            foreach (InspectionRowObject rowObject in selectedInspection.Values.OfType<InspectionRowObject>())
             {
               var indentString = "";
               for (var data = 0; data < rowObject.LevelIndent; ++data)
                 indentString += "      ";
-              sbResults.AppendLine(indentString + rowObject.GetCaption(MlReport?.Language));
+              sbResults.AppendLine(indentString + rowObject.InspectionDefinition.GetCaption(MlReport?.Language, false));
 
               if (rowObject.Value != null) stbStatus.AppendLine(rowObject.Value.GetCaption(MlReport?.Language));
               else stbStatus.AppendLine("");
