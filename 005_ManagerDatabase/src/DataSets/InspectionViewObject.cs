@@ -22,6 +22,7 @@ namespace Manager.Database.DataSets
 
         public XElement xInspection { get; set; }
         public int LevelIndent { get; set; }
+        public DateTime? TestDate => Values.OfType<DateTimeRowObject>().FirstOrDefault()?.Value;
         private InspectionViewObject()
         {
 
