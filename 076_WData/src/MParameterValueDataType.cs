@@ -9,8 +9,8 @@ namespace WData
 		Time = 4,
 		DateTime = 5,
 		Measure = 6,
+		NumericForUnits = 7,
 		Cost = 11,
-		StringForUnits = 12,
-		NumericForUnits = 13
+		StringForUnits = 12
 	}
 }

@@ -1,0 +1,68 @@
+using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Linq;
+using Microsoft.CSharp;
+using Reports;
+using Xunit;
+
+namespace Manager.Tests.Reports
+{
+    /// <summary>
+    /// The report plug-in manager as the report selection uses it: every plug-in in Reports\ beside
+    /// the program whose file version is the program's own.
+    /// </summary>
+    public class ReportPluginTests
+    {
+        private static readonly string ProgramFolder = Path.GetDirectoryName(new Uri(typeof(ReportPluginManager).Assembly.CodeBase).LocalPath);
+
+        [Fact]
+        public void ManagerLoadsThePluginsBuiltBesideTheProgram()
+        {
+            var layer = ReportCatalogue.IntLayer;
+            ReportCatalogue.PluginsBesideHost();
+            using (var manager = new ReportPluginManager("Reports"))
+            {
+                var plugins = manager.ReportPlugins;
+
+                Assert.Equal(new[] { "EETR_FD_Single_ENG", "EETR_PRO_DEU", "ReportsELNERIO" }, plugins.Select(p => p.CertificateName).OrderBy(n => n));
+                Assert.Equal(new[] { "EETR_FD_Single", "EETR_PRO", "MACHINE" }, plugins.Select(p => p.CertificateDefinition.Name).OrderBy(n => n));
+                Assert.Same(plugins, manager.ReportPlugins);
+            }
+        }
+
+        [Theory]
+        [InlineData("1.0.0.0", true)]
+        [InlineData("0.9.0.0", false)]
+        public void PluginOfAnotherFileVersionIsRefused(string fileVersion, bool loaded)
+        {
+            var layer = ReportCatalogue.IntLayer;
+            var name = "OtherPro" + fileVersion.Replace(".", "");
+            var folder = Path.Combine(ReportCatalogue.PluginsBesideHost(), "Test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var options = new CompilerParameters { OutputAssembly = Path.Combine(folder, name + ".dll") };
+                foreach (var reference in new[] { "Manager.dll", "InterLayer.dll", "ManagerUtil.dll", "DevExpress.dll", "Reports/ReportsPAT.dll", "Reports/EETR_PRO_DEU.dll" })
+                    options.ReferencedAssemblies.Add(Path.Combine(ProgramFolder, reference));
+                options.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.Linq.dll" });
+                var source = "[assembly: System.Reflection.AssemblyFileVersion(\"" + fileVersion + "\")]\n" +
+                             "namespace Other { public class OtherPro : Reports.PAT.EETR_PRO { } }";
+                using (var compiler = new CSharpCodeProvider())
+                {
+                    var compiled = compiler.CompileAssemblyFromSource(options, source);
+                    Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
+                }
+
+                using (var manager = new ReportPluginManager())
+                {
+                    Assert.Equal(loaded, manager.ReportPlugins.Any(p => p.CertificateName == name));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
