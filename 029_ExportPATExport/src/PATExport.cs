@@ -258,12 +258,12 @@ namespace Export.PATExport
                     {
                         InspectionViewObject iiobc = new InspectionViewObject(insp);
 
-                        foreach (InspectionViewObject iiO in iiobc.Values)
+                        foreach (InspectionRowObject iiO in iiobc.Values.OfType<InspectionRowObject>())
                         {
                             currentRow = tableResult.NewRow();
                             currentRow[StructurePath] = datasource.GetStructurePath(insp.Id, false);
                             // The name is the parent caption, then "//", then the child caption.
-                            currentRow[InspectionName] = iiobc.BaseInterlayerObjectDefinition.Caption + "//" + iiO.BaseInterlayerObjectDefinition.Caption;
+                            currentRow[InspectionName] = iiobc.BaseInterlayerObjectDefinition.Caption + "//" + iiO.InspectionDefinition.Caption;
                             currentRow[ValueName] = iiO.Value;
 
                             AddInstrumentDataToeRow(insp, currentRow);

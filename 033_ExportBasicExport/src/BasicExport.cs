@@ -185,14 +185,14 @@ namespace Export.BasicExport
                     {
                         InspectionViewObject inspObj = new InspectionViewObject(tVDInspection);
 
-                        foreach (InspectionViewObject cidRow in inspObj.Values)
+                        foreach (InspectionRowObject cidRow in inspObj.Values.OfType<InspectionRowObject>())
                         {
                             row = tbl.NewRow();
 
                             // Standard inspections keep the plain structure path for every value.
                             // Rows are told apart only by the "definition//value" inspection name.
                             row[StructurePath] = datasource.GetStructurePath(((TreeViewData)tVDInspection).Id, false);
-                            row[InspectionName] = inspObj.BaseInterlayerObjectDefinition.Caption + "//" + cidRow.BaseInterlayerObjectDefinition.Caption;
+                            row[InspectionName] = inspObj.BaseInterlayerObjectDefinition.Caption + "//" + cidRow.InspectionDefinition.Caption;
                             row[ValueName] = cidRow.Value;
                             AddInstrumentDataToeRow(tVDInspection, row);
                             tbl.Rows.Add(row);
