@@ -9,5 +9,6 @@ namespace AppUtility.Licenses
         AutoSequenceEditor,
         DataImport_Export,
         Reporting,
+        ProfileLicense,
     }
 }
