@@ -148,12 +148,10 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
         PdfSharp.Pdf.PdfPage referencedPage = null;
         try
         {
-            // Import mode lets the first page be added to another document after the source
-            // document is disposed.
-            using (PdfSharp.Pdf.PdfDocument originalDocument = PdfSharp.Pdf.IO.PdfReader.Open(stream, PdfDocumentOpenMode.Import))
-            {
-                referencedPage = originalDocument.Pages[0];
-            }
+            // Import mode lets the first page be added to another document; the source document
+            // stays open until the page has been added below.
+            PdfSharp.Pdf.PdfDocument originalDocument = PdfSharp.Pdf.IO.PdfReader.Open(stream, PdfDocumentOpenMode.Import);
+            referencedPage = originalDocument.Pages[0];
             stream.Position = 0;
             stream = null;
         }

@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Ionic.Zip;
+using Manager.AppUtility;
+using Manager.Database.GUIDataHelper;
+using Ml2Rep;
+using PdfSharp.Pdf.IO;
+using Reports;
+using Reports.Components;
+using Reports.Helper;
+using WData;
+using Xunit;
+
+namespace Manager.Tests.Reports
+{
+    /// <summary>
+    /// A report made as the report selection makes one: the plug-in from the plug-in manager with
+    /// its template variation, the wizard data built from the selected appliance of a project,
+    /// and the pages saved as one PDF.
+    /// </summary>
+    public class ReportPdfTests
+    {
+        private static string Variation(string folder)
+        {
+            var path = Path.Combine(folder, "EETR_PRO_DEU.mlrep");
+            using (var inner = new MemoryStream())
+            {
+                using (var zip = new ZipFile())
+                {
+                    zip.Password = CConst.ZipPass;
+                    zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>7</TemplateEnumId><Language>de-DE</Language></MetaData>", Encoding.UTF8);
+                    zip.AddEntry("TemplateNameData.xml", "<TemplateNameData><TemplateName>EETR PRO</TemplateName></TemplateNameData>", Encoding.UTF8);
+                    zip.Save(inner);
+                }
+                using (var zip = new ZipFile())
+                {
+                    zip.Password = CConst.ZipPassRoot;
+                    zip.AddEntry("EETR_PRO_DEU", inner.ToArray());
+                    zip.Save(path);
+                }
+            }
+            return path;
+        }
+
+        [Fact]
+        public void ProReportOfAnApplianceIsSavedAsPdf()
+        {
+            var layer = ReportCatalogue.IntLayer;
+            ReportCatalogue.PluginsBesideHost();
+            Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ListTreeViewData project = null;
+            try
+            {
+                project = TestProject.Open(folder);
+                var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateName == "EETR_PRO_DEU");
+                var variation = Variation(folder);
+                using (var stream = File.OpenRead(variation))
+                using (var template = new CMlRepProjectExtractor().GetResult(stream))
+                {
+                    plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
+                }
+                var kettle = project.Single(x => x.Name == "Kettle");
+
+                var holder = new ReportInfoHolder(new[] { kettle }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
+                PdfCreator.SaveToPDF(folder, holder);
+
+                var measurements = ((WizardObjectDataClassPAT)holder.WizardData.WizardStructureObjectList.Single().WizardObjectData).ApplianceList.Tables["Measurements"];
+                var row = measurements.Rows.Cast<DataRow>().Single();
+                Assert.Equal(new[] { "R low", "Pass", "After repair", "Measurement" }, new[] { row["Name"], row["StatusAll"], row["Comment"], row["RowType"] });
+                Assert.Equal("a1", row["applianceid"]);
+                Assert.Equal(new[] { "EETR_PRO_1", "EETR_PRO_2" }, holder.Pages.Select(p => p.CertificatePageType.Name));
+                using (var pdf = PdfReader.Open(Path.Combine(folder, "Kettle"), PdfDocumentOpenMode.Import))
+                {
+                    Assert.True(pdf.PageCount >= 2, pdf.PageCount.ToString());
+                }
+            }
+            finally
+            {
+                project?.FileArchiveInfo?.ZipArchive?.Dispose();
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
