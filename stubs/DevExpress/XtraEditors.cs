@@ -94,6 +94,7 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public virtual Size CalcBestSize() { return GetPreferredSize(Size.Empty); }
+        /// <summary>The full type name, as the report pages match editors by it.</summary> public override string ToString() { return GetType().FullName; }
     }
 
     /// <summary>Base of all editors: holds the edit value and raises EditValueChanging and EditValueChanged when it changes.</summary>

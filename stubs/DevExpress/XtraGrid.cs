@@ -243,6 +243,7 @@ namespace DevExpress.XtraGrid
         bool DevExpress.XtraPrinting.IPrintable.SupportsHelp() { return false; }
         void DevExpress.XtraPrinting.IPrintable.AcceptChanges() { }
         protected override void OnBindingContextChanged(EventArgs e) { base.OnBindingContextChanged(e); }
+        /// <summary>The full type name, as the report pages match editors by it.</summary> public override string ToString() { return GetType().FullName; }
     }
 }
 

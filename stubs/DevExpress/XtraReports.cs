@@ -314,6 +314,7 @@ namespace DevExpress.XtraRichEdit
         public void EndInit() { }
         public void BeginUpdate() { }
         public void EndUpdate() { }
+        /// <summary>The full type name, as the report pages match editors by it.</summary> public override string ToString() { return GetType().FullName; }
     }
     public enum DocumentFormat { Undefined, PlainText, Rtf, Html, OpenXml, Doc }
 }
