@@ -1,8 +1,11 @@
 using System;
 using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.CSharp;
+using InterLayer.BaseClasses.Regions;
+using InterLayer.Certificates;
 using Reports;
 using Xunit;
 
@@ -28,6 +31,40 @@ namespace Manager.Tests.Reports
                 Assert.Equal(new[] { "EETR_FD_Single_ENG", "EETR_PRO_DEU", "ReportsELNERIO" }, plugins.Select(p => p.CertificateName).OrderBy(n => n));
                 Assert.Equal(new[] { "EETR_FD_Single", "EETR_PRO", "MACHINE" }, plugins.Select(p => p.CertificateDefinition.Name).OrderBy(n => n));
                 Assert.Same(plugins, manager.ReportPlugins);
+            }
+        }
+
+        /// <summary>
+        /// The report selection offers the reports whose certificate holds the project's master
+        /// region; reports also made for the development region stay out of release builds.
+        /// </summary>
+        [Theory]
+        [InlineData(1, false, "EETR_FD_Single_ENG EETR_PRO_DEU")]
+        [InlineData(1, true, "EETR_FD_Single_ENG")]
+        [InlineData(3000, true, "ReportsELNERIO")]
+        public void ReportsOfTheProjectsRegionAreOffered(int masterRegion, bool excludeDevelopmentRegion, string offered)
+        {
+            var layer = ReportCatalogue.IntLayer;
+            ReportCatalogue.PluginsBesideHost();
+            var europe = new SimpleRegion(1, 1);
+            var regions = new Dictionary<string, int[]>
+            {
+                { "EETR_FD_Single_ENG", new[] { 1 } },
+                { "EETR_PRO_DEU", new[] { 1, -1000 } },
+                { "ReportsELNERIO", new[] { 3000 } }
+            };
+            using (var manager = new ReportPluginManager())
+            {
+                foreach (var plugin in manager.ReportPlugins)
+                {
+                    var certificate = new Certificate(plugin.CertificateDefinition.Id, plugin.CertificateDefinition.Name) { InRegions = new SimpleRegions() };
+                    certificate.InRegions.AddRange(regions[plugin.CertificateName].Select(id => new SimpleRegion(europe) { Id = id }));
+                    plugin.CertificateDefinition = certificate;
+                }
+
+                var found = manager.ReportPlugins.GetByRegion(new SimpleRegion(europe) { Id = masterRegion }, excludeDevelopmentRegion);
+
+                Assert.Equal(offered, string.Join(" ", found.Select(p => p.CertificateName).OrderBy(n => n)));
             }
         }
 
