@@ -2,6 +2,7 @@ using IxvoTro.Legacy.Models;
 using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

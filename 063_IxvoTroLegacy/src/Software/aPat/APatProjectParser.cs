@@ -16,6 +16,7 @@ using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.Legacy.Software.Models;
 using IxvoTro.StructureTranslator.Helpers;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using InstrumentProfile = InterLayer.Instruments.InstrumentProfile;
 
 namespace IxvoTro.Legacy.Software.aPat;

@@ -11,6 +11,12 @@ namespace Ion.Sdk.Ici.Data.Projects
     {
         public string Name { get; set; }
 
+        public string Creator { get; set; }
+
+        public string Owner { get; set; }
+
+        public string AssemblyVersion { get; set; }
+
         public IciRegion InRegion { get; set; } = new IciRegion();
 
         public List<IciInstrument> Instruments { get; } = new List<IciInstrument>();
