@@ -4,8 +4,6 @@ using System.IO;
 using Ion.Sdk.Ici;
 using Ion.Sdk.Ici.Communication.Standard;
 using Ion.Sdk.Ici.Data.Projects;
-using Ion.Sdk.Ici.Extensions.StructureObjects;
-using Ion.Sdk.Ici.Util;
 using IxvoTro.Legacy.Models.Interfaces;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.StructureTranslator.Models.Connection;

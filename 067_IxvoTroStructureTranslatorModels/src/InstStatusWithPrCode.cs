@@ -14,7 +14,7 @@ namespace IxvoTro.StructureTranslator.Models
         /// The parameterless constructor leaves ProfileCode null.
         /// </summary>
         public InstStatusWithPrCode() { }
-        public InstStatusWithPrCode(InstrumentState state, string profileCode)
+        public InstStatusWithPrCode(InstrumentState state, string profileCode = null)
         {
             InstState = state;
             ProfileCode = profileCode;

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using Ion.Sdk.Ici;
 using Ion.Sdk.Ici.Communication;
 using Ion.Sdk.Ici.Communication.Ipp;
+using Ion.Sdk.Ici.Communication.Standard;
 using IxvoTro.StructureTranslator.SdkAggregator.AsyncHelpers;
 using IxvoTro.StructureTranslator.SdkAggregator.Helpers;
 using IxvoTro.StructureTranslator.SdkAggregator.Interfaces;

@@ -7,6 +7,15 @@ namespace IxvoTro.StructureTranslator.Models.Enums
     {
         Start,
         Finished,
-        InError
+        InError,
+
+        // The names the factories use for the same states.
+        Started = Start,
+        Running = Start,
+        Success = Finished,
+        Succeded = Finished,
+        Succeeded = Finished,
+        Ended = Finished,
+        Failed = InError
     }
 }

@@ -158,5 +158,13 @@ namespace Ion.Tools.Results
         {
             return new Result<TValue>().WithReasons(result.Reasons);
         }
+
+        /// <summary>
+        /// Drops the value and keeps the reasons, for callers that only report success or failure.
+        /// </summary>
+        public static implicit operator Result(Result<TValue> result)
+        {
+            return new Result().WithReasons(result.Reasons);
+        }
     }
 }
