@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Elsalix.SDK.Ipp;
+using Ion.Sdk.Ici.Communication.Files;
 using Ion.Sdk.Ici.Communication.Ipp;
 using Ion.Sdk.Ici.Communication.Standard;
 
@@ -24,6 +25,14 @@ namespace Ion.Sdk.Ici
             int sendTimeout, int receiveTimeout, int retryCount)
         {
             return Task.Run(() => (InstrumentChannel)new IppInstrumentChannel(Open(new TcpIppLink(hostName, port), sendTimeout, receiveTimeout, retryCount)));
+        }
+
+        /// <summary>
+        /// A project file as a channel: UploadProject writes the project into it.
+        /// </summary>
+        public static SolrerelFileChannel CreateSolrerelCommunicationChannel(string filePath)
+        {
+            return new SolrerelFileChannel(filePath);
         }
 
         private static IppConnection Open(IIppLink link, int sendTimeout, int receiveTimeout, int retryCount)
