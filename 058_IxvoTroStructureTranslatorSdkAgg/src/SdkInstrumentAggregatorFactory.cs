@@ -31,7 +31,7 @@ using IxvoTro.StructureTranslator.SdkAggregator.Helpers;
 using IxvoTro.StructureTranslator.SdkAggregator.InternalModels;
 using IxvoTro.StructureTranslator.SdkAggregator.Interfaces;
 using IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications;
-using Ion.Sdk.Idi;
+using CustomList = Ion.Sdk.Idi.CustomList;
 using IdiRegion = Ion.Sdk.Idi.Region;
 using IdiCustomList = Ion.Sdk.Idi.CustomList;
 using IciProject = Ion.Sdk.Ici.Data.Projects.IciProject;

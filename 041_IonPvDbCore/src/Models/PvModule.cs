@@ -83,6 +83,12 @@ public class PvModule
     public PvModuleProp<double?> MaxSystemVoltageEu { get; } =
         new PvModuleProp<double?>(PvModulePropertyType.MaxSystemVoltageEu, "V");
 
+    /// <summary>
+    /// Share of rear-side power of a bifacial module; the instruments carry it, the database does not.
+    /// </summary>
+    public PvModuleProp<double?> BifacialityFactor { get; } =
+        new PvModuleProp<double?>(PvModulePropertyType.BifacialityFactor, "");
+
     public PvModule()
     {
         Init();
@@ -183,7 +189,8 @@ public enum PvModulePropertyType
     NegPowerTolerance,
     CellType,
     NumberOfCells,
-    MaxSystemVoltageEu
+    MaxSystemVoltageEu,
+    BifacialityFactor
 }
 
 /// <summary>

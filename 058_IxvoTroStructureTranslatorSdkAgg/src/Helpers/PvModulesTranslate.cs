@@ -159,7 +159,7 @@ public static class PvModulesTranslate
     /// Builds one parameter module per database module, in order. Each CreateAsync call is awaited
     /// in turn, so creation is sequential.
     /// </summary>
-    internal static async Task<List<IdiPvModule>> ToPvModulesAsync(IEnumerable<PvModule> pvModules, IdiRegion pvModuleRegion)
+    internal static async Task<List<IdiPvModule>> ToPvModulesAsync(this IEnumerable<PvModule> pvModules, IdiRegion pvModuleRegion)
     {
         var retLst = new List<IdiPvModule>();
         foreach (var pvModule in pvModules) {
@@ -182,19 +182,19 @@ public static class PvModulesTranslate
             // back. Example: 250 gives "250.000 W".
             if (pvModule.NominalPower.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleNominalPower).Value =
-                    new CustomValue(pvModule.NominalPower.Value?.ToString("F3", CultureInfo.InvariantCulture) + " W");
+                    new CustomValue(pvModule.NominalPower.Value.ToString("F3", CultureInfo.InvariantCulture) + " W");
             if (pvModule.Vmpp.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleVmpp).Value =
-                    new CustomValue(pvModule.Vmpp.Value?.ToString("F3", CultureInfo.InvariantCulture) + " V");
+                    new CustomValue(pvModule.Vmpp.Value.ToString("F3", CultureInfo.InvariantCulture) + " V");
             if (pvModule.Impp.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleImpp).Value =
-                    new CustomValue(pvModule.Impp.Value?.ToString("F3", CultureInfo.InvariantCulture) + " A");
+                    new CustomValue(pvModule.Impp.Value.ToString("F3", CultureInfo.InvariantCulture) + " A");
             if (pvModule.Voc.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleVoc).Value =
-                    new CustomValue(pvModule.Voc.Value?.ToString("F3", CultureInfo.InvariantCulture) + " V");
+                    new CustomValue(pvModule.Voc.Value.ToString("F3", CultureInfo.InvariantCulture) + " V");
             if (pvModule.Isc.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleIsc).Value =
-                    new CustomValue(pvModule.Isc.Value?.ToString("F3", CultureInfo.InvariantCulture) + " A");
+                    new CustomValue(pvModule.Isc.Value.ToString("F3", CultureInfo.InvariantCulture) + " A");
             if (pvModule.Noct.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleNoct).Value =
                     new CustomValue(pvModule.Noct.Value?.ToString("F3", CultureInfo.InvariantCulture) + " degC");
@@ -202,10 +202,10 @@ public static class PvModulesTranslate
             // typical small values to zero. Example: 0.0005 gives "0.0005000 A/degC".
             if (pvModule.CurrentCoefficient.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleCurrentCoefficient).Value =
-                    new CustomValue(pvModule.CurrentCoefficient.Value?.ToString("F7", CultureInfo.InvariantCulture) + " A/degC");
+                    new CustomValue(pvModule.CurrentCoefficient.Value.ToString("F7", CultureInfo.InvariantCulture) + " A/degC");
             if (pvModule.VoltageCoefficient.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModuleVoltageCoefficient).Value =
-                    new CustomValue(pvModule.VoltageCoefficient.Value?.ToString("F3", CultureInfo.InvariantCulture) + " V/degC");
+                    new CustomValue(pvModule.VoltageCoefficient.Value.ToString("F3", CultureInfo.InvariantCulture) + " V/degC");
             if (pvModule.PowerCoefficient.Value != null)
                 idiModule.ContainedParameters.First(p => p.BaseId == (int)HeightFieldParameterId.PvModulePowerCoefficient).Value =
                     new CustomValue(pvModule.PowerCoefficient.Value?.ToString("F3", CultureInfo.InvariantCulture) + " per/degC");

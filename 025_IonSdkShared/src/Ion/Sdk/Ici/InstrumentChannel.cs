@@ -42,6 +42,23 @@ namespace Ion.Sdk.Ici
 
         public abstract IciTask<CustomList> DownloadCustomList();
 
+        public abstract IciTask<IciProject> DownloadProject(IciProjectInfo project);
+
+        public abstract IciTask<bool> UploadProject(IciProject project);
+
+        public abstract IciTask<IciAutoSequenceGroup> DownloadAutotestGroup(IciAutoSequenceGroupInfo group);
+
+        public abstract IciTask<bool> UploadAutotestGroup(IciAutoSequenceGroup group);
+
+        /// <summary>
+        /// How many PV modules the instrument holds; 0 when it holds none.
+        /// </summary>
+        public abstract IciTask<int> GetMaxPvModulesAllowed();
+
+        public abstract IciTask<IEnumerable<PvModule>> DownloadPvModules();
+
+        public abstract Task<IciTask<bool>> UploadPvModules(IEnumerable<PvModule> modules);
+
         public abstract void Close();
     }
 }

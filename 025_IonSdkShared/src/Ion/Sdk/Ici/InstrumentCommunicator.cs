@@ -35,6 +35,14 @@ namespace Ion.Sdk.Ici
             return new SolrerelFileChannel(filePath);
         }
 
+        /// <summary>
+        /// An autotest file as a channel: UploadAutotestGroup writes the group into it.
+        /// </summary>
+        public static AtmpxFileChannel CreateAtmpxCommunicationChannel(string filePath)
+        {
+            return new AtmpxFileChannel(filePath);
+        }
+
         private static IppConnection Open(IIppLink link, int sendTimeout, int receiveTimeout, int retryCount)
         {
             var connection = new IppConnection(link, sendTimeout, receiveTimeout, retryCount);

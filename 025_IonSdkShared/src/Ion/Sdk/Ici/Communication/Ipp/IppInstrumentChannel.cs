@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Elsalix.SDK.Ipp;
+using Ion.Sdk.Ici.Communication.Files;
 using Ion.Sdk.Ici.Data.AutoSequences;
 using Ion.Sdk.Ici.Data.Projects;
 using Ion.Sdk.Idi;
@@ -21,6 +22,15 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         private const string LogFolder = @".\__MOS__\LOGS";
 
         private const string CustomListPath = @".\__MOS__\CUSTOM_LISTS.json";
+
+        private const string PvModulesPath = @".\__MOS__\PV_MODULES.json";
+
+        /// <summary>
+        /// Where projects go that the PC uploads; downloads use the full name the instrument lists.
+        /// </summary>
+        private const string ProjectFolder = @".\__MOS__\PROJECTS";
+
+        private const string AutotestFolder = @".\__MOS__\AUTOTESTS";
 
         private readonly IppConnection connection;
 
@@ -137,6 +147,101 @@ namespace Ion.Sdk.Ici.Communication.Ipp
 
                 return folder;
             });
+        }
+
+        /// <summary>
+        /// The instrument keeps a project as a project file; it is read over IPP and opened as one.
+        /// </summary>
+        public override IciTask<IciProject> DownloadProject(IciProjectInfo project)
+        {
+            return new IciTask<IciProject>(progress =>
+            {
+                var content = Download(project.FullName, progress);
+                var tempFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".solrerel");
+                try
+                {
+                    File.WriteAllBytes(tempFile, content);
+                    var fileChannel = InstrumentCommunicator.CreateSolrerelCommunicationChannel(tempFile);
+                    var result = fileChannel.DownloadProject(IciProjectInfo.CreateFrom(tempFile)).ExecuteAsync().Result;
+                    result.Name = project.Name;
+                    return result;
+                }
+                finally
+                {
+                    File.Delete(tempFile);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Writes the project as a project file named after it into the instrument's project folder.
+        /// </summary>
+        public override IciTask<bool> UploadProject(IciProject project)
+        {
+            return new IciTask<bool>(progress =>
+            {
+                var tempFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".solrerel");
+                try
+                {
+                    if (!InstrumentCommunicator.CreateSolrerelCommunicationChannel(tempFile).UploadProject(project).ExecuteAsync().Result)
+                        return false;
+                    return Upload(File.ReadAllBytes(tempFile), ProjectFolder + "\\" + (project.Name ?? "Project") + ".solrerel", progress);
+                }
+                finally
+                {
+                    File.Delete(tempFile);
+                }
+            });
+        }
+
+        public override IciTask<IciAutoSequenceGroup> DownloadAutotestGroup(IciAutoSequenceGroupInfo group)
+        {
+            return new IciTask<IciAutoSequenceGroup>(progress => new IciAutoSequenceGroup(group.Name, Download(group.FullName, progress)));
+        }
+
+        public override IciTask<bool> UploadAutotestGroup(IciAutoSequenceGroup group)
+        {
+            return new IciTask<bool>(progress => Upload(group.Content, AutotestFolder + "\\" + group.Name + ".atmpx", progress));
+        }
+
+        /// <summary>
+        /// The instruments reached over IPP here keep no PV modules of their own.
+        /// </summary>
+        public override IciTask<int> GetMaxPvModulesAllowed()
+        {
+            return new IciTask<int>(progress => 0);
+        }
+
+        public override IciTask<IEnumerable<PvModule>> DownloadPvModules()
+        {
+            return new IciTask<IEnumerable<PvModule>>(progress =>
+                PvModule.FromJsonAsync(Encoding.UTF8.GetString(Download(PvModulesPath, progress)), new Region(10000, 1)).Result);
+        }
+
+        public override Task<IciTask<bool>> UploadPvModules(IEnumerable<PvModule> modules)
+        {
+            return Task.FromResult(new IciTask<bool>(progress => Upload(Encoding.UTF8.GetBytes(PvModule.ToJson(modules)), PvModulesPath, progress)));
+        }
+
+        private byte[] Download(string instrumentPath, System.Action<int> progress)
+        {
+            var answer = IppTools.DownloadFile(connection, instrumentPath, progressChanged: progress);
+            if (answer.WasError || answer.WasCanceled)
+                throw new IppException("Downloading " + instrumentPath + " failed", answer.ErrorNumber);
+            return answer.Value;
+        }
+
+        private bool Upload(byte[] content, string instrumentPath, System.Action<int> progress)
+        {
+            using (var stream = new MemoryStream(content))
+            {
+                var answer = IppTools.UploadFile(connection, stream, instrumentPath);
+                if (answer.WasError || answer.WasCanceled)
+                    throw new IppException("Uploading " + instrumentPath + " failed", answer.ErrorNumber);
+            }
+
+            progress(100);
+            return true;
         }
 
         public override void Close()
