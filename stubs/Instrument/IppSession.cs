@@ -154,6 +154,14 @@ namespace InstrumentStandIn
                     _data.WrittenFiles[_fileBeingWritten] = new byte[0];
                     _fileBeingWritten = null;
                     break;
+                case "INSTRUMENT_INFO":
+                    // The info lines "NN:value" as one row of numbered fields.
+                    yield return "INSTRUMENT_INFO;" + string.Join(";", _data.InfoLines
+                        .Where(l => l.Length > 3 && (l[2] == ':' || l[2] == '.'))
+                        .Select(l => l.Substring(0, 2) + "=" + l.Substring(3)));
+                    break;
+                case "MENU_DOWNLOAD_UPLOAD":
+                case "DIR_CREATE":
                 case "SET_TIME":
                 case "KEYADD":
                 case "KEYDELETE":

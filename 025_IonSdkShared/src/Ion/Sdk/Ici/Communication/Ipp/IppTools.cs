@@ -28,6 +28,16 @@ namespace Ion.Sdk.Ici.Communication.Ipp
             if (sendResult != IppConnection.SendResult.Ok)
                 return Fail(result, command, "Sending failed: " + sendResult);
 
+            return ReadAnswer(connection, command, isCanceled, progressChanged, actionTimeoutTime);
+        }
+
+        /// <summary>
+        /// Reads the rows that answer the command until DONE or ERROR.
+        /// </summary>
+        private static IppCommandResult<IEnumerable<TaggedValue>> ReadAnswer(IppConnection connection, IppCommand command,
+            Func<bool> isCanceled, Action<int> progressChanged, int? actionTimeoutTime)
+        {
+            var result = new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() };
             var answer = new IppAnswer();
             var timeout = Stopwatch.StartNew();
             while (!answer.IsComplete)
@@ -108,8 +118,8 @@ namespace Ion.Sdk.Ici.Communication.Ipp
 
         /// <summary>
         /// Writes the stream to the instrument's file: COM_BUF_SIZE gives the chunk size, then
-        /// FILE_WRITE;F=path;S=size is followed by the content, chunk by chunk as hex, each chunk
-        /// answered like a command.
+        /// FILE_WRITE;F=path;S=size is followed by the content, chunk by chunk as rows of hex
+        /// digits; the instrument answers after the last chunk.
         /// </summary>
         public static IppCommandResult<IEnumerable<TaggedValue>> UploadFile(IppConnection connection, Stream content, string instrumentPath)
         {
@@ -124,11 +134,14 @@ namespace Ion.Sdk.Ici.Communication.Ipp
             // Each byte travels as two hex digits.
             var chunkSize = Math.Max(1, size / 2);
 
-            var start = SendCommand(connection,
-                new IppCommand("FILE_WRITE", new[] { "F=" + instrumentPath, "S=" + content.Length.ToString(CultureInfo.InvariantCulture) },
-                    IppCommandResultType.NoValue, IppCommandErrorType.ReturnErrorNumber));
-            if (start.WasError || start.WasCanceled)
-                return start;
+            var write = new IppCommand("FILE_WRITE", new[] { "F=" + instrumentPath, "S=" + content.Length.ToString(CultureInfo.InvariantCulture) },
+                IppCommandResultType.NoValue, IppCommandErrorType.ReturnErrorNumber);
+            // An empty file is answered at once; otherwise the answer comes after the last chunk.
+            if (content.Length == 0)
+                return SendCommand(connection, write);
+
+            if (connection.SendPackage(IppPackageHelper.CreateStandardPackage(write.Serialize())) != IppConnection.SendResult.Ok)
+                return Fail(new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() }, write, "Sending failed");
 
             var buffer = new byte[chunkSize];
             int read;
@@ -139,29 +152,27 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                     return chunk;
             }
 
-            return start;
+            return ReadAnswer(connection, write, null, null, null);
         }
 
         /// <summary>
-        /// Reads an instrument's file: FILE_READ;F=path answers one row with S=size (or
-        /// ERROR;E&lt;n&gt;), then the content follows in data packets until size bytes have come.
+        /// Reads an instrument's file: FILE_READ;F=path is answered by the content in rows of hex
+        /// digits (COM_BUF_SIZE bytes a row), then DONE, or by ERROR;E&lt;n&gt;.
         /// </summary>
         public static IppCommandResult<byte[]> DownloadFile(IppConnection connection, string instrumentPath,
             Func<bool> isCanceled = null, Action<int> progressChanged = null)
         {
             var result = new IppCommandResult<byte[]>();
-            var command = new IppCommand("FILE_READ", new[] { "F=" + instrumentPath }, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber);
+            var command = new IppCommand("FILE_READ", new[] { "F=" + instrumentPath }, IppCommandResultType.NoValue, IppCommandErrorType.ReturnErrorNumber);
             if (connection.SendPackage(IppPackageHelper.CreateStandardPackage(command.Serialize())) != IppConnection.SendResult.Ok)
             {
                 result.WasError = true;
                 return result;
             }
 
-            IppAnswer header = null;
-            int size = 0;
             var content = new List<byte>();
             var timeout = Stopwatch.StartNew();
-            while (header == null || content.Count < size)
+            while (true)
             {
                 if (isCanceled?.Invoke() == true)
                 {
@@ -186,35 +197,33 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                     continue;
 
                 timeout.Restart();
-                if (header != null)
+                foreach (var row in IppPackageHelper.ConvertByteListToText(package.GetContent()).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    content.AddRange(package.GetContent());
-                    progressChanged?.Invoke(content.Count * 100 / size);
-                    continue;
-                }
+                    if (row == IppAnswer.EndMarker)
+                    {
+                        progressChanged?.Invoke(100);
+                        result.Value = content.ToArray();
+                        return result;
+                    }
 
-                header = new IppAnswer();
-                header.Add(IppPackageHelper.ConvertByteListToText(package.GetContent()));
-                if (header.ErrorNumber != 0)
-                {
-                    result.WasError = true;
-                    result.ErrorNumber = header.ErrorNumber;
-                    return result;
-                }
+                    if (row.StartsWith("ERROR;E", StringComparison.Ordinal))
+                    {
+                        result.WasError = true;
+                        result.ErrorNumber = int.TryParse(row.Substring(7), NumberStyles.Integer, CultureInfo.InvariantCulture, out var number) ? number : -1;
+                        return result;
+                    }
 
-                size = header.Values.Where(v => v.Tag == "S")
-                    .Select(v => int.TryParse(v.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0)
-                    .FirstOrDefault();
+                    for (var i = 0; i + 1 < row.Length; i += 2)
+                        content.Add(byte.Parse(row.Substring(i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture));
+                    progressChanged?.Invoke(50);
+                }
             }
-
-            result.Value = content.Take(size).ToArray();
-            return result;
         }
 
         private static IppCommandResult<IEnumerable<TaggedValue>> SendData(IppConnection connection, IList<byte> data)
         {
             var result = new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() };
-            var sendResult = connection.SendPackage(IppPackageHelper.CreateStandardPackage(data, DataIppPackage.Encoding.Hex));
+            var sendResult = connection.SendPackage(IppPackageHelper.CreateStandardPackage(string.Concat(data.Select(b => b.ToString("X2", CultureInfo.InvariantCulture)))));
             if (sendResult != IppConnection.SendResult.Ok)
                 result.WasError = true;
             return result;
