@@ -21,6 +21,11 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         public bool IsComplete { get; private set; }
 
         /// <summary>
+        /// The answer is one row, which ends it.
+        /// </summary>
+        public bool SingleRow { get; set; }
+
+        /// <summary>
         /// Takes the text of one received packet, which may hold several rows.
         /// </summary>
         public void Add(string text)
@@ -46,6 +51,8 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                 Values.AddRange(row.Split(';')
                     .Where(f => f.Contains("="))
                     .Select(f => new TaggedValue(f.Substring(0, f.IndexOf('=')), f.Substring(f.IndexOf('=') + 1))));
+                if (SingleRow)
+                    IsComplete = true;
             }
         }
     }

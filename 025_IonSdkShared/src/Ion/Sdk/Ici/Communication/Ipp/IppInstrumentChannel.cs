@@ -97,9 +97,10 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         /// <summary>
         /// Writes the lists to the instrument's custom list file; a failed transfer throws.
         /// </summary>
-        public override Task<IciTask<bool>> UploadCustomList(CustomList list)
+        public override async Task<IciTask<bool>> UploadCustomList(CustomList list)
         {
-            return Task.FromResult(new IciTask<bool>(progress =>
+            await Task.Run(() => CheckCustomListSupport());
+            return new IciTask<bool>(progress =>
             {
                 using (var content = new MemoryStream(Encoding.UTF8.GetBytes(list.Json)))
                 {
@@ -110,13 +111,14 @@ namespace Ion.Sdk.Ici.Communication.Ipp
 
                 progress(100);
                 return true;
-            }));
+            });
         }
 
         public override IciTask<CustomList> DownloadCustomList()
         {
             return new IciTask<CustomList>(progress =>
             {
+                CheckCustomListSupport();
                 var answer = IppTools.DownloadFile(connection, CustomListPath, progressChanged: progress);
                 if (answer.WasError || answer.WasCanceled)
                     throw new IppException("Downloading " + CustomListPath + " failed", answer.ErrorNumber);
@@ -242,6 +244,23 @@ namespace Ion.Sdk.Ici.Communication.Ipp
 
             progress(100);
             return true;
+        }
+
+        /// <summary>
+        /// Custom lists need IPP protocol 1.7 or later (info id 15); an older or unknown version
+        /// throws NotSupportedException.
+        /// </summary>
+        private void CheckCustomListSupport()
+        {
+            var info = IppTools.GetInstrumentInfo(connection, () => false, null);
+            if (info.WasError || info.Value == null)
+                throw new IppException("INSTRUMENT_INFO failed", info.ErrorNumber);
+
+            var version = info.Value.GetAllRawProperties()
+                .Where(p => p.Key == InstrumentInfo.KnownIds.IppProtocolVersion)
+                .Select(p => p.Value).LastOrDefault();
+            if (version == null || VersionInfo.Parse(version).CompareTo(VersionInfo.Parse("1.7")) < 0)
+                throw new System.NotSupportedException("Custom lists need IPP protocol 1.7, the instrument speaks " + (version ?? "an unknown version") + ".");
         }
 
         public override void Close()

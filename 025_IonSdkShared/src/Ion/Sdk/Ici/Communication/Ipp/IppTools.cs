@@ -28,17 +28,18 @@ namespace Ion.Sdk.Ici.Communication.Ipp
             if (sendResult != IppConnection.SendResult.Ok)
                 return Fail(result, command, "Sending failed: " + sendResult);
 
-            return ReadAnswer(connection, command, isCanceled, progressChanged, actionTimeoutTime);
+            return ReadAnswer(connection, command, isCanceled, progressChanged, actionTimeoutTime, false);
         }
 
         /// <summary>
-        /// Reads the rows that answer the command until DONE or ERROR.
+        /// Reads the rows that answer the command until DONE or ERROR, or, for a single-row answer,
+        /// until its row.
         /// </summary>
         private static IppCommandResult<IEnumerable<TaggedValue>> ReadAnswer(IppConnection connection, IppCommand command,
-            Func<bool> isCanceled, Action<int> progressChanged, int? actionTimeoutTime)
+            Func<bool> isCanceled, Action<int> progressChanged, int? actionTimeoutTime, bool singleRow)
         {
             var result = new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() };
-            var answer = new IppAnswer();
+            var answer = new IppAnswer { SingleRow = singleRow };
             var timeout = Stopwatch.StartNew();
             while (!answer.IsComplete)
             {
@@ -123,8 +124,11 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         /// </summary>
         public static IppCommandResult<IEnumerable<TaggedValue>> UploadFile(IppConnection connection, Stream content, string instrumentPath)
         {
-            var bufferSize = SendCommand(connection,
-                new IppCommand("COM_BUF_SIZE", null, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber));
+            // COM_BUF_SIZE is answered by its one row, without DONE.
+            var bufferSizeCommand = new IppCommand("COM_BUF_SIZE", null, IppCommandResultType.TaggedValues, IppCommandErrorType.ReturnErrorNumber);
+            if (connection.SendPackage(IppPackageHelper.CreateStandardPackage(bufferSizeCommand.Serialize())) != IppConnection.SendResult.Ok)
+                return Fail(new IppCommandResult<IEnumerable<TaggedValue>> { Value = Enumerable.Empty<TaggedValue>() }, bufferSizeCommand, "Sending failed");
+            var bufferSize = ReadAnswer(connection, bufferSizeCommand, null, null, null, true);
             if (bufferSize.WasError || bufferSize.WasCanceled)
                 return bufferSize;
 
@@ -152,7 +156,7 @@ namespace Ion.Sdk.Ici.Communication.Ipp
                     return chunk;
             }
 
-            return ReadAnswer(connection, write, null, null, null);
+            return ReadAnswer(connection, write, null, null, null, false);
         }
 
         /// <summary>
