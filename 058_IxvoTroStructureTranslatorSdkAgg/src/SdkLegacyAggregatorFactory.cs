@@ -143,7 +143,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadPatLink, ActionStateEnum.Succeded);
 
 
-            return Result.Ok(new FileInfo(savingFile));
+            return Result.Ok(new FileInfo(savingFile)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
@@ -191,7 +191,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
 
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadAPAT, ActionStateEnum.Succeded);
 
-            return Result.Ok(new FileInfo(savingFile));
+            return Result.Ok(new FileInfo(savingFile)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
@@ -267,7 +267,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadEuro, ActionStateEnum.Succeded);
 
 
-            return Result.Ok(new FileInfo(targetFile.FullName));
+            return Result.Ok(new FileInfo(targetFile.FullName)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
