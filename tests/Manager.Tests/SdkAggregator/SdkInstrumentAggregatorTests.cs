@@ -57,5 +57,44 @@ namespace Manager.Tests.SdkAggregator
                 Assert.Equal("12130592", doc.Root.Element("Is").Element("I").Element("ISer").Value);
             }
         }
+    
+        [Fact]
+        public void ProjectAndAutotestGoBackToTheInstrument()
+        {
+            using (var instrument = StandIn.StartTcp())
+            using (var sdk = new SdkInstrumentAggregatorFactory(new EthernetPhyConnection { HostName = "127.0.0.1", Port = instrument.Port }, false))
+            {
+                sdk.OpenConnection();
+                var blocks = sdk.GetProjectsAndBackupFilesFromInstrument().Value;
+
+                var project = sdk.DownloadProject(1, blocks.OfType<ProjectStorageBlock>().Single(), new FileInfo(Path.GetTempFileName() + ".solrerel"));
+                var autotest = sdk.DownloadAutoSequence(blocks.OfType<AutoSequenceStorageBlock>().Single(), new FileInfo(Path.GetTempFileName() + ".atmpx"));
+                Assert.True(autotest.IsSuccess, autotest.ToString());
+                Assert.Equal("{\"autotest\":\"Default\"}", File.ReadAllText(autotest.Value.FullName));
+
+                Assert.True(sdk.UploadProjectAsync(project.Value).Result.IsSuccess);
+                Assert.True(sdk.UploadAutoSequenceAsync(autotest.Value).Result.IsSuccess);
+
+                var written = instrument.Data.WrittenFiles;
+                Assert.Equal(File.ReadAllBytes(autotest.Value.FullName), written.Single(f => f.Key.EndsWith(".atmpx")).Value);
+                var uploaded = Path.GetTempFileName();
+                File.WriteAllBytes(uploaded, written.Single(f => f.Key.EndsWith(".solrerel")).Value);
+                Assert.Equal(new[] { "Site A", "Kitchen" }, XDocument.Parse(ReadPadf(uploaded)).Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
+            }
+        }
+
+        [Fact]
+        public void ProjectTheInstrumentDoesNotHoldFailsToDownload()
+        {
+            using (var instrument = StandIn.StartTcp())
+            using (var sdk = new SdkInstrumentAggregatorFactory(new EthernetPhyConnection { HostName = "127.0.0.1", Port = instrument.Port }, false))
+            {
+                sdk.OpenConnection();
+
+                var file = sdk.DownloadProject(1, new ProjectStorageBlock(@".\__MOS__\PROJECTS\Missing.solrerel"), new FileInfo(Path.GetTempFileName()));
+
+                Assert.True(file.HasError<Ion.Tools.Results.Error.FileSaveLocalFailed>());
+            }
+        }
     }
 }
