@@ -134,6 +134,12 @@ namespace IxvoTro.BaseStructures
     private string _profileCode;
 
     public List<InstLicense> Licences { get; set; }
+
+    /// <summary>
+    /// The same licences under the name the instrument info form reads; not saved twice.
+    /// </summary>
+    [XmlIgnore]
+    public List<InstLicense> Licenses => Licences;
     [Serializable]
     public class InstLicense
     {
