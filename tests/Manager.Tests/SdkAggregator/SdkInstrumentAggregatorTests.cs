@@ -55,6 +55,8 @@ namespace Manager.Tests.SdkAggregator
                 Assert.True(crc.CheckContentWithCrc(doc.Root.Attribute("Id").Value, crc.getContentForElsalixCrcChecking(text)));
                 Assert.Equal(new[] { "Site A", "Kitchen" }, doc.Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
                 Assert.Equal("12130592", doc.Root.Element("Is").Element("I").Element("ISer").Value);
+                // The owner the instrument's file names is kept, so the program's owner check sees it.
+                Assert.Equal("CA", doc.Root.Element("Header").Element("FileOwner").Value);
             }
         }
     
