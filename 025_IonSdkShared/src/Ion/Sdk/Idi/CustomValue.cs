@@ -36,21 +36,25 @@ namespace Ion.Sdk.Idi
         }
 
         /// <summary>
-        /// The prefix of the unit: Id -1 (factor 1) for a unit of one letter or none, the data
-        /// display's prefix for the first letter of a longer unit, null for a letter it does not
-        /// know.
+        /// The prefix of the unit: the data display's prefix whose code is the first letter of a
+        /// unit longer than one letter ("mA", "kW"), otherwise no prefix (Id -1, factor 1), as for
+        /// "V", "Ohm" or "%/°C".
         /// </summary>
         public IUnitPrefixInfo GetUnitPrefixInfo()
         {
             var match = NumberAndUnit.Match(Text ?? string.Empty);
             var unit = match.Success ? match.Groups[2].Value.Trim() : string.Empty;
-            if (unit.Length <= 1)
+            if (unit.Length > 1)
             {
-                return new UnitPrefixInfo { Id = -1, Factor = 1 };
+                var prefix = DataProvider.Default.GetList<UnitPrefixInfo>()
+                    .FirstOrDefault(x => !string.IsNullOrEmpty(x.CodedValue) && x.CodedValue == unit.Substring(0, 1));
+                if (prefix != null)
+                {
+                    return prefix;
+                }
             }
 
-            var prefix = unit.Substring(0, 1);
-            return DataProvider.Default.GetList<UnitPrefixInfo>().FirstOrDefault(x => x.CodedValue == prefix);
+            return new UnitPrefixInfo { Id = -1, Factor = 1 };
         }
 
         public override string ToString()
