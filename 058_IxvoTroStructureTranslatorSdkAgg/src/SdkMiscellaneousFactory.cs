@@ -5,7 +5,6 @@ using Phy.Interlayer.Model.Projects;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Enums;
-using IxvoTro.StructureTranslator.Models.IciSdk;
 using IxvoTro.StructureTranslator.SdkAggregator.AsyncHelpers;
 using IxvoTro.StructureTranslator.SdkAggregator.Extensions;
 using IxvoTro.StructureTranslator.SdkAggregator.Factory;
@@ -16,7 +15,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Ion.Sdk.Ici;
-using IxvoTro.Modules.Import.Models.Migrator.Interfaces;
 using Ion.Sdk.Ddr;
 
     #endregion
