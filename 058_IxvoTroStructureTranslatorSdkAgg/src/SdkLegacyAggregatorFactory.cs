@@ -2,17 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Ion.Legacy;
 using Ion.Sdk.Ici;
 using Ion.Sdk.Ici.Communication.Standard;
 using Ion.Sdk.Ici.Data.StructureObjects;
-using Ion.Sdk.Ici.Extensions.StructureObjects;
-using Ion.Sdk.Ici.Util;
 using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
 using IxvoTro.Legacy.Models;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties;
 using IxvoTro.Legacy.Models.Interfaces;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 using IxvoTro.StructureTranslator.Models.Connection;
@@ -145,7 +143,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadPatLink, ActionStateEnum.Succeded);
 
 
-            return Result.Ok(new FileInfo(savingFile));
+            return Result.Ok(new FileInfo(savingFile)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
@@ -193,7 +191,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
 
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadAPAT, ActionStateEnum.Succeded);
 
-            return Result.Ok(new FileInfo(savingFile));
+            return Result.Ok(new FileInfo(savingFile)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
@@ -269,7 +267,7 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
             ActionStateEvent?.Invoke(FactoryEnumActions.LoadEuro, ActionStateEnum.Succeded);
 
 
-            return Result.Ok(new FileInfo(targetFile.FullName));
+            return Result.Ok(new FileInfo(targetFile.FullName)).WithReasons(x.Reasons);
         }
         catch (Exception e)
         {
