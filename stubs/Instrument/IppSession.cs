@@ -139,9 +139,12 @@ namespace InstrumentStandIn
                     yield return "COM_BUF_SIZE;R=" + BufferSize;
                     yield break;
                 case "FILE_READ":
+                    // A file the PC wrote in this session is read back as written.
                     var path = _data.MapFile(Arg("F") ?? "");
-                    if (!File.Exists(path)) { yield return "ERROR;E9"; break; }
-                    var bytes = File.ReadAllBytes(path);
+                    byte[] bytes;
+                    if (_data.WrittenFiles.TryGetValue(Arg("F") ?? "", out var written)) bytes = written;
+                    else if (File.Exists(path)) bytes = File.ReadAllBytes(path);
+                    else { yield return "ERROR;E9"; break; }
                     for (int i = 0; i < bytes.Length; i += BufferSize)
                         SendRow(string.Concat(bytes.Skip(i).Take(BufferSize).Select(b => b.ToString("X2"))));
                     break;
@@ -154,6 +157,14 @@ namespace InstrumentStandIn
                     _data.WrittenFiles[_fileBeingWritten] = new byte[0];
                     _fileBeingWritten = null;
                     break;
+                case "INSTRUMENT_INFO":
+                    // The info lines "NN:value" as one row of numbered fields.
+                    yield return "INSTRUMENT_INFO;" + string.Join(";", _data.InfoLines
+                        .Where(l => l.Length > 3 && (l[2] == ':' || l[2] == '.'))
+                        .Select(l => l.Substring(0, 2) + "=" + l.Substring(3)));
+                    break;
+                case "MENU_DOWNLOAD_UPLOAD":
+                case "DIR_CREATE":
                 case "SET_TIME":
                 case "KEYADD":
                 case "KEYDELETE":
