@@ -135,7 +135,7 @@ namespace Manager.Main.Communication
 
             var source = this.DatasourceTV;
             this.targetTreeViewData.MergeRange(null, source, new RecursiveTreeViewData().FlatObjectsToRecursiveParentObjects(source), true);
-            this.targetTreeViewData.IsDirty = true;
+            this.targetTreeViewData.Modified = true;
             this.DatasourceTV = this.targetTreeViewData;
             AfterTreeListDataMerged?.Invoke(this, EventArgs.Empty);
 

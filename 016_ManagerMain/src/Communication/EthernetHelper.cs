@@ -23,7 +23,7 @@ namespace Manager.Main.Communication
                 {
                     // A null second item from the check counts as online and compatible, so only
                     // the instrument's own reported state can downgrade the result.
-                    return Result.Ok(aggregatorFactory.IsInstrumentOnLineAndCompatible().Item2?.InstState ?? InstrumentState.InstrumentOnlineCompatible);
+                    return Result.Ok(aggregatorFactory.IsInstrumentOnLineAndCompatible().Value?.InstState ?? InstrumentState.OnLineAndCompatible);
                 }
                 catch
                 {

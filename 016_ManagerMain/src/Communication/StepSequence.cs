@@ -36,7 +36,13 @@ namespace Manager.Main.Communication
         DescriptionWithContProgress,
         ProjectListSelector,
         ComPortSelector,
-        AddressInput
+        AddressInput,
+
+        /// <summary>
+        /// A step with only a text, such as a confirmation, shows as a description.
+        /// </summary>
+        OKOnly = Description,
+        Progress = DescriptionWithProgressBar
     }
 
     [Serializable]
@@ -267,10 +273,10 @@ namespace Manager.Main.Communication
                     Thread.Sleep(300);
                     // The instrument is read only when it reports Ready. If no instrument object
                     // comes back, the step fails without raising output.
-                    if (onlineState.Item2.InstState == InstrumentState.Ready)
+                    if (onlineState.Value.InstState == InstrumentState.Ready)
                     {
 
-                        _instrument = aa.GetConnectedInstrument().Item2;
+                        _instrument = aa.GetConnectedInstrument().Value;
                         if (_instrument == null)
                             return StepState.FinishedFailed;
 
@@ -285,9 +291,9 @@ namespace Manager.Main.Communication
                             instrumentLicenses = fullLicenseList
                                 .Where(x => x.SerialNumber.Equals(_instrument.SerialNumber))
                                 .SelectMany(y => y.LicenseKeys.Select(yy => yy.Key)).ToList();
-                            if (_instrument.Licenses != null)
+                            if (_instrument.Licences != null)
                             {
-                                foreach (var item in _instrument.Licenses.Select(x => x.Value))
+                                foreach (var item in _instrument.Licences.Select(x => x.Value))
                                 {
                                     if (!instrumentLicenses.Contains(item))
                                     {
@@ -336,7 +342,7 @@ namespace Manager.Main.Communication
                             // example "AB-CD " becomes "ABCD". Keys the instrument already holds
                             // in that form are not installed again.
                             var tmpLicense = license.Replace("-", "").Trim();
-                            if (!_instrument.Licenses.Select(x => x.Value).Contains(tmpLicense))
+                            if (!_instrument.Licences.Select(x => x.Value).Contains(tmpLicense))
                                 aa.InstallLicense(tmpLicense);
                         }
 
@@ -367,7 +373,7 @@ namespace Manager.Main.Communication
                             {
                                 var kopaCode = Manager.AppUtility.InterlayerUtils.GetInstrumentDefinition(_instrument)?.KopaInfoData.KopaItemCode;                                
                                 
-                                UpdateChecker updateChecker = new UpdateChecker(new List<string> { "firmware", kopaCode }, version, Category.General, FirmwareUpdateHelper.GetReleaseNotesDownloadPath(), _instrument.MiName, _instrument.HwVersion, _instrument.SerialNumber);
+                                UpdateChecker updateChecker = new UpdateChecker(new List<string> { "firmware", kopaCode }, version, Category.Firmware, FirmwareUpdateHelper.GetReleaseNotesDownloadPath(), _instrument.MiName, _instrument.HwVersion, _instrument.SerialNumber);
                                 updateChecker.UpdateCheckCompleted += new EventHandler<UpdateChecker.UpdateCheckEventArgs>(OnUpdateFWNeeded);
                                 if (!Manager.AppUtility.InterlayerUtils.IsOldGenerationInstrument(_instrument))
                                     updateChecker.CheckForUpdate();
@@ -736,7 +742,8 @@ namespace Manager.Main.Communication
         LatestFirmwareAlreadyInstalled,
         FwNotExists,
         CloseCommunicationFailed,
-        IllegalCharacters
+        IllegalCharacters,
+        NotEnoughPrivileges
     }
 
 

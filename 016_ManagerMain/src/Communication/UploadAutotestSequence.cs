@@ -43,7 +43,7 @@ namespace Manager.Main.Communication
             {
                 try
                 {
-                    if (!table.PreveriNaborDovoljenj(InstrumentData.SerialNumber, InstrumentData.ProfileCode, InstrumentData.GetInstrumentRegion()))
+                    if (!table.PreveriNaborDovoljenj(InstrumentData.SerialNumber, InstrumentData.ProfileCode, InterlayerUtils.GetInstrumentRegion(InstrumentData)))
                         step.StepState = StepState.FinishedNotLicensed;
                     else
                         step.StepState = StepState.FinishedOK;

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using CommonControls;
 using CommonControls.Cloud;
 using CommonControls.ExtendedControls;
+using CommonControls.Forms.UserControls;
 using CommonControls.Forms.WinExplorer;
 using CommonControls.Helper;
 using DevExpress.Utils;

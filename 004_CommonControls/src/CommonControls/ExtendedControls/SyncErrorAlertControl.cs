@@ -1,3 +1,4 @@
+using CommonControls.Forms.UserControls;
 using CommonControls.Forms.WinExplorer;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;

@@ -54,7 +54,7 @@ namespace Manager.Communication
         private void LoadAvailablePorts() {
             // The list is rebuilt from SPorts.AvailablePorts on each call, so ports attached or
             // removed after load appear the next time the drop-down opens.
-            var portList = new TypedBindingList<SPorts.Port>(SPorts.AvailablePorts, new[] { "Caption" }, "SPorts.Port");
+            var portList = new TypedBindingList<MSerialPorts.Port>(MSerialPorts.AvailablePorts, new[] { "Caption" }, "SPorts.Port");
             comPortList.Properties.DataSource = portList;
         }
         private void comPortList_QueryPopUp(object sender, CancelEventArgs e) {

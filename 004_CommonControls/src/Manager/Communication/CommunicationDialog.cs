@@ -22,6 +22,7 @@ using Manager.Util;
 using Manager.Controls;
 using Manager.Main.Communication;
 using IxvoTro.StructureTranslator.Models;
+using IxvoTro.BaseStructures;
 using Manager.AppUtility;
 using Manager.WindowsComponents;
 
@@ -89,13 +90,13 @@ namespace Manager.Communication
                 case ConnectionType.Ethernet:
                     connectionTabControl.SelectedTabPage = tabEthernet;
                     break;
-                case ConnectionType.Standard:
+                case ConnectionType.Serial:
                     {
                         connectionTabControl.SelectedTabPage = tabSerial;
                         serialTabControl.SelectedTabPage = serialBasicTab;
                     }
                     break;
-                case ConnectionType.Advanced:
+                case ConnectionType.SerialAdvanced:
                     {
                         connectionTabControl.SelectedTabPage = tabSerial;
                         serialTabControl.SelectedTabPage = serialAdvancedTab;
@@ -167,43 +168,43 @@ namespace Manager.Communication
                 StepStateMessage message = null;
                 switch (args.Step.StepState)
                 {
-                    case StepState.IllegalCharactersInFile:
+                    case StepState.IllegalCharacters:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.IllegalCharactersInFile);
                         break;
-                    case StepState.Skiped:
+                    case StepState.Skipped:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.FileSkipped);
                         break;
                     case StepState.NotEnoughPrivileges:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.NotEnoughPrivileges);
                         break;
-                    case StepState.FinishFailed:
+                    case StepState.FinishedFailed:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.ErrorMessages.FinishFailed);
                         break;
-                    case StepState.NoOpenedProjects:
+                    case StepState.NoOpenedProject:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.NoOpenedProjects);
                         break;
-                    case StepState.Notsupported:
+                    case StepState.InstrumentNotSupported:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.NotSupportedInstrument);
                         break;
-                    case StepState.NotsuitableFirmware:
+                    case StepState.FirmwareNotCompatible:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.OldFirmware);
                         break;
-                    case StepState.EmptyDataFile:
+                    case StepState.NoDownloadedData:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.NoResultsToDownload);
                         break;
-                    case StepState.WrongInstrumentRegion:
+                    case StepState.WrongRegion:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.WrongInstrumentRegion);
                         break;
-                    case StepState.FirmwareAlreadyInstalled:
+                    case StepState.LatestFirmwareAlreadyInstalled:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.LatestFirmwareAlreadyInstalled);
                         break;
-                    case StepState.InstumentFinishFailed:
+                    case StepState.CloseCommunicationFailed:
                         message = new StepStateMessage(args.Step.StepState, ResourceDealer.Properties.Messages.CloseCommunicationFailed);
                         break;
                     // The merge question is asked only when the sequence reports the data is not
-                    // new. Cancel marks the step OperationCanceled and returns early, so no error
+                    // new. Cancel marks the step Cancelled and returns early, so no error
                     // text is recorded and the panel is not refreshed for this event.
-                    case StepState.OpenAsked:
+                    case StepState.IsMergeNeeded:
                         if (!this.stepSequence.IsNewData)
                         {
                             using (TripleButtonDialog dlg = new TripleButtonDialog(ResourceDealer.Properties.Resources.Merge,
@@ -213,7 +214,7 @@ namespace Manager.Communication
                             {
                                 if (dlg.ShowDialog() == DialogResult.Cancel)
                                 {
-                                    args.Step.StepState = StepState.OperationCanceled;
+                                    args.Step.StepState = StepState.Cancelled;
                                     return;
                                 }
 
@@ -224,17 +225,17 @@ namespace Manager.Communication
                                 switch (dlg.ButtonPressed)
                                 {
                                     case 0: //instrument setup
-                                        this.stepSequence.MergeType = MergeType.UseInstrumentSetup;
+                                        this.stepSequence.MergeType = MergeType.MergeUsingSource;
                                         break;
                                     case 1: //device setup
-                                        this.stepSequence.MergeType = MergeType.UseDeviceSetup;
+                                        this.stepSequence.MergeType = MergeType.MergeUsignDest;
                                         break;
                                     case 2: //nomerge                                                                              
-                                        this.stepSequence.MergeType = MergeType.NoMerge;
+                                        this.stepSequence.MergeType = MergeType.None;
                                         break;
                                 }
                             }
-                            args.Step.StepState = StepState.Ok;
+                            args.Step.StepState = StepState.FinishedOK;
                         }
                         break;
                     default:
@@ -309,7 +310,7 @@ namespace Manager.Communication
             // After a privileges failure, a finish failure or a cancel, the Start button is
             // re-enabled and the connection inputs are rebuilt, so the user can pick a connection
             // and retry.
-            if (this.stepSequence.SequenceState == StepState.NotEnoughPrivileges || this.stepSequence.SequenceState == StepState.FinishFailed || this.stepSequence.SequenceState == StepState.OperationCanceled)
+            if (this.stepSequence.SequenceState == StepState.NotEnoughPrivileges || this.stepSequence.SequenceState == StepState.FinishedFailed || this.stepSequence.SequenceState == StepState.Cancelled)
             {
                 enableStartButtons(true);
                 Initialize();
@@ -338,27 +339,27 @@ namespace Manager.Communication
             {
                 switch (step.ControlType)
                 {
-                    case StepControlType.DescriptionLabel:
+                    case StepControlType.Description:
                         DescriptionLabelControl descriptionLabel = new DescriptionLabelControl(step);
                         descriptionLabel.Left = 7;
                         stepControlDictionary.Add(step, descriptionLabel);
                         break;
-                    case StepControlType.DescriptionLabelWithProgress:
+                    case StepControlType.DescriptionWithProgressBar:
                         DescriptionLabelWithProgressControl descriptionWithProgress = new DescriptionLabelWithProgressControl(step);
                         descriptionWithProgress.Left = 7;
                         stepControlDictionary.Add(step, descriptionWithProgress);
                         break;
-                    case StepControlType.ProjectList:
+                    case StepControlType.ProjectListSelector:
                         ProjectListControl projectList = new ProjectListControl(step);
                         projectList.Left = 7;
                         stepControlDictionary.Add(step, projectList);
                         break;
-                    case StepControlType.ComPortSelection:
+                    case StepControlType.ComPortSelector:
                         ComPortSelection comPortSelection = new ComPortSelection(step);
                         comPortSelection.Left = 7;
                         this.stepControlDictionary.Add(step, comPortSelection);
                         break;
-                    case StepControlType.DescriptionLabelWithContProgress:
+                    case StepControlType.DescriptionWithContProgress:
                         DescriptionLabelWithContProgressControl descriptionLabelWithCont = new DescriptionLabelWithContProgressControl(step);
                         descriptionLabelWithCont.Left = 7;
                         this.stepControlDictionary.Add(step, descriptionLabelWithCont);
@@ -503,7 +504,7 @@ namespace Manager.Communication
                 this.buttonPanelControl.Visible = true;
                 this.enableCloseButtons(true);
                 ApplicationSettings.Serialize();
-                if (stepSequence.SequenceState == StepState.OperationCanceled)
+                if (stepSequence.SequenceState == StepState.Cancelled)
                 {
                     // This lambda runs on the UI thread here, since InvokeRequired was handled
                     // above. The skin is re-registered and reapplied before the notice is shown.
@@ -607,7 +608,7 @@ namespace Manager.Communication
             if (connectionType != null)
                 switch (connectionType)
                 {
-                    case ConnectionType.Standard:
+                    case ConnectionType.Serial:
                         {
                             // ComPortSelection is created with a null step here, because it serves
                             // as a connection input before any step runs.
@@ -618,7 +619,7 @@ namespace Manager.Communication
                             this.panelControl.Controls.Add(comSelection);
                             break;
                         }
-                    case ConnectionType.Advanced:
+                    case ConnectionType.SerialAdvanced:
                         {
                             serialAdvancedTab.Controls.Add(this.panelControl);
                             
@@ -687,11 +688,11 @@ namespace Manager.Communication
 
             if (e.Page == this.serialBasicTab)
             {
-                ShowInputsFor(ConnectionType.Standard);
+                ShowInputsFor(ConnectionType.Serial);
             }
             if (e.Page == this.serialAdvancedTab)
             {
-                ShowInputsFor(ConnectionType.Advanced);
+                ShowInputsFor(ConnectionType.SerialAdvanced);
             }
         }
 
