@@ -495,7 +495,7 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean ShowZoomSubMenu { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
-        public int ZoomAccelerationFactor { get; set; } = 1;
+        public double ZoomAccelerationFactor { get; set; } = 1;
         public DefaultBoolean AllowZoomOnMouseWheel { get; set; }
         public DefaultBoolean AllowScrollOnMouseWheel { get; set; }
         public bool AllowScrollViaMouseDrag { get; set; }

@@ -110,7 +110,7 @@ namespace Manager.Autotests
                             .Any(x => x.Steps.Any(y =>
                                 y.Commands.Any(z =>
                                     z.Parameters.Any(p =>
-                                        p.TypeId == CommandParameterType.PARAM_IMAGE &&
+                                        p.TypeId == CommandParameterType.Search &&
                                         p.Value == oldZipPath))));
                         // Up to one header (this one) may use the entry; if any other header
                         // shares it, the entry is kept.
@@ -150,7 +150,7 @@ namespace Manager.Autotests
                     using (new WaitCursor())
                     {
                         headerForm.Autotest.Name = headerForm.AutotestName;
-                        headerForm.Autotest.Description = headerForm.AutotestDescription?.RemoveCarriageReturn() ?? "";
+                        headerForm.Autotest.Description = (headerForm.AutotestDescription == null ? null : MXElement.RemoveCarriageReturn(headerForm.AutotestDescription)) ?? "";
                         // If a resource path is given then store the new image
                         if (!string.IsNullOrEmpty(value.Item1))
                         {
@@ -162,7 +162,7 @@ namespace Manager.Autotests
                             var imagePath = value.Item1;
                             // The archive entry is stored as a 410 x 240 JPEG, while the header
                             // keeps the unresized image.
-                            template.FileArchiveInfo.ZipArchive.UpdateEntry(imagePath, tmpImg.Image.Resize(410, 240).ToStream(ImageFormat.Jpeg));
+                            template.FileArchiveInfo.ZipArchive.UpdateEntry(imagePath, MImage.ToStream(MImage.Resize(tmpImg.Image, 410, 240), ImageFormat.Jpeg));
                             headerForm.HeaderStep.Image = new ImageName() { ImageFileName = imagePath, Image = tmpImg.Image };
                         }
                         else
@@ -215,7 +215,7 @@ namespace Manager.Autotests
                         {
                             // The old picture is written again from its in-memory image, which
                             // also restores an entry that was removed while preparing.
-                            template.FileArchiveInfo.ZipArchive.UpdateEntry(oldImageName.ImageFileName, oldImageName.Image.Resize(410, 240).ToStream(ImageFormat.Jpeg));
+                            template.FileArchiveInfo.ZipArchive.UpdateEntry(oldImageName.ImageFileName, MImage.ToStream(MImage.Resize(oldImageName.Image, 410, 240), ImageFormat.Jpeg));
                             headerForm.HeaderStep.Image = oldImageName;
                         }
                         else
