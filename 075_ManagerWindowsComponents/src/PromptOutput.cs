@@ -6,5 +6,14 @@ namespace Manager.WindowsComponents
     /// </summary>
     public class PromptOutput
     {
+        /// <summary>
+        /// Whether the control's current choice may be committed, as the control last set it.
+        /// </summary>
+        public bool CanCommit { get; private set; }
+
+        public void SetCommit(bool canCommit)
+        {
+            CanCommit = canCommit;
+        }
     }
 }

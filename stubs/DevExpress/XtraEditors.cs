@@ -254,6 +254,8 @@ namespace DevExpress.XtraEditors
         public void EndInit() { Properties.EndInit(); }
         public void CancelUpdate() { }
         internal void RaiseInvalidValue(InvalidValueExceptionEventArgs e) { InvalidValue?.Invoke(this, e); }
+        public void BeginUpdate() { Properties.BeginUpdate(); }
+        public void EndUpdate() { Properties.EndUpdate(); }
     }
 
     public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2 }

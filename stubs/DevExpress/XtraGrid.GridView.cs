@@ -814,6 +814,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             CustomRowCellEditForEditing?.Invoke(this, e);
             return e.RepositoryItem;
         }
+        /// <summary>Most rows the user may select at once; -1 for no limit.</summary>
+        public int MaxSelectedRowsCount { get; set; } = -1;
     }
 
     public enum RowVisibleState { Hidden, Visible, Partially }

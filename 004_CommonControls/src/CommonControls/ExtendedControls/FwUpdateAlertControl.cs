@@ -40,7 +40,7 @@ namespace CommonControls.ExtendedControls
 
             // Required updates get a clickable alert; other updates open the instrument info
             // dialog right away, every time.
-            if (this.UpdateInfo.IUpdate.Importance == RenreNex.Importance.Required)
+            if (this.UpdateInfo.IUpdate.Importance == RenreNex.Importance.Critical)
             {
                 this.FormLocation = AlertFormLocation.BottomRight;
                 // Shows the alert when this serial number has no stored date or the stored date is

@@ -1,4 +1,5 @@
 using CommonControls.Forms.WinExplorer;
+using CommonControls.Forms.UserControls;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;
 using ResourceDealer;
@@ -52,6 +53,18 @@ namespace CommonControls.ExtendedControls
             this.FormLocation = AlertFormLocation.BottomRight;
             // CloudActivityLogItem.File must not be null, or building the message throws.
             Show(owner, Resources.ErrorCaption, $" {Messages.SyncErrorWithFile}: {CloudActivityLogItem.File.Fullname }\r\n" + Resources.ClickToProceed);
+        }
+
+        /// <summary>
+        /// The same alert for a file the cloud refused because the storage quota is used up.
+        /// </summary>
+        public void ShowExceededQuotaError(Form owner, CloudActivityLogItem info, Point offsetLocation)
+        {
+            this.CloudActivityLogItem = info;
+            this.Owner = owner;
+            this.OffsetLocation = offsetLocation;
+            this.FormLocation = AlertFormLocation.BottomRight;
+            Show(owner, Resources.ErrorCaption, $" {Messages.CloudStorageFull}: {CloudActivityLogItem.File.Fullname }\r\n" + Resources.ClickToProceed);
         }
     }
 }

@@ -232,7 +232,7 @@ namespace CommonControls.Wizards {
                 this.kopaKoda = InterlayerUtils.GetInstrumentDefinition(model.Data).KopaInfoData.KopaItemCode;
                 // The checker searches under the "firmware" tag and the instrument's item code.
                 // This item code is also sent back later in the download statistics.
-                this.updateChecker = new UpdateChecker(new List<string> { "firmware", kopaKoda }, currentVersionNumber, RenreNex.Category.Stable,
+                this.updateChecker = new UpdateChecker(new List<string> { "firmware", kopaKoda }, currentVersionNumber, RenreNex.Category.Firmware,
                                                            FirmwareUpdateHelper.GetReleaseNotesDownloadPath(), model.Data.MiName, model.Data.HwVersion, model.Data.SerialNumber);
                 updateChecker.UpdateCheckCompleted += OnUpdateCheckerUpdateCheckCompleted;
                 // Old-generation instruments never start an automatic check. Their checker stays
@@ -395,7 +395,7 @@ namespace CommonControls.Wizards {
             }
             else
             {
-                if (updateChecker.State == UpdateChecker.UpdateCheckerState.WaitingForAction)
+                if (updateChecker.State == UpdateChecker.UpdateCheckerState.Idle)
                 {
                     labelControlUpdateStatus.Text = Messages.NoUpdatesAvailable;
                     hyperLinkEditUpdateAction.Text = Messages.CheckForNewUpdates;
@@ -574,7 +574,7 @@ namespace CommonControls.Wizards {
             }
             else
             {
-                if (updateChecker.State == UpdateChecker.UpdateCheckerState.WaitingForAction)
+                if (updateChecker.State == UpdateChecker.UpdateCheckerState.Idle)
                 {
                     updateChecker.CheckForUpdate();
                 }

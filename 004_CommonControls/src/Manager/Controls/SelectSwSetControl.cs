@@ -20,7 +20,7 @@ namespace Manager.Controls
         /// Filter for the list; only feature sets of this type are shown. It starts with the base
         /// set, and a matching licence key switches it to the extended one.
         /// </summary>
-        private FeatureSetType _featureSetType = FeatureSetType.SupportedInstrument;
+        private FeatureSetType _featureSetType = FeatureSetType.Basic;
         private StructureInstrument _Instrument;
         private bool _allowNext = true;
 
@@ -110,7 +110,7 @@ namespace Manager.Controls
             {
                 // Unticking always returns to the base set and allows Next, whatever key is still
                 // in the editor.
-                SetFeatureSetType(FeatureSetType.SupportedInstrument);
+                SetFeatureSetType(FeatureSetType.Basic);
                 AllowNext = true;
             }
         }
@@ -128,7 +128,7 @@ namespace Manager.Controls
             if (string.IsNullOrEmpty(value))
             {
                 pictureEdit1.Visible = false;
-                SetFeatureSetType(FeatureSetType.SupportedInstrument);
+                SetFeatureSetType(FeatureSetType.Basic);
                 AllowNext = true;
                 return;
             }
@@ -142,13 +142,13 @@ namespace Manager.Controls
                     if (key.Equals(value))
                     {
                         pictureEdit1.Image = CommonControls.Properties.Resources.ok;
-                        SetFeatureSetType(FeatureSetType.AdditionalFunctionality);
+                        SetFeatureSetType(FeatureSetType.Pro);
                         AllowNext = true;
                     }
                     else
                     {
                         pictureEdit1.Image = CommonControls.Properties.Resources.redCross;
-                        SetFeatureSetType(FeatureSetType.SupportedInstrument);
+                        SetFeatureSetType(FeatureSetType.Basic);
                         // A wrong non-empty key blocks Next until it is cleared, corrected or the
                         // box is unticked.
                         AllowNext = false;
@@ -170,7 +170,7 @@ namespace Manager.Controls
         /// </summary>
         internal void SetProLicense(string oldKEy)
         {
-            SetFeatureSetType(FeatureSetType.AdditionalFunctionality);
+            SetFeatureSetType(FeatureSetType.Pro);
             textEdit1.EditValue = oldKEy;
             ckhHavePRO.Checked = true;
         }

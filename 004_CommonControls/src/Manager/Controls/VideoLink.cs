@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using Manager.Main.Rss;
 using Manager.Util;
+using SmartHelpers;
 using System;
 using System.Drawing;
 using System.IO;

@@ -22,6 +22,7 @@ using Debug = System.Diagnostics.Debug;
 using DevExpress.XtraEditors.DXErrorProvider;
 using IxvoTro.StructureTranslator.Models;
 using DevExpress.XtraVerticalGrid.Events;
+using License = Manager.AppUtility.Licenses.License;
 
 namespace Manager.Forms
 {
@@ -205,7 +206,7 @@ namespace Manager.Forms
                         // statistics.
                         kopaKoda = AppUtility.InterlayerUtils.GetInstrumentDefinition(instrumentData)?.KopaInfoData.KopaItemCode;
 
-                        updateChecker = new UpdateChecker(new List<string>() {"firmware", kopaKoda }, currentVersionNumber, RenreNex.Category.Unknown
+                        updateChecker = new UpdateChecker(new List<string>() {"firmware", kopaKoda }, currentVersionNumber, RenreNex.Category.Firmware
                                                                  , FirmwareUpdateHelper.GetReleaseNotesDownloadPath(), instrumentData.MiName, instrumentData.HwVersion, instrumentData.SerialNumber);
                         updateChecker.UpdateCheckCompleted += OnUpdateCheckerUpdateCheckCompleted;
 
@@ -330,7 +331,7 @@ namespace Manager.Forms
             {
                 // With no update available, the link runs a new check, but only when the checker
                 // is idle, so clicks during a running check are ignored.
-                if (updateChecker.State == UpdateChecker.UpdateCheckerState.Ready)
+                if (updateChecker.State == UpdateChecker.UpdateCheckerState.Idle)
                 {
                     updateChecker.CheckForUpdate();
                 }
@@ -341,7 +342,7 @@ namespace Manager.Forms
         {
             // If any licence has the SwSet "SDKA", the user must confirm before downloading;
             // declining cancels the download. Only the first such licence prompts.
-            var licenses = instrumentData.Licenses.Select(x => new License(x.Value));
+            var licenses = instrumentData.Licences.Select(x => new License(x.Value));
 
             foreach (License lic in licenses)
             {
@@ -438,7 +439,7 @@ namespace Manager.Forms
             }
             else
             {
-                if (updateChecker?.State == UpdateChecker.UpdateCheckerState.Ready)
+                if (updateChecker?.State == UpdateChecker.UpdateCheckerState.Idle)
                 {
                     labelControlUpdateStatus.Text = Messages.NoUpdatesAvailable;
                     hyperLinkEditUpdateAction.Text = Messages.CheckForNewUpdates;

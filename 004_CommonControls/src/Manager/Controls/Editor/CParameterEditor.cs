@@ -442,7 +442,7 @@ namespace Manager.Controls.Editor
                     {
                         // A limit's editors are disabled while any fuse_ampere parameter has the
                         // "Custom" pair selected.
-                        if (valuesCollection.OfType<MvvParameter>().Where(y => y.Values.Count > 0 && y.Values[0].DataParameterChildType == InterLayer.Common.CommonSimpleNodes.ParameterChildType.fuse_ampere).Where(z => z.TempValue is CaptionNamePair && (z.TempValue as CaptionNamePair).Name.Equals("Custom")).Any())
+                        if (valuesCollection.OfType<MvvParameter>().Where(y => y.Values.Count > 0 && y.Values[0].DataParameterChildType == InterLayer.Common.CommonSimpleNodes.ParameterChildType.FuseType).Where(z => z.TempValue is CaptionNamePair && (z.TempValue as CaptionNamePair).Name.Equals("Custom")).Any())
                             sffuEdit.DisableEditors();
                         else
                             sffuEdit.EnableEditors(hasCustomValue);
@@ -625,7 +625,7 @@ namespace Manager.Controls.Editor
 
                 // This reads Values[0], so a parameter with attributes is assumed to have at least
                 // one value.
-                if (MvvValue.Values[0].DataParameterChildType == InterLayer.Common.CommonSimpleNodes.ParameterChildType.fuse_ampere)
+                if (MvvValue.Values[0].DataParameterChildType == InterLayer.Common.CommonSimpleNodes.ParameterChildType.FuseType)
                     comboBackground2.EditValueChanged += FuseType_Changed;
 
                 return comboBackground2;
