@@ -357,6 +357,7 @@ namespace DevExpress.XtraBars
         public BarItemLink Add(BarItem item, bool beginGroup) { var l = BarItemLink.Create(item, beginGroup); Add(l); return l; }
         public BarItemLink Add(BarItem item, string keyTip) { return Add(item, false); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
+        public BarItemLink Add(BarItem item, bool beginGroup, string keyTip, string dropDownKeyTip, bool visible) { var l = Add(item, beginGroup); l.Visible = visible; return l; }
         public BarItemLink Insert(int index, BarItem item) { var l = BarItemLink.Create(item, false); Insert(index, l); return l; }
         public void Remove(BarItem item) { foreach (var l in this.Where(l => l.Item == item).ToList()) Remove(l); }
         public bool Contains(BarItem item) { return this.Any(l => l.Item == item); }

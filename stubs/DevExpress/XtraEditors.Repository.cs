@@ -616,6 +616,7 @@ namespace DevExpress.XtraEditors.Repository
             int i = Items.GetItemIndexByValue(value);
             return i >= 0 ? Items[i].Description : base.GetDisplayText(value);
         }
+        public HorzAlignment GlyphAlignment { get; set; }
     }
 
     public class RepositoryItemBreadCrumbEdit : RepositoryItemPopupBase

@@ -209,6 +209,7 @@ namespace DevExpress.XtraGrid
         public void ExportToCsv(string path) { mainView?.ExportToCsvCore(path, ","); }
         public void ExportToText(string path) { mainView?.ExportToCsvCore(path, "\t"); }
         public void ExportToPdf(string path) { DevExpress.XtraPrinting.PrintHelper.ExportToPdf(this, path); }
+        public void ExportToPdf(System.IO.Stream stream) { var path = System.IO.Path.GetTempFileName(); ExportToPdf(path); var bytes = System.IO.File.ReadAllBytes(path); stream.Write(bytes, 0, bytes.Length); System.IO.File.Delete(path); }
         public void ExportToHtml(string path) { mainView?.ExportToCsvCore(path, ","); }
         public BaseView GetViewAt(Point p) { return mainView; }
         public BaseView KeyboardFocusView { get { return FocusedView ?? mainView; } }

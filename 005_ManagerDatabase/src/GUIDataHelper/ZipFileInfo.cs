@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Manager.AppUtility;
@@ -63,8 +64,10 @@ namespace Manager.Database.GUIDataHelper
         /// Copies every entry under the attachment folder. A destination entry with an equal
         /// relative path is replaced.
         /// </summary>
-        public static void CopyAttachments(ZipFileInfo sourceZipFile, ZipFileInfo destinationZipFile)
+        public static Dictionary<string, string> CopyAttachments(ZipFileInfo sourceZipFile, ZipFileInfo destinationZipFile)
         {
+            // Normalized source path -> the reference of the copy in the destination.
+            var attachmentMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             // The destination is saved first when it holds empty entries whose names contain a
             // backslash.
             if (destinationZipFile.ZipArchive.Entries.Any(a => a.UncompressedSize == 0 && a.FileName.Contains(@"\")))
@@ -86,7 +89,9 @@ namespace Manager.Database.GUIDataHelper
                     stream.Position = 0;
                     destinationZipFile.ZipArchive.AddEntry(att.FileName, stream.ToArray());
                 }
+                attachmentMap[MPath.NormalizePath(att.FileName)] = MPath.NormalizePath(att.FileName);
             }
+            return attachmentMap;
         }
 
         /// <summary>

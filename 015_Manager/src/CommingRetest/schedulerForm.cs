@@ -35,7 +35,7 @@ namespace Manager.CommingRetest
 {
     public partial class schedulerForm : RibbonForm
     {
-        private readonly DealerSpecificProperties dealerSpecificProperties = Current;
+        private readonly DealerSpecificPropertiesBase dealerSpecificProperties = Current;
 
         private MainForm mainForm;
 
@@ -246,7 +246,7 @@ namespace Manager.CommingRetest
                             if (regionTVD == null)
                             {
                                 newDocumentCount++;
-                                regionTVD = new Tuple<int, ListTreeViewData>(RegionHelper.GetRegionValue(masterTVD.Header.DatabaseRegion), DatasourceHelper.NewDatasource());
+                                regionTVD = new Tuple<int, ListTreeViewData>(RegionHelper.GetRegionValue(masterTVD.Header.DatabaseRegion), DatasourceHelper.NewDatasource(true));
                                 regionTVD.Item2.Header = new Header(masterTVD.Header.DatabaseRegion);
                                 regionTVD.Item2.Name = ResourceDealer.Properties.Resources.NewDocument + " " + newDocumentCount.ToString();
                                 regionTVDs.Add(regionTVD);
@@ -641,7 +641,7 @@ namespace Manager.CommingRetest
         private void gridView1_PrintInitialize(object sender, PrintInitializeEventArgs e)
         {
             // Every print or preview of this view gets the shared printing command setup.
-            PrintHelper.SetPrintingCommand(e.PrintingSystem as PrintingSystemBase);
+            DevHelper.PrintHelper.SetPrintingCommand(e.PrintingSystem as PrintingSystemBase);
         }
 
         private void ribbon_ShowCustomizationMenu(object sender, RibbonCustomizationMenuEventArgs e)

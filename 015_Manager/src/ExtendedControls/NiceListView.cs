@@ -16,7 +16,7 @@ namespace Manager.ExtendedControls
     /// </summary>
     public class NiceListView : ScrollableLinkList
     {
-        public class ListItem
+        public class ListItem : LinkItem
         {
             public ListItem(string value)
             {
@@ -82,17 +82,17 @@ namespace Manager.ExtendedControls
             SetItems(feed.Select(value => new CachedListItem(value)));
         }
 
-        protected override string GetItemText(object item)
+        protected override string GetItemText(LinkItem item)
         {
             return (item as ListItem)?.Caption;
         }
 
-        protected override string GetLink(object item)
+        protected override string GetLink(LinkItem item)
         {
             return (item as ListItem)?.Value;
         }
 
-        protected override void DrawItem(Graphics graphics, object item, Rectangle bounds, bool hovered)
+        protected override void DrawItem(Graphics graphics, LinkItem item, Rectangle bounds, bool hovered)
         {
             var cached = item as CachedListItem;
             if (CanBeDeleted && cached != null)

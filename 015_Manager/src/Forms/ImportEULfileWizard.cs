@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using InterLayer.Instruments;
+using Manager.Database.GUIDataHelper;
 using IxvoTro.StructureTranslator.SdkAggregator;
 using Manager.AppUtility;
 using Manager.WindowsComponents;
@@ -17,6 +18,14 @@ namespace Manager.Forms
     /// </summary>
     public class ImportEULfileWizard : Component
     {
+        public bool IsDisposed { get; private set; }
+
+        /// <summary>
+        /// The header of the project the file becomes: the region of the instrument that wrote it;
+        /// set by ReadFile.
+        /// </summary>
+        public Header FileHeader { get; private set; }
+
         public FileInfo SourceFileInfo { get; private set; }
 
         /// <summary>
@@ -51,6 +60,7 @@ namespace Manager.Forms
                 }
 
                 InstrumentProfile = IntLayer.InstrumentProfiles.GetByCode(result.Value.ProfileCode);
+                FileHeader = new Header(InterlayerUtils.GetInstrumentChildRegion(result.Value));
             }
 
             if (InstrumentProfile == null)
@@ -59,6 +69,12 @@ namespace Manager.Forms
                 return false;
             }
             return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            IsDisposed = true;
+            base.Dispose(disposing);
         }
     }
 }

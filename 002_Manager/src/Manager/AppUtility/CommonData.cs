@@ -44,7 +44,7 @@ namespace Manager.AppUtility
         /// <summary>
         /// OEM version.
         /// </summary>
-        public enum OEMVersion { ELSALIX, ELLATRA, TELVEREN, CA, PELSARIX, ZALVITRO, MIVATOR, RENBERIA, VALRINIX, Dravedor }
+        public enum OEMVersion { ELSALIX, ELLATRA, TELVEREN, CA, PELSARIX, ZALVITRO, MIVATOR, RENBERIA, VALRINIX, Dravedor, MELVIRIX }
 
         public static string GetStatusText(short status)
         {

@@ -17,6 +17,11 @@ namespace Manager.Database.StructureDefinition.Parameters
         /// NOTE: If options are given, it is necessary to be careful with the way the options Keys
         /// were given. Once it is a "KeyValue" they must have the same Key as the declarations source.
         /// </summary>
-        KeyValuesArray = 47
+        KeyValuesArray = 47,
+
+        /// <summary>
+        /// Plain text answers, as the contacts that come from the cloud.
+        /// </summary>
+        Text
     }
 }

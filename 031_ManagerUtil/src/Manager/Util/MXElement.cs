@@ -54,12 +54,12 @@ namespace Manager.Util
         /// <summary>
         /// XML keeps line breaks as "\n"; text boxes need "\r\n".
         /// </summary>
-        public static string AddCarriageReturnNearLF(string text)
+        public static string AddCarriageReturnNearLF(this string text)
         {
             return text?.Replace("\r\n", "\n").Replace("\n", "\r\n");
         }
 
-        public static string RemoveCarriageReturn(string text)
+        public static string RemoveCarriageReturn(this string text)
         {
             return text?.Replace("\r", string.Empty);
         }
