@@ -84,6 +84,7 @@ namespace Manager.Controls.Browser
         {
             if (DatasourceTv == null)
             {
+                IsBroken = true;
                 return false;
             }
 
@@ -102,7 +103,22 @@ namespace Manager.Controls.Browser
                 RiskAnalysisCachedObj = new RiskAnalysisDataProvider(DatasourceTv);
             }
 
-            return DatasourceTv.Any();
+            IsBroken = !DatasourceTv.Any();
+            return !IsBroken;
+        }
+
+        /// <summary>
+        /// Set when the window could not bind its project (none, or one without a node); the main
+        /// window closes such a window right after showing it.
+        /// </summary>
+        public bool IsBroken { get; private set; }
+
+        /// <summary>
+        /// Shows the focused node again (its grid, properties and item links), after new data came in.
+        /// </summary>
+        public void ReloadFocusedNode()
+        {
+            treeList1_FocusedNodeChanged(treeList1, treeList1.FocusedNode);
         }
 
         /// <summary>
