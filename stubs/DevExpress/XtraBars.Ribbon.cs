@@ -510,7 +510,7 @@ namespace DevExpress.XtraBars.Docking
         public DockPanelCollection RootPanels { get; } = new DockPanelCollection();
         public DockPanelCollection Panels { get { return RootPanels; } }
         public BarManager MenuManager { get; set; }
-        public string[] TopZIndexControls { get; set; }
+        public System.Collections.Specialized.StringCollection TopZIndexControls { get; } = new System.Collections.Specialized.StringCollection();
         public DockingOptions DockingOptions { get; } = new DockingOptions();
         public AutoHiddenPanelShowMode AutoHiddenPanelShowMode { get; set; }
         public DevExpress.XtraBars.Docking.Helpers.DockMode DockMode { get; set; }

@@ -914,7 +914,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridViewAppearances PaintAppearance { get { return View.Appearance; } }
         public int ColumnRowHeight { get { return View?.Grid?.ColumnHeadersHeight ?? 20; } }
         /// <summary>Height that shows all rows: headers, rows, borders.</summary>
-        public int CalcRealViewHeight(Rectangle bounds, bool allowCalcRowHeight = true)
+        public int CalcRealViewHeight(Rectangle bounds, bool checkWidth = true)
         {
             var g = View?.Grid;
             if (g == null) return bounds.Height;

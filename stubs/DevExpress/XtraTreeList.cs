@@ -516,6 +516,7 @@ namespace DevExpress.XtraTreeList
         public TreeListNode TopVisibleNode { get { return View.TopNode?.Tag as TreeListNode; } set { if (value?.ViewNode != null) View.TopNode = value.ViewNode; } }
         public RepositoryItem GetCustomNodeCellEdit(TreeListNode node, TreeListColumn column) { var e = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit); CustomNodeCellEdit?.Invoke(this, e); return e.RepositoryItem; }
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
+        public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
     }
 
     public enum DragInsertPosition { None, AsChild, Before, After }

@@ -6,6 +6,8 @@ namespace Manager.AppUtility
         StructureObject,
         Function,
         Autotest,
-        Inspection
+        Inspection,
+        Node,
+        TreeViewData
     }
 }

@@ -28,6 +28,7 @@ using Manager.InspectionControls;
 using Manager.ReportWizard;
 using Manager.Util;
 using Manager.WindowsComponents;
+using Microsoft.Extensions.DependencyInjection;
 using ResourceDealer.Properties;
 
 namespace Manager.Controls.Browser
@@ -65,7 +66,7 @@ namespace Manager.Controls.Browser
             {
                 SelectedDataHelper.ClearCopiedData();
             }
-            pvModuleLink?.Dispose();
+            ((IDisposable)pvModuleLink)?.Dispose();
             if (ParentForm is MainForm mainForm)
             {
                 mainForm.Resize -= OnVerticalResize;
@@ -214,7 +215,7 @@ namespace Manager.Controls.Browser
             try
             {
                 var root = DatasourceTv.FirstOrDefault(x => x.ParentID == null);
-                using (var selection = new WebReportSelection(DatasourceTv.CloudFileInfo, CloudAgent.AuthService, CloudAgent.Logger, CloudAgent.CloudService, root?.Id))
+                using (var selection = new WebReportSelection(DatasourceTv.CloudFileInfo, ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Cloud.Auth.Models.Contracts.IAuthService>(), ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Tools.IonLogger.IIonLogger>(), CloudAgent.CloudService, root?.Id))
                 {
                     selection.ShowDialog(this);
                 }
@@ -727,7 +728,7 @@ namespace Manager.Controls.Browser
             }
             foreach (var attachment in data.Attachments)
             {
-                docsListBoxControl.Items.Add(attachment, 1);
+                docsListBoxControl.Items.Add(attachment);
             }
         }
 
@@ -862,7 +863,7 @@ namespace Manager.Controls.Browser
 
         private void TreeList1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (treeList1.IsEditing)
+            if (treeList1.State == TreeListState.Editing)
             {
                 return;
             }
@@ -1072,8 +1073,8 @@ namespace Manager.Controls.Browser
             var filter = new IxvoTro.StructureTranslator.Models.RiskAnalysisFilter();
             if (riskAnalysisApplyFilterCheckEdit.Checked)
             {
-                filter.DateFrom = riskAnalysisFilterFromDateEdit.EditValue as DateTime?;
-                filter.DateTo = riskAnalysisFilterToDateEdit.EditValue as DateTime?;
+                filter.FromDate = riskAnalysisFilterFromDateEdit.EditValue as DateTime?;
+                filter.ToDate = riskAnalysisFilterToDateEdit.EditValue as DateTime?;
             }
             RiskAnalysisCachedObj.Apply(filter);
             UpdateRiskAnalysisData(GetSelectedNodesData(false, false), true);
@@ -1123,7 +1124,7 @@ namespace Manager.Controls.Browser
         {
             try
             {
-                pvModuleLink?.Dispose();
+                ((IDisposable)pvModuleLink)?.Dispose();
                 pvModuleLink = new AddPvModuleLink();
                 pvModuleLink.MessageReceived += (o, message) =>
                 {

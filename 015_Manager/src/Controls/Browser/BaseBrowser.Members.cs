@@ -47,13 +47,15 @@ namespace Manager.Controls.Browser
         protected string StructureIuCurveId = string.Empty;
         protected string MeasIuCurveId = string.Empty;
 
+        protected DealerSpecificPropertiesBase DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
+
         // The link to the external PV module explorer; one per window.
         private AddPvModuleLink pvModuleLink;
 
         public BaseBrowser()
         {
             InitializeComponent();
-            UserActionManager = new UserActionManager();
+            UserActionManager = new UserActionManager(512);
         }
 
         public UserActionManager UserActionManager { get; private set; }
@@ -446,7 +448,7 @@ namespace Manager.Controls.Browser
                 {
                     var existingIds = new HashSet<string>(DatasourceTv.Select(x => x.Id));
                     pasted = DatasourceTv.AddNewRangeAsNew(target, copied, existingIds, true).LastOrDefault();
-                    ZipFileInfo.CopyAttachments(SelectedDataHelper.SourceListTreeViewData.FileArchiveInfo, DatasourceTv.FileArchiveInfo, copied.SelectMany(c => c.Attachments));
+                    ListTreeViewDataHelper.CopyAttachments(SelectedDataHelper.SourceListTreeViewData.FileArchiveInfo, DatasourceTv.FileArchiveInfo, copied.SelectMany(c => c.Attachments));
                 }
                 else
                 {
@@ -556,6 +558,27 @@ namespace Manager.Controls.Browser
         }
 
         private const string SupportFolder = "Support";
+
+        /// <summary>
+        /// Shows the measurement, inspection or autotest in the measurements organizer, read-only;
+        /// an autotest brings its images from the project file.
+        /// </summary>
+        private void ViewMeasurements(ITreeViewData data)
+        {
+            var images = data is TVDAutotest autotest ? ExtractImages(autotest) : string.Empty;
+            using (var form = new EditFunction().WithValue(data.ToXML()).WithResourcesPath(images).ForView())
+            {
+                form.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Running the measurements again is their retest.
+        /// </summary>
+        private Task RunMeasurements(ITreeViewData data)
+        {
+            return Retest(data);
+        }
 
         public virtual void InitializeFilterPopup()
         {

@@ -42,6 +42,8 @@ using Manager.Database.Interfaces;
 using Ion.Cloud.Service.Models.Delegates;
 using static RenleMex.Services.Cache.CacheService;
 using Manager.Cloud;
+using Result = Ion.Tools.Results.Result;
+using Message = Ion.Tools.Results.Message;
 
 
 namespace Manager.Controls.Browser
@@ -256,7 +258,7 @@ namespace Manager.Controls.Browser
                     // With the cloud unreachable, the user may fall back to a local save;
                     // declining returns Ok(false), meaning nothing was saved but no error
                     // occurred.
-                    if (!Prompt.ShowMessageBoxCheck("cloudUnavailable_SaveToComputer", ErrorMessages.CloudUnreachable + Environment.NewLine + Messages.FileWantToSaveLocal, Resources.ErrorCaption))
+                    if (!Prompt.ShowMessageBoxCheck("cloudUnavailable_SaveToComputer", ErrorMessages.CloudUnreachable + Environment.NewLine + Messages.FileWantToSaveLocal, Resources.ErrorCaption, true))
                     {
                         return Result.Ok(false);
                     }
@@ -332,7 +334,7 @@ namespace Manager.Controls.Browser
                                         {
                                             // Progress is shown with one decimal, for example
                                             // current 512 of total 2048 gives "25.0%".
-                                            var percent = MMath.CalculatePercentToDouble(current, total);
+                                            var percent = MMath.CalculatePercentToDouble(current, total ?? 0);
                                             overlay.OverlayLabel.Text = percent.ToString("0.0") + "%";
                                         }
                                        );

@@ -13,6 +13,7 @@ using Manager.Database.Interfaces;
 using Manager.Util;
 using static Manager.Util.MStructure;
 using ResourceDealer.Properties;
+using Result = Ion.Tools.Results.Result;
 
 namespace Manager.Controls.Browser.PV
 {
