@@ -47,13 +47,15 @@ namespace Manager.Controls.Browser
         protected string StructureIuCurveId = string.Empty;
         protected string MeasIuCurveId = string.Empty;
 
+        protected DealerSpecificPropertiesBase DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
+
         // The link to the external PV module explorer; one per window.
         private AddPvModuleLink pvModuleLink;
 
         public BaseBrowser()
         {
             InitializeComponent();
-            UserActionManager = new UserActionManager();
+            UserActionManager = new UserActionManager(512);
         }
 
         public UserActionManager UserActionManager { get; private set; }
@@ -84,6 +86,7 @@ namespace Manager.Controls.Browser
         {
             if (DatasourceTv == null)
             {
+                IsBroken = true;
                 return false;
             }
 
@@ -102,7 +105,22 @@ namespace Manager.Controls.Browser
                 RiskAnalysisCachedObj = new RiskAnalysisDataProvider(DatasourceTv);
             }
 
-            return DatasourceTv.Any();
+            IsBroken = !DatasourceTv.Any();
+            return !IsBroken;
+        }
+
+        /// <summary>
+        /// Set when the window could not bind its project (none, or one without a node); the main
+        /// window closes such a window right after showing it.
+        /// </summary>
+        public bool IsBroken { get; private set; }
+
+        /// <summary>
+        /// Shows the focused node again (its grid, properties and item links), after new data came in.
+        /// </summary>
+        public void ReloadFocusedNode()
+        {
+            treeList1_FocusedNodeChanged(treeList1, treeList1.FocusedNode);
         }
 
         /// <summary>
@@ -430,7 +448,7 @@ namespace Manager.Controls.Browser
                 {
                     var existingIds = new HashSet<string>(DatasourceTv.Select(x => x.Id));
                     pasted = DatasourceTv.AddNewRangeAsNew(target, copied, existingIds, true).LastOrDefault();
-                    ZipFileInfo.CopyAttachments(SelectedDataHelper.SourceListTreeViewData.FileArchiveInfo, DatasourceTv.FileArchiveInfo, copied.SelectMany(c => c.Attachments));
+                    ListTreeViewDataHelper.CopyAttachments(SelectedDataHelper.SourceListTreeViewData.FileArchiveInfo, DatasourceTv.FileArchiveInfo, copied.SelectMany(c => c.Attachments));
                 }
                 else
                 {
@@ -540,6 +558,27 @@ namespace Manager.Controls.Browser
         }
 
         private const string SupportFolder = "Support";
+
+        /// <summary>
+        /// Shows the measurement, inspection or autotest in the measurements organizer, read-only;
+        /// an autotest brings its images from the project file.
+        /// </summary>
+        private void ViewMeasurements(ITreeViewData data)
+        {
+            var images = data is TVDAutotest autotest ? ExtractImages(autotest) : string.Empty;
+            using (var form = new EditFunction().WithValue(data.ToXML()).WithResourcesPath(images).ForView())
+            {
+                form.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Running the measurements again is their retest.
+        /// </summary>
+        private Task RunMeasurements(ITreeViewData data)
+        {
+            return Retest(data);
+        }
 
         public virtual void InitializeFilterPopup()
         {
