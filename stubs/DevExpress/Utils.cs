@@ -181,6 +181,12 @@ namespace DevExpress.Utils
             if (images is ImageList il) return index >= 0 && index < il.Images.Count ? il.Images[index] : null;
             return null;
         }
+        /// <summary>Puts the given image at an index under a key.</summary>
+        public void InsertImage(Image image, string key, string resourceName, int index)
+        {
+            Images.SetKeyName(index, key);
+            Images.Set(index, image);
+        }
     }
 
     public class SharedImageCollection : Component, ISupportInitialize
@@ -682,6 +688,36 @@ namespace DevExpress.Utils.Helpers
         {
             var p = typeof(Component).GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             return component == null ? new EventHandlerList() : (EventHandlerList)p.GetValue(component);
+        }
+    }
+
+    /// <summary>Folder look-ups of the breadcrumb folder browsers, over System.IO.</summary>
+    public static class FileSystemHelper
+    {
+        public static bool IsDirExists(string path)
+        {
+            return !string.IsNullOrEmpty(path) && System.IO.Directory.Exists(path);
+        }
+
+        /// <summary>The folders directly under the path (full paths), in name order; none when it cannot be read.</summary>
+        public static string[] GetSubFolders(string path)
+        {
+            try { var dirs = System.IO.Directory.GetDirectories(path); Array.Sort(dirs, StringComparer.OrdinalIgnoreCase); return dirs; }
+            catch (Exception e) when (e is UnauthorizedAccessException || e is System.IO.IOException) { return new string[0]; }
+        }
+
+        /// <summary>The last part of a folder path; a drive root keeps its whole name.</summary>
+        public static string GetDirName(string path)
+        {
+            if (string.IsNullOrEmpty(path)) return string.Empty;
+            string trimmed = path.TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+            string name = System.IO.Path.GetFileName(trimmed);
+            return string.IsNullOrEmpty(name) ? path : name;
+        }
+
+        public static System.IO.DriveInfo[] GetFixedDrives()
+        {
+            return Array.FindAll(System.IO.DriveInfo.GetDrives(), d => d.DriveType == System.IO.DriveType.Fixed && d.IsReady);
         }
     }
 }

@@ -579,6 +579,8 @@ namespace Manager.Database.GUIDataHelper
             Graphs = 5,
             [HumanReadable("PV")]
             PostProcModule = 6,
+            [HumanReadable("Control")]
+            CONTROL = 7,
             [HumanReadable("Unknown")]
             Unknown = 999
         }
