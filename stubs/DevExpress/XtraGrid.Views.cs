@@ -345,6 +345,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SaveLayoutToRegistry(string path) { }
         public void RestoreLayoutFromRegistry(string path) { }
         public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
+        /// <summary>Writes the rows as ExportToXlsx(path) does, into the stream.</summary>
+        public void ExportToXlsx(System.IO.Stream stream, DevExpress.XtraPrinting.XlsxExportOptions options)
+        {
+            string path = System.IO.Path.GetTempFileName();
+            try
+            {
+                ExportToCsvCore(path, ",");
+                using (var file = System.IO.File.OpenRead(path)) file.CopyTo(stream);
+            }
+            finally { System.IO.File.Delete(path); }
+        }
     }
 
     public class OptionsLayoutGrid

@@ -67,5 +67,17 @@ namespace Manager.Database.Graphs
             }
             return id;
         }
+
+        /// <summary>
+        /// Whether any stream of the graph element holds a point. Fails when the element has no
+        /// streams part to look in.
+        /// </summary>
+        public static Ion.Tools.Results.Result<bool> GraphHasValues(this System.Xml.Linq.XElement graphXml)
+        {
+            var streams = graphXml?.Element(Manager.Util.MStructure.Streams.StringValue);
+            if (streams == null)
+                return Ion.Tools.Results.Result.Fail<bool>("The graph has no streams");
+            return Ion.Tools.Results.Result.Ok(System.Linq.Enumerable.Any(streams.Elements(), s => s.Element(Manager.Util.MStructure.Points.StringValue)?.HasElements == true));
+        }
     }
 }

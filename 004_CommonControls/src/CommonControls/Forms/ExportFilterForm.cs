@@ -318,7 +318,7 @@ namespace CommonControls.Forms
                     // If the user declines the prompt, the uncheck is cancelled. Accepting it, or
                     // finding no duplicates, unchecks the subtree and every duplicate, then
                     // recomputes each duplicate's ancestors from their children.
-                    if (duplicateNodesCollection.Count > 0 && Manager.WindowsComponents.Prompt.ShowMessageBoxCheck("FoundSpecificDuplicates", ResourceDealer.Properties.Messages.FoundSpecificDuplicates + "\r\n" + ResourceDealer.Properties.Messages.WantToStillContinue, ResourceDealer.Properties.Messages.DuplicatesFound) == false)
+                    if (duplicateNodesCollection.Count > 0 && Manager.WindowsComponents.Prompt.ShowMessageBoxCheck("FoundSpecificDuplicates", ResourceDealer.Properties.Messages.FoundSpecificDuplicates + "\r\n" + ResourceDealer.Properties.Messages.WantToStillContinue, ResourceDealer.Properties.Messages.DuplicatesFound, true) == false)
                     {
                         e.CanCheck = false;
                         return;

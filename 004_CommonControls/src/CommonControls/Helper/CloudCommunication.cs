@@ -77,7 +77,7 @@ namespace CommonControls.Helper
                     {
                         // The label is percent with one decimal, so 512 of 1024 bytes shows
                         // "50.0%".
-                        var progress = MMath.CalculatePercentToDouble(current, total);
+                        var progress = MMath.CalculatePercentToDouble(current, total ?? 0);
                         if (overlay != null)
                         {
                             overlay.OverlayLabel.Text = progress.ToString("0.0") + "%";
@@ -86,7 +86,7 @@ namespace CommonControls.Helper
                 }
                 var result = await CloudAgent.Cache.OpenFromCloud(fileItem.IonFile, (current, total) =>
                 {
-                    var progress = MMath.CalculatePercentToDouble(current, total);
+                    var progress = MMath.CalculatePercentToDouble(current, total ?? 0);
                     if (overlay != null)
                     {
                         overlay.OverlayLabel.Text = progress.ToString("0.0") + "%";
@@ -223,7 +223,7 @@ namespace CommonControls.Helper
                 overlayHandle.QueueFocus(IntPtr.Zero);
                 return await SendFileToCloud(cloudFileInfo.FolderName, cloudFileInfo.ProjectKey, new FileInfo(newFileFullName), cloudFileInfo.FileName, (current, total) =>
                 {
-                    var progress = MMath.CalculatePercentToDouble(current, total);
+                    var progress = MMath.CalculatePercentToDouble(current, total ?? 0);
                     overlay.OverlayLabel.Text = progress.ToString("0.0") + "%";
                 });
             }

@@ -33,6 +33,30 @@ namespace IOUtils.Export
 
         }
 
+        /// <summary>
+        /// Adds a row for each measurement, inspection and custom inspection of the collection:
+        /// its path, the parameters of the structure objects above it, the fixed columns and its
+        /// results.
+        /// </summary>
+        public void FillTableWithData()
+        {
+            foreach (RecursiveTreeViewData item in recursiveColl.List.Where(x => x.iTVD is TVDMeasurement || x.iTVD is TVDInspection))
+            {
+                DataRow row = table.NewRow();
+                AddPathName(table, row, item);
+                foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(y => y.iTVD is TVDStructureObject))
+                {
+                    using (TreeViewDataMask mask = new TreeViewDataMask(parent.iTVD))
+                    {
+                        AddStructureObjectsParameters(table, row, parent, mask);
+                    }
+                }
+                AddAdditionalColumns(table, row, item);
+                AddResultsToTable(table, row, item);
+                table.Rows.Add(row);
+            }
+        }
+
         private void AddStructureObjectsParameters(System.Data.DataTable table, System.Data.DataRow row, RecursiveTreeViewData value, TreeViewDataMask mask)
         {
             foreach (PropertyParameter par in mask.GetParameterCollection())

@@ -21,6 +21,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using Manager.Util;
 using Manager.Cloud;
+using static CommonControls.Forms.ExplorerForm;
 using System.IO;
 
 namespace CommonControls.Forms.WinExplorer

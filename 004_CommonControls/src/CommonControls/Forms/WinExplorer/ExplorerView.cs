@@ -145,5 +145,41 @@ namespace CommonControls.Forms.WinExplorer
         {
             return FindForm()?.ShowDialog() ?? DialogResult.None;
         }
+
+        /// <summary>
+        /// The designer's slot for a helper of the view's background work; the dialogs leave it empty.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object TaskHelper { get; set; }
+
+        /// <summary>
+        /// Asks for the name of a new project, or of a new folder in the open project, creates it in
+        /// the cloud and lists the items again. The name dialog refuses a name the list already holds.
+        /// </summary>
+        public async void CreateNew(ExplorerForm.CreateItemType type)
+        {
+            var itemType = type == ExplorerForm.CreateItemType.Project ? FileSystemItemType.Project : FileSystemItemType.Folder;
+            // A folder lives in a project, so none can be made on the root list.
+            if (itemType == FileSystemItemType.Folder && CloudFileSystem.SelectedProject == null)
+                return;
+
+            var model = new NewItemViewModel(itemType, items.Select(x => x.Name).ToList());
+            using (var form = new NewItemForm())
+            {
+                var presenter = new NewItemPresenter(form, model);
+                if (presenter.ShowDialog(PointToScreen(System.Drawing.Point.Empty)) != DialogResult.OK)
+                    return;
+            }
+
+            Ion.Tools.Results.Result result = itemType == FileSystemItemType.Project
+                ? await Presenter.NewProject(model.NewName)
+                : await Presenter.NewFolder(CloudFileSystem, model.NewName);
+            if (result == null || result.IsFailed)
+            {
+                Manager.WindowsComponents.Prompt.ShowMessageBoxError(string.Join(Environment.NewLine, result?.Errors.Select(x => x.Message) ?? Enumerable.Empty<string>()), FindForm());
+                return;
+            }
+            await Presenter.LoadItemsFromCloud();
+        }
     }
 }
