@@ -616,6 +616,7 @@ namespace DevExpress.XtraEditors.Repository
             int i = Items.GetItemIndexByValue(value);
             return i >= 0 ? Items[i].Description : base.GetDisplayText(value);
         }
+        public HorzAlignment GlyphAlignment { get; set; }
     }
 
     public class RepositoryItemBreadCrumbEdit : RepositoryItemPopupBase
@@ -657,4 +658,16 @@ namespace DevExpress.XtraEditors.Repository
 namespace DevExpress.XtraEditors.Controls
 {
     public enum EditValueChangedFiringMode { Default, Buffered }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    /// <summary>What an editor draws in a cell: its settings, the value and the bounds.</summary>
+    public class BaseEditViewInfo
+    {
+        public BaseEditViewInfo(DevExpress.XtraEditors.Repository.RepositoryItem item) { Item = item; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem Item { get; }
+        public object EditValue { get; set; }
+        public System.Drawing.Rectangle Bounds { get; set; }
+    }
 }
