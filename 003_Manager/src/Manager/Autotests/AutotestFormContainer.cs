@@ -136,7 +136,7 @@ namespace Manager.Autotests
             catch (Exception ex)
             {
                 Prompt.ShowMessageBoxError(Messages.ErrorOccured);
-                MLogger.WriteError("Error create new autotest file", ex, logToNLog: true);
+                MLogger.WriteError("Error create new autotest file", ex, true);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Manager.Autotests
             }
             catch (Exception ex)
             {
-                MLogger.WriteError("Error while opening autotest file", ex, logToNLog: true);
+                MLogger.WriteError("Error while opening autotest file", ex, true);
             }
         }
 
@@ -231,7 +231,7 @@ namespace Manager.Autotests
             }
             catch(Exception ex)
             {
-                MLogger.WriteError(ex.Message,logToNLog: true);
+                MLogger.WriteError(ex.Message, true);
                 if (SplashScreenManager.Default != null) SplashScreenManager.CloseDefaultWaitForm();
                 Prompt.ShowMessageBoxError(Messages.ConnectionCloudLost);
                 return;
@@ -263,7 +263,7 @@ namespace Manager.Autotests
             }
             catch ( Exception ex )
             {
-                MLogger.WriteError("Error loading autotest Conatiner Form", ex, logToNLog: true);
+                MLogger.WriteError("Error loading autotest Conatiner Form", ex, true);
                 return;
             }
 
@@ -561,7 +561,7 @@ namespace Manager.Autotests
                 }
                 catch
                 {
-                    MLogger.WriteError("Can not open autotest file (" + fileName + ").", logToNLog: true);
+                    MLogger.WriteError("Can not open autotest file (" + fileName + ").", true);
                 }
             }
             try
@@ -583,7 +583,7 @@ namespace Manager.Autotests
             }
             catch ( Exception ex )
             {
-                MLogger.WriteError("Can not open file", ex, logToNLog: true);
+                MLogger.WriteError("Can not open file", ex, true);
             }
             finally
             {
@@ -616,8 +616,8 @@ namespace Manager.Autotests
 
             if (cloudFileInfoResult.IsFailed)
             {
-                MLogger.WriteError("Failed to open file.",logToNLog:true);
-                MLogger.WriteError(string.Join("; ", cloudFileInfoResult.Errors.Select(a => a.Message)), logToNLog: true);
+                MLogger.WriteError("Failed to open file.", true);
+                MLogger.WriteError(string.Join("; ", cloudFileInfoResult.Errors.Select(a => a.Message)), true);
                 return;
             }
 
@@ -693,7 +693,7 @@ namespace Manager.Autotests
             }
             catch ( Exception e )
             {
-                MLogger.WriteError( "Add new mdi error", e, logToNLog: true);
+                MLogger.WriteError( "Add new mdi error", e, true);
                 return false;
             }
         }
@@ -850,7 +850,7 @@ namespace Manager.Autotests
                         catch
                         {
                             Prompt.ShowMessageBoxError(ResourceDealer.Properties.Resources.CanNotConnectToServer);
-                            MLogger.WriteError(ResourceDealer.Properties.Resources.CanNotConnectToServer + " on location " + cloudLocation, logToNLog: true);
+                            MLogger.WriteError(ResourceDealer.Properties.Resources.CanNotConnectToServer + " on location " + cloudLocation, true);
                         }
                     }
                     );
@@ -858,7 +858,7 @@ namespace Manager.Autotests
             }
             catch (Exception ex)
             {
-                MLogger.WriteError(ex.Message, logToNLog: true);
+                MLogger.WriteError(ex.Message, true);
                 if (SplashScreenManager.Default != null && SplashScreenManager.Default.IsSplashFormVisible)
                     SplashScreenManager.CloseDefaultWaitForm();
 
@@ -915,7 +915,7 @@ namespace Manager.Autotests
             }
             catch (Exception ex)
             {
-                MLogger.WriteError(ex.Message, logToNLog: true);
+                MLogger.WriteError(ex.Message, true);
                 if (SplashScreenManager.Default != null) SplashScreenManager.CloseDefaultWaitForm();
                 Prompt.ShowMessageBoxError(Messages.ConnectionCloudLost);
                 return;
