@@ -271,9 +271,9 @@ namespace Manager.Main.Communication
                 {
                     var onlineState = aa.IsInstrumentOnLineAndCompatible();
                     Thread.Sleep(300);
-                    // The instrument is read only when it reports Ready. If no instrument object
+                    // The instrument is read only when it reports it is online and compatible. If no instrument object
                     // comes back, the step fails without raising output.
-                    if (onlineState.Value.InstState == InstrumentState.Ready)
+                    if (onlineState.Value.InstState == InstrumentState.OnLineAndCompatible)
                     {
 
                         _instrument = aa.GetConnectedInstrument().Value;

@@ -1,0 +1,172 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using InstrumentStandIn;
+using Manager.AppUtility;
+using Manager.Communication;
+using Manager.Database.Autotests;
+using Manager.Main.Autotest;
+using Manager.Main.Communication;
+using Manager.Tests.Instruments;
+using Xunit;
+
+namespace Manager.Tests.Communication
+{
+    /// <summary>
+    /// The instrument jobs against the stand-in on a free loopback port, reached the way the
+    /// program reaches it: the last used Ethernet connection in the settings.
+    /// </summary>
+    public class InstrumentJobTests
+    {
+        /// <summary>
+        /// The stand-in as an instrument of the given profile; the catalogue knows AQAA (MI 3325)
+        /// and not ABAA.
+        /// </summary>
+        private static InstrumentServer StartInstrument(string profileCode)
+        {
+            var catalogues = Manager.Tests.InterLayer.Catalogues.Folder;
+            var data = InstrumentData.Load(DataOwnedByTheDealer());
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", profileCode);
+            var server = new InstrumentServer(data);
+            server.StartTcp(0);
+            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = server.Port;
+            return server;
+        }
+
+        /// <summary>
+        /// A copy of the stand-in's data whose project carries this program's dealer as its owner,
+        /// as a project made for it does; the program opens no project of another owner.
+        /// </summary>
+        private static string DataOwnedByTheDealer()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "CommStandIn-" + Guid.NewGuid().ToString("N"));
+            Copy(StandIn.DataFolder(), folder);
+            var project = Path.Combine(folder, "Files", "__MOS__", "PROJECTS", "Site A.solrerel");
+            using (var zip = ZipFile.Open(project, ZipArchiveMode.Update))
+            {
+                var entry = zip.GetEntry("DataSource.padf");
+                string text;
+                using (var reader = new StreamReader(entry.Open()))
+                    text = reader.ReadToEnd();
+                entry.Delete();
+                using (var writer = new StreamWriter(zip.CreateEntry("DataSource.padf").Open()))
+                    writer.Write(text.Replace("<FileOwner>ABAA</FileOwner>", "<FileOwner>" + DealerSpecificPropertiesBase.Current.OEMVersion + "</FileOwner>"));
+            }
+            return folder;
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (var file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (var dir in Directory.GetDirectories(from))
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        [Fact]
+        public void InstrumentInfoIsReadInTheCommunicationDialog()
+        {
+            using (StartInstrument("AQAA"))
+            {
+                var sequence = new ReadInstrumentDataSequence("Instrument info");
+                using (var dialog = new CommunicationDialog(sequence) { AutoStart = true })
+                {
+                    dialog.Show();
+                    var clock = Stopwatch.StartNew();
+                    while (dialog.Visible && clock.Elapsed < TimeSpan.FromSeconds(30))
+                        Application.DoEvents();
+                }
+
+                Assert.Equal(StepState.FinishedOK, sequence.SequenceState);
+                Assert.Equal("12130592", sequence.InstrumentData.SerialNumber);
+                Assert.Equal("MI 3102", sequence.InstrumentData.MiName);
+            }
+        }
+
+        [Fact]
+        public void ProjectsOnTheInstrumentAreDownloadedAsANewProject()
+        {
+            using (StartInstrument("AQAA"))
+            {
+                // The program loads the catalogue language at start; the download asks for it.
+                InterlayerUtils.SetInterlayerLanguage(new System.Globalization.CultureInfo("en-GB"));
+                var sequence = new DownloadSequence();
+
+                sequence.Execute();
+
+                Assert.Equal(StepState.FinishedOK, sequence.SequenceState);
+                Assert.True(sequence.IsNewData);
+                Assert.Contains(sequence.DatasourceTV, node => node.Name == "Site A");
+            }
+        }
+
+        [Fact]
+        public void AnUnknownInstrumentIsReadButNotSupported()
+        {
+            using (StartInstrument("ABAA"))
+            {
+                var sequence = new ReadInstrumentDataSequence("Instrument info");
+
+                sequence.Execute();
+
+                Assert.Equal("12130592", sequence.InstrumentData.SerialNumber);
+                Assert.Equal(StepState.InstrumentNotSupported, sequence.Steps.Last().StepState);
+                Assert.Equal(StepState.FinishedFailed, sequence.SequenceState);
+            }
+        }
+
+        [Fact]
+        public void NoInstrumentOnThePortFailsTheFirstStep()
+        {
+            using (var server = StartInstrument("AQAA"))
+                server.Dispose();
+            var sequence = new ReadInstrumentDataSequence("Instrument info");
+
+            sequence.Execute();
+
+            Assert.Equal(StepState.FinishedFailed, sequence.Steps[0].StepState);
+            Assert.All(sequence.Steps.Skip(1), step => Assert.Equal(StepState.Skipped, step.StepState));
+            Assert.Equal(Ion.Tools.Status.OperationResult.TryConnectFailed, sequence.Status.GeneralStatus);
+        }
+
+        /// <summary>
+        /// An autotest of another region than the instrument's is not sent; the rest of the
+        /// sequence still finishes.
+        /// </summary>
+        [Fact]
+        public void AnAutotestOfAnotherRegionIsNotUploaded()
+        {
+            using (var instrument = StartInstrument("ABAA"))
+            {
+                var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+                var region = Constants.CurrentRegion;
+                // A new autotest takes the program's region: here the MI 3325's.
+                Constants.SetCurrentRegion(InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" }));
+                try
+                {
+                    var template = new AutotestTemplate();
+                    template.CreateAutotestTemplateXML(template.TreeViewLinks);
+                    template.Save(path);
+                }
+                finally
+                {
+                    Constants.SetCurrentRegion(region);
+                }
+                var sequence = new MultipleUploadAutotestSequence(new[] { new ProjectFile(path) });
+
+                sequence.Execute();
+
+                Assert.Contains(sequence.Steps, step => step.StepState == StepState.WrongRegion);
+                Assert.Equal(StepState.FinishedOK, sequence.Steps.Last().StepState);
+                Assert.Empty(instrument.Data.WrittenFiles);
+            }
+        }
+    }
+}
