@@ -1362,6 +1362,21 @@ namespace DevExpress.XtraEditors
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
         public object GetItemValue(int index) { var item = GetItem(index); if (item is ImageListBoxItem i) return i.Value; if (item is CheckedListBoxItem c) return c.Value; return item; }
+        /// <summary>Takes any enumerable too; one that is no list is read into a list when it is set.</summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                if (value is IEnumerable items && !(value is IList) && !(value is IListSource) && !(value is string))
+                {
+                    var list = new ArrayList();
+                    foreach (var item in items) list.Add(item);
+                    value = list;
+                }
+                base.DataSource = value;
+            }
+        }
     }
     public class ListBoxDrawItemEventArgs : EventArgs { }
 
