@@ -152,7 +152,7 @@ namespace Manager.Database
             return this;
         }
 
-        internal void AddRange(PropertyParameterCollection propertyParameterCollection)
+        internal void AddRange(System.Collections.Generic.IEnumerable<PropertyParameter> propertyParameterCollection)
         {
             foreach (PropertyParameter item in propertyParameterCollection)
             {

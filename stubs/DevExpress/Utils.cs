@@ -111,6 +111,12 @@ namespace DevExpress.Utils
             var g = cache as Graphics ?? (cache as DevExpress.Utils.Drawing.GraphicsCache)?.Graphics;
             return g == null ? TextRenderer.MeasureText(text ?? "", Font) : g.MeasureString(text ?? "", Font, width);
         }
+        public void DrawString(object cache, string text, Rectangle bounds, Font font, StringFormat format)
+        {
+            var g = cache as Graphics ?? (cache as DevExpress.Utils.Drawing.GraphicsCache)?.Graphics;
+            if (g == null) return;
+            using (var b = GetForeBrush()) g.DrawString(text ?? "", font, b, bounds, format);
+        }
     }
 
     public class SerializableAppearanceObject : AppearanceObject

@@ -364,6 +364,7 @@ namespace DevExpress.XtraBars
         protected override void InsertItem(int index, BarItemLink item) { base.InsertItem(index, item); item.Item.Links.Add(item); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void RemoveItem(int index) { this[index].Item.Links.Remove(this[index]); base.RemoveItem(index); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void ClearItems() { foreach (var l in this) l.Item.Links.Remove(l); base.ClearItems(); CollectionChanged?.Invoke(this, EventArgs.Empty); }
+        public void AddRange(System.Collections.Generic.IEnumerable<BarItem> items) { foreach (var i in items) Add(i); }
     }
 
     public class LinkPersistInfo

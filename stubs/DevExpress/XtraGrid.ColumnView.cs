@@ -567,6 +567,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public string Expression { get { return ""; } }
         public void Add(GridColumn column, ColumnFilterInfo info) { column.FilterInfo = info; column.View?.ApplyFilter(); }
         public string NonColumnFilter { get; set; }
+        public bool IsEmpty { get { return Count == 0 && string.IsNullOrEmpty(NonColumnFilter); } }
     }
 
     public class InitNewRowEventArgs : RowEventArgs { public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { } }

@@ -41,7 +41,7 @@ namespace ResourceDealer
         /// <summary>
         /// The text for an enum member or a resource key; anything else as its own text.
         /// </summary>
-        public static string GetTranslation(object value)
+        public static string GetTranslation(this object value)
         {
             if (value == null)
             {

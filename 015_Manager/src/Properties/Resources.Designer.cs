@@ -58,6 +58,15 @@ namespace Manager.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Browse....
+        /// </summary>
+        internal static string BrowseFilters {
+            get {
+                return ResourceManager.GetString("BrowseFilters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap close_32 {
@@ -116,12 +125,30 @@ namespace Manager.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Load filter.
+        /// </summary>
+        internal static string LoadFilter {
+            get {
+                return ResourceManager.GetString("LoadFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap Media_Play_2 {
             get {
                 object obj = ResourceManager.GetObject("Media_Play_2", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New.
+        /// </summary>
+        internal static string New {
+            get {
+                return ResourceManager.GetString("New", resourceCulture);
             }
         }
         
@@ -190,6 +217,25 @@ namespace Manager.Properties {
         internal static System.Drawing.Bitmap reload_32 {
             get {
                 object obj = ResourceManager.GetObject("reload_32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save filter.
+        /// </summary>
+        internal static string SaveFilter {
+            get {
+                return ResourceManager.GetString("SaveFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap stats_line_chart_16 {
+            get {
+                object obj = ResourceManager.GetObject("stats_line_chart_16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -22,6 +22,7 @@ using Manager.Controls.Browser.PV;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
+using Manager.Database.DataSets;
 using Manager.DevHelper;
 using Manager.Helpers;
 using Manager.InspectionControls;

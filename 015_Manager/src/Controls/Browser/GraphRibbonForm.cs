@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CommonControls.Forms.GraphForm;
@@ -101,6 +102,19 @@ namespace Manager.Controls.Browser
                 var link = new PrintableComponentLink(new PrintingSystem()) { Component = printable };
                 link.ShowRibbonPreviewDialog(DevExpress.LookAndFeel.UserLookAndFeel.Default);
             }
+        }
+
+        /// <summary>
+        /// The shown chart or table, for printing with the results; none when nothing is shown.
+        /// </summary>
+        public List<IPrintable> GetPrintableControls()
+        {
+            var printables = new List<IPrintable>();
+            if (creator?.GraphControl is IPrintable printable)
+            {
+                printables.Add(printable);
+            }
+            return printables;
         }
 
         protected override void Dispose(bool disposing)

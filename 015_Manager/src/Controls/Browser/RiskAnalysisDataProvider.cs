@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 
 using Ion.Tools.Common;
+using DevExpress.Utils.Extensions;
 
 using InterLayer.BaseClasses.Regions;
 using static InterLayer.InterLayer;

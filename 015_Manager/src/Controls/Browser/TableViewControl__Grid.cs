@@ -38,6 +38,7 @@ using Manager.ReportWizard;
 using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer;
+using CommonControls.Medical;
 using System;
 using System.Collections;
 using System.Collections.Generic;

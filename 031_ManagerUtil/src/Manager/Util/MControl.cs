@@ -8,7 +8,7 @@ namespace Manager.Util
         /// <summary>
         /// Runs the action on the control's UI thread, directly when already there.
         /// </summary>
-        public static void InvokeIfRequired(Control control, Action action)
+        public static void InvokeIfRequired(this Control control, Action action)
         {
             if (control.InvokeRequired)
             {

@@ -13,5 +13,7 @@ namespace InterLayer.Common.CommonSimpleNodes
         Measurement,
         MeasurementResultHolder,
         DataBaseAttributes,
+        Structure_parameter,
+        Reference_button_AND_Reference_checkButton,
     }
 }
