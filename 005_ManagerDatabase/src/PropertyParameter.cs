@@ -27,6 +27,11 @@ namespace Manager.Database
         public StructureParameter ParameterDefinition { get; set; }
 
         public XElement XMLElement { get; set; }
+
+        /// <summary>
+        /// The key string of the parameter's definition (its name when it has no key).
+        /// </summary>
+        public string Key => ParameterDefinition?.KeyStringName;
         
         public object Value
         {

@@ -693,6 +693,21 @@ namespace Manager.Database
             }
         }
 
+        /// <summary>
+        /// Writes the retest period in months into the object's retest interval parameter (the one
+        /// keyed Constants.PARAMETER_KEY_RETEST_INTERVAL); an object without one is left as it is.
+        /// </summary>
+        public static void SetRetestPeriod(TVDStructureObject structureObject, int months)
+        {
+            var parameter = structureObject.ParameterCollection?.PropertyParameterCollection?.FirstOrDefault(p => p.Key == Constants.PARAMETER_KEY_RETEST_INTERVAL);
+            if (parameter?.ParameterDefinition == null)
+            {
+                return;
+            }
+            structureObject.UpdateXElementValue(parameter.ParameterDefinition.Id.ToString(), months);
+            parameter.Value = months;
+        }
+
         public void UpdateXElementValue(string parameterId, object value)
         {
             XElement parameter = null;

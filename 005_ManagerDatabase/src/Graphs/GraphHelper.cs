@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using System.Xml.Linq;
+using Ion.Tools.Results;
+using Manager.Util;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.BaseClasses;
@@ -66,6 +70,19 @@ namespace Manager.Database.Graphs
                 id = param.Id;
             }
             return id;
+        }
+
+        /// <summary>
+        /// True when a stream of the graph holds a point; failed when the element holds no streams.
+        /// </summary>
+        public static Result<bool> GraphHasValues(this XElement graphXML)
+        {
+            var streams = graphXML?.Element(MStructure.Streams.StringValue);
+            if (streams == null)
+            {
+                return Result.Fail<bool>("The graph has no streams");
+            }
+            return Result.Ok(streams.Elements().Any(stream => stream.Element(MStructure.Points.StringValue)?.HasElements == true));
         }
     }
 }

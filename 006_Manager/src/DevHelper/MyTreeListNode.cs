@@ -16,5 +16,10 @@ namespace Manager.DevHelper
         /// Parent of the node when its drag began; null when it was dragged from the root.
         /// </summary>
         public MyTreeListNode TempParentSourceTreeListNode { get; set; }
+
+        /// <summary>
+        /// Set while the node's row in the results grid is changed; the node is drawn highlighted.
+        /// </summary>
+        public bool ChangeBackgroundColor { get; set; }
     }
 }

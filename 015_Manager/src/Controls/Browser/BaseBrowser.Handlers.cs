@@ -930,6 +930,11 @@ namespace Manager.Controls.Browser
                 e.Appearance.ForeColor = Color.Blue;
                 e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
             }
+            // A node whose grid row was changed keeps a highlighted background.
+            if (e.Node is MyTreeListNode node && node.ChangeBackgroundColor)
+            {
+                e.Appearance.BackColor = SystemColors.Info;
+            }
         }
 
         private void TreeList1_CustomDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)

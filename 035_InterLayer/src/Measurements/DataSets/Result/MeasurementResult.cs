@@ -216,6 +216,11 @@ namespace InterLayer.Measurements.DataSets.Result
 
         public int ResultLimitId => ResultLimit.Id;
 
+        /// <summary>
+        /// The id of the result the limit applies to, which a result row shows as its ObjectId.
+        /// </summary>
+        public int Identifier => Result.Id;
+
         public MeasurementResultLimit ResultLimit { get; private set; }
 
         public MeasurementResult Result { get; private set; }
