@@ -57,6 +57,11 @@ namespace Manager.Database.GUIDataHelper
         private ZipFileInfo fileArchiveInfo = new ZipFileInfo();
         public DataStorageType DataStorageType { get; set; } = DataStorageType.None;
 
+        /// <summary>
+        /// What happened while the project's data was taken in (a download writes here).
+        /// </summary>
+        public List<LogMessage> Log { get; } = new List<LogMessage>();
+
         private Header header;
         private XDataSource xdatasource = new XDataSource();
         public bool IsLoading

@@ -517,10 +517,10 @@ namespace Manager.Controls.Browser
         {
             var newRecords = new List<ITreeViewData>();
 
-            // Measurements and missing measurements are not added here and statuses are not
-            // recalculated. UpdateAutotestStatuses below takes the statuses from the returned
-            // element instead.
-            DatasourceTv.FillListWithNewItems(newRecords, element, parent, addMeasurements: false, addChildren: true, addMissingMeasurements:false,recalculateStatus:false);
+            // The records keep the ids of the returned element, so the autotest is found by them
+            // below. Statuses are not recalculated; UpdateAutotestStatuses below takes them from
+            // the returned element instead.
+            DatasourceTv.FillListWithNewItems(newRecords, element, parent, generateNewKeys: false);
 
             UserActionManager.Do(new UserActionWithSavedValues<List<ITreeViewData>, List<ITreeViewData>>(
                 newRecords,                         // do func param
