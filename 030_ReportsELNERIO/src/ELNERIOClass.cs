@@ -364,20 +364,20 @@ namespace Reports.ELNERIO
                             sParam = "(" + measParameter + ":" + DatasourceHelper.ValueToCaption(inspection.TestDate) + ")";
                             inspection.LoadFromXML();
 
-                            foreach (object row in inspection.Values)
+                            foreach (object row in inspection.Values.OfType<InspectionRowObject>())
                             {
                                 string empty = "";
-                                for (int i = 0; i < (row as InspectionViewObject).LevelIndent; i++)
+                                for (int i = 0; i < (row as InspectionRowObject).LevelIndent; i++)
                                 {
                                     empty += "      ";
                                 }
-                                results.AppendLine(empty + (row as InspectionViewObject).GetCaption(MlReport?.Language));
+                                results.AppendLine(empty + (row as InspectionRowObject).InspectionDefinition.GetCaption(MlReport?.Language, false));
 
                                 // A blank status line is still written for an item without a
                                 // value, to keep status aligned with the results lines.
-                                if ((row as InspectionViewObject).Value != null)
+                                if ((row as InspectionRowObject).Value != null)
                                 {
-                                    status.AppendLine((row as InspectionViewObject).Value.GetCaption(MlReport?.Language));
+                                    status.AppendLine((row as InspectionRowObject).Value.GetCaption(MlReport?.Language));
                                 }
                                 else
                                 {
@@ -457,7 +457,7 @@ namespace Reports.ELNERIO
                             this.fillWizardRowData("GroupName", dataRow, $"{groupName}{groupValue.ToString()}?_%{Resources.ResourceManager.GetString("VisualInspections", this.MlReport?.CultureInfo ?? CultureInfo.CurrentCulture)}");
                         }
 
-                        this.fillWizardRowData("RowType", dataRow, TableRowType.Inspection.ToString());
+                        this.fillWizardRowData("RowType", dataRow, TableRowType.VisualInspection.ToString());
                     }
                 }
                 else if (iTVDM is TVDMeasurement && visualID == "-1" && !((autotestID != "-1") && isFirst))
@@ -488,8 +488,8 @@ namespace Reports.ELNERIO
                             {
                                 switch (item.CategoryIndex)
                                 {
-                                    case DataHelper.CategoryIndex.Result:
-                                    case DataHelper.CategoryIndex.Limit:
+                                    case DataHelper.CategoryIndex.Results:
+                                    case DataHelper.CategoryIndex.Limits:
                                         if (item.Value != null && item.Value as string != "")
                                         {
                                             results.AppendLine(item.GetCaption(MlReport?.Language) + ":    " + item.Value?.ToString());
@@ -555,7 +555,7 @@ namespace Reports.ELNERIO
                                         }
 
                                         break;
-                                    case DataHelper.CategoryIndex.Parameter:
+                                    case DataHelper.CategoryIndex.Parameters:
                                         if (item.Value != null && item.Value as string != "")
                                         {
                                             parameters.AppendLine(item.GetCaption(MlReport?.Language) + ":    " + item.Value.ToString());
