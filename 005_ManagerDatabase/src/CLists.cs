@@ -46,6 +46,15 @@ namespace Manager.Database
         }
 
         /// <summary>
+        /// Drops the loaded lists, so the next read loads them from the file again.
+        /// </summary>
+        public static void ResetCLists()
+        {
+            parameters = null;
+            xDoc = null;
+        }
+
+        /// <summary>
         /// Loaded once; if loading failed the error is logged and this stays null, so later callers
         /// see null.
         /// </summary>

@@ -23,6 +23,15 @@ namespace Manager.Database
         static XElement xDoc = null;
         static Dictionary<int, string> defaultStructureNames;
         /// <summary>
+        /// Drops the loaded names, so the next read loads them from the file again.
+        /// </summary>
+        public static void ResetStructureNames()
+        {
+            defaultStructureNames = null;
+            xDoc = null;
+        }
+
+        /// <summary>
         /// Loaded on first use; a load failure is logged and the getter returns an empty
         /// dictionary.
         /// </summary>

@@ -200,7 +200,7 @@ namespace Manager
                 // enables it again on every path, including the early returns.
                 ribbonControl.Enabled = false;
                 var connectivityStatus = CloudTools.CheckIfAvailable();
-                if (connectivityStatus != CloudTools.CloudConnectivityStatus.Available)
+                if (connectivityStatus != CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(Util.EnumToHumanReadableConverter.StringFor(connectivityStatus, Messages.ResourceManager), null);
                     return;
@@ -343,7 +343,7 @@ namespace Manager
                 return;
             }
             var connectivityStatus = CloudTools.CheckIfAvailable();
-            if (connectivityStatus != CloudTools.CloudConnectivityStatus.Available)
+            if (connectivityStatus != CloudTools.CloudConnectivityStatus.OK)
             {
                 Prompt.ShowMessageBoxError(Util.EnumToHumanReadableConverter.StringFor(connectivityStatus, Messages.ResourceManager), null);
                 return;

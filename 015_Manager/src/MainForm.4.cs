@@ -34,6 +34,7 @@ using Manager.ReportWizard;
 using Manager.Util;
 using Manager.Util.Exceptions;
 using Manager.WindowsComponents;
+using IxvoTro.BaseStructures;
 using IxvoTro.StructureTranslator.Models;
 using Reports;
 using Reports.Interfaces;
@@ -374,7 +375,7 @@ namespace Manager
             
             // The second check means the organizer opens only if the install actually succeeded.
             if (Mo.Mesm.MoLink.Appx.IsAppxPackageInstalled())
-                MoUtils.Link.Show(ApplicationSettingsPoco.DatabasePathFolder, Thread.CurrentThread.CurrentUICulture);
+                MoUtils.Link.Show(ApplicationSettings.ApplicationSettingsPoco.DatabasePathFolder, Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>
@@ -634,7 +635,7 @@ namespace Manager
             Export.IExporter exporter = null;
             Export.ExportPluginManager exportPluginManager = new Export.ExportPluginManager();
 
-            LastUsedExport lastExportName = ApplicationSettingsPoco.LastUsedExports.FirstOrDefault(x => x.ExportExtension == exportExtension.ToString());
+            LastUsedExport lastExportName = ApplicationSettings.ApplicationSettingsPoco.LastUsedExports.FirstOrDefault(x => x.ExportExtension == exportExtension.ToString());
             if (lastExportName != null)
             {
                 try

@@ -97,10 +97,32 @@ namespace Manager.Database.AffiliationFromFile
                     xDoc.Save(dataPath);
                 }
             }
+            affObjectColl.IsDirty = false;
         }
 
-        public static void Save()
+        /// <summary>
+        /// Raised after the collection was written to the file.
+        /// </summary>
+        public static event EventHandler AffObjectCollSaved;
+
+        /// <summary>
+        /// Drops the loaded collection, so the next read loads it from the file again.
+        /// </summary>
+        public static void ResetAffiliationObjects()
         {
+            affObjectColl = null;
+            xDoc = null;
+        }
+
+        /// <summary>
+        /// Writes the collection to the file; a collection given replaces the loaded one first.
+        /// </summary>
+        public static void Save(AffiliationObjectTypedList collection = null)
+        {
+            if (collection != null)
+            {
+                affObjectColl = collection;
+            }
             if (affObjectColl != null)
             {
                 try
@@ -118,11 +140,14 @@ namespace Manager.Database.AffiliationFromFile
                         xDoc.Element("GVDataBase").Add(item.ToXML(true));
                     }
                     xDoc.Save(dataPath);
+                    affObjectColl.IsDirty = false;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error while saving an error: " + ex.Message);
+                    return;
                 }
+                AffObjectCollSaved?.Invoke(null, EventArgs.Empty);
             }
         }          
 

@@ -48,6 +48,25 @@ namespace Manager.Database.AffiliationFromFile
 
         private PropertyDescriptorCollection propertyDescriptors;
 
+        /// <summary>
+        /// Set by every change of the list since it was loaded or saved.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            base.OnListChanged(e);
+            IsDirty = true;
+        }
+
+        /// <summary>
+        /// Drops the grid columns worked out for the last filter, so they are worked out again.
+        /// </summary>
+        public void ClearCache()
+        {
+            propertyDescriptors = null;
+        }
+
         #region ITypedList Members
 
         public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)

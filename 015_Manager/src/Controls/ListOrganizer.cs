@@ -105,7 +105,7 @@ namespace Manager.Controls
                     {
                         foreach (var entry in groupbyParameterIdColl)
                         {
-                            innerGvNode.Add(entry.ToXML());
+                            innerGvNode.Add(entry.ToXML(true));
                         }
                     }
 

@@ -956,7 +956,7 @@ namespace Manager.Controls
 
         private void SetLoginImage(bool success)
         {
-            this.InvokeIfRequired(() =>
+            MControl.InvokeIfRequired(this, () =>
             {
                 if (success)
                 {

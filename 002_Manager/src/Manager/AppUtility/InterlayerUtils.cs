@@ -23,6 +23,14 @@ namespace Manager.AppUtility
         }
 
         /// <summary>
+        /// The catalogue profile of the instrument, or null for an unknown profile.
+        /// </summary>
+        public static InstrumentProfile GetInstrumentProfile(this StructureInstrument instrument)
+        {
+            return GetInstrumentProfile(instrument.ProfileCode);
+        }
+
+        /// <summary>
         /// The catalogue instrument that has the instrument's profile, or null.
         /// </summary>
         public static Instrument GetInstrumentDefinition(StructureInstrument instrument)
@@ -55,7 +63,7 @@ namespace Manager.AppUtility
         /// <summary>
         /// The instrument's region with only its first child region.
         /// </summary>
-        public static SimpleRegion GetInstrumentChildRegion(StructureInstrument instrument)
+        public static SimpleRegion GetInstrumentChildRegion(this StructureInstrument instrument)
         {
             var region = GetInstrumentRegion(instrument);
             if (region == null)

@@ -1,4 +1,5 @@
 using System;
+using DevExpress.XtraBars;
 
 namespace CommonControls.Helper
 {
@@ -17,6 +18,21 @@ namespace CommonControls.Helper
             if (!disposedValue)
             {
                 disposedValue = true;
+            }
+        }
+
+        /// <summary>
+        /// The windows' docking menus: on opening, the items that cannot be used now are hidden
+        /// instead of shown disabled.
+        /// </summary>
+        public void barDockingMenuItem_Popup(object sender, EventArgs e)
+        {
+            if (sender is BarLinkContainerItem menu)
+            {
+                foreach (BarItemLink link in menu.ItemLinks)
+                {
+                    link.Visible = link.Item.Enabled;
+                }
             }
         }
 
