@@ -814,6 +814,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             CustomRowCellEditForEditing?.Invoke(this, e);
             return e.RepositoryItem;
         }
+        /// <summary>Most rows the user may select at once; -1 for no limit.</summary>
+        public int MaxSelectedRowsCount { get; set; } = -1;
     }
 
     public enum RowVisibleState { Hidden, Visible, Partially }
@@ -914,7 +916,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridViewAppearances PaintAppearance { get { return View.Appearance; } }
         public int ColumnRowHeight { get { return View?.Grid?.ColumnHeadersHeight ?? 20; } }
         /// <summary>Height that shows all rows: headers, rows, borders.</summary>
-        public int CalcRealViewHeight(Rectangle bounds, bool allowCalcRowHeight = true)
+        public int CalcRealViewHeight(Rectangle bounds, bool checkWidth = true)
         {
             var g = View?.Grid;
             if (g == null) return bounds.Height;

@@ -3,17 +3,19 @@ using DevExpress.XtraBars;
 
 namespace Manager.DevHelper
 {
-    /// <summary>
-    /// Ribbon and menu items shown only while a condition holds.
-    /// </summary>
     public static class BarItemExtensions
     {
         /// <summary>
-        /// Shows the item when the condition is true and hides it otherwise.
+        /// Shows the bar item when the condition holds, hides it otherwise.
         /// </summary>
         public static void ShowIf(this BarItem item, Func<bool> condition)
         {
             item.Visibility = condition() ? BarItemVisibility.Always : BarItemVisibility.Never;
+        }
+
+        public static void SetVisibility(this BarItem item, BarItemVisibility visibility)
+        {
+            item.Visibility = visibility;
         }
     }
 }
