@@ -87,6 +87,7 @@ namespace Manager.Database.AffiliationFromFile
                     {
                         affObjectColl.Add(new GenericValueParameter(clientEntry));
                     }
+                    affObjectColl.IsDirty = false;
                 }
                 catch
                 {
@@ -97,16 +98,15 @@ namespace Manager.Database.AffiliationFromFile
                     xDoc.Save(dataPath);
                 }
             }
-            affObjectColl.IsDirty = false;
         }
 
         /// <summary>
-        /// Raised after the collection was written to the file.
+        /// Raised after the collection has been written to the file.
         /// </summary>
         public static event EventHandler AffObjectCollSaved;
 
         /// <summary>
-        /// Drops the loaded collection, so the next read loads it from the file again.
+        /// Drops the loaded collection, so the next read of AffObjectColl loads the file again.
         /// </summary>
         public static void ResetAffiliationObjects()
         {
@@ -114,14 +114,19 @@ namespace Manager.Database.AffiliationFromFile
             xDoc = null;
         }
 
+        public static void Save()
+        {
+            Save(null);
+        }
+
         /// <summary>
-        /// Writes the collection to the file; a collection given replaces the loaded one first.
+        /// Writes the collection to the file; a collection given here first becomes AffObjectColl.
         /// </summary>
-        public static void Save(AffiliationObjectTypedList collection = null)
+        public static void Save(AffiliationObjectTypedList collection)
         {
             if (collection != null)
             {
-                affObjectColl = collection;
+                AffObjectColl = collection;
             }
             if (affObjectColl != null)
             {
@@ -147,7 +152,7 @@ namespace Manager.Database.AffiliationFromFile
                     MessageBox.Show("Error while saving an error: " + ex.Message);
                     return;
                 }
-                AffObjectCollSaved?.Invoke(null, EventArgs.Empty);
+                AffObjectCollSaved?.Invoke(affObjectColl, EventArgs.Empty);
             }
         }          
 

@@ -46,26 +46,28 @@ namespace Manager.Database.AffiliationFromFile
             }
         }
 
-        private PropertyDescriptorCollection propertyDescriptors;
-
         /// <summary>
-        /// Set by every change of the list since it was loaded or saved.
+        /// Set by every change of the list or of an entry; AffiliationObjectCollection clears it
+        /// when it loads or saves the list.
         /// </summary>
         public bool IsDirty { get; set; }
 
         protected override void OnListChanged(ListChangedEventArgs e)
         {
-            base.OnListChanged(e);
             IsDirty = true;
+            base.OnListChanged(e);
         }
 
         /// <summary>
-        /// Drops the grid columns worked out for the last filter, so they are worked out again.
+        /// Forgets the column descriptors, so the next grid binding builds them again for the
+        /// current FilterParameterId.
         /// </summary>
         public void ClearCache()
         {
             propertyDescriptors = null;
         }
+
+        private PropertyDescriptorCollection propertyDescriptors;
 
         #region ITypedList Members
 
