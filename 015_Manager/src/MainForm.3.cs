@@ -313,7 +313,7 @@ namespace Manager
                 // validation writes the error text and the document to a new folder.
                 if (Constants.Nadstandard)
                 {
-                    using var validator = new IOUtils.XmlValidator(listTvDS.XDataSource.XDoc);
+                    using var validator = new global::IOUtils.XmlValidator(listTvDS.XDataSource.XDoc);
                     if (!validator.ValidateXML())
                     {
                         // The current time makes the folder name unique for each open. Special
