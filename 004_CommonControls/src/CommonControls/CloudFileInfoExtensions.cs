@@ -1,6 +1,8 @@
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Common;
+using Ion.Cloud.Service.Models;
 using Ion.Cloud.Service.Models.BaseModels;
 using Ion.Tools.Results;
 using Manager.Cloud;
@@ -30,6 +32,21 @@ namespace CommonControls
             // Backslashes become slashes and leading slashes are trimmed, so "\Docs" under key "P"
             // queries "P/Docs\name" after Path.Combine.
             return CloudAgent.CloudService.GetProjectContentInfoAsync(Path.Combine(file.ProjectKey + "/" + file.FolderName.Replace("\\", "/").TrimStart('/'), file.FileName));
+        }
+
+        /// <summary>
+        /// The local copy of the cloud file, taken into the cache first when it is not there; null
+        /// when the file can't be found or fetched.
+        /// </summary>
+        public static async Task<FileInfo> ToFileInfo(this ICloudFileInfo file)
+        {
+            var info = await file.GetContentInfo();
+            if (info.IsFailed || !(info.Value is IonFile ionFile))
+            {
+                return null;
+            }
+            var local = await CloudAgent.Cache.OpenFromCloud(ionFile, null, CancellationToken.None);
+            return local.IsSuccess ? new FileInfo(local.Value) : null;
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Manager.Controls.Browser
 
             // The report is built from the grid itself, so the printed rows follow the current
             // grid contents and, if requested, only the selected rows.
-            var report = new ResultsPrintPreviewHeaderXtraReport(this.GridControl1,printOnlySelectedRows, instruments, koreanFont, true)
+            var report = new ResultsPrintPreviewHeaderXtraReport(this.GridControl1,printOnlySelectedRows, instruments, koreanFont)
             {
                 RequestParameters = false
             };

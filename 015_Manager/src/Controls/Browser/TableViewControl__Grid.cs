@@ -1098,7 +1098,7 @@ namespace Manager.Controls.Browser
                         throw new Exception("Missing korean font");
                 }
 
-                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily, false)
+                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily)
                 {
                     RequestParameters = false
                 };

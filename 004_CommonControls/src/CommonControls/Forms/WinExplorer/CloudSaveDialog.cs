@@ -54,6 +54,11 @@ namespace CommonControls.Forms.WinExplorer
 
         public GUIDataHelper.CloudFileInformation CloudFileInfo { get; private set; }
 
+        /// <summary>
+        /// Set when the user chose to save over a cloud file of the same name.
+        /// </summary>
+        public bool OverwriteFile { get; private set; }
+
         public ICloudDataSourceFile CloudDataSourceFile { get; }
         public ExplorerFormPresenter Presenter { get; set; }
         private CloudSaveDialog()
@@ -128,6 +133,7 @@ namespace CommonControls.Forms.WinExplorer
                 if (!ok)
                     return;
             }
+            OverwriteFile = (bool)sameNameExists;
 
             string newFileNameTmp = "";
             if (!txtFileName.Text.ToLower().EndsWith(explorerView1.Filter.ToLower()))
