@@ -159,7 +159,7 @@ namespace Manager.Controls.Browser
             }
         }
 
-        protected void treeList1_FocusedNodeChanged(TreeListNode node)
+        public void treeList1_FocusedNodeChanged(TreeListNode node)
         {
             treeList1_FocusedNodeChanged(treeList1, node);
         }
