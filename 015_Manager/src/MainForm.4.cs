@@ -39,6 +39,7 @@ using IxvoTro.StructureTranslator.Models;
 using Reports;
 using Reports.Interfaces;
 using WData;
+using WData.Exceptions;
 
 namespace Manager
 {
