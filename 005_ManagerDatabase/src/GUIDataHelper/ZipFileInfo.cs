@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Manager.AppUtility;
@@ -51,15 +50,6 @@ namespace Manager.Database.GUIDataHelper
         public string FileName { get; }
         public string ProjectKey { get; }
         public string ProjectName { get; }
-
-        /// <summary>
-        /// Where the file is kept, as shown to the user: project, folder and file name joined
-        /// with '/'.
-        /// </summary>
-        public string GetFriendlyLocation()
-        {
-            return MPath.CombineDirectoryPath(MPath.CombineDirectoryPath(ProjectName, FolderName), FileName);
-        }
     }
 
     public class ElementMergedEventArgs : System.EventArgs
@@ -71,12 +61,12 @@ namespace Manager.Database.GUIDataHelper
     {
         /// <summary>
         /// Copies every entry under the attachment folder. A destination entry with an equal
-        /// relative path is replaced.
+        /// relative path is replaced. Returns, for each copied entry, its normalized source path
+        /// and the name it has in the destination, for rewriting the references to it.
         /// </summary>
         public static Dictionary<string, string> CopyAttachments(ZipFileInfo sourceZipFile, ZipFileInfo destinationZipFile)
         {
-            // Normalized source path -> the reference of the copy in the destination.
-            var attachmentMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var attachmentMap = new Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase);
             // The destination is saved first when it holds empty entries whose names contain a
             // backslash.
             if (destinationZipFile.ZipArchive.Entries.Any(a => a.UncompressedSize == 0 && a.FileName.Contains(@"\")))
@@ -98,7 +88,7 @@ namespace Manager.Database.GUIDataHelper
                     stream.Position = 0;
                     destinationZipFile.ZipArchive.AddEntry(att.FileName, stream.ToArray());
                 }
-                attachmentMap[MPath.NormalizePath(att.FileName)] = MPath.NormalizePath(att.FileName);
+                attachmentMap[MPath.NormalizePath(att.FileName)] = att.FileName;
             }
             return attachmentMap;
         }

@@ -34,26 +34,43 @@ namespace IOUtils.Export
         }
 
         /// <summary>
-        /// Adds a row for each measurement, inspection and custom inspection of the collection:
-        /// its path, the parameters of the structure objects above it, the fixed columns and its
-        /// results.
+        /// Adds one row for each measurement, inspection and custom inspection in the collection,
+        /// at any depth: its structure path, the parameters of the structure objects above it (the
+        /// nearest object's value wins where two hold the same parameter), its values and the
+        /// additional columns.
         /// </summary>
         public void FillTableWithData()
         {
-            foreach (RecursiveTreeViewData item in recursiveColl.List.Where(x => x.iTVD is TVDMeasurement || x.iTVD is TVDInspection))
+            if (recursiveColl?.List == null)
+                return;
+
+            foreach (RecursiveTreeViewData item in recursiveColl.List)
+            {
+                AddRows(item);
+            }
+        }
+
+        private void AddRows(RecursiveTreeViewData item)
+        {
+            if (item.iTVD.IsMeasurementType)
             {
                 DataRow row = table.NewRow();
                 AddPathName(table, row, item);
-                foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(y => y.iTVD is TVDStructureObject))
+                foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(x => x.iTVD is TVDStructureObject))
                 {
                     using (TreeViewDataMask mask = new TreeViewDataMask(parent.iTVD))
                     {
                         AddStructureObjectsParameters(table, row, parent, mask);
                     }
                 }
-                AddAdditionalColumns(table, row, item);
                 AddResultsToTable(table, row, item);
+                AddAdditionalColumns(table, row, item);
                 table.Rows.Add(row);
+            }
+
+            foreach (RecursiveTreeViewData child in item.Children)
+            {
+                AddRows(child);
             }
         }
 
@@ -264,10 +281,10 @@ namespace IOUtils.Export
                 key = key.Replace(" ", "");
                 CreateInspectionColumns(table, row, item, 0, table1.Status.Caption, key);
 
-                foreach (var value in table1.Values)
+                foreach (var value in table1.Values.OfType<InspectionRowObject>())
                 {
-                    key = "I" + (value as InspectionViewObject).BaseInterlayerObjectDefinition.Id.ToString();
-                    CreateInspectionColumns(table, row, item, 0, (value as InspectionViewObject).Status.Caption, key);
+                    key = "I" + value.InspectionDefinition.Id.ToString();
+                    CreateInspectionColumns(table, row, item, 0, value.Value?.Caption, key);
                 }
             }
         }
