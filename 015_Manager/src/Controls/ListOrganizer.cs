@@ -780,7 +780,7 @@ namespace Manager.Controls
                 this.steps.Add(UserConfirm, string.Empty, StepControlType.OKOnly);
                 this.steps.Add(IsInstrumentReady, Resources.InstrumentChecking, StepControlType.Progress);
                 this.steps.Add(ReadInstrumentData, Resources.ReadingInstrumentData, StepControlType.Progress);
-                this.steps.Add(UploadCustomList, Resources.UploadingCustomList);
+                this.steps.Add(UploadCustomList, Resources.UploadingCustomList, StepControlType.Progress);
             }
 
             private StepState UserConfirm(IStep step)
@@ -842,7 +842,7 @@ namespace Manager.Controls
 
                 this.steps.Add(IsInstrumentReady, Resources.InstrumentChecking, StepControlType.Progress);
                 this.steps.Add(ReadInstrumentData, Resources.ReadingInstrumentData, StepControlType.Progress);
-                this.steps.Add(DownloadCustomList, Resources.DownloadingCustomList);
+                this.steps.Add(DownloadCustomList, Resources.DownloadingCustomList, StepControlType.Progress);
             }
 
             private StepState DownloadCustomList(IStep step)
