@@ -9,7 +9,7 @@ using IxvoTro.StructureTranslator.SdkAggregator.Interfaces;
 
 namespace IxvoTro.StructureTranslator.SdkAggregator
 {
-    public class SdkDeltaJsonFactory : IDeltaJsonFactory
+    public class SdkDeltaJsonFactory : IDeltaJsonFactory, IDisposable
     {
 
         /// <summary>

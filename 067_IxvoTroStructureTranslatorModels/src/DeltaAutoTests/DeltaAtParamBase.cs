@@ -16,6 +16,11 @@ namespace IxvoTro.StructureTranslator.Models.DeltaAutoTests
         public bool UseIndexValue { get; }
         public List<DeltaAtValue> Values { get; } = new List<DeltaAtValue>();
 
+        /// <summary>
+        /// The value a new step starts with: the first of the values.
+        /// </summary>
+        public DeltaAtValue DefaultValue => Values.First();
+
         private DeltaAtValue _selectedValue;
 
         /// <summary>

@@ -1,5 +1,6 @@
 using Manager.AppUtility;
 using IxvoTro.StructureTranslator.Models.DeltaAutoTests;
+using IxvoTro.StructureTranslator.SdkAggregator.Overloads.Delta;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;

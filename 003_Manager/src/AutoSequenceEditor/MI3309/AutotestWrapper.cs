@@ -35,7 +35,7 @@ namespace AutoSequenceEditor.MI3309
                 // One row per database measurement, in database order. Measurements already in the
                 // test start checked and hold a copy of their values, so grid edits do not write
                 // into the original objects.
-                foreach (var meas in measurements.Item2)
+                foreach (var meas in measurements.Value)
                 {
                     var isThereSimilar = autotest.FirstOrDefault(x => x.Name == meas.Name);
                     if (isThereSimilar != null)
