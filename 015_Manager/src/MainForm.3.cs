@@ -200,7 +200,7 @@ namespace Manager
                 // enables it again on every path, including the early returns.
                 ribbonControl.Enabled = false;
                 var connectivityStatus = CloudTools.CheckIfAvailable();
-                if (connectivityStatus != CloudTools.CloudConnectivityStatus.Available)
+                if (connectivityStatus != CloudTools.CloudConnectivityStatus.OK)
                 {
                     Prompt.ShowMessageBoxError(Util.EnumToHumanReadableConverter.StringFor(connectivityStatus, Messages.ResourceManager), null);
                     return;
@@ -313,7 +313,7 @@ namespace Manager
                 // validation writes the error text and the document to a new folder.
                 if (Constants.Nadstandard)
                 {
-                    using var validator = new IOUtils.XmlValidator(listTvDS.XDataSource.XDoc);
+                    using var validator = new global::IOUtils.XmlValidator(listTvDS.XDataSource.XDoc);
                     if (!validator.ValidateXML())
                     {
                         // The current time makes the folder name unique for each open. Special
@@ -343,7 +343,7 @@ namespace Manager
                 return;
             }
             var connectivityStatus = CloudTools.CheckIfAvailable();
-            if (connectivityStatus != CloudTools.CloudConnectivityStatus.Available)
+            if (connectivityStatus != CloudTools.CloudConnectivityStatus.OK)
             {
                 Prompt.ShowMessageBoxError(Util.EnumToHumanReadableConverter.StringFor(connectivityStatus, Messages.ResourceManager), null);
                 return;
