@@ -1282,7 +1282,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A horizontal line between controls.</summary>
     public class SeparatorControl : Control, ISupportInitialize
     {
-        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw, true); }
+        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true); }
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;
         public Orientation LineOrientation { get; set; }

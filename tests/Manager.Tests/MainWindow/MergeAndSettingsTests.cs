@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Manager.AppUtility;
+using Manager.Controls;
+using Manager.Database.GUIDataHelper;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.MainWindow
+{
+    /// <summary>
+    /// Answers the message boxes a command shows while it runs (their owner loop ticks this timer).
+    /// </summary>
+    public sealed class DialogCloser : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 100 };
+
+        public DialogCloser()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    form.Close();
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    public class MergeAndSettingsTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static string CopyDemoFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+            Assert.NotNull(Catalogues.IntLayer);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
+        }
+
+        [Fact]
+        public void MergingTwoProjectsGivesANewUnsavedProjectWithTheirObjects()
+        {
+            string master = CopyDemoFile(), target = CopyDemoFile();
+            var ids = new ListTreeViewData(new ZipFileInfo(new FileInfo(master))).Select(x => x.Id).ToList();
+
+            using (new DialogCloser())
+            using (var form = new MergeFilesForm())
+            {
+                Field<ButtonEdit>(form, "txtMasterFile").EditValue = master;
+                Field<ButtonEdit>(form, "txtTargetFile").EditValue = target;
+                typeof(MergeFilesForm).GetMethod("btnMerge_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.True(form.MergeSucceded);
+                Assert.Subset(new HashSet<string>(form.MergedTVD.Select(x => x.Id)), new HashSet<string>(ids));
+                Assert.DoesNotContain(form.MergedTVD.FileArchiveInfo.FileInfo.FullName, new[] { master, target });
+            }
+        }
+
+        [Fact]
+        public void MergingNeedsBothFiles()
+        {
+            using (new DialogCloser())
+            using (var form = new MergeFilesForm())
+            {
+                Field<ButtonEdit>(form, "txtMasterFile").EditValue = CopyDemoFile();
+                typeof(MergeFilesForm).GetMethod("btnMerge_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.False(form.MergeSucceded);
+                Assert.Null(form.MergedTVD);
+            }
+        }
+
+        [Fact]
+        public void ChoosingALanguageInTheSettingsWritesItToProgramIni()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var ini = new IniFile(Constants.ApplicationDataFolder + @"\Program.ini");
+            string before = ini.Read("Language");
+            using (new DialogCloser())
+            using (var host = new Form())
+            using (var settings = new SettingsControl())
+            {
+                host.Controls.Add(settings);
+                host.Show();
+                Application.DoEvents();
+                var languages = Field<RadioGroup>(settings, "radioGroupLanguages");
+                var other = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
+                    .Select(i => (CultureInfo)i.Value).First(c => c.Name != ini.Read("Language"));
+
+                languages.EditValue = other;
+
+                Assert.Equal(other.Name, ini.Read("Language"));
+            }
+            ini.Write("Language", before ?? "");
+        }
+    }
+}
