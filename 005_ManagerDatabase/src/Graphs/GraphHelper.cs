@@ -1,8 +1,4 @@
 using System;
-using System.Linq;
-using System.Xml.Linq;
-using Ion.Tools.Results;
-using Manager.Util;
 using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Common.UnitsAndPrefixes;
 using InterLayer.BaseClasses;
@@ -73,16 +69,15 @@ namespace Manager.Database.Graphs
         }
 
         /// <summary>
-        /// True when a stream of the graph holds a point; failed when the element holds no streams.
+        /// Whether any stream of the graph element holds a point. Fails when the element has no
+        /// streams part to look in.
         /// </summary>
-        public static Result<bool> GraphHasValues(this XElement graphXML)
+        public static Ion.Tools.Results.Result<bool> GraphHasValues(this System.Xml.Linq.XElement graphXml)
         {
-            var streams = graphXML?.Element(MStructure.Streams.StringValue);
+            var streams = graphXml?.Element(Manager.Util.MStructure.Streams.StringValue);
             if (streams == null)
-            {
-                return Result.Fail<bool>("The graph has no streams");
-            }
-            return Result.Ok(streams.Elements().Any(stream => stream.Element(MStructure.Points.StringValue)?.HasElements == true));
+                return Ion.Tools.Results.Result.Fail<bool>("The graph has no streams");
+            return Ion.Tools.Results.Result.Ok(System.Linq.Enumerable.Any(streams.Elements(), s => s.Element(Manager.Util.MStructure.Points.StringValue)?.HasElements == true));
         }
     }
 }
