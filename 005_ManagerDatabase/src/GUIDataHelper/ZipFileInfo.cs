@@ -50,6 +50,15 @@ namespace Manager.Database.GUIDataHelper
         public string FileName { get; }
         public string ProjectKey { get; }
         public string ProjectName { get; }
+
+        /// <summary>
+        /// Where the file is kept, as shown to the user: project, folder and file name joined
+        /// with '/'.
+        /// </summary>
+        public string GetFriendlyLocation()
+        {
+            return MPath.CombineDirectoryPath(MPath.CombineDirectoryPath(ProjectName, FolderName), FileName);
+        }
     }
 
     public class ElementMergedEventArgs : System.EventArgs
