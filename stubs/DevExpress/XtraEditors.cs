@@ -94,6 +94,7 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public virtual Size CalcBestSize() { return GetPreferredSize(Size.Empty); }
+        /// <summary>The full type name, as the report pages match editors by it.</summary> public override string ToString() { return GetType().FullName; }
     }
 
     /// <summary>Base of all editors: holds the edit value and raises EditValueChanging and EditValueChanged when it changes.</summary>
@@ -1282,7 +1283,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A horizontal line between controls.</summary>
     public class SeparatorControl : Control, ISupportInitialize
     {
-        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw, true); }
+        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true); }
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;
         public Orientation LineOrientation { get; set; }
