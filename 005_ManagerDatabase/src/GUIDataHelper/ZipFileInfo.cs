@@ -52,12 +52,12 @@ namespace Manager.Database.GUIDataHelper
         public string ProjectName { get; }
 
         /// <summary>
-        /// Where the file is kept, as shown to the user: project, folder and file name joined
-        /// with '/'.
+        /// Where the file is in the cloud, as the tab tooltip shows it: the project name, the
+        /// folder and the file name joined by '/', e.g. "Site A/2024/Building.solrerel".
         /// </summary>
         public string GetFriendlyLocation()
         {
-            return MPath.CombineDirectoryPath(MPath.CombineDirectoryPath(ProjectName, FolderName), FileName);
+            return string.Join("/", new[] { ProjectName, FolderName?.Replace("\\", "/").Trim('/'), FileName }.Where(x => !string.IsNullOrEmpty(x)));
         }
     }
 
