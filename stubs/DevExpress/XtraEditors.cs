@@ -94,6 +94,7 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public virtual Size CalcBestSize() { return GetPreferredSize(Size.Empty); }
+        /// <summary>The full type name, as the report pages match editors by it.</summary> public override string ToString() { return GetType().FullName; }
     }
 
     /// <summary>Base of all editors: holds the edit value and raises EditValueChanging and EditValueChanged when it changes.</summary>
@@ -1282,7 +1283,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A horizontal line between controls.</summary>
     public class SeparatorControl : Control, ISupportInitialize
     {
-        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw, true); }
+        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true); }
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;
         public Orientation LineOrientation { get; set; }
@@ -1362,6 +1363,21 @@ namespace DevExpress.XtraEditors
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
         public object GetItemValue(int index) { var item = GetItem(index); if (item is ImageListBoxItem i) return i.Value; if (item is CheckedListBoxItem c) return c.Value; return item; }
+        /// <summary>Takes any enumerable too; one that is no list is read into a list when it is set.</summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                if (value is IEnumerable items && !(value is IList) && !(value is IListSource) && !(value is string))
+                {
+                    var list = new ArrayList();
+                    foreach (var item in items) list.Add(item);
+                    value = list;
+                }
+                base.DataSource = value;
+            }
+        }
     }
     public class ListBoxDrawItemEventArgs : EventArgs { }
 

@@ -274,7 +274,7 @@ namespace Reports.PAT
                 }
                 if (dataRow.Table.Columns.Contains("RowType"))
                 {
-                    if (dataRow["RowType"].ToString() == Manager.AppUtility.TableRowType.Visual.ToString())
+                    if (dataRow["RowType"].ToString() == Manager.AppUtility.TableRowType.VisualInspection.ToString())
                         e.RelationName = "Visuals";
                 }
             }
@@ -1300,7 +1300,7 @@ namespace Reports.PAT
             {
                 // Only measurement rows get the Results/Limits/Parameters/Status caption header.
                 // Every other row type gets no template.
-                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(dataRow["RowType"]) == Manager.AppUtility.TableRowType.Measurement.ToString())
+                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(dataRow["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == Manager.AppUtility.TableRowType.Measurement.ToString())
                     return groupRowdetailSAVPopupContainer;
             }
 

@@ -22,6 +22,7 @@ using Manager.Controls.Browser.PV;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.Interfaces;
+using Manager.Database.DataSets;
 using Manager.DevHelper;
 using Manager.Helpers;
 using Manager.InspectionControls;
@@ -928,6 +929,11 @@ namespace Manager.Controls.Browser
             {
                 e.Appearance.ForeColor = Color.Blue;
                 e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+            }
+            // A node whose grid row was changed keeps a highlighted background.
+            if (e.Node is MyTreeListNode node && node.ChangeBackgroundColor)
+            {
+                e.Appearance.BackColor = SystemColors.Info;
             }
         }
 

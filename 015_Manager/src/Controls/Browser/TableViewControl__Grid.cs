@@ -38,6 +38,7 @@ using Manager.ReportWizard;
 using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer;
+using CommonControls.Medical;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1097,7 +1098,7 @@ namespace Manager.Controls.Browser
                         throw new Exception("Missing korean font");
                 }
 
-                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily, false)
+                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily)
                 {
                     RequestParameters = false
                 };

@@ -160,7 +160,7 @@ namespace Ion.Tools.Results
         }
 
         /// <summary>
-        /// Drops the value and keeps the reasons, for callers that only report success or failure.
+        /// The reasons without the value, where a caller returns a valued result as a plain one.
         /// </summary>
         public static implicit operator Result(Result<TValue> result)
         {
