@@ -203,11 +203,11 @@ namespace Manager.Controls
 
             // update ScopeWork to ApplicationSetting
             // find the active region from famous tag
-            ScopeWork workItem = ApplicationSettings.ApplicationSettingsPoco.ScopeWorkDictionary.FirstOrDefault(r => r.MasterRegionId == (rGroup.Tag as DataBaseRegion).Id);
+            ScopeWork workItem = ApplicationSettings.ApplicationSettingsPoco.ScopeWorkDictionary.FirstOrDefault(r => r.Region == (rGroup.Tag as DataBaseRegion).Id);
             if (workItem != null)
             {
                 // update value
-                workItem.ChildRegionId = (rGroup.EditValue as DataBaseRegion).Id;
+                workItem.ChildRegion = (rGroup.EditValue as DataBaseRegion).Id;
             }
             // Switching a child region takes effect at once in Constants.CurrentRegion, even
             // before Save. Cancel reloads the stored settings but does not restore this value.
