@@ -282,6 +282,7 @@ namespace DevExpress.XtraLayout
         public LayoutControlItem AddItem(string text, Control control) { var i = new LayoutControlItem { Text = text, Control = control }; AddRange(new BaseLayoutItem[] { i }); return i; }
         public LayoutControlItem AddItem(BaseLayoutItem item) { AddRange(new[] { item }); return item as LayoutControlItem; }
         public LayoutControlGroup AddGroup(string text) { var g = new LayoutControlGroup { Text = text }; AddRange(new BaseLayoutItem[] { g }); return g; }
+        public LayoutControlItem AddItem() { var i = new LayoutControlItem(); AddRange(new BaseLayoutItem[] { i }); return i; }
         public void BeginUpdate() { }
         public void EndUpdate() { }
     }

@@ -1746,7 +1746,7 @@ namespace Manager.Autotests
             var gridControl = gridView.GridControl;
             Point location = gridControl.PointToScreen(new Point(hi.RowInfo.Bounds.Right, hi.RowInfo.Bounds.Top));
             /* POP UP MENU */
-            if (step?.IAutotestItem?.Readonly == false)
+            if ((step?.IAutotestItem as Autotest)?.Readonly == false)
             {
                 if (e.Button == MouseButtons.Right)
                 {
@@ -1958,7 +1958,7 @@ namespace Manager.Autotests
 
             Point location = view.GridControl.PointToScreen(new Point(hi.RowInfo.Bounds.Right, hi.RowInfo.Bounds.Top));
 
-            if (this.focusedCommand?.Commands.IStep.IAutotestItem?.Readonly == false)
+            if ((this.focusedCommand?.Commands.IStep.IAutotestItem as Autotest)?.Readonly == false)
             {
                 if (e.Button == MouseButtons.Right)
                 {

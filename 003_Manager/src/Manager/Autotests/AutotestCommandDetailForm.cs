@@ -37,7 +37,7 @@ namespace Manager.Autotests
         AutotestTemplate ATTemplate;
         private FileInfo commandImage;
         private FileInfo currentImage;
-        PauseType pauseType = PauseType.TextType;
+        PauseType pauseType = PauseType.ShowTextAndOrWarning;
         private readonly Font _pauseTextFont = new Font("Arial Black", 12f, FontStyle.Regular);
         private readonly Size _pauseTextSize = new Size(400, 230);
         private readonly Size _pauseTextSizeSmall = new Size(326, 230);
@@ -110,7 +110,7 @@ namespace Manager.Autotests
             CommandParameterType type = parameter.ParameterDefinition.TypeId;
             switch (type)
             {
-                case CommandParameterType.Interval:
+                case CommandParameterType.StoredValueInSeconds:
                     // Accepts digits with an optional decimal point, followed by whitespace and
                     // "s", for example "2.5 s". An empty value is allowed and shows the Infinite
                     // prompt.
@@ -134,7 +134,7 @@ namespace Manager.Autotests
                     };
                     return timeEdit;
 
-                case CommandParameterType.Description:
+                case CommandParameterType.ScreenText:
                     var memoEdit = new DevExpress.XtraEditors.MemoEdit();
                     // The text is capped at 240 characters, and the size is fixed to the pause
                     // text box.
@@ -151,7 +151,7 @@ namespace Manager.Autotests
                     memoEdit.MaximumSize = _pauseTextSize;
                     return memoEdit;
 
-                case CommandParameterType.Boolean:
+                case CommandParameterType.CheckBox:
                     CheckEdit checkEdit = new CheckEdit();
                     checkEdit.Text = string.Empty;
                     bool checkValue = false;
@@ -162,7 +162,7 @@ namespace Manager.Autotests
                     }
                     return checkEdit;
 
-                case CommandParameterType.MultiState:
+                case CommandParameterType.MultiSelectCheckBox:
                     CheckedListBoxControl listState = new CheckedListBoxControl();
                     listState.DataSource = (List<object>)parameter.ParameterDefinition.Values;
                     listState.CheckOnClick = true;
@@ -194,7 +194,7 @@ namespace Manager.Autotests
                     listState.MinimumSize = listState.CalcBestSize();
                     return listState;
 
-                case CommandParameterType.ALState:
+                case CommandParameterType.OperationAfterTestMode:
                     LookUpEdit alStateEdit = new LookUpEdit();
                     alStateEdit.Properties.DataSource = ResourceDealerClass.GetHumanReadablePreparedDatasource(typeof(OperationAfterTestMode));
                     alStateEdit.Properties.DisplayMember = "HumanReadable";
@@ -210,7 +210,7 @@ namespace Manager.Autotests
                         alStateEdit.EditValue = parameter.DefaultValue;
                     return alStateEdit;
 
-                case CommandParameterType.AutotestParameterState:
+                case CommandParameterType.State:
                     LookUpEdit autotestStateParamEdit = new LookUpEdit();
                     autotestStateParamEdit.Properties.DataSource = ResourceDealerClass.GetHumanReadablePreparedDatasource(typeof(AutotestParameterStateMode));
                     autotestStateParamEdit.Properties.DisplayMember = "HumanReadable";
@@ -227,7 +227,7 @@ namespace Manager.Autotests
                     return autotestStateParamEdit;
 
 
-                case CommandParameterType.Picture:
+                case CommandParameterType.Search:
                     var btnEdit = new DevExpress.XtraEditors.ButtonEdit();
                     btnEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
                     btnEdit.Properties.Buttons[0].Kind = DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis;
@@ -244,7 +244,7 @@ namespace Manager.Autotests
                     }
                     return btnEdit;
 
-                case CommandParameterType.Pause:
+                case CommandParameterType.PauseTypeDropDown:
                     LookUpEdit pauseEdit = new LookUpEdit();
                     pauseEdit.Properties.DataSource = ResourceDealerClass.GetHumanReadablePreparedDatasourceInt(typeof(PauseType));
                     pauseEdit.Properties.DisplayMember = "HumanReadable";
@@ -265,7 +265,7 @@ namespace Manager.Autotests
                         pauseEdit.EditValue = (int)pauseType;
                     return pauseEdit;
 
-                case CommandParameterType.Percetage:
+                case CommandParameterType.Loop:
                     SpinEdit nmb = new SpinEdit()
                     {
                         EditValue = parameter.Value
@@ -276,7 +276,7 @@ namespace Manager.Autotests
                     nmb.Properties.Mask.EditMask = @"d";
                     return nmb;
 
-                case CommandParameterType.RepeatationSetting:
+                case CommandParameterType.RepeatSetting:
                     LookUpEdit repeatationEdit = new LookUpEdit();
                     repeatationEdit.Properties.DataSource = ResourceDealerClass.GetHumanReadablePreparedDatasource(typeof(RepeatSetting));
                     repeatationEdit.Properties.DisplayMember = "HumanReadable";
@@ -291,7 +291,7 @@ namespace Manager.Autotests
                         repeatationEdit.EditValue = parameter.DefaultValue;
                     return repeatationEdit;
 
-                case CommandParameterType.MultiStateHumanReadable:
+                case CommandParameterType.MultiSelectCheckBoxWithTranslation:
                     CheckedListBoxControl listStateHumanReadable = new CheckedListBoxControl();
                     listStateHumanReadable.DataSource = (List<object>)parameter.ParameterDefinition.Values;
                     listStateHumanReadable.DisplayMember = "HumanReadable";
@@ -310,9 +310,9 @@ namespace Manager.Autotests
                             }
                             foreach (string value in valuesStateHumanReadable)
                             {
-                                // Items here are HumanReadablePair objects. They are matched on
+                                // Items here are HumanReadableItem objects. They are matched on
                                 // the string form of Value, not on the displayed text.
-                                listStateHumanReadable.SetItemChecked(listStateItems.First(x => (x.Item1 as HumanReadablePair).Value.ToString().Equals(value)).Item2, true);
+                                listStateHumanReadable.SetItemChecked(listStateItems.First(x => (x.Item1 as HumanReadableItem).Value.ToString().Equals(value)).Item2, true);
                             }
                         }
                         catch (Exception e)
@@ -323,7 +323,7 @@ namespace Manager.Autotests
                     listStateHumanReadable.MinimumSize = listStateHumanReadable.CalcBestSize();
                     return listStateHumanReadable;
 
-                case CommandParameterType.ServiceMessage:
+                case CommandParameterType.String:
                     TextEdit messageEdit = new TextEdit();
                     messageEdit.EditValue = parameter.Value;
                     return messageEdit;
@@ -343,7 +343,7 @@ namespace Manager.Autotests
                         settingsEdit.EditValue = parameter.DefaultValue;
                     return settingsEdit;
 
-                case CommandParameterType.StructureObjectPicker:
+                case CommandParameterType.StructureObjectType:
                     LookUpEdit structureEdit = new LookUpEdit();
                     Dictionary<int, string> dict = new Dictionary<int, string>();
                     // Only structure objects that have parents in the template's database region
@@ -377,7 +377,7 @@ namespace Manager.Autotests
 
                     return structureEdit;
 
-                case CommandParameterType.CommunicationCheckbox:
+                case CommandParameterType.OtfInteger:
                     // A missing or non-numeric value falls back to 6.
                     int CheckBoxContent = 0;
                     if (!Int32.TryParse(parameter.Value, out CheckBoxContent))
@@ -385,7 +385,7 @@ namespace Manager.Autotests
                         CheckBoxContent = 6;
                     }
                     return new CCheckboxInteger(CheckBoxContent, Resources.Editable, Descriptions.EditableOnInstrument, parameter.OnTheFly);
-                case CommandParameterType.CommunicationFlag:
+                case CommandParameterType.OtfString:
                     return new CCheckboxString(parameter.Value, Resources.Editable, Descriptions.EditableOnInstrument, parameter.OnTheFly);
 
                 default:
@@ -529,13 +529,13 @@ namespace Manager.Autotests
                 switch ((control.Tag as CommandParameter).Id)
                 {
                     case 1:
-                        control.Visibility = getVisibility(type == PauseType.TextType);
+                        control.Visibility = getVisibility(type == PauseType.ShowTextAndOrWarning);
                         break;
                     case 2:
-                        control.Visibility = getVisibility(type == PauseType.TextType);
+                        control.Visibility = getVisibility(type == PauseType.ShowTextAndOrWarning);
                         break;
                     case 3:
-                        control.Visibility = getVisibility(type == PauseType.IntervalType);
+                        control.Visibility = getVisibility(type == PauseType.ShowPicture);
                         break;
                 }
             }
@@ -660,7 +660,7 @@ namespace Manager.Autotests
                 CommandParameterType type = ((item.Tag as CommandParameter).TypeId);
                 switch (type)
                 {
-                    case CommandParameterType.MultiState:
+                    case CommandParameterType.MultiSelectCheckBox:
                         CheckedListBoxControl checkControl = item.Control as CheckedListBoxControl;
                         string checkValue = "";
                         // The checked items are joined with ';' and no trailing separator, for
@@ -676,7 +676,7 @@ namespace Manager.Autotests
                         (item.Tag as CommandParameter).Value = checkValue;
                         break;
 
-                    case CommandParameterType.MultiStateHumanReadable:
+                    case CommandParameterType.MultiSelectCheckBoxWithTranslation:
                         CheckedListBoxControl checkControl2 = item.Control as CheckedListBoxControl;
                         string checkValue2 = "";
                         for (int i = 0; i < checkControl2.CheckedItems.Count; i++)
@@ -689,7 +689,7 @@ namespace Manager.Autotests
                         }
                         (item.Tag as CommandParameter).Value = checkValue2;
                         break;
-                    case CommandParameterType.ALState:
+                    case CommandParameterType.OperationAfterTestMode:
                         // Lookup values are stored as enum names, so Enum.TryParse can read them
                         // back when the dialog opens again. If nothing is selected, null is
                         // stored.
@@ -699,14 +699,14 @@ namespace Manager.Autotests
                         else
                             (item.Tag as CommandParameter).Value = null;
                         break;
-                    case CommandParameterType.AutotestParameterState:
+                    case CommandParameterType.State:
                         LookUpEdit autotestParamState = item.Control as LookUpEdit;
                         if (autotestParamState.EditValue != null)
                             (item.Tag as CommandParameter).Value = Enum.GetName(typeof(AutotestParameterStateMode), autotestParamState.EditValue);
                         else
                             (item.Tag as CommandParameter).Value = null;
                         break;
-                    case CommandParameterType.Picture:
+                    case CommandParameterType.Search:
                         if ((item.Control as BaseEdit).EditValue != null && !string.IsNullOrEmpty((item.Control as BaseEdit).EditValue.ToString()))
                         {
                             // A non-empty editor with no newly chosen file means the picture was
@@ -750,7 +750,7 @@ namespace Manager.Autotests
                                     // when no picture parameter of any command in any autotest
                                     // item still points at the same path, and no autotest item
                                     // uses it as its own image.
-                                    bool IsUsedInOtherAutotest = this.ATTemplate.AutotestItems.Any(x => x.Steps.Any(y => y.Commands.Any(z => z.Parameters.Any(p => p.TypeId == CommandParameterType.Picture && p.Value == zipPath))));
+                                    bool IsUsedInOtherAutotest = this.ATTemplate.AutotestItems.Any(x => x.Steps.Any(y => y.Commands.Any(z => z.Parameters.Any(p => p.TypeId == CommandParameterType.Search && p.Value == zipPath))));
                                     bool IsUsedInNorthPanel = this.ATTemplate.AutotestItems.Any(x => x.Image != null && x.Image.ImageFileName.Equals(zipPath));
                                     if (!(IsUsedInOtherAutotest || IsUsedInNorthPanel))
                                     {
@@ -765,17 +765,17 @@ namespace Manager.Autotests
                             }
                         }
                         break;
-                    case CommandParameterType.Description:
+                    case CommandParameterType.ScreenText:
                         if ((item.Control as BaseEdit).EditValue != null)
                         {
                             (item.Tag as CommandParameter).Value = MXElement.RemoveCarriageReturn((((DevExpress.XtraEditors.MemoEdit)item.Control as BaseEdit).EditValue).ToString());
                         }
                         break;
-                    case CommandParameterType.CommunicationCheckbox:
+                    case CommandParameterType.OtfInteger:
                         (item.Tag as CommandParameter).Value = (item.Control as CCheckboxInteger).GetValue();
                         (item.Tag as CommandParameter).OnTheFly = (item.Control as CCheckboxInteger).GetOnTheFlyValue();
                         break;
-                    case CommandParameterType.CommunicationFlag:
+                    case CommandParameterType.OtfString:
                         (item.Tag as CommandParameter).Value = (item.Control as CCheckboxString).GetValue();
                         (item.Tag as CommandParameter).OnTheFly = (item.Control as CCheckboxString).GetOnTheFlyValue();
                         break;

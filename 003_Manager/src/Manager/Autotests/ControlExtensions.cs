@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using Manager.Database.Autotests;
 
 namespace Manager.Autotests
 {
@@ -16,6 +17,16 @@ namespace Manager.Autotests
                 controls.Remove(control);
                 control.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Moves the step at one index to another, as a drag in the step grid does.
+        /// </summary>
+        public static void Move(this Steps steps, int oldIndex, int newIndex)
+        {
+            IATStep step = steps[oldIndex];
+            steps.RemoveAt(oldIndex);
+            steps.Insert(newIndex, step);
         }
 
         public static BarItemVisibility GetVisibility(this bool visible)
