@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using Manager.AppUtility;
+using Manager.Autotests;
+using Manager.Database.Autotests;
+using Manager.Database.GUIDataHelper;
+using Xunit;
+
+namespace Manager.Tests.Autotests
+{
+    public class AutotestEditorTests
+    {
+        /// <summary>
+        /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325.
+        /// </summary>
+        private static string NewCollectionFile()
+        {
+            var folder = Manager.Tests.InterLayer.Catalogues.Folder;
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+            var region = Constants.CurrentRegion;
+            Constants.SetCurrentRegion(InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" }));
+            try
+            {
+                var template = new AutotestTemplate();
+                template.CreateAutotestTemplateXML(template.TreeViewLinks);
+                template.Save(path);
+            }
+            finally
+            {
+                Constants.SetCurrentRegion(region);
+            }
+            return path;
+        }
+
+        [Fact]
+        public void AnAutotestFileIsOpenedAndSavedInTheEditor()
+        {
+            var path = NewCollectionFile();
+            var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+
+            using (var form = new AutotestForm(path, DataStorageType.File, null, createNew_ExistsUnsaved: false))
+            {
+                Assert.False(form.IsDisposed);
+                form.Show();
+                Assert.Equal(path, form.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+
+                form.SaveTo(copy);
+            }
+
+            Assert.True(File.Exists(copy));
+            var reopened = new AutotestTemplate(copy);
+            Assert.Equal(Path.GetFileName(copy), reopened.Name);
+        }
+    }
+}
