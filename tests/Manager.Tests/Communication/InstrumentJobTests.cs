@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using InstrumentStandIn;
 using Manager.AppUtility;
@@ -93,9 +94,14 @@ namespace Manager.Tests.Communication
         [Fact]
         public void ProjectsOnTheInstrumentAreDownloadedAsANewProject()
         {
+            // The program loads the catalogue language at start; the download asks for it. The
+            // lock is undone afterwards, as a locked language keeps other tests from saving lists.
+            var layer = global::InterLayer.InterLayer.IntLayer;
+            var locked = layer.GetType().GetProperty("_lockedLanguage", BindingFlags.NonPublic | BindingFlags.Instance);
+            var before = locked.GetValue(layer);
             using (StartInstrument("AQAA"))
+            try
             {
-                // The program loads the catalogue language at start; the download asks for it.
                 InterlayerUtils.SetInterlayerLanguage(new System.Globalization.CultureInfo("en-GB"));
                 var sequence = new DownloadSequence();
 
@@ -104,6 +110,10 @@ namespace Manager.Tests.Communication
                 Assert.Equal(StepState.FinishedOK, sequence.SequenceState);
                 Assert.True(sequence.IsNewData);
                 Assert.Contains(sequence.DatasourceTV, node => node.Name == "Site A");
+            }
+            finally
+            {
+                locked.SetValue(layer, before);
             }
         }
 
