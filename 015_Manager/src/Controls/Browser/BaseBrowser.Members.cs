@@ -560,6 +560,31 @@ namespace Manager.Controls.Browser
         private const string SupportFolder = "Support";
 
         /// <summary>
+        /// Before a save the project's XML is filled from the tree: every structure object's
+        /// element carries its record's id, name and parent and sits in the project's data (a new
+        /// or pasted object's element is added there), in the order the tree shows.
+        /// </summary>
+        protected override void ReSortXMLElements()
+        {
+            var data = DatasourceTv?.XDataSource?.XData;
+            if (data == null)
+            {
+                return;
+            }
+            foreach (var structureObject in DatasourceTv.OfType<TVDStructureObject>().Where(so => so.Element != null))
+            {
+                structureObject.Element.SetAttributeValue(MStructure.Id.StringValue, structureObject.Id);
+                structureObject.Element.SetElementValue(MStructure.Name.StringValue, structureObject.Name);
+                structureObject.Element.SetElementValue(MStructure.ParentID.StringValue, structureObject.ParentID);
+                if (structureObject.Element.Parent == null)
+                {
+                    data.Add(structureObject.Element);
+                }
+            }
+            TreeListHelper.ReSortXMLElements(DatasourceTv, treeList1);
+        }
+
+        /// <summary>
         /// Shows the measurement, inspection or autotest in the measurements organizer, read-only;
         /// an autotest brings its images from the project file.
         /// </summary>

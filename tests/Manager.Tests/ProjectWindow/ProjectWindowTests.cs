@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using InterLayer.BaseClasses.Regions;
+using IxvoTro.BaseStructures;
+using Manager.AppUtility;
+using Manager.Controls.Browser;
+using Manager.Database;
+using Manager.Database.GUIDataHelper;
+using Manager.Database.Interfaces;
+using Manager.Helpers;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.ProjectWindow
+{
+    /// <summary>
+    /// The project window as the main window opens it (MyControlHelper.GetTableControl), on a copy
+    /// of the shipped demo project.
+    /// </summary>
+    public class ProjectWindowTests : IDisposable
+    {
+        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Constants.ZIP_FILE_EXTENSION);
+
+        public ProjectWindowTests()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var demo = Directory.GetFiles(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles"))
+                .Single(x => x.EndsWith(Constants.ZIP_FILE_EXTENSION));
+            File.Copy(demo, path);
+        }
+
+        public void Dispose()
+        {
+            SelectedDataHelper.ClearCopiedData();
+            File.Delete(path);
+        }
+
+        private ListTreeViewData Open()
+        {
+            return new ListTreeViewData(new ZipFileInfo(new FileInfo(path)));
+        }
+
+        /// <summary>
+        /// A room (catalogue object 37) under the given object, added as the window's add button
+        /// adds one.
+        /// </summary>
+        private static ITreeViewData AddRoom(ListTreeViewData list, ITreeViewData parent)
+        {
+            var element = new XElement("SO", new XAttribute("Id", "room"), new XElement("OID", 37), new XElement("N", "Room 1"), new XElement("PID", parent.Id));
+            return list.AddNew(element, parent);
+        }
+
+        private static BaseBrowser Show(ListTreeViewData list)
+        {
+            var window = MyControlHelper.GetTableControl(list);
+            window.Show();
+            return window;
+        }
+
+        [Theory]
+        [InlineData(3000, typeof(TableViewControl))]
+        [InlineData(2000, typeof(PATTableViewControl))]
+        public void ProjectOpensInTheTableViewOfItsRegion(int masterRegion, Type view)
+        {
+            var list = Open();
+            list.Header.DatabaseRegion = new SimpleRegion(masterRegion, 1L);
+            using (var window = Show(list))
+            {
+                Assert.IsType(view, window);
+                Assert.False(window.IsBroken);
+                Assert.Equal(list.Single().Id, ((ITreeViewData)window.GetTreeList().GetDataRecordByNode(window.GetTreeList().FocusedNode)).Id);
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public async Task SavedProjectKeepsItsNewObjectAndNameAndIsNoLongerDirty()
+        {
+            var list = Open();
+            var root = list.Single();
+            var room = AddRoom(list, root);
+            using (var window = Show(list))
+            {
+                root.Name = "Site";
+
+                var result = await window.SaveDatabase(false);
+
+                Assert.True(result.IsSuccess && result.Value);
+                Assert.False(list.IsDirty);
+            }
+            var reopened = Open();
+            Assert.Equal("Site", reopened.Single(x => x.Id == root.Id).Name);
+            Assert.Equal(root.Id, reopened.Single(x => x.Id == room.Id).ParentID);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public void CopiedNodeIsPastedAsANewChildOfTheFocusedNode()
+        {
+            var list = Open();
+            var root = list.Single();
+            var room = AddRoom(list, root);
+            using (var window = Show(list))
+            {
+                var tree = window.GetTreeList();
+                tree.FocusedNode = tree.FindNodeByKeyID(room.Id);
+                window.SetCopiedNode(false);
+                tree.FocusedNode = tree.FindNodeByKeyID(root.Id);
+
+                window.PasteCopiedNode(true);
+
+                var rooms = list.Where(x => x.ParentID == root.Id).ToList();
+                Assert.Equal(2, rooms.Count);
+                Assert.Equal(new[] { room.Name, room.Name }, rooms.Select(x => x.Name));
+                Assert.NotEqual(rooms[0].Id, rooms[1].Id);
+                Assert.True(list.IsDirty);
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public async Task AttachmentAddedInTheWindowIsSavedAndExtractedAgain()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "site plan");
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var list = Open();
+                string entry;
+                using (var window = Show(list))
+                {
+                    var root = list.Single();
+                    window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(root.Id);
+                    // What the attachment button does once the user picked the file.
+                    var addAttachment = typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic);
+                    entry = (string)addAttachment.Invoke(window, new object[] { root, new FileInfo(file) });
+
+                    Assert.Contains(entry, root.Attachments);
+                    Assert.True(root.HasAttachments);
+                    Assert.True((await window.SaveDatabase(false)).IsSuccess);
+                }
+
+                var reopened = Open();
+                var extracted = reopened.FileArchiveInfo.ExtractAttachment(entry, folder, out _);
+                Assert.Equal("site plan", File.ReadAllText(extracted));
+                reopened.FileArchiveInfo.ZipArchive?.Dispose();
+            }
+            finally
+            {
+                File.Delete(file);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Theory]
+        // The catalogue's MI 3325 (profile AQAA) is made for Germany and the United Kingdom (1/3).
+        [InlineData(1, 3L, true)]
+        [InlineData(3000, 1L, false)]
+        public void InstrumentFilterIsAppliedOnlyForAnInstrumentOfTheProjectsRegion(int masterRegion, long childMask, bool applied)
+        {
+            var list = Open();
+            var region = new SimpleRegion(masterRegion, childMask);
+            list.Header.DatabaseRegion = region;
+            using (var window = Show(list))
+            {
+                try
+                {
+                    var result = window.TryApplyInstrumentFilter(new StructureInstrument { MiName = "MI_3325", ProfileCode = "AQAA" });
+
+                    Assert.Equal(applied, result.IsSuccess);
+                    Assert.Equal(applied ? "AQAA" : null, window.DisplayedInstrument?.Profile.ProfileCode);
+                }
+                finally
+                {
+                    Constants.ClearInstrumentFilter(region);
+                }
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+    }
+}
