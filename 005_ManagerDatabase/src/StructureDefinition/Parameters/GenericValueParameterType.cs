@@ -20,7 +20,7 @@ namespace Manager.Database.StructureDefinition.Parameters
         KeyValuesArray = 47,
 
         /// <summary>
-        /// Plain text answers, as the contacts that come from the cloud.
+        /// The answers are plain texts, as contacts taken from the cloud hold them.
         /// </summary>
         Text
     }
