@@ -1,0 +1,52 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using InterLayer.BaseClasses.Regions;
+using Manager.AppUtility;
+using Manager.Controls;
+using Manager.Tests.InterLayer;
+using Manager.Util;
+using Xunit;
+
+namespace Manager.Tests.CommonControls
+{
+    public class RegionChoiceTests
+    {
+        [Fact]
+        public void TheFocusedChildRegionBecomesTheDefaultScope()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var path = ApplicationSettings.SettingsFilePath;
+            var backup = path + ".testbackup";
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            if (File.Exists(path))
+                File.Move(path, backup);
+            try
+            {
+                using (var form = new Form())
+                using (var scopes = new TreeListScopes())
+                {
+                    form.Controls.Add(scopes);
+                    form.Show();
+                    var tree = scopes.Controls.OfType<TreeList>().Single();
+                    var child = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()
+                        .SelectMany(n => n.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>())
+                        .First(n => ((DataBaseRegion)((TNodeNameValuePair)tree.GetDataRecordByNode(n)).Value).Name == "CA_General");
+                    tree.FocusedNode = child;
+
+                    Assert.True(scopes.Commit());
+                    Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPoco.DefaultScope);
+                    Assert.Equal(1, ApplicationSettings.ApplicationSettingsPoco.ScopeWorkDictionary.GetChildRegion(3000));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+                if (File.Exists(backup))
+                    File.Move(backup, path);
+                ApplicationSettings.TryDeserialize();
+            }
+        }
+    }
+}
