@@ -561,6 +561,20 @@ namespace Manager.Database.GUIDataHelper
     /// </summary>
     public class DataHelper
     {
+        /// <summary>
+        /// Value data type ids whose values the results grids format themselves (the PAT grid
+        /// names the same ids: 7, 9 and 18 as stored values, 22, 25 and 26 as the two-state ones).
+        /// </summary>
+        public enum Variants
+        {
+            Double = 7,
+            Int = 9,
+            String = 18,
+            Boolean_TrueFalse = 22,
+            Boolean_YesNo = 25,
+            Boolean_PassFail = 26
+        }
+
         public enum CategoryIndex
         {
             /// <summary>

@@ -758,7 +758,7 @@ namespace Manager.Controls.Browser
                         if (obj == null)
                             break;
 
-                        if (obj.CategoryIndex != DataHelper.CategoryIndex.ResultVariants)
+                        if (obj.CategoryIndex != DataHelper.CategoryIndex.Limits)
                             break;
 
                         var resultVariantDisplayText = string.Empty;
@@ -1273,16 +1273,16 @@ namespace Manager.Controls.Browser
                             editFunctionForm.HideEditButtons();
                             editFunctionForm.Show();
 
-                            // Storage rows are not selected directly; the matching graph form
+                            // Graph rows are not selected directly; the matching graph form
                             // opened below becomes the selected child instead.
-                            if (focusedFunctionViewValue?.CategoryIndex != DataHelper.CategoryIndex.Storage)
+                            if (focusedFunctionViewValue?.CategoryIndex != DataHelper.CategoryIndex.Graphs)
                                 selectedRibbonForm = editFunctionForm;
 
                             //fill graphs
-                            if (mRowViewData.RowDataSets.Any(x => x.CategoryIndex == DataHelper.CategoryIndex.Storage && x.Xml != null))
+                            if (mRowViewData.RowDataSets.Any(x => x.CategoryIndex == DataHelper.CategoryIndex.Graphs && x.Xml != null))
                             {
                                 foreach (var data in mRowViewData.RowDataSets.Where(x =>
-                                x.CategoryIndex == DataHelper.CategoryIndex.Storage))
+                                x.CategoryIndex == DataHelper.CategoryIndex.Graphs))
                                 {
                                     if (data.Xml == null) continue;
 
