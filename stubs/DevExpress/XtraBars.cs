@@ -357,6 +357,7 @@ namespace DevExpress.XtraBars
         public BarItemLink Add(BarItem item, bool beginGroup) { var l = BarItemLink.Create(item, beginGroup); Add(l); return l; }
         public BarItemLink Add(BarItem item, string keyTip) { return Add(item, false); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
+        public BarItemLink Add(BarItem item, bool beginGroup, string keyTip, string dropDownKeyTip, bool visible) { var l = Add(item, beginGroup); l.Visible = visible; return l; }
         public BarItemLink Insert(int index, BarItem item) { var l = BarItemLink.Create(item, false); Insert(index, l); return l; }
         public void Remove(BarItem item) { foreach (var l in this.Where(l => l.Item == item).ToList()) Remove(l); }
         public bool Contains(BarItem item) { return this.Any(l => l.Item == item); }
@@ -364,6 +365,7 @@ namespace DevExpress.XtraBars
         protected override void InsertItem(int index, BarItemLink item) { base.InsertItem(index, item); item.Item.Links.Add(item); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void RemoveItem(int index) { this[index].Item.Links.Remove(this[index]); base.RemoveItem(index); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void ClearItems() { foreach (var l in this) l.Item.Links.Remove(l); base.ClearItems(); CollectionChanged?.Invoke(this, EventArgs.Empty); }
+        public void AddRange(System.Collections.Generic.IEnumerable<BarItem> items) { foreach (var i in items) Add(i); }
     }
 
     public class LinkPersistInfo

@@ -255,6 +255,8 @@ namespace DevExpress.XtraEditors
         public void EndInit() { Properties.EndInit(); }
         public void CancelUpdate() { }
         internal void RaiseInvalidValue(InvalidValueExceptionEventArgs e) { InvalidValue?.Invoke(this, e); }
+        public void BeginUpdate() { Properties.BeginUpdate(); }
+        public void EndUpdate() { Properties.EndUpdate(); }
     }
 
     public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2 }
@@ -1281,7 +1283,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A horizontal line between controls.</summary>
     public class SeparatorControl : Control, ISupportInitialize
     {
-        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw, true); }
+        public SeparatorControl() { Height = 19; SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true); }
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;
         public Orientation LineOrientation { get; set; }
@@ -1361,6 +1363,21 @@ namespace DevExpress.XtraEditors
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
         public object GetItemValue(int index) { var item = GetItem(index); if (item is ImageListBoxItem i) return i.Value; if (item is CheckedListBoxItem c) return c.Value; return item; }
+        /// <summary>Takes any enumerable too; one that is no list is read into a list when it is set.</summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                if (value is IEnumerable items && !(value is IList) && !(value is IListSource) && !(value is string))
+                {
+                    var list = new ArrayList();
+                    foreach (var item in items) list.Add(item);
+                    value = list;
+                }
+                base.DataSource = value;
+            }
+        }
     }
     public class ListBoxDrawItemEventArgs : EventArgs { }
 

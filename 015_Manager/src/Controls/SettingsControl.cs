@@ -35,6 +35,7 @@ using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer.Properties;
 using WaitForm = IndependentControls.WaitFormAutoWidth;
+using Settings = Manager.Main.Properties.Settings;
 
 namespace Manager.Controls
 {
@@ -955,7 +956,7 @@ namespace Manager.Controls
 
         private void SetLoginImage(bool success)
         {
-            this.InvokeIfRequired(() =>
+            MControl.InvokeIfRequired(this, () =>
             {
                 if (success)
                 {

@@ -38,6 +38,7 @@ using Manager.ReportWizard;
 using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer;
+using CommonControls.Medical;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -757,7 +758,7 @@ namespace Manager.Controls.Browser
                         if (obj == null)
                             break;
 
-                        if (obj.CategoryIndex != DataHelper.CategoryIndex.ResultVariants)
+                        if (obj.CategoryIndex != DataHelper.CategoryIndex.Limits)
                             break;
 
                         var resultVariantDisplayText = string.Empty;
@@ -1097,7 +1098,7 @@ namespace Manager.Controls.Browser
                         throw new Exception("Missing korean font");
                 }
 
-                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily, false)
+                var report = new ResultsPrintPreviewHeaderXtraReport(GridControl1, printOnlySelectedRows, instruments, fontFamily)
                 {
                     RequestParameters = false
                 };
@@ -1272,16 +1273,16 @@ namespace Manager.Controls.Browser
                             editFunctionForm.HideEditButtons();
                             editFunctionForm.Show();
 
-                            // Storage rows are not selected directly; the matching graph form
+                            // Graph rows are not selected directly; the matching graph form
                             // opened below becomes the selected child instead.
-                            if (focusedFunctionViewValue?.CategoryIndex != DataHelper.CategoryIndex.Storage)
+                            if (focusedFunctionViewValue?.CategoryIndex != DataHelper.CategoryIndex.Graphs)
                                 selectedRibbonForm = editFunctionForm;
 
                             //fill graphs
-                            if (mRowViewData.RowDataSets.Any(x => x.CategoryIndex == DataHelper.CategoryIndex.Storage && x.Xml != null))
+                            if (mRowViewData.RowDataSets.Any(x => x.CategoryIndex == DataHelper.CategoryIndex.Graphs && x.Xml != null))
                             {
                                 foreach (var data in mRowViewData.RowDataSets.Where(x =>
-                                x.CategoryIndex == DataHelper.CategoryIndex.Storage))
+                                x.CategoryIndex == DataHelper.CategoryIndex.Graphs))
                                 {
                                     if (data.Xml == null) continue;
 

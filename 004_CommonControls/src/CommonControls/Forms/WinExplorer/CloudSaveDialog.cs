@@ -21,6 +21,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using Manager.Util;
 using Manager.Cloud;
+using static CommonControls.Forms.ExplorerForm;
 using System.IO;
 
 namespace CommonControls.Forms.WinExplorer
@@ -53,6 +54,11 @@ namespace CommonControls.Forms.WinExplorer
         public static extern int StrCmpLogicalW(string psz1, string psz2);
 
         public GUIDataHelper.CloudFileInformation CloudFileInfo { get; private set; }
+
+        /// <summary>
+        /// Set when the user chose to save over a cloud file of the same name.
+        /// </summary>
+        public bool OverwriteFile { get; private set; }
 
         public ICloudDataSourceFile CloudDataSourceFile { get; }
         public ExplorerFormPresenter Presenter { get; set; }
@@ -128,6 +134,7 @@ namespace CommonControls.Forms.WinExplorer
                 if (!ok)
                     return;
             }
+            OverwriteFile = (bool)sameNameExists;
 
             string newFileNameTmp = "";
             if (!txtFileName.Text.ToLower().EndsWith(explorerView1.Filter.ToLower()))
