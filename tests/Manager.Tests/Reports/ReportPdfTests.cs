@@ -31,7 +31,7 @@ namespace Manager.Tests.Reports
                 using (var zip = new ZipFile())
                 {
                     zip.Password = CConst.ZipPass;
-                    zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>7</TemplateEnumId><Language>de-DE</Language></MetaData>", Encoding.UTF8);
+                    zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>48</TemplateEnumId><Language>de-DE</Language></MetaData>", Encoding.UTF8);
                     zip.AddEntry("TemplateNameData.xml", "<TemplateNameData><TemplateName>EETR PRO</TemplateName></TemplateNameData>", Encoding.UTF8);
                     zip.Save(inner);
                 }

@@ -19,6 +19,10 @@ namespace Manager.Tests.Reports
     {
         private static readonly string ProgramFolder = Path.GetDirectoryName(new Uri(typeof(ReportPluginManager).Assembly.CodeBase).LocalPath);
 
+        /// <summary>
+        /// Each plug-in finds its certificate, with the wizard parameters its pages read, in the
+        /// catalogue the program ships.
+        /// </summary>
         [Fact]
         public void ManagerLoadsThePluginsBuiltBesideTheProgram()
         {
@@ -29,7 +33,8 @@ namespace Manager.Tests.Reports
                 var plugins = manager.ReportPlugins;
 
                 Assert.Equal(new[] { "EETR_FD_Single_ENG", "EETR_PRO_DEU", "ReportsELNERIO" }, plugins.Select(p => p.CertificateName).OrderBy(n => n));
-                Assert.Equal(new[] { "EETR_FD_Single", "EETR_PRO", "MACHINE" }, plugins.Select(p => p.CertificateDefinition.Name).OrderBy(n => n));
+                Assert.Equal(new[] { "EETR_FD_Single:54", "EETR_PRO:48", "MACHINE:53" }, plugins.Select(p => p.CertificateDefinition.Name + ":" + p.CertificateDefinition.Id).OrderBy(n => n));
+                Assert.All(plugins, p => Assert.NotEmpty(p.CertificateDefinition.WizardParameters));
                 Assert.Same(plugins, manager.ReportPlugins);
             }
         }
