@@ -104,6 +104,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public BandedGridView() { Bands = new GridBandCollection(this, null); }
         public BandedGridView(GridControl grid) : this() { GridControl = grid; }
         protected override string ViewName { get { return "BandedGridView"; } }
+        protected override GridColumn CreateColumn() { return new BandedGridColumn(); }
         public GridBandCollection Bands { get; }
         public new BandedGridOptionsView OptionsView { get; } = new BandedGridOptionsView();
         public int BandPanelRowHeight { get; set; } = -1;

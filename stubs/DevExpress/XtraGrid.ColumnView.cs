@@ -442,9 +442,16 @@ namespace DevExpress.XtraGrid.Views.Base
             Columns.Clear();
             if (Source.DataSource != null)
                 foreach (PropertyDescriptor p in Source.GetItemProperties(null))
-                    if (p.IsBrowsable) Columns.Add(new GridColumn { FieldName = p.Name, Caption = p.DisplayName, Name = "col" + p.Name, Visible = true, VisibleIndex = Columns.Count });
+                    if (p.IsBrowsable)
+                    {
+                        var c = CreateColumn();
+                        c.FieldName = p.Name; c.Caption = p.DisplayName; c.Name = "col" + p.Name; c.Visible = true; c.VisibleIndex = Columns.Count;
+                        Columns.Add(c);
+                    }
             EndUpdate();
         }
+        // a banded view fills its columns with banded columns
+        protected virtual GridColumn CreateColumn() { return new GridColumn(); }
         public void PopulateColumns(object dataSource) { if (Source.DataSource == null) SetDataSource(dataSource); PopulateColumns(); }
         void PopulateIfEmpty() { if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && IsMainView) PopulateColumns(); }
         public GridColumn GetVisibleColumn(int visibleIndex) { return VisibleColumns.ElementAtOrDefault(visibleIndex); }
