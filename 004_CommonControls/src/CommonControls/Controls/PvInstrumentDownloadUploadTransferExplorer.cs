@@ -192,20 +192,18 @@ namespace CommonControls.Controls
 					DownloadUploadEventStart?.Invoke(this, new PvEventArgs(PvEventArgs.PvAction.Download));
 					try
 					{
-						(IonOperationStatusList operationStatus, IEnumerable<PvModule> pvModules) =
-							aggregator.DownloadPvModules();
+						var pvModules = aggregator.DownloadPvModules();
 						// InstrumentName is set before the status is checked, so it changes even
 						// when the download fails.
-						InstrumentName = aggregator.GetConnectedInstrument().Item2.MiName;
-						if (operationStatus.GeneralStatus == OperationResult.Ok)
+						InstrumentName = aggregator.GetConnectedInstrument().Value?.MiName;
+						if (pvModules.IsSuccess)
 						{
-							SetPvModulesOverride(pvModules.ToList());
+							SetPvModulesOverride(pvModules.Value.ToList());
 						}
-						else if (operationStatus.GeneralStatus == OperationResult.OperationFailure)
+						else
 						{
-							List<IonOperationStatus> ops = operationStatus.ToList();
-							// Only the first status message is shown.
-							MessageBox.Show(Messages.DownloadingError + Environment.NewLine + ops[0].Message.ToFormatedString(), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+							// Only the first error message is shown.
+							MessageBox.Show(Messages.DownloadingError + Environment.NewLine + pvModules.Errors[0].Message, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 					}
 					catch (Exception ex)
@@ -292,19 +290,18 @@ namespace CommonControls.Controls
 					// The selection is read again here, so the upload uses the rows selected when
 					// it runs.
 					var modulesToUpload = this.GetSelectedDownloadedList();
-					IonOperationStatusList operationStatus = aggregator.UploadPvModules(modulesToUpload);
-					if (operationStatus.GeneralStatus == OperationResult.OperationFailure)
+					Ion.Tools.Results.Result operationStatus = aggregator.UploadPvModules(modulesToUpload);
+					if (operationStatus.IsFailed)
 					{
-						List<IonOperationStatus> ops = operationStatus.ToList();
-						// Only the first status entry's code decides which message is shown.
-						if (ops[0].Message.MessageCode == MessageCode.MaxNumberModulesCreated)
+						// More modules than the instrument takes get their own message.
+						if (operationStatus.HasError<Ion.Tools.Results.Error.ElementCountMismatch>())
 						{
 							MessageBox.Show(Messages.UploadingError + Environment.NewLine + Messages.MaximumModulesExceeded,
 								"", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 						else
 						{
-							MessageBox.Show(Messages.UploadingError + Environment.NewLine + ops[0].Message.ToFormatedString(), "", MessageBoxButtons.OK,
+							MessageBox.Show(Messages.UploadingError + Environment.NewLine + operationStatus.Errors[0].Message, "", MessageBoxButtons.OK,
 								MessageBoxIcon.Information);
 						}
 					}

@@ -57,12 +57,12 @@ namespace CommonControls.Wizards
 
             using (var aggregator = new SdkInstrumentAggregatorFactory(connection, true))
             {
-                var instrument = aggregator.GetConnectedInstrument().Item2;
-                if (instrument == null)
+                var instrument = aggregator.GetConnectedInstrument();
+                if (instrument.IsFailed || instrument.Value == null)
                 {
                     throw new DataTransferException(Messages.NotAbleToConnect);
                 }
-                return new InstrumentData(instrument);
+                return new InstrumentData(instrument.Value);
             }
         }
     }
