@@ -23,22 +23,22 @@ namespace Manager.Tests.Reports
     /// </summary>
     public class ReportPdfTests
     {
-        private static string Variation(string folder)
+        private static string Variation(string folder, string name = "EETR_PRO_DEU", int id = 48, string language = "de-DE", string caption = "EETR PRO")
         {
-            var path = Path.Combine(folder, "EETR_PRO_DEU.mlrep");
+            var path = Path.Combine(folder, name + ".mlrep");
             using (var inner = new MemoryStream())
             {
                 using (var zip = new ZipFile())
                 {
                     zip.Password = CConst.ZipPass;
-                    zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>48</TemplateEnumId><Language>de-DE</Language></MetaData>", Encoding.UTF8);
-                    zip.AddEntry("TemplateNameData.xml", "<TemplateNameData><TemplateName>EETR PRO</TemplateName></TemplateNameData>", Encoding.UTF8);
+                    zip.AddEntry("MetaData.xml", $"<MetaData><TemplateEnumId>{id}</TemplateEnumId><Language>{language}</Language></MetaData>", Encoding.UTF8);
+                    zip.AddEntry("TemplateNameData.xml", $"<TemplateNameData><TemplateName>{caption}</TemplateName></TemplateNameData>", Encoding.UTF8);
                     zip.Save(inner);
                 }
                 using (var zip = new ZipFile())
                 {
                     zip.Password = CConst.ZipPassRoot;
-                    zip.AddEntry("EETR_PRO_DEU", inner.ToArray());
+                    zip.AddEntry(name, inner.ToArray());
                     zip.Save(path);
                 }
             }
@@ -77,6 +77,53 @@ namespace Manager.Tests.Reports
                 using (var pdf = PdfReader.Open(Path.Combine(folder, "Kettle"), PdfDocumentOpenMode.Import))
                 {
                     Assert.True(pdf.PageCount >= 2, pdf.PageCount.ToString());
+                }
+            }
+            finally
+            {
+                project?.FileArchiveInfo?.ZipArchive?.Dispose();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MachineReportOfAMachineIsSavedAsPdf()
+        {
+            var layer = ReportCatalogue.IntLayer;
+            ReportCatalogue.PluginsBesideHost();
+            Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ListTreeViewData project = null;
+            try
+            {
+                project = TestProject.Open(folder,
+                    "<Data>" +
+                    "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                    "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID></SO>" +
+                    "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ms>" +
+                    "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+                    "</Ms></SO>" +
+                    "</Data>");
+                var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateDefinition.Name == "MACHINE");
+                var variation = Variation(folder, "MACHINE_ENG", 53, "en-GB", "MACHINE");
+                using (var stream = File.OpenRead(variation))
+                using (var template = new CMlRepProjectExtractor().GetResult(stream))
+                {
+                    plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
+                }
+                var lathe = project.Single(x => x.Name == "Lathe");
+
+                var holder = new ReportInfoHolder(new[] { lathe }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
+                PdfCreator.SaveToPDF(folder, holder);
+
+                var row = ((WizardObjectDataClassPAT)holder.WizardData.WizardStructureObjectList.Single().WizardObjectData).ApplianceList.Tables["Measurements"].Rows.Cast<DataRow>().Single();
+                Assert.Equal(new[] { "l1", "Pass", "After repair" }, new[] { row["applianceid"], row["StatusAll"], row["Comment"] });
+                Assert.Contains("Spindle motor", (string)row["Name"]);
+                Assert.Equal(new[] { "MACHINE_1", "MACHINE_2", "MACHINE_3" }, holder.Pages.Select(p => p.CertificatePageType.Name));
+                using (var pdf = PdfReader.Open(Path.Combine(folder, "Lathe"), PdfDocumentOpenMode.Import))
+                {
+                    Assert.True(pdf.PageCount >= 3, pdf.PageCount.ToString());
                 }
             }
             finally

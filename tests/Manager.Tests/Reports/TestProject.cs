@@ -23,14 +23,14 @@ namespace Manager.Tests.Reports
             "</Ms></SO>" +
             "</Data>";
 
-        public static ListTreeViewData Open(string folder)
+        public static ListTreeViewData Open(string folder, string data = Data)
         {
             Assert(Catalogues.IntLayer != null);
             var root = new XElement("Database",
                 new XElement("Header",
                     new XElement("RegionId", "3000"), new XElement("ChildRegionId", "1"),
                     new XElement("FileCreator", "PC"), new XElement("AssemblyVersion", "1.0.0.0"), new XElement("FileOwner", "CA")),
-                XElement.Parse(Data));
+                XElement.Parse(data));
             var crc = new CRCheck();
             root.SetAttributeValue("Id", crc.ComputeCRC(crc.getContentForElsalixCrcChecking(root.ToString())));
             var path = Path.Combine(folder, "Workshop.solrerel");
