@@ -169,7 +169,7 @@ namespace Manager
                         }
                     };
                     connectForm.OpenAutotestForm = value => {
-                        AutotestFormContainer.OpenFile(value as string);
+                        AutotestFormContainer.OpenFile(value as string, DataStorageType.File, null);
                         return 0;
                     };
                     connectForm.OpenMainForm = list => {

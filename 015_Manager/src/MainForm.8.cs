@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CommonControls.Cloud;
 using CommonControls.Forms.UserControls;
+using CommonControls.Helper;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Ribbon;
@@ -51,6 +52,10 @@ namespace Manager
         {
             _InitialOpenedFile = initialOpenedFile;
 
+            // The region scope comes first: from the settings file, else from the first use
+            // wizard (or the dealer's default).
+            FormHelper.SetDefaultSettings();
+
             InitializeComponent();
 
             telemetryQueue = ApplicationInfoBase.Current.ServiceProvider?.GetService(typeof(Ion.Tools.Telemetry.ITelemetryQueue)) as Ion.Tools.Telemetry.ITelemetryQueue;
@@ -68,14 +73,16 @@ namespace Manager
                 InitDealerSpecificProperties();
                 ShowHideButtons();
 
+                aboutBox = new XtraAbouForm();
+
+                // The Welcome page comes before the instrument filter, which reads the region
+                // that the constructor's default settings chose.
+                AddNewMDI("Welcome");
+                AllowViewButtons();
+
                 Constants.CurrentInstrumentChanged += Constants_CurrentInstrumentChanged;
                 TryAutoSelectSingleInstrumentProfile(Constants.CurrentRegion);
                 ApplyInstrumentForRegion(Constants.CurrentRegion);
-
-                aboutBox = new XtraAbouForm();
-
-                AddNewMDI("Welcome");
-                AllowViewButtons();
 
                 // The cloud log popup and the event subscriptions are set up only where a region
                 // supports the cloud; barCloudStatus_ItemClick uses the log control.

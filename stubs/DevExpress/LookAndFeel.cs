@@ -68,7 +68,7 @@ namespace DevExpress.Skins
     {
         readonly Dictionary<string, SkinElement> elements = new Dictionary<string, SkinElement>();
         public SkinElement this[string name] { get { if (!elements.TryGetValue(name, out var e)) elements[name] = e = new SkinElement(); return e; } }
-        public Dictionary<string, Color> Colors { get; } = new Dictionary<string, Color>();
+        public Dictionary<string, Color> Colors { get; } = new Dictionary<string, Color> { ["Control"] = SystemColors.Control, ["ControlText"] = SystemColors.ControlText, ["Window"] = SystemColors.Window, ["WindowText"] = SystemColors.WindowText };
         public Dictionary<string, object> Properties { get; } = new Dictionary<string, object>();
         public string Name { get; set; }
         public Color GetSystemColor(Color color) { return color; }

@@ -88,6 +88,8 @@ namespace DevExpress.XtraEditors
     /// <summary>Base of the DevExpress controls that are no WinForms control of their own.</summary>
     public class BaseControl : Control
     {
+        // DevExpress's controls take a transparent back colour.
+        public BaseControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public ToolTipController ToolTipController { get; set; }
         public string ToolTip { get; set; }
         public string ToolTipTitle { get; set; }

@@ -413,7 +413,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public void DeleteRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Source.RemoveAt(rowHandle); }
         public void DeleteSelectedRows() { foreach (var h in GetSelectedRows().OrderByDescending(h => h)) DeleteRow(h); }
         public void AddNewRow() { var row = Source.AddNew(); InitNewRow?.Invoke(this, new InitNewRowEventArgs(Source.IndexOf(row))); }
-        public override bool UpdateCurrentRow() { CloseEditor(); Source.EndEdit(); RowUpdated?.Invoke(this, new RowObjectEventArgs(FocusedRowHandle, GetFocusedRow())); return true; }
+        // A row is posted once: a RowUpdated handler that updates the row again posts nothing new.
+        bool updatingCurrentRow;
+        public override bool UpdateCurrentRow() { if (updatingCurrentRow) return true; updatingCurrentRow = true; try { CloseEditor(); Source.EndEdit(); RowUpdated?.Invoke(this, new RowObjectEventArgs(FocusedRowHandle, GetFocusedRow())); } finally { updatingCurrentRow = false; } return true; }
         public void CancelUpdateCurrentRow() { Source.CancelEdit(); }
         public bool PostEditor() { return Grid == null || Grid.EndEdit(); }
         public override void CloseEditor() { if (Grid != null && Grid.IsCurrentCellInEditMode) Grid.EndEdit(); }

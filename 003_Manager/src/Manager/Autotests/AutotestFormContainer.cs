@@ -352,6 +352,11 @@ namespace Manager.Autotests
             }
         }
 
+        /// <summary>
+        /// Raised when the user picks another work scope here; the main window follows it.
+        /// </summary>
+        public event EventHandler RegionChangedByUser;
+
         private void childItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             if ( e.Item != null )
@@ -363,6 +368,7 @@ namespace Manager.Autotests
                     pmWorkScope.HidePopup();
                     AddNewMDI("Welcome");
                     AutotestFormContainer_MdiChildActivate( null, null );
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -391,6 +397,7 @@ namespace Manager.Autotests
                     AddNewMDI("Welcome");
 
                     AutotestFormContainer_MdiChildActivate(null, null);
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
