@@ -1,0 +1,87 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Manager.AppUtility;
+using Manager.Controls;
+using Manager.Controls.Browser;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.MainWindow
+{
+    /// <summary>
+    /// The main window as Program builds it: services configured, then MainForm with no file.
+    /// </summary>
+    public class MainWindowJobsTests
+    {
+        private static MainForm StartMainForm()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            // A scope is stored, so the first use wizard stays closed.
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var form = new MainForm(null);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static string CopyDemoFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+            Assert.NotNull(Catalogues.IntLayer);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
+        }
+
+        [Fact]
+        public void TheProgramStartsWithTheWelcomePage()
+        {
+            using (new DialogCloser())
+            using (var form = StartMainForm())
+            {
+                Assert.IsType<WelcomePage>(form.ActiveMdiChild);
+                Assert.Equal("Welcome", form.ActiveMdiChild.Tag);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NewProjectOpensAnEmptyDocument()
+        {
+            using (new DialogCloser())
+            using (var form = StartMainForm())
+            {
+                typeof(MainForm).GetMethod("iNew_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
+                Application.DoEvents();
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.NotNull(browser.DatasourceTv);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void OpeningAProjectFileShowsItAndPutsItFirstInTheRecentFiles()
+        {
+            string path = CopyDemoFile();
+            using (new DialogCloser())
+            using (var form = StartMainForm())
+            {
+                form.OpenDatabase(path, false);
+                Application.DoEvents();
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.NotEmpty(browser.DatasourceTv);
+                Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
+                form.Close();
+            }
+        }
+    }
+}
