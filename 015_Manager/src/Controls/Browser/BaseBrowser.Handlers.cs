@@ -44,7 +44,7 @@ namespace Manager.Controls.Browser
         private void BaseBrowser_Load(object sender, EventArgs e)
         {
             // The grid windows bind the tree in their own Load; this only lays out the docks.
-            if (ParentForm is MainForm mainForm)
+            if (MdiParent is MainForm mainForm)
             {
                 mainForm.Resize -= OnVerticalResize;
                 mainForm.Resize += OnVerticalResize;
@@ -68,7 +68,7 @@ namespace Manager.Controls.Browser
                 SelectedDataHelper.ClearCopiedData();
             }
             ((IDisposable)pvModuleLink)?.Dispose();
-            if (ParentForm is MainForm mainForm)
+            if (MdiParent is MainForm mainForm)
             {
                 mainForm.Resize -= OnVerticalResize;
             }
