@@ -52,10 +52,25 @@ namespace Manager.Controls.Browser
         // The link to the external PV module explorer; one per window.
         private AddPvModuleLink pvModuleLink;
 
+        // Shows the properties of the selected structure object in the upper half of the
+        // properties dock (the lower half holds the risk analysis).
+        private readonly PropertiesControl propertiesControl = new PropertiesControl { Dock = DockStyle.Fill };
+
         public BaseBrowser()
         {
             InitializeComponent();
             UserActionManager = new UserActionManager(512);
+            splitContainerControl1.Panel1.Controls.Add(propertiesControl);
+            PropertyItems.Changed += PropertyItems_Changed;
+        }
+
+        private void PropertyItems_Changed(object sender, EventArgs e)
+        {
+            var selected = PropertyItems.Items.FirstOrDefault();
+            if (selected != null)
+            {
+                propertiesControl.SelectedPageGroup = selected;
+            }
         }
 
         public UserActionManager UserActionManager { get; private set; }
