@@ -43,6 +43,11 @@ namespace Manager
         /// </summary>
         private bool pendingClientDataCloudSyncCheck = true;
 
+        /// <summary>
+        /// The window's subscriptions to the cloud events, ended when it closes.
+        /// </summary>
+        private readonly System.Collections.Generic.List<IDisposable> cloudSubscriptions = new System.Collections.Generic.List<IDisposable>();
+
         // Licence items that the dealer switch hides; they are not on the ribbon of this build.
         private BarButtonItem iLicenseTransferForm = new BarButtonItem();
         private BarButtonItem btnPanelLicense = new BarButtonItem();
@@ -92,10 +97,10 @@ namespace Manager
                     popupControlContainer1.Controls.Clear();
                     popupControlContainer1.Controls.Add(logControl);
 
-                    Event.Get<CloudStatusChanged>().Subscribe(OnCloudStatusChanged);
-                    Event.Get<SyncAgentStatusChanged>().Subscribe(a => OnSyncAgentStatusChanged(a.Payload != SyncAgentStatus.Error));
-                    Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds(50)).Subscribe(OnSyncError);
-                    Event.Get<FileStatusChanged>().Where(a => a.Payload.Item3 == FileStatus.Error).Subscribe(OnNewFileStatus);
+                    cloudSubscriptions.Add(Event.Get<CloudStatusChanged>().Subscribe(OnCloudStatusChanged));
+                    cloudSubscriptions.Add(Event.Get<SyncAgentStatusChanged>().Subscribe(a => OnSyncAgentStatusChanged(a.Payload != SyncAgentStatus.Error)));
+                    cloudSubscriptions.Add(Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds(50)).Subscribe(OnSyncError));
+                    cloudSubscriptions.Add(Event.Get<FileStatusChanged>().Where(a => a.Payload.Item3 == FileStatus.Error).Subscribe(OnNewFileStatus));
 
                     EvaluateCloudStatus();
                 }
@@ -126,6 +131,9 @@ namespace Manager
         private void MainForm_close(object sender, FormClosedEventArgs e)
         {
             Constants.CurrentInstrumentChanged -= Constants_CurrentInstrumentChanged;
+            // The cloud events outlive the window, so it stops following them.
+            cloudSubscriptions.ForEach(x => x.Dispose());
+            cloudSubscriptions.Clear();
             // Settings are saved on close, which keeps the scope and export choices.
             ApplicationSettings.Serialize();
             MainForm_Closed(sender, e);

@@ -82,6 +82,8 @@ namespace Manager.Tests.MainWindow
                 Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
                 form.Close();
             }
+            ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Remove(path);
+            ApplicationSettings.Serialize();
         }
     }
 }
