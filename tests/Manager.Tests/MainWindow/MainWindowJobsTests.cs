@@ -32,6 +32,18 @@ namespace Manager.Tests.MainWindow
             return form;
         }
 
+        /// <summary>
+        /// Closes the window as the user would, with nothing left to save, so that it ends its
+        /// subscriptions.
+        /// </summary>
+        private static void CloseMainForm(MainForm form)
+        {
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+            Assert.False(form.Visible);
+        }
+
         private static string CopyDemoFile()
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
@@ -48,7 +60,7 @@ namespace Manager.Tests.MainWindow
             {
                 Assert.IsType<WelcomePage>(form.ActiveMdiChild);
                 Assert.Equal("Welcome", form.ActiveMdiChild.Tag);
-                form.Close();
+                CloseMainForm(form);
             }
         }
 
@@ -63,7 +75,7 @@ namespace Manager.Tests.MainWindow
 
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.NotNull(browser.DatasourceTv);
-                form.Close();
+                CloseMainForm(form);
             }
         }
 
@@ -80,7 +92,7 @@ namespace Manager.Tests.MainWindow
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.NotEmpty(browser.DatasourceTv);
                 Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
-                form.Close();
+                CloseMainForm(form);
             }
             ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Remove(path);
             ApplicationSettings.Serialize();
