@@ -13,8 +13,25 @@ namespace Manager.Tests.MainWindow
     /// <summary>
     /// The main window as Program builds it: services configured, then MainForm with no file.
     /// </summary>
-    public class MainWindowJobsTests
+    public class MainWindowJobsTests : System.IDisposable
     {
+        // The window saves the settings when it closes; the user's file comes back afterwards.
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".mainwindowtest";
+
+        public MainWindowJobsTests()
+        {
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
         private static MainForm StartMainForm()
         {
             Assert.NotNull(Catalogues.IntLayer);
@@ -94,8 +111,6 @@ namespace Manager.Tests.MainWindow
                 Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
                 CloseMainForm(form);
             }
-            ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.Remove(path);
-            ApplicationSettings.Serialize();
         }
     }
 }
