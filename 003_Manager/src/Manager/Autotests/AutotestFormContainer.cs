@@ -14,6 +14,7 @@ using CommonControls.ExtendedControls;
 using CommonControls.Forms.UserControls;
 using CommonControls.Forms.WinExplorer;
 using CommonControls.Helper;
+using CommonControls.Wizards;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010;
@@ -29,6 +30,7 @@ using Ion.Cloud.Service.Models;
 using Ion.Tools.Results;
 using Common;
 using Manager.Communication;
+using Manager.Controls;
 using Manager.DevHelper;
 using Manager.Autotests;
 using Manager.Database;
@@ -352,6 +354,11 @@ namespace Manager.Autotests
             }
         }
 
+        /// <summary>
+        /// Raised when the user picks another work scope here; the main window follows it.
+        /// </summary>
+        public event EventHandler RegionChangedByUser;
+
         private void childItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             if ( e.Item != null )
@@ -363,6 +370,7 @@ namespace Manager.Autotests
                     pmWorkScope.HidePopup();
                     AddNewMDI("Welcome");
                     AutotestFormContainer_MdiChildActivate( null, null );
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -391,6 +399,7 @@ namespace Manager.Autotests
                     AddNewMDI("Welcome");
 
                     AutotestFormContainer_MdiChildActivate(null, null);
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
