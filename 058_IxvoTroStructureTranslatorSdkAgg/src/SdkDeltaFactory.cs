@@ -8,6 +8,7 @@ using IxvoTro.StructureTranslator.Models.Connection;
 using IxvoTro.StructureTranslator.Models.Connection.Serial;
 using IxvoTro.StructureTranslator.Models.DeltaAutoTests;
 using IxvoTro.StructureTranslator.Models.Enums;
+using IxvoTro.StructureTranslator.SdkAggregator.AsyncHelpers;
 using IxvoTro.StructureTranslator.SdkAggregator.DeltaAtMappers;
 using IxvoTro.StructureTranslator.SdkAggregator.Factory;
 using IxvoTro.StructureTranslator.SdkAggregator.Interfaces;
@@ -94,6 +95,16 @@ namespace IxvoTro.StructureTranslator.SdkAggregator
                 ActionStateEvent?.Invoke(FactoryEnumActions.DeltaAutoTestsDownload, ActionStateEnum.Failed);
                 return Result.Fail(new Error.FileSaveLocalFailed().WithMessage("Saving project to file failed!").WithMetadata("operation", "DownloadAutoTestGroupAsync").CausedBy(new Error(ex)));
             }
+        }
+
+        /// <summary>
+        ///     Downloads the auto test group and waits for it: the result, and the group or null when
+        ///     the download failed.
+        /// </summary>
+        public (Result, DeltaAtTestGroup) DownloadAutoTestGroup()
+        {
+            var result = DownloadAutoTestGroupAsync().WaitAndUnwrapException();
+            return (result, result.IsSuccess ? result.Value : null);
         }
 
         ///<inheritdoc/>

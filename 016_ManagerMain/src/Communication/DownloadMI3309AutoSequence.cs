@@ -66,7 +66,7 @@ namespace Manager.Main.Communication
             var (_statusResult, _atGroupFile) = _atFactory.DownloadAutoTestGroup();
 
             using (var _jsonFactory = new SdkDeltaJsonFactory())
-              _jsonFactory.SaveToJson(_atGroupFile, DestionationPath);
+              step.StepState = GetStepState(_statusResult.IsSuccess && _jsonFactory.SaveToJson(_atGroupFile, DestionationPath).IsSuccess);
           }
         }
 

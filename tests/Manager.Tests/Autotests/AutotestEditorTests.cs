@@ -14,7 +14,7 @@ namespace Manager.Tests.Autotests
         /// <summary>
         /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325.
         /// </summary>
-        private static string NewCollectionFile()
+        internal static string NewCollectionFile()
         {
             var folder = Manager.Tests.InterLayer.Catalogues.Folder;
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -29,7 +28,7 @@ namespace Manager.Tests.Communication
         private static InstrumentServer StartInstrument(string profileCode)
         {
             var catalogues = Manager.Tests.InterLayer.Catalogues.Folder;
-            var data = InstrumentData.Load(DataOwnedByTheDealer());
+            var data = StandIn.LoadData();
             for (int i = 0; i < data.InfoLines.Count; i++)
                 data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", profileCode);
             var server = new InstrumentServer(data);
@@ -38,37 +37,6 @@ namespace Manager.Tests.Communication
             ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
             ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = server.Port;
             return server;
-        }
-
-        /// <summary>
-        /// A copy of the stand-in's data whose project carries this program's dealer as its owner,
-        /// as a project made for it does; the program opens no project of another owner.
-        /// </summary>
-        private static string DataOwnedByTheDealer()
-        {
-            var folder = Path.Combine(Path.GetTempPath(), "CommStandIn-" + Guid.NewGuid().ToString("N"));
-            Copy(StandIn.DataFolder(), folder);
-            var project = Path.Combine(folder, "Files", "__MOS__", "PROJECTS", "Site A.solrerel");
-            using (var zip = ZipFile.Open(project, ZipArchiveMode.Update))
-            {
-                var entry = zip.GetEntry("DataSource.padf");
-                string text;
-                using (var reader = new StreamReader(entry.Open()))
-                    text = reader.ReadToEnd();
-                entry.Delete();
-                using (var writer = new StreamWriter(zip.CreateEntry("DataSource.padf").Open()))
-                    writer.Write(text.Replace("<FileOwner>ABAA</FileOwner>", "<FileOwner>" + DealerSpecificPropertiesBase.Current.OEMVersion + "</FileOwner>"));
-            }
-            return folder;
-        }
-
-        private static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (var file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (var dir in Directory.GetDirectories(from))
-                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using InterLayer.BaseClasses.Regions;
 using static InterLayer.InterLayer;
 
@@ -29,6 +30,15 @@ namespace Manager.AppUtility
             if (first == null || second == null)
                 return first == second;
             return first.Id == second.Id && first.ChildMaskValue == second.ChildMaskValue;
+        }
+
+        /// <summary>
+        /// The caption of the first child chosen in the region (the work scope the status bar
+        /// names).
+        /// </summary>
+        public static string GetFirstChildCaption(this SimpleRegion region)
+        {
+            return SimpleRegionRepository.GetRegion(region).ChildRegions.FirstOrDefault()?.Caption;
         }
     }
 }

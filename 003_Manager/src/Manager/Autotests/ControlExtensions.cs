@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using Manager.AppUtility;
 using Manager.Database.Autotests;
 
 namespace Manager.Autotests
@@ -32,6 +33,46 @@ namespace Manager.Autotests
         public static BarItemVisibility GetVisibility(this bool visible)
         {
             return visible ? BarItemVisibility.Always : BarItemVisibility.Never;
+        }
+
+        /// <summary>
+        /// Fills the work scope menu with one sub-menu per visible region (clicking it picks the
+        /// scope), holding the region's visible children (clicking one picks that child). Each
+        /// item's Tag holds its region.
+        /// </summary>
+        public static void ReloadWorkScopes(this PopupMenu menu, ItemClickEventHandler scopeClick, ItemClickEventHandler childClick)
+        {
+            menu.ClearLinks();
+            foreach (var region in InterlayerUtils.GetSupportedRegions().Where(x => x.IsVisible))
+            {
+                var scopeItem = new BarSubItem { Caption = region.Caption, Tag = region };
+                scopeItem.ItemClick += scopeClick;
+                foreach (var child in region.ChildRegions.Where(x => x.IsVisible))
+                {
+                    var childItem = new BarButtonItem { Caption = child.Caption, Tag = child };
+                    childItem.ItemClick += childClick;
+                    scopeItem.AddItem(childItem);
+                }
+                menu.AddItem(scopeItem);
+            }
+        }
+
+        /// <summary>
+        /// Fills the work scope menu with the visible children of the visible regions alone, as
+        /// where only one region is shown. Each item's Tag holds its child region.
+        /// </summary>
+        public static void ReloadPopupScopeWorkOnlyChilds(this PopupMenu menu, ItemClickEventHandler childClick)
+        {
+            menu.ClearLinks();
+            foreach (var region in InterlayerUtils.GetSupportedRegions().Where(x => x.IsVisible))
+            {
+                foreach (var child in region.ChildRegions.Where(x => x.IsVisible))
+                {
+                    var childItem = new BarSubItem { Caption = child.Caption, Tag = child };
+                    childItem.ItemClick += childClick;
+                    menu.AddItem(childItem);
+                }
+            }
         }
     }
 }

@@ -1,0 +1,31 @@
+using System.Linq;
+using Manager.Autotests;
+using Manager.Database.GUIDataHelper;
+using Xunit;
+
+namespace Manager.Tests.Autotests
+{
+    public class AutotestFormContainerTests
+    {
+        /// <summary>
+        /// The autotest window opens a file as the main window and the connect form have it
+        /// opened; opening it again only brings its tab forward.
+        /// </summary>
+        [Fact]
+        public void AnAutotestFileIsOpenedInTheAutotestWindow()
+        {
+            var path = AutotestEditorTests.NewCollectionFile();
+
+            using (var container = new AutotestFormContainer())
+            {
+                container.Show();
+
+                AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
+                AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
+
+                var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+                Assert.Equal(path, form.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+            }
+        }
+    }
+}
