@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using Manager.AppUtility;
 using Manager.Autotests;
 using Manager.Database.GUIDataHelper;
 using Xunit;
@@ -9,22 +11,32 @@ namespace Manager.Tests.Autotests
     {
         /// <summary>
         /// The autotest window opens a file as the main window and the connect form have it
-        /// opened; opening it again only brings its tab forward.
+        /// opened; opening it again only brings its tab forward. The window saves the settings
+        /// (recent files) when it closes; the user's file comes back afterwards.
         /// </summary>
         [Fact]
         public void AnAutotestFileIsOpenedInTheAutotestWindow()
         {
             var path = AutotestEditorTests.NewCollectionFile();
-
-            using (var container = new AutotestFormContainer())
+            var settings = File.Exists(ApplicationSettings.SettingsFilePath) ? File.ReadAllText(ApplicationSettings.SettingsFilePath) : null;
+            try
             {
-                container.Show();
+                using (var container = new AutotestFormContainer())
+                {
+                    container.Show();
 
-                AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
-                AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
+                    AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
+                    AutotestFormContainer.OpenFile(path, DataStorageType.File, null);
 
-                var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
-                Assert.Equal(path, form.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+                    var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+                    Assert.Equal(path, form.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+                }
+            }
+            finally
+            {
+                if (settings != null)
+                    File.WriteAllText(ApplicationSettings.SettingsFilePath, settings);
+                ApplicationSettings.TryDeserialize();
             }
         }
     }

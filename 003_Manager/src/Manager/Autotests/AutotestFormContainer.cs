@@ -354,6 +354,11 @@ namespace Manager.Autotests
             }
         }
 
+        /// <summary>
+        /// Raised when the user picks another work scope here; the main window follows it.
+        /// </summary>
+        public event EventHandler RegionChangedByUser;
+
         private void childItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             if ( e.Item != null )
@@ -365,6 +370,7 @@ namespace Manager.Autotests
                     pmWorkScope.HidePopup();
                     AddNewMDI("Welcome");
                     AutotestFormContainer_MdiChildActivate( null, null );
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -393,6 +399,7 @@ namespace Manager.Autotests
                     AddNewMDI("Welcome");
 
                     AutotestFormContainer_MdiChildActivate(null, null);
+                    RegionChangedByUser?.Invoke(this, EventArgs.Empty);
                 }
             }
         }

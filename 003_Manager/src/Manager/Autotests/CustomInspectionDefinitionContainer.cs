@@ -164,5 +164,13 @@ namespace Manager.Autotests
                 Prompt.ShowMessageBoxError(ex.Message);
             }
         }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // Unsaved changes are saved when the user asks for it.
+            if (inspections.Modified && Prompt.ShowMessageBoxQuestion(Messages.UnsavedChanges))
+                SaveFile();
+            base.OnFormClosing(e);
+        }
     }
 }
