@@ -39,7 +39,8 @@ namespace Manager.Helpers
         }
 
         /// <summary>
-        /// An item for each visible child region of the one region the build offers.
+        /// An item for each visible child region of the one region the build offers. The items are
+        /// sub items, as the autotest window reads every link of its scope menu as one.
         /// </summary>
         public static void ReloadPopupScopeWorkOnlyChilds(this PopupMenu menu, ItemClickEventHandler childClick)
         {
@@ -47,7 +48,9 @@ namespace Manager.Helpers
             var region = InterlayerUtils.GetSupportedRegions().First(x => x.IsVisible);
             foreach (var child in region.ChildRegions.Where(x => x.IsVisible))
             {
-                menu.AddItem(NewChildItem(child, childClick));
+                var childItem = new BarSubItem { Caption = child.Caption, Tag = child };
+                childItem.ItemClick += childClick;
+                menu.AddItem(childItem);
             }
         }
 
