@@ -65,6 +65,10 @@ namespace Manager.Autotests
         /// NewAutosequence fall back to it, so it must be set before any of them run.
         /// </summary>
         static AutotestFormContainer currentAutotestFormContainer = null;
+        /// <summary>
+        /// The window's subscriptions to the cloud events, ended when it is disposed.
+        /// </summary>
+        private readonly List<IDisposable> cloudSubscriptions = new List<IDisposable>();
 
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbon;
@@ -302,14 +306,14 @@ namespace Manager.Autotests
                 // Cloud status and sync agent events are merged into one stream and throttled to
                 // 100 ms, so a burst of changes refreshes the buttons once. The extra 50 ms delay
                 // then lets the agent state settle before it is read.
-                Event.Get<CloudStatusChanged>().Select( _ => true)
+                cloudSubscriptions.Add(Event.Get<CloudStatusChanged>().Select( _ => true)
                     .Merge(Event.Get<SyncAgentStatusChanged>().Select(  _ => true))
                     .Throttle(TimeSpan.FromMilliseconds(100) )
                     .Delay(TimeSpan.FromMilliseconds(50) )
-                    .Subscribe(_ => OnCloudConnectionChanged());
+                    .Subscribe(_ => OnCloudConnectionChanged()));
 
                 // Some file syncs might finish too quick to see them in file syncs list
-                Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds( 50)).Subscribe( a => OnFileSyncError(a.Payload.Item2));
+                cloudSubscriptions.Add(Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds( 50)).Subscribe( a => OnFileSyncError(a.Payload.Item2)));
 
                 CloudAgent.ActivityLog.ListChanged += CloudActivityLog_ListChanged;
 
@@ -1073,6 +1077,13 @@ namespace Manager.Autotests
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // The cloud events outlive the window, so it stops following them.
+                cloudSubscriptions.ForEach(x => x.Dispose());
+                cloudSubscriptions.Clear();
+                CloudAgent.ActivityLog.ListChanged -= CloudActivityLog_ListChanged;
             }
             base.Dispose(disposing);
         }
