@@ -1,100 +1,167 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Manager.AppUtility;
 using Manager.Database.DataSets;
+using Manager.Util;
 using Manager.WindowsComponents;
 using ResourceDealer.Properties;
 
 namespace Manager.Autotests
 {
     /// <summary>
-    /// The custom inspection editor of the autotest window: a file of custom inspection
-    /// definitions is opened (or a new one started), definitions are added, renamed or removed
-    /// with their items, and the file is saved.
+    /// The custom inspection editor: the custom inspections of one inspection data file (.indf,
+    /// the file ATView offers for autotests), each with its items. Names are edited in the grids
+    /// and written into the definitions when the file is saved.
     /// </summary>
     public class CustomInspectionDefinitionContainer : XtraForm
     {
-        private const string FileFilter = "Custom inspections (*.xml)|*.xml|All files (*.*)|*.*";
-
-        private CustomInspections inspections = new CustomInspections();
-
-        private readonly GridControl gridInspections = new GridControl { Dock = DockStyle.Left, Width = 320 };
-        private readonly GridControl gridItems = new GridControl { Dock = DockStyle.Fill };
-        private readonly GridView viewInspections;
+        private readonly GridControl inspectionsGrid = new GridControl();
+        private readonly GridView inspectionsView = new GridView();
+        private readonly GridControl itemsGrid = new GridControl();
+        private readonly GridView itemsView = new GridView();
+        private readonly FlowLayoutPanel buttonsPanel = new FlowLayoutPanel();
+        private CustomInspections inspections;
 
         public CustomInspectionDefinitionContainer()
         {
             // The autotest window finds an open editor by this name.
             Name = "CustomInspectionContainer";
             Text = Resources.CustomInspection;
-            Width = 900;
-            Height = 600;
+            Icon = DealerSpecificPropertiesBase.Current.DealerIcon;
+            ClientSize = new Size(640, 480);
 
-            viewInspections = new GridView(gridInspections);
-            gridInspections.MainView = viewInspections;
-            gridItems.MainView = new GridView(gridItems);
-            viewInspections.FocusedRowChanged += (s, e) => ShowItems();
+            AddButton(Resources.NewDocument, (sender, e) => SetInspections(new CustomInspections()));
+            AddButton(Resources.Open, (sender, e) => OpenFile());
+            AddButton(Resources.Save, (sender, e) => SaveFile());
+            AddButton(Resources.CustomInspection + " +", (sender, e) => inspections.Add(new CustomInspectionDefinition()));
+            AddButton(Resources.CustomInspection + " -", (sender, e) => RemoveFocused(inspectionsView, x => inspections.Remove((CustomInspectionDefinition)x)));
+            AddButton(Resources.NewItem, (sender, e) => AddItem());
+            AddButton(Resources.Delete, (sender, e) => RemoveFocused(itemsView, x => RemoveItem((CustomInspectionItemDefinition)x)));
+            buttonsPanel.Dock = DockStyle.Top;
+            buttonsPanel.AutoSize = true;
 
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
-            buttons.Controls.Add(NewButton(Resources.Open, (s, e) => OpenFile()));
-            buttons.Controls.Add(NewButton(Resources.Save, (s, e) => SaveFile()));
-            buttons.Controls.Add(NewButton(Resources.NewItem, (s, e) => inspections.Add(new CustomInspectionDefinition())));
-            buttons.Controls.Add(NewButton(Resources.Delete, (s, e) => RemoveFocused()));
+            SetUpGrid(inspectionsGrid, inspectionsView, Resources.CustomInspection);
+            inspectionsGrid.Dock = DockStyle.Left;
+            inspectionsGrid.Width = 260;
+            inspectionsView.FocusedRowChanged += (sender, e) => itemsGrid.DataSource = FocusedInspection()?.InspectionItems;
+            SetUpGrid(itemsGrid, itemsView, Resources.Item);
+            itemsGrid.Dock = DockStyle.Fill;
 
-            Controls.Add(gridItems);
-            Controls.Add(gridInspections);
-            Controls.Add(buttons);
+            Controls.Add(itemsGrid);
+            Controls.Add(inspectionsGrid);
+            Controls.Add(buttonsPanel);
 
-            ShowInspections();
+            SetInspections(new CustomInspections());
         }
 
-        private static SimpleButton NewButton(string caption, EventHandler click)
+        private void AddButton(string text, EventHandler click)
         {
-            var button = new SimpleButton { Text = caption, AutoSize = true };
+            var button = new SimpleButton { Text = text, AutoSize = true };
             button.Click += click;
-            return button;
+            buttonsPanel.Controls.Add(button);
         }
 
-        private void ShowInspections()
+        private static void SetUpGrid(GridControl grid, GridView view, string caption)
         {
-            gridInspections.DataSource = inspections;
-            ShowItems();
+            grid.MainView = view;
+            grid.ViewCollection.Add(view);
+            view.GridControl = grid;
+            view.OptionsView.ShowGroupPanel = false;
+            view.Columns.Add(new GridColumn { FieldName = "Name", Caption = caption, Visible = true, VisibleIndex = 0 });
         }
 
-        private void ShowItems()
+        private void SetInspections(CustomInspections value)
         {
-            gridItems.DataSource = (viewInspections.GetFocusedRow() as CustomInspectionDefinition)?.InspectionItems;
+            inspections = value;
+            inspectionsGrid.DataSource = inspections;
+            itemsGrid.DataSource = FocusedInspection()?.InspectionItems;
         }
 
-        private void RemoveFocused()
+        private CustomInspectionDefinition FocusedInspection()
         {
-            if (viewInspections.GetFocusedRow() is CustomInspectionDefinition inspection)
-                inspections.Remove(inspection);
+            return inspectionsView.GetFocusedRow() as CustomInspectionDefinition;
+        }
+
+        private static void RemoveFocused(GridView view, Action<object> remove)
+        {
+            var row = view.GetFocusedRow();
+            if (row != null)
+                remove(row);
+        }
+
+        /// <summary>
+        /// A new item goes into the focused inspection's list and into its element, which is what
+        /// the file keeps.
+        /// </summary>
+        private void AddItem()
+        {
+            var inspection = FocusedInspection();
+            if (inspection == null)
+                return;
+            var item = new CustomInspectionItemDefinition();
+            inspection.XElement.Element(MStructure.IT_BaseTests.StringValue).Add(item.XElement);
+            inspection.InspectionItems.Add(item);
+            inspections.Modified = true;
+        }
+
+        private void RemoveItem(CustomInspectionItemDefinition item)
+        {
+            FocusedInspection()?.InspectionItems.Remove(item);
+            item.XElement.Remove();
+            inspections.Modified = true;
         }
 
         private void OpenFile()
         {
-            using (var dialog = new XtraOpenFileDialog { Filter = FileFilter, InitialDirectory = CommonData.GetDefaultFolder() })
+            using (var dialog = new XtraOpenFileDialog { DefaultExt = ".indf", AddExtension = true })
             {
-                if (dialog.ShowDialog() != DialogResult.OK)
+                dialog.Filter = String.Format(Resources.InspectionDataFile + " ({0})|*.{0}", "indf");
+                dialog.InitialDirectory = CommonData.GetDefaultFolder();
+                if (dialog.ShowDialog() == DialogResult.Cancel)
                     return;
-
-                inspections = new CustomInspections(dialog.FileName);
-                ShowInspections();
+                SetInspections(new CustomInspections(dialog.FileName));
             }
         }
 
+        /// <summary>
+        /// The names edited in the grids go into the elements first; a file not saved before asks
+        /// for its name.
+        /// </summary>
         private void SaveFile()
         {
-            using (var dialog = new XtraSaveFileDialog { Filter = FileFilter, FileName = inspections.FileName ?? string.Empty })
+            var fileName = inspections.FileName;
+            if (string.IsNullOrEmpty(fileName))
             {
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return;
+                using (var dialog = new XtraSaveFileDialog { DefaultExt = ".indf", AddExtension = true })
+                {
+                    dialog.Filter = String.Format(Resources.InspectionDataFile + " ({0})|*.{0}", "indf");
+                    dialog.InitialDirectory = CommonData.GetDefaultFolder();
+                    if (dialog.ShowDialog() == DialogResult.Cancel)
+                        return;
+                    fileName = dialog.FileName;
+                }
+            }
 
-                inspections.Save(dialog.FileName);
+            foreach (var inspection in inspections)
+            {
+                inspection.XElement.SetElementValue(MStructure.Name.StringValue, inspection.Name);
+                foreach (var item in inspection.InspectionItems)
+                    item.XElement.SetElementValue(MStructure.Name.StringValue, item.Name);
+            }
+
+            try
+            {
+                inspections.Save(fileName);
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError("Error saving custom inspections", ex, true);
+                Prompt.ShowMessageBoxError(ex.Message);
             }
         }
 
