@@ -77,6 +77,15 @@ namespace Manager.ExtendedControls
             SetItems(feed.Select(value => new CachedListItem(value)));
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The settings' lists outlive the page: a closed page stops following them.
+            if (disposing && feed is INotifyCollectionChanged source)
+                source.CollectionChanged -= Source_CollectionChanged;
+
+            base.Dispose(disposing);
+        }
+
         private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             SetItems(feed.Select(value => new CachedListItem(value)));

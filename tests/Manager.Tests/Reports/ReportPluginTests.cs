@@ -85,7 +85,7 @@ namespace Manager.Tests.Reports
             try
             {
                 var options = new CompilerParameters { OutputAssembly = Path.Combine(folder, name + ".dll") };
-                foreach (var reference in new[] { "Manager.dll", "InterLayer.dll", "ManagerUtil.dll", "DevExpress.dll", "Reports/ReportsPAT.dll", "Reports/EETR_PRO_DEU.dll" })
+                foreach (var reference in new[] { "Manager.exe", "InterLayer.dll", "ManagerUtil.dll", "DevExpress.dll", "Reports/ReportsPAT.dll", "Reports/EETR_PRO_DEU.dll" })
                     options.ReferencedAssemblies.Add(Path.Combine(ProgramFolder, reference));
                 options.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.Linq.dll" });
                 var source = "[assembly: System.Reflection.AssemblyFileVersion(\"" + fileVersion + "\")]\n" +
