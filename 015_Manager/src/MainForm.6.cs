@@ -104,7 +104,7 @@ namespace Manager
                 // Client data is downloaded only while the cloud is not offline and a sync is
                 // still pending. Because PendingCloudSync starts true, the first non-offline
                 // status change triggers a download.
-                if (CloudAgent.CloudStatus != RenleMex.CloudStatus.Offline && Contacts.PendingCloudSync) _ = DownloadContactsFromCloud(true);
+                if (CloudAgent.CloudStatus != RenleMex.CloudStatus.Offline && Contacts.PendingCloudSync) DownloadClientDataAsync(true);
             }));
         }
         private void OnSyncAgentStatusChanged(bool status)

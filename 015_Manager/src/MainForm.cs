@@ -58,9 +58,11 @@ using Settings = Manager.Properties.Settings;
 namespace Manager {
     public partial class MainForm : RibbonForm {
         XtraAbouForm                        aboutBox;
+        ApplicationMenuMergeHandler         mergeHandler;
 
         CommonControls.Forms.UserControls.CloudActivityLogControl    logControl;
         ITelemetryQueue                     telemetryQueue;
+        Autotests.AreaGroupGridHandler      areaGroupGridHandler;
 
         string                              _InitialOpenedFile;
 
@@ -288,7 +290,7 @@ namespace Manager {
         /// </summary>
         async void btnDownloadFromCloud_ItemClick ( object sender, ItemClickEventArgs e ) {
             try {
-                await DownloadContactsFromCloud(false);
+                await DownloadClientDataAsync();
 
             } catch ( Exception ) { }
         }
@@ -372,6 +374,85 @@ namespace Manager {
 
                 // Update contacts in ListOrganizer.
                 listOrganizer1.ReloadListOrganizer();
+
+            } finally {
+                if ( SplashScreenManager.Default != null && SplashScreenManager.Default.IsSplashFormVisible )
+                    SplashScreenManager.CloseDefaultWaitForm();
+            }
+        }
+        async Task DownloadClientDataAsync ( bool silent = false ) {
+            try {
+                SplashScreenManager.ShowDefaultWaitForm( Resources.PleaseWait, Resources.SynchingClientData );
+
+            } catch ( Exception ) { }
+            try {
+                using ( IServiceScope scope = AppUtility.ApplicationInfoBase.Current.ServiceProvider.CreateScope() ) {
+                    Result<ClientData[]> resultDefOnLocal    = AffiliationObjectCollection.AreAffiliationsValid( Contacts.From );
+                    Result<ClientData[]> resultDefOnCloud    = await scope.ServiceProvider
+                                                                             .GetRequiredService<ICloudService>()
+                                                                             .GetClientDataAsync();
+                    // A failed cloud read returns without touching local data or the
+                    // ClientDataInCloud flag, so a connection error can never empty the local
+                    // contact list.
+                    if ( ! resultDefOnCloud.WasSuccessful())
+                        return;
+
+                    // Skip the rewrite only when the local list is valid and matches the cloud
+                    // list element for element. The length check comes first so that arrays of
+                    // different sizes never reach DoArraysMatch.
+                    if (
+                        resultDefOnLocal.WasSuccessful()                      &&
+                        resultDefOnLocal.Value.Length == resultDefOnCloud.Value.Length  &&
+                        IonDBUtils.DoArraysMatch( resultDefOnLocal.Value,  resultDefOnCloud.Value )
+                        ) {
+                        // No change. No need to update.
+                        return;
+                    }
+
+                    // When the cloud holds zero contacts but the local list is valid, the user
+                    // must confirm before the local table is wiped. If the local check failed, no
+                    // prompt is shown and the empty cloud list replaces local data directly.
+                    if (
+                        resultDefOnLocal.WasSuccessful()                                                    &&
+                        resultDefOnCloud.Value.Length == 0                                                  &&
+                        MessageBox.Show( this,
+                                                  Resources.ClearLocalContactsConfirmation,
+                                                  Resources.QuestionCaption,
+                                                  MessageBoxButtons.YesNo,
+                                                  MessageBoxIcon.Question ) != DialogResult.Yes ) {
+                        return;
+                    }
+
+                    // Each cloud record becomes a local contact; a record of a parameter that is
+                    // not defined locally is skipped.
+                    var localAffiliationRecords = (
+                        from  cloudAffiliationRecord  in  resultDefOnCloud.Value
+                        select Contacts.TryConvertToParameter( cloudAffiliationRecord, out var localAffiliationRecord ) ? localAffiliationRecord : null
+                        ).Where( localAffiliationRecord => localAffiliationRecord != null ).ToArray();
+                    // The local table is emptied before the insert, so the cloud list fully
+                    // replaces local contacts rather than merging with them. An exception thrown
+                    // by the insert leaves the table empty, and the flag is not set.
+                    AffiliationObjectCollection.EmptyAffiliationTable();
+
+                    // An empty cloud list leaves the table empty and skips the insert call, but
+                    // still marks the data as held in the cloud.
+                    if ( localAffiliationRecords.Length > 0 )
+                        AffiliationObjectCollection.InsertAffiliationsFromCloud( localAffiliationRecords );
+
+                    // Update flag.
+                    Settings.Default.ClientDataInCloud = true;
+                    Settings.Default.Save();
+
+                    // Evaluate commands.
+                    EvaluateClientDataSyncCommands();
+
+                    // Update contacts in ListOrganizer.
+                    listOrganizer1.ReloadListOrganizer();
+                }
+
+            } catch ( Exception exc ) {
+                if ( ! silent )
+                    MLogger.WriteError( $"Error downloading client data", exc, true );
 
             } finally {
                 if ( SplashScreenManager.Default != null && SplashScreenManager.Default.IsSplashFormVisible )

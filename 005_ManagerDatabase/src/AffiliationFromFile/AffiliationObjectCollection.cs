@@ -1,4 +1,5 @@
 using InterLayer;
+using Ion.Tools.Results;
 using Manager.AppUtility;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Util;
@@ -155,6 +156,47 @@ namespace Manager.Database.AffiliationFromFile
                 AffObjectCollSaved?.Invoke(affObjectColl, EventArgs.Empty);
             }
         }          
+
+        /// <summary>
+        /// The stored entries, each converted by the given function; failed when the file could
+        /// not be loaded or an entry could not be converted.
+        /// </summary>
+        public static Result<T[]> AreAffiliationsValid<T>(Func<GenericValueParameter, T> convert)
+        {
+            try
+            {
+                if (AffObjectColl == null)
+                {
+                    return Ion.Tools.Results.Result.Fail<T[]>("Error loading " + dataPath);
+                }
+                return Ion.Tools.Results.Result.Ok(AffObjectColl.Select(convert).ToArray());
+            }
+            catch (Exception ex)
+            {
+                return Ion.Tools.Results.Result.Fail<T[]>(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Removes every stored entry and writes the empty list to the file.
+        /// </summary>
+        public static void EmptyAffiliationTable()
+        {
+            AffObjectColl.Clear();
+            Save();
+        }
+
+        /// <summary>
+        /// Adds the entries received from the cloud and writes the list to the file.
+        /// </summary>
+        public static void InsertAffiliationsFromCloud(GenericValueParameter[] affiliations)
+        {
+            foreach (var affiliation in affiliations)
+            {
+                AffObjectColl.Add(affiliation);
+            }
+            Save();
+        }
 
         public static void EraseList(int parameterId)
         {
