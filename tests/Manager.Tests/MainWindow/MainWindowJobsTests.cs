@@ -146,7 +146,7 @@ namespace Manager.Tests.MainWindow
                     AffiliationObjectCollection.ResetAffiliationObjects();
                     ICloudService service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
                         AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
-                    Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait();
+                    Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait(TimeSpan.FromSeconds(30));
                     providerProperty.SetValue(ApplicationInfoBase.Current, new ServiceCollection().AddSingleton(service).BuildServiceProvider());
 
                     var download = (Task)typeof(MainForm).GetMethod("DownloadClientDataAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
