@@ -141,6 +141,7 @@ namespace Manager.Tests.MainWindow
             using (var form = StartMainForm())
             {
                 var provider = ApplicationInfoBase.Current.ServiceProvider;
+                var context = System.Threading.SynchronizationContext.Current;
                 try
                 {
                     AffiliationObjectCollection.ResetAffiliationObjects();
@@ -149,6 +150,8 @@ namespace Manager.Tests.MainWindow
                     Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait(TimeSpan.FromSeconds(30));
                     providerProperty.SetValue(ApplicationInfoBase.Current, new ServiceCollection().AddSingleton(service).BuildServiceProvider());
 
+                    // The download continues on this thread, whose messages the loop below handles.
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     var download = (Task)typeof(MainForm).GetMethod("DownloadClientDataAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
                     for (var until = DateTime.Now.AddSeconds(30); !download.IsCompleted && DateTime.Now < until;)
                         Application.DoEvents();
@@ -161,6 +164,7 @@ namespace Manager.Tests.MainWindow
                 finally
                 {
                     providerProperty.SetValue(ApplicationInfoBase.Current, provider);
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(context);
                     settings["ClientDataInCloud"] = inCloud;
                     settings.Save();
                     AffiliationObjectCollection.ResetAffiliationObjects();
