@@ -18,7 +18,7 @@ namespace Ion.Sdk.Ici.Communication.Ipp
         private readonly byte[] pending = new byte[BufferSize];
         private int pendingCount;
         private TcpClient client;
-        private NetworkStream stream;
+        private volatile NetworkStream stream;
         private Thread reader;
 
         public TcpIppLink(string hostName, int port)
@@ -59,9 +59,11 @@ namespace Ion.Sdk.Ici.Communication.Ipp
             if (client == null)
                 return;
 
-            client.Close();
+            // The reader sees the link closed before its stream goes away.
+            var closing = client;
             client = null;
             stream = null;
+            closing.Close();
             lock (locker)
                 pendingCount = 0;
         }
