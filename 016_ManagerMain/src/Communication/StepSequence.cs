@@ -220,6 +220,62 @@ namespace Manager.Main.Communication
         public string SequenceName { get; set; }
 
         /// <summary>
+        /// An upload needs its feature licensed on the connected instrument, unless the dealer has
+        /// licensing disabled.
+        /// </summary>
+        protected StepState CheckUploadLicence(IStep step, FeatureName feature)
+        {
+            if (DealerSpecificProperties.LicensingDisabled)
+                return StepState.FinishedOK;
+
+            using (var table = new LicenseTable(feature))
+            {
+                try
+                {
+                    if (!table.PreveriNaborDovoljenj(InstrumentData.SerialNumber, InstrumentData.ProfileCode, InterlayerUtils.GetInstrumentRegion(InstrumentData)))
+                        step.StepState = StepState.FinishedNotLicensed;
+                    else
+                        step.StepState = StepState.FinishedOK;
+                }
+                catch (Exception e)
+                {
+                    step.StepState = StepState.FinishedFailed;
+                    MLogger.WriteError(e.StackTrace);
+                }
+            }
+            return step.StepState;
+        }
+
+        /// <summary>
+        /// Sends a stored file to the instrument with the aggregator's upload for its kind.
+        /// </summary>
+        protected StepState SendFile(IStep step, Func<SdkInstrumentAggregatorFactory, System.Threading.Tasks.Task<Result>> upload, string errorText)
+        {
+            try
+            {
+                using (var aggregator = new SdkInstrumentAggregatorFactory(CommunicationHelper.GetConnectionHelper(null).LoadConnection(), true))
+                {
+                    var result = upload(aggregator).GetAwaiter().GetResult();
+                    if (result.IsFailed)
+                    {
+                        MLogger.WriteError("Communication error --> Status: " + result, true);
+                        step.StepState = StepState.FinishedFailed;
+                        executionSuccessful = false;
+                        return step.StepState;
+                    }
+                }
+                step.StepState = StepState.FinishedOK;
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError(errorText, ex, true);
+                step.StepState = StepState.FinishedFailed;
+                executionSuccessful = false;
+            }
+            return step.StepState;
+        }
+
+        /// <summary>
         /// This needs InstrumentData, which only ReadInstrumentData assigns, so a region check must
         /// come after a read step in the sequence.
         /// </summary>

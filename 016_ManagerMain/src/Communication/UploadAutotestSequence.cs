@@ -1,9 +1,6 @@
-using System;
 using AppUtility.Licenses;
 using Manager.AppUtility;
 using Manager.Database.Autotests;
-using Manager.Util;
-using IxvoTro.StructureTranslator.SdkAggregator;
 using ResourceDealer.Properties;
 
 namespace Manager.Main.Communication
@@ -36,25 +33,7 @@ namespace Manager.Main.Communication
         /// </summary>
         protected virtual StepState PreveriDovoljenja(IStep step)
         {
-            if (DealerSpecificProperties.LicensingDisabled)
-                return StepState.FinishedOK;
-
-            using (var table = new LicenseTable(FeatureName.AutoSequenceEditor))
-            {
-                try
-                {
-                    if (!table.PreveriNaborDovoljenj(InstrumentData.SerialNumber, InstrumentData.ProfileCode, InterlayerUtils.GetInstrumentRegion(InstrumentData)))
-                        step.StepState = StepState.FinishedNotLicensed;
-                    else
-                        step.StepState = StepState.FinishedOK;
-                }
-                catch (Exception e)
-                {
-                    step.StepState = StepState.FinishedFailed;
-                    MLogger.WriteError(e.StackTrace);
-                }
-            }
-            return step.StepState;
+            return CheckUploadLicence(step, FeatureName.AutoSequenceEditor);
         }
 
         /// <summary>
@@ -62,28 +41,7 @@ namespace Manager.Main.Communication
         /// </summary>
         protected virtual StepState SendList(IStep step)
         {
-            try
-            {
-                using (var aggregator = new SdkInstrumentAggregatorFactory(CommunicationHelper.GetConnectionHelper(null).LoadConnection(), true))
-                {
-                    var result = aggregator.UploadAutoSequenceAsync(this.autotestTemplate.FileArchiveInfo.FileInfo).GetAwaiter().GetResult();
-                    if (result.IsFailed)
-                    {
-                        MLogger.WriteError("Communication error --> Status: " + result, true);
-                        step.StepState = StepState.FinishedFailed;
-                        executionSuccessful = false;
-                        return step.StepState;
-                    }
-                }
-                step.StepState = StepState.FinishedOK;
-            }
-            catch (Exception ex)
-            {
-                MLogger.WriteError("Error uploading autotest", ex, true);
-                step.StepState = StepState.FinishedFailed;
-                executionSuccessful = false;
-            }
-            return step.StepState;
+            return SendFile(step, aggregator => aggregator.UploadAutoSequenceAsync(this.autotestTemplate.FileArchiveInfo.FileInfo), "Error uploading autotest");
         }
     }
 }
