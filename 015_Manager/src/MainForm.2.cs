@@ -393,17 +393,18 @@ namespace Manager
             try
             {
 
-                using (ZipArchive archive = new ZipArchive(new FileStream(destName, FileMode.Create), ZipArchiveMode.Create, true))
+                using (ZipArchive archive = new ZipArchive(new FileStream(destName, FileMode.Create), ZipArchiveMode.Create))
                 {
                     using (Stream stream = archive.CreateEntryWithStandardizedPath("DataSource.padf").Open())
                     using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
                     {
                         fileStream.CopyTo(stream);
                     }
-
-                    var newStoredPadf = new ListTreeViewData(new ZipFileInfo(new FileInfo(destName)));
-                    newStoredPadf.Save();
                 }
+
+                // The archive is read back only once it is complete and its file closed.
+                var newStoredPadf = new ListTreeViewData(new ZipFileInfo(new FileInfo(destName)));
+                newStoredPadf.Save();
             }
             catch (Exception ex)
             {

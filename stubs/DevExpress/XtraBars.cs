@@ -179,14 +179,16 @@ namespace DevExpress.XtraBars
         public event ItemClickEventHandler DownChanged;
         internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu, bool large)
         {
-            if (ButtonStyle == BarButtonStyle.DropDown && DropDownControl is PopupMenu menu && !inMenu)
+            if (ButtonStyle == BarButtonStyle.DropDown && DropDownControl is PopupMenu menu)
             {
                 var image = large ? LargeImage(null) : SmallImage(null);
-                ToolStripDropDownItem t = ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton(Caption, image) : new ToolStripSplitButton(Caption, image);
+                // In a menu the drop-down is a sub-menu; its own click is the command unless it acts as a drop-down only.
+                ToolStripDropDownItem t = inMenu ? new ToolStripMenuItem(Caption, image) : ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton(Caption, image) : new ToolStripSplitButton(Caption, image);
                 if (large && image != null) { t.TextImageRelation = TextImageRelation.ImageAboveText; t.ImageScaling = ToolStripItemImageScaling.None; }
                 Bind(t, link);
                 if (t is ToolStripSplitButton sb) sb.ButtonClick += (s, e) => PerformClick(link);
-                t.DropDownOpening += (s, e) => { t.DropDownItems.Clear(); menu.RaisePopup(); menu.FillItems(t.DropDownItems); };
+                if (inMenu && !ActAsDropDown) t.Click += (s, e) => PerformClick(link);
+                t.DropDownOpening += (s, e) => { t.DropDownItems.Clear(); if (menu.RaiseBeforePopup()) { menu.RaisePopup(); menu.FillItems(t.DropDownItems); } };
                 t.DropDownItems.Add(new ToolStripMenuItem("..."));
                 return t;
             }
@@ -608,13 +610,12 @@ namespace DevExpress.XtraBars
         public void BeginInit() { }
         public void EndInit() { }
         internal void RaisePopup() { Popup?.Invoke(this, EventArgs.Empty); }
+        internal bool RaiseBeforePopup() { var e = new CancelEventArgs(); BeforePopup?.Invoke(this, e); return !e.Cancel; }
         internal void FillItems(ToolStripItemCollection items) { BarRender.Fill(items, ItemLinks, true, false); }
         public void ShowPopup(Point screenPoint) { ShowPopup(Manager, screenPoint); }
         public void ShowPopup(BarManager manager, Point screenPoint)
         {
-            var e = new CancelEventArgs();
-            BeforePopup?.Invoke(this, e);
-            if (e.Cancel) return;
+            if (!RaiseBeforePopup()) return;
             Popup?.Invoke(this, EventArgs.Empty);
             strip?.Dispose();
             strip = new ContextMenuStrip();

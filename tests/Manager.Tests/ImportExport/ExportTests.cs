@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DevExpress.XtraBars;
+using Export;
+using InterLayer.BaseClasses.Regions;
+using Manager.AppUtility;
+using Manager.Database.GUIDataHelper;
+using ResourceDealer.Properties;
+using Xunit;
+
+namespace Manager.Tests.ImportExport
+{
+    /// <summary>
+    /// The main window's Export menu over the active project.
+    /// </summary>
+    public class ExportTests : MainWindow
+    {
+        private static string DemoFile()
+        {
+            string path = Temp(Constants.ZIP_FILE_EXTENSION);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
+        }
+
+        private static T Field<T>(MainForm form, string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        [Fact]
+        public void ExportMenuOpensOnlyOverAProject()
+        {
+            var form = Start();
+            var menu = Field<PopupMenu>(form, "pmExport");
+            menu.ShowPopup(System.Drawing.Point.Empty);
+            Assert.False(menu.Visible);
+
+            form.OpenDatabase(DemoFile(), false);
+            menu.ShowPopup(System.Drawing.Point.Empty);
+            Assert.True(menu.Visible);
+            Assert.Equal(new[] { "bbiExportToExcel", "bbiExportToXML", "btnProExport" }, menu.ItemLinks.Select(l => l.Item.Name));
+            menu.HidePopup();
+            Close(form);
+        }
+
+        /// <summary>
+        /// The plug-ins lie in ExportDlls beside the program; the test runner starts from its own
+        /// folder, where there are none, so each export says it can't export.
+        /// </summary>
+        [Theory]
+        [InlineData("bbiExportToExcel_ItemClick")]
+        [InlineData("bbiExportToXML_ItemClick")]
+        [InlineData("btnMeasuredValuesExport_ItemClick")]
+        [InlineData("btnStructuredObjectExport_ItemClick")]
+        [InlineData("btnCompleteExport_ItemClick")]
+        public void ExportWithNoPluginBesideTheProgramIsReported(string handler)
+        {
+            var target = Temp(".xlsx");
+            var form = Start();
+            form.OpenDatabase(DemoFile(), false);
+            using (var user = new User(target))
+            {
+                Click(form, handler);
+
+                Assert.True(User.WaitFor(() => user.Said.Count > 0));
+                Assert.Equal(new[] { ErrorMessages.ExportError }, user.Said);
+                Assert.False(File.Exists(target));
+            }
+            Close(form);
+        }
+
+        [Fact]
+        public void XmlExportWritesTheProjectsMeasurements()
+        {
+            var folder = Path.GetDirectoryName(new Uri(typeof(ExportPlugin).Assembly.CodeBase).LocalPath);
+            var plugin = Assembly.LoadFrom(Path.Combine(folder, "ExportDlls", "ExportBasicExport.dll"));
+            var exporter = (IExporter)Activator.CreateInstance(plugin.GetTypes().Single(t => t.GetInterface(nameof(IExporter)) != null));
+            var target = Temp(".xml");
+            var form = Start();
+            var project = Manager.Tests.Reports.ExportPluginTests.Project();
+            project.Header = new Header(new SimpleRegion(2000, 1));
+            form.AddNewMDIAndOpen(project);
+            using (new User(target))
+                typeof(MainForm).GetMethod("ExportToXml", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { exporter });
+            Close(form);
+            var written = new DataSet();
+            written.ReadXml(target);
+            Assert.Equal("0.12 Ohm", written.Tables["Measurements"].Rows.Cast<DataRow>().Single()["R_R_PE"]);
+        }
+    }
+}

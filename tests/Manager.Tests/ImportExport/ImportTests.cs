@@ -1,0 +1,70 @@
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Manager.Controls.Browser;
+using ResourceDealer.Properties;
+using Xunit;
+
+namespace Manager.Tests.ImportExport
+{
+    /// <summary>
+    /// The main window's Import menu: an instrument's or a PC program's export file becomes a new
+    /// unsaved project.
+    /// </summary>
+    public class ImportTests : MainWindow
+    {
+        private static string APatFile()
+        {
+            var path = Temp(".apat");
+            ZipFile.CreateFromDirectory(Data("SdkAggregator", "Data", "aPat"), path);
+            return path;
+        }
+
+        [Fact(Skip = "The SDK writes the file with no FileOwner (025 SolrerelFileChannel; FileOwnerDecoder has no table), so the program refuses it as another OEM's file")]
+        public void APatExportOpensAsANewUnsavedProject()
+        {
+            var file = APatFile();
+            var form = Start();
+            using (new User(file))
+            {
+                Click(form, "btnImportAPAT_ItemClick");
+
+                Assert.True(User.WaitFor(() => form.ActiveMdiChild is BaseBrowser));
+                var project = ((BaseBrowser)form.ActiveMdiChild).DatasourceTv;
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), project.Name);
+                Assert.True(project.IsDirty);
+                Assert.Contains(project, x => x.Name == "Drill");
+                Close(form);
+            }
+        }
+
+        /// <summary>
+        /// A file that is no aPAT export, a PATLink export of which nothing can be translated (so
+        /// there is no instrument to take the region from), and EUL files, whose layout the SDK
+        /// can't read, are each reported, and no document opens.
+        /// </summary>
+        [Theory]
+        [InlineData("btnImportAPAT_ItemClick", ".apat", true)]
+        [InlineData("btnImportFromPATLink_ItemClick", ".pat", true)]
+        [InlineData("btnImportDataFromEUL_ItemClick", ".eul", false)]
+        [InlineData("btnImportStructure_ItemClick", ".eul", false)]
+        public void AFileThatGivesNoProjectIsReported(string handler, string extension, bool emptyOrCorrupted)
+        {
+            var file = Temp(extension);
+            if (extension == ".pat")
+                File.Copy(Data("Instruments", "Data", "PatLinkPro", "export.xml"), file);
+            else
+                File.WriteAllText(file, "no export");
+            var form = Start();
+            using (var user = new User(file))
+            {
+                Click(form, handler);
+
+                Assert.True(User.WaitFor(() => user.Said.Count > 0));
+                Assert.Equal(emptyOrCorrupted, user.Said.Last().Contains(Messages.FileIsEmptyOrCorrupted));
+                Assert.False(form.ActiveMdiChild is BaseBrowser);
+                Close(form);
+            }
+        }
+    }
+}
