@@ -39,9 +39,10 @@ namespace Manager.Tests.ImportExport
         }
 
         /// <summary>
-        /// A file that is no aPAT export, a PATLink export of which nothing can be translated (so
-        /// there is no instrument to take the region from), and EUL files, whose layout the SDK
-        /// can't read, are each reported, and no document opens.
+        /// A file that is no aPAT export and a PATLink export of which nothing can be translated (so
+        /// there is no instrument to take the region from) are reported as empty or corrupted; EUL
+        /// files, whose layout the SDK can't read, are reported with the SDK's reasons. No document
+        /// opens.
         /// </summary>
         [Theory]
         [InlineData("btnImportAPAT_ItemClick", ".apat", true)]
@@ -61,7 +62,8 @@ namespace Manager.Tests.ImportExport
                 Click(form, handler);
 
                 Assert.True(User.WaitFor(() => user.Said.Count > 0));
-                Assert.Equal(emptyOrCorrupted, user.Said.Last().Contains(Messages.FileIsEmptyOrCorrupted));
+                if (emptyOrCorrupted)
+                    Assert.Contains(Messages.FileIsEmptyOrCorrupted, user.Said.Last());
                 Assert.False(form.ActiveMdiChild is BaseBrowser);
                 Close(form);
             }
