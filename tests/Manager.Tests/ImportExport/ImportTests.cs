@@ -1,6 +1,4 @@
 using System.IO;
-using System.IO.Compression;
-using System.Linq;
 using Manager.Controls.Browser;
 using ResourceDealer.Properties;
 using Xunit;
@@ -13,31 +11,6 @@ namespace Manager.Tests.ImportExport
     /// </summary>
     public class ImportTests : MainWindow
     {
-        private static string APatFile()
-        {
-            var path = Temp(".apat");
-            ZipFile.CreateFromDirectory(Data("SdkAggregator", "Data", "aPat"), path);
-            return path;
-        }
-
-        [Fact(Skip = "The SDK writes the file with no FileOwner (025 SolrerelFileChannel; FileOwnerDecoder has no table), so the program refuses it as another OEM's file")]
-        public void APatExportOpensAsANewUnsavedProject()
-        {
-            var file = APatFile();
-            var form = Start();
-            using (new User(file))
-            {
-                Click(form, "btnImportAPAT_ItemClick");
-
-                Assert.True(User.WaitFor(() => form.ActiveMdiChild is BaseBrowser));
-                var project = ((BaseBrowser)form.ActiveMdiChild).DatasourceTv;
-                Assert.Equal(Path.GetFileNameWithoutExtension(file), project.Name);
-                Assert.True(project.IsDirty);
-                Assert.Contains(project, x => x.Name == "Drill");
-                Close(form);
-            }
-        }
-
         /// <summary>
         /// A file that is no aPAT export and a PATLink export of which nothing can be translated (so
         /// there is no instrument to take the region from) are reported as empty or corrupted; EUL
