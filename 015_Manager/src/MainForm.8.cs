@@ -102,6 +102,10 @@ namespace Manager
                     cloudSubscriptions.Add(Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds(50)).Subscribe(OnSyncError));
                     cloudSubscriptions.Add(Event.Get<FileStatusChanged>().Where(a => a.Payload.Item3 == FileStatus.Error).Subscribe(OnNewFileStatus));
 
+                    // The agent signs in with the key of the settings and syncs from now on; its
+                    // first state change reaches the handlers above.
+                    CloudAgent.Restart();
+
                     EvaluateCloudStatus();
                 }
                 EvaluateClientDataSyncCommands();

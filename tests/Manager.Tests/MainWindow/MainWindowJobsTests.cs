@@ -1,11 +1,23 @@
+using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Ion.Cloud.Auth;
+using Ion.Cloud.Auth.Models;
+using Ion.Cloud.Service;
+using Ion.Cloud.Service.Models.Configuration;
+using Ion.Cloud.Service.Models.HttpResolver;
+using Ion.Cloud.Service.RestApi;
 using Manager.AppUtility;
 using Manager.Controls;
 using Manager.Controls.Browser;
+using Manager.Database.AffiliationFromFile;
+using Manager.Tests.Cloud;
 using Manager.Tests.InterLayer;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Manager.Tests.MainWindow
@@ -109,6 +121,57 @@ namespace Manager.Tests.MainWindow
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.NotEmpty(browser.DatasourceTv);
                 Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void DownloadFromCloudReplacesTheLocalContactsWithTheCloudOnes()
+        {
+            var path = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
+            var backup = path + ".mainwindowtest";
+            Directory.CreateDirectory(Constants.ApplicationDataFolder);
+            if (File.Exists(path))
+                File.Move(path, backup);
+            var settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
+            var inCloud = settings["ClientDataInCloud"];
+            var providerProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
+            using (var cloud = new CloudFixture())
+            using (new DialogCloser())
+            using (var form = StartMainForm())
+            {
+                var provider = ApplicationInfoBase.Current.ServiceProvider;
+                var context = System.Threading.SynchronizationContext.Current;
+                try
+                {
+                    AffiliationObjectCollection.ResetAffiliationObjects();
+                    ICloudService service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
+                        AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
+                    Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait(TimeSpan.FromSeconds(30));
+                    providerProperty.SetValue(ApplicationInfoBase.Current, new ServiceCollection().AddSingleton(service).BuildServiceProvider());
+
+                    // The download continues on the window's thread, whose messages the loop below handles.
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(form));
+                    var download = (Task)typeof(MainForm).GetMethod("DownloadClientDataAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+                    for (var until = DateTime.Now.AddSeconds(30); !download.IsCompleted && DateTime.Now < until;)
+                        Application.DoEvents();
+
+                    var contact = Assert.Single(AffiliationObjectCollection.AffObjectColl);
+                    Assert.Equal(2, contact.ParameterId);
+                    Assert.Equal(new[] { "Acme", "J. Doe" }, contact.Values.Select(v => v.Value));
+                    Assert.True((bool)settings["ClientDataInCloud"]);
+                }
+                finally
+                {
+                    providerProperty.SetValue(ApplicationInfoBase.Current, provider);
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                    settings["ClientDataInCloud"] = inCloud;
+                    settings.Save();
+                    AffiliationObjectCollection.ResetAffiliationObjects();
+                    File.Delete(path);
+                    if (File.Exists(backup))
+                        File.Move(backup, path);
+                }
                 CloseMainForm(form);
             }
         }

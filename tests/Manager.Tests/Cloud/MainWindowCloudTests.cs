@@ -1,0 +1,259 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using CommonControls.Forms.UserControls;
+using CommonControls.Forms.WinExplorer;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using Ion.Cloud.Auth;
+using Ion.Cloud.Auth.Models;
+using Ion.Cloud.Service;
+using Ion.Cloud.Service.Models.Configuration;
+using Ion.Cloud.Service.Models.HttpResolver;
+using Ion.Cloud.Service.RestApi;
+using Manager.AppUtility;
+using Manager.Cloud;
+using Manager.Controls.Browser;
+using Manager.Database.AffiliationFromFile;
+using Manager.Database.GUIDataHelper;
+using Manager.Database.StructureDefinition.Parameters;
+using Manager.Tests.InterLayer;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace Manager.Tests.Cloud
+{
+    /// <summary>
+    /// The main window's cloud commands against the stand-in: the window starts as Program starts it,
+    /// with the session's cloud service addressed to the stand-in and the API key in the settings.
+    /// </summary>
+    public class MainWindowCloudTests : IDisposable
+    {
+        private static readonly PropertyInfo ProviderProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
+        // The contacts download that the agent's first state change starts is the restored MainWindow test's job.
+        private static readonly PropertyInfo PendingCloudSync = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetProperty("PendingCloudSync");
+
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".cloudtest";
+        private readonly string contactsPath = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
+        private readonly ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
+        private readonly object inCloud;
+        private readonly SynchronizationContext context = SynchronizationContext.Current;
+        private readonly IServiceProvider provider;
+        private readonly object pendingCloudSync = PendingCloudSync.GetValue(null);
+        private readonly CloudFixture cloud = new CloudFixture();
+        private readonly ICloudService service;
+
+        public MainWindowCloudTests()
+        {
+            Directory.CreateDirectory(Constants.ApplicationDataFolder);
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+            if (File.Exists(contactsPath))
+                File.Move(contactsPath, contactsPath + ".cloudtest");
+            inCloud = settings["ClientDataInCloud"];
+
+            Assert.NotNull(Catalogues.IntLayer);
+            // A scope is stored, so the first use wizard stays closed.
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+
+            // The program's services, but for the cloud service, which is addressed to the stand-in.
+            service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
+                AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
+            Assert.True(Run(() => service.Login(CloudFixture.ApiKey, true)).Value);
+            IServiceCollection services = new ServiceCollection();
+            foreach (var registration in (IServiceCollection)typeof(ApplicationInfoBase).GetField("services", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ApplicationInfoBase.Current))
+                services.Add(registration);
+            provider = ApplicationInfoBase.Current.ServiceProvider;
+            ProviderProperty.SetValue(ApplicationInfoBase.Current, services.AddSingleton(service).BuildServiceProvider());
+            ForgetAgentsService();
+            PendingCloudSync.SetValue(null, false);
+            ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = CloudFixture.ApiKey;
+            ApplicationSettings.Serialize();
+            AffiliationObjectCollection.ResetAffiliationObjects();
+        }
+
+        public void Dispose()
+        {
+            SynchronizationContext.SetSynchronizationContext(context);
+            ProviderProperty.SetValue(ApplicationInfoBase.Current, provider);
+            ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = null;
+            // Without a key the agent stops.
+            CloudAgent.Restart();
+            ForgetAgentsService();
+            PendingCloudSync.SetValue(null, pendingCloudSync);
+            cloud.Dispose();
+            settings["ClientDataInCloud"] = inCloud;
+            settings.Save();
+            AffiliationObjectCollection.ResetAffiliationObjects();
+            File.Delete(contactsPath);
+            if (File.Exists(contactsPath + ".cloudtest"))
+                File.Move(contactsPath + ".cloudtest", contactsPath);
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        /// <summary>
+        /// The agent keeps the service of the provider it first asked; it asks the test's one anew.
+        /// </summary>
+        private static void ForgetAgentsService()
+        {
+            foreach (var name in new[] { "cloudService", "cache" })
+                typeof(CloudAgent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
+
+        private static T Run<T>(Func<Task<T>> call)
+        {
+            var task = Task.Run(call);
+            Assert.True(task.Wait(TimeSpan.FromSeconds(30)));
+            return task.Result;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Starts the window, whose awaits go on on its own thread; the waits below handle its messages.
+        /// </summary>
+        private static MainForm StartMainForm()
+        {
+            var form = new MainForm(null);
+            form.Show();
+            SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(form));
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void WaitUntil(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until;)
+                Application.DoEvents();
+        }
+
+        private static void CloseMainForm(MainForm form)
+        {
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+        }
+
+        /// <summary>
+        /// Answers each modal window (message box or dialog) that opens meanwhile.
+        /// </summary>
+        private static IDisposable Answer(Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    answer(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void ClickYes(Form box)
+        {
+            // Mono's message box sets its result from the click of the button named Yes.
+            foreach (var button in box.Controls.OfType<Button>().Where(b => b.Text.Replace("&", "") == "Yes"))
+                button.PerformClick();
+        }
+
+        private static ClientData Contact(string organization)
+        {
+            return new ClientData { ParameterId = 2, Organization = organization, Name = "J. Doe" };
+        }
+
+        [Fact]
+        public void OpenFromCloudOpensThePickedCloudFileAsAProject()
+        {
+            var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
+            Assert.True(Run(() => service.UploadFileAsync(demo, "", "site.solrerel", null)).Value);
+
+            using (Answer(dialog => { if (dialog is CloudOpenDialog && Field<SimpleButton>(dialog, "btnOK").Enabled) Field<SimpleButton>(dialog, "btnOK").PerformClick(); }))
+            using (var form = StartMainForm())
+            {
+                // The agent that the window starts signs in with the key and offers the command.
+                var command = Field<BarButtonItem>(form, "btnOpenFromCloud");
+                WaitUntil(() => command.Enabled);
+                command.PerformClick();
+                WaitUntil(() => form.ActiveMdiChild is BaseBrowser);
+
+                var project = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild).DatasourceTv;
+                Assert.Equal(DataStorageType.Cloud, project.DataStorageType);
+                Assert.Equal("site.solrerel", project.CloudFileInfo.FileName);
+                Assert.NotEmpty(project);
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void UploadToCloudSendsTheLocalContactsOnceConfirmed()
+        {
+            using (Answer(ClickYes))
+            using (var form = StartMainForm())
+            {
+                var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
+                var arguments = new object[] { Contact("Acme"), null };
+                Assert.True((bool)convert.Invoke(null, arguments));
+                AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+
+                var command = Field<BarButtonItem>(form, "btnUploadToCloud");
+                WaitUntil(() => command.Enabled);
+                command.PerformClick();
+                WaitUntil(() => (bool)settings["ClientDataInCloud"]);
+
+                var contact = Assert.Single(Run(() => service.GetClientDataAsync()).Value);
+                Assert.Equal(new[] { "Acme", "J. Doe" }, new[] { contact.Organization, contact.Name });
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void SwitchToLocalDbClearsTheCloudContactsAndOffersTheUploadAgain()
+        {
+            Assert.True(Run(() => service.SetClientDataAsync(new[] { Contact("Acme") })).IsSuccess);
+            settings["ClientDataInCloud"] = true;
+
+            using (var form = StartMainForm())
+            {
+                Field<BarButtonItem>(form, "btnSwitchToLocalDb").PerformClick();
+                WaitUntil(() => !(bool)settings["ClientDataInCloud"]);
+
+                Assert.False((bool)settings["ClientDataInCloud"]);
+                Assert.Empty(Run(() => service.GetClientDataAsync()).Value);
+                Assert.True(Field<BarButtonItem>(form, "btnUploadToCloud").Enabled);
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void CloudStatusOpensTheActivityLogAboveTheStatusBar()
+        {
+            using (var form = StartMainForm())
+            {
+                Field<BarButtonItem>(form, "barCloudStatus").PerformClick();
+
+                var popup = Field<PopupControlContainer>(form, "popupControlContainer1");
+                Assert.True(popup.IsOpened);
+                Assert.IsType<CloudActivityLogControl>(Assert.Single(popup.Controls.Cast<Control>()));
+                popup.HidePopup();
+                CloseMainForm(form);
+            }
+        }
+    }
+}
