@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CommonControls.Forms.UserControls;
@@ -23,6 +22,7 @@ using Manager.Database.AffiliationFromFile;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Tests.InterLayer;
+using Manager.Tests.MainWindow;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -42,7 +42,6 @@ namespace Manager.Tests.Cloud
         private readonly string contactsPath = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
         private readonly ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
         private readonly object inCloud;
-        private readonly SynchronizationContext context = SynchronizationContext.Current;
         private readonly IServiceProvider provider;
         private readonly object pendingCloudSync = PendingCloudSync.GetValue(null);
         private readonly CloudFixture cloud = new CloudFixture();
@@ -85,7 +84,6 @@ namespace Manager.Tests.Cloud
 
         public void Dispose()
         {
-            SynchronizationContext.SetSynchronizationContext(context);
             ProviderProperty.SetValue(ApplicationInfoBase.Current, provider);
             ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = null;
             // Without a key the agent stops.
@@ -126,14 +124,10 @@ namespace Manager.Tests.Cloud
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        /// <summary>
-        /// Starts the window, whose awaits go on on its own thread; the waits below handle its messages.
-        /// </summary>
         private static MainForm StartMainForm()
         {
             var form = new MainForm(null);
             form.Show();
-            SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(form));
             Application.DoEvents();
             return form;
         }
@@ -152,15 +146,22 @@ namespace Manager.Tests.Cloud
         }
 
         /// <summary>
-        /// Answers each modal window (message box or dialog) that opens meanwhile.
+        /// Answers each modal window (message box or dialog) that opens meanwhile; after 30 s it
+        /// closes them.
         /// </summary>
         private static IDisposable Answer(Action<Form> answer)
         {
+            var until = DateTime.Now.AddSeconds(30);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    answer(form);
+                {
+                    if (DateTime.Now < until)
+                        answer(form);
+                    else
+                        form.Close();
+                }
             };
             timer.Start();
             return timer;
@@ -184,6 +185,7 @@ namespace Manager.Tests.Cloud
             var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
             Assert.True(Run(() => service.UploadFileAsync(demo, "", "site.solrerel", null)).Value);
 
+            using (new WindowSynchronizationContext())
             using (Answer(dialog => { if (dialog is CloudOpenDialog && Field<SimpleButton>(dialog, "btnOK").Enabled) Field<SimpleButton>(dialog, "btnOK").PerformClick(); }))
             using (var form = StartMainForm())
             {
@@ -204,6 +206,7 @@ namespace Manager.Tests.Cloud
         [Fact]
         public void UploadToCloudSendsTheLocalContactsOnceConfirmed()
         {
+            using (new WindowSynchronizationContext())
             using (Answer(ClickYes))
             using (var form = StartMainForm())
             {
@@ -229,6 +232,8 @@ namespace Manager.Tests.Cloud
             Assert.True(Run(() => service.SetClientDataAsync(new[] { Contact("Acme") })).IsSuccess);
             settings["ClientDataInCloud"] = true;
 
+            using (new WindowSynchronizationContext())
+            using (new DialogCloser())
             using (var form = StartMainForm())
             {
                 Field<BarButtonItem>(form, "btnSwitchToLocalDb").PerformClick();
@@ -244,6 +249,8 @@ namespace Manager.Tests.Cloud
         [Fact]
         public void CloudStatusOpensTheActivityLogAboveTheStatusBar()
         {
+            using (new WindowSynchronizationContext())
+            using (new DialogCloser())
             using (var form = StartMainForm())
             {
                 Field<BarButtonItem>(form, "barCloudStatus").PerformClick();
@@ -251,7 +258,9 @@ namespace Manager.Tests.Cloud
                 var popup = Field<PopupControlContainer>(form, "popupControlContainer1");
                 Assert.True(popup.IsOpened);
                 Assert.IsType<CloudActivityLogControl>(Assert.Single(popup.Controls.Cast<Control>()));
+                // Hidden, the popup no longer belongs to the window; it goes here, not in a finalizer.
                 popup.HidePopup();
+                popup.Dispose();
                 CloseMainForm(form);
             }
         }

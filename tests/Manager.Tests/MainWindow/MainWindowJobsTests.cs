@@ -150,11 +150,13 @@ namespace Manager.Tests.MainWindow
                     Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait(TimeSpan.FromSeconds(30));
                     providerProperty.SetValue(ApplicationInfoBase.Current, new ServiceCollection().AddSingleton(service).BuildServiceProvider());
 
-                    // The download continues on the window's thread, whose messages the loop below handles.
-                    System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(form));
-                    var download = (Task)typeof(MainForm).GetMethod("DownloadClientDataAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
-                    for (var until = DateTime.Now.AddSeconds(30); !download.IsCompleted && DateTime.Now < until;)
-                        Application.DoEvents();
+                    // The download continues on this thread, whose messages the loop below handles.
+                    using (new WindowSynchronizationContext())
+                    {
+                        var download = (Task)typeof(MainForm).GetMethod("DownloadClientDataAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+                        for (var until = DateTime.Now.AddSeconds(30); !download.IsCompleted && DateTime.Now < until;)
+                            Application.DoEvents();
+                    }
 
                     var contact = Assert.Single(AffiliationObjectCollection.AffObjectColl);
                     Assert.Equal(2, contact.ParameterId);
