@@ -35,7 +35,7 @@ namespace Manager.Tests.Cloud
     public class MainWindowCloudTests : IDisposable
     {
         private static readonly PropertyInfo ProviderProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
-        // The contacts download that the agent's first state change starts is the restored MainWindow test's job.
+        // Held off here: the contacts download that the agent's state changes start (MainWindowJobsTests tests the download).
         private static readonly PropertyInfo PendingCloudSync = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetProperty("PendingCloudSync");
 
         private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".cloudtest";
