@@ -666,7 +666,7 @@ namespace DevExpress.XtraBars
             dropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); };
             dropDown.Show(screenPoint);
         }
-        public void HidePopup() { var d = dropDown; dropDown = null; if (d != null) { d.Close(); d.Items.Clear(); } }
+        public void HidePopup() { var d = dropDown; dropDown = null; if (d != null) { d.Close(); d.Items.Clear(); d.Dispose(); } }
     }
 
     public class BarAndDockingController : Component

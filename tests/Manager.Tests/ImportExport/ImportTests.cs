@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Manager.Controls.Browser;
 using ResourceDealer.Properties;
 using Xunit;
