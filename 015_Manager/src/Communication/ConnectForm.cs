@@ -169,7 +169,7 @@ namespace Manager.Communication
                 {
                     if (selected is ProjectStorageBlock project)
                     {
-                        var file = aggregator.DownloadProject(Constants.CurrentLanguage.Id, project);
+                        var file = aggregator.DownloadProject(Constants.CurrentLanguage?.Id ?? -1, project);
                         if (file.IsFailed)
                         {
                             Prompt.ShowMessageBox(file);

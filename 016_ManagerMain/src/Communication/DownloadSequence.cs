@@ -68,7 +68,7 @@ namespace Manager.Main.Communication
                     ListTreeViewData downloaded = null;
                     foreach (var project in blocks.Value.OfType<ProjectStorageBlock>())
                     {
-                        var file = aggregator.DownloadProject(Constants.CurrentLanguage.Id, project);
+                        var file = aggregator.DownloadProject(Constants.CurrentLanguage?.Id ?? -1, project);
                         if (file.IsFailed)
                         {
                             MLogger.WriteError("Communication error --> Status: " + file, true);
