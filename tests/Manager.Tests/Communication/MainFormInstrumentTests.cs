@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using InstrumentStandIn;
+using Manager.AppUtility;
+using Manager.Autotests;
+using Manager.Communication;
+using Manager.Controls;
+using Manager.Controls.Browser;
+using Manager.Main.Communication;
+using Manager.Tests.Instruments;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.Communication
+{
+    /// <summary>
+    /// The main window's instrument commands, clicked as the user clicks them, against the
+    /// stand-in as an MI 3325 (the catalogue's instrument) that speaks IPP 1.7.
+    /// </summary>
+    public class MainFormInstrumentTests : IDisposable
+    {
+        /// <summary>
+        /// Plays the user in the dialogs that a command opens: starts the communication dialog,
+        /// opens the first entry the connect form lists, answers Yes where asked and closes every
+        /// other dialog; Seen names them (a message box by its text).
+        /// </summary>
+        private sealed class User : IDisposable
+        {
+            private readonly Timer timer = new Timer { Interval = 200 };
+            private readonly HashSet<Form> handled = new HashSet<Form>();
+            public readonly List<string> Seen = new List<string>();
+
+            public User()
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form is CommunicationDialog && handled.Add(form))
+                            Call(form, "startButton_Click", null, null);
+                        else if (form is ConnectForm connect && connect.Model != null && !Application.OpenForms.OfType<CommunicationDialog>().Any())
+                        {
+                            Field<ListBoxControl>(connect, "storageList").SelectedIndex = 0;
+                            Call(connect, "OpenSelected");
+                            connect.Close();
+                        }
+                        else if (form.Modal && !(form is CommunicationDialog) && !(form is ConnectForm))
+                        {
+                            Seen.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.GetType().Name);
+                            if (form.Controls.OfType<Button>().Any(b => b.Text == "Yes"))
+                                form.DialogResult = DialogResult.Yes;
+                            form.Close();
+                        }
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose() => timer.Dispose();
+        }
+
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".instrumenttest";
+        private readonly InstrumentServer instrument;
+        private readonly MainForm form;
+
+        public MainFormInstrumentTests()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+
+            var data = StandIn.LoadData();
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+            instrument = new InstrumentServer(data);
+            instrument.StartTcp(0);
+
+            form = new MainForm(null);
+            form.Show();
+            Application.DoEvents();
+            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+        }
+
+        public void Dispose()
+        {
+            foreach (var child in Application.OpenForms.OfType<AutotestFormContainer>().ToList())
+                child.Close();
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+            form.Dispose();
+            instrument.Dispose();
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        private static object Call(object owner, string method, params object[] args) =>
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+
+        /// <summary>
+        /// Clicks the ribbon item's handler and lets the window run a moment after it returns.
+        /// </summary>
+        private List<string> Click(string handler)
+        {
+            using (var user = new User())
+            {
+                Call(form, handler, null, null);
+                var clock = Stopwatch.StartNew();
+                while (clock.Elapsed < TimeSpan.FromSeconds(1))
+                    Application.DoEvents();
+                return user.Seen;
+            }
+        }
+
+        /// <summary>
+        /// On a first start no catalogue language is locked (Program.ini names none); the download
+        /// still opens the instrument's project in a new window, as the Connect form does.
+        /// </summary>
+        [Fact]
+        public void DownloadAndConnectOpenTheInstrumentsProjectWithNoLanguageLocked()
+        {
+            var layer = global::InterLayer.InterLayer.IntLayer;
+            var locked = layer.GetType().GetProperty("_lockedLanguage", BindingFlags.NonPublic | BindingFlags.Instance);
+            var before = locked.GetValue(layer);
+            var program = typeof(MainForm).Assembly.GetType("Manager.Program");
+            var myApp = program.GetField("MyApp");
+            // Connect parents the opened project to the application's shell: this window.
+            var app = Activator.CreateInstance(program.GetNestedType("App", BindingFlags.NonPublic), BindingFlags.Instance | BindingFlags.Public, null, new object[] { new global::CommonControls.Helper.InputArguments() }, null);
+            app.GetType().BaseType.GetProperty("MainForm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, form);
+            locked.SetValue(layer, null);
+            myApp.SetValue(null, app);
+            try
+            {
+                Assert.Empty(Click("downloadBtn_ItemClick"));
+                Assert.Empty(Click("BtnConnect_ItemClick"));
+
+                var opened = form.MdiChildren.OfType<BaseBrowser>().ToList();
+                Assert.Equal(new[] { "MI_3325", "Site A" }, opened.Select(b => b.DatasourceTv.Name));
+                Assert.All(opened, b => Assert.Contains(b.DatasourceTv, node => node.Name == "Kitchen"));
+            }
+            finally
+            {
+                locked.SetValue(layer, before);
+                myApp.SetValue(null, null);
+            }
+        }
+
+        /// <summary>
+        /// Filter / Ask instrument sets the connected instrument as the filter (and its region as
+        /// the current one); Filter / Clear takes it away.
+        /// </summary>
+        [Fact]
+        public void TheAskedInstrumentBecomesTheFilterUntilItIsCleared()
+        {
+            var region = Constants.CurrentRegion;
+            try
+            {
+                Assert.Equal(new[] { ResourceDealer.Properties.Messages.Instrument_filter_successfully_set }, Click("bbiAskInstrument_ItemClick"));
+                Assert.Equal("AQAA", Constants.CurrentInstrument.Profile.ProfileCode);
+
+                Click("bbiClearInstrument_ItemClick");
+
+                Assert.Null(Constants.CurrentInstrument);
+            }
+            finally
+            {
+                Constants.SetCurrentRegion(region);
+            }
+        }
+
+        /// <summary>
+        /// Custom lists / Download reads the instrument's lists; where it keeps none, the dialog
+        /// says that it failed. (Upload asks its question from the dialog's worker thread, which
+        /// Mono's windowing does not bear, so it is left to the SDK aggregator's test.)
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CustomListsAreDownloadedWhereTheInstrumentKeepsThem(bool kept)
+        {
+            if (kept)
+                instrument.Data.WrittenFiles[@".\__MOS__\CUSTOM_LISTS.json"] = System.Text.Encoding.UTF8.GetBytes("[{\"ParameterId\":12,\"Values\":[\"Kitchen\"]}]");
+
+            var seen = Click("btnCustomListDownload_ItemClick");
+
+            Assert.Equal(kept ? new string[0] : new[] { ResourceDealer.Properties.ErrorMessages.FinishFailed }, seen);
+        }
+
+        /// <summary>
+        /// Autotests opens the autotest window once and brings it back on a second click; its
+        /// drop-down item opens the MI 3309 autosequence editor.
+        /// </summary>
+        [Fact]
+        public void AutotestsOpensOneAutotestWindowAndItsMenuTheMi3309Editor()
+        {
+            Click("bbiAutotests_ItemClick");
+            Click("bbiAutotests_ItemClick");
+            Assert.Single(Application.OpenForms.OfType<AutotestFormContainer>());
+
+            Assert.Equal(new[] { "MI3309AutosequenceEditor" }, Click("barButtonItem2_ItemClick"));
+        }
+
+        private class Update : Ion.Tools.Updates.IUpdateInfo
+        {
+            public string SoftwareVersion => "9.9.9.9";
+            public Ion.Tools.Updates.UpdateImportance Importance => default(Ion.Tools.Updates.UpdateImportance);
+            public string DownloadedPackagePath => null;
+            public string DownloadedReleaseNotesPath => null;
+            public Ion.Tools.Results.Result CheckDownloadedPackageIntegrity() => Ion.Tools.Results.Result.Ok();
+        }
+
+        /// <summary>
+        /// A found software update shows the status bar item, which opens the About box with the
+        /// update.
+        /// </summary>
+        [Fact]
+        public void AFoundUpdateIsOfferedInTheStatusBar()
+        {
+            Call(form, "OnUpdateCheckerUpdateCheckCompleted", new Update());
+
+            Assert.Equal(BarItemVisibility.Always, Field<BarStaticItem>(form, "barItemUpdateAvailable").Visibility);
+            Assert.Equal(new[] { nameof(XtraAbouForm) }, Click("barItemUpdateAvailable_ItemClick"));
+        }
+    }
+}
