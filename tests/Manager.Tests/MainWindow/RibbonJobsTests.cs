@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Manager.AppUtility;
+using Manager.Controls;
+using Manager.Controls.Browser;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.MainWindow
+{
+    /// <summary>
+    /// Answers the modal dialogs a command shows (their owner loop ticks this timer): a file
+    /// dialog gets the given file, everything else is closed; the text of each is kept.
+    /// </summary>
+    public sealed class DialogAnswerer : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly Timer timer = new Timer { Interval = 100 };
+        public readonly List<string> Shown = new List<string>();
+
+        public DialogAnswerer(string file = null)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    var text = form.GetType().GetField("msgbox_text", Private)?.GetValue(form);
+                    Shown.Add(form.GetType().Name + ": " + (text ?? form.Text));
+                    // Mono's file dialog is a form whose owner holds the file name box and the Open button.
+                    var owner = form.GetType().GetField("owner", Private)?.GetValue(form);
+                    if (file != null && owner is FileDialog)
+                    {
+                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(owner)).Text = file;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(owner)).PerformClick();
+                    }
+                    else
+                        form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The main window's ribbon commands, clicked as the user clicks them.
+    /// </summary>
+    public class RibbonJobsTests : IDisposable
+    {
+        // The window saves the settings when it closes; the user's file comes back afterwards.
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".ribbontest";
+
+        public RibbonJobsTests()
+        {
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        internal static MainForm Start()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var form = new MainForm(null);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        internal static void Close(MainForm form)
+        {
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        internal static void Click(MainForm form, string item)
+        {
+            Field<BarItem>(form, item).PerformClick();
+            Application.DoEvents();
+        }
+
+        internal static string CopyDemoFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+            Assert.NotNull(Catalogues.IntLayer);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
+        }
+
+        [Fact]
+        public void WindowCommandsTileAndCloseTheDocumentsAndWelcomeOpensItsPageAgain()
+        {
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, "iNew");
+                var view = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(form, "tabbedView1");
+                bool resized = false;
+                EventHandler onResize = (s, e) => resized = true;
+                MainForm.VerticalResize += onResize;
+
+                Click(form, "btnTileHorz");
+                MainForm.VerticalResize -= onResize;
+                Assert.Equal(Orientation.Horizontal, view.Orientation);
+                Assert.True(resized);
+                Click(form, "btnTileVert");
+                Assert.Equal(Orientation.Vertical, view.Orientation);
+
+                form.MdiChildren.OfType<BaseBrowser>().Single().DatasourceTv.IsDirty = false;
+                Click(form, "btnCloseAll");
+                Assert.Empty(form.MdiChildren);
+
+                Click(form, "iWelcome");
+                Assert.IsType<WelcomePage>(form.ActiveMdiChild);
+                Click(form, "iExit");
+                Assert.False(form.Visible);
+            }
+        }
+
+        [Theory]
+        [InlineData("iAbout", "XtraAbouForm")]
+        [InlineData("bbiSettings", "SettingsForm")]
+        [InlineData("btnMerge", "MergeFilesForm")]
+        public void CommandOpensItsDialog(string item, string dialog)
+        {
+            using (var dialogs = new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, item);
+
+                Assert.StartsWith(dialog + ":", dialogs.Shown.Single());
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void HelpWithoutAHelpFolderNamesTheFileItLookedFor()
+        {
+            using (var dialogs = new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, "iHelp");
+
+                Assert.Contains("Help_" + System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName + ".pdf", dialogs.Shown.Single());
+                Close(form);
+            }
+        }
+
+        [Theory]
+        [InlineData("iOpen")]
+        [InlineData("btnOpenFromPC")]
+        public void OpenCommandOpensTheProjectChosenInTheFileDialog(string item)
+        {
+            string path = CopyDemoFile();
+            using (new DialogAnswerer(path))
+            using (var form = Start())
+            {
+                Click(form, item);
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.Equal(path, browser.DatasourceTv.FileArchiveInfo.FileInfo.FullName);
+                Close(form);
+            }
+        }
+    }
+}
