@@ -532,6 +532,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected internal override void SetDataSource(object source)
         {
+            // a data reader is read once into a table: a binding source would rewind it, which a reader can't
+            if (source is System.Data.IDataReader reader) { var table = new System.Data.DataTable(); table.Load(reader); source = table; }
             syncing = true;
             try
             {

@@ -6,7 +6,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Manager.AppUtility;
+using Manager.AppUtility.InstrumentFilter;
+using InterLayer.BaseClasses.Regions;
 using Manager.Controls;
+using Manager.Helpers;
 using Manager.Controls.Browser;
 using Manager.Tests.InterLayer;
 using Xunit;
@@ -188,6 +191,70 @@ namespace Manager.Tests.MainWindow
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.Equal(path, browser.DatasourceTv.FileArchiveInfo.FileInfo.FullName);
                 Close(form);
+            }
+        }
+    
+        [Fact]
+        public void InstrumentFilterListsTheRegionsInstrumentsAndTheChosenOneBecomesTheFilter()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            // The catalogue's MI 3325 (profile AQAA) is made for Germany (1/1).
+            ApplicationSettings.SetDefaultScope(new SimpleRegion(1, 1L));
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                try
+                {
+                    Click(form, "btnInstrumentFilter");
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "instrumentsDropDownGridView");
+                    int row = Enumerable.Range(0, view.DataRowCount)
+                        .First(r => (view.GetRow(r) as IAreaGroupItem)?.GetItem() is FullInstrumentProfile p && p.Profile.ProfileCode == "AQAA");
+
+                    typeof(MainForm).GetMethod("instrumentsDropDownGridView_RowClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { view, new DevExpress.XtraGrid.Views.Grid.RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row) });
+
+                    Assert.Equal("AQAA", InstrumentHelper.GetInstrumentForRegion(Constants.CurrentRegion).Value.Profile.ProfileCode);
+                }
+                finally
+                {
+                    Constants.ClearInstrumentFilter(Constants.CurrentRegion);
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void SchedulerListsTheRetestsOfTheComingMonthFromTheSchedulerDatabase()
+        {
+            // The scheduler keeps its database beside the program (here the test runner).
+            var data = Path.Combine(Application.StartupPath, "Data");
+            bool existed = Directory.Exists(data);
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                using (var db = new SchedulerDataLayer.SqliteConnector())
+                {
+                    db.ExecuteNonQuery("DELETE FROM Files; DELETE FROM RetestDates;");
+                    db.ExecuteNonQuery("INSERT INTO Files (Id, FullPath, CreatedDate, ModifiedDate, Size, RegionId) VALUES (1, '/tmp/a.solrerel', '2026-01-01T00:00:00', '2026-01-01T00:00:00', '1', " + Constants.CurrentRegion.Id + ")");
+                    foreach (var (id, days) in new[] { ("soon", 10), ("later", 60) })
+                        db.ExecuteNonQuery("INSERT INTO RetestDates (FileId, SOUniqueId, RetestDate, TestDate, Caption, AppID, Location, Description) VALUES (1, '" + id + "', '" +
+                                           DateTime.Today.AddDays(days).ToString("yyyy-MM-ddTHH:mm:ss") + "', '2026-01-01T00:00:00', 'Drill', 'A1', 'Workshop', 'description')");
+                }
+                try
+                {
+                    Click(form, "btnScheduler");
+                    var scheduler = Application.OpenForms.OfType<CommingRetest.schedulerForm>().Single();
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(scheduler, "gridView1");
+
+                    Assert.Equal(new object[] { "soon" }, Enumerable.Range(0, view.DataRowCount).Select(r => view.GetRowCellValue(r, "SOUniqueId")));
+                    scheduler.Close();
+                }
+                finally
+                {
+                    Close(form);
+                    if (!existed)
+                        Directory.Delete(data, true);
+                }
             }
         }
     }
