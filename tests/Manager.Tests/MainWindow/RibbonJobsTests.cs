@@ -257,5 +257,28 @@ namespace Manager.Tests.MainWindow
                 }
             }
         }
+    
+        [Theory]
+        [InlineData("demoFilesView")]
+        [InlineData("recentOpentFilesView")]
+        public void WelcomePageLinkOpensItsProject(string list)
+        {
+            string path = CopyDemoFile();
+            SettingsHelper.AddFileToRecentOpened(path);
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                var view = Field<Control>(form.ActiveMdiChild, list);
+                // The first item, clicked on its text (left of the delete mark).
+                var point = new System.Drawing.Point(20, view.Padding.Top + 5);
+                foreach (var (name, args) in new[] { ("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, 0)), ("OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0)) })
+                    view.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { args });
+                Application.DoEvents();
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.Equal(list == "demoFilesView" ? "Demo.solrerel" : Path.GetFileName(path), browser.DatasourceTv.FileArchiveInfo.FileInfo.Name);
+                Close(form);
+            }
+        }
     }
 }
