@@ -1534,9 +1534,10 @@ namespace DevExpress.XtraEditors
     public class XtraSaveFileDialog : Component
     {
         readonly SaveFileDialog dialog = new SaveFileDialog();
-        public XtraSaveFileDialog() { }
-        public XtraSaveFileDialog(IContainer container) { container?.Add(this); }
-        public event CancelEventHandler FileOk { add { dialog.FileOk += value; } remove { dialog.FileOk -= value; } }
+        // FileOk comes from this dialog, as its handlers read the dialog from the sender
+        public XtraSaveFileDialog() { dialog.FileOk += (s, e) => FileOk?.Invoke(this, e); }
+        public XtraSaveFileDialog(IContainer container) : this() { container?.Add(this); }
+        public event CancelEventHandler FileOk;
         public bool SupportMultiDottedExtensions { get { return dialog.SupportMultiDottedExtensions; } set { dialog.SupportMultiDottedExtensions = value; } }
         public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
         public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
