@@ -280,5 +280,35 @@ namespace Manager.Tests.MainWindow
                 Close(form);
             }
         }
+    
+        [Fact]
+        public void InspectionDataExportWritesTheOpenProjectAsXml()
+        {
+            // The export plug-ins are looked for beside the program (here the test runner).
+            var plugins = Path.Combine(Application.StartupPath, "ExportDlls");
+            bool existed = Directory.Exists(plugins);
+            Directory.CreateDirectory(plugins);
+            foreach (var dll in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExportDlls"), "*.dll"))
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            try
+            {
+                using (var form = Start())
+                {
+                    form.OpenDatabase(CopyDemoFile(), false);
+                    using (new DialogAnswerer(xml))
+                        Click(form, "bbiInspectionData");
+
+                    Assert.Equal("NewDataSet", System.Xml.Linq.XDocument.Load(xml).Root.Name.LocalName);
+                    Close(form);
+                }
+            }
+            finally
+            {
+                if (!existed)
+                    Directory.Delete(plugins, true);
+                File.Delete(xml);
+            }
+        }
     }
 }
