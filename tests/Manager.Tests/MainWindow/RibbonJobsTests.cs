@@ -9,6 +9,7 @@ using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
 using InterLayer.BaseClasses.Regions;
 using Manager.Controls;
+using Manager.Database;
 using Manager.Helpers;
 using Manager.Controls.Browser;
 using Manager.Tests.InterLayer;
@@ -18,7 +19,8 @@ namespace Manager.Tests.MainWindow
 {
     /// <summary>
     /// Answers the modal dialogs a command shows (their owner loop ticks this timer): a file
-    /// dialog gets the given file, everything else is closed; the text of each is kept.
+    /// dialog gets the given file, a message box OK when asked, everything else is closed; the text
+    /// of each is kept.
     /// </summary>
     public sealed class DialogAnswerer : IDisposable
     {
@@ -26,7 +28,7 @@ namespace Manager.Tests.MainWindow
         private readonly Timer timer = new Timer { Interval = 100 };
         public readonly List<string> Shown = new List<string>();
 
-        public DialogAnswerer(string file = null)
+        public DialogAnswerer(string file = null, bool ok = false)
         {
             timer.Tick += (s, e) =>
             {
@@ -41,6 +43,8 @@ namespace Manager.Tests.MainWindow
                         ((Control)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(owner)).Text = file;
                         ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(owner)).PerformClick();
                     }
+                    else if (ok && text != null)
+                        form.DialogResult = DialogResult.OK;
                     else
                         form.Close();
                 }
@@ -308,6 +312,26 @@ namespace Manager.Tests.MainWindow
                 if (!existed)
                     Directory.Delete(plugins, true);
                 File.Delete(xml);
+            }
+        }
+    
+        [Fact]
+        public void EraseInTheListsOrganizerPutsBackTheDefaultStructureNames()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var site = Catalogues.IntLayer.StructureObjects.First();
+            using (new DialogAnswerer(ok: true))
+            using (var form = Start())
+            {
+                form.Ribbon.SelectedPage = Field<DevExpress.XtraBars.Ribbon.RibbonPage>(form, "ListOrganizerPage");
+                Application.DoEvents();
+                CStructureNames.SetCustomName(site.Id, "My site");
+                Field<DevExpress.XtraNavBar.NavBarGroup>(Field<ListOrganizer>(form, "listOrganizer1"), "navBarStructureNames").ItemLinks.First().PerformClick();
+
+                Click(form, "bbtnErase");
+
+                Assert.Equal(site.Caption, CStructureNames.GetName(site.Id));
+                Close(form);
             }
         }
     }
