@@ -334,5 +334,27 @@ namespace Manager.Tests.MainWindow
                 Close(form);
             }
         }
+    
+        [Fact]
+        public void LicenceManagerRefusesAKeyTheLicenceCheckDoesNotAccept()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            using (new DialogAnswerer())
+            using (var host = new Form())
+            using (var manager = new LicenseManager())
+            {
+                host.Controls.Add(manager);
+                host.Show();
+                Application.DoEvents();
+                Field<Control>(manager, "txtSerial").Text = "12345678";
+                Field<Control>(manager, "txtKey").Text = "0AAAA-LINK-1234567";
+
+                typeof(LicenseManager).GetMethod("btnAddNewLicense_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[] { null, EventArgs.Empty });
+
+                // A stored key clears the fields and thanks for the purchase.
+                Assert.Equal("0AAAA-LINK-1234567", Field<Control>(manager, "txtKey").Text);
+                Assert.False(global::AppUtility.Licenses.PomocnikZaDovoljenja.Licenses.ContainsLicenseKey("0AAAA-LINK-1234567"));
+            }
+        }
     }
 }
