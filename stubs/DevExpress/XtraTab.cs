@@ -64,9 +64,9 @@ namespace DevExpress.XtraTab
         public XtraTabPage Add(string text) { var p = new XtraTabPage { Text = text }; Add(p); return p; }
         public void AddRange(XtraTabPage[] pages) { foreach (var p in pages) Add(p); }
         public void Insert(int index, XtraTabPage page) { All.Insert(index, page); owner.SyncVisible(page); }
-        public void Remove(XtraTabPage page) { All.Remove(page); owner.TabPages.Remove(page); }
+        public void Remove(XtraTabPage page) { All.Remove(page); owner.BaseTabPages.Remove(page); }
         public void RemoveAt(int index) { Remove(All[index]); }
-        public void Clear() { All.Clear(); owner.TabPages.Clear(); }
+        public void Clear() { All.Clear(); owner.BaseTabPages.Clear(); }
         public bool Contains(XtraTabPage page) { return All.Contains(page); }
         public int IndexOf(XtraTabPage page) { return All.IndexOf(page); }
         public IEnumerator<XtraTabPage> GetEnumerator() { return All.GetEnumerator(); }

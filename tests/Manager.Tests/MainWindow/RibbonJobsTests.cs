@@ -9,6 +9,7 @@ using Manager.AppUtility;
 using Manager.AppUtility.InstrumentFilter;
 using InterLayer.BaseClasses.Regions;
 using Manager.Controls;
+using Manager.ReportWizard;
 using Manager.Database;
 using Manager.Helpers;
 using Manager.Controls.Browser;
@@ -354,6 +355,70 @@ namespace Manager.Tests.MainWindow
                 // A stored key clears the fields and thanks for the purchase.
                 Assert.Equal("0AAAA-LINK-1234567", Field<Control>(manager, "txtKey").Text);
                 Assert.False(global::AppUtility.Licenses.PomocnikZaDovoljenja.Licenses.ContainsLicenseKey("0AAAA-LINK-1234567"));
+            }
+        }
+    
+        /// <summary>
+        /// A report variation as the report templates ship: a zip holding the template zip (its
+        /// metadata and the images of its pages).
+        /// </summary>
+        private static void WriteVariation(string path)
+        {
+            var page = new MemoryStream();
+            using (var bitmap = new System.Drawing.Bitmap(20, 30))
+                bitmap.Save(page, System.Drawing.Imaging.ImageFormat.Png);
+            var inner = new MemoryStream();
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.Password = Ml2Rep.CConst.ZipPass;
+                zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>48</TemplateEnumId><Language>de-DE</Language></MetaData>", System.Text.Encoding.UTF8);
+                zip.AddEntry("TemplateNameData.xml", "<TemplateNameData><TemplateName>EETR PRO</TemplateName></TemplateNameData>", System.Text.Encoding.UTF8);
+                for (int number = 1; number <= 6; number++)
+                    zip.AddEntry("EETR_PRO_DEU_" + number + ".jpg", page.ToArray());
+                zip.Save(inner);
+            }
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.Password = Ml2Rep.CConst.ZipPassRoot;
+                zip.AddEntry("EETR_PRO_DEU", inner.ToArray());
+                zip.Save(path);
+            }
+        }
+
+        [Fact]
+        public void TemplateEditorOpensTheReportWizardOnTheChosenTemplate()
+        {
+            Manager.Tests.Reports.ReportCatalogue.PluginsBesideHost();
+            var xml = "<WizardData><Header><CertificateId>48</CertificateId><CertificateName>EETR_PRO_DEU</CertificateName><CertificateCreatorId></CertificateCreatorId>" +
+                      "<CertificateVersion>PAT_1</CertificateVersion></Header><StoredParameterData><GuiSettings /><GlobalParameters /><SavedByPageParameters /><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO></StoredParameterData></WizardData>";
+            // The program stamps a template with the checksum of its content (root Id).
+            var crc = new Manager.Util.CRCheck();
+            var template = System.Xml.Linq.XDocument.Parse(xml);
+            template.Root.SetAttributeValue("Id", crc.ComputeCRC(crc.getContentForElsalixReportCrcChecking(xml)));
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtmpl");
+            template.Save(path);
+            // The report variations are looked for beside the program (here the test runner).
+            var variations = Path.Combine(Application.StartupPath, "ReportVariations");
+            bool existed = Directory.Exists(variations);
+            Directory.CreateDirectory(variations);
+            WriteVariation(Path.Combine(variations, "EETR_PRO_DEU.mlrep"));
+            global::Reports.Components.MlReports.LazyMlReports = new Lazy<global::Reports.Components.MlReports>();
+            try
+            {
+                using (new DialogAnswerer(path))
+                using (var form = Start())
+                {
+                    Click(form, "bbiTemplateEditor");
+                    Application.DoEvents();
+
+                    Application.OpenForms.OfType<ReportWizardForm>().Single().Close();
+                    Close(form);
+                }
+            }
+            finally
+            {
+                if (!existed)
+                    Directory.Delete(variations, true);
             }
         }
     }
