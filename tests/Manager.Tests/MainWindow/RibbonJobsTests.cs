@@ -1,0 +1,425 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Manager.AppUtility;
+using Manager.AppUtility.InstrumentFilter;
+using InterLayer.BaseClasses.Regions;
+using Manager.Controls;
+using Manager.ReportWizard;
+using Manager.Database;
+using Manager.Helpers;
+using Manager.Controls.Browser;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.MainWindow
+{
+    /// <summary>
+    /// Answers the modal dialogs a command shows (their owner loop ticks this timer): a file
+    /// dialog gets the given file, a message box OK when asked, everything else is closed; the text
+    /// of each is kept.
+    /// </summary>
+    public sealed class DialogAnswerer : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly Timer timer = new Timer { Interval = 100 };
+        public readonly List<string> Shown = new List<string>();
+
+        public DialogAnswerer(string file = null, bool ok = false)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    var text = form.GetType().GetField("msgbox_text", Private)?.GetValue(form);
+                    Shown.Add(form.GetType().Name + ": " + (text ?? form.Text));
+                    // Mono's file dialog is a form whose owner holds the file name box and the Open button.
+                    var owner = form.GetType().GetField("owner", Private)?.GetValue(form);
+                    if (file != null && owner is FileDialog)
+                    {
+                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(owner)).Text = file;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(owner)).PerformClick();
+                    }
+                    else if (ok && text != null)
+                        form.DialogResult = DialogResult.OK;
+                    else
+                        form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The main window's ribbon commands, clicked as the user clicks them.
+    /// </summary>
+    public class RibbonJobsTests : IDisposable
+    {
+        // The window saves the settings when it closes; the user's file comes back afterwards.
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".ribbontest";
+
+        public RibbonJobsTests()
+        {
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        internal static MainForm Start()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var form = new MainForm(null);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        internal static void Close(MainForm form)
+        {
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        internal static void Click(MainForm form, string item)
+        {
+            Field<BarItem>(form, item).PerformClick();
+            Application.DoEvents();
+        }
+
+        internal static string CopyDemoFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+            Assert.NotNull(Catalogues.IntLayer);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
+        }
+
+        [Fact]
+        public void WindowCommandsTileAndCloseTheDocumentsAndWelcomeOpensItsPageAgain()
+        {
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, "iNew");
+                var view = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(form, "tabbedView1");
+                bool resized = false;
+                EventHandler onResize = (s, e) => resized = true;
+                MainForm.VerticalResize += onResize;
+
+                Click(form, "btnTileHorz");
+                MainForm.VerticalResize -= onResize;
+                Assert.Equal(Orientation.Horizontal, view.Orientation);
+                Assert.True(resized);
+                Click(form, "btnTileVert");
+                Assert.Equal(Orientation.Vertical, view.Orientation);
+
+                form.MdiChildren.OfType<BaseBrowser>().Single().DatasourceTv.IsDirty = false;
+                Click(form, "btnCloseAll");
+                Assert.Empty(form.MdiChildren);
+
+                Click(form, "iWelcome");
+                Assert.IsType<WelcomePage>(form.ActiveMdiChild);
+                Click(form, "iExit");
+                Assert.False(form.Visible);
+            }
+        }
+
+        [Theory]
+        [InlineData("iAbout", "XtraAbouForm")]
+        [InlineData("bbiSettings", "SettingsForm")]
+        [InlineData("btnMerge", "MergeFilesForm")]
+        public void CommandOpensItsDialog(string item, string dialog)
+        {
+            using (var dialogs = new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, item);
+
+                Assert.StartsWith(dialog + ":", dialogs.Shown.Single());
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void HelpWithoutAHelpFolderNamesTheFileItLookedFor()
+        {
+            using (var dialogs = new DialogAnswerer())
+            using (var form = Start())
+            {
+                Click(form, "iHelp");
+
+                Assert.Contains("Help_" + System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName + ".pdf", dialogs.Shown.Single());
+                Close(form);
+            }
+        }
+
+        [Theory]
+        [InlineData("iOpen")]
+        [InlineData("btnOpenFromPC")]
+        public void OpenCommandOpensTheProjectChosenInTheFileDialog(string item)
+        {
+            string path = CopyDemoFile();
+            using (new DialogAnswerer(path))
+            using (var form = Start())
+            {
+                Click(form, item);
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.Equal(path, browser.DatasourceTv.FileArchiveInfo.FileInfo.FullName);
+                Close(form);
+            }
+        }
+    
+        [Fact]
+        public void InstrumentFilterListsTheRegionsInstrumentsAndTheChosenOneBecomesTheFilter()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            // The catalogue's MI 3325 (profile AQAA) is made for Germany (1/1).
+            ApplicationSettings.SetDefaultScope(new SimpleRegion(1, 1L));
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                try
+                {
+                    Click(form, "btnInstrumentFilter");
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "instrumentsDropDownGridView");
+                    int row = Enumerable.Range(0, view.DataRowCount)
+                        .First(r => (view.GetRow(r) as IAreaGroupItem)?.GetItem() is FullInstrumentProfile p && p.Profile.ProfileCode == "AQAA");
+
+                    typeof(MainForm).GetMethod("instrumentsDropDownGridView_RowClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { view, new DevExpress.XtraGrid.Views.Grid.RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row) });
+
+                    Assert.Equal("AQAA", InstrumentHelper.GetInstrumentForRegion(Constants.CurrentRegion).Value.Profile.ProfileCode);
+                }
+                finally
+                {
+                    Constants.ClearInstrumentFilter(Constants.CurrentRegion);
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void SchedulerListsTheRetestsOfTheComingMonthFromTheSchedulerDatabase()
+        {
+            // The scheduler keeps its database beside the program (here the test runner).
+            var data = Path.Combine(Application.StartupPath, "Data");
+            bool existed = Directory.Exists(data);
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                using (var db = new SchedulerDataLayer.SqliteConnector())
+                {
+                    db.ExecuteNonQuery("DELETE FROM Files; DELETE FROM RetestDates;");
+                    db.ExecuteNonQuery("INSERT INTO Files (Id, FullPath, CreatedDate, ModifiedDate, Size, RegionId) VALUES (1, '/tmp/a.solrerel', '2026-01-01T00:00:00', '2026-01-01T00:00:00', '1', " + Constants.CurrentRegion.Id + ")");
+                    foreach (var (id, days) in new[] { ("soon", 10), ("later", 60) })
+                        db.ExecuteNonQuery("INSERT INTO RetestDates (FileId, SOUniqueId, RetestDate, TestDate, Caption, AppID, Location, Description) VALUES (1, '" + id + "', '" +
+                                           DateTime.Today.AddDays(days).ToString("yyyy-MM-ddTHH:mm:ss") + "', '2026-01-01T00:00:00', 'Drill', 'A1', 'Workshop', 'description')");
+                }
+                try
+                {
+                    Click(form, "btnScheduler");
+                    var scheduler = Application.OpenForms.OfType<CommingRetest.schedulerForm>().Single();
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(scheduler, "gridView1");
+
+                    Assert.Equal(new object[] { "soon" }, Enumerable.Range(0, view.DataRowCount).Select(r => view.GetRowCellValue(r, "SOUniqueId")));
+                    scheduler.Close();
+                }
+                finally
+                {
+                    Close(form);
+                    if (!existed)
+                        Directory.Delete(data, true);
+                }
+            }
+        }
+    
+        [Theory]
+        [InlineData("demoFilesView")]
+        [InlineData("recentOpentFilesView")]
+        public void WelcomePageLinkOpensItsProject(string list)
+        {
+            string path = CopyDemoFile();
+            SettingsHelper.AddFileToRecentOpened(path);
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                var view = Field<Control>(form.ActiveMdiChild, list);
+                // The first item, clicked on its text (left of the delete mark).
+                var point = new System.Drawing.Point(20, view.Padding.Top + 5);
+                foreach (var (name, args) in new[] { ("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, 0)), ("OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0)) })
+                    view.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { args });
+                Application.DoEvents();
+
+                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+                Assert.Equal(list == "demoFilesView" ? "Demo.solrerel" : Path.GetFileName(path), browser.DatasourceTv.FileArchiveInfo.FileInfo.Name);
+                Close(form);
+            }
+        }
+    
+        [Fact]
+        public void InspectionDataExportWritesTheOpenProjectAsXml()
+        {
+            // The export plug-ins are looked for beside the program (here the test runner).
+            var plugins = Path.Combine(Application.StartupPath, "ExportDlls");
+            bool existed = Directory.Exists(plugins);
+            Directory.CreateDirectory(plugins);
+            foreach (var dll in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExportDlls"), "*.dll"))
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            try
+            {
+                using (var form = Start())
+                {
+                    form.OpenDatabase(CopyDemoFile(), false);
+                    using (new DialogAnswerer(xml))
+                        Click(form, "bbiInspectionData");
+
+                    Assert.Equal("NewDataSet", System.Xml.Linq.XDocument.Load(xml).Root.Name.LocalName);
+                    Close(form);
+                }
+            }
+            finally
+            {
+                if (!existed)
+                    Directory.Delete(plugins, true);
+                File.Delete(xml);
+            }
+        }
+    
+        [Fact]
+        public void EraseInTheListsOrganizerPutsBackTheDefaultStructureNames()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var site = Catalogues.IntLayer.StructureObjects.First();
+            using (new DialogAnswerer(ok: true))
+            using (var form = Start())
+            {
+                form.Ribbon.SelectedPage = Field<DevExpress.XtraBars.Ribbon.RibbonPage>(form, "ListOrganizerPage");
+                Application.DoEvents();
+                CStructureNames.SetCustomName(site.Id, "My site");
+                Field<DevExpress.XtraNavBar.NavBarGroup>(Field<ListOrganizer>(form, "listOrganizer1"), "navBarStructureNames").ItemLinks.First().PerformClick();
+
+                Click(form, "bbtnErase");
+
+                Assert.Equal(site.Caption, CStructureNames.GetName(site.Id));
+                Close(form);
+            }
+        }
+    
+        [Fact]
+        public void LicenceManagerRefusesAKeyTheLicenceCheckDoesNotAccept()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            using (new DialogAnswerer())
+            using (var host = new Form())
+            using (var manager = new LicenseManager())
+            {
+                host.Controls.Add(manager);
+                host.Show();
+                Application.DoEvents();
+                Field<Control>(manager, "txtSerial").Text = "12345678";
+                Field<Control>(manager, "txtKey").Text = "0AAAA-LINK-1234567";
+
+                typeof(LicenseManager).GetMethod("btnAddNewLicense_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[] { null, EventArgs.Empty });
+
+                // A stored key clears the fields and thanks for the purchase.
+                Assert.Equal("0AAAA-LINK-1234567", Field<Control>(manager, "txtKey").Text);
+                Assert.False(global::AppUtility.Licenses.PomocnikZaDovoljenja.Licenses.ContainsLicenseKey("0AAAA-LINK-1234567"));
+            }
+        }
+    
+        /// <summary>
+        /// A report variation as the report templates ship: a zip holding the template zip (its
+        /// metadata and the images of its pages).
+        /// </summary>
+        private static void WriteVariation(string path)
+        {
+            var page = new MemoryStream();
+            using (var bitmap = new System.Drawing.Bitmap(20, 30))
+                bitmap.Save(page, System.Drawing.Imaging.ImageFormat.Png);
+            var inner = new MemoryStream();
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.Password = Ml2Rep.CConst.ZipPass;
+                zip.AddEntry("MetaData.xml", "<MetaData><TemplateEnumId>48</TemplateEnumId><Language>de-DE</Language></MetaData>", System.Text.Encoding.UTF8);
+                zip.AddEntry("TemplateNameData.xml", "<TemplateNameData><TemplateName>EETR PRO</TemplateName></TemplateNameData>", System.Text.Encoding.UTF8);
+                for (int number = 1; number <= 6; number++)
+                    zip.AddEntry("EETR_PRO_DEU_" + number + ".jpg", page.ToArray());
+                zip.Save(inner);
+            }
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.Password = Ml2Rep.CConst.ZipPassRoot;
+                zip.AddEntry("EETR_PRO_DEU", inner.ToArray());
+                zip.Save(path);
+            }
+        }
+
+        [Fact]
+        public void TemplateEditorOpensTheReportWizardOnTheChosenTemplate()
+        {
+            Manager.Tests.Reports.ReportCatalogue.PluginsBesideHost();
+            var xml = "<WizardData><Header><CertificateId>48</CertificateId><CertificateName>EETR_PRO_DEU</CertificateName><CertificateCreatorId></CertificateCreatorId>" +
+                      "<CertificateVersion>PAT_1</CertificateVersion></Header><StoredParameterData><GuiSettings /><GlobalParameters /><SavedByPageParameters /><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO></StoredParameterData></WizardData>";
+            // The program stamps a template with the checksum of its content (root Id).
+            var crc = new Manager.Util.CRCheck();
+            var template = System.Xml.Linq.XDocument.Parse(xml);
+            template.Root.SetAttributeValue("Id", crc.ComputeCRC(crc.getContentForElsalixReportCrcChecking(xml)));
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtmpl");
+            template.Save(path);
+            // The report variations are looked for beside the program (here the test runner).
+            var variations = Path.Combine(Application.StartupPath, "ReportVariations");
+            bool existed = Directory.Exists(variations);
+            Directory.CreateDirectory(variations);
+            WriteVariation(Path.Combine(variations, "EETR_PRO_DEU.mlrep"));
+            global::Reports.Components.MlReports.LazyMlReports = new Lazy<global::Reports.Components.MlReports>();
+            try
+            {
+                using (new DialogAnswerer(path))
+                using (var form = Start())
+                {
+                    Click(form, "bbiTemplateEditor");
+                    Application.DoEvents();
+
+                    Application.OpenForms.OfType<ReportWizardForm>().Single().Close();
+                    Close(form);
+                }
+            }
+            finally
+            {
+                if (!existed)
+                    Directory.Delete(variations, true);
+            }
+        }
+    }
+}
