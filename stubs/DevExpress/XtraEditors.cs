@@ -1535,7 +1535,6 @@ namespace DevExpress.XtraEditors
     {
         readonly SaveFileDialog dialog = new SaveFileDialog();
         // FileOk comes from this dialog, as its handlers take the sender for it.
->>>>>>> part-window
         public XtraSaveFileDialog() { dialog.FileOk += (s, e) => FileOk?.Invoke(this, e); }
         public XtraSaveFileDialog(IContainer container) : this() { container?.Add(this); }
         public event CancelEventHandler FileOk;
