@@ -22,13 +22,15 @@ namespace Manager.AppUtility
         }
 
         /// <summary>
-        /// True when both are the same master region with the same children (or both null).
+        /// True when both are the same master region with a child in common (or both null), as
+        /// SimpleRegions.ContainsRegion matches: an instrument's region holds every child it is
+        /// made for, a project's only one.
         /// </summary>
         public static bool Equal(this SimpleRegion first, SimpleRegion second)
         {
             if (first == null || second == null)
                 return first == second;
-            return first.Id == second.Id && first.ChildMaskValue == second.ChildMaskValue;
+            return first.Id == second.Id && (first.ChildMaskValue & second.ChildMaskValue) != 0;
         }
     }
 }

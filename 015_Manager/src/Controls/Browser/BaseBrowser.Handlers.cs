@@ -18,6 +18,7 @@ using DevExpress.XtraTreeList.Nodes;
 using Ion.PvDb.Core.Models;
 using Manager.AppUtility;
 using Manager.Cloud;
+using Manager.Communication;
 using Manager.Controls.Browser.PV;
 using Manager.Database;
 using Manager.Database.GUIDataHelper;
@@ -26,6 +27,8 @@ using Manager.Database.DataSets;
 using Manager.DevHelper;
 using Manager.Helpers;
 using Manager.InspectionControls;
+using Manager.Main.Autotest;
+using Manager.Main.Communication;
 using Manager.ReportWizard;
 using Manager.Util;
 using Manager.WindowsComponents;
@@ -136,16 +139,20 @@ namespace Manager.Controls.Browser
 
         private async void Upload_ItemClick(object sender, ItemClickEventArgs e)
         {
+            treeList1.CloseEditor();
+            treeList1.EndCurrentEdit();
             try
             {
-                var cloudStatus = CommonControls.Cloud.CloudTools.CheckIfAvailable();
-                if (cloudStatus != CommonControls.Cloud.CloudTools.CloudConnectivityStatus.OK)
+                // The instrument gets the stored file, so the project is saved first.
+                var save = await SaveDatabase(false);
+                if (save.IsFailed || !save.Value)
                 {
-                    Prompt.ShowMessageBoxError(cloudStatus.StringFor(Messages.ResourceManager));
                     return;
                 }
-                await SaveDatabaseToCloud(e.Item.Caption);
-                EvaluateCloudCommands();
+                using (var comDialog = new CommunicationDialog(new ProjectsUploadSequence(new[] { new ProjectFile(DatasourceTv.FileArchiveInfo.FileInfo.FullName) })))
+                {
+                    comDialog.ShowDialog();
+                }
             }
             catch (Exception ex)
             {

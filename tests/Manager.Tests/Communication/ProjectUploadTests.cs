@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using InstrumentStandIn;
+using IxvoTro.BaseStructures;
+using Manager.AppUtility;
+using Manager.Communication;
+using Manager.Controls.Browser;
+using Manager.Main.Communication;
+using Manager.Tests.Instruments;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.Communication
+{
+    /// <summary>
+    /// The project window's Upload, clicked with a project open in the main window, against the
+    /// stand-in as an MI 3325 (made for Germany and the United Kingdom) that speaks IPP 1.7.
+    /// </summary>
+    public class ProjectUploadTests : IDisposable
+    {
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".uploadtest";
+        private readonly string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+        private readonly InstrumentServer instrument;
+        private readonly MainForm form;
+
+        public ProjectUploadTests()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            if (File.Exists(ApplicationSettings.SettingsFilePath))
+                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+            if (ApplicationSettings.ReaddRegionFromSettings() == null)
+                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var data = StandIn.LoadData();
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+            instrument = new InstrumentServer(data);
+            instrument.StartTcp(0);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+
+            form = new MainForm(null);
+            form.Show();
+            Application.DoEvents();
+            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+        }
+
+        public void Dispose()
+        {
+            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
+                browser.DatasourceTv.IsDirty = false;
+            form.Close();
+            form.Dispose();
+            instrument.Dispose();
+            File.Delete(path);
+            File.Delete(ApplicationSettings.SettingsFilePath);
+            if (File.Exists(settingsBackup))
+                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        /// <summary>
+        /// A changed project of the instrument's region is saved and its file sent; the user
+        /// starts the communication dialog, agrees that the instrument's data is replaced (the
+        /// catalogue's MI 3325 is of the old generation) and sees nothing else.
+        /// </summary>
+        [Fact]
+        public void UploadSavesTheOpenProjectAndSendsItsFileToTheInstrument()
+        {
+            form.OpenDatabase(path, false);
+            Application.DoEvents();
+            var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
+            browser.DatasourceTv.Header.DatabaseRegion = new StructureInstrument { ProfileCode = "AQAA" }.GetInstrumentChildRegion();
+            browser.DatasourceTv.IsDirty = true;
+            var seen = new List<string>();
+            using (var user = new Timer { Interval = 200 })
+            {
+                var started = new HashSet<Form>();
+                user.Tick += (s, e) =>
+                {
+                    foreach (var open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (open is CommunicationDialog && started.Add(open))
+                            open.GetType().GetMethod("startButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(open, new object[] { null, null });
+                        else if (!(open is CommunicationDialog))
+                        {
+                            seen.Add(open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(open) as string ?? open.GetType().Name);
+                            if (open.Controls.OfType<Button>().Any(b => b.Text == "Yes"))
+                                open.DialogResult = DialogResult.Yes;
+                            open.Close();
+                        }
+                    }
+                };
+                user.Start();
+                typeof(BaseBrowser).GetMethod("Upload_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { null, null });
+                for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(1);)
+                    Application.DoEvents();
+            }
+
+            Assert.Equal(new[] { ResourceDealer.Properties.Messages.UploadReplaceDataMessage }, seen);
+            Assert.False(browser.DatasourceTv.IsDirty);
+            var sent = Assert.Single(instrument.Data.WrittenFiles);
+            Assert.Equal(@".\__MOS__\PROJECTS\" + Path.GetFileName(path), sent.Key);
+            using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(sent.Value)))
+            using (var reader = new StreamReader(zip.Entries.Single().Open()))
+            {
+                // The region set before the click went with it: the project was saved first.
+                var project = reader.ReadToEnd();
+                Assert.Contains("<RegionId>1</RegionId>", project);
+                Assert.Contains("<N>Demo</N>", project);
+            }
+        }
+    }
+}
