@@ -475,7 +475,8 @@ namespace DevExpress.XtraGrid.Views.Base
         // sorting and filtering
         public string ActiveFilterString { get { return activeFilterString; } set { activeFilterString = value ?? ""; ApplyFilter(); } }
         public void ClearColumnsFilter() { foreach (var c in Columns) c.FilterInfo = new ColumnFilterInfo(); ActiveFilterString = ""; }
-        public void ApplyFindFilter(string text) { FindFilterText = text; ApplyFilter(); }
+        // the same query again is no change: no new search, no ColumnFilterChanged
+        public void ApplyFindFilter(string text) { if ((text ?? "") == (FindFilterText ?? "")) return; FindFilterText = text; ApplyFilter(); }
         public void ShowFindPanel() { }
         public void HideFindPanel() { }
         public void ApplyColumnsFilter() { ApplyFilter(); }

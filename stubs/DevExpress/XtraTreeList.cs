@@ -302,7 +302,18 @@ namespace DevExpress.XtraTreeList
         public event KeyEventHandler EditorKeyDown;
         public event CreateCustomNodeEventHandler CreateCustomNode;
 
-        public object DataSource { get { return dataSource; } set { dataSource = value; DoDataSourceChanged(); } }
+        public object DataSource { get { return dataSource; } set { if (List is IBindingList old) old.ListChanged -= OnListChanged; dataSource = value; if (List is IBindingList list) list.ListChanged += OnListChanged; DoDataSourceChanged(); } }
+        /// <summary>A bound tree follows its list: a row added to it gets its node under its parent's node.</summary>
+        void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.ItemAdded || !(sender is IList list) || e.NewIndex < 0 || e.NewIndex >= list.Count) return;
+            var row = list[e.NewIndex];
+            if (AllNodes().Any(n => n.Row == row)) return;
+            var parentKey = FindProperty(ParentFieldName)?.GetValue(row);
+            var owner = (parentKey == null ? null : FindNodeByKeyID(parentKey))?.Nodes ?? Nodes;
+            owner.AddNode(NewNode(owner, row, null));
+            RebuildView();
+        }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? ""; BuildFromDataSource(); } }
         internal IList List { get { return dataSource == null ? null : DevExpress.Data.DataSourceHelper.GetList(dataSource, dataMember); } }
         internal PropertyDescriptor FindProperty(string name)
@@ -456,7 +467,8 @@ namespace DevExpress.XtraTreeList
         public void DeleteNode(TreeListNode node)
         {
             if (node == null) return;
-            if (node.Row != null) List?.Remove(node.Row);
+            // the node's children go with it, and in bound mode their records too
+            foreach (var row in node.SelfAndDescendants().Select(n => n.Row).Where(r => r != null).ToList()) List?.Remove(row);
             (node.ParentNode?.Nodes ?? Nodes).RemoveNode(node);
             if (focusedNode == node) { focusedNode = null; FocusedNode = Nodes.FirstOrDefault(); }
             RaiseNodeChanged(node, NodeChangeTypeEnum.Remove);

@@ -425,9 +425,9 @@ namespace Manager.Controls.Browser
                 }
                 else if (row.GetItem() is InterLayer.Measurements.DataSets.Inspections.Inspection inspection)
                 {
-                    var element = new InspectionViewObject(inspection).ToXML();
+                    // The new inspection's XML carries its id (ToXML writes UniqueId).
                     var id = DatabaseUtils.GetUniqueKey();
-                    element.SetAttributeValue(MStructure.Id.StringValue, id);
+                    var element = new InspectionViewObject(inspection) { UniqueId = id }.ToXML();
                     AddMeasurement(element, id);
                 }
             }
@@ -963,9 +963,11 @@ namespace Manager.Controls.Browser
             {
                 return;
             }
-            // A node stays visible when its name holds the text; its parents stay visible with it.
-            var name = (treeList1.GetDataRecordByNode(e.Node) as ITreeViewData)?.Name ?? string.Empty;
-            e.Node.Visible = name.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0;
+            // A node stays visible when its name, or the name of a node below it, holds the text,
+            // so the parents of a found node stay visible with it.
+            bool Holds(TreeListNode node) => ((treeList1.GetDataRecordByNode(node) as ITreeViewData)?.Name ?? string.Empty).IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0
+                || node.Nodes.Cast<TreeListNode>().Any(Holds);
+            e.Node.Visible = Holds(e.Node);
             e.Handled = true;
         }
 

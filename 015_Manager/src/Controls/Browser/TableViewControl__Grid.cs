@@ -1305,7 +1305,7 @@ namespace Manager.Controls.Browser
                             editFunctionForm.ShowDialog();
                         }
 
-                        tvd = focusedFunctionViewValue.BaseObject.TreeVieeDataInfo;
+                        tvd = mRowViewData.TreeVieeDataInfo;
 
                         // After editing a measurement that has not run, the module link of the
                         // parent node is set from the owner, or removed when no module is found.

@@ -1,0 +1,205 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using Manager.Controls.Browser;
+using Manager.Database;
+using Manager.Database.GUIDataHelper;
+using Manager.Database.Interfaces;
+using Manager.Helpers;
+using Manager.Tests.Reports;
+using Xunit;
+
+namespace Manager.Tests.ProjectWindow
+{
+    /// <summary>
+    /// Acts on each modal dialog that opens while it lives: the action answers true when it
+    /// handled the dialog; any other dialog is closed.
+    /// </summary>
+    internal sealed class DialogAnswer : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 100 };
+
+        public DialogAnswer(Func<Form, bool> answer)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    if (!answer(form))
+                        form.Close();
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The jobs of the project window (the table view the main window opens for a region 3000
+    /// project) on the workshop project with its kettle and R low measurement.
+    /// </summary>
+    public class ProjectWindowJobsTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly ListTreeViewData list;
+        private readonly Form host = new Form { IsMdiContainer = true };
+        private readonly BaseBrowser window;
+
+        public ProjectWindowJobsTests()
+        {
+            Directory.CreateDirectory(folder);
+            list = TestProject.Open(folder);
+            // The catalogue's R low measurement and visual inspection are made for region 1/1.
+            list.Header.DatabaseRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1L);
+            window = MyControlHelper.GetTableControl(list);
+            // As in the main window, the project window is a child of the main window.
+            window.MdiParent = host;
+            host.Show();
+            window.Show();
+            Focus("a1");
+        }
+
+        public void Dispose()
+        {
+            list.IsDirty = false;
+            window.Dispose();
+            host.Dispose();
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Focuses the object's node as a click on it does (TreeList_MouseUp).
+        /// </summary>
+        private void Focus(string id)
+        {
+            window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(id);
+            window.treeList1_FocusedNodeChanged(window.GetTreeList().FocusedNode);
+            Application.DoEvents();
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null)
+                    return method.Invoke(owner, args);
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        private static ItemClickEventArgs Click()
+        {
+            return new ItemClickEventArgs(new BarButtonItem(), null);
+        }
+
+        /// <summary>
+        /// Saves the measurement editor with the test current (parameter 1) set to the value.
+        /// </summary>
+        private static Func<Form, bool> SaveEditorWithCurrent(string current)
+        {
+            return form =>
+            {
+                if (!(form is EditFunctionNew editor))
+                    return false;
+                editor.viewData.Values.OfType<MvvParameter>().Single(x => x.ObjectDefinitionId == 1).TempValue = current;
+                Call(editor, "btnSave_ItemClick", null, null);
+                return true;
+            };
+        }
+
+        [Fact]
+        public void MeasurementEditedFromItsGridRowIsWrittenAndShownAgain()
+        {
+            var grid = (GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView;
+            var row = Assert.IsType<Manager.Database.DataSets.MeasurementInterlayerObject>(grid.GetRow(0));
+            grid.FocusedRowHandle = 0;
+            Call(window, "GridView_RowClick", grid, new RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 0));
+
+            using (new DialogAnswer(SaveEditorWithCurrent("16 A")))
+                Call(window, "btnEditMeasurement_ItemClick", null, Click());
+
+            var element = list.Single(x => x.Id == "m1").Element;
+            Assert.Equal("16 A", element.Descendants("MP").Single().Element("V").Value);
+            Assert.Contains(row.RowDataSets, x => Equals(x.Value?.ToString(), "16 A"));
+        }
+
+        [Theory]
+        [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
+        [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
+        public void TestPickedFromTheAddListIsAddedUnderTheObject(string button, int id, string current)
+        {
+            Call(window, button, null, Click());
+            var offered = (System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource;
+            var picked = offered.Cast<IAreaGroupItem>().First(x => x.ItemId == id);
+
+            // A measurement is added once its editor is saved; an inspection at once.
+            using (new DialogAnswer(SaveEditorWithCurrent(current)))
+                Call(window, "AddFromMeasurementsDropDown", picked);
+
+            var added = list.Single(x => x.ParentID == "a1" && x.Id != "m1");
+            Assert.Equal(id, added.ObjectID);
+            if (current != null)
+                Assert.Equal(current, added.Element.Descendants("MP").Single().Element("V").Value);
+            Assert.True(list.IsDirty);
+        }
+
+        [Theory]
+        [InlineData(DialogResult.Yes, false)]
+        [InlineData(DialogResult.No, true)]
+        public void DeletingAnObjectRemovesItWithItsMeasurementsOnlyWhenConfirmed(DialogResult answer, bool kept)
+        {
+            using (new DialogAnswer(form =>
+            {
+                form.DialogResult = answer;
+                return true;
+            }))
+                Call(window, "bbiDelete_ItemClick", null, Click());
+
+            Assert.Equal(kept, list.Any(x => x.Id == "a1"));
+            Assert.Equal(kept, list.Any(x => x.Id == "m1"));
+            Assert.Equal(kept, window.GetTreeList().FindNodeByKeyID("a1") != null);
+        }
+
+        [Fact]
+        public void FindHidesTheNodesWhoseNameAndChildrenLackTheText()
+        {
+            var tree = window.GetTreeList();
+
+            Field<DevExpress.XtraEditors.SearchControl>(window, "searchControl1").EditValue = "KETT";
+
+            Assert.True(tree.FindNodeByKeyID("s1").Visible);
+            Assert.True(tree.FindNodeByKeyID("a1").Visible);
+            Assert.False(tree.FindNodeByKeyID("m1").Visible);
+        }
+
+        [Fact]
+        public void CommentTypedInThePopupIsKeptOnTheObject()
+        {
+            Call(window, "BtnAddComment_ItemClick", null, Click());
+            Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Handle replaced";
+            Call(window, "PopupControlContainer_CloseUp", null, EventArgs.Empty);
+
+            Assert.Equal("Handle replaced", list.Single(x => x.Id == "a1").Comment);
+            Assert.True(list.IsDirty);
+        }
+    }
+}
