@@ -46,6 +46,15 @@ namespace Manager.Tests.ProjectWindow
     /// </summary>
     public class ProjectWindowJobsTests : IDisposable
     {
+        // The workshop of the report tests, its kettle an appliance (40) with a stored location.
+        private const string Data =
+            "<Data>" +
+            "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+            "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"1\"><V>Bench 3</V></P></Ps><Ms>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "</Ms></SO>" +
+            "</Data>";
+
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         private readonly ListTreeViewData list;
         private readonly Form host = new Form { IsMdiContainer = true };
@@ -54,9 +63,9 @@ namespace Manager.Tests.ProjectWindow
         public ProjectWindowJobsTests()
         {
             Directory.CreateDirectory(folder);
-            list = TestProject.Open(folder);
-            // The catalogue's R low measurement and visual inspection are made for region 1/1.
-            list.Header.DatabaseRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1L);
+            list = TestProject.Open(folder, Data);
+            // The catalogue's appliance, R low measurement and visual inspection are all made for region 1/2.
+            list.Header.DatabaseRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 2L);
             window = MyControlHelper.GetTableControl(list);
             // As in the main window, the project window is a child of the main window.
             window.MdiParent = host;
@@ -200,6 +209,61 @@ namespace Manager.Tests.ProjectWindow
 
             Assert.Equal("Handle replaced", list.Single(x => x.Id == "a1").Comment);
             Assert.True(list.IsDirty);
+        }
+
+        [Fact]
+        public void RiskAnalysisOfTheFocusedObjectIsShownAndPrinted()
+        {
+            var total = Field<Label>(window, "lblRiskTotalItemsValue");
+            for (var i = 0; i < 100 && string.IsNullOrEmpty(total.Text); i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
+            Assert.Equal("Kettle", Field<Label>(window, "lblRiskElementName").Text);
+            // One appliance; the stand-in SDK dates a measurement by a parameter this one lacks.
+            Assert.Equal("1", total.Text);
+
+            Call(window, "btnRiskAnalPrint_Click", null, EventArgs.Empty);
+
+            using (var preview = Application.OpenForms.OfType<RiskPrintPreview>().Single())
+            {
+                var report = Field<DevExpress.XtraPrinting.Preview.DocumentViewer>(preview, "documentViewer1").DocumentSource;
+                Assert.Equal("1", Field<DevExpress.XtraReports.UI.XRTableCell>(report, "cellTotalValue").Text);
+                Assert.Contains("KETTLE", Field<DevExpress.XtraReports.UI.XRTableCell>(report, "lblRiskNodeName").Text);
+            }
+        }
+
+        [Fact]
+        public void FindTextInThePatGridFiltersItsRowsAndCountsThem()
+        {
+            var pat = new ListTreeViewData(new ZipFileInfo(list.FileArchiveInfo.FileInfo));
+            pat.Header.DatabaseRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(2000, 1L);
+            using (var patWindow = (PATTableViewControl)MyControlHelper.GetTableControl(pat))
+            {
+                patWindow.MdiParent = host;
+                patWindow.Show();
+                var grid = (GridView)patWindow.GetGridControl().MainView;
+
+                // The filter change handler applies the same find text again; it must end, and
+                // count the rows left.
+                grid.ApplyFindFilter("Kettle");
+
+                Assert.Equal(ResourceDealer.Properties.Resources.RowCount + ": " + grid.DataRowCount, Field<DevExpress.XtraEditors.LabelControl>(patWindow, "lblRowCount").Text);
+                pat.IsDirty = false;
+            }
+            pat.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Theory]
+        [InlineData("a1", "Location=Bench 3")]
+        [InlineData("s1", "")]
+        public void PropertyPanelShowsTheParametersOfTheFocusedObject(string id, string shown)
+        {
+            Focus(id);
+
+            var parameters = (Manager.Database.PropertyParameterCollection)Field<Manager.Controls.PropertiesControl>(window, "propertiesControl").PropertyGrid.SelectedObject;
+            Assert.Equal(shown, string.Join(" ", parameters.Select(p => p.ParameterDefinition.Name + "=" + p.Value)));
         }
     }
 }
