@@ -171,6 +171,55 @@ namespace Manager.Tests.ProjectWindow
             Assert.True(list.IsDirty);
         }
 
+        [Fact]
+        public void InspectionEditedFromItsGridRowKeepsTheChosenAnswer()
+        {
+            Call(window, "AddInspectionsBarButton_ItemClick", null, Click());
+            var visual = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 4);
+            Call(window, "AddFromMeasurementsDropDown", visual);
+            var added = list.OfType<TVDInspection>().Single();
+            Focus("a1");
+            var grid = (GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView;
+            var row = Enumerable.Range(0, grid.RowCount).Single(i => grid.GetRow(i) is Manager.Database.DataSets.InspectionViewObject);
+            grid.FocusedRowHandle = row;
+            Call(window, "GridView_RowClick", grid, new RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row));
+            Manager.Database.InterlayerTools.MPredefinedValue answer = null;
+
+            using (new DialogAnswer(form =>
+            {
+                if (!(form is Manager.InspectionControls.EditInspection editor))
+                    return false;
+                var cable = Field<Manager.Database.DataSets.InspectionViewObject>(editor, "inspection").Values.OfType<Manager.Database.DataSets.InspectionRowObject>().Single();
+                answer = new Manager.Database.InterlayerTools.MPredefinedValue(cable.InspectionDefinition.ParameterValueDataType.PredefinedValues.Last());
+                cable.Value = answer;
+                Call(editor, "btnOK_Click", null, EventArgs.Empty);
+                return true;
+            }))
+                Call(window, "btnEditMeasurement_ItemClick", null, Click());
+
+            Assert.Equal(answer.Value.ToString(), added.Element.Descendants("IB").Single(x => (string)x.Attribute("Id") == "5").Element("V").Value);
+        }
+
+        [Theory]
+        [InlineData("PrintResults_ItemClick")]
+        [InlineData("btnFilteredBasicReport_ItemClick")]
+        [InlineData("btnPrintTreeView_ItemClick")]
+        [InlineData("btnPrintAllNodes_ItemClick")]
+        public void PrintBuildsItsDocumentAndOpensThePreview(string button)
+        {
+            // The stand-in's preview is a message box titled "Print preview"; a failure is only
+            // logged, and no preview follows.
+            var previews = 0;
+            using (new DialogAnswer(form =>
+            {
+                previews += form.Text == "Print preview" ? 1 : 0;
+                return false;
+            }))
+                Call(window, button, null, Click());
+
+            Assert.Equal(1, previews);
+        }
+
         [Theory]
         [InlineData(DialogResult.Yes, false)]
         [InlineData(DialogResult.No, true)]
