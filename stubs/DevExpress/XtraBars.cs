@@ -658,6 +658,7 @@ namespace DevExpress.XtraBars
         {
             HidePopup();
             Popup?.Invoke(this, EventArgs.Empty);
+            owner = Parent;
             dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = CloseOnOuterMouseClick };
             var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty };
             Visible = true;
@@ -665,7 +666,9 @@ namespace DevExpress.XtraBars
             dropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); };
             dropDown.Show(screenPoint);
         }
-        public void HidePopup() { var d = dropDown; dropDown = null; if (d != null) { d.Close(); d.Items.Clear(); } }
+        // the drop-down made for one showing goes with it; the panel goes back to its form, which disposes it
+        Control owner;
+        public void HidePopup() { var d = dropDown; dropDown = null; if (d != null) { d.Close(); d.Items.Clear(); if (Parent == d) d.Controls.Remove(this); d.Dispose(); if (owner != null && !owner.IsDisposed) { Visible = false; owner.Controls.Add(this); } } }
     }
 
     public class BarAndDockingController : Component

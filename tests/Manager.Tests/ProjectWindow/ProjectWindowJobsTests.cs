@@ -254,7 +254,7 @@ namespace Manager.Tests.ProjectWindow
         {
             Call(window, "BtnAddComment_ItemClick", null, Click());
             Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Handle replaced";
-            Call(window, "PopupControlContainer_CloseUp", null, EventArgs.Empty);
+            Field<DevExpress.XtraBars.PopupControlContainer>(window, "popupControlContainer").HidePopup();
 
             Assert.Equal("Handle replaced", list.Single(x => x.Id == "a1").Comment);
             Assert.True(list.IsDirty);
