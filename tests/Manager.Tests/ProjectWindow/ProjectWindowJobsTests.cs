@@ -81,6 +81,9 @@ namespace Manager.Tests.ProjectWindow
             host.Dispose();
             list.FileArchiveInfo.ZipArchive?.Dispose();
             Directory.Delete(folder, true);
+            // The forms the test closed are finalized now, while no window is busy.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>
@@ -263,15 +266,16 @@ namespace Manager.Tests.ProjectWindow
         [Fact]
         public void RiskAnalysisOfTheFocusedObjectIsShownAndPrinted()
         {
-            var total = Field<Label>(window, "lblRiskTotalItemsValue");
-            for (var i = 0; i < 100 && string.IsNullOrEmpty(total.Text); i++)
+            // The panel is filled when the calculation in the background is done.
+            var name = Field<Label>(window, "lblRiskElementName");
+            for (var i = 0; i < 500 && name.Text != "Kettle"; i++)
             {
                 System.Threading.Thread.Sleep(20);
                 Application.DoEvents();
             }
-            Assert.Equal("Kettle", Field<Label>(window, "lblRiskElementName").Text);
+            Assert.Equal("Kettle", name.Text);
             // One appliance; the stand-in SDK dates a measurement by a parameter this one lacks.
-            Assert.Equal("1", total.Text);
+            Assert.Equal("1", Field<Label>(window, "lblRiskTotalItemsValue").Text);
 
             Call(window, "btnRiskAnalPrint_Click", null, EventArgs.Empty);
 
