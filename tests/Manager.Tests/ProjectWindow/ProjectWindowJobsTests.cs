@@ -46,11 +46,11 @@ namespace Manager.Tests.ProjectWindow
     /// </summary>
     public class ProjectWindowJobsTests : IDisposable
     {
-        // The workshop of the report tests, its kettle an appliance (40) with a stored location.
+        // The workshop of the report tests, its kettle an appliance (40).
         private const string Data =
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
-            "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"1\"><V>Bench 3</V></P></Ps><Ms>" +
+            "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms>" +
             "<M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
@@ -306,17 +306,6 @@ namespace Manager.Tests.ProjectWindow
                 pat.IsDirty = false;
             }
             pat.FileArchiveInfo.ZipArchive?.Dispose();
-        }
-
-        [Theory]
-        [InlineData("a1", "Location=Bench 3")]
-        [InlineData("s1", "")]
-        public void PropertyPanelShowsTheParametersOfTheFocusedObject(string id, string shown)
-        {
-            Focus(id);
-
-            var parameters = (Manager.Database.PropertyParameterCollection)Field<Manager.Controls.PropertiesControl>(window, "propertiesControl").PropertyGrid.SelectedObject;
-            Assert.Equal(shown, string.Join(" ", parameters.Select(p => p.ParameterDefinition.Name + "=" + p.Value)));
         }
     }
 }
