@@ -267,8 +267,10 @@ namespace Manager.Tests.ProjectWindow
         public void RiskAnalysisOfTheFocusedObjectIsShownAndPrinted()
         {
             // The panel is filled when the calculation in the background is done.
+            var update = (System.Threading.Tasks.Task)typeof(BaseBrowser).GetMethod("UpdateRiskAnalysisData", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(System.Collections.Generic.IEnumerable<ITreeViewData>), typeof(bool) }, null)
+                .Invoke(window, new object[] { new[] { list.Single(x => x.Id == "a1") }, true });
             var name = Field<Label>(window, "lblRiskElementName");
-            for (var i = 0; i < 500 && name.Text != "Kettle"; i++)
+            for (var i = 0; i < 500 && !update.IsCompleted; i++)
             {
                 System.Threading.Thread.Sleep(20);
                 Application.DoEvents();
