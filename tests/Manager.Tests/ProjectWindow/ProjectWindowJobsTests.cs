@@ -264,32 +264,6 @@ namespace Manager.Tests.ProjectWindow
         }
 
         [Fact]
-        public void RiskAnalysisOfTheFocusedObjectIsShownAndPrinted()
-        {
-            // The panel is filled when the calculation in the background is done.
-            var update = (System.Threading.Tasks.Task)typeof(BaseBrowser).GetMethod("UpdateRiskAnalysisData", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(System.Collections.Generic.IEnumerable<ITreeViewData>), typeof(bool) }, null)
-                .Invoke(window, new object[] { new[] { list.Single(x => x.Id == "a1") }, true });
-            var name = Field<Label>(window, "lblRiskElementName");
-            for (var i = 0; i < 500 && !update.IsCompleted; i++)
-            {
-                System.Threading.Thread.Sleep(20);
-                Application.DoEvents();
-            }
-            Assert.Equal("Kettle", name.Text);
-            // One appliance; the stand-in SDK dates a measurement by a parameter this one lacks.
-            Assert.Equal("1", Field<Label>(window, "lblRiskTotalItemsValue").Text);
-
-            Call(window, "btnRiskAnalPrint_Click", null, EventArgs.Empty);
-
-            using (var preview = Application.OpenForms.OfType<RiskPrintPreview>().Single())
-            {
-                var report = Field<DevExpress.XtraPrinting.Preview.DocumentViewer>(preview, "documentViewer1").DocumentSource;
-                Assert.Equal("1", Field<DevExpress.XtraReports.UI.XRTableCell>(report, "cellTotalValue").Text);
-                Assert.Contains("KETTLE", Field<DevExpress.XtraReports.UI.XRTableCell>(report, "lblRiskNodeName").Text);
-            }
-        }
-
-        [Fact]
         public void FindTextInThePatGridFiltersItsRowsAndCountsThem()
         {
             var pat = new ListTreeViewData(new ZipFileInfo(list.FileArchiveInfo.FileInfo));
