@@ -1379,7 +1379,7 @@ namespace Manager.Autotests
         {
             DevExpress.XtraEditors.TextEdit textEdit = sender as DevExpress.XtraEditors.TextEdit;
             textEdit.SuspendLayout();
-            if (!this.focusedAutotest.IsLoading)
+            if (this.focusedAutotest?.IsLoading == false)
             {
                 int result = this.IsShortcutCodeCorrect();
                 if (result == 1)

@@ -123,8 +123,8 @@ namespace Manager.Autotests
         private void AutotestForm_Load(object sender, EventArgs e)
         {
             atView.Reload();
-            if (autotestTemplate.AutotestItems.Count > 0)
-                atView.FillStepControls(autotestTemplate.AutotestItems[0]);
+            // An empty collection hides the editor (FillStepControls(null)).
+            atView.FillStepControls(autotestTemplate.AutotestItems.FirstOrDefault());
         }
 
         private void AutotestList_SelectedIndexChanged(object sender, EventArgs e)

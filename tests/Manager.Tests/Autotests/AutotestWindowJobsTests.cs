@@ -1,0 +1,105 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Manager.AppUtility;
+using ResourceDealer.Properties;
+using Manager.Autotests;
+using Manager.Tests.MainWindow;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.Autotests
+{
+    /// <summary>
+    /// The autotest window's ribbon commands, clicked as the user clicks them, in the region of the
+    /// catalogue's MI 3325; the settings file and region come back afterwards.
+    /// </summary>
+    public class AutotestWindowJobsTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string settings = File.Exists(ApplicationSettings.SettingsFilePath) ? File.ReadAllText(ApplicationSettings.SettingsFilePath) : null;
+        private readonly global::InterLayer.BaseClasses.Regions.SimpleRegion region = Constants.CurrentRegion;
+        private readonly AutotestFormContainer container;
+
+        public AutotestWindowJobsTests()
+        {
+            Assert.NotNull(Manager.Tests.InterLayer.Catalogues.IntLayer);
+            var mi3325 = InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" });
+            ApplicationSettings.SetDefaultScope(mi3325);
+            Constants.SetCurrentRegion(mi3325);
+            container = new AutotestFormContainer();
+            container.Show();
+        }
+
+        public void Dispose()
+        {
+            container.Dispose();
+            foreach (var form in Application.OpenForms.OfType<CustomInspectionDefinitionContainer>().ToList())
+                form.Dispose();
+            Constants.SetCurrentRegion(region);
+            if (settings != null)
+                File.WriteAllText(ApplicationSettings.SettingsFilePath, settings);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        internal static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
+
+        private void Click(string item)
+        {
+            Field<BarItem>(container, item).PerformClick();
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed < TimeSpan.FromMilliseconds(300))
+                Application.DoEvents();
+        }
+
+        [Fact]
+        public void NewOpenHomeAndTheWindowCommandsWorkOnTheTabs()
+        {
+            var path = AutotestEditorTests.NewCollectionFile();
+            using (var answerer = new DialogAnswerer(path))
+            {
+                // This dealer's editor makes new autotests in region 3000 only.
+                Click("btnNew");
+                Assert.Equal(new[] { "MessageBoxForm: " + Messages.WrongOperationRegion + Environment.NewLine + Messages.SelectRegionForScope }, answerer.Shown);
+                answerer.Shown.Clear();
+                Constants.SetCurrentRegion(Catalogues.IntLayer.DbRegions.Single(r => r.Id == 3000).ChildRegions[0].GetSimpleRegion());
+                Click("btnNew");
+                Click("btnOpen");
+                Assert.Equal(2, container.MdiChildren.OfType<AutotestForm>().Count());
+                Assert.Contains(container.MdiChildren.OfType<AutotestForm>(), f => f.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName == path);
+
+                var view = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(container, "tabbedView1");
+                Click("btnTileHorz");
+                Assert.Equal(Orientation.Horizontal, view.Orientation);
+                Click("btnTileVert");
+                Assert.Equal(Orientation.Vertical, view.Orientation);
+                Click("btnResetLayout");
+                var menu = Field<PopupMenu>(container, "pmSwitchWindows");
+                container.GetType().GetMethod("pmSwitchWindows_Popup", Private).Invoke(container, new object[] { menu, EventArgs.Empty });
+                Assert.Equal(3, menu.ItemLinks.Count);
+
+                foreach (var form in container.MdiChildren.OfType<AutotestForm>())
+                    form.GetAutotestTemplate().Modified = false;
+                Click("btnCloseAll");
+                Click("bbiHome");
+                Assert.Equal("Welcome", Assert.Single(container.MdiChildren).Tag);
+                Assert.Equal(new[] { "DialogForm: Open" }, answerer.Shown);
+            }
+        }
+
+        [Fact]
+        public void TheCustomInspectionEditorOpensOnce()
+        {
+            using (var answerer = new DialogAnswerer())
+            {
+                Click("btnCustomInspectionEditor");
+                Click("btnCustomInspectionEditor");
+                Assert.Single(Application.OpenForms.OfType<CustomInspectionDefinitionContainer>());
+            }
+        }
+    }
+}
