@@ -8,6 +8,9 @@ using DevExpress.XtraBars;
 using Manager.AppUtility;
 using ResourceDealer.Properties;
 using Manager.Autotests;
+using Manager.Database.Autotests;
+using Manager.Database.GUIDataHelper;
+using DevExpress.XtraGrid.Views.Grid;
 using Manager.Tests.MainWindow;
 using Manager.Tests.InterLayer;
 using Xunit;
@@ -48,9 +51,13 @@ namespace Manager.Tests.Autotests
 
         internal static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
 
-        private void Click(string item)
+        private static object Invoke(object owner, string method, params object[] args) => owner.GetType().GetMethod(method, Private).Invoke(owner, args);
+
+        private void Click(string item) => Click(container, item);
+
+        private static void Click(object owner, string item)
         {
-            Field<BarItem>(container, item).PerformClick();
+            Field<BarItem>(owner, item).PerformClick();
             var clock = Stopwatch.StartNew();
             while (clock.Elapsed < TimeSpan.FromMilliseconds(300))
                 Application.DoEvents();
@@ -88,6 +95,37 @@ namespace Manager.Tests.Autotests
                 Click("bbiHome");
                 Assert.Equal("Welcome", Assert.Single(container.MdiChildren).Tag);
                 Assert.Equal(new[] { "DialogForm: Open" }, answerer.Shown);
+            }
+        }
+
+        /// <summary>
+        /// In an open autotest the step menu pastes the copied step (as it was when copied) before
+        /// and after the focused one. (Delete fails in the grid stand-in: a view without columns keeps
+        /// no rows in its DataGridView. Commands need the command definitions, which name master
+        /// region 5000 that the catalogue stand-in lacks.)
+        /// </summary>
+        [Fact]
+        public void StepsAreCopiedAndPastedFromTheMenu()
+        {
+            using (var answerer = new DialogAnswerer())
+            {
+                var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+                var autotest = new Autotest(form.GetAutotestTemplate(), null);
+                var step = new GeneralStep(autotest) { Name = "Step" };
+                foreach (var item in new IATStep[] { new HeaderStep(autotest), step, new FooterStep(autotest) })
+                    autotest.Steps.Add(item);
+                form.GetAutotestTemplate().AutotestItems.Add(autotest);
+                form.Show();
+                var view = Field<ATView>(form, "atView");
+
+                Field<GridView>(view, "gridView1").FocusedRowHandle = 1;
+                Click(view, "bbiCopy");
+                step.Name = "Renamed";
+                Click(view, "bbiPasteAfter");
+                Click(view, "bbiPastebefore");
+                Assert.Equal(new[] { "Step", "Renamed", "Step" }, autotest.Steps.Skip(1).Take(3).Select(x => x.Name));
+                Assert.True(form.GetAutotestTemplate().Modified);
+                Assert.Empty(answerer.Shown);
             }
         }
 
