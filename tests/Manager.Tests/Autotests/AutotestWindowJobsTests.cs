@@ -129,6 +129,82 @@ namespace Manager.Tests.Autotests
             }
         }
 
+        /// <summary>
+        /// The custom inspection tab's menu browses for an inspection file, which is remembered, and
+        /// Refresh reads the remembered file again.
+        /// </summary>
+        [Fact]
+        public void ACustomInspectionFileIsBrowsedAndRefreshed()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".indf");
+            new Manager.Database.DataSets.CustomInspections().Save(path);
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            form.Show();
+            var view = Field<ATView>(form, "atView");
+            var grid = Field<DevExpress.XtraGrid.GridControl>(view, "customInsepctionGridControl");
+            using (new DialogAnswerer(path))
+                Click(view, "btnBrowseCustomInspectionFile");
+
+            Assert.Equal(path, ApplicationSettings.ApplicationSettingsPOCO.LastUsedCustomInspectionFile);
+            var first = Assert.IsType<Manager.Database.DataSets.CustomInspections>(grid.DataSource);
+            Click(view, "btnRefresh");
+            Assert.NotSame(first, Assert.IsType<Manager.Database.DataSets.CustomInspections>(grid.DataSource));
+        }
+
+        /// <summary>
+        /// Download connects to the instrument (the stand-in as an MI 3325) in the connect form,
+        /// which lists its autotests only; the opened entry comes in as a tab of this window.
+        /// </summary>
+        [Fact]
+        public void DownloadOpensTheInstrumentsAutotestsInATab()
+        {
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var data = Manager.Tests.Instruments.StandIn.LoadData();
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+            data.WrittenFiles[@".\__MOS__\AUTOTESTS\Default.atmpx"] = File.ReadAllBytes(AutotestEditorTests.NewCollectionFile());
+            using (var instrument = new InstrumentStandIn.InstrumentServer(data))
+            {
+                instrument.StartTcp(0);
+                Manager.Main.Communication.CommunicationHelper.LastConnection = Manager.Main.Communication.ConnectionType.Ethernet;
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+                var listed = new System.Collections.Generic.List<object>();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                        {
+                            if (form is Manager.Communication.CommunicationDialog dialog && !listed.Contains(dialog))
+                            {
+                                listed.Add(dialog);
+                                Invoke(dialog, "startButton_Click", null, null);
+                            }
+                            else if (form is Manager.Communication.ConnectForm connect && connect.Model != null && !Application.OpenForms.OfType<Manager.Communication.CommunicationDialog>().Any())
+                            {
+                                var list = Field<DevExpress.XtraEditors.ListBoxControl>(connect, "storageList");
+                                listed.AddRange(list.Items.Cast<object>());
+                                list.SelectedIndex = 0;
+                                Invoke(connect, "OpenSelected");
+                                connect.Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Click("downloadButton");
+                }
+
+                Assert.Single(listed.OfType<IxvoTro.StructureTranslator.Models.StorageBlocks.AutoSequenceStorageBlock>());
+                Assert.Equal(2, listed.Count);
+                Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            }
+        }
+
         [Fact]
         public void TheCustomInspectionEditorOpensOnce()
         {
