@@ -12,6 +12,17 @@ using Manager.Database.Autotests;
 using Manager.Database.GUIDataHelper;
 using DevExpress.XtraGrid.Views.Grid;
 using Manager.Tests.MainWindow;
+using Manager.Tests.Cloud;
+using Manager.Cloud;
+using CommonControls.Forms.WinExplorer;
+using DevExpress.XtraEditors;
+using Ion.Cloud.Auth;
+using Ion.Cloud.Auth.Models;
+using Ion.Cloud.Service;
+using Ion.Cloud.Service.Models.Configuration;
+using Ion.Cloud.Service.Models.HttpResolver;
+using Microsoft.Extensions.DependencyInjection;
+using System.Threading.Tasks;
 using Manager.Tests.InterLayer;
 using Xunit;
 
@@ -202,6 +213,78 @@ namespace Manager.Tests.Autotests
                 Assert.Single(listed.OfType<IxvoTro.StructureTranslator.Models.StorageBlocks.AutoSequenceStorageBlock>());
                 Assert.Equal(2, listed.Count);
                 Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            }
+        }
+
+        /// <summary>
+        /// With the cloud agent signed in (to the stand-in), Open from cloud opens the picked
+        /// autotest file as a cloud tab, and the status item opens the activity log.
+        /// </summary>
+        [Fact]
+        public void OpenFromCloudOpensThePickedAutotestsAsACloudTab()
+        {
+            var providerProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var provider = ApplicationInfoBase.Current.ServiceProvider;
+            Action forgetAgentsService = () =>
+            {
+                foreach (var name in new[] { "cloudService", "cache" })
+                    typeof(CloudAgent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            };
+            using (var cloud = new CloudFixture())
+            using (new WindowSynchronizationContext())
+            {
+                try
+                {
+                    var service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
+                        AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
+                    Assert.True(Task.Run(() => service.Login(CloudFixture.ApiKey, true)).Result.Value);
+                    Assert.True(Task.Run(() => service.UploadFileAsync(new FileInfo(AutotestEditorTests.NewCollectionFile()), "", "tests.atmpx", null)).Result.Value);
+                    IServiceCollection services = new ServiceCollection();
+                    foreach (var registration in (IServiceCollection)typeof(ApplicationInfoBase).GetField("services", Private).GetValue(ApplicationInfoBase.Current))
+                        services.Add(registration);
+                    providerProperty.SetValue(ApplicationInfoBase.Current, services.AddSingleton<ICloudService>(service).BuildServiceProvider());
+                    forgetAgentsService();
+                    ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = CloudFixture.ApiKey;
+                    CloudAgent.Restart();
+
+                    var command = Field<BarButtonItem>(container, "btnOpenFromCloud");
+                    for (var until = DateTime.Now.AddSeconds(30); !command.Enabled && DateTime.Now < until;)
+                        Application.DoEvents();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<CloudOpenDialog>().Where(f => Field<SimpleButton>(f, "btnOK").Enabled).ToList())
+                                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+                        };
+                        timer.Start();
+                        command.PerformClick();
+                        for (var until = DateTime.Now.AddSeconds(30); !container.MdiChildren.OfType<AutotestForm>().Any() && DateTime.Now < until;)
+                            Application.DoEvents();
+                    }
+
+                    var template = Assert.Single(container.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate();
+                    Assert.Equal(DataStorageType.Cloud, template.DataStorageType);
+                    Assert.Equal("tests.atmpx", template.CloudFileInfo.FileName);
+
+                    Click("barCloudStatus");
+                    var popup = Field<PopupControlContainer>(container, "popupControlContainer1");
+                    Assert.True(popup.IsOpened);
+                    popup.HidePopup();
+                    popup.Dispose();
+                }
+                finally
+                {
+                    providerProperty.SetValue(ApplicationInfoBase.Current, provider);
+                    ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = null;
+                    CloudAgent.Restart();
+                    forgetAgentsService();
+                }
             }
         }
 
