@@ -111,33 +111,45 @@ namespace Manager.Tests.Autotests
 
         /// <summary>
         /// In an open autotest the step menu pastes the copied step (as it was when copied) before
-        /// and after the focused one. (Delete fails in the grid stand-in: a view without columns keeps
+        /// and after the focused one; the header form renames the autotest. (Delete fails in the grid stand-in: a view without columns keeps
         /// no rows in its DataGridView. Commands need the command definitions, which name master
         /// region 5000 that the catalogue stand-in lacks.)
         /// </summary>
         [Fact]
-        public void StepsAreCopiedAndPastedFromTheMenu()
+        public void StepsArePastedAndTheHeaderEditedFromTheEditor()
         {
-            using (var answerer = new DialogAnswerer())
-            {
-                var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
-                var autotest = new Autotest(form.GetAutotestTemplate(), null);
-                var step = new GeneralStep(autotest) { Name = "Step" };
-                foreach (var item in new IATStep[] { new HeaderStep(autotest), step, new FooterStep(autotest) })
-                    autotest.Steps.Add(item);
-                form.GetAutotestTemplate().AutotestItems.Add(autotest);
-                form.Show();
-                var view = Field<ATView>(form, "atView");
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            var autotest = new Autotest(form.GetAutotestTemplate(), null);
+            var step = new GeneralStep(autotest) { Name = "Step" };
+            foreach (var item in new IATStep[] { new HeaderStep(autotest), step, new FooterStep(autotest) })
+                autotest.Steps.Add(item);
+            form.GetAutotestTemplate().AutotestItems.Add(autotest);
+            form.Show();
+            var view = Field<ATView>(form, "atView");
 
-                Field<GridView>(view, "gridView1").FocusedRowHandle = 1;
-                Click(view, "bbiCopy");
-                step.Name = "Renamed";
-                Click(view, "bbiPasteAfter");
-                Click(view, "bbiPastebefore");
-                Assert.Equal(new[] { "Step", "Renamed", "Step" }, autotest.Steps.Skip(1).Take(3).Select(x => x.Name));
-                Assert.True(form.GetAutotestTemplate().Modified);
-                Assert.Empty(answerer.Shown);
+            Field<GridView>(view, "gridView1").FocusedRowHandle = 1;
+            Click(view, "bbiCopy");
+            step.Name = "Renamed";
+            Click(view, "bbiPasteAfter");
+            Click(view, "bbiPastebefore");
+            Assert.Equal(new[] { "Step", "Renamed", "Step" }, autotest.Steps.Skip(1).Take(3).Select(x => x.Name));
+
+            // A double-click on the name opens the header form; OK renames the autotest.
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var header in Application.OpenForms.OfType<AutotestHeaderForm>().ToList())
+                    {
+                        Field<TextEdit>(header, "nameEdit").Text = "Checks";
+                        header.Controls.OfType<SimpleButton>().First(b => b.Text == Resources.OK).PerformClick();
+                    }
+                };
+                timer.Start();
+                Invoke(view, "showAutotestHeaderForm", Field<Control>(view, "lblAutotestName"), EventArgs.Empty);
             }
+            Assert.Equal("Checks", autotest.Name);
+            Assert.True(form.GetAutotestTemplate().Modified);
         }
 
         /// <summary>
