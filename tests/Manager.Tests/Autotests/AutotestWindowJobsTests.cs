@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using Manager.AppUtility;
 using ResourceDealer.Properties;
 using Manager.Autotests;
+using InterLayer.BaseClasses.Regions;
 using Manager.Database.Autotests;
 using Manager.Database.GUIDataHelper;
 using DevExpress.XtraGrid.Views.Grid;
@@ -297,6 +298,53 @@ namespace Manager.Tests.Autotests
                     CloudAgent.Restart();
                     forgetAgentsService();
                 }
+            }
+        }
+
+        /// <summary>
+        /// This dealer's build offers one region (3000), so the work scope button is hidden; its menu
+        /// lists that region's children, and the one picked becomes the default scope (the main
+        /// window is told).
+        /// </summary>
+        [Fact]
+        public void AWorkScopePickedHereBecomesTheDefaultScope()
+        {
+            var told = false;
+            container.RegionChangedByUser += (s, e) => told = true;
+            var menu = Field<PopupMenu>(container, "pmWorkScope");
+            Assert.Equal(BarItemVisibility.Never, Field<BarItem>(container, "btnWorkScope").Visibility);
+
+            var child = menu.ItemLinks.Cast<BarItemLink>().First().Item;
+            child.PerformClick();
+
+            Assert.True(told);
+            Assert.Contains((DataBaseRegion)child.Tag, Catalogues.IntLayer.DbRegions.Single(r => r.Id == 3000).ChildRegions);
+            Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPOCO.DefaultScope);
+        }
+
+        /// <summary>
+        /// With an autotest file among the demo files, the window offers Open demo file, which opens
+        /// the file picked in the demo folder.
+        /// </summary>
+        [Fact]
+        public void ADemoAutotestFileIsOpened()
+        {
+            var demo = Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo " + Guid.NewGuid().ToString("N") + ".atmpx");
+            File.Copy(AutotestEditorTests.NewCollectionFile(), demo);
+            try
+            {
+                using (var window = new AutotestFormContainer())
+                using (new DialogAnswerer(demo))
+                {
+                    window.Show();
+                    Assert.Equal(BarItemVisibility.Always, Field<BarItem>(window, "btnOpenDemoFile").Visibility);
+                    Click(window, "btnOpenDemoFile");
+                    Assert.Equal(demo, Assert.Single(window.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+                }
+            }
+            finally
+            {
+                File.Delete(demo);
             }
         }
 
