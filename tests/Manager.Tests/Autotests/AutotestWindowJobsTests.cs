@@ -230,8 +230,9 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
-        /// With the cloud agent signed in (to the stand-in), Open from cloud opens the picked
-        /// autotest file as a cloud tab, and the status item opens the activity log.
+        /// With the cloud agent signed in (to the stand-in), Open from cloud (and Open, where the cloud
+        /// is the default save location) opens the picked autotest file as a cloud tab, and the
+        /// status item opens the activity log.
         /// </summary>
         [Fact]
         public void OpenFromCloudOpensThePickedAutotestsAsACloudTab()
@@ -279,11 +280,19 @@ namespace Manager.Tests.Autotests
                         command.PerformClick();
                         for (var until = DateTime.Now.AddSeconds(30); !container.MdiChildren.OfType<AutotestForm>().Any() && DateTime.Now < until;)
                             Application.DoEvents();
+                        var first = container.MdiChildren.OfType<AutotestForm>().Single();
+                        Assert.Equal(DataStorageType.Cloud, first.GetAutotestTemplate().DataStorageType);
+                        Assert.Equal("tests.atmpx", first.GetAutotestTemplate().CloudFileInfo.FileName);
+                        first.Close();
+                        // With the cloud as the default save location, Open goes to the cloud too.
+                        ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation = true;
+                        Click("btnOpen");
+                        for (var until = DateTime.Now.AddSeconds(30); !container.MdiChildren.OfType<AutotestForm>().Any() && DateTime.Now < until;)
+                            Application.DoEvents();
                     }
 
                     var template = Assert.Single(container.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate();
                     Assert.Equal(DataStorageType.Cloud, template.DataStorageType);
-                    Assert.Equal("tests.atmpx", template.CloudFileInfo.FileName);
 
                     Click("barCloudStatus");
                     var popup = Field<PopupControlContainer>(container, "popupControlContainer1");
