@@ -37,12 +37,12 @@ namespace Manager.Tests.Autotests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
         private readonly string settings = File.Exists(ApplicationSettings.SettingsFilePath) ? File.ReadAllText(ApplicationSettings.SettingsFilePath) : null;
-        private readonly global::InterLayer.BaseClasses.Regions.SimpleRegion region = Constants.CurrentRegion;
+        private readonly SimpleRegion region = Constants.CurrentRegion;
         private readonly AutotestFormContainer container;
 
         public AutotestWindowJobsTests()
         {
-            Assert.NotNull(Manager.Tests.InterLayer.Catalogues.IntLayer);
+            Assert.NotNull(Catalogues.IntLayer);
             var mi3325 = InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" });
             ApplicationSettings.SetDefaultScope(mi3325);
             Constants.SetCurrentRegion(mi3325);
