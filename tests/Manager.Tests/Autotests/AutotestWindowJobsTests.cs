@@ -1,0 +1,371 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Manager.AppUtility;
+using ResourceDealer.Properties;
+using Manager.Autotests;
+using InterLayer.BaseClasses.Regions;
+using Manager.Database.Autotests;
+using Manager.Database.GUIDataHelper;
+using DevExpress.XtraGrid.Views.Grid;
+using Manager.Tests.MainWindow;
+using Manager.Tests.Cloud;
+using Manager.Cloud;
+using CommonControls.Forms.WinExplorer;
+using DevExpress.XtraEditors;
+using Ion.Cloud.Auth;
+using Ion.Cloud.Auth.Models;
+using Ion.Cloud.Service;
+using Ion.Cloud.Service.Models.Configuration;
+using Ion.Cloud.Service.Models.HttpResolver;
+using Microsoft.Extensions.DependencyInjection;
+using System.Threading.Tasks;
+using Manager.Tests.InterLayer;
+using Xunit;
+
+namespace Manager.Tests.Autotests
+{
+    /// <summary>
+    /// The autotest window's ribbon commands, clicked as the user clicks them, in the region of the
+    /// catalogue's MI 3325; the settings file and region come back afterwards.
+    /// </summary>
+    public class AutotestWindowJobsTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string settings = File.Exists(ApplicationSettings.SettingsFilePath) ? File.ReadAllText(ApplicationSettings.SettingsFilePath) : null;
+        private readonly SimpleRegion region = Constants.CurrentRegion;
+        private readonly AutotestFormContainer container;
+
+        public AutotestWindowJobsTests()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var mi3325 = InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" });
+            ApplicationSettings.SetDefaultScope(mi3325);
+            Constants.SetCurrentRegion(mi3325);
+            container = new AutotestFormContainer();
+            container.Show();
+        }
+
+        public void Dispose()
+        {
+            container.Dispose();
+            foreach (var form in Application.OpenForms.OfType<CustomInspectionDefinitionContainer>().ToList())
+                form.Dispose();
+            Constants.SetCurrentRegion(region);
+            if (settings != null)
+                File.WriteAllText(ApplicationSettings.SettingsFilePath, settings);
+            ApplicationSettings.TryDeserialize();
+        }
+
+        internal static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
+
+        private static object Invoke(object owner, string method, params object[] args) => owner.GetType().GetMethod(method, Private).Invoke(owner, args);
+
+        private void Click(string item) => Click(container, item);
+
+        private static void Click(object owner, string item)
+        {
+            Field<BarItem>(owner, item).PerformClick();
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed < TimeSpan.FromMilliseconds(300))
+                Application.DoEvents();
+        }
+
+        [Fact]
+        public void NewOpenHomeAndTheWindowCommandsWorkOnTheTabs()
+        {
+            var path = AutotestEditorTests.NewCollectionFile();
+            using (var answerer = new DialogAnswerer(path))
+            {
+                // This dealer's editor makes new autotests in region 3000 only.
+                Click("btnNew");
+                Assert.Equal(new[] { "MessageBoxForm: " + Messages.WrongOperationRegion + Environment.NewLine + Messages.SelectRegionForScope }, answerer.Shown);
+                answerer.Shown.Clear();
+                Constants.SetCurrentRegion(Catalogues.IntLayer.DbRegions.Single(r => r.Id == 3000).ChildRegions[0].GetSimpleRegion());
+                Click("btnNew");
+                Click("btnOpen");
+                Assert.Equal(2, container.MdiChildren.OfType<AutotestForm>().Count());
+                Assert.Contains(container.MdiChildren.OfType<AutotestForm>(), f => f.GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName == path);
+
+                var view = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(container, "tabbedView1");
+                Click("btnTileHorz");
+                Assert.Equal(Orientation.Horizontal, view.Orientation);
+                Click("btnTileVert");
+                Assert.Equal(Orientation.Vertical, view.Orientation);
+                Click("btnResetLayout");
+                var menu = Field<PopupMenu>(container, "pmSwitchWindows");
+                container.GetType().GetMethod("pmSwitchWindows_Popup", Private).Invoke(container, new object[] { menu, EventArgs.Empty });
+                Assert.Equal(3, menu.ItemLinks.Count);
+
+                foreach (var form in container.MdiChildren.OfType<AutotestForm>())
+                    form.GetAutotestTemplate().Modified = false;
+                Click("btnCloseAll");
+                Click("bbiHome");
+                Assert.Equal("Welcome", Assert.Single(container.MdiChildren).Tag);
+                Assert.Equal(new[] { "DialogForm: Open" }, answerer.Shown);
+            }
+        }
+
+        /// <summary>
+        /// In an open autotest the step menu pastes the copied step (as it was when copied) before
+        /// and after the focused one; the header form renames the autotest. (Delete fails in the grid stand-in: a view without columns keeps
+        /// no rows in its DataGridView. Commands need the command definitions, which name master
+        /// region 5000 that the catalogue stand-in lacks.)
+        /// </summary>
+        [Fact]
+        public void StepsArePastedAndTheHeaderEditedFromTheEditor()
+        {
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            var autotest = new Autotest(form.GetAutotestTemplate(), null);
+            var step = new GeneralStep(autotest) { Name = "Step" };
+            foreach (var item in new IATStep[] { new HeaderStep(autotest), step, new FooterStep(autotest) })
+                autotest.Steps.Add(item);
+            form.GetAutotestTemplate().AutotestItems.Add(autotest);
+            form.Show();
+            var view = Field<ATView>(form, "atView");
+
+            Field<GridView>(view, "gridView1").FocusedRowHandle = 1;
+            Click(view, "bbiCopy");
+            step.Name = "Renamed";
+            Click(view, "bbiPasteAfter");
+            Click(view, "bbiPastebefore");
+            Assert.Equal(new[] { "Step", "Renamed", "Step" }, autotest.Steps.Skip(1).Take(3).Select(x => x.Name));
+
+            // A double-click on the name opens the header form; OK renames the autotest.
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var header in Application.OpenForms.OfType<AutotestHeaderForm>().ToList())
+                    {
+                        Field<TextEdit>(header, "nameEdit").Text = "Checks";
+                        header.Controls.OfType<SimpleButton>().First(b => b.Text == Resources.OK).PerformClick();
+                    }
+                };
+                timer.Start();
+                Invoke(view, "showAutotestHeaderForm", Field<Control>(view, "lblAutotestName"), EventArgs.Empty);
+            }
+            Assert.Equal("Checks", autotest.Name);
+            Assert.True(form.GetAutotestTemplate().Modified);
+        }
+
+        /// <summary>
+        /// The custom inspection tab's menu browses for an inspection file, which is remembered, and
+        /// Refresh reads the remembered file again.
+        /// </summary>
+        [Fact]
+        public void ACustomInspectionFileIsBrowsedAndRefreshed()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".indf");
+            new Manager.Database.DataSets.CustomInspections().Save(path);
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            form.Show();
+            var view = Field<ATView>(form, "atView");
+            var grid = Field<DevExpress.XtraGrid.GridControl>(view, "customInsepctionGridControl");
+            using (new DialogAnswerer(path))
+                Click(view, "btnBrowseCustomInspectionFile");
+
+            Assert.Equal(path, ApplicationSettings.ApplicationSettingsPOCO.LastUsedCustomInspectionFile);
+            var first = Assert.IsType<Manager.Database.DataSets.CustomInspections>(grid.DataSource);
+            Click(view, "btnRefresh");
+            Assert.NotSame(first, Assert.IsType<Manager.Database.DataSets.CustomInspections>(grid.DataSource));
+        }
+
+        /// <summary>
+        /// Download connects to the instrument (the stand-in as an MI 3325) in the connect form,
+        /// which lists its autotests only; the opened entry comes in as a tab of this window.
+        /// </summary>
+        [Fact]
+        public void DownloadOpensTheInstrumentsAutotestsInATab()
+        {
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var data = Manager.Tests.Instruments.StandIn.LoadData();
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+            data.WrittenFiles[@".\__MOS__\AUTOTESTS\Default.atmpx"] = File.ReadAllBytes(AutotestEditorTests.NewCollectionFile());
+            using (var instrument = new InstrumentStandIn.InstrumentServer(data))
+            {
+                instrument.StartTcp(0);
+                Manager.Main.Communication.CommunicationHelper.LastConnection = Manager.Main.Communication.ConnectionType.Ethernet;
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+                var listed = new System.Collections.Generic.List<object>();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                        {
+                            if (form is Manager.Communication.CommunicationDialog dialog && !listed.Contains(dialog))
+                            {
+                                listed.Add(dialog);
+                                Invoke(dialog, "startButton_Click", null, null);
+                            }
+                            else if (form is Manager.Communication.ConnectForm connect && connect.Model != null && !Application.OpenForms.OfType<Manager.Communication.CommunicationDialog>().Any())
+                            {
+                                var list = Field<DevExpress.XtraEditors.ListBoxControl>(connect, "storageList");
+                                listed.AddRange(list.Items.Cast<object>());
+                                list.SelectedIndex = 0;
+                                Invoke(connect, "OpenSelected");
+                                connect.Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Click("downloadButton");
+                }
+
+                Assert.Single(listed.OfType<IxvoTro.StructureTranslator.Models.StorageBlocks.AutoSequenceStorageBlock>());
+                Assert.Equal(2, listed.Count);
+                Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            }
+        }
+
+        /// <summary>
+        /// With the cloud agent signed in (to the stand-in), Open from cloud (and Open, where the cloud
+        /// is the default save location) opens the picked autotest file as a cloud tab, and the
+        /// status item opens the activity log.
+        /// </summary>
+        [Fact]
+        public void OpenFromCloudOpensThePickedAutotestsAsACloudTab()
+        {
+            var providerProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
+            if (ApplicationInfoBase.Current.ServiceProvider == null)
+            {
+                ApplicationInfoBase.Current.ConfigureServices();
+                ApplicationInfoBase.Current.Initialize();
+            }
+            var provider = ApplicationInfoBase.Current.ServiceProvider;
+            Action forgetAgentsService = () =>
+            {
+                foreach (var name in new[] { "cloudService", "cache" })
+                    typeof(CloudAgent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            };
+            using (var cloud = new CloudFixture())
+            using (new WindowSynchronizationContext())
+            {
+                try
+                {
+                    var service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
+                        AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
+                    Assert.True(Task.Run(() => service.Login(CloudFixture.ApiKey, true)).Result.Value);
+                    Assert.True(Task.Run(() => service.UploadFileAsync(new FileInfo(AutotestEditorTests.NewCollectionFile()), "", "tests.atmpx", null)).Result.Value);
+                    IServiceCollection services = new ServiceCollection();
+                    foreach (var registration in (IServiceCollection)typeof(ApplicationInfoBase).GetField("services", Private).GetValue(ApplicationInfoBase.Current))
+                        services.Add(registration);
+                    providerProperty.SetValue(ApplicationInfoBase.Current, services.AddSingleton<ICloudService>(service).BuildServiceProvider());
+                    forgetAgentsService();
+                    ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = CloudFixture.ApiKey;
+                    CloudAgent.Restart();
+
+                    var command = Field<BarButtonItem>(container, "btnOpenFromCloud");
+                    for (var until = DateTime.Now.AddSeconds(30); !command.Enabled && DateTime.Now < until;)
+                        Application.DoEvents();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<CloudOpenDialog>().Where(f => Field<SimpleButton>(f, "btnOK").Enabled).ToList())
+                                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+                        };
+                        timer.Start();
+                        command.PerformClick();
+                        for (var until = DateTime.Now.AddSeconds(30); !container.MdiChildren.OfType<AutotestForm>().Any() && DateTime.Now < until;)
+                            Application.DoEvents();
+                        var first = container.MdiChildren.OfType<AutotestForm>().Single();
+                        Assert.Equal(DataStorageType.Cloud, first.GetAutotestTemplate().DataStorageType);
+                        Assert.Equal("tests.atmpx", first.GetAutotestTemplate().CloudFileInfo.FileName);
+                        first.Close();
+                        // With the cloud as the default save location, Open goes to the cloud too.
+                        ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation = true;
+                        Click("btnOpen");
+                        for (var until = DateTime.Now.AddSeconds(30); !container.MdiChildren.OfType<AutotestForm>().Any() && DateTime.Now < until;)
+                            Application.DoEvents();
+                    }
+
+                    var template = Assert.Single(container.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate();
+                    Assert.Equal(DataStorageType.Cloud, template.DataStorageType);
+
+                    Click("barCloudStatus");
+                    var popup = Field<PopupControlContainer>(container, "popupControlContainer1");
+                    Assert.True(popup.IsOpened);
+                    popup.HidePopup();
+                    popup.Dispose();
+                }
+                finally
+                {
+                    providerProperty.SetValue(ApplicationInfoBase.Current, provider);
+                    ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = null;
+                    CloudAgent.Restart();
+                    forgetAgentsService();
+                }
+            }
+        }
+
+        /// <summary>
+        /// This dealer's build offers one region (3000), so the work scope button is hidden; its menu
+        /// lists that region's children, and the one picked becomes the default scope (the main
+        /// window is told).
+        /// </summary>
+        [Fact]
+        public void AWorkScopePickedHereBecomesTheDefaultScope()
+        {
+            var told = false;
+            container.RegionChangedByUser += (s, e) => told = true;
+            var menu = Field<PopupMenu>(container, "pmWorkScope");
+            Assert.Equal(BarItemVisibility.Never, Field<BarItem>(container, "btnWorkScope").Visibility);
+
+            var child = menu.ItemLinks.Cast<BarItemLink>().First().Item;
+            child.PerformClick();
+
+            Assert.True(told);
+            Assert.Contains((DataBaseRegion)child.Tag, Catalogues.IntLayer.DbRegions.Single(r => r.Id == 3000).ChildRegions);
+            Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPOCO.DefaultScope);
+        }
+
+        /// <summary>
+        /// With an autotest file among the demo files, the window offers Open demo file, which opens
+        /// the file picked in the demo folder.
+        /// </summary>
+        [Fact]
+        public void ADemoAutotestFileIsOpened()
+        {
+            var demo = Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo " + Guid.NewGuid().ToString("N") + ".atmpx");
+            File.Copy(AutotestEditorTests.NewCollectionFile(), demo);
+            try
+            {
+                using (var window = new AutotestFormContainer())
+                using (new DialogAnswerer(demo))
+                {
+                    window.Show();
+                    Assert.Equal(BarItemVisibility.Always, Field<BarItem>(window, "btnOpenDemoFile").Visibility);
+                    Click(window, "btnOpenDemoFile");
+                    Assert.Equal(demo, Assert.Single(window.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate().FileArchiveInfo.FileInfo.FullName);
+                }
+            }
+            finally
+            {
+                File.Delete(demo);
+            }
+        }
+
+        [Fact]
+        public void TheCustomInspectionEditorOpensOnce()
+        {
+            using (var answerer = new DialogAnswerer())
+            {
+                Click("btnCustomInspectionEditor");
+                Click("btnCustomInspectionEditor");
+                Assert.Single(Application.OpenForms.OfType<CustomInspectionDefinitionContainer>());
+            }
+        }
+    }
+}
