@@ -26,7 +26,16 @@ namespace Manager.Tests.Cloud
 
         public override void Post(SendOrPostCallback d, object state)
         {
-            target.BeginInvoke(d, state);
+            // A continuation that finishes after the test (a late network failure) runs on the
+            // thread pool, as the control it would post to is gone.
+            try
+            {
+                target.BeginInvoke(d, state);
+            }
+            catch (InvalidOperationException)
+            {
+                base.Post(d, state);
+            }
         }
 
         public override void Send(SendOrPostCallback d, object state)
