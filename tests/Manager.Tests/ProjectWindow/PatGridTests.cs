@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Manager.Controls.Browser;
 using Manager.Database;
+using Manager.Database.GUIDataHelper;
 using Manager.Helpers;
 using Manager.Tests.Reports;
 using Xunit;
