@@ -19,13 +19,15 @@ namespace Manager.Tests.CommonControls
                 .Single(x => x.EndsWith(Constants.ZIP_FILE_EXTENSION));
             var list = new ListTreeViewData(new ZipFileInfo(new FileInfo(demo)));
             list.FileArchiveInfo.ZipArchive.Dispose();
+            // The parameters offered under each object are those of the current region.
+            Constants.CurrentRegion = list.Header.DatabaseRegion;
             // A second object of the same kind, below the first.
             list.Add(new XElement(list[0].Element), list[0], true);
 
             var model = new ExportFilterForm.ExportFilterModel(list) { ExportType = ExportType.Structure };
 
             Assert.Equal(2, model.Selection.Count());
-            var node = Assert.Single(model.DataSourceSO);
+            var node = Assert.Single(model.DataSourceSO, n => n.ObjectType == "SO");
             Assert.Equal("Installation", node.Caption);
             Assert.Equal("-1", node.ParentId);
         }

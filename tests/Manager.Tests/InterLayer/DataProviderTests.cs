@@ -32,7 +32,7 @@ namespace Manager.Tests.InterLayer
             Assert.Equal("Europe", provider.GetMasterRegionsDict()[1].Name);
             Assert.Equal("United_Kingdom", provider.GetRegionsDict()["1_2"].Name);
             Assert.Equal("Australia_General", provider.GetRegionsDict()["2_1"].Name);
-            Assert.Equal(11, provider.GetList<RegionInfo>().Count);
+            Assert.Equal(16, provider.GetList<RegionInfo>().Count);
         }
 
         [Fact]
