@@ -237,7 +237,7 @@ namespace Manager.ReportWizard
 			PreparedToShow = true;
 
 			// gridControl1 contains master grid and gridControl is placed in xtraScrolableControl, so CertificateGroup subgrids is not shown (in master grid rows are placed)
-			this.gridControl1.DataSource = reports1.Where(x => !x.IReport.IsOld);
+			this.gridControl1.DataSource = reports1.Where(x => !x.IReport.IsOld).ToList();
 			this.gridView1.ExpandAllGroups();
 		}
 

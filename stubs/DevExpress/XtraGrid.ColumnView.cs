@@ -535,14 +535,6 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             // a data reader is read once into a table: a binding source would rewind it, which a reader can't
             if (source is System.Data.IDataReader reader) { var table = new System.Data.DataTable(); table.Load(reader); source = table; }
-            // a query (an enumerable that is no list) is read once into a list: Mono's binding source rewinds it, which a query can't
-            else if (source is IEnumerable query && !(source is IList) && !(source is IListSource) && !(source is string))
-            {
-                var item = source.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? typeof(object);
-                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
-                foreach (var row in query) list.Add(row);
-                source = list;
-            }
             syncing = true;
             try
             {
