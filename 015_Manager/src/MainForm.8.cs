@@ -99,10 +99,11 @@ namespace Manager
 
                     cloudSubscriptions.Add(Event.Get<CloudStatusChanged>().Subscribe(OnCloudStatusChanged));
                     cloudSubscriptions.Add(Event.Get<SyncAgentStatusChanged>().Subscribe(a => OnSyncAgentStatusChanged(a.Payload != SyncAgentStatus.Error)));
-                    cloudSubscriptions.Add(Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds(50)).Subscribe(OnSyncError));
+                    cloudSubscriptions.Add(Event.Get<FileSyncError>().Delay(TimeSpan.FromMilliseconds(50)).Where(_ => IsHandleCreated).Subscribe(OnSyncError));
                     cloudSubscriptions.Add(Event.Get<FileStatusChanged>().Where(a => a.Payload.Item3 == FileStatus.Error).Subscribe(OnNewFileStatus));
                     // A window disposed without being closed stops following them too, as its
-                    // handlers invoke on its handle.
+                    // handlers invoke on its handle; a sync error that arrives late, when the
+                    // window is gone, is not shown.
                     Disposed += (_, _) => cloudSubscriptions.ForEach(x => x.Dispose());
 
                     // The agent signs in with the key of the settings and syncs from now on; its
