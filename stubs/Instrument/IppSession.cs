@@ -128,6 +128,9 @@ namespace InstrumentStandIn
             {
                 case "FILES_DIR":
                     foreach (var row in _data.StorageRows) yield return row;
+                    // A project the PC wrote in this session is listed with the instrument's own.
+                    foreach (var file in _data.WrittenFiles.Keys.Where(k => k.EndsWith(".solrerel") && !_data.StorageRows.Contains("PROJECT=" + k)).ToList())
+                        yield return "PROJECT=" + file;
                     break;
                 case "DIR":
                     var dir = new DirectoryInfo(_data.MapFile(Arg("F") ?? ""));

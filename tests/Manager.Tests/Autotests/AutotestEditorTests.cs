@@ -12,9 +12,10 @@ namespace Manager.Tests.Autotests
     public class AutotestEditorTests
     {
         /// <summary>
-        /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325.
+        /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325;
+        /// withAutotest puts in one autotest with its first steps (its footer holds a command).
         /// </summary>
-        internal static string NewCollectionFile()
+        internal static string NewCollectionFile(bool withAutotest = false)
         {
             var folder = Manager.Tests.InterLayer.Catalogues.Folder;
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
@@ -23,6 +24,14 @@ namespace Manager.Tests.Autotests
             try
             {
                 var template = new AutotestTemplate();
+                if (withAutotest)
+                {
+                    new AutotestDataDisplay();
+                    var autotest = new Autotest(template, AutotestTemplate.rootId) { Name = "Checks" };
+                    autotest.CreateInitialSteps();
+                    template.AutotestItems.Add(autotest);
+                    template.TreeViewLinks.Add(new AutotestLink(template, autotest.Name, AutotestTemplate.rootId, autotest.Id));
+                }
                 template.CreateAutotestTemplateXML(template.TreeViewLinks);
                 template.Save(path);
             }

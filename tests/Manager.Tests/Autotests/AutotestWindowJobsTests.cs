@@ -111,6 +111,26 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// Open, as the first action of a program that has made no autotest view yet (no command
+        /// catalogue), opens a file whose autotest holds commands.
+        /// </summary>
+        [Fact]
+        public void AnAutotestFileWithCommandsOpensAsTheFirstAction()
+        {
+            var path = AutotestEditorTests.NewCollectionFile(withAutotest: true);
+            AutotestDataDisplay.CommandParameters = null;
+            AutotestDataDisplay.Commands = new ATCommands();
+            using (var answerer = new DialogAnswerer(path))
+            {
+                Click("btnOpen");
+                Assert.Equal(new[] { "DialogForm: Open" }, answerer.Shown);
+            }
+
+            var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            Assert.Equal(2, Assert.Single(form.GetAutotestTemplate().AutotestItems).Steps.Count);
+        }
+
+        /// <summary>
         /// In an open autotest the step menu pastes the copied step (as it was when copied) before
         /// and after the focused one; the header form renames the autotest. (Delete fails in the grid stand-in: a view without columns keeps
         /// no rows in its DataGridView. Commands need the command definitions, which name master
@@ -355,6 +375,27 @@ namespace Manager.Tests.Autotests
             {
                 File.Delete(demo);
             }
+        }
+
+        /// <summary>
+        /// In the custom inspection editor a new custom inspection gets an item (answered as a
+        /// custom inspection result) and is saved to a file.
+        /// </summary>
+        [Fact]
+        public void ACustomInspectionWithAnItemIsAddedAndSaved()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".indf");
+            Click("btnCustomInspectionEditor");
+            var editor = Application.OpenForms.OfType<CustomInspectionDefinitionContainer>().Single();
+            SimpleButton Button(string text) => editor.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<SimpleButton>().Single(b => b.Text == text);
+
+            Button(Resources.CustomInspection + " +").PerformClick();
+            Button(Resources.NewItem).PerformClick();
+            using (new DialogAnswerer(path))
+                Button(Resources.Save).PerformClick();
+
+            var inspection = Assert.Single(new Manager.Database.DataSets.CustomInspections(path));
+            Assert.Equal(new[] { 39, 39 }, inspection.InspectionItems.Select(x => x.ValueType.Id));
         }
 
         [Fact]

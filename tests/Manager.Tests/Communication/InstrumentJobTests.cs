@@ -111,7 +111,7 @@ namespace Manager.Tests.Communication
 
             Assert.Equal(StepState.FinishedFailed, sequence.Steps[0].StepState);
             Assert.All(sequence.Steps.Skip(1), step => Assert.Equal(StepState.Skipped, step.StepState));
-            Assert.Equal(Ion.Tools.Status.OperationResult.TryConnectFailed, sequence.Status.GeneralStatus);
+            Assert.Equal(Ion.Tools.Status.OperationResult.Error, sequence.Status.GeneralStatus);
         }
 
         /// <summary>

@@ -167,6 +167,43 @@ namespace Manager.Tests.Communication
         }
 
         /// <summary>
+        /// With the instrument gone, Get instrument info tells the user that it did not answer.
+        /// </summary>
+        [Fact]
+        public void GetInstrumentInfoSaysThatTheInstrumentDidNotAnswer()
+        {
+            instrument.Dispose();
+
+            var seen = Click("OnBtnGetInstrumentInfoItemClick");
+
+            Assert.Contains(StepStateHelper.Translate(StepState.InstrumentNoAnswer), Assert.Single(seen));
+        }
+
+        /// <summary>
+        /// A downloaded measurement keeps its comment and its instrument, whose data the project
+        /// window's Instrument data shows.
+        /// </summary>
+        [Fact]
+        public void ADownloadedMeasurementKeepsItsCommentAndInstrumentData()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            Manager.Tests.Reports.TestProject.Open(folder, "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S><IGuId>12130592-x-1.2.3-2.0-AQAA</IGuId><C>After repair</C></M></Ms></SO></Data>");
+            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
+
+            Click("downloadBtn_ItemClick");
+            var browser = Assert.Single(form.MdiChildren.OfType<BaseBrowser>());
+            var measurement = Assert.Single(browser.DatasourceTv, x => x.ObjectID == 12);
+            Assert.Equal("After repair", measurement.Comment);
+            browser.GetTreeList().FocusedNode = browser.GetTreeList().FindNodeByKeyID(measurement.Id);
+            using (var user = new User())
+            {
+                typeof(BaseBrowser).GetMethod("GetInstrumentData_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { null, null });
+                Assert.Contains("12130592", Assert.Single(user.Seen));
+            }
+        }
+
+        /// <summary>
         /// Filter / Ask instrument sets the connected instrument as the filter (and its region as
         /// the current one); Filter / Clear takes it away.
         /// </summary>

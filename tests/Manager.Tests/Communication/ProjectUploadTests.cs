@@ -102,7 +102,9 @@ namespace Manager.Tests.Communication
                     }
                 };
                 user.Start();
-                typeof(BaseBrowser).GetMethod("Upload_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { null, null });
+                var upload = (DevExpress.XtraBars.BarItem)typeof(BaseBrowser).GetField("uploadBarButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+                Assert.Equal(DevExpress.XtraBars.BarItemVisibility.Always, upload.Visibility);
+                upload.PerformClick();
                 for (var clock = Stopwatch.StartNew(); clock.Elapsed < TimeSpan.FromSeconds(1);)
                     Application.DoEvents();
             }

@@ -11,8 +11,8 @@ namespace Manager.Tests.IonTools
         [Theory]
         [InlineData(new OperationResult[0], OperationResult.Success)]
         [InlineData(new[] { OperationResult.Ok, OperationResult.Warning }, OperationResult.Warning)]
-        [InlineData(new[] { OperationResult.TryConnectFailed, OperationResult.Success, OperationResult.OperationFailure }, OperationResult.TryConnectFailed)]
-        public void GeneralStatusIsTheWorstEntry(OperationResult[] results, OperationResult expected)
+        [InlineData(new[] { OperationResult.TryConnectFailed, OperationResult.Success, OperationResult.OperationFailure }, OperationResult.Error)]
+        public void GeneralStatusIsTheWorstEntryAndAFailureAnError(OperationResult[] results, OperationResult expected)
         {
             var list = new IonOperationStatusList();
             foreach (var result in results)

@@ -27,6 +27,9 @@ namespace Manager.Autotests
 
         public AutotestForm(string fileName, DataStorageType storageType, CloudFileInformation cloudFileInformation, bool createNew_ExistsUnsaved, bool readOnly = false)
         {
+            // The view is made first: it fills the command catalogue that reading the file looks
+            // its commands up in.
+            atView = new ATView(userActionManager) { Dock = DockStyle.Fill, Enabled = !readOnly };
             try
             {
                 if (createNew_ExistsUnsaved)
@@ -66,7 +69,6 @@ namespace Manager.Autotests
             autotestList.DataSource = autotestTemplate.AutotestItems;
             autotestList.SelectedIndexChanged += AutotestList_SelectedIndexChanged;
 
-            atView = new ATView(userActionManager) { Dock = DockStyle.Fill, Enabled = !readOnly };
             atView.SetAutotestTemplate(autotestTemplate);
             atView.AutotestChangeRequested += AtView_AutotestChangeRequested;
 

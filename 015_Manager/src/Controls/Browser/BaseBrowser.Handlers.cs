@@ -622,7 +622,9 @@ namespace Manager.Controls.Browser
             var instrument = data.GetInstrumentInfo()?.FirstOrDefault();
             if (instrument != null)
             {
-                Prompt.ShowMessageBoxInfo(instrument.ToString());
+                // The instrument's shown properties, a line each: name and value.
+                Prompt.ShowMessageBoxInfo(string.Join(Environment.NewLine, TypeDescriptor.GetProperties(instrument)
+                    .Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).Select(p => p.DisplayName + ": " + p.GetValue(instrument))));
             }
         }
 

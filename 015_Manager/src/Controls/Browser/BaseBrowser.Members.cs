@@ -337,15 +337,14 @@ namespace Manager.Controls.Browser
         }
 
         /// <summary>
-        /// Upload and web reports need the cloud; save to cloud only where the region supports it.
+        /// Web reports need the cloud; save to cloud only where the region supports it. Upload
+        /// (the open project, saved first, to the instrument) needs no cloud and stays offered.
         /// </summary>
         protected void EvaluateCloudCommands()
         {
             var cloudSupported = DealerSpecificPropertiesBase.Current.IsCloudSupporting(CurrentRegion);
             btnSaveToCloud.ShowIf(() => cloudSupported);
-            uploadBarButton.ShowIf(() => cloudSupported);
             webReportsBarButton.ShowIf(() => cloudSupported);
-            uploadBarButton.Enabled = cloudSupported && DatasourceTv?.DataStorageType == DataStorageType.Cloud;
         }
 
         protected void SetPvButtonVisibility()

@@ -45,7 +45,8 @@ namespace Ion.Tools.Status
     }
 
     /// <summary>
-    /// The statuses of an operation; GeneralStatus is the worst of them, Success when empty.
+    /// The statuses of an operation; GeneralStatus is the worst of them, Success when empty, and
+    /// Error where a step failed (OperationFailure, TryConnectFailed), so the user is told.
     /// </summary>
     public class IonOperationStatusList : List<IonOperationStatus>
     {
@@ -57,6 +58,7 @@ namespace Ion.Tools.Status
         {
         }
 
-        public OperationResult GeneralStatus => Count == 0 ? OperationResult.Success : this.Max(s => s.Result);
+        public OperationResult GeneralStatus => Count == 0 ? OperationResult.Success
+            : this.Max(s => s.Result) > OperationResult.Warning ? OperationResult.Error : this.Max(s => s.Result);
     }
 }

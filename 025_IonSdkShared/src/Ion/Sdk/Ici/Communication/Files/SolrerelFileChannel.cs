@@ -19,7 +19,8 @@ namespace Ion.Sdk.Ici.Communication.Files
     /// A project file (.solrerel) taken as a channel: uploading a project writes it, as the
     /// program's project document DataSource.padf inside a zip. The document holds the header
     /// (regions, creator, owner), the structure objects as flat SO records linked by PID with
-    /// their parameters (Ps) and measurements (Ms), and the instruments (Is). Its root Id is the
+    /// their parameters (Ps) and measurements (Ms, each with its comment and its instrument's
+    /// IGuId), and the instruments (Is). Its root Id is the
     /// CRC-32 (eight hex digits) of the UTF-8 text of the Database element without that Id.
     /// </summary>
     public class SolrerelFileChannel
@@ -76,7 +77,7 @@ namespace Ion.Sdk.Ici.Communication.Files
 
         /// <summary>
         /// Reads the project back: header, structure objects rebuilt from their PID links, their
-        /// parameters and measurements, and the instruments.
+        /// parameters and measurements (with comments and instrument links), and the instruments.
         /// </summary>
         public IciTask<IciProject> DownloadProject(IciProjectInfo projectInfo)
         {
@@ -186,7 +187,7 @@ namespace Ion.Sdk.Ici.Communication.Files
             measurement.Parameters.AddRange(element.Element("MPs")?.Elements("MP").Select(ReadParameter) ?? Enumerable.Empty<IciBaseParameter>());
             measurement.Results.AddRange(element.Element("Rs")?.Elements("R").Select(x => new IciMeasurementResult((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementResult>());
             measurement.Limits.AddRange(element.Element("Ls")?.Elements("L").Select(x => new IciMeasurementLimit((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementLimit>());
-            return new IciSingleTest(measurement);
+            return new IciSingleTest(measurement) { Comment = (string)element.Element("C"), InstrumentGuid = (string)element.Element("IGuId") };
         }
 
         internal static XDocument CreateDocument(IciProject project)
@@ -261,6 +262,8 @@ namespace Ion.Sdk.Ici.Communication.Files
             return new XElement("M", new XAttribute("Id", NewId()),
                 new XElement("MID", measurement.MeasurementId),
                 new XElement("S", (int)measurement.Status),
+                string.IsNullOrEmpty(test.InstrumentGuid) ? null : new XElement("IGuId", test.InstrumentGuid),
+                string.IsNullOrEmpty(test.Comment) ? null : new XElement("C", test.Comment),
                 new XElement("MPs", measurement.Parameters.Where(x => x.HasValue).Select(x => CreateParameter("MP", x))),
                 new XElement("Rs", measurement.Results.Select(x => new XElement("R", new XAttribute("Id", x.ResultId), new XElement("V", x.Value)))),
                 new XElement("Ls", measurement.Limits.Select(x => new XElement("L", new XAttribute("Id", x.LimitId), new XElement("V", x.Value)))));

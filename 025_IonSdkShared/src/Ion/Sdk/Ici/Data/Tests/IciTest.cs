@@ -13,5 +13,12 @@ namespace Ion.Sdk.Ici.Data.Tests
         public IciStatus Status { get; set; }
 
         public DateTime TestDateTime { get; set; }
+
+        public string Comment { get; set; }
+
+        /// <summary>
+        /// The Guid of the project's instrument (IciInstrument.Guid) that made the test.
+        /// </summary>
+        public string InstrumentGuid { get; set; }
     }
 }
