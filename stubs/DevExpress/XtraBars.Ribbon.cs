@@ -275,10 +275,12 @@ namespace DevExpress.XtraBars.Ribbon
                     {
                         var item = link.Item;
                         item.Ribbon = item.Ribbon ?? this;
-                        if (item.Visibility == BarItemVisibility.Never || item.Visibility == BarItemVisibility.OnlyInCustomizing) continue;
                         if (link.BeginGroup && items.Items.Count > 0) items.Items.Add(new ToolStripSeparator());
                         bool large = (item.RibbonStyle & RibbonItemStyles.Large) != 0 || item.RibbonStyle == RibbonItemStyles.Default && item.LargeImage(LargeImages) != null;
-                        items.Items.Add(item.CreateToolStripItem(link, false, large));
+                        // A hidden item is made too, hidden, so that showing it later brings it in.
+                        var shown = item.CreateToolStripItem(link, false, large);
+                        shown.Visible = item.IsVisible;
+                        items.Items.Add(shown);
                     }
                 }
             }
