@@ -1673,6 +1673,7 @@ namespace Manager.ReportWizard
 			// 
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.CancelButton = this.btnCancel;
 			this.Controls.Add(this.xtraScrollableControl1);
 			this.Controls.Add(this.panelFilter);
 			this.Controls.Add(this.panelControl1);
