@@ -434,14 +434,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int GetRelationCount(int rowHandle)
         {
             var e = new MasterRowGetRelationCountEventArgs(rowHandle) { RelationCount = GridControl?.LevelTree.Nodes.Count ?? 0 };
-            MasterRowGetRelationCount?.Invoke(this, e);
+            Pattern.MasterRowGetRelationCount?.Invoke(this, e);
             return e.RelationCount;
         }
         public string GetRelationName(int rowHandle, int relationIndex)
         {
             var nodes = GridControl?.LevelTree.Nodes;
             var e = new MasterRowGetRelationNameEventArgs(rowHandle, relationIndex) { RelationName = nodes != null && relationIndex < nodes.Count ? nodes[relationIndex].RelationName : null };
-            MasterRowGetRelationName?.Invoke(this, e);
+            Pattern.MasterRowGetRelationName?.Invoke(this, e);
             return e.RelationName;
         }
         public string GetRelationDisplayName(int rowHandle, int relationIndex) { return GetRelationName(rowHandle, relationIndex); }
@@ -456,14 +456,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             var list = GetChildList(rowHandle, relationIndex);
             var e = new MasterRowEmptyEventArgs(rowHandle, relationIndex, list == null || list.Count == 0);
-            MasterRowEmpty?.Invoke(this, e);
+            Pattern.MasterRowEmpty?.Invoke(this, e);
             return e.IsEmpty;
         }
         /// <summary>The rows of a detail: MasterRowGetChildList, or the row's list property named by the relation.</summary>
         public IList GetChildList(int rowHandle, int relationIndex)
         {
             var e = new MasterRowGetChildListEventArgs(rowHandle, relationIndex);
-            MasterRowGetChildList?.Invoke(this, e);
+            Pattern.MasterRowGetChildList?.Invoke(this, e);
             if (e.ChildList != null) return e.ChildList;
             var row = GetRow(rowHandle); var name = GetRelationName(rowHandle, relationIndex);
             if (row is System.Data.DataRowView drv && name != null && drv.DataView.Table.ChildRelations.Contains(name)) return drv.CreateChildView(name);
@@ -499,15 +499,23 @@ namespace DevExpress.XtraGrid.Views.Grid
         BaseView CreateDetailView(int rowHandle, int relationIndex)
         {
             var name = GetRelationName(rowHandle, relationIndex);
-            var template = GridControl?.LevelTree.Nodes[name]?.LevelTemplate as ColumnView;
+            var template = Level(GridControl?.LevelTree.Nodes, name)?.LevelTemplate as ColumnView;
             ColumnView view = template == null ? new GridView() : (ColumnView)Activator.CreateInstance(template.GetType());
             view.GridControl = GridControl;
             view.ParentView = this;
             view.SourceRowHandle = rowHandle;
             view.SourceRow = GetRow(rowHandle);
+            if (view is GridView clone) clone.pattern = template as GridView;
+            if (template != null) { view.OptionsPrint.PrintDetails = template.OptionsPrint.PrintDetails; view.OptionsPrint.ExpandAllDetails = template.OptionsPrint.ExpandAllDetails; }
             if (template != null) foreach (var c in template.Columns) view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Name = c.Name, Visible = c.Visible, VisibleIndex = c.VisibleIndex, Width = c.Width, ColumnEdit = c.ColumnEdit, UnboundType = c.UnboundType });
             view.SetDataSource(GetChildList(rowHandle, relationIndex));
             return view;
+        }
+        static GridLevelNode Level(GridLevelNodeCollection nodes, string name)
+        {
+            if (nodes == null) return null;
+            foreach (GridLevelNode n in nodes) { var found = n.RelationName == name ? n : Level(n.Nodes, name); if (found != null) return found; }
+            return null;
         }
 
         // DataGridView
@@ -702,7 +710,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (CustomDrawCell == null) return;
             var c = ColumnAt(e.ColumnIndex);
             var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor };
-            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.CellBounds, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue));
+            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.CellBounds, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, e.CellBounds) { RowHandle = e.RowIndex } };
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
             CustomDrawCell(this, args);
             if (args.Handled) e.Handled = true;
@@ -797,8 +805,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ShowFilterEditor(GridColumn column) { }
         public void ShowFilterPopup(GridColumn column) { }
         public void RaiseShowFilterPopupListBox(FilterPopupListBoxEventArgs e) { ShowFilterPopupListBox?.Invoke(this, e); }
-        internal void RaiseBeforePrintRow(DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs e) { BeforePrintRow?.Invoke(this, e); }
-        internal void RaiseAfterPrintRow(DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs e) { AfterPrintRow?.Invoke(this, e); }
+        internal void RaiseBeforePrintRow(DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs e) { Pattern.BeforePrintRow?.Invoke(this, e); }
+        internal void RaiseAfterPrintRow(DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs e) { Pattern.AfterPrintRow?.Invoke(this, e); }
+        /// <summary>The level's template view of a detail view, whose events are raised for it (as the grid does for clones).</summary>
+        GridView Pattern { get { return pattern ?? this; } }
+        GridView pattern;
         public override void BestFitColumns() { base.BestFitColumns(); }
         public void CopyToClipboard()
         {

@@ -216,26 +216,76 @@ namespace DevExpress.XtraGrid
 
         protected override void OnLoad(EventArgs e) { base.OnLoad(e); MainView?.Sync(); }
 
-        // Printing: the main view's visible rows as text bricks, one line each.
+        // Printing: the main view's visible rows as text bricks (a banded view's columns at their band, row and position),
+        // each master row followed by its details when the view prints them; a BeforePrintRow handler that cancels the row
+        // or moves e.Y has printed it (and what belongs under it) itself.
+        DevExpress.XtraPrinting.IPrintingSystem printingSystem;
         bool DevExpress.XtraPrinting.IBasePrintable.CreatesIntersectedBricks { get { return false; } }
-        void DevExpress.XtraPrinting.IBasePrintable.Initialize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { (MainView as GridView)?.RaisePrintInitialize(new PrintInitializeEventArgs { PrintingSystem = ps as DevExpress.XtraPrinting.PrintingSystemBase, Link = link }); }
+        void DevExpress.XtraPrinting.IBasePrintable.Initialize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { printingSystem = ps; (MainView as GridView)?.RaisePrintInitialize(new PrintInitializeEventArgs { PrintingSystem = ps as DevExpress.XtraPrinting.PrintingSystemBase, Link = link }); }
         void DevExpress.XtraPrinting.IBasePrintable.Finalize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
         void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
         {
             if (areaName != "Detail" || !(MainView is ColumnView view)) return;
-            var cols = view.VisibleColumns;
-            float y = 0, w = cols.Count == 0 ? 0 : 700f / cols.Count;
-            for (int c = 0; c < cols.Count; c++) graph.DrawString(cols[c].Caption, Color.Black, new RectangleF(c * w, y, w, 20), DevExpress.XtraPrinting.BorderSide.All);
+            float y = 0;
+            PrintRows(view, graph, 0, ref y);
+        }
+        void PrintRows(ColumnView view, DevExpress.XtraPrinting.IBrickGraphics graph, int level, ref float y)
+        {
+            const float rowHeight = 20;
+            float width = ((graph as DevExpress.XtraPrinting.BrickGraphics)?.ClientPageSize.Width ?? 700) - level * 10;
+            var cells = CellLayout(view, width);
+            float height = cells.Count == 0 ? rowHeight : cells.Max(c => c.Item2.Bottom);
+            if (view.OptionsPrint.PrintHeader)
+            {
+                foreach (var c in cells) graph.DrawString(c.Item1.Caption, Color.Black, new RectangleF(level * 10 + c.Item2.X, y + c.Item2.Y, c.Item2.Width, c.Item2.Height), DevExpress.XtraPrinting.BorderSide.All);
+                y += height;
+            }
+            var gv = view as GridView;
             for (int r = 0; r < view.RowCount; r++)
             {
-                y += 20;
-                var gv = view as GridView;
-                var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(null, null, graph, r, 0, 0, (int)y);
+                var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(printingSystem, graph, r, level, level * 10, (int)y);
                 gv?.RaiseBeforePrintRow(e);
-                if (e.Cancel) continue;
-                for (int c = 0; c < cols.Count; c++) graph.DrawString(view.GetRowCellDisplayText(r, cols[c]), Color.Black, new RectangleF(c * w, y, w, 20), DevExpress.XtraPrinting.BorderSide.All);
-                gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(null, null, graph, r, 0, 0, (int)y));
+                if (e.Cancel || e.Y != (int)y) { y = Math.Max(y, e.Y); continue; }
+                foreach (var c in cells) graph.DrawString(view.GetRowCellDisplayText(r, c.Item1), Color.Black, new RectangleF(level * 10 + c.Item2.X, y + c.Item2.Y, c.Item2.Width, c.Item2.Height), DevExpress.XtraPrinting.BorderSide.All);
+                y += height;
+                gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(printingSystem, null, graph, r, level, level * 10, (int)y));
+                if (gv == null || !gv.OptionsPrint.PrintDetails) continue;
+                for (int relation = 0; relation < gv.GetRelationCount(r); relation++)
+                {
+                    if (gv.OptionsPrint.ExpandAllDetails) gv.ExpandMasterRow(r, relation);
+                    if (gv.GetDetailView(r, relation) is ColumnView detail) PrintRows(detail, graph, level + 1, ref y);
+                }
             }
+        }
+        /// <summary>The visible columns' cells of one row, scaled to the width: a banded view's columns side by side in their
+        /// band's row, the bands one after another; other views' columns in one line.</summary>
+        static List<Tuple<GridColumn, RectangleF>> CellLayout(ColumnView view, float width)
+        {
+            const float rowHeight = 20;
+            var cells = new List<Tuple<GridColumn, RectangleF>>();
+            float x = 0;
+            if (view is DevExpress.XtraGrid.Views.BandedGrid.BandedGridView banded)
+            {
+                foreach (var band in Leaves(banded.Bands))
+                {
+                    float bandWidth = 0;
+                    foreach (var row in band.Columns.Where(c => c.Visible).GroupBy(c => c.RowIndex))
+                    {
+                        float cx = x;
+                        foreach (var c in row.OrderBy(c => c.ColVIndex)) { cells.Add(Tuple.Create((GridColumn)c, new RectangleF(cx, row.Key * rowHeight, c.Width, rowHeight))); cx += c.Width; }
+                        bandWidth = Math.Max(bandWidth, cx - x);
+                    }
+                    x += bandWidth;
+                }
+            }
+            else
+                foreach (var c in view.VisibleColumns) { cells.Add(Tuple.Create(c, new RectangleF(x, 0, c.Width, rowHeight))); x += c.Width; }
+            float scale = x > width ? width / x : 1;
+            return cells.Select(c => Tuple.Create(c.Item1, new RectangleF(c.Item2.X * scale, c.Item2.Y, c.Item2.Width * scale, c.Item2.Height))).ToList();
+        }
+        static IEnumerable<DevExpress.XtraGrid.Views.BandedGrid.GridBand> Leaves(IEnumerable<DevExpress.XtraGrid.Views.BandedGrid.GridBand> bands)
+        {
+            return bands.Where(b => b.Visible).SelectMany(b => b.HasChildren ? Leaves(b.Children) : new[] { b });
         }
         bool DevExpress.XtraPrinting.IPrintable.HasPropertyEditor() { return false; }
         UserControl DevExpress.XtraPrinting.IPrintable.PropertyEditorControl { get { return null; } }
