@@ -74,7 +74,6 @@ namespace Manager.Tests.Reports
                 Assert.Equal(new[] { "R low", "Pass", "After repair", "Measurement" }, new[] { row["Name"], row["StatusAll"], row["Comment"], row["RowType"] });
                 Assert.Equal("a1", row["applianceid"]);
                 Assert.Equal(new[] { "EETR_PRO_1", "EETR_PRO_2" }, holder.Pages.Select(p => p.CertificatePageType.Name));
-                File.Copy(Path.Combine(folder, "Kettle"), "/tmp/i20b/kettle.pdf", true);
                 using (var pdf = PdfReader.Open(Path.Combine(folder, "Kettle"), PdfDocumentOpenMode.Import))
                 {
                     Assert.True(pdf.PageCount >= 2, pdf.PageCount.ToString());
@@ -122,7 +121,6 @@ namespace Manager.Tests.Reports
                 Assert.Equal(new[] { "l1", "Pass", "After repair" }, new[] { row["applianceid"], row["StatusAll"], row["Comment"] });
                 Assert.Contains("Spindle motor", (string)row["Name"]);
                 Assert.Equal(new[] { "MACHINE_1", "MACHINE_2", "MACHINE_3" }, holder.Pages.Select(p => p.CertificatePageType.Name));
-                File.Copy(Path.Combine(folder, "Lathe"), "/tmp/i20b/lathe.pdf", true);
                 using (var pdf = PdfReader.Open(Path.Combine(folder, "Lathe"), PdfDocumentOpenMode.Import))
                 {
                     Assert.True(pdf.PageCount >= 3, pdf.PageCount.ToString());
