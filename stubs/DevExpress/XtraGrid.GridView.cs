@@ -505,8 +505,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             view.ParentView = this;
             view.SourceRowHandle = rowHandle;
             view.SourceRow = GetRow(rowHandle);
-            if (view is GridView clone) clone.pattern = template as GridView;
-            if (template != null) { view.OptionsPrint.PrintDetails = template.OptionsPrint.PrintDetails; view.OptionsPrint.ExpandAllDetails = template.OptionsPrint.ExpandAllDetails; }
+            if (view is GridView clone && template is GridView pattern)
+            {
+                clone.pattern = pattern;
+                clone.OptionsPrint.PrintDetails = pattern.OptionsPrint.PrintDetails;
+                clone.OptionsPrint.ExpandAllDetails = pattern.OptionsPrint.ExpandAllDetails;
+            }
             if (template != null) foreach (var c in template.Columns) view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Name = c.Name, Visible = c.Visible, VisibleIndex = c.VisibleIndex, Width = c.Width, ColumnEdit = c.ColumnEdit, UnboundType = c.UnboundType });
             view.SetDataSource(GetChildList(rowHandle, relationIndex));
             return view;

@@ -235,12 +235,12 @@ namespace DevExpress.XtraGrid
             float width = ((graph as DevExpress.XtraPrinting.BrickGraphics)?.ClientPageSize.Width ?? 700) - level * 10;
             var cells = CellLayout(view, width);
             float height = cells.Count == 0 ? rowHeight : cells.Max(c => c.Item2.Bottom);
-            if (view.OptionsPrint.PrintHeader)
+            var gv = view as GridView;
+            if (gv?.OptionsPrint.PrintHeader ?? view.OptionsPrint.PrintHeader)
             {
                 foreach (var c in cells) graph.DrawString(c.Item1.Caption, Color.Black, new RectangleF(level * 10 + c.Item2.X, y + c.Item2.Y, c.Item2.Width, c.Item2.Height), DevExpress.XtraPrinting.BorderSide.All);
                 y += height;
             }
-            var gv = view as GridView;
             for (int r = 0; r < view.RowCount; r++)
             {
                 var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(printingSystem, graph, r, level, level * 10, (int)y);
