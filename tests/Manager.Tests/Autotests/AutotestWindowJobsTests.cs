@@ -112,9 +112,9 @@ namespace Manager.Tests.Autotests
 
         /// <summary>
         /// In an open autotest the step menu pastes the copied step (as it was when copied) before
-        /// and after the focused one; the header form renames the autotest. (Delete fails in the grid stand-in: a view without columns keeps
-        /// no rows in its DataGridView. Commands need the command definitions, which name master
-        /// region 5000 that the catalogue stand-in lacks.)
+        /// and after the focused one and deletes the focused one; the header form renames the autotest.
+        /// (Commands need the command definitions, which name master region 5000 that the catalogue
+        /// stand-in lacks.)
         /// </summary>
         [Fact]
         public void StepsArePastedAndTheHeaderEditedFromTheEditor()
@@ -134,6 +134,10 @@ namespace Manager.Tests.Autotests
             Click(view, "bbiPasteAfter");
             Click(view, "bbiPastebefore");
             Assert.Equal(new[] { "Step", "Renamed", "Step" }, autotest.Steps.Skip(1).Take(3).Select(x => x.Name));
+            var focused = Field<GridView>(view, "gridView1").GetFocusedRow();
+            Click(view, "bbiDelete");
+            Assert.Equal(4, autotest.Steps.Count);
+            Assert.DoesNotContain(focused, autotest.Steps);
 
             // A double-click on the name opens the header form; OK renames the autotest.
             using (var timer = new Timer { Interval = 100 })
