@@ -512,7 +512,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     var e = new RowFilterEventArgs(GetDataSourceRowIndex(i), true);
                     CustomRowFilter(this, e);
-                    if (e.Handled) Grid.Rows[i].Visible = e.Visible;
+                    if (!e.Handled) continue;
+                    // The grid refuses to hide the row at the current position: the position moves on first.
+                    if (!e.Visible && Source.Position == i && i + 1 < Grid.RowCount) Source.Position = i + 1;
+                    try { Grid.Rows[i].Visible = e.Visible; } catch (InvalidOperationException) { }
                 }
             }
             finally { cm?.ResumeBinding(); }
