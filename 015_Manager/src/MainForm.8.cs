@@ -268,7 +268,8 @@ namespace Manager
         #region Private Methods
         /// <summary>
         /// Shows the panel tagged panelTag over the documents (visible) or the documents alone;
-        /// explorerExpand unfolds the active document's tree.
+        /// explorerExpand unfolds the active document's tree. The explorer is the project windows
+        /// themselves, so its tag leaves the documents shown.
         /// </summary>
         private void ShowPanel(string panelTag, bool visible = true, bool explorerExpand = false)
         {
@@ -279,7 +280,7 @@ namespace Manager
                     panel.Visible = visible && panelTag.Equals(panel.Tag);
                 }
             }
-            mainPanelControl.Visible = visible;
+            mainPanelControl.Visible = visible && !panelTag.Equals(treeViewPanelControl.Tag);
 
             if (explorerExpand)
             {

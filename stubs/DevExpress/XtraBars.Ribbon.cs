@@ -446,7 +446,12 @@ namespace DevExpress.XtraBars.Docking
         public DevExpress.XtraBars.Docking.Helpers.ResizeDirection ResizeDirection { get; set; }
     }
 
-    public class ControlContainer : Panel { }
+    /// <summary>The client area of a dock panel: fills the panel below its caption.</summary>
+    public class ControlContainer : Panel
+    {
+        public ControlContainer() { Dock = DockStyle.Fill; }
+        protected override void OnParentChanged(EventArgs e) { base.OnParentChanged(e); if (Parent != null) BringToFront(); }
+    }
 
     /// <summary>A docked side panel with a caption, over a Panel docked to the form's edge.</summary>
     public class DockPanel : Panel

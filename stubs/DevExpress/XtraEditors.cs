@@ -1331,7 +1331,13 @@ namespace DevExpress.XtraEditors
         public new SplitGroupPanel Panel1 { get { return Panel1Ex; } }
         public new SplitGroupPanel Panel2 { get { return Panel2Ex; } }
         public bool Horizontal { get { return Orientation == Orientation.Vertical; } set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
-        public int SplitterPosition { get { return SplitterDistance; } set { if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } } }
+        /// <summary>The splitter's distance from the fixed panel's side (Panel2: from the right or bottom edge).</summary>
+        public int SplitterPosition
+        {
+            get { return fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set { if (fixedPanel == SplitFixedPanel.Panel2) value = Extent - value - SplitterWidth; if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } }
+        }
+        int Extent { get { return Horizontal ? Width : Height; } }
         SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
         public new SplitFixedPanel FixedPanel { get { return fixedPanel; } set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; } }
         SplitPanelVisibility panelVisibility;

@@ -1,9 +1,11 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using DevExpress.XtraGrid.Views.Base;
 using InterLayer.BaseClasses.Regions;
 using IxvoTro.BaseStructures;
 using Manager.AppUtility;
@@ -73,6 +75,32 @@ namespace Manager.Tests.ProjectWindow
                 Assert.IsType(view, window);
                 Assert.False(window.IsBroken);
                 Assert.Equal(list.Single().Id, ((ITreeViewData)window.GetTreeList().GetDataRecordByNode(window.GetTreeList().FocusedNode)).Id);
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        /// <summary>
+        /// The window's layout comes from its resources: the tree fills its dock panel below the
+        /// search bar and shows the objects' names, and the grid lies right of the tree with its
+        /// columns shown.
+        /// </summary>
+        [Fact]
+        public void TreeAndGridFillTheirPlaces()
+        {
+            var list = Open();
+            list.Header.DatabaseRegion = new SimpleRegion(3000, 1L);
+            using (var window = Show(list))
+            {
+                var tree = window.GetTreeList();
+                var grid = ((TableViewControl)window).GetGridControl();
+
+                Assert.Equal(tree.Parent.ClientSize.Width, tree.Width);
+                Assert.Equal(tree.Parent.ClientSize.Height, tree.Bottom);
+                Assert.True(tree.Height > tree.Parent.ClientSize.Height / 2);
+                Assert.Equal("Name", tree.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).First().FieldName);
+                Assert.True(grid.PointToScreen(Point.Empty).X >= tree.PointToScreen(new Point(tree.Width, 0)).X);
+                Assert.True(grid.Width > tree.Width);
+                Assert.NotEmpty(((ColumnView)grid.MainView).VisibleColumns);
             }
             list.FileArchiveInfo.ZipArchive?.Dispose();
         }
