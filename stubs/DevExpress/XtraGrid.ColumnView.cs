@@ -281,6 +281,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (string.IsNullOrEmpty(fieldName) || Source.DataSource == null) return null;
             return Source.GetItemProperties(null).Find(fieldName, true);
         }
+        /// <summary>A list of an interface may hold rows of several classes: a row that is none of the list's property's class reads its own.</summary>
+        internal PropertyDescriptor FindProperty(object row, string fieldName)
+        {
+            var p = FindProperty(fieldName);
+            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true);
+        }
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             var column = Columns.ColumnByFieldName(fieldName);
@@ -293,7 +299,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(rowHandle);
             if (row == null || column == null) return null;
-            var p = FindProperty(column.FieldName);
+            var p = FindProperty(row, column.FieldName);
             if (p != null && !column.IsUnbound) return p.GetValue(row);
             if (CustomUnboundColumnData != null)
             {
@@ -315,7 +321,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null || column == null) return;
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
-            var p = FindProperty(column.FieldName);
+            var p = FindProperty(row, column.FieldName);
             if (p != null && !column.IsUnbound) { if (!p.IsReadOnly) p.SetValue(row, value == null && p.PropertyType.IsValueType ? DBNull.Value as object == null ? null : null : value); }
             else CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, GetDataSourceRowIndex(rowHandle), row, value, false));
             Grid?.InvalidateRow(rowHandle < (Grid?.RowCount ?? 0) ? rowHandle : 0);

@@ -623,8 +623,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             dc.Tag = c;
             dc.Name = c.Name ?? c.FieldName;
             var p = FindProperty(c.FieldName);
-            if (p != null && !c.IsUnbound) dc.DataPropertyName = p.Name;
+            if (p != null && !c.IsUnbound && !OfSeveralClasses(Source.List)) dc.DataPropertyName = p.Name;
             return dc;
+        }
+
+        /// <summary>
+        /// A list of an interface or abstract class, whose rows the DataGridView's own binding (the first row's
+        /// class) can't all read; its columns take their values from the view (CellFormatting).
+        /// </summary>
+        static bool OfSeveralClasses(IList list)
+        {
+            var type = list?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>))?.GetGenericArguments()[0];
+            return type != null && (type.IsInterface || type.IsAbstract);
         }
 
         static DataGridViewContentAlignment Align(HorzAlignment h, VertAlignment v)
