@@ -275,7 +275,6 @@ namespace DevExpress.XtraBars.Ribbon
                     {
                         var item = link.Item;
                         item.Ribbon = item.Ribbon ?? this;
-                        if (item.Visibility == BarItemVisibility.Never || item.Visibility == BarItemVisibility.OnlyInCustomizing) continue;
                         if (link.BeginGroup && items.Items.Count > 0) items.Items.Add(new ToolStripSeparator());
                         bool large = (item.RibbonStyle & RibbonItemStyles.Large) != 0 || item.RibbonStyle == RibbonItemStyles.Default && item.LargeImage(LargeImages) != null;
                         items.Items.Add(item.CreateToolStripItem(link, false, large));
@@ -364,7 +363,7 @@ namespace DevExpress.XtraBars.Ribbon
     /// <summary>The status bar under a ribbon form: a StatusStrip of its item links.</summary>
     public class RibbonStatusBar : Control
     {
-        readonly StatusStrip strip = new StatusStrip { Dock = DockStyle.Fill, SizingGrip = false };
+        readonly StatusStrip strip = new StatusStrip { Dock = DockStyle.Fill, SizingGrip = false, LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow };
         public RibbonStatusBar()
         {
             Dock = DockStyle.Bottom; Height = 24;
@@ -380,7 +379,6 @@ namespace DevExpress.XtraBars.Ribbon
             strip.Items.Clear();
             foreach (var link in ItemLinks.ToList())
             {
-                if (link.Item.Visibility == BarItemVisibility.Never || link.Item.Visibility == BarItemVisibility.OnlyInCustomizing) continue;
                 if (Ribbon != null && link.Item.Ribbon == null) link.Item.Ribbon = Ribbon;
                 if (link.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(link.Item.CreateToolStripItem(link, false, false));

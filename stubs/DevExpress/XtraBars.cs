@@ -335,7 +335,7 @@ namespace DevExpress.XtraBars
         public string Caption { get { return Item.Caption; } }
         public BarItemLinkAlignment Alignment { get { return Item.Alignment; } }
         public Rectangle Bounds { get { var t = Item.Shown.FirstOrDefault(); return t == null ? Rectangle.Empty : t.Bounds; } }
-        public Rectangle ScreenBounds { get { var t = Item.Shown.FirstOrDefault(); return t?.Owner == null ? Rectangle.Empty : t.Owner.RectangleToScreen(t.Bounds); } }
+        public Rectangle ScreenBounds { get { var t = Item.Shown.LastOrDefault(i => i.Owner != null); return t?.Owner == null ? Rectangle.Empty : t.Owner.RectangleToScreen(t.Bounds); } }
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles UserRibbonStyle { get; set; }
         public string UserCaption { get; set; }
         public object Data { get; set; }
@@ -659,6 +659,7 @@ namespace DevExpress.XtraBars
         {
             HidePopup();
             Popup?.Invoke(this, EventArgs.Empty);
+            if (AutoSize) Size = PreferredSize;
             owner = Parent;
             dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = CloseOnOuterMouseClick };
             var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty };

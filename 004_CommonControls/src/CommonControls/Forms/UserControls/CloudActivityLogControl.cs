@@ -26,6 +26,7 @@ namespace CommonControls.Forms.UserControls
             gridView.Columns.AddVisible("Status");
             gridControl.DataSource = CloudAgent.ActivityLog;
             Controls.Add(gridControl);
+            Size = new System.Drawing.Size(400, 200);
         }
     }
 }
