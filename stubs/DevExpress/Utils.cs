@@ -354,7 +354,9 @@ namespace DevExpress.Utils
 
     public class ImageOptions
     {
-        public Image Image { get; set; }
+        Image image;
+        public Image Image { get { return image; } set { image = value; ImageChanged?.Invoke(); } }
+        internal event Action ImageChanged;
         public Image LargeImage { get; set; }
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;

@@ -71,7 +71,8 @@ namespace DevExpress.XtraBars
         BarItemVisibility visibility;
         internal readonly List<ToolStripItem> Shown = new List<ToolStripItem>();
 
-        public BarItem() { }
+        // a new small image shows on the items already made (a status picture), not on large ribbon buttons
+        public BarItem() { ImageOptions.ImageChanged += () => { foreach (var t in Shown) if (!(t is ToolStripControlHost) && t.TextImageRelation != TextImageRelation.ImageAboveText) t.Image = SmallImage(null); }; }
         public string Caption { get { return caption; } set { caption = value; foreach (var t in Shown) if (!(t is ToolStripControlHost)) t.Text = value; } }
         public string Name { get; set; }
         public int Id { get; set; } = -1;
