@@ -151,14 +151,29 @@ namespace DevExpress.Utils
         IEnumerator IEnumerable.GetEnumerator() { return images.GetEnumerator(); }
     }
 
-    public class ImageCollectionStreamer { }
+    /// <summary>The images of a collection as the resources hold them: one PNG strip of square images side by side.</summary>
+    [TypeConverter(typeof(ImageCollectionStreamerConverter))]
+    public class ImageCollectionStreamer { internal readonly List<Image> Images = new List<Image>(); }
+    public class ImageCollectionStreamerConverter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(byte[]) || base.CanConvertFrom(context, sourceType); }
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            if (!(value is byte[] bytes)) return base.ConvertFrom(context, culture, value);
+            var streamer = new ImageCollectionStreamer();
+            using (var strip = new Bitmap(new System.IO.MemoryStream(bytes)))
+                for (int x = 0; x + strip.Height <= strip.Width; x += strip.Height) streamer.Images.Add(strip.Clone(new Rectangle(x, 0, strip.Height, strip.Height), strip.PixelFormat));
+            return streamer;
+        }
+    }
 
     public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
-        public ImageCollectionStreamer ImageStream { get; set; }
+        ImageCollectionStreamer imageStream;
+        public ImageCollectionStreamer ImageStream { get { return imageStream; } set { imageStream = value; if (value != null) for (int i = 0; i < value.Images.Count; i++) Images.Set(i, value.Images[i]); } }
         public Size ImageSize { get; set; } = new Size(16, 16);
         public Color TransparentColor { get; set; }
         public void AddImage(Image image) { Images.Add(image); }
