@@ -281,19 +281,25 @@ namespace DevExpress.XtraGrid.Views.Base
             if (string.IsNullOrEmpty(fieldName) || Source.DataSource == null) return null;
             return Source.GetItemProperties(null).Find(fieldName, true);
         }
+        // rows of several types (a list of an interface) are each read by their own type's property
+        internal PropertyDescriptor FindProperty(string fieldName, object row)
+        {
+            var p = FindProperty(fieldName);
+            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true);
+        }
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             var column = Columns.ColumnByFieldName(fieldName);
             if (column != null) return GetRowCellValue(rowHandle, column);
             var row = GetRow(rowHandle);
-            var p = FindProperty(fieldName);
+            var p = FindProperty(fieldName, row);
             return row == null || p == null ? null : p.GetValue(row);
         }
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
             var row = GetRow(rowHandle);
             if (row == null || column == null) return null;
-            var p = FindProperty(column.FieldName);
+            var p = FindProperty(column.FieldName, row);
             if (p != null && !column.IsUnbound) return p.GetValue(row);
             if (CustomUnboundColumnData != null)
             {
