@@ -385,6 +385,9 @@ namespace Manager {
                 SplashScreenManager.ShowDefaultWaitForm( Resources.PleaseWait, Resources.SynchingClientData );
 
             } catch ( Exception ) { }
+            // The pending check is cleared before the download, so the next cloud state change
+            // does not start another one.
+            Contacts.PendingCloudSync = false;
             try {
                 using ( IServiceScope scope = AppUtility.ApplicationInfoBase.Current.ServiceProvider.CreateScope() ) {
                     Result<ClientData[]> resultDefOnLocal    = AffiliationObjectCollection.AreAffiliationsValid( Contacts.From );
