@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using CommonControls;
 using CommonControls.Cloud;
 using CommonControls.Medical;
 using DevExpress.XtraBars;
@@ -597,6 +598,27 @@ namespace Manager.Controls.Browser
                 }
             }
             TreeListHelper.ReSortXMLElements(DatasourceTv, treeList1);
+        }
+
+        /// <summary>
+        /// Save as to a new cloud place, as the save over a cloud file does: the project takes the
+        /// place, is written to a file of its own (the file it was opened from stays as it was),
+        /// goes up through the cloud cache and is then worked on in the cache's copy.
+        /// </summary>
+        protected override async Task<Ion.Tools.Results.Result<bool>> SaveAsToCloud(CloudFileInformation cloudFileInfo)
+        {
+            DatasourceTv.CloudFileInfo = cloudFileInfo;
+            var tempFileInfo = new FileInfo(Path.GetTempFileName());
+            DatasourceTv.FileArchiveInfo.FileInfo = tempFileInfo;
+            DatasourceTv.Save();
+            var result = await SaveToCloud();
+            File.Delete(tempFileInfo.FullName);
+
+            using (new WaitCursor())
+            {
+                DatasourceTv.FileArchiveInfo.FileInfo = await cloudFileInfo.ToFileInfo();
+            }
+            return result;
         }
 
         /// <summary>

@@ -314,7 +314,7 @@ namespace Manager.Controls.Browser
             return await Task.FromResult(Result.Ok(false));
         }
 
-        private async Task<Result<Boolean>> SaveToCloud()
+        protected async Task<Result<Boolean>> SaveToCloud()
         {
             CommonControls.ExtendedControls.OverlayWindowCompositePainterTool overlay = new CommonControls.ExtendedControls.OverlayWindowCompositePainterTool();
             // The overlay blocks the window during upload and shows progress; it is closed in
