@@ -1,7 +1,8 @@
 // Stand-in for the cloud servers on 127.0.0.1: the token service (OAuth/Token), the password sign-in
 // of the Azure AD B2C login (oauth2/v2.0/token), the document API
 // (Status, Files/*, Projects/*, ClientData), the web-report API (WebReports/*) and, for the update and
-// news server, the files under <data>/static with the statistics service ("stats").
+// news server, the files under <data>/static with the statistics service ("stats") and the software
+// update check ("latest?category=", from <data>/static/latest/<category>.json).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -338,6 +339,11 @@ namespace CloudServiceStub
                 Text(response, 200, "<html><body>Web report editor: " + WebUtility.HtmlEncode(request.Url.Query) + "</body></html>", "text/html");
                 return;
             }
+
+            // The update check (latest?category=Software&code=..&version=..) is answered with the
+            // update's JSON kept for its category; with none there is no update (404).
+            if (Path.GetFileName(path) == "latest" && request.QueryString["category"] != null)
+                path += "/" + request.QueryString["category"] + ".json";
 
             var file = Path.Combine(Store.Root, "static", CloudStore.Normalize(path).Replace('/', Path.DirectorySeparatorChar));
             if (request.HttpMethod != "GET" || !File.Exists(file))
