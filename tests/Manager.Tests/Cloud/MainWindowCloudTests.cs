@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +10,8 @@ using CommonControls.Forms.UserControls;
 using CommonControls.Forms.WinExplorer;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraSplashScreen;
 using Ion.Cloud.Auth;
 using Ion.Cloud.Auth.Models;
 using Ion.Cloud.Service;
@@ -17,13 +20,17 @@ using Ion.Cloud.Service.Models.HttpResolver;
 using Ion.Cloud.Service.RestApi;
 using Manager.AppUtility;
 using Manager.Cloud;
+using Manager.Controls;
 using Manager.Controls.Browser;
 using Manager.Database.AffiliationFromFile;
+using Manager.Database.FileSystemItem;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition.Parameters;
 using Manager.Tests.InterLayer;
 using Manager.Tests.MainWindow;
 using Microsoft.Extensions.DependencyInjection;
+using RenleMex;
+using RenleMex.Events;
 using Xunit;
 
 namespace Manager.Tests.Cloud
@@ -180,13 +187,25 @@ namespace Manager.Tests.Cloud
         }
 
         [Fact]
-        public void OpenFromCloudOpensThePickedCloudFileAsAProject()
+        public void OpenFromCloudListsProjectsAndFilesAndOpensThePickedFileAsAProject()
         {
             var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
             Assert.True(Run(() => service.UploadFileAsync(demo, "", "site.solrerel", null)).Value);
+            Assert.True(Run(() => service.CreateProjectAsync("Plant")).IsSuccess);
+            string[] listed = null;
 
             using (new WindowSynchronizationContext())
-            using (Answer(dialog => { if (dialog is CloudOpenDialog && Field<SimpleButton>(dialog, "btnOK").Enabled) Field<SimpleButton>(dialog, "btnOK").PerformClick(); }))
+            using (Answer(dialog =>
+            {
+                if (!(dialog is CloudOpenDialog) || !Field<SimpleButton>(dialog, "btnOK").Enabled)
+                    return;
+                // The names as the dialog's grid shows them; then the file is picked.
+                var view = Field<ExplorerView>(dialog, "explorerView1");
+                var grid = view.Controls.OfType<GridControl>().Single().Controls.OfType<DataGridView>().Single();
+                listed = grid.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[0].FormattedValue).ToArray();
+                view.FocusedItem = view.GetDataSourceItems().OfType<CloudFileItem>().Single();
+                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+            }))
             using (var form = StartMainForm())
             {
                 // The agent that the window starts signs in with the key and offers the command.
@@ -199,7 +218,62 @@ namespace Manager.Tests.Cloud
                 Assert.Equal(DataStorageType.Cloud, project.DataStorageType);
                 Assert.Equal("site.solrerel", project.CloudFileInfo.FileName);
                 Assert.NotEmpty(project);
+                Assert.Equal(new[] { "Plant", "site.solrerel" }, listed.OrderBy(name => name));
+                Assert.False(SplashScreenManager.Default.IsSplashFormVisible);
                 CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void SaveAsToTheCloudUploadsANewProject()
+        {
+            using (new WindowSynchronizationContext())
+            using (Answer(dialog =>
+            {
+                if (!(dialog is CloudSaveDialog) || !Field<SimpleButton>(dialog, "btnOK").Enabled)
+                    return;
+                Field<TextEdit>(dialog, "txtFileName").Text = "new.solrerel";
+                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+            }))
+            using (var form = StartMainForm())
+            {
+                WaitUntil(() => CloudAgent.IsConnected);
+                Field<BarButtonItem>(form, "iNew").PerformClick();
+                var saved = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild).SaveDatabaseToCloud("");
+                WaitUntil(() => saved.IsCompleted);
+
+                Assert.True(saved.Result.Value);
+                Assert.Contains(Run(() => service.GetFolderContentAsync("")).Value, item => item.Name == "new.solrerel");
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void CheckConnectionShowsWhetherTheKeyIsAccepted()
+        {
+            using (new WindowSynchronizationContext())
+            using (new DialogCloser())
+            using (var host = new Form())
+            using (var settings = new SettingsControl())
+            {
+                host.Controls.Add(settings);
+                host.Show();
+                var tabs = Field<DevExpress.XtraTab.XtraTabControl>(settings, "xtraTabControl1");
+                tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(settings, "tabCloud");
+                var picture = Field<PictureEdit>(settings, "picLoginStatus");
+                var images = Field<DevExpress.Utils.ImageCollection>(settings, "imageCollection1").Images;
+                Image Check(string key)
+                {
+                    Field<TextEdit>(settings, "txtCloudPwd").Text = key;
+                    Field<SimpleButton>(settings, "btnCheckComm").PerformClick();
+                    WaitUntil(() => tabs.Enabled);
+                    return picture.Image;
+                }
+
+                Assert.Same(images[0], Check("wrong key"));
+                Assert.Same(images[1], Check(CloudFixture.ApiKey));
+                Assert.NotNull(images[0]);
+                Assert.NotNull(images[1]);
             }
         }
 
@@ -247,16 +321,48 @@ namespace Manager.Tests.Cloud
         }
 
         [Fact]
+        public void AfterTheSwitchToLocalDbTheClearLocalContactsQuestionComesOnce()
+        {
+            // Local contacts and none in the cloud, as after the switch, and the first download of the start pending.
+            var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
+            var arguments = new object[] { Contact("Acme"), null };
+            Assert.True((bool)convert.Invoke(null, arguments));
+            AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+            var questions = new System.Collections.Generic.HashSet<Form>();
+
+            using (new WindowSynchronizationContext())
+            using (Answer(box => { questions.Add(box); box.Close(); }))
+            using (var form = StartMainForm())
+            {
+                PendingCloudSync.SetValue(null, true);
+                // Each sync pass tells the cloud state anew.
+                for (var pass = 0; pass < 3; pass++)
+                    Event.Publish(new CloudStatusChanged(CloudStatus.UpToDate));
+                WaitUntil(() => questions.Count > 0);
+                var until = DateTime.Now.AddSeconds(3);
+                WaitUntil(() => DateTime.Now > until);
+
+                Assert.Single(questions);
+                CloseMainForm(form);
+            }
+        }
+
+        [Fact]
         public void CloudStatusOpensTheActivityLogAboveTheStatusBar()
         {
             using (new WindowSynchronizationContext())
             using (new DialogCloser())
             using (var form = StartMainForm())
             {
-                Field<BarButtonItem>(form, "barCloudStatus").PerformClick();
+                var status = Field<BarButtonItem>(form, "barCloudStatus");
+                status.PerformClick();
 
                 var popup = Field<PopupControlContainer>(form, "popupControlContainer1");
                 Assert.True(popup.IsOpened);
+                // The item is on the status bar, and its log opens above it.
+                var item = status.Links[0].ScreenBounds;
+                Assert.False(item.IsEmpty);
+                Assert.True(popup.PointToScreen(Point.Empty).Y < item.Y);
                 Assert.IsType<CloudActivityLogControl>(Assert.Single(popup.Controls.Cast<Control>()));
                 // Hidden, the popup no longer belongs to the window; it goes here, not in a finalizer.
                 popup.HidePopup();

@@ -53,6 +53,20 @@ namespace Manager.Tests.Cloud
             }
         }
 
+        [Fact]
+        public void SoftwareUpdateCheckIsAnsweredWithTheUpdateOfItsCategory()
+        {
+            using (var cloud = new CloudFixture())
+            {
+                Put(cloud, "latest/Software.json", "{\"SoftwareVersion\":\"9.0\",\"PackageUrl\":\"files/Manager-9.0.zip\"}");
+                var checker = new Ion.Tools.Updates.UpdateChecker(Ion.Tools.Updates.UpdateCategory.Software, "MESM",
+                    new Ion.Tools.Updates.VersionNumber("1.0"), cloud.DataRoot, cloud.DataRoot, cloud.Server.BaseUrl);
+
+                Assert.True(checker.CheckForUpdateAsync(CancellationToken.None).Result.IsSuccess);
+                Assert.Equal("9.0", checker.FoundUpdate.SoftwareVersion);
+            }
+        }
+
         [Theory]
         [InlineData("1.2", "1.2.0.0", 0)]
         [InlineData("1.10", "1.9", 1)]
