@@ -285,7 +285,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal PropertyDescriptor FindProperty(string fieldName, object row)
         {
             var p = FindProperty(fieldName);
-            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true);
+            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true) ?? p;
         }
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
