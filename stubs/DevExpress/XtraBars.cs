@@ -71,7 +71,8 @@ namespace DevExpress.XtraBars
         BarItemVisibility visibility;
         internal readonly List<ToolStripItem> Shown = new List<ToolStripItem>();
 
-        public BarItem() { }
+        // a new small image shows on the items already made (a status picture), not on large ribbon buttons
+        public BarItem() { ImageOptions.ImageChanged += () => { foreach (var t in Shown) if (!(t is ToolStripControlHost) && t.TextImageRelation != TextImageRelation.ImageAboveText) t.Image = SmallImage(null); }; }
         public string Caption { get { return caption; } set { caption = value; foreach (var t in Shown) if (!(t is ToolStripControlHost)) t.Text = value; } }
         public string Name { get; set; }
         public int Id { get; set; } = -1;
@@ -335,7 +336,7 @@ namespace DevExpress.XtraBars
         public string Caption { get { return Item.Caption; } }
         public BarItemLinkAlignment Alignment { get { return Item.Alignment; } }
         public Rectangle Bounds { get { var t = Item.Shown.FirstOrDefault(); return t == null ? Rectangle.Empty : t.Bounds; } }
-        public Rectangle ScreenBounds { get { var t = Item.Shown.FirstOrDefault(); return t?.Owner == null ? Rectangle.Empty : t.Owner.RectangleToScreen(t.Bounds); } }
+        public Rectangle ScreenBounds { get { var t = Item.Shown.LastOrDefault(i => i.Owner != null); return t?.Owner == null ? Rectangle.Empty : t.Owner.RectangleToScreen(t.Bounds); } }
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles UserRibbonStyle { get; set; }
         public string UserCaption { get; set; }
         public object Data { get; set; }
@@ -659,6 +660,7 @@ namespace DevExpress.XtraBars
         {
             HidePopup();
             Popup?.Invoke(this, EventArgs.Empty);
+            if (AutoSize) Size = PreferredSize;
             owner = Parent;
             dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = CloseOnOuterMouseClick };
             var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty };

@@ -292,7 +292,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var column = Columns.ColumnByFieldName(fieldName);
             if (column != null) return GetRowCellValue(rowHandle, column);
             var row = GetRow(rowHandle);
-            var p = FindProperty(fieldName);
+            var p = FindProperty(row, fieldName);
             return row == null || p == null ? null : p.GetValue(row);
         }
         public object GetRowCellValue(int rowHandle, GridColumn column)
