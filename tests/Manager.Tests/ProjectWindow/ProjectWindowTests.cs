@@ -105,6 +105,24 @@ namespace Manager.Tests.ProjectWindow
             list.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
+        /// <summary>
+        /// Selecting an object shows its parameters in the properties panel: the catalogue marks
+        /// them visible there.
+        /// </summary>
+        [Fact]
+        public void SelectedObjectsParametersShowInThePropertiesPanel()
+        {
+            var list = Open();
+            list.Header.DatabaseRegion = new SimpleRegion(3000, 1L);
+            using (var window = Show(list))
+            {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control c) => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => All(x).Prepend(x));
+                var grid = All(window).OfType<DevExpress.XtraVerticalGrid.PropertyGridControl>().Single();
+                Assert.NotEmpty(((PropertyParameterCollection)grid.SelectedObject).GetProperties(null));
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
         [Fact]
         public async Task SavedProjectKeepsItsNewObjectAndNameAndIsNoLongerDirty()
         {
