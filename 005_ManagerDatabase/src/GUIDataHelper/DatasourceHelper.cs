@@ -125,6 +125,8 @@ namespace Manager.Database.GUIDataHelper
                                     DealerSpecificProperties.OEMVersion);
 
             header.SetElementValue(MStructure.DatabaseVersion.StringValue, InterLayer.InterLayer.IntLayer.DatabaseVersion);
+            // As a save writes it (Header.ToXML), so a new file is not taken for an older one.
+            header.SetElementValue(MStructure.LastUsedDatabaseVersion.StringValue, InterLayer.InterLayer.IntLayer.DatabaseVersion);
 
             return header;
         }
