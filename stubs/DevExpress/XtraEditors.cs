@@ -1028,6 +1028,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSearchControl(); }
         public new RepositoryItemSearchControl Properties { get { return (RepositoryItemSearchControl)base.Properties; } }
         public object Client { get; set; }
+        /// <summary>The typed text is the client tree's find filter.</summary>
+        protected override void OnEditValueChanged() { (Client as DevExpress.XtraTreeList.TreeList)?.ApplyFindFilter(Convert.ToString(EditValue)); base.OnEditValueChanged(); }
         public void SetFilter(string text) { EditValue = text; }
         public void ClearFilter() { EditValue = null; }
     }

@@ -197,6 +197,7 @@ namespace DevExpress.XtraTreeList
             View.DragDrop += (s, e) => OnDragDrop(e);
             View.DragLeave += (s, e) => OnDragLeave(e);
             View.ItemDrag += (s, e) => StartDrag(e.Item as TreeNode);
+            View.AfterLabelEdit += (s, e) => OnAfterLabelEdit(e);
         }
         public override bool AllowDrop { get { return base.AllowDrop; } set { base.AllowDrop = value; View.AllowDrop = value; } }
 
@@ -330,6 +331,7 @@ namespace DevExpress.XtraTreeList
                 if (focusedNode == value) return;
                 var old = focusedNode;
                 focusedNode = value;
+                if (value != null) Selection.Focus(value, OptionsSelection.MultiSelect && (ModifierKeys & Keys.Control) != 0);
                 if (value?.ViewNode != null && View.SelectedNode != value.ViewNode) { building = true; View.SelectedNode = value.ViewNode; building = false; }
                 FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
                 SelectionChanged?.Invoke(this, EventArgs.Empty);
@@ -407,7 +409,7 @@ namespace DevExpress.XtraTreeList
                 View.ShowPlusMinus = OptionsView.ShowButtons;
                 View.ImageList = SelectImageList as ImageList;
                 View.Nodes.Clear();
-                foreach (var n in Nodes) View.Nodes.Add(n.CreateViewNode());
+                foreach (var n in Nodes) if (n.Visible) View.Nodes.Add(n.CreateViewNode());
                 if (focusedNode?.ViewNode != null && focusedNode.TreeList == this) View.SelectedNode = focusedNode.ViewNode;
             }
             finally { View.EndUpdate(); building = false; }
@@ -469,6 +471,7 @@ namespace DevExpress.XtraTreeList
             if (node == null) return;
             // the node's children go with it, and in bound mode their records too
             foreach (var row in node.SelfAndDescendants().Select(n => n.Row).Where(r => r != null).ToList()) List?.Remove(row);
+            Selection.Forget(node.SelfAndDescendants());
             (node.ParentNode?.Nodes ?? Nodes).RemoveNode(node);
             if (focusedNode == node) { focusedNode = null; FocusedNode = Nodes.FirstOrDefault(); }
             RaiseNodeChanged(node, NodeChangeTypeEnum.Remove);
@@ -510,13 +513,53 @@ namespace DevExpress.XtraTreeList
         public void SetRowCellValue(TreeListNode node, TreeListColumn column, object value) { node?.SetValue(column, value); }
         public void CloseEditor() { }
         public void PostEditor() { }
-        public void ShowEditor() { }
+        /// <summary>The focused node's text is edited in place; the typed text is validated and written to the focused column.</summary>
+        public void ShowEditor()
+        {
+            var node = focusedNode;
+            var column = FocusedColumn ?? Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault();
+            if (node?.ViewNode == null || column == null || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return;
+            var showing = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, showing);
+            var edit = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+            CustomNodeCellEditForEditing?.Invoke(this, edit);
+            if (showing.Cancel || (edit.RepositoryItem?.ReadOnly ?? false)) return;
+            FocusedColumn = column;
+            State = TreeListState.Editing;
+            View.LabelEdit = true;
+            node.ViewNode.BeginEdit();
+        }
+        void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+        {
+            View.LabelEdit = false;
+            State = TreeListState.Regular;
+            if (e.Label == null || !(e.Node.Tag is TreeListNode node)) return;
+            var validate = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(e.Label);
+            ValidatingEditor?.Invoke(this, validate);
+            e.CancelEdit = true;
+            if (!validate.Valid) { if (!string.IsNullOrEmpty(validate.ErrorText)) MessageBox.Show(this, validate.ErrorText); return; }
+            node.SetValue(FocusedColumn, validate.Value);
+            BeginInvoke((Action)node.UpdateView);
+        }
         public void HideEditor() { }
         public void CancelCurrentEdit() { }
         public void EndCurrentEdit() { }
         public void BestFitColumns() { }
-        public void ApplyFindFilter(string text) { }
-        public void FilterNodes() { foreach (var n in AllNodes()) { var e = new FilterNodeEventArgs(n); FilterNode?.Invoke(this, e); } }
+        string findText;
+        /// <summary>Shows the nodes whose text holds the find text, with their parents (opened to show them).</summary>
+        public void ApplyFindFilter(string text) { findText = text; FilterNodes(); }
+        public void FilterNodes()
+        {
+            BeginUpdate();
+            foreach (var n in AllNodes().ToList())
+            {
+                var e = new FilterNodeEventArgs(n);
+                FilterNode?.Invoke(this, e);
+                if (!e.Handled) n.Visible = string.IsNullOrEmpty(findText) || n.SelfAndDescendants().Any(d => NodeText(d).IndexOf(findText, StringComparison.CurrentCultureIgnoreCase) >= 0);
+                if (!string.IsNullOrEmpty(findText) && n.Nodes.Any(c => c.Visible && c != n)) n.Expanded = true;
+            }
+            EndUpdate();
+        }
         public void ShowPrintPreview() { DevExpress.XtraPrinting.PrintHelper.ShowPreview(this); }
         public void Print() { DevExpress.XtraPrinting.PrintHelper.Print(this); }
         public void ExportToXlsx(string path) { }
@@ -584,6 +627,9 @@ namespace DevExpress.XtraTreeList
         public void Clear() { nodes.Clear(); tree.RaiseSelectionChanged(); }
         public void Set(TreeListNode node) { nodes.Clear(); Add(node); }
         public void Set(IEnumerable<TreeListNode> list) { nodes.Clear(); nodes.AddRange(list); tree.RaiseSelectionChanged(); }
+        /// <summary>The focused node becomes the selection, or joins it (a Ctrl+click).</summary>
+        internal void Focus(TreeListNode node, bool add) { if (!add) nodes.Clear(); if (!nodes.Contains(node)) nodes.Add(node); }
+        internal void Forget(IEnumerable<TreeListNode> gone) { foreach (var n in gone.ToList()) nodes.Remove(n); }
         public bool Contains(TreeListNode node) { return Items.Contains(node); }
         public void SelectAll() { tree.SelectAll(); }
         public IEnumerator<TreeListNode> GetEnumerator() { return Items.GetEnumerator(); }

@@ -577,7 +577,8 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// Before a save the project's XML is filled from the tree: every structure object's
         /// element carries its record's id, name and parent and sits in the project's data (a new
-        /// or pasted object's element is added there), in the order the tree shows.
+        /// or pasted object's element is added there), in the order the tree shows; the element of
+        /// a deleted object, measurement, inspection or autotest leaves it.
         /// </summary>
         protected override void ReSortXMLElements()
         {
@@ -586,6 +587,12 @@ namespace Manager.Controls.Browser
             {
                 return;
             }
+            var kept = new HashSet<XElement>(DatasourceTv.Select(x => x.Element).Where(x => x != null));
+            data.Descendants(MStructure.StructureObject.StringValue)
+                .Concat(data.Descendants(MStructure.Measurements.StringValue).Elements())
+                .Where(x => !kept.Contains(x) && (x.Name.LocalName == MStructure.StructureObject.StringValue || x.Name.LocalName == MStructure.Measurement.StringValue
+                    || x.Name.LocalName == MStructure.Autotest.StringValue || x.Name.LocalName == MStructure.InspectionTest.StringValue || x.Name.LocalName == MStructure.CustomInspectionTest.StringValue))
+                .ToList().Remove();
             foreach (var structureObject in DatasourceTv.OfType<TVDStructureObject>().Where(so => so.Element != null))
             {
                 structureObject.Element.SetAttributeValue(MStructure.Id.StringValue, structureObject.Id);
