@@ -455,6 +455,8 @@ namespace DevExpress.XtraBars.Docking
         DockingStyle dock;
         DockVisibility visibility;
         public DockPanel() { Controls.Add(caption); }
+        /// <summary>The panel's container fills what its caption leaves.</summary>
+        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control is ControlContainer) { e.Control.Dock = DockStyle.Fill; e.Control.BringToFront(); } }
         public ControlContainer ControlContainer { get { return Controls.OfType<ControlContainer>().FirstOrDefault(); } }
         public DockManager DockManager { get; internal set; }
         public Guid ID { get; set; }
@@ -520,7 +522,18 @@ namespace DevExpress.XtraBars.Docking
         public DockPanel ActivePanel { get; set; }
         public DockPanel AddPanel(DockingStyle dock) { var p = new DockPanel { Dock = dock, DockManager = this }; RootPanels.Add(p); Form?.Controls.Add(p); return p; }
         public void BeginInit() { }
-        public void EndInit() { foreach (var p in RootPanels) p.DockManager = this; foreach (var p in HiddenPanels) { p.DockManager = this; p.Visible = false; } }
+        public void EndInit()
+        {
+            foreach (var p in RootPanels) p.DockManager = this; foreach (var p in HiddenPanels) { p.DockManager = this; p.Visible = false; }
+            if (Form != null) { Form.ControlAdded += (s, e) => ArrangeZOrder(); ArrangeZOrder(); }
+        }
+        /// <summary>The form's edges go first to its top controls (ribbon, bars, status bar), then to the dock panels; its other controls get what is left.</summary>
+        void ArrangeZOrder()
+        {
+            foreach (var p in RootPanels.Where(p => p.Parent == Form)) p.SendToBack();
+            foreach (Control c in Form.Controls.Cast<Control>().ToList())
+                for (var t = c.GetType(); t != null; t = t.BaseType) if (TopZIndexControls.Contains(t.FullName)) { c.SendToBack(); break; }
+        }
         public void BeginUpdate() { }
         public void EndUpdate() { }
     }
