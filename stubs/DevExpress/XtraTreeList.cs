@@ -298,6 +298,7 @@ namespace DevExpress.XtraTreeList
         public event CalcNodeDragImageIndexEventHandler CalcNodeDragImageIndex;
         public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
         public event CancelEventHandler ShowingEditor;
+        public event EventHandler HiddenEditor;
         public event EventHandler SelectionChanged;
         public event EventHandler DataSourceChanged;
         public event KeyEventHandler EditorKeyDown;
@@ -533,6 +534,7 @@ namespace DevExpress.XtraTreeList
         {
             View.LabelEdit = false;
             State = TreeListState.Regular;
+            BeginInvoke((Action)(() => HiddenEditor?.Invoke(this, EventArgs.Empty)));
             if (e.Label == null || !(e.Node.Tag is TreeListNode node)) return;
             var validate = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(e.Label);
             ValidatingEditor?.Invoke(this, validate);

@@ -240,6 +240,66 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal(kept, window.GetTreeList().FindNodeByKeyID("a1") != null);
         }
 
+        /// <summary>
+        /// Saves the project from its window and opens the saved file again.
+        /// </summary>
+        private ListTreeViewData SaveAndReopen(BaseBrowser browser, ListTreeViewData data)
+        {
+            Assert.True(browser.SaveDatabase(false).GetAwaiter().GetResult().IsSuccess);
+            data.FileArchiveInfo.ZipArchive?.Dispose();
+            return new ListTreeViewData(new ZipFileInfo(data.FileArchiveInfo.FileInfo));
+        }
+
+        [Fact]
+        public void DeletedObjectIsGoneFromTheSavedFile()
+        {
+            using (new DialogAnswer(form =>
+            {
+                form.DialogResult = DialogResult.Yes;
+                return true;
+            }))
+                Call(window, "bbiDelete_ItemClick", null, Click());
+
+            var reopened = SaveAndReopen(window, list);
+            Assert.DoesNotContain(reopened, x => x.Id == "a1" || x.Id == "m1");
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public void OlderFileKeepsItsResultsWhenSaved()
+        {
+            // The file's header has no LastUsedDatabaseVersion: opening converts it.
+            Manager.Database.Parser.SolrerelParser.DoConvertFileUsingFormuls(list);
+
+            var reopened = SaveAndReopen(window, list);
+            Assert.Equal("0.12 Ohm", reopened.Single(x => x.Id == "m1").Element.Descendants("R").Single().Element("V").Value);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public void ObjectCopiedToAnotherProjectIsSavedThere()
+        {
+            var otherFolder = Path.Combine(folder, "other");
+            Directory.CreateDirectory(otherFolder);
+            var other = TestProject.Open(otherFolder, "<Data><SO Id=\"o1\"><OID>0</OID><N>Office</N><PID>-1</PID></SO></Data>");
+            other.Header.DatabaseRegion = list.Header.DatabaseRegion;
+            var otherWindow = MyControlHelper.GetTableControl(other);
+            otherWindow.MdiParent = host;
+            otherWindow.Show();
+            Call(window, "bbiCopy_ItemClick", null, Click());
+            otherWindow.GetTreeList().FocusedNode = otherWindow.GetTreeList().FindNodeByKeyID("o1");
+
+            Call(otherWindow, "bbiPaste_ItemClick", null, Click());
+
+            var reopened = SaveAndReopen(otherWindow, other);
+            var kettle = reopened.Single(x => x.Name == "Kettle");
+            Assert.Equal("o1", kettle.ParentID);
+            // Pasted as new, the measurement comes without its results.
+            Assert.Equal(12, reopened.Single(x => x.ParentID == kettle.Id).ObjectID);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+            otherWindow.Dispose();
+        }
+
         [Fact]
         public void FindHidesTheNodesWhoseNameAndChildrenLackTheText()
         {

@@ -53,6 +53,7 @@ namespace Manager.Controls.Browser
                 mainForm.Resize += OnVerticalResize;
             }
             searchControl1.Client = treeList1;
+            treeList1.HiddenEditor += (s, a) => tlcName.OptionsColumn.AllowEdit = false;
         }
 
         private void Browser_Activated(object sender, EventArgs e)
@@ -581,8 +582,10 @@ namespace Manager.Controls.Browser
 
         private void bbiEdit_ItemClick(object sender, ItemClickEventArgs e)
         {
-            // The name cell of the focused node goes into editing.
+            // The name cell of the focused node goes into editing; the column is editable only
+            // while it does (the designer keeps it read-only, so a click does not start an edit).
             treeList1.FocusedColumn = tlcName;
+            tlcName.OptionsColumn.AllowEdit = true;
             treeList1.ShowEditor();
         }
 

@@ -587,12 +587,6 @@ namespace Manager.Controls.Browser
             {
                 return;
             }
-            var kept = new HashSet<XElement>(DatasourceTv.Select(x => x.Element).Where(x => x != null));
-            data.Descendants(MStructure.StructureObject.StringValue)
-                .Concat(data.Descendants(MStructure.Measurements.StringValue).Elements())
-                .Where(x => !kept.Contains(x) && (x.Name.LocalName == MStructure.StructureObject.StringValue || x.Name.LocalName == MStructure.Measurement.StringValue
-                    || x.Name.LocalName == MStructure.Autotest.StringValue || x.Name.LocalName == MStructure.InspectionTest.StringValue || x.Name.LocalName == MStructure.CustomInspectionTest.StringValue))
-                .ToList().Remove();
             foreach (var structureObject in DatasourceTv.OfType<TVDStructureObject>().Where(so => so.Element != null))
             {
                 structureObject.Element.SetAttributeValue(MStructure.Id.StringValue, structureObject.Id);
@@ -603,6 +597,12 @@ namespace Manager.Controls.Browser
                     data.Add(structureObject.Element);
                 }
             }
+            var kept = new HashSet<XElement>(DatasourceTv.Select(x => x.Element).Where(x => x != null));
+            data.Descendants(MStructure.StructureObject.StringValue)
+                .Concat(data.Descendants(MStructure.Measurements.StringValue).Elements())
+                .Where(x => !kept.Contains(x) && (x.Name.LocalName == MStructure.StructureObject.StringValue || x.Name.LocalName == MStructure.Measurement.StringValue
+                    || x.Name.LocalName == MStructure.Autotest.StringValue || x.Name.LocalName == MStructure.InspectionTest.StringValue || x.Name.LocalName == MStructure.CustomInspectionTest.StringValue))
+                .ToList().Remove();
             TreeListHelper.ReSortXMLElements(DatasourceTv, treeList1);
         }
 
