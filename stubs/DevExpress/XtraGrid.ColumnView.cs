@@ -279,7 +279,28 @@ namespace DevExpress.XtraGrid.Views.Base
         internal PropertyDescriptor FindProperty(string fieldName)
         {
             if (string.IsNullOrEmpty(fieldName) || Source.DataSource == null) return null;
+            var dot = fieldName.IndexOf('.');
+            if (dot > 0 && Source.GetItemProperties(null).Find(fieldName.Substring(0, dot), true) is PropertyDescriptor first) return new PathPropertyDescriptor(fieldName, first);
             return Source.GetItemProperties(null).Find(fieldName, true);
+        }
+        /// <summary>A field path such as "Item.Caption": the value of each property's value in turn.</summary>
+        sealed class PathPropertyDescriptor : PropertyDescriptor
+        {
+            readonly PropertyDescriptor first; readonly string[] rest;
+            public PathPropertyDescriptor(string path, PropertyDescriptor first) : base(path, null) { this.first = first; rest = path.Split('.').Skip(1).ToArray(); }
+            public override object GetValue(object component)
+            {
+                var value = first.GetValue(component);
+                foreach (var name in rest) value = value == null ? null : TypeDescriptor.GetProperties(value).Find(name, true)?.GetValue(value);
+                return value;
+            }
+            public override Type ComponentType { get { return first.ComponentType; } }
+            public override bool IsReadOnly { get { return true; } }
+            public override Type PropertyType { get { return typeof(object); } }
+            public override bool CanResetValue(object component) { return false; }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
         }
         public object GetRowCellValue(int rowHandle, string fieldName)
         {

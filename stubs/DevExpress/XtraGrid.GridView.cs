@@ -623,7 +623,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dc.Tag = c;
             dc.Name = c.Name ?? c.FieldName;
             var p = FindProperty(c.FieldName);
-            if (p != null && !c.IsUnbound) dc.DataPropertyName = p.Name;
+            if (p != null && !c.IsUnbound && !c.FieldName.Contains(".")) dc.DataPropertyName = p.Name;
             return dc;
         }
 
