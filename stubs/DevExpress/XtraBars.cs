@@ -660,16 +660,22 @@ namespace DevExpress.XtraBars
             HidePopup();
             Popup?.Invoke(this, EventArgs.Empty);
             owner = Parent;
-            dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = CloseOnOuterMouseClick };
+            if (dropDown == null)
+            {
+                dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = CloseOnOuterMouseClick };
+                dropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); ReturnToOwner(); };
+            }
             var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty };
             Visible = true;
             dropDown.Items.Add(host);
-            dropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); };
             dropDown.Show(screenPoint);
         }
-        // the drop-down made for one showing goes with it; the panel goes back to its form, which disposes it
+        // the panel goes back to its form after each showing; the drop-down is kept for the next one
+        // (Mono's message loop may still hold it after a click inside it) and goes with the panel
         Control owner;
-        public void HidePopup() { var d = dropDown; dropDown = null; if (d != null) { d.Close(); d.Items.Clear(); if (Parent == d) d.Controls.Remove(this); d.Dispose(); if (owner != null && !owner.IsDisposed) { Visible = false; owner.Controls.Add(this); } } }
+        public void HidePopup() { if (dropDown != null) { if (dropDown.Visible) dropDown.Close(); ReturnToOwner(); } }
+        void ReturnToOwner() { dropDown.Items.Clear(); if (Parent == dropDown) dropDown.Controls.Remove(this); if (owner != null && !owner.IsDisposed && Parent != owner) { Visible = false; owner.Controls.Add(this); } }
+        protected override void Dispose(bool disposing) { if (disposing) { dropDown?.Dispose(); dropDown = null; } base.Dispose(disposing); }
     }
 
     public class BarAndDockingController : Component

@@ -286,12 +286,12 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>A field path such as "Item.Caption": the value of each property's value in turn.</summary>
         sealed class PathPropertyDescriptor : PropertyDescriptor
         {
-            readonly PropertyDescriptor first; readonly string[] rest;
-            public PathPropertyDescriptor(string path, PropertyDescriptor first) : base(path, null) { this.first = first; rest = path.Split('.').Skip(1).ToArray(); }
+            readonly PropertyDescriptor first; readonly string[] names;
+            public PathPropertyDescriptor(string path, PropertyDescriptor first) : base(path, null) { this.first = first; names = path.Split('.'); }
             public override object GetValue(object component)
             {
-                var value = first.GetValue(component);
-                foreach (var name in rest) value = value == null ? null : TypeDescriptor.GetProperties(value).Find(name, true)?.GetValue(value);
+                var value = component;
+                foreach (var name in names) value = value == null ? null : TypeDescriptor.GetProperties(value).Find(name, true)?.GetValue(value);
                 return value;
             }
             public override Type ComponentType { get { return first.ComponentType; } }
@@ -315,6 +315,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null || column == null) return null;
             var p = FindProperty(column.FieldName);
+            // rows of several types (a list of an interface): the property of the row's own type
+            if (p != null && !(p is PathPropertyDescriptor) && !p.ComponentType.IsInstanceOfType(row)) p = TypeDescriptor.GetProperties(row).Find(column.FieldName, true);
             if (p != null && !column.IsUnbound) return p.GetValue(row);
             if (CustomUnboundColumnData != null)
             {

@@ -623,7 +623,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             dc.Tag = c;
             dc.Name = c.Name ?? c.FieldName;
             var p = FindProperty(c.FieldName);
-            if (p != null && !c.IsUnbound && !c.FieldName.Contains(".")) dc.DataPropertyName = p.Name;
+            // a list of an interface may hold rows of several types, which the grid's binding can't read
+            var itemType = DevExpress.Data.DataSourceHelper.GetList(Source.DataSource, Source.DataMember)?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>))?.GetGenericArguments()[0];
+            if (p != null && !c.IsUnbound && !c.FieldName.Contains(".") && !(itemType != null && (itemType.IsInterface || itemType.IsAbstract))) dc.DataPropertyName = p.Name;
             return dc;
         }
 
