@@ -172,6 +172,9 @@ namespace Manager.Tests.ProjectWindow
             if (current != null)
                 Assert.Equal(current, added.Element.Descendants("MP").Single().Element("V").Value);
             Assert.True(list.IsDirty);
+            var reopened = SaveAndReopen(window, list);
+            Assert.Contains(reopened, x => x.ParentID == "a1" && x.ObjectID == id && x.Id != "m1");
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
         [Fact]

@@ -577,8 +577,9 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// Before a save the project's XML is filled from the tree: every structure object's
         /// element carries its record's id, name and parent and sits in the project's data (a new
-        /// or pasted object's element is added there), in the order the tree shows; the element of
-        /// a deleted object, measurement, inspection or autotest leaves it.
+        /// or pasted object's element is added there, a new measurement's under its owner), in the
+        /// order the tree shows; the element of a deleted object, measurement, inspection or
+        /// autotest leaves it.
         /// </summary>
         protected override void ReSortXMLElements()
         {
@@ -596,6 +597,21 @@ namespace Manager.Controls.Browser
                 {
                     data.Add(structureObject.Element);
                 }
+            }
+            // A new measurement, inspection or autotest whose element is in no XML yet goes under
+            // its owner's measurements.
+            foreach (var record in DatasourceTv.Where(x => !(x is TVDStructureObject) && x.Element != null && x.Element.Parent == null).ToList())
+            {
+                var owner = DatasourceTv.FirstOrDefault(x => x.Id == record.ParentID)?.Element;
+                if (owner == null)
+                {
+                    continue;
+                }
+                if (owner.Element(MStructure.Measurements.StringValue) == null)
+                {
+                    owner.Add(new XElement(MStructure.Measurements.StringValue));
+                }
+                owner.Element(MStructure.Measurements.StringValue).Add(record.Element);
             }
             var kept = new HashSet<XElement>(DatasourceTv.Select(x => x.Element).Where(x => x != null));
             data.Descendants(MStructure.StructureObject.StringValue)
