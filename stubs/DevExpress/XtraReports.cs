@@ -216,13 +216,14 @@ namespace DevExpress.XtraReports.UI
             PrintingSystem.Pages.Add(new Page { Index = 0 });
             PrintingSystem.End();
         }
-        public void ShowPreview() { CreateDocument(); PrintHelper.ShowPreview(this); }
+        // a document already made is shown as it is, as the report's handlers ran for it
+        public void ShowPreview() { if (Pages.Count == 0) CreateDocument(); PrintHelper.ShowPreview(this); }
         public void ShowPreviewDialog() { ShowPreview(); }
         public void ShowRibbonPreview() { ShowPreview(); }
         public void ShowRibbonPreviewDialog() { ShowPreview(); }
-        public void Print() { CreateDocument(); PrintHelper.Print(this); }
+        public void Print() { if (Pages.Count == 0) CreateDocument(); PrintHelper.Print(this); }
         public void PrintDialog() { Print(); }
-        public void ExportToPdf(string path) { CreateDocument(); PrintHelper.WritePlaceholder(path); }
+        public void ExportToPdf(string path) { if (Pages.Count == 0) CreateDocument(); PrintHelper.ExportToPdf(this, path); }
         public void ExportToPdf(Stream stream) { CreateDocument(); }
         public void ExportToPdf(string path, PdfExportOptions options) { ExportToPdf(path); }
         public void ExportToPdf(Stream stream, PdfExportOptions options) { ExportToPdf(stream); }

@@ -149,7 +149,7 @@ namespace DevExpress.XtraTreeList
     }
 
     /// <summary>The nodes of a tree, shown in a TreeView.</summary>
-    public class TreeList : Control, ISupportInitialize
+    public class TreeList : Control, ISupportInitialize, DevExpress.XtraPrinting.IBasePrintable
     {
         internal readonly TreeView View = new TreeView { Dock = DockStyle.Fill, HideSelection = false, BorderStyle = System.Windows.Forms.BorderStyle.None };
         object dataSource;
@@ -574,6 +574,26 @@ namespace DevExpress.XtraTreeList
         public RepositoryItem GetCustomNodeCellEdit(TreeListNode node, TreeListColumn column) { var e = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit); CustomNodeCellEdit?.Invoke(this, e); return e.RepositoryItem; }
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
         public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
+
+        // Printing: a row of bricks for each node (every node, or those shown now), its first column indented by its level.
+        bool DevExpress.XtraPrinting.IBasePrintable.CreatesIntersectedBricks { get { return false; } }
+        void DevExpress.XtraPrinting.IBasePrintable.Initialize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
+        void DevExpress.XtraPrinting.IBasePrintable.Finalize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
+        void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
+        {
+            if (areaName != "Detail") return;
+            var cols = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+            if (cols.Count == 0) return;
+            float y = 0, rest = cols.Count == 1 ? 0 : 300f / (cols.Count - 1), first = 700 - rest * (cols.Count - 1);
+            bool Shown(TreeListNode n) { for (var p = n; p != null; p = p.ParentNode) if (!p.Visible || p != n && !p.Expanded) return false; return true; }
+            foreach (var node in AllNodes().Where(n => OptionsPrint.PrintAllNodes ? n.Visible : Shown(n)))
+            {
+                float indent = node.Level * 15, x = first;
+                graph.DrawString(node.GetDisplayText(cols[0]), Color.Black, new RectangleF(indent, y, first - indent, 20), DevExpress.XtraPrinting.BorderSide.Bottom);
+                foreach (var c in cols.Skip(1)) { graph.DrawString(node.GetDisplayText(c), Color.Black, new RectangleF(x, y, rest, 20), DevExpress.XtraPrinting.BorderSide.Bottom); x += rest; }
+                y += 20;
+            }
+        }
     }
 
     public enum DragInsertPosition { None, AsChild, Before, After }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -211,19 +212,22 @@ namespace Manager.Tests.ProjectWindow
         [InlineData("btnFilteredBasicReport_ItemClick")]
         [InlineData("btnPrintTreeView_ItemClick")]
         [InlineData("btnPrintAllNodes_ItemClick")]
-        public void PrintBuildsItsDocumentAndOpensThePreview(string button)
+        public void PrintOpensAPreviewOfTheProjectsData(string button)
         {
-            // The stand-in's preview is a message box titled "Print preview"; a failure is only
-            // logged, and no preview follows.
-            var previews = 0;
-            using (new DialogAnswer(form =>
-            {
-                previews += form.Text == "Print preview" ? 1 : 0;
-                return false;
-            }))
-                Call(window, button, null, Click());
+            Call(window, button, null, Click());
 
-            Assert.Equal(1, previews);
+            // The preview's pages carry their text as their accessible description.
+            using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
+            {
+                var pages = AllControls(preview).OfType<PictureBox>().Select(p => p.AccessibleDescription).ToList();
+                Console.WriteLine("PAGES " + string.Join("|", pages).Replace("\n", " / ").Replace("\r", ""));
+                Assert.Contains(pages, p => p.Contains(button.StartsWith("btnPrint") ? "Kettle" : "Workshop/Kettle/R low"));
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 
         [Theory]
