@@ -1333,7 +1333,21 @@ namespace DevExpress.XtraEditors
         public new SplitGroupPanel Panel1 { get { return Panel1Ex; } }
         public new SplitGroupPanel Panel2 { get { return Panel2Ex; } }
         public bool Horizontal { get { return Orientation == Orientation.Vertical; } set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
-        public int SplitterPosition { get { return SplitterDistance; } set { if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } } }
+        /// <summary>The size of the fixed panel (the first one unless the second is fixed).</summary>
+        public int SplitterPosition
+        {
+            get { return fixedPanel == SplitFixedPanel.Panel2 ? (Horizontal ? Width : Height) - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set { wantedPosition = value; ApplyPosition(); }
+        }
+        // a position that does not fit yet is applied once the container is large enough
+        int wantedPosition;
+        void ApplyPosition()
+        {
+            if (wantedPosition <= 0) return;
+            try { SplitterDistance = fixedPanel == SplitFixedPanel.Panel2 ? Math.Max(0, (Horizontal ? Width : Height) - wantedPosition - SplitterWidth) : wantedPosition; } catch (InvalidOperationException) { }
+            if (SplitterPosition == wantedPosition) wantedPosition = 0;
+        }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); ApplyPosition(); }
         SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
         public new SplitFixedPanel FixedPanel { get { return fixedPanel; } set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; } }
         SplitPanelVisibility panelVisibility;

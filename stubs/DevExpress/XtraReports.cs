@@ -25,6 +25,17 @@ namespace DevExpress.XtraReports.Localization
         public string PropertyName { get; }
         public object Value { get; }
     }
+    /// <summary>A report's localized property values; those of the default culture (the designer's layout) are set as they are added.</summary>
+    public class LocalizationItemCollection : Collection<LocalizationItem>
+    {
+        public void AddRange(IEnumerable<LocalizationItem> items) { foreach (var i in items) Add(i); }
+        protected override void InsertItem(int index, LocalizationItem item)
+        {
+            base.InsertItem(index, item);
+            var p = item.Culture == "Default" ? item.Component?.GetType().GetProperty(item.PropertyName) : null;
+            if (p != null && p.CanWrite && (item.Value == null || p.PropertyType.IsInstanceOfType(item.Value))) p.SetValue(item.Component, item.Value);
+        }
+    }
 }
 
 namespace DevExpress.XtraReports.UI
@@ -186,7 +197,7 @@ namespace DevExpress.XtraReports.UI
                 foreach (var child in c.Controls.Reverse()) stack.Push(child);
             }
         }
-        public List<DevExpress.XtraReports.Localization.LocalizationItem> LocalizationItems { get; } = new List<DevExpress.XtraReports.Localization.LocalizationItem>();
+        public DevExpress.XtraReports.Localization.LocalizationItemCollection LocalizationItems { get; } = new DevExpress.XtraReports.Localization.LocalizationItemCollection();
         public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(100, 100, 100, 100);
         public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.A4;
