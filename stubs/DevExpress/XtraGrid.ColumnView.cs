@@ -316,7 +316,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row == null || column == null) return null;
             var p = FindProperty(column.FieldName);
             // rows of several types (a list of an interface): the property of the row's own type
-            if (p != null && !(p is PathPropertyDescriptor) && !p.ComponentType.IsInstanceOfType(row)) p = TypeDescriptor.GetProperties(row).Find(column.FieldName, true);
+            if (p != null && !(p is PathPropertyDescriptor) && !p.ComponentType.IsInstanceOfType(row)) p = TypeDescriptor.GetProperties(row).Find(column.FieldName, true) ?? p;
             if (p != null && !column.IsUnbound) return p.GetValue(row);
             if (CustomUnboundColumnData != null)
             {

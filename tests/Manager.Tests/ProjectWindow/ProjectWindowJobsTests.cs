@@ -220,7 +220,6 @@ namespace Manager.Tests.ProjectWindow
             using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
             {
                 var pages = AllControls(preview).OfType<PictureBox>().Select(p => p.AccessibleDescription).ToList();
-                Console.WriteLine("PAGES " + string.Join("|", pages).Replace("\n", " / ").Replace("\r", ""));
                 Assert.Contains(pages, p => p.Contains(button.StartsWith("btnPrint") ? "Kettle" : "Workshop/Kettle/R low"));
             }
         }
@@ -273,6 +272,17 @@ namespace Manager.Tests.ProjectWindow
         }
 
         [Fact]
+        public void NameTypedInTheTreesEditorIsKeptOnTheObject()
+        {
+            Call(window, "bbiEdit_ItemClick", null, Click());
+            var editor = AllControls(window.GetTreeList()).OfType<TextBox>().Single(b => b.Visible);
+            editor.Text = "Kettle 2";
+            Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+
+            Assert.Equal("Kettle 2", list.Single(x => x.Id == "a1").Name);
+        }
+
+        [Fact]
         public void OlderFileKeepsItsResultsWhenSaved()
         {
             // The file's header has no LastUsedDatabaseVersion: opening converts it.
@@ -305,6 +315,7 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal(12, reopened.Single(x => x.ParentID == kettle.Id).ObjectID);
             reopened.FileArchiveInfo.ZipArchive?.Dispose();
             otherWindow.Dispose();
+            SelectedDataHelper.ClearCopiedData();
         }
 
         [Fact]
