@@ -293,8 +293,10 @@ namespace Manager.Tests.ProjectWindow
             reopened.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
-        [Fact]
-        public void ObjectCopiedToAnotherProjectIsSavedThere()
+        [Theory]
+        [InlineData("bbiCopy_ItemClick", true)]
+        [InlineData("bbiCut_ItemClick", false)]
+        public void ObjectCopiedOrCutToAnotherProjectIsSavedThere(string button, bool kept)
         {
             var otherFolder = Path.Combine(folder, "other");
             Directory.CreateDirectory(otherFolder);
@@ -303,10 +305,12 @@ namespace Manager.Tests.ProjectWindow
             var otherWindow = MyControlHelper.GetTableControl(other);
             otherWindow.MdiParent = host;
             otherWindow.Show();
-            Call(window, "bbiCopy_ItemClick", null, Click());
+            Call(window, button, null, Click());
             otherWindow.GetTreeList().FocusedNode = otherWindow.GetTreeList().FindNodeByKeyID("o1");
 
             Call(otherWindow, "bbiPaste_ItemClick", null, Click());
+
+            Assert.Equal(kept, list.Any(x => x.Id == "a1"));
 
             var reopened = SaveAndReopen(otherWindow, other);
             var kettle = reopened.Single(x => x.Name == "Kettle");

@@ -438,7 +438,7 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// Pastes the copied or cut nodes under the focused node. asNew gives the pasted records
         /// new ids (a copy); otherwise records with the same id are merged into the existing ones.
-        /// A cut set is moved and the held set is cleared.
+        /// A cut set is moved (out of its own project too) and the held set is cleared.
         /// </summary>
         public void PasteCopiedNode(bool asNew)
         {
@@ -468,6 +468,17 @@ namespace Manager.Controls.Browser
                 else
                 {
                     pasted = DatasourceTv.MergeRange(target, SelectedDataHelper.SourceListTreeViewData, new RecursiveTreeViewData().FlatObjectsToRecursiveParentObjects(copied), true);
+                }
+                // A cut set pasted into another project leaves its own project.
+                if (SelectedDataHelper.NodeIsCut && SelectedDataHelper.HasCopiedData)
+                {
+                    var source = SelectedDataHelper.SourceList;
+                    foreach (var node in copied.Where(c => copied.All(p => p.Id != c.ParentID)).Select(c => source.FindNodeByKeyID(c.Id)).Where(n => n != null).ToList())
+                    {
+                        source.DeleteNode(node);
+                    }
+                    SelectedDataHelper.SourceListTreeViewData.IsDirty = true;
+                    SelectedDataHelper.ClearCopiedData();
                 }
 
                 DatasourceTv.IsDirty = true;
