@@ -198,6 +198,8 @@ namespace DevExpress.XtraTreeList
             View.DragLeave += (s, e) => OnDragLeave(e);
             View.ItemDrag += (s, e) => StartDrag(e.Item as TreeNode);
             View.AfterLabelEdit += (s, e) => OnAfterLabelEdit(e);
+            View.DrawNode += (s, e) => DrawButtonCells(e);
+            View.NodeMouseClick += (s, e) => ClickButtonCell(e);
         }
         public override bool AllowDrop { get { return base.AllowDrop; } set { base.AllowDrop = value; View.AllowDrop = value; } }
 
@@ -406,6 +408,7 @@ namespace DevExpress.XtraTreeList
             try
             {
                 View.CheckBoxes = OptionsView.ShowCheckBoxes;
+                View.DrawMode = ButtonColumns.Count > 0 ? TreeViewDrawMode.OwnerDrawText : TreeViewDrawMode.Normal;
                 View.ShowRootLines = OptionsView.ShowRoot;
                 View.ShowPlusMinus = OptionsView.ShowButtons;
                 View.ImageList = SelectImageList as ImageList;
@@ -417,6 +420,29 @@ namespace DevExpress.XtraTreeList
             if (focusedNode == null || focusedNode.TreeList != this) { var first = Nodes.FirstOrDefault(); focusedNode = null; FocusedNode = first; }
         }
         internal bool Building { get { return building || updates > 0; } }
+
+        // Visible columns edited by a button (no text) are drawn as buttons at the row's right end; a click on one raises its editor's Click.
+        List<TreeListColumn> ButtonColumns { get { var text = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault(); return Columns.Where(c => c.Visible && c != text && c.ColumnEdit is RepositoryItemButtonEdit b && b.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor).OrderBy(c => c.VisibleIndex).ToList(); } }
+        Rectangle ButtonCell(int index, Rectangle row) { return new Rectangle(View.ClientSize.Width - (index + 1) * 26, row.Top, 24, row.Height); }
+        void DrawButtonCells(DrawTreeNodeEventArgs e)
+        {
+            var selected = (e.State & TreeNodeStates.Selected) != 0;
+            using (var back = new SolidBrush(selected ? SystemColors.Highlight : View.BackColor)) e.Graphics.FillRectangle(back, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, e.Node.Text, e.Node.NodeFont ?? View.Font, e.Bounds, selected ? SystemColors.HighlightText : View.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix);
+            var columns = ButtonColumns;
+            for (int i = 0; i < columns.Count; i++)
+            {
+                var r = ButtonCell(i, e.Bounds);
+                ControlPaint.DrawButton(e.Graphics, r, ButtonState.Normal);
+                TextRenderer.DrawText(e.Graphics, "...", Font, r, SystemColors.ControlText);
+            }
+        }
+        void ClickButtonCell(TreeNodeMouseClickEventArgs e)
+        {
+            var columns = ButtonColumns;
+            for (int i = 0; i < columns.Count; i++)
+                if (e.Button == MouseButtons.Left && e.Node?.Tag is TreeListNode node && ButtonCell(i, e.Node.Bounds).Contains(e.X, e.Y)) { FocusedNode = node; FocusedColumn = columns[i]; columns[i].ColumnEdit.RaiseClick(this); }
+        }
 
         internal string NodeText(TreeListNode node)
         {
