@@ -1028,6 +1028,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSearchControl(); }
         public new RepositoryItemSearchControl Properties { get { return (RepositoryItemSearchControl)base.Properties; } }
         public object Client { get; set; }
+        /// <summary>The typed text is the client tree's find filter.</summary>
+        protected override void OnEditValueChanged() { (Client as DevExpress.XtraTreeList.TreeList)?.ApplyFindFilter(Convert.ToString(EditValue)); base.OnEditValueChanged(); }
         public void SetFilter(string text) { EditValue = text; }
         public void ClearFilter() { EditValue = null; }
     }
@@ -1331,13 +1333,21 @@ namespace DevExpress.XtraEditors
         public new SplitGroupPanel Panel1 { get { return Panel1Ex; } }
         public new SplitGroupPanel Panel2 { get { return Panel2Ex; } }
         public bool Horizontal { get { return Orientation == Orientation.Vertical; } set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
-        /// <summary>The splitter's distance from the fixed panel's side (Panel2: from the right or bottom edge).</summary>
+        /// <summary>The size of the fixed panel (the first one unless the second is fixed).</summary>
         public int SplitterPosition
         {
-            get { return fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterDistance - SplitterWidth : SplitterDistance; }
-            set { if (fixedPanel == SplitFixedPanel.Panel2) value = Extent - value - SplitterWidth; if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } }
+            get { return fixedPanel == SplitFixedPanel.Panel2 ? (Horizontal ? Width : Height) - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set { wantedPosition = value; ApplyPosition(); }
         }
-        int Extent { get { return Horizontal ? Width : Height; } }
+        // a position that does not fit yet is applied once the container is large enough
+        int wantedPosition;
+        void ApplyPosition()
+        {
+            if (wantedPosition <= 0) return;
+            try { SplitterDistance = fixedPanel == SplitFixedPanel.Panel2 ? Math.Max(0, (Horizontal ? Width : Height) - wantedPosition - SplitterWidth) : wantedPosition; } catch (InvalidOperationException) { }
+            if (SplitterPosition == wantedPosition) wantedPosition = 0;
+        }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); ApplyPosition(); }
         SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
         public new SplitFixedPanel FixedPanel { get { return fixedPanel; } set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; } }
         SplitPanelVisibility panelVisibility;

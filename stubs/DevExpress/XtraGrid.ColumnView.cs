@@ -279,6 +279,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal PropertyDescriptor FindProperty(string fieldName)
         {
             if (string.IsNullOrEmpty(fieldName) || Source.DataSource == null) return null;
+            var dot = fieldName.IndexOf('.');
+            if (dot > 0 && Source.GetItemProperties(null).Find(fieldName.Substring(0, dot), true) is PropertyDescriptor first) return new PathPropertyDescriptor(fieldName, first);
             return Source.GetItemProperties(null).Find(fieldName, true);
         }
         /// <summary>A list of an interface may hold rows of several classes: a row that is none of the list's property's class reads its own.</summary>
@@ -286,6 +288,25 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var p = FindProperty(fieldName);
             return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true) ?? p;
+        }
+        /// <summary>A field path such as "Item.Caption": the value of each property's value in turn.</summary>
+        sealed class PathPropertyDescriptor : PropertyDescriptor
+        {
+            readonly PropertyDescriptor first; readonly string[] names;
+            public PathPropertyDescriptor(string path, PropertyDescriptor first) : base(path, null) { this.first = first; names = path.Split('.'); }
+            public override object GetValue(object component)
+            {
+                var value = component;
+                foreach (var name in names) value = value == null ? null : TypeDescriptor.GetProperties(value).Find(name, true)?.GetValue(value);
+                return value;
+            }
+            public override Type ComponentType { get { return first.ComponentType; } }
+            public override bool IsReadOnly { get { return true; } }
+            public override Type PropertyType { get { return typeof(object); } }
+            public override bool CanResetValue(object component) { return false; }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
         }
         public object GetRowCellValue(int rowHandle, string fieldName)
         {

@@ -25,6 +25,17 @@ namespace DevExpress.XtraReports.Localization
         public string PropertyName { get; }
         public object Value { get; }
     }
+    /// <summary>A report's localized property values; those of the default culture (the designer's layout) are set as they are added.</summary>
+    public class LocalizationItemCollection : Collection<LocalizationItem>
+    {
+        public void AddRange(IEnumerable<LocalizationItem> items) { foreach (var i in items) Add(i); }
+        protected override void InsertItem(int index, LocalizationItem item)
+        {
+            base.InsertItem(index, item);
+            var p = item.Culture == "Default" ? item.Component?.GetType().GetProperty(item.PropertyName) : null;
+            if (p != null && p.CanWrite && (item.Value == null || p.PropertyType.IsInstanceOfType(item.Value))) p.SetValue(item.Component, item.Value);
+        }
+    }
 }
 
 namespace DevExpress.XtraReports.UI
@@ -186,7 +197,7 @@ namespace DevExpress.XtraReports.UI
                 foreach (var child in c.Controls.Reverse()) stack.Push(child);
             }
         }
-        public List<DevExpress.XtraReports.Localization.LocalizationItem> LocalizationItems { get; } = new List<DevExpress.XtraReports.Localization.LocalizationItem>();
+        public DevExpress.XtraReports.Localization.LocalizationItemCollection LocalizationItems { get; } = new DevExpress.XtraReports.Localization.LocalizationItemCollection();
         public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
         public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(100, 100, 100, 100);
         public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.A4;
@@ -216,13 +227,14 @@ namespace DevExpress.XtraReports.UI
             PrintingSystem.Pages.Add(new Page { Index = 0 });
             PrintingSystem.End();
         }
-        public void ShowPreview() { CreateDocument(); PrintHelper.ShowPreview(this); }
+        // a document already made is shown as it is, as the report's handlers ran for it
+        public void ShowPreview() { if (Pages.Count == 0) CreateDocument(); PrintHelper.ShowPreview(this); }
         public void ShowPreviewDialog() { ShowPreview(); }
         public void ShowRibbonPreview() { ShowPreview(); }
         public void ShowRibbonPreviewDialog() { ShowPreview(); }
-        public void Print() { CreateDocument(); PrintHelper.Print(this); }
+        public void Print() { if (Pages.Count == 0) CreateDocument(); PrintHelper.Print(this); }
         public void PrintDialog() { Print(); }
-        public void ExportToPdf(string path) { CreateDocument(); PrintHelper.WritePlaceholder(path); }
+        public void ExportToPdf(string path) { if (Pages.Count == 0) CreateDocument(); PrintHelper.ExportToPdf(this, path); }
         public void ExportToPdf(Stream stream) { CreateDocument(); }
         public void ExportToPdf(string path, PdfExportOptions options) { ExportToPdf(path); }
         public void ExportToPdf(Stream stream, PdfExportOptions options) { ExportToPdf(stream); }

@@ -149,7 +149,7 @@ namespace DevExpress.XtraTreeList
     }
 
     /// <summary>The nodes of a tree, shown in a TreeView.</summary>
-    public class TreeList : Control, ISupportInitialize
+    public class TreeList : Control, ISupportInitialize, DevExpress.XtraPrinting.IBasePrintable
     {
         internal readonly TreeView View = new TreeView { Dock = DockStyle.Fill, HideSelection = false, BorderStyle = System.Windows.Forms.BorderStyle.None };
         object dataSource;
@@ -197,6 +197,9 @@ namespace DevExpress.XtraTreeList
             View.DragDrop += (s, e) => OnDragDrop(e);
             View.DragLeave += (s, e) => OnDragLeave(e);
             View.ItemDrag += (s, e) => StartDrag(e.Item as TreeNode);
+            View.AfterLabelEdit += (s, e) => OnAfterLabelEdit(e);
+            View.DrawNode += (s, e) => DrawButtonCells(e);
+            View.NodeMouseClick += (s, e) => ClickButtonCell(e);
         }
         public override bool AllowDrop { get { return base.AllowDrop; } set { base.AllowDrop = value; View.AllowDrop = value; } }
 
@@ -297,6 +300,7 @@ namespace DevExpress.XtraTreeList
         public event CalcNodeDragImageIndexEventHandler CalcNodeDragImageIndex;
         public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
         public event CancelEventHandler ShowingEditor;
+        public event EventHandler HiddenEditor;
         public event EventHandler SelectionChanged;
         public event EventHandler DataSourceChanged;
         public event KeyEventHandler EditorKeyDown;
@@ -330,6 +334,7 @@ namespace DevExpress.XtraTreeList
                 if (focusedNode == value) return;
                 var old = focusedNode;
                 focusedNode = value;
+                if (value != null) Selection.Focus(value, OptionsSelection.MultiSelect && (ModifierKeys & Keys.Control) != 0);
                 if (value?.ViewNode != null && View.SelectedNode != value.ViewNode) { building = true; View.SelectedNode = value.ViewNode; building = false; }
                 FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
                 SelectionChanged?.Invoke(this, EventArgs.Empty);
@@ -403,17 +408,41 @@ namespace DevExpress.XtraTreeList
             try
             {
                 View.CheckBoxes = OptionsView.ShowCheckBoxes;
+                View.DrawMode = ButtonColumns.Count > 0 ? TreeViewDrawMode.OwnerDrawText : TreeViewDrawMode.Normal;
                 View.ShowRootLines = OptionsView.ShowRoot;
                 View.ShowPlusMinus = OptionsView.ShowButtons;
                 View.ImageList = SelectImageList as ImageList;
                 View.Nodes.Clear();
-                foreach (var n in Nodes) View.Nodes.Add(n.CreateViewNode());
+                foreach (var n in Nodes) if (n.Visible) View.Nodes.Add(n.CreateViewNode());
                 if (focusedNode?.ViewNode != null && focusedNode.TreeList == this) View.SelectedNode = focusedNode.ViewNode;
             }
             finally { View.EndUpdate(); building = false; }
             if (focusedNode == null || focusedNode.TreeList != this) { var first = Nodes.FirstOrDefault(); focusedNode = null; FocusedNode = first; }
         }
         internal bool Building { get { return building || updates > 0; } }
+
+        // Visible columns edited by a button (no text) are drawn as buttons at the row's right end; a click on one raises its editor's Click.
+        List<TreeListColumn> ButtonColumns { get { var text = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault(); return Columns.Where(c => c.Visible && c != text && c.ColumnEdit is RepositoryItemButtonEdit b && b.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor).OrderBy(c => c.VisibleIndex).ToList(); } }
+        Rectangle ButtonCell(int index, Rectangle row) { return new Rectangle(View.ClientSize.Width - (index + 1) * 26, row.Top, 24, row.Height); }
+        void DrawButtonCells(DrawTreeNodeEventArgs e)
+        {
+            var selected = (e.State & TreeNodeStates.Selected) != 0;
+            using (var back = new SolidBrush(selected ? SystemColors.Highlight : View.BackColor)) e.Graphics.FillRectangle(back, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, e.Node.Text, e.Node.NodeFont ?? View.Font, e.Bounds, selected ? SystemColors.HighlightText : View.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix);
+            var columns = ButtonColumns;
+            for (int i = 0; i < columns.Count; i++)
+            {
+                var r = ButtonCell(i, e.Bounds);
+                ControlPaint.DrawButton(e.Graphics, r, ButtonState.Normal);
+                TextRenderer.DrawText(e.Graphics, "...", Font, r, SystemColors.ControlText);
+            }
+        }
+        void ClickButtonCell(TreeNodeMouseClickEventArgs e)
+        {
+            var columns = ButtonColumns;
+            for (int i = 0; i < columns.Count; i++)
+                if (e.Button == MouseButtons.Left && e.Node?.Tag is TreeListNode node && ButtonCell(i, e.Node.Bounds).Contains(e.X, e.Y)) { FocusedNode = node; FocusedColumn = columns[i]; columns[i].ColumnEdit.RaiseClick(this); }
+        }
 
         internal string NodeText(TreeListNode node)
         {
@@ -469,6 +498,7 @@ namespace DevExpress.XtraTreeList
             if (node == null) return;
             // the node's children go with it, and in bound mode their records too
             foreach (var row in node.SelfAndDescendants().Select(n => n.Row).Where(r => r != null).ToList()) List?.Remove(row);
+            Selection.Forget(node.SelfAndDescendants());
             (node.ParentNode?.Nodes ?? Nodes).RemoveNode(node);
             if (focusedNode == node) { focusedNode = null; FocusedNode = Nodes.FirstOrDefault(); }
             RaiseNodeChanged(node, NodeChangeTypeEnum.Remove);
@@ -510,13 +540,54 @@ namespace DevExpress.XtraTreeList
         public void SetRowCellValue(TreeListNode node, TreeListColumn column, object value) { node?.SetValue(column, value); }
         public void CloseEditor() { }
         public void PostEditor() { }
-        public void ShowEditor() { }
+        /// <summary>The focused node's text is edited in place; the typed text is validated and written to the focused column.</summary>
+        public void ShowEditor()
+        {
+            var node = focusedNode;
+            var column = FocusedColumn ?? Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault();
+            if (node?.ViewNode == null || column == null || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return;
+            var showing = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, showing);
+            var edit = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+            CustomNodeCellEditForEditing?.Invoke(this, edit);
+            if (showing.Cancel || (edit.RepositoryItem?.ReadOnly ?? false)) return;
+            FocusedColumn = column;
+            State = TreeListState.Editing;
+            View.LabelEdit = true;
+            node.ViewNode.BeginEdit();
+        }
+        void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+        {
+            View.LabelEdit = false;
+            State = TreeListState.Regular;
+            BeginInvoke((Action)(() => HiddenEditor?.Invoke(this, EventArgs.Empty)));
+            if (e.Label == null || !(e.Node.Tag is TreeListNode node)) return;
+            var validate = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(e.Label);
+            ValidatingEditor?.Invoke(this, validate);
+            e.CancelEdit = true;
+            if (!validate.Valid) { if (!string.IsNullOrEmpty(validate.ErrorText)) MessageBox.Show(this, validate.ErrorText); return; }
+            node.SetValue(FocusedColumn, validate.Value);
+            BeginInvoke((Action)node.UpdateView);
+        }
         public void HideEditor() { }
         public void CancelCurrentEdit() { }
         public void EndCurrentEdit() { }
         public void BestFitColumns() { }
-        public void ApplyFindFilter(string text) { }
-        public void FilterNodes() { foreach (var n in AllNodes()) { var e = new FilterNodeEventArgs(n); FilterNode?.Invoke(this, e); } }
+        string findText;
+        /// <summary>Shows the nodes whose text holds the find text, with their parents (opened to show them).</summary>
+        public void ApplyFindFilter(string text) { findText = text; FilterNodes(); }
+        public void FilterNodes()
+        {
+            BeginUpdate();
+            foreach (var n in AllNodes().ToList())
+            {
+                var e = new FilterNodeEventArgs(n);
+                FilterNode?.Invoke(this, e);
+                if (!e.Handled) n.Visible = string.IsNullOrEmpty(findText) || n.SelfAndDescendants().Any(d => NodeText(d).IndexOf(findText, StringComparison.CurrentCultureIgnoreCase) >= 0);
+                if (!string.IsNullOrEmpty(findText) && n.Nodes.Any(c => c.Visible && c != n)) n.Expanded = true;
+            }
+            EndUpdate();
+        }
         public void ShowPrintPreview() { DevExpress.XtraPrinting.PrintHelper.ShowPreview(this); }
         public void Print() { DevExpress.XtraPrinting.PrintHelper.Print(this); }
         public void ExportToXlsx(string path) { }
@@ -529,6 +600,26 @@ namespace DevExpress.XtraTreeList
         public RepositoryItem GetCustomNodeCellEdit(TreeListNode node, TreeListColumn column) { var e = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit); CustomNodeCellEdit?.Invoke(this, e); return e.RepositoryItem; }
         internal void RaiseCreateCustomNode(CreateCustomNodeEventArgs e) { CreateCustomNode?.Invoke(this, e); }
         public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
+
+        // Printing: a row of bricks for each node (every node, or those shown now), its first column indented by its level.
+        bool DevExpress.XtraPrinting.IBasePrintable.CreatesIntersectedBricks { get { return false; } }
+        void DevExpress.XtraPrinting.IBasePrintable.Initialize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
+        void DevExpress.XtraPrinting.IBasePrintable.Finalize(DevExpress.XtraPrinting.IPrintingSystem ps, DevExpress.XtraPrinting.ILink link) { }
+        void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
+        {
+            if (areaName != "Detail") return;
+            var cols = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+            if (cols.Count == 0) return;
+            float y = 0, rest = cols.Count == 1 ? 0 : 300f / (cols.Count - 1), first = 700 - rest * (cols.Count - 1);
+            bool Shown(TreeListNode n) { for (var p = n; p != null; p = p.ParentNode) if (!p.Visible || p != n && !p.Expanded) return false; return true; }
+            foreach (var node in AllNodes().Where(n => OptionsPrint.PrintAllNodes ? n.Visible : Shown(n)))
+            {
+                float indent = node.Level * 15, x = first;
+                graph.DrawString(node.GetDisplayText(cols[0]), Color.Black, new RectangleF(indent, y, first - indent, 20), DevExpress.XtraPrinting.BorderSide.Bottom);
+                foreach (var c in cols.Skip(1)) { graph.DrawString(node.GetDisplayText(c), Color.Black, new RectangleF(x, y, rest, 20), DevExpress.XtraPrinting.BorderSide.Bottom); x += rest; }
+                y += 20;
+            }
+        }
     }
 
     public enum DragInsertPosition { None, AsChild, Before, After }
@@ -584,6 +675,9 @@ namespace DevExpress.XtraTreeList
         public void Clear() { nodes.Clear(); tree.RaiseSelectionChanged(); }
         public void Set(TreeListNode node) { nodes.Clear(); Add(node); }
         public void Set(IEnumerable<TreeListNode> list) { nodes.Clear(); nodes.AddRange(list); tree.RaiseSelectionChanged(); }
+        /// <summary>The focused node becomes the selection, or joins it (a Ctrl+click).</summary>
+        internal void Focus(TreeListNode node, bool add) { if (!add) nodes.Clear(); if (!nodes.Contains(node)) nodes.Add(node); }
+        internal void Forget(IEnumerable<TreeListNode> gone) { foreach (var n in gone.ToList()) nodes.Remove(n); }
         public bool Contains(TreeListNode node) { return Items.Contains(node); }
         public void SelectAll() { tree.SelectAll(); }
         public IEnumerator<TreeListNode> GetEnumerator() { return Items.GetEnumerator(); }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -172,6 +173,9 @@ namespace Manager.Tests.ProjectWindow
             if (current != null)
                 Assert.Equal(current, added.Element.Descendants("MP").Single().Element("V").Value);
             Assert.True(list.IsDirty);
+            var reopened = SaveAndReopen(window, list);
+            Assert.Contains(reopened, x => x.ParentID == "a1" && x.ObjectID == id && x.Id != "m1");
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
         [Fact]
@@ -208,19 +212,21 @@ namespace Manager.Tests.ProjectWindow
         [InlineData("btnFilteredBasicReport_ItemClick")]
         [InlineData("btnPrintTreeView_ItemClick")]
         [InlineData("btnPrintAllNodes_ItemClick")]
-        public void PrintBuildsItsDocumentAndOpensThePreview(string button)
+        public void PrintOpensAPreviewOfTheProjectsData(string button)
         {
-            // The stand-in's preview is a message box titled "Print preview"; a failure is only
-            // logged, and no preview follows.
-            var previews = 0;
-            using (new DialogAnswer(form =>
-            {
-                previews += form.Text == "Print preview" ? 1 : 0;
-                return false;
-            }))
-                Call(window, button, null, Click());
+            Call(window, button, null, Click());
 
-            Assert.Equal(1, previews);
+            // The preview's pages carry their text as their accessible description.
+            using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
+            {
+                var pages = AllControls(preview).OfType<PictureBox>().Select(p => p.AccessibleDescription).ToList();
+                Assert.Contains(pages, p => p.Contains(button.StartsWith("btnPrint") ? "Kettle" : "Workshop/Kettle/R low"));
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 
         [Theory]
@@ -238,6 +244,82 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal(kept, list.Any(x => x.Id == "a1"));
             Assert.Equal(kept, list.Any(x => x.Id == "m1"));
             Assert.Equal(kept, window.GetTreeList().FindNodeByKeyID("a1") != null);
+        }
+
+        /// <summary>
+        /// Saves the project from its window and opens the saved file again.
+        /// </summary>
+        private ListTreeViewData SaveAndReopen(BaseBrowser browser, ListTreeViewData data)
+        {
+            Assert.True(browser.SaveDatabase(false).GetAwaiter().GetResult().IsSuccess);
+            data.FileArchiveInfo.ZipArchive?.Dispose();
+            return new ListTreeViewData(new ZipFileInfo(data.FileArchiveInfo.FileInfo));
+        }
+
+        [Fact]
+        public void DeletedObjectIsGoneFromTheSavedFile()
+        {
+            using (new DialogAnswer(form =>
+            {
+                form.DialogResult = DialogResult.Yes;
+                return true;
+            }))
+                Call(window, "bbiDelete_ItemClick", null, Click());
+
+            var reopened = SaveAndReopen(window, list);
+            Assert.DoesNotContain(reopened, x => x.Id == "a1" || x.Id == "m1");
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Fact]
+        public void NameTypedInTheTreesEditorIsKeptOnTheObject()
+        {
+            Call(window, "bbiEdit_ItemClick", null, Click());
+            var editor = AllControls(window.GetTreeList()).OfType<TextBox>().Single(b => b.Visible);
+            editor.Text = "Kettle 2";
+            Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+
+            Assert.Equal("Kettle 2", list.Single(x => x.Id == "a1").Name);
+        }
+
+        [Fact]
+        public void OlderFileKeepsItsResultsWhenSaved()
+        {
+            // The file's header has no LastUsedDatabaseVersion: opening converts it.
+            Manager.Database.Parser.SolrerelParser.DoConvertFileUsingFormuls(list);
+
+            var reopened = SaveAndReopen(window, list);
+            Assert.Equal("0.12 Ohm", reopened.Single(x => x.Id == "m1").Element.Descendants("R").Single().Element("V").Value);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
+        [Theory]
+        [InlineData("bbiCopy_ItemClick", true)]
+        [InlineData("bbiCut_ItemClick", false)]
+        public void ObjectCopiedOrCutToAnotherProjectIsSavedThere(string button, bool kept)
+        {
+            var otherFolder = Path.Combine(folder, "other");
+            Directory.CreateDirectory(otherFolder);
+            var other = TestProject.Open(otherFolder, "<Data><SO Id=\"o1\"><OID>0</OID><N>Office</N><PID>-1</PID></SO></Data>");
+            other.Header.DatabaseRegion = list.Header.DatabaseRegion;
+            var otherWindow = MyControlHelper.GetTableControl(other);
+            otherWindow.MdiParent = host;
+            otherWindow.Show();
+            Call(window, button, null, Click());
+            otherWindow.GetTreeList().FocusedNode = otherWindow.GetTreeList().FindNodeByKeyID("o1");
+
+            Call(otherWindow, "bbiPaste_ItemClick", null, Click());
+
+            Assert.Equal(kept, list.Any(x => x.Id == "a1"));
+
+            var reopened = SaveAndReopen(otherWindow, other);
+            var kettle = reopened.Single(x => x.Name == "Kettle");
+            Assert.Equal("o1", kettle.ParentID);
+            // Pasted as new, the measurement comes without its results.
+            Assert.Equal(12, reopened.Single(x => x.ParentID == kettle.Id).ObjectID);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+            otherWindow.Dispose();
+            SelectedDataHelper.ClearCopiedData();
         }
 
         [Fact]

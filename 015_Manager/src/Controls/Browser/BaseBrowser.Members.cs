@@ -438,7 +438,7 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// Pastes the copied or cut nodes under the focused node. asNew gives the pasted records
         /// new ids (a copy); otherwise records with the same id are merged into the existing ones.
-        /// A cut set is moved and the held set is cleared.
+        /// A cut set is moved (out of its own project too) and the held set is cleared.
         /// </summary>
         public void PasteCopiedNode(bool asNew)
         {
@@ -468,6 +468,17 @@ namespace Manager.Controls.Browser
                 else
                 {
                     pasted = DatasourceTv.MergeRange(target, SelectedDataHelper.SourceListTreeViewData, new RecursiveTreeViewData().FlatObjectsToRecursiveParentObjects(copied), true);
+                }
+                // A cut set pasted into another project leaves its own project.
+                if (SelectedDataHelper.NodeIsCut && SelectedDataHelper.HasCopiedData)
+                {
+                    var source = SelectedDataHelper.SourceList;
+                    foreach (var node in copied.Where(c => copied.All(p => p.Id != c.ParentID)).Select(c => source.FindNodeByKeyID(c.Id)).Where(n => n != null).ToList())
+                    {
+                        source.DeleteNode(node);
+                    }
+                    SelectedDataHelper.SourceListTreeViewData.IsDirty = true;
+                    SelectedDataHelper.ClearCopiedData();
                 }
 
                 DatasourceTv.IsDirty = true;
@@ -577,7 +588,9 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// Before a save the project's XML is filled from the tree: every structure object's
         /// element carries its record's id, name and parent and sits in the project's data (a new
-        /// or pasted object's element is added there), in the order the tree shows.
+        /// or pasted object's element is added there, a new measurement's under its owner), in the
+        /// order the tree shows; the element of a deleted object, measurement, inspection or
+        /// autotest leaves it.
         /// </summary>
         protected override void ReSortXMLElements()
         {
@@ -596,6 +609,27 @@ namespace Manager.Controls.Browser
                     data.Add(structureObject.Element);
                 }
             }
+            // A new measurement, inspection or autotest whose element is in no XML yet goes under
+            // its owner's measurements.
+            foreach (var record in DatasourceTv.Where(x => !(x is TVDStructureObject) && x.Element != null && x.Element.Parent == null).ToList())
+            {
+                var owner = DatasourceTv.FirstOrDefault(x => x.Id == record.ParentID)?.Element;
+                if (owner == null)
+                {
+                    continue;
+                }
+                if (owner.Element(MStructure.Measurements.StringValue) == null)
+                {
+                    owner.Add(new XElement(MStructure.Measurements.StringValue));
+                }
+                owner.Element(MStructure.Measurements.StringValue).Add(record.Element);
+            }
+            var kept = new HashSet<XElement>(DatasourceTv.Select(x => x.Element).Where(x => x != null));
+            data.Descendants(MStructure.StructureObject.StringValue)
+                .Concat(data.Descendants(MStructure.Measurements.StringValue).Elements())
+                .Where(x => !kept.Contains(x) && (x.Name.LocalName == MStructure.StructureObject.StringValue || x.Name.LocalName == MStructure.Measurement.StringValue
+                    || x.Name.LocalName == MStructure.Autotest.StringValue || x.Name.LocalName == MStructure.InspectionTest.StringValue || x.Name.LocalName == MStructure.CustomInspectionTest.StringValue))
+                .ToList().Remove();
             TreeListHelper.ReSortXMLElements(DatasourceTv, treeList1);
         }
 
