@@ -533,8 +533,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected internal override void SetDataSource(object source)
         {
-            // a data reader is read once into a table: a binding source would rewind it, which a reader can't
-            if (source is System.Data.IDataReader reader) { var table = new System.Data.DataTable(); table.Load(reader); source = table; }
+            // a data reader is read once into a table: a binding source would rewind it, which a reader can't;
+            // row by row, as the table takes no keys from the reader's schema (a joined query repeats them)
+            if (source is System.Data.IDataReader reader)
+            {
+                var table = new System.Data.DataTable();
+                for (int i = 0; i < reader.FieldCount; i++) table.Columns.Add(reader.GetName(i), reader.GetFieldType(i));
+                while (reader.Read()) { var values = new object[reader.FieldCount]; reader.GetValues(values); table.Rows.Add(values); }
+                source = table;
+            }
             syncing = true;
             try
             {
