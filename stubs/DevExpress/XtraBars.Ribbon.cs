@@ -677,7 +677,9 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public List<DocumentGroup> DocumentGroups { get; } = new List<DocumentGroup>();
         public DocumentProperties DocumentProperties { get; } = new DocumentProperties();
         public DocumentGroupProperties DocumentGroupProperties { get; } = new DocumentGroupProperties();
-        public Orientation Orientation { get; set; }
+        Orientation orientation;
+        /// <summary>The documents are tiled in this direction when it is set.</summary>
+        public Orientation Orientation { get { return orientation; } set { orientation = value; Controller.CreateNewDocumentGroup(null, value); } }
         protected override DevExpress.XtraBars.Docking2010.Views.BaseDocument CreateDocument(Control control) { return new Document { Control = control }; }
         TabbedViewController controller;
         public TabbedViewController Controller { get { return controller ?? (controller = new TabbedViewController(this)); } }
@@ -694,7 +696,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public void Close(DevExpress.XtraBars.Docking2010.Views.BaseDocument document) { (document?.Control as Form)?.Close(); }
         public void CloseAll() { foreach (var d in view.Documents.ToList()) (d.Control as Form)?.Close(); }
         public void ResetLayout() { view.Manager?.MdiParent?.LayoutMdi(MdiLayout.Cascade); }
-        public bool CreateNewDocumentGroup(Document document) { view.Manager?.MdiParent?.LayoutMdi(MdiLayout.TileVertical); return true; }
+        public bool CreateNewDocumentGroup(Document document) { return CreateNewDocumentGroup(document, view.Orientation); }
         public bool CreateNewDocumentGroup(Document document, Orientation orientation) { view.Manager?.MdiParent?.LayoutMdi(orientation == Orientation.Horizontal ? MdiLayout.TileHorizontal : MdiLayout.TileVertical); return true; }
     }
 }
