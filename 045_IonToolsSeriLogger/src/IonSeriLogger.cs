@@ -41,6 +41,8 @@ public class IonSeriLogger : IonSeriLoggerBase, IIonSeriLogger
         CreateLoggerFromConfig(loggerConfig, isAsyncLogger: true);
         _loggerConfig = loggerConfig;
         _logWriterAsync = new LogWriterAsync(ILogger);
+        // A program that ends without disposing the logger still gets what it logged.
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => Dispose();
             
         // The config may be null, so the level message is only written when one was given.
         if (_loggerConfig != null)
@@ -761,14 +763,17 @@ public class IonSeriLogger : IonSeriLoggerBase, IIonSeriLogger
     }
     
     /// <summary>
-    /// Disposes the queue writer only on explicit dispose. The null check covers a partly built
-    /// instance.
+    /// On explicit dispose, lets the queue writer finish what is queued, then closes the logger
+    /// this instance built, which flushes its asynchronous file writers. The null check covers a
+    /// partly built instance.
     /// </summary>
     protected override void Dispose(bool disposing)
     {
         if (disposing)
         {
+            _logWriterAsync?.GetWaitHandle().WaitOne(5000);
             _logWriterAsync?.Dispose();
+            (ILogger as IDisposable)?.Dispose();
         }
     }
 }
