@@ -565,9 +565,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     var c = (GridColumn)dc.Tag;
                     dc.HeaderText = c.Caption;
-                    if (!OptionsView.ColumnAutoWidth || c.OptionsColumn.FixedWidth) { dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; dc.Width = Math.Max(c.Width, 5); }
-                    else { dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill; dc.FillWeight = Math.Max(c.Width, 1); }
+                    // a column is never narrower than its MinWidth
                     dc.MinimumWidth = Math.Max(2, c.MinWidth);
+                    if (!OptionsView.ColumnAutoWidth || c.OptionsColumn.FixedWidth) { dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; dc.Width = Math.Max(c.Width, Math.Max(5, dc.MinimumWidth)); }
+                    else { dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill; dc.FillWeight = Math.Max(c.Width, 1); }
                     dc.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || (c.ColumnEdit?.ReadOnly ?? false);
                     dc.Resizable = OptionsCustomization.AllowColumnResizing && c.OptionsColumn.AllowSize ? DataGridViewTriState.True : DataGridViewTriState.False;
                     dc.SortMode = OptionsCustomization.AllowSort && c.OptionsColumn.AllowSort != DefaultBoolean.False && FindProperty(c.FieldName) != null ? DataGridViewColumnSortMode.Programmatic : DataGridViewColumnSortMode.NotSortable;

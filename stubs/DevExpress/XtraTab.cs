@@ -146,7 +146,12 @@ namespace DevExpress.XtraTab
                 foreach (var p in pageList.All) { if (p == page) break; if (base.TabPages.Contains(p)) index++; }
                 base.TabPages.Insert(Math.Min(index, base.TabPages.Count), page);
             }
-            else if (!page.PageVisible && shown) base.TabPages.Remove(page);
+            else if (!page.PageVisible && shown)
+            {
+                base.TabPages.Remove(page);
+                // Mono leaves the page that becomes selected hidden when the selected one goes
+                if (SelectedTab != null && !SelectedTab.Visible) { var selected = SelectedIndex; SelectedIndex = -1; SelectedIndex = selected; }
+            }
         }
         public void BeginInit() { }
         public void EndInit() { }
