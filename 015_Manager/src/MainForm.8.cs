@@ -6,6 +6,7 @@ using System.Reactive.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CommonControls.Cloud;
+using CommonControls.Forms;
 using CommonControls.Forms.UserControls;
 using CommonControls.Helper;
 using DevExpress.XtraBars;
@@ -207,22 +208,22 @@ namespace Manager
 
         private void btnMeasuredValuesExport_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ExportToXml(GetLastUsedExport(ExportExtension.xml));
+            ShowExportFilter(ExportType.MeasuredValues);
         }
 
         private void bbiInspectionData_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ExportToXml(GetLastUsedExport(ExportExtension.xml));
+            ShowExportFilter(ExportType.Inspections);
         }
 
         private void btnStructuredObjectExport_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ExportToXml(GetLastUsedExport(ExportExtension.xml));
+            ShowExportFilter(ExportType.Structure);
         }
 
         private void btnCompleteExport_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ExportToXml(GetLastUsedExport(ExportExtension.xml));
+            ShowExportFilter(ExportType.Complete);
         }
 
         private void pmExport_BeforePopup(object sender, CancelEventArgs e)
@@ -356,6 +357,19 @@ namespace Manager
                 Prompt.ShowMessageBoxError(Messages.SavingError);
                 MLogger.WriteError("Error on Export To XML button click", ex, true);
             }
+        }
+
+        /// <summary>
+        /// Opens the export filter over the active document with the kind of export chosen; the
+        /// user picks the columns there and exports them.
+        /// </summary>
+        private void ShowExportFilter(ExportType exportType)
+        {
+            if (!(ActiveMdiChild is BaseBrowser browser))
+                return;
+
+            using (var filter = new ExportFilterForm(new ExportFilterForm.ExportFilterModel(browser.DatasourceTv) { ExportType = exportType }))
+                filter.ShowDialog(this);
         }
 
         /// <summary>
