@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using CommonControls.Forms;
 using DevExpress.XtraBars;
 using Export;
 using InterLayer.BaseClasses.Regions;
@@ -53,9 +54,6 @@ namespace Manager.Tests.ImportExport
         [Theory]
         [InlineData("bbiExportToExcel_ItemClick")]
         [InlineData("bbiExportToXML_ItemClick")]
-        [InlineData("btnMeasuredValuesExport_ItemClick")]
-        [InlineData("btnStructuredObjectExport_ItemClick")]
-        [InlineData("btnCompleteExport_ItemClick")]
         public void ExportWithNoPluginBesideTheProgramIsReported(string handler)
         {
             var target = Temp(".xlsx");
@@ -70,6 +68,42 @@ namespace Manager.Tests.ImportExport
                 Assert.False(File.Exists(target));
             }
             Close(form);
+        }
+
+        /// <summary>
+        /// A Pro Export command opens the export filter over the project with its own kind of
+        /// export: the structured object export offers the structure alone.
+        /// </summary>
+        [Fact]
+        public void ProExportOpensTheExportFilterOfItsKind()
+        {
+            var folder = Directory.CreateDirectory(Temp("")).FullName;
+            var form = Start();
+            form.AddNewMDIAndOpen(Manager.Tests.Reports.TestProject.Open(folder,
+                "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                "<SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S></M></Ms></SO></Data>"));
+            ExportFilterForm.ExportFilterModel model = null;
+            string[] pages = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var filter = System.Windows.Forms.Application.OpenForms.OfType<ExportFilterForm>().SingleOrDefault(f => f.Visible);
+                    if (filter == null)
+                        return;
+                    model = (ExportFilterForm.ExportFilterModel)typeof(ExportFilterForm).GetField("m_Model", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter);
+                    pages = typeof(ExportFilterForm).GetField("FileterTabControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter) is DevExpress.XtraTab.XtraTabControl tabs
+                        ? tabs.TabPages.Where(p => p.PageVisible).Select(p => p.Name).ToArray() : null;
+                    filter.Close();
+                };
+                timer.Start();
+                Click(form, "btnStructuredObjectExport_ItemClick");
+            }
+            Close(form);
+
+            Assert.Equal(ExportType.Structure, model.ExportType);
+            Assert.Equal(new[] { "tabStructureObjects" }, pages);
+            Assert.Equal(new[] { "Installation", "Machine" }, model.DataSourceSO.Where(n => n.ObjectType == "SO").Select(n => n.Caption));
         }
 
         [Fact]

@@ -139,8 +139,12 @@ namespace Manager.Tests.MainWindow
                 MainForm.VerticalResize -= onResize;
                 Assert.Equal(Orientation.Horizontal, view.Orientation);
                 Assert.True(resized);
+                var horizontal = form.ActiveMdiChild.Bounds;
                 Click(form, "btnTileVert");
                 Assert.Equal(Orientation.Vertical, view.Orientation);
+                // The documents lie one above the other, then side by side.
+                var vertical = form.ActiveMdiChild.Bounds;
+                Assert.True(horizontal.Width > vertical.Width && horizontal.Height < vertical.Height, horizontal + " " + vertical);
 
                 form.MdiChildren.OfType<BaseBrowser>().Single().DatasourceTv.IsDirty = false;
                 Click(form, "btnCloseAll");
@@ -179,6 +183,16 @@ namespace Manager.Tests.MainWindow
 
                 Assert.Contains("Help_" + System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName + ".pdf", dialogs.Shown.Single());
                 Close(form);
+            }
+        }
+
+        [Fact]
+        public void HelpShipsAOnePagePdfForEachLanguageTheSettingsOffer()
+        {
+            foreach (var culture in DealerSpecificPropertiesBase.Current.GetSupportedCultures())
+            {
+                var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "Help_" + culture.TwoLetterISOLanguageName + ".pdf");
+                Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
             }
         }
 
@@ -241,7 +255,7 @@ namespace Manager.Tests.MainWindow
                 {
                     db.ExecuteNonQuery("DELETE FROM Files; DELETE FROM RetestDates;");
                     db.ExecuteNonQuery("INSERT INTO Files (Id, FullPath, CreatedDate, ModifiedDate, Size, RegionId) VALUES (1, '/tmp/a.solrerel', '2026-01-01T00:00:00', '2026-01-01T00:00:00', '1', " + Constants.CurrentRegion.Id + ")");
-                    foreach (var (id, days) in new[] { ("soon", 10), ("later", 60) })
+                    foreach (var (id, days) in new[] { ("soon", 10), ("also", 20), ("later", 60) })
                         db.ExecuteNonQuery("INSERT INTO RetestDates (FileId, SOUniqueId, RetestDate, TestDate, Caption, AppID, Location, Description) VALUES (1, '" + id + "', '" +
                                            DateTime.Today.AddDays(days).ToString("yyyy-MM-ddTHH:mm:ss") + "', '2026-01-01T00:00:00', 'Drill', 'A1', 'Workshop', 'description')");
                 }
@@ -251,7 +265,8 @@ namespace Manager.Tests.MainWindow
                     var scheduler = Application.OpenForms.OfType<CommingRetest.schedulerForm>().Single();
                     var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(scheduler, "gridView1");
 
-                    Assert.Equal(new object[] { "soon" }, Enumerable.Range(0, view.DataRowCount).Select(r => view.GetRowCellValue(r, "SOUniqueId")));
+                    // Two retests of one project, both due.
+                    Assert.Equal(new object[] { "soon", "also" }, Enumerable.Range(0, view.DataRowCount).Select(r => view.GetRowCellValue(r, "SOUniqueId")));
                     scheduler.Close();
                 }
                 finally
@@ -287,7 +302,7 @@ namespace Manager.Tests.MainWindow
         }
     
         [Fact]
-        public void InspectionDataExportWritesTheOpenProjectAsXml()
+        public void XmlExportDropDownListsThePluginsAndTheChosenOneExports()
         {
             // The export plug-ins are looked for beside the program (here the test runner).
             var plugins = Path.Combine(Application.StartupPath, "ExportDlls");
@@ -301,10 +316,18 @@ namespace Manager.Tests.MainWindow
                 using (var form = Start())
                 {
                     form.OpenDatabase(CopyDemoFile(), false);
+                    Assert.Equal(DevExpress.XtraBars.BarButtonStyle.DropDown, Field<BarButtonItem>(form, "bbiExportToXML").ButtonStyle);
+                    var menu = Field<PopupMenu>(form, "pmExportXml");
+                    menu.ShowPopup(System.Drawing.Point.Empty);
+                    var items = menu.ItemLinks.Select(l => l.Item).ToList();
+                    menu.HidePopup();
+                    Assert.Equal(new[] { "BasicExport", "PATExport" }, items.Select(i => i.Name).OrderBy(n => n));
                     using (new DialogAnswerer(xml))
-                        Click(form, "bbiInspectionData");
+                        items.Single(i => i.Name == "PATExport").PerformClick();
+                    Application.DoEvents();
 
                     Assert.Equal("NewDataSet", System.Xml.Linq.XDocument.Load(xml).Root.Name.LocalName);
+                    Assert.Equal("PATExport", ApplicationSettings.ApplicationSettingsPoco.LastUsedExports.Single(x => x.ExportExtension == "xml").Name);
                     Close(form);
                 }
             }
