@@ -24,7 +24,7 @@ namespace DevExpress.XtraTreeList
     public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
     public enum TreeListEditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused, DoubleClick }
-    public enum NodeChangeTypeEnum { Add, Remove, Expanded, Collapsed, CheckedState, Checked, ImageIndex, SelectImageIndex, StateImageIndex, Tag, User1, User2, User3, MoveNode }
+    public enum NodeChangeTypeEnum { Add, Remove, Expanded, Collapsed, CheckedState, Checked = CheckedState, ImageIndex, SelectImageIndex, StateImageIndex, Tag, User1, User2, User3, MoveNode }
     public enum TreeListState { Regular, Editing, NodeDragging }
     public enum HitInfoType { None, Cell, Column, Button, RowIndicator, Empty, Row, StateImage, SelectImage, NodeCheckBox }
 
@@ -167,16 +167,17 @@ namespace DevExpress.XtraTreeList
             NodesIterator = new TreeListNodesIterator(this);
             Controls.Add(View);
             View.AfterSelect += (s, e) => { if (!building) FocusedNode = e.Node?.Tag as TreeListNode; };
+            // as in DevExpress, only the user's check raises the check events, a check set in code does not
             View.BeforeCheck += (s, e) =>
             {
-                if (building || !(e.Node.Tag is TreeListNode n)) return;
+                if (building || e.Action == TreeViewAction.Unknown || !(e.Node.Tag is TreeListNode n)) return;
                 var a = new CheckNodeEventArgs(n, n.CheckState, e.Node.Checked ? CheckState.Unchecked : CheckState.Checked);
                 BeforeCheckNode?.Invoke(this, a);
                 if (!a.CanCheck) e.Cancel = true;
             };
             View.AfterCheck += (s, e) =>
             {
-                if (building || !(e.Node.Tag is TreeListNode n)) return;
+                if (building || e.Action == TreeViewAction.Unknown || !(e.Node.Tag is TreeListNode n)) return;
                 n.SetCheckedFromView(e.Node.Checked);
                 AfterCheckNode?.Invoke(this, new NodeEventArgs(n));
                 NodeChanged?.Invoke(this, new NodeChangedEventArgs(n, NodeChangeTypeEnum.CheckedState));
@@ -402,7 +403,7 @@ namespace DevExpress.XtraTreeList
             View.BeginUpdate();
             try
             {
-                View.CheckBoxes = OptionsView.ShowCheckBoxes;
+                View.CheckBoxes = OptionsView.ShowCheckBoxes || OptionsView.CheckBoxStyle == DefaultNodeCheckBoxStyle.Check;
                 View.ShowRootLines = OptionsView.ShowRoot;
                 View.ShowPlusMinus = OptionsView.ShowButtons;
                 View.ImageList = SelectImageList as ImageList;
