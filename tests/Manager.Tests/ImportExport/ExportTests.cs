@@ -83,7 +83,7 @@ namespace Manager.Tests.ImportExport
                 "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
                 "<SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S></M></Ms></SO></Data>"));
             ExportFilterForm.ExportFilterModel model = null;
-            string[] pages = null;
+            string[] pages = null, columns = null;
             using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
@@ -94,6 +94,10 @@ namespace Manager.Tests.ImportExport
                     model = (ExportFilterForm.ExportFilterModel)typeof(ExportFilterForm).GetField("m_Model", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter);
                     pages = typeof(ExportFilterForm).GetField("FileterTabControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter) is DevExpress.XtraTab.XtraTabControl tabs
                         ? tabs.TabPages.Where(p => p.PageVisible).Select(p => p.Name).ToArray() : null;
+                    // A checked parameter becomes a column of the export.
+                    var tree = (DevExpress.XtraTreeList.TreeList)typeof(ExportFilterForm).GetField("treeListStructureObjects", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter);
+                    tree.FindNodeByKeyID(model.DataSourceSO.First(n => n.ObjectType == "P").Id).Checked = true;
+                    columns = ((DevExpress.XtraGrid.Views.Grid.GridView)typeof(ExportFilterForm).GetField("gridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter)).Columns.Select(c => c.Caption).ToArray();
                     filter.Close();
                 };
                 timer.Start();
@@ -104,6 +108,7 @@ namespace Manager.Tests.ImportExport
             Assert.Equal(ExportType.Structure, model.ExportType);
             Assert.Equal(new[] { "tabStructureObjects" }, pages);
             Assert.Equal(new[] { "Installation", "Machine" }, model.DataSourceSO.Where(n => n.ObjectType == "SO").Select(n => n.Caption));
+            Assert.Contains(model.DataSourceSO.First(n => n.ObjectType == "P").Caption, columns);
         }
 
         [Fact]
