@@ -232,7 +232,9 @@ namespace DevExpress.XtraBars.Ribbon
                 SelectedPageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-        IEnumerable<RibbonPage> VisiblePages { get { return Pages.Concat(mergedChild?.Pages ?? Enumerable.Empty<RibbonPage>()).Where(p => p.Visible); } }
+        // a merged child's page with the caption of one of this ribbon's pages joins that page, after its groups
+        IEnumerable<RibbonPage> AllPages { get { return Pages.Concat(mergedChild?.Pages ?? Enumerable.Empty<RibbonPage>()).Where(p => p.Visible); } }
+        IEnumerable<RibbonPage> VisiblePages { get { return AllPages.GroupBy(p => p.Text).Select(g => g.First()); } }
 
         /// <summary>The page tabs and, for the selected page, its groups' items.</summary>
         internal void RefreshPages()
@@ -251,7 +253,7 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (var page in VisiblePages)
             {
                 var p = page;
-                var tab = new ToolStripButton(page.Text) { Checked = page == SelectedPage, CheckOnClick = false, Tag = page };
+                var tab = new ToolStripButton(page.Text) { Checked = page.Text == SelectedPage?.Text, CheckOnClick = false, Tag = page };
                 tab.Click += (s, e) => SelectedPage = p;
                 tabs.Items.Add(tab);
             }
@@ -267,7 +269,7 @@ namespace DevExpress.XtraBars.Ribbon
             var page = SelectedPage;
             if (page != null)
             {
-                var groups = page.Groups.Where(g => g.Visible).ToList();
+                var groups = AllPages.Where(p => p.Text == page.Text).SelectMany(p => p.Groups).Where(g => g.Visible).ToList();
                 foreach (var g in groups)
                 {
                     if (items.Items.Count > 0) items.Items.Add(new ToolStripSeparator());
