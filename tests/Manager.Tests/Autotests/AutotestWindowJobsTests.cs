@@ -211,16 +211,9 @@ namespace Manager.Tests.Autotests
                 ApplicationInfoBase.Current.ConfigureServices();
                 ApplicationInfoBase.Current.Initialize();
             }
-            var data = Manager.Tests.Instruments.StandIn.LoadData();
-            for (int i = 0; i < data.InfoLines.Count; i++)
-                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
-            data.WrittenFiles[@".\__MOS__\AUTOTESTS\Default.atmpx"] = File.ReadAllBytes(AutotestEditorTests.NewCollectionFile());
-            using (var instrument = new InstrumentStandIn.InstrumentServer(data))
+            using (var instrument = Manager.Tests.Instruments.StandIn.StartAsMi3325())
             {
-                instrument.StartTcp(0);
-                Manager.Main.Communication.CommunicationHelper.LastConnection = Manager.Main.Communication.ConnectionType.Ethernet;
-                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
-                ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+                instrument.Data.WrittenFiles[@".\__MOS__\AUTOTESTS\Default.atmpx"] = File.ReadAllBytes(AutotestEditorTests.NewCollectionFile());
                 var listed = new System.Collections.Generic.List<object>();
                 using (var timer = new Timer { Interval = 200 })
                 {

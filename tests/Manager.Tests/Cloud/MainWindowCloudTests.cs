@@ -39,13 +39,12 @@ namespace Manager.Tests.Cloud
     /// The main window's cloud commands against the stand-in: the window starts as Program starts it,
     /// with the session's cloud service addressed to the stand-in and the API key in the settings.
     /// </summary>
-    public class MainWindowCloudTests : IDisposable
+    public class MainWindowCloudTests : ImportExport.MainWindow
     {
         private static readonly PropertyInfo ProviderProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
         // Held off here: the contacts download that the agent's state changes start (MainWindowJobsTests tests the download).
         private static readonly PropertyInfo PendingCloudSync = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetProperty("PendingCloudSync");
 
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".cloudtest";
         private readonly string contactsPath = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
         private readonly ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
         private readonly object inCloud;
@@ -57,21 +56,11 @@ namespace Manager.Tests.Cloud
         public MainWindowCloudTests()
         {
             Directory.CreateDirectory(Constants.ApplicationDataFolder);
-            if (File.Exists(ApplicationSettings.SettingsFilePath))
-                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
             if (File.Exists(contactsPath))
                 File.Move(contactsPath, contactsPath + ".cloudtest");
             inCloud = settings["ClientDataInCloud"];
 
-            Assert.NotNull(Catalogues.IntLayer);
-            // A scope is stored, so the first use wizard stays closed.
-            if (ApplicationSettings.ReaddRegionFromSettings() == null)
-                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
-            if (ApplicationInfoBase.Current.ServiceProvider == null)
-            {
-                ApplicationInfoBase.Current.ConfigureServices();
-                ApplicationInfoBase.Current.Initialize();
-            }
+            Prepare();
 
             // The program's services, but for the cloud service, which is addressed to the stand-in.
             service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
@@ -89,7 +78,7 @@ namespace Manager.Tests.Cloud
             AffiliationObjectCollection.ResetAffiliationObjects();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             ProviderProperty.SetValue(ApplicationInfoBase.Current, provider);
             ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = null;
@@ -104,10 +93,7 @@ namespace Manager.Tests.Cloud
             File.Delete(contactsPath);
             if (File.Exists(contactsPath + ".cloudtest"))
                 File.Move(contactsPath + ".cloudtest", contactsPath);
-            File.Delete(ApplicationSettings.SettingsFilePath);
-            if (File.Exists(settingsBackup))
-                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
-            ApplicationSettings.TryDeserialize();
+            base.Dispose();
         }
 
         /// <summary>
@@ -126,30 +112,10 @@ namespace Manager.Tests.Cloud
             return task.Result;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        private static MainForm StartMainForm()
-        {
-            var form = new MainForm(null);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         private static void WaitUntil(Func<bool> done)
         {
             for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until;)
                 Application.DoEvents();
-        }
-
-        private static void CloseMainForm(MainForm form)
-        {
-            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
-                browser.DatasourceTv.IsDirty = false;
-            form.Close();
         }
 
         /// <summary>
@@ -206,7 +172,7 @@ namespace Manager.Tests.Cloud
                 view.FocusedItem = view.GetDataSourceItems().OfType<CloudFileItem>().Single();
                 Field<SimpleButton>(dialog, "btnOK").PerformClick();
             }))
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 // The agent that the window starts signs in with the key and offers the command.
                 var command = Field<BarButtonItem>(form, "btnOpenFromCloud");
@@ -220,7 +186,7 @@ namespace Manager.Tests.Cloud
                 Assert.NotEmpty(project);
                 Assert.Equal(new[] { "Plant", "site.solrerel" }, listed.OrderBy(name => name));
                 Assert.False(SplashScreenManager.Default.IsSplashFormVisible);
-                CloseMainForm(form);
+                Close(form);
             }
         }
 
@@ -235,7 +201,7 @@ namespace Manager.Tests.Cloud
                 Field<TextEdit>(dialog, "txtFileName").Text = "new.solrerel";
                 Field<SimpleButton>(dialog, "btnOK").PerformClick();
             }))
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 WaitUntil(() => CloudAgent.IsConnected);
                 Field<BarButtonItem>(form, "iNew").PerformClick();
@@ -244,7 +210,7 @@ namespace Manager.Tests.Cloud
 
                 Assert.True(saved.Result.Value);
                 Assert.Contains(Run(() => service.GetFolderContentAsync("")).Value, item => item.Name == "new.solrerel");
-                CloseMainForm(form);
+                Close(form);
             }
         }
 
@@ -282,7 +248,7 @@ namespace Manager.Tests.Cloud
         {
             using (new WindowSynchronizationContext())
             using (Answer(ClickYes))
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
                 var arguments = new object[] { Contact("Acme"), null };
@@ -296,7 +262,7 @@ namespace Manager.Tests.Cloud
 
                 var contact = Assert.Single(Run(() => service.GetClientDataAsync()).Value);
                 Assert.Equal(new[] { "Acme", "J. Doe" }, new[] { contact.Organization, contact.Name });
-                CloseMainForm(form);
+                Close(form);
             }
         }
 
@@ -308,7 +274,7 @@ namespace Manager.Tests.Cloud
 
             using (new WindowSynchronizationContext())
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 Field<BarButtonItem>(form, "btnSwitchToLocalDb").PerformClick();
                 WaitUntil(() => !(bool)settings["ClientDataInCloud"]);
@@ -316,7 +282,7 @@ namespace Manager.Tests.Cloud
                 Assert.False((bool)settings["ClientDataInCloud"]);
                 Assert.Empty(Run(() => service.GetClientDataAsync()).Value);
                 Assert.True(Field<BarButtonItem>(form, "btnUploadToCloud").Enabled);
-                CloseMainForm(form);
+                Close(form);
             }
         }
 
@@ -332,7 +298,7 @@ namespace Manager.Tests.Cloud
 
             using (new WindowSynchronizationContext())
             using (Answer(box => { questions.Add(box); box.Close(); }))
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 PendingCloudSync.SetValue(null, true);
                 // Each sync pass tells the cloud state anew.
@@ -343,7 +309,7 @@ namespace Manager.Tests.Cloud
                 WaitUntil(() => DateTime.Now > until);
 
                 Assert.Single(questions);
-                CloseMainForm(form);
+                Close(form);
             }
         }
 
@@ -352,7 +318,7 @@ namespace Manager.Tests.Cloud
         {
             using (new WindowSynchronizationContext())
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 var status = Field<BarButtonItem>(form, "barCloudStatus");
                 status.PerformClick();
@@ -367,7 +333,7 @@ namespace Manager.Tests.Cloud
                 // Hidden, the popup no longer belongs to the window; it goes here, not in a finalizer.
                 popup.HidePopup();
                 popup.Dispose();
-                CloseMainForm(form);
+                Close(form);
             }
         }
     }

@@ -24,7 +24,7 @@ namespace Manager.Tests.Communication
     /// The main window's instrument commands, clicked as the user clicks them, against the
     /// stand-in as an MI 3325 (the catalogue's instrument) that speaks IPP 1.7.
     /// </summary>
-    public class MainFormInstrumentTests : IDisposable
+    public class MainFormInstrumentTests : ImportExport.MainWindow
     {
         /// <summary>
         /// Plays the user in the dialogs that a command opens: starts the communication dialog,
@@ -66,54 +66,24 @@ namespace Manager.Tests.Communication
             public void Dispose() => timer.Dispose();
         }
 
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".instrumenttest";
         private readonly InstrumentServer instrument;
         private readonly MainForm form;
 
         public MainFormInstrumentTests()
         {
-            Assert.NotNull(Catalogues.IntLayer);
-            if (File.Exists(ApplicationSettings.SettingsFilePath))
-                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
-            if (ApplicationSettings.ReaddRegionFromSettings() == null)
-                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
-            if (ApplicationInfoBase.Current.ServiceProvider == null)
-            {
-                ApplicationInfoBase.Current.ConfigureServices();
-                ApplicationInfoBase.Current.Initialize();
-            }
-
-            var data = StandIn.LoadData();
-            for (int i = 0; i < data.InfoLines.Count; i++)
-                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
-            instrument = new InstrumentServer(data);
-            instrument.StartTcp(0);
-
-            form = new MainForm(null);
-            form.Show();
-            Application.DoEvents();
-            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+            // The window reads the settings file as it starts; the instrument's address comes after.
+            form = Start();
+            instrument = StandIn.StartAsMi3325();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (var child in Application.OpenForms.OfType<AutotestFormContainer>().ToList())
                 child.Close();
-            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
-                browser.DatasourceTv.IsDirty = false;
-            form.Close();
-            form.Dispose();
+            Close(form);
             instrument.Dispose();
-            File.Delete(ApplicationSettings.SettingsFilePath);
-            if (File.Exists(settingsBackup))
-                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
-            ApplicationSettings.TryDeserialize();
+            base.Dispose();
         }
-
-        private static T Field<T>(object owner, string name) =>
-            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
         private static object Call(object owner, string method, params object[] args) =>
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);

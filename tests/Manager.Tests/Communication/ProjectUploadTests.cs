@@ -21,52 +21,25 @@ namespace Manager.Tests.Communication
     /// The project window's Upload, clicked with a project open in the main window, against the
     /// stand-in as an MI 3325 (made for Germany and the United Kingdom) that speaks IPP 1.7.
     /// </summary>
-    public class ProjectUploadTests : IDisposable
+    public class ProjectUploadTests : ImportExport.MainWindow
     {
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".uploadtest";
-        private readonly string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
+        private readonly string path = CopyDemoFile();
         private readonly InstrumentServer instrument;
         private readonly MainForm form;
 
         public ProjectUploadTests()
         {
-            Assert.NotNull(Catalogues.IntLayer);
-            if (File.Exists(ApplicationSettings.SettingsFilePath))
-                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
-            if (ApplicationSettings.ReaddRegionFromSettings() == null)
-                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
-            if (ApplicationInfoBase.Current.ServiceProvider == null)
-            {
-                ApplicationInfoBase.Current.ConfigureServices();
-                ApplicationInfoBase.Current.Initialize();
-            }
-            var data = StandIn.LoadData();
-            for (int i = 0; i < data.InfoLines.Count; i++)
-                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
-            instrument = new InstrumentServer(data);
-            instrument.StartTcp(0);
-            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
-
-            form = new MainForm(null);
-            form.Show();
-            Application.DoEvents();
-            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = instrument.Port;
+            // The window reads the settings file as it starts; the instrument's address comes after.
+            form = Start();
+            instrument = StandIn.StartAsMi3325();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
-                browser.DatasourceTv.IsDirty = false;
-            form.Close();
-            form.Dispose();
+            Close(form);
             instrument.Dispose();
             File.Delete(path);
-            File.Delete(ApplicationSettings.SettingsFilePath);
-            if (File.Exists(settingsBackup))
-                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
-            ApplicationSettings.TryDeserialize();
+            base.Dispose();
         }
 
         /// <summary>

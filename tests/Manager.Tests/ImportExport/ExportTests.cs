@@ -19,18 +19,6 @@ namespace Manager.Tests.ImportExport
     /// </summary>
     public class ExportTests : MainWindow
     {
-        private static string DemoFile()
-        {
-            string path = Temp(Constants.ZIP_FILE_EXTENSION);
-            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
-            return path;
-        }
-
-        private static T Field<T>(MainForm form, string name)
-        {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         [Fact]
         public void ExportMenuOpensOnlyOverAProject()
         {
@@ -39,7 +27,7 @@ namespace Manager.Tests.ImportExport
             menu.ShowPopup(System.Drawing.Point.Empty);
             Assert.False(menu.Visible);
 
-            form.OpenDatabase(DemoFile(), false);
+            form.OpenDatabase(CopyDemoFile(), false);
             menu.ShowPopup(System.Drawing.Point.Empty);
             Assert.True(menu.Visible);
             Assert.Equal(new[] { "bbiExportToExcel", "bbiExportToXML", "btnProExport" }, menu.ItemLinks.Select(l => l.Item.Name));
@@ -58,7 +46,7 @@ namespace Manager.Tests.ImportExport
         {
             var target = Temp(".xlsx");
             var form = Start();
-            form.OpenDatabase(DemoFile(), false);
+            form.OpenDatabase(CopyDemoFile(), false);
             using (var user = new User(target))
             {
                 Click(form, handler);

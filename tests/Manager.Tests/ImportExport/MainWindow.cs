@@ -11,12 +11,12 @@ using Xunit;
 namespace Manager.Tests.ImportExport
 {
     /// <summary>
-    /// The main window as Program builds it, for the commands of its import and export menus; the
-    /// user's settings file comes back when the test ends.
+    /// The main window as Program builds it, for the tests of its commands; the window saves the
+    /// settings when it closes, and the user's settings file comes back when the test ends.
     /// </summary>
     public abstract class MainWindow : IDisposable
     {
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".importexporttest";
+        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".mainwindowtest";
 
         protected MainWindow()
         {
@@ -24,7 +24,7 @@ namespace Manager.Tests.ImportExport
                 File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             File.Delete(ApplicationSettings.SettingsFilePath);
             if (File.Exists(settingsBackup))
@@ -32,7 +32,11 @@ namespace Manager.Tests.ImportExport
             ApplicationSettings.TryDeserialize();
         }
 
-        protected static MainForm Start()
+        /// <summary>
+        /// What Program sets up before the window: the catalogue, a stored scope (so the first use
+        /// wizard stays closed) and the services. It reads the settings file anew.
+        /// </summary>
+        protected static void Prepare()
         {
             Assert.NotNull(Catalogues.IntLayer);
             if (ApplicationSettings.ReaddRegionFromSettings() == null)
@@ -42,6 +46,11 @@ namespace Manager.Tests.ImportExport
                 ApplicationInfoBase.Current.ConfigureServices();
                 ApplicationInfoBase.Current.Initialize();
             }
+        }
+
+        protected static MainForm Start()
+        {
+            Prepare();
             var form = new MainForm(null);
             form.Show();
             Application.DoEvents();
@@ -67,6 +76,11 @@ namespace Manager.Tests.ImportExport
             typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
         }
 
+        protected static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
         protected static string Data(params string[] path)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
@@ -78,6 +92,17 @@ namespace Manager.Tests.ImportExport
         protected static string Temp(string extension)
         {
             return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+        }
+
+        /// <summary>
+        /// A copy of the demo project that the program ships, in the temp folder.
+        /// </summary>
+        internal static string CopyDemoFile()
+        {
+            string path = Temp(Constants.ZIP_FILE_EXTENSION);
+            Assert.NotNull(Catalogues.IntLayer);
+            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
+            return path;
         }
     }
 }

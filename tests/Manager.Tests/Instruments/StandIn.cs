@@ -5,6 +5,8 @@ using System.Net.Sockets;
 using System.Threading;
 using Elsalix.SDK.Ipp;
 using InstrumentStandIn;
+using Manager.AppUtility;
+using Manager.Main.Communication;
 
 namespace Manager.Tests.Instruments
 {
@@ -22,6 +24,23 @@ namespace Manager.Tests.Instruments
         {
             var server = new InstrumentServer(LoadData());
             server.StartTcp(0);
+            return server;
+        }
+
+        /// <summary>
+        /// The stand-in as an MI 3325 (the catalogue's instrument, profile AQAA) that speaks IPP 1.7,
+        /// reached the way the program reaches it: the last used Ethernet connection in the settings.
+        /// </summary>
+        public static InstrumentServer StartAsMi3325()
+        {
+            var data = LoadData();
+            for (int i = 0; i < data.InfoLines.Count; i++)
+                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+            var server = new InstrumentServer(data);
+            server.StartTcp(0);
+            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
+            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = server.Port;
             return server;
         }
 

@@ -25,71 +25,18 @@ namespace Manager.Tests.MainWindow
     /// <summary>
     /// The main window as Program builds it: services configured, then MainForm with no file.
     /// </summary>
-    public class MainWindowJobsTests : System.IDisposable
+    public class MainWindowJobsTests : ImportExport.MainWindow
     {
-        // The window saves the settings when it closes; the user's file comes back afterwards.
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".mainwindowtest";
-
-        public MainWindowJobsTests()
-        {
-            if (File.Exists(ApplicationSettings.SettingsFilePath))
-                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
-        }
-
-        public void Dispose()
-        {
-            File.Delete(ApplicationSettings.SettingsFilePath);
-            if (File.Exists(settingsBackup))
-                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
-            ApplicationSettings.TryDeserialize();
-        }
-
-        private static MainForm StartMainForm()
-        {
-            Assert.NotNull(Catalogues.IntLayer);
-            // A scope is stored, so the first use wizard stays closed.
-            if (ApplicationSettings.ReaddRegionFromSettings() == null)
-                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
-            if (ApplicationInfoBase.Current.ServiceProvider == null)
-            {
-                ApplicationInfoBase.Current.ConfigureServices();
-                ApplicationInfoBase.Current.Initialize();
-            }
-            var form = new MainForm(null);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        /// <summary>
-        /// Closes the window as the user would, with nothing left to save, so that it ends its
-        /// subscriptions.
-        /// </summary>
-        private static void CloseMainForm(MainForm form)
-        {
-            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
-                browser.DatasourceTv.IsDirty = false;
-            form.Close();
-            Assert.False(form.Visible);
-        }
-
-        private static string CopyDemoFile()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
-            Assert.NotNull(Catalogues.IntLayer);
-            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
-            return path;
-        }
-
         [Fact]
         public void TheProgramStartsWithTheWelcomePage()
         {
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 Assert.IsType<WelcomePage>(form.ActiveMdiChild);
                 Assert.Equal("Welcome", form.ActiveMdiChild.Tag);
-                CloseMainForm(form);
+                Close(form);
+                Assert.False(form.Visible);
             }
         }
 
@@ -97,14 +44,15 @@ namespace Manager.Tests.MainWindow
         public void NewProjectOpensAnEmptyDocument()
         {
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
-                typeof(MainForm).GetMethod("iNew_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
+                Click(form, "iNew_ItemClick");
                 Application.DoEvents();
 
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.NotNull(browser.DatasourceTv);
-                CloseMainForm(form);
+                Close(form);
+                Assert.False(form.Visible);
             }
         }
 
@@ -113,7 +61,7 @@ namespace Manager.Tests.MainWindow
         {
             string path = CopyDemoFile();
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 form.OpenDatabase(path, false);
                 Application.DoEvents();
@@ -121,7 +69,8 @@ namespace Manager.Tests.MainWindow
                 var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
                 Assert.NotEmpty(browser.DatasourceTv);
                 Assert.Equal(path, ApplicationSettings.ApplicationSettingsPoco.RecentlyUsedFiles.First(), true);
-                CloseMainForm(form);
+                Close(form);
+                Assert.False(form.Visible);
             }
         }
 
@@ -138,7 +87,7 @@ namespace Manager.Tests.MainWindow
             var providerProperty = typeof(ApplicationInfoBase).GetProperty("ServiceProvider");
             using (var cloud = new CloudFixture())
             using (new DialogCloser())
-            using (var form = StartMainForm())
+            using (var form = Start())
             {
                 var provider = ApplicationInfoBase.Current.ServiceProvider;
                 var context = System.Threading.SynchronizationContext.Current;
@@ -174,7 +123,8 @@ namespace Manager.Tests.MainWindow
                     if (File.Exists(backup))
                         File.Move(backup, path);
                 }
-                CloseMainForm(form);
+                Close(form);
+                Assert.False(form.Visible);
             }
         }
     }

@@ -44,18 +44,10 @@ namespace Manager.Tests.MainWindow
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        private static string CopyDemoFile()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
-            Assert.NotNull(Catalogues.IntLayer);
-            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
-            return path;
-        }
-
         [Fact]
         public void MergingTwoProjectsGivesANewUnsavedProjectWithTheirObjects()
         {
-            string master = CopyDemoFile(), target = CopyDemoFile();
+            string master = ImportExport.MainWindow.CopyDemoFile(), target = ImportExport.MainWindow.CopyDemoFile();
             var ids = new ListTreeViewData(new ZipFileInfo(new FileInfo(master))).Select(x => x.Id).ToList();
 
             using (new DialogCloser())
@@ -77,7 +69,7 @@ namespace Manager.Tests.MainWindow
             using (new DialogCloser())
             using (var form = new MergeFilesForm())
             {
-                Field<ButtonEdit>(form, "txtMasterFile").EditValue = CopyDemoFile();
+                Field<ButtonEdit>(form, "txtMasterFile").EditValue = ImportExport.MainWindow.CopyDemoFile();
                 typeof(MergeFilesForm).GetMethod("btnMerge_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
 
                 Assert.False(form.MergeSucceded);

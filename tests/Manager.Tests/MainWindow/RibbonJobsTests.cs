@@ -62,65 +62,12 @@ namespace Manager.Tests.MainWindow
     /// <summary>
     /// The main window's ribbon commands, clicked as the user clicks them.
     /// </summary>
-    public class RibbonJobsTests : IDisposable
+    public class RibbonJobsTests : ImportExport.MainWindow
     {
-        // The window saves the settings when it closes; the user's file comes back afterwards.
-        private readonly string settingsBackup = ApplicationSettings.SettingsFilePath + ".ribbontest";
-
-        public RibbonJobsTests()
-        {
-            if (File.Exists(ApplicationSettings.SettingsFilePath))
-                File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
-        }
-
-        public void Dispose()
-        {
-            File.Delete(ApplicationSettings.SettingsFilePath);
-            if (File.Exists(settingsBackup))
-                File.Move(settingsBackup, ApplicationSettings.SettingsFilePath);
-            ApplicationSettings.TryDeserialize();
-        }
-
-        internal static MainForm Start()
-        {
-            Assert.NotNull(Catalogues.IntLayer);
-            if (ApplicationSettings.ReaddRegionFromSettings() == null)
-                ApplicationSettings.SetDefaultScope(Catalogues.IntLayer.DbRegions.First(x => x.IsVisible).ChildRegions.First(y => y.IsVisible));
-            if (ApplicationInfoBase.Current.ServiceProvider == null)
-            {
-                ApplicationInfoBase.Current.ConfigureServices();
-                ApplicationInfoBase.Current.Initialize();
-            }
-            var form = new MainForm(null);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        internal static void Close(MainForm form)
-        {
-            foreach (var browser in form.MdiChildren.OfType<BaseBrowser>())
-                browser.DatasourceTv.IsDirty = false;
-            form.Close();
-        }
-
-        internal static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        internal static void Click(MainForm form, string item)
+        internal static new void Click(MainForm form, string item)
         {
             Field<BarItem>(form, item).PerformClick();
             Application.DoEvents();
-        }
-
-        internal static string CopyDemoFile()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + Constants.ZIP_FILE_EXTENSION);
-            Assert.NotNull(Catalogues.IntLayer);
-            File.Copy(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"), path);
-            return path;
         }
 
         [Fact]
