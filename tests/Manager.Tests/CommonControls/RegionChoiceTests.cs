@@ -17,12 +17,7 @@ namespace Manager.Tests.CommonControls
         public void TheFocusedChildRegionBecomesTheDefaultScope()
         {
             Assert.NotNull(Catalogues.IntLayer);
-            var path = ApplicationSettings.SettingsFilePath;
-            var backup = path + ".testbackup";
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            if (File.Exists(path))
-                File.Move(path, backup);
-            try
+            ProjectData.SettingsTests.WithoutUserSettings(() =>
             {
                 using (var form = new Form())
                 using (var scopes = new TreeListScopes())
@@ -39,14 +34,7 @@ namespace Manager.Tests.CommonControls
                     Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPoco.DefaultScope);
                     Assert.Equal(1, ApplicationSettings.ApplicationSettingsPoco.ScopeWorkDictionary.GetChildRegion(3000));
                 }
-            }
-            finally
-            {
-                File.Delete(path);
-                if (File.Exists(backup))
-                    File.Move(backup, path);
-                ApplicationSettings.TryDeserialize();
-            }
+            });
         }
     }
 }

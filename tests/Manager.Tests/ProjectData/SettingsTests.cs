@@ -13,7 +13,7 @@ namespace Manager.Tests.ProjectData
         /// <summary>
         /// Runs the action with the settings file moved aside, and puts the user's file back.
         /// </summary>
-        private static void WithoutUserSettings(Action action)
+        internal static void WithoutUserSettings(Action action)
         {
             var path = ApplicationSettings.SettingsFilePath;
             var backup = path + ".testbackup";
