@@ -26,7 +26,6 @@ using Manager.Database.AffiliationFromFile;
 using Manager.Database.FileSystemItem;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition.Parameters;
-using Manager.Tests.InterLayer;
 using Manager.Tests.MainWindow;
 using Microsoft.Extensions.DependencyInjection;
 using RenleMex;

@@ -15,7 +15,6 @@ using Manager.Controls;
 using Manager.Controls.Browser;
 using Manager.Main.Communication;
 using Manager.Tests.Instruments;
-using Manager.Tests.InterLayer;
 using Xunit;
 
 namespace Manager.Tests.Communication

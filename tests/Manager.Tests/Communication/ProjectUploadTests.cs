@@ -10,9 +10,7 @@ using IxvoTro.BaseStructures;
 using Manager.AppUtility;
 using Manager.Communication;
 using Manager.Controls.Browser;
-using Manager.Main.Communication;
 using Manager.Tests.Instruments;
-using Manager.Tests.InterLayer;
 using Xunit;
 
 namespace Manager.Tests.Communication

@@ -16,7 +16,6 @@ using Manager.Controls;
 using Manager.Controls.Browser;
 using Manager.Database.AffiliationFromFile;
 using Manager.Tests.Cloud;
-using Manager.Tests.InterLayer;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
