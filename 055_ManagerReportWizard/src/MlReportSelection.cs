@@ -99,6 +99,7 @@ namespace Manager.ReportWizard
 		public MlReportSelection()
 		{
 			InitializeComponent();
+			CreateFromTemplate = CreateReportFromTemplate;
 		}
 
 		private void createCertificateList()
@@ -792,7 +793,7 @@ namespace Manager.ReportWizard
 				}
 				else
 				{
-					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 				}
 
 				using (var reportWizardCreater = new HelperClasses.ReportFormCreator(_selectedReportsItemsInfo, this.datasourceTV, recursiveTVD,  this.ireport, null))
@@ -852,7 +853,7 @@ namespace Manager.ReportWizard
 				}
 				else
 				{
-					recursiveTVDs = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+					recursiveTVDs = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 				}
 
 				using (var reportFormCreater = new HelperClasses.ReportFormCreator(_selectedReportsItemsInfo, this.datasourceTV, recursiveTVDs, plugin, wizardData))
@@ -889,7 +890,7 @@ namespace Manager.ReportWizard
 				}
 				else
 				{
-					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 				}
 
 
@@ -936,7 +937,7 @@ namespace Manager.ReportWizard
 						}
 						else
 						{
-							recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+							recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 						}
 						using (var reportWizardCreater = new HelperClasses.ReportFormCreator(_selectedReportsItemsInfo, this.datasourceTV, recursiveTVD, this.ireport, null))
 						{
@@ -1077,7 +1078,7 @@ namespace Manager.ReportWizard
 				}
 				else
 				{
-					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 				}
 
 				using (var reportFormCreater = new HelperClasses.ReportFormCreator(_selectedReportsItemsInfo, this.datasourceTV,  recursiveTVD, plugin, wizardData))
@@ -1133,7 +1134,7 @@ namespace Manager.ReportWizard
 				}
 				else
 				{
-					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV);
+					recursiveTVD = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(this.datasourceTV, true);
 				}
 
 				using (var reportFormCreater = new HelperClasses.ReportFormCreator(_selectedReportsItemsInfo, this.datasourceTV, recursiveTVD, plugin, wizardData))

@@ -12,7 +12,7 @@ namespace Manager.ReportWizard
     {
         public ReportTreeListConverter(ListTreeViewData datasourceTV, object dateFrom, object dateTo)
         {
-            ConvertedTreeList = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(datasourceTV);
+            ConvertedTreeList = RecursiveTreeViewData.FlatObjectsToRecursiveObjects(datasourceTV, true);
             ConvertedTreeList.ReportFilter = new ReportFilter(dateFrom as DateTime?, dateTo as DateTime?);
         }
 

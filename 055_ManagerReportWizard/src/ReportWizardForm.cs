@@ -57,6 +57,7 @@ namespace Manager.ReportWizard
 		private RibbonPage ribbonPage1;
 		private RibbonPageGroup ribbonPageGroup1;
 		private BarButtonItem btnSaveToPdf;
+		private BarButtonItem btnSaveTemplate;
 		private XtraTabControl tabPages;
 
 		#endregion
@@ -215,16 +216,50 @@ namespace Manager.ReportWizard
 			}
 		}
 
+		/// <summary>
+		/// Writes the wizard data as a report template (.rtmpl): its header, stored parameters and
+		/// structure objects, without the project's tree, stamped with the checksum that opening a
+		/// template checks. The template editor and "create from template" read it.
+		/// </summary>
+		public void SaveTemplate(string fileName)
+		{
+			var xml = new WizardDataStorer(WizardData, false).WizardXml;
+			var crc = new CRCheck();
+			xml.Root.SetAttributeValue(MStructure.Id.StringValue, crc.ComputeCRC(crc.getContentForElsalixReportCrcChecking(xml.ToString())));
+			xml.Save(fileName);
+		}
+
+		private void btnSaveTemplate_ItemClick(object sender, ItemClickEventArgs e)
+		{
+			// An opened template is saved back to its file unless another is chosen.
+			using (var saveDialog = new SaveFileDialog { Filter = "Report Template files (*.rtmpl)|*.rtmpl", DefaultExt = ".rtmpl", FileName = WizardData.FileInfo?.FullName ?? reportInfoHolders.First().WizardName + ".rtmpl" })
+			{
+				if (saveDialog.ShowDialog(this) == DialogResult.OK)
+				{
+					try
+					{
+						SaveTemplate(saveDialog.FileName);
+					}
+					catch (Exception ex)
+					{
+						MLogger.WriteError("SaveTemplate: " + saveDialog.FileName, ex, true);
+						Prompt.ShowMessageBoxError(Messages.CreateTemplateError);
+					}
+				}
+			}
+		}
+
 		private void InitializeComponent()
 		{
 			this.ribbon = new RibbonControl();
 			this.btnSaveToPdf = new BarButtonItem();
+			this.btnSaveTemplate = new BarButtonItem();
 			this.ribbonPage1 = new RibbonPage();
 			this.ribbonPageGroup1 = new RibbonPageGroup();
 			this.tabPages = new XtraTabControl();
 			((ISupportInitialize)(this.ribbon)).BeginInit();
 			this.SuspendLayout();
-			this.ribbon.Items.AddRange(new BarItem[] { this.btnSaveToPdf });
+			this.ribbon.Items.AddRange(new BarItem[] { this.btnSaveToPdf, this.btnSaveTemplate });
 			this.ribbon.MdiMergeStyle = RibbonMdiMergeStyle.Always;
 			this.ribbon.Name = "ribbon";
 			this.ribbon.Pages.AddRange(new RibbonPage[] { this.ribbonPage1 });
@@ -233,10 +268,15 @@ namespace Manager.ReportWizard
 			this.btnSaveToPdf.ImageOptions.LargeImage = global::Manager.ReportWizard.Properties.Resources.acrobat;
 			this.btnSaveToPdf.Name = "btnSaveToPdf";
 			this.btnSaveToPdf.ItemClick += new ItemClickEventHandler(this.btnSaveToPdf_ItemClick);
+			this.btnSaveTemplate.Caption = "Save template";
+			this.btnSaveTemplate.Id = 2;
+			this.btnSaveTemplate.Name = "btnSaveTemplate";
+			this.btnSaveTemplate.ItemClick += new ItemClickEventHandler(this.btnSaveTemplate_ItemClick);
 			this.ribbonPage1.Groups.AddRange(new RibbonPageGroup[] { this.ribbonPageGroup1 });
 			this.ribbonPage1.Name = "ribbonPage1";
 			this.ribbonPage1.Text = "Report";
 			this.ribbonPageGroup1.ItemLinks.Add(this.btnSaveToPdf);
+			this.ribbonPageGroup1.ItemLinks.Add(this.btnSaveTemplate);
 			this.ribbonPageGroup1.Name = "ribbonPageGroup1";
 			this.tabPages.Dock = DockStyle.Fill;
 			this.tabPages.Name = "tabPages";

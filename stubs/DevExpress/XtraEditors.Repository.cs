@@ -237,7 +237,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
-        public RepositoryItemComboBox() { Items.CollectionChanged += (s, e) => OwnerEdit?.OnPropertiesChanged(); }
+        public RepositoryItemComboBox() { Buttons.Add(new EditorButton(ButtonPredefines.Combo)); Items.CollectionChanged += (s, e) => OwnerEdit?.OnPropertiesChanged(); }
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
         public bool Sorted { get; set; }
         public int DropDownRows { get; set; } = 7;

@@ -1,5 +1,11 @@
 using System;
+using Ion.Cloud.Auth;
+using Ion.Cloud.Auth.Models;
+using Ion.Cloud.Auth.Models.Contracts;
 using Ion.Cloud.Service;
+using Ion.Cloud.Service.Models.Configuration;
+using Ion.Cloud.Service.Models.HttpResolver;
+using Ion.Tools.IonLogger;
 using Ion.Tools.Telemetry;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -25,14 +31,16 @@ namespace Manager.AppUtility
         public bool SendTelemetry => UpdateStatistics;
 
         /// <summary>
-        /// Logging, the telemetry queue, and one cloud service for the session (it keeps the
-        /// sign-in), addressed by SrvConf/ServerCfg.json.
+        /// Logging, the telemetry queue, the program's logger, and one cloud service for the session
+        /// with its auth service (which keeps the sign-in), addressed by SrvConf/ServerCfg.json.
         /// </summary>
         public void ConfigureServices()
         {
             services.AddLogging();
             services.AddSingleton<ITelemetryQueue, TelemetryQueue>();
-            services.AddSingleton<ICloudService>(_ => CloudService.CreateInstance());
+            services.AddSingleton<IIonLogger>(_ => ExceptionHandler.Logger.IonLogger);
+            services.AddSingleton<IAuthService>(p => AuthService.CreateInstance(new AuthConfigData(ServerCfg.SrvConfig.AuthUrl, ServerCfg.SrvConfig.ClientId), p.GetRequiredService<IIonLogger>()));
+            services.AddSingleton<ICloudService>(p => new CloudService(new HttpResolver(new DmsWsAppConfig(ServerCfg.SrvConfig.ApiUrl)), p.GetRequiredService<IAuthService>()));
         }
 
         public void Initialize()

@@ -171,7 +171,18 @@ namespace Manager.Controls.Browser
 
         private void CreateReportFromTemplate_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ShowReportSelection();
+            try
+            {
+                treeList1.CloseEditor();
+                using (var selection = new MlReportSelection(treeList1, (this as ITableViewControl)?.GetGridControl(), DatasourceTv))
+                {
+                    selection.CreateFromTemplate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError("BaseBrowser.CreateReportFromTemplate_ItemClick", ex, true);
+            }
         }
 
         private void ShowReportSelection()
@@ -182,6 +193,7 @@ namespace Manager.Controls.Browser
                 using (var selection = new MlReportSelection(treeList1, (this as ITableViewControl)?.GetGridControl(), DatasourceTv))
                 {
                     selection.ShowDialog(this);
+                    selection.FormToShow?.Show();
                 }
             }
             catch (Exception ex)
