@@ -67,12 +67,12 @@ namespace Manager.DevHelper
         }
 
         /// <summary>
-        /// The record of the nearest ancestor of the node whose record is of the given type, or
-        /// null.
+        /// The record of the node itself or of its nearest ancestor whose record is of the given
+        /// type (a measurement's object, an object itself), or null.
         /// </summary>
         public static ITreeViewData FindFirstParentNodeByType(TreeList treeList, TreeListNode node, Type type)
         {
-            for (var parent = node?.ParentNode; parent != null; parent = parent.ParentNode)
+            for (var parent = node; parent != null; parent = parent.ParentNode)
             {
                 if (treeList.GetDataRecordByNode(parent) is ITreeViewData data && type.IsInstanceOfType(data))
                 {

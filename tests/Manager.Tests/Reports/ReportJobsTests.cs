@@ -1,0 +1,165 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Views.Grid;
+using Manager.AppUtility;
+using Manager.Controls.Browser;
+using Manager.Database.GUIDataHelper;
+using Manager.Helpers;
+using Manager.ReportWizard;
+using Manager.Tests.MainWindow;
+using Manager.Tests.ProjectWindow;
+using PdfSharp.Pdf.IO;
+using Reports;
+using Reports.Components;
+using WData;
+using Xunit;
+
+namespace Manager.Tests.Reports
+{
+    /// <summary>
+    /// The report commands of the project window on a workshop with a kettle that passed and a
+    /// drill that failed, each with its R low measurement and comment.
+    /// </summary>
+    public class ReportJobsTests : ImportExport.MainWindow, IDisposable
+    {
+        private const string Data =
+            "<Data>" +
+            "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+            "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ms>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "</Ms></SO>" +
+            "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ms>" +
+            "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "</Ms></SO>" +
+            "</Data>";
+
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly ListTreeViewData list;
+        private readonly Form host = new Form { IsMdiContainer = true };
+        private readonly BaseBrowser window;
+        // The selection lists the variations beside the program (here the test runner).
+        private readonly string variations = Path.Combine(Application.StartupPath, "ReportVariations");
+        private readonly bool variationsExisted;
+
+        public ReportJobsTests()
+        {
+            Assert.NotNull(ReportCatalogue.IntLayer);
+            ReportCatalogue.PluginsBesideHost();
+            variationsExisted = Directory.Exists(variations);
+            Directory.CreateDirectory(variations);
+            foreach (var file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(new Uri(typeof(MlReports).Assembly.CodeBase).LocalPath), "ReportVariations")))
+                File.Copy(file, Path.Combine(variations, Path.GetFileName(file)), true);
+            Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
+            Directory.CreateDirectory(folder);
+            list = TestProject.Open(folder, Data);
+            window = MyControlHelper.GetTableControl(list);
+            window.MdiParent = host;
+            host.Show();
+            window.Show();
+            // The workshop is the node the user clicked.
+            window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID("s1");
+            window.treeList1_FocusedNodeChanged(window.GetTreeList().FocusedNode);
+            Application.DoEvents();
+        }
+
+        public new void Dispose()
+        {
+            foreach (var wizard in Application.OpenForms.OfType<ReportWizardForm>().ToList())
+                wizard.Dispose();
+            list.IsDirty = false;
+            window.Dispose();
+            host.Dispose();
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+            Directory.Delete(folder, true);
+            if (!variationsExisted)
+                Directory.Delete(variations, true);
+            // The selection saved the settings when it closed.
+            base.Dispose();
+        }
+
+        private void Click(string handler)
+        {
+            typeof(BaseBrowser).GetMethod(handler, Private).Invoke(window, new object[] { null, null });
+        }
+
+        /// <summary>
+        /// Clicks the report's row in the selection, then Create.
+        /// </summary>
+        private static bool Create(MlReportSelection selection, string name)
+        {
+            var view = (GridView)typeof(MlReportSelection).GetField("gridView1", Private).GetValue(selection);
+            var row = Enumerable.Range(0, view.RowCount).First(h => ((ReportPluginGroup)view.GetRow(h)).IReport.CertificateDefinition.Name == name);
+            view.FocusedRowHandle = row;
+            typeof(MlReportSelection).GetMethod("gridView_RowClick", Private).Invoke(selection, new object[] { view, new RowClickEventArgs(new DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row) });
+            typeof(MlReportSelection).GetMethod("btnCreate_Click", Private).Invoke(selection, new object[] { null, null });
+            return true;
+        }
+
+        /// <summary>
+        /// The wizard that is open now, with its measurement table: name, status and comment of each row.
+        /// </summary>
+        private static (ReportWizardForm, string[]) Wizard()
+        {
+            var wizard = Application.OpenForms.OfType<ReportWizardForm>().Single(w => w.Visible);
+            var rows = wizard.WizardData.WizardStructureObjectList.SelectMany(o => ((WizardObjectDataClassPAT)o.WizardObjectData).ApplianceList.Tables["Measurements"].Rows.Cast<DataRow>());
+            return (wizard, rows.Select(r => $"{r["applianceid"]} {r["StatusAll"]} {r["Comment"]}").OrderBy(r => r).ToArray());
+        }
+
+        [Fact]
+        public void CreateReportShowsTheWizardOfTheProjectsMeasurements()
+        {
+            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, "EETR_PRO")))
+                Click("CreateReport_ItemClick");
+
+            var (wizard, rows) = Wizard();
+            Assert.Equal(new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, rows);
+            var pdf = Path.Combine(folder, "report.pdf");
+            Assert.False(wizard.SaveToPdf(pdf, false));
+            using (var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
+                Assert.True(document.PageCount >= 2, document.PageCount.ToString());
+        }
+
+        [Fact]
+        public void TemplateSavedFromTheEditorMakesAReport()
+        {
+            var template = Path.Combine(folder, "Workshop.rtmpl");
+            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, "EETR_PRO")))
+                Click("CreateReport_ItemClick");
+            var (report, _) = Wizard();
+            report.SaveTemplate(template);
+            report.Dispose();
+
+            // The template editor of the main window opens it; a header field is edited and saved.
+            var main = Start();
+            try
+            {
+                using (new DialogAnswerer(template))
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(MainForm).GetField("bbiTemplateEditor", Private).GetValue(main)).PerformClick();
+                var (editor, _) = Wizard();
+                Assert.True(editor.WizardData.IsTemplateEdit);
+                var header = editor.Controls.Find("comboBoxEdit0", true).First();
+                ((DevExpress.XtraEditors.BaseEdit)header).EditValue = "Acme workshop";
+                // The field keeps its value when the user leaves it.
+                typeof(Control).GetMethod("OnLeave", Private).Invoke(header, new object[] { EventArgs.Empty });
+                editor.SaveTemplate(template);
+                editor.Dispose();
+            }
+            finally
+            {
+                Close(main);
+            }
+
+            using (new DialogAnswerer(template))
+                Click("CreateReportFromTemplate_ItemClick");
+            var (fromTemplate, rows) = Wizard();
+            Assert.Equal(new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, rows);
+            Assert.Equal("Acme workshop", fromTemplate.WizardData.WizardStructureObjectList.First().WizardObjectData.WizardStoredData.GetById(0).Value);
+        }
+    }
+}
