@@ -23,7 +23,8 @@ namespace Manager.Tests.Reports
 {
     /// <summary>
     /// The report commands of the project window on a workshop with a kettle that passed and a
-    /// drill that failed, each with its R low measurement and comment.
+    /// drill that failed, and a lathe whose spindle motor passed, each with its R low measurement
+    /// and comment.
     /// </summary>
     public class ReportJobsTests : ImportExport.MainWindow, IDisposable
     {
@@ -35,6 +36,10 @@ namespace Manager.Tests.Reports
             "</Ms></SO>" +
             "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ms>" +
             "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "</Ms></SO>" +
+            "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID></SO>" +
+            "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ms>" +
+            "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
 
@@ -62,8 +67,15 @@ namespace Manager.Tests.Reports
             window.MdiParent = host;
             host.Show();
             window.Show();
-            // The workshop is the node the user clicked.
-            window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID("s1");
+            Focus("s1");
+        }
+
+        /// <summary>
+        /// Focuses the object's node as a click on it does.
+        /// </summary>
+        private void Focus(string id)
+        {
+            window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(id);
             window.treeList1_FocusedNodeChanged(window.GetTreeList().FocusedNode);
             Application.DoEvents();
         }
@@ -111,14 +123,19 @@ namespace Manager.Tests.Reports
             return (wizard, rows.Select(r => $"{r["applianceid"]} {r["StatusAll"]} {r["Comment"]}").OrderBy(r => r).ToArray());
         }
 
-        [Fact]
-        public void CreateReportShowsTheWizardOfTheProjectsMeasurements()
+        // Each shipped report, for an object it is offered for.
+        [Theory]
+        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" })]
+        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" })]
+        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" })]
+        public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements)
         {
-            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, "EETR_PRO")))
+            Focus(node);
+            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, report)))
                 Click("CreateReport_ItemClick");
 
             var (wizard, rows) = Wizard();
-            Assert.Equal(new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, rows);
+            Assert.Equal(measurements, rows);
             var pdf = Path.Combine(folder, "report.pdf");
             Assert.False(wizard.SaveToPdf(pdf, false));
             using (var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
