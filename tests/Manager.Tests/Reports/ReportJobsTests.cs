@@ -101,7 +101,8 @@ namespace Manager.Tests.Reports
         }
 
         /// <summary>
-        /// Clicks the report's row in the selection, then Create.
+        /// Clicks the report's row in the selection, then Create (once: a selection that stays
+        /// open is closed).
         /// </summary>
         private static bool Create(MlReportSelection selection, string name)
         {
@@ -131,7 +132,8 @@ namespace Manager.Tests.Reports
         public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements)
         {
             Focus(node);
-            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, report)))
+            var created = false;
+            using (new DialogAnswer(form => form is MlReportSelection selection && !created && (created = Create(selection, report))))
                 Click("CreateReport_ItemClick");
 
             var (wizard, rows) = Wizard();
@@ -146,7 +148,8 @@ namespace Manager.Tests.Reports
         public void TemplateSavedFromTheEditorMakesAReport()
         {
             var template = Path.Combine(folder, "Workshop.rtmpl");
-            using (new DialogAnswer(form => form is MlReportSelection selection && Create(selection, "EETR_PRO")))
+            var created = false;
+            using (new DialogAnswer(form => form is MlReportSelection selection && !created && (created = Create(selection, "EETR_PRO"))))
                 Click("CreateReport_ItemClick");
             var (report, _) = Wizard();
             report.SaveTemplate(template);
