@@ -13,32 +13,13 @@ namespace Reports.ELNERIO
         {
             PdfPageFilePath = "MACHINE_3_ENG.pdf";
             PageStreamNumber = "3";
-            InitializeComponent();
-        }
-
-        /// <summary>
-        /// One field for each wizard parameter of the certificate that this page shows (the instruments that the plug-in's
-        /// CreateWizardData fills):
-        /// its Tag is the parameter id that the fill code and the PDF look up; a caption stands
-        /// beside it.
-        /// </summary>
-        private void InitializeComponent()
-        {
-            SuspendLayout();
-            var row = 0;
-            foreach (var (id, name, caption) in new[]
-            {
+            // the fields of the certificate's wizard parameters that this page shows: the instruments
+            // that the plug-in's CreateWizardData fills
+            AddParameterFields(
                 ("31", "Instrument1", "Instrument 1"),
                 ("32", "InstrumentSerial1", "Serial number 1"),
                 ("33", "Instrument2", "Instrument 2"),
-                ("34", "InstrumentSerial2", "Serial number 2")
-            })
-            {
-                Controls.Add(new DevExpress.XtraEditors.LabelControl { Name = "_lbl" + name, Text = caption, Location = new System.Drawing.Point(60, 160 + row * 40), Size = new System.Drawing.Size(160, 20) });
-                Controls.Add(new DevExpress.XtraEditors.ComboBoxEdit { Name = "cbe_" + name, Tag = id, Location = new System.Drawing.Point(230, 156 + row * 40), Size = new System.Drawing.Size(400, 24) });
-                row++;
-            }
-            ResumeLayout(false);
+                ("34", "InstrumentSerial2", "Serial number 2"));
         }
 
         public MACHINE_3(ReportPageInfo info)

@@ -68,5 +68,21 @@ namespace Reports
             this.ResumeLayout(false);
         }
         #endregion
+
+        /// <summary>
+        /// One field for each wizard parameter that the page shows, one row under another: its Tag
+        /// is the parameter id that the fill code and the PDF look up; a caption stands beside it.
+        /// </summary>
+        protected void AddParameterFields(params (string id, string name, string caption)[] fields)
+        {
+            SuspendLayout();
+            for (var row = 0; row < fields.Length; row++)
+            {
+                var (id, name, caption) = fields[row];
+                Controls.Add(new LabelControl { Name = "_lbl" + name, Text = caption, Location = new Point(60, 160 + row * 40), Size = new Size(160, 20) });
+                Controls.Add(new ComboBoxEdit { Name = "cbe_" + name, Tag = id, Location = new Point(230, 156 + row * 40), Size = new Size(400, 24) });
+            }
+            ResumeLayout(false);
+        }
     }
 }
