@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Drawing;
 using System.IO;
@@ -11,6 +12,7 @@ using CommonControls.Forms.WinExplorer;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraSplashScreen;
 using Ion.Cloud.Auth;
 using Ion.Cloud.Auth.Models;
@@ -26,6 +28,7 @@ using Manager.Database.AffiliationFromFile;
 using Manager.Database.FileSystemItem;
 using Manager.Database.GUIDataHelper;
 using Manager.Database.StructureDefinition.Parameters;
+using Manager.ReportWizard;
 using Manager.Tests.MainWindow;
 using Microsoft.Extensions.DependencyInjection;
 using RenleMex;
@@ -61,15 +64,15 @@ namespace Manager.Tests.Cloud
 
             Prepare();
 
-            // The program's services, but for the cloud service, which is addressed to the stand-in.
-            service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
-                AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
+            // The program's services, but for the cloud service and its auth service, which are addressed to the stand-in.
+            var auth = AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger));
+            service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)), auth);
             Assert.True(Run(() => service.Login(CloudFixture.ApiKey, true)).Value);
             IServiceCollection services = new ServiceCollection();
             foreach (var registration in (IServiceCollection)typeof(ApplicationInfoBase).GetField("services", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ApplicationInfoBase.Current))
                 services.Add(registration);
             provider = ApplicationInfoBase.Current.ServiceProvider;
-            ProviderProperty.SetValue(ApplicationInfoBase.Current, services.AddSingleton(service).BuildServiceProvider());
+            ProviderProperty.SetValue(ApplicationInfoBase.Current, services.AddSingleton(service).AddSingleton(auth).BuildServiceProvider());
             ForgetAgentsService();
             PendingCloudSync.SetValue(null, false);
             ApplicationSettings.ApplicationSettingsPOCO.CloudPwd = CloudFixture.ApiKey;
@@ -185,6 +188,40 @@ namespace Manager.Tests.Cloud
                 Assert.NotEmpty(project);
                 Assert.Equal(new[] { "Plant", "site.solrerel" }, listed.OrderBy(name => name));
                 Assert.False(SplashScreenManager.Default.IsSplashFormVisible);
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void WebReportListsTheCloudsTemplatesForACloudProject()
+        {
+            var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
+            Assert.True(Run(() => service.UploadFileAsync(demo, "", "site.solrerel", null)).Value);
+            Run(() => service.CreateFolderAsync("", "WebReports"));
+            Run(() => service.CreateFolderAsync("WebReports", "Templates"));
+            Assert.True(Run(() => service.UploadFileAsync(demo, "WebReports/Templates", "Inspection.rpt", null)).Value);
+            // The web-report service is addressed to the stand-in by the setting the program reads.
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ConfigurationManager.AppSettings, false);
+            ConfigurationManager.AppSettings["CloudWrEndpoint"] = cloud.Server.BaseUrl;
+            string[] listed = null;
+
+            using (new WindowSynchronizationContext())
+            using (Answer(dialog =>
+            {
+                if (!(dialog is WebReportSelection selection) || selection.IsCertificateCollectionEmpty)
+                    return;
+                var view = Field<GridView>(selection, "templatesGridView");
+                listed = Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "Name")).ToArray();
+                selection.Close();
+            }))
+            using (var form = Start())
+            {
+                WaitUntil(() => CloudAgent.IsConnected);
+                var opened = form.OpenDatabase(new CloudFileInformation("", "site.solrerel"));
+                WaitUntil(() => opened.IsCompleted);
+                Field<BarButtonItem>(Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild), "webReportsBarButton").PerformClick();
+
+                Assert.Equal(new[] { "Inspection" }, listed);
                 Close(form);
             }
         }

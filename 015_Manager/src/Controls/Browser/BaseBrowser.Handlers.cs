@@ -235,7 +235,7 @@ namespace Manager.Controls.Browser
         {
             try
             {
-                var root = DatasourceTv.FirstOrDefault(x => x.ParentID == null);
+                var root = DatasourceTv.FirstOrDefault(x => x.ParentID == "-1");
                 using (var selection = new WebReportSelection(DatasourceTv.CloudFileInfo, ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Cloud.Auth.Models.Contracts.IAuthService>(), ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Tools.IonLogger.IIonLogger>(), CloudAgent.CloudService, root?.Id))
                 {
                     selection.ShowDialog(this);
