@@ -281,13 +281,14 @@ namespace DevExpress.XtraGrid.Views.Base
             if (string.IsNullOrEmpty(fieldName) || Source.DataSource == null) return null;
             var dot = fieldName.IndexOf('.');
             if (dot > 0 && Source.GetItemProperties(null).Find(fieldName.Substring(0, dot), true) is PropertyDescriptor first) return new PathPropertyDescriptor(fieldName, first);
-            return Source.GetItemProperties(null).Find(fieldName, true);
+            // A field name binds with its case, as in DevExpress (a column "ApplianceID" is no field "applianceid").
+            return Source.GetItemProperties(null).Find(fieldName, false);
         }
         /// <summary>A list of an interface may hold rows of several classes: a row that is none of the list's property's class reads its own.</summary>
         internal PropertyDescriptor FindProperty(object row, string fieldName)
         {
             var p = FindProperty(fieldName);
-            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, true) ?? p;
+            return p == null || row == null || p.ComponentType.IsInstanceOfType(row) ? p : TypeDescriptor.GetProperties(row).Find(fieldName, false) ?? p;
         }
         /// <summary>A field path such as "Item.Caption": the value of each property's value in turn.</summary>
         sealed class PathPropertyDescriptor : PropertyDescriptor

@@ -13,7 +13,6 @@ using Manager.Helpers;
 using Manager.ReportWizard;
 using Manager.Tests.MainWindow;
 using Manager.Tests.ProjectWindow;
-using PdfSharp.Pdf.IO;
 using Reports;
 using Reports.Components;
 using WData;
@@ -31,10 +30,10 @@ namespace Manager.Tests.Reports
         private const string Data =
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
-            "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ms>" +
+            "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"195\"><V>Electric kettle</V></P></Ps><Ms>" +
             "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
-            "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ms>" +
+            "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ps><P Id=\"195\"><V>Hammer drill</V></P></Ps><Ms>" +
             "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID></SO>" +
@@ -124,12 +123,14 @@ namespace Manager.Tests.Reports
             return (wizard, rows.Select(r => $"{r["applianceid"]} {r["StatusAll"]} {r["Comment"]}").OrderBy(r => r).ToArray());
         }
 
-        // Each shipped report, for an object it is offered for.
+        // Each shipped report, for an object it is offered for, and the lines its PDF holds: the
+        // appliances' names (their Appliance name parameter) or the machine part's, each measured
+        // value on a line of its own, apart from the comment under it.
         [Theory]
-        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" })]
-        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" })]
-        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" })]
-        public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements)
+        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair" })]
+        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "NAME: Hammer drill", "R PE: 0.87 Ohm", "Cable damaged" })]
+        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Spindle motor", "R PE: 0.05 Ohm", "Checked" })]
+        public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements, string[] lines)
         {
             Focus(node);
             var created = false;
@@ -140,8 +141,13 @@ namespace Manager.Tests.Reports
             Assert.Equal(measurements, rows);
             var pdf = Path.Combine(folder, "report.pdf");
             Assert.False(wizard.SaveToPdf(pdf, false));
-            using (var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
-                Assert.True(document.PageCount >= 2, document.PageCount.ToString());
+            using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
+            {
+                Assert.True(document.NumberOfPages >= 2, document.NumberOfPages.ToString());
+                var text = document.GetPages().SelectMany(p => p.GetWords().GroupBy(w => Math.Round(w.BoundingBox.Bottom)).Select(l => string.Join(" ", l.OrderBy(w => w.BoundingBox.Left).Select(w => w.Text)))).ToList();
+                Assert.All(lines, line => Assert.Contains(text, l => l.Contains(line)));
+                Assert.DoesNotContain(text, l => l.Split(' ').Any(w => w == "a1" || w == "a2" || w == "l1"));
+            }
         }
 
         [Fact]
