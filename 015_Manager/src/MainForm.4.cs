@@ -301,16 +301,16 @@ namespace Manager
                 const string localHelpFile = "Help";
 
                 if (new FileInfo(Path.Combine(Application.StartupPath, localHelpFile, $"Help_{curCultureCode}.pdf")).Exists)
-                    Process.Start(Path.Combine(Application.StartupPath, localHelpFile, $"Help_{curCultureCode}.pdf"));
+                    MFile.OpenWithItsProgram(Path.Combine(Application.StartupPath, localHelpFile, $"Help_{curCultureCode}.pdf"));
                 else if(new FileInfo(Path.Combine(Application.StartupPath, localHelpFile, "Help_en.pdf")).Exists)
-                    Process.Start(Path.Combine(Application.StartupPath, localHelpFile, "Help_en.pdf"));
+                    MFile.OpenWithItsProgram(Path.Combine(Application.StartupPath, localHelpFile, "Help_en.pdf"));
                 else if (new FileInfo(Path.Combine(Application.StartupPath, localHelpFile, "Help.pdf")).Exists)
-                    Process.Start(Path.Combine(Application.StartupPath, localHelpFile, "Help.pdf"));
+                    MFile.OpenWithItsProgram(Path.Combine(Application.StartupPath, localHelpFile, "Help.pdf"));
                 else if (new DirectoryInfo(Path.Combine(Application.StartupPath, localHelpFile)).Exists)
                 {
                     var firstFile = new DirectoryInfo(Path.Combine(Application.StartupPath, localHelpFile)).GetFiles().FirstOrDefault();
                     if (firstFile != null)
-                        Process.Start(firstFile.FullName);
+                        MFile.OpenWithItsProgram(firstFile.FullName);
                 }
                 else
                     Prompt.ShowMessageBoxInfo(string.Format(ResourceDealer.Properties.Messages.FileNotFound, $"Help_{curCultureCode}.pdf"));

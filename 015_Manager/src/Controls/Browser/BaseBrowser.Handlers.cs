@@ -779,7 +779,7 @@ namespace Manager.Controls.Browser
                 }
                 else
                 {
-                    Process.Start(path);
+                    MFile.OpenWithItsProgram(path);
                 }
             }
             catch (Exception ex)

@@ -109,5 +109,17 @@ namespace Manager.Util
         {
             Process.Start("explorer.exe", "/select,\"" + fullName + "\"");
         }
+
+        /// <summary>
+        /// Opens the file with the program that the desktop gives its type. Mono's shell start on Linux
+        /// (6.6 to 6.8) hands no document to the desktop's opener, so there the file goes to xdg-open.
+        /// </summary>
+        public static void OpenWithItsProgram(string fullName)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + fullName + "\"") { UseShellExecute = false });
+            else
+                Process.Start(fullName);
+        }
     }
 }
