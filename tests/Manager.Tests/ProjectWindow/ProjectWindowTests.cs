@@ -204,6 +204,43 @@ namespace Manager.Tests.ProjectWindow
             }
         }
 
+        [Fact]
+        public async Task SavedAttachmentOpensWithTheDesktopsProgram()
+        {
+            // The desktop's opener is a script first on the PATH that keeps a copy of the file it is given.
+            var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            var opener = Path.Combine(bin, "xdg-open");
+            File.WriteAllText(opener, "#!/bin/sh\ncp \"$1\" \"$0.part\" && mv \"$0.part\" \"$0.opened\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
+            var file = Path.Combine(bin, "plan.txt");
+            File.WriteAllText(file, "site plan");
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                var list = Open();
+                using (var window = Show(list))
+                {
+                    var root = list.Single();
+                    window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(root.Id);
+                    typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { root, new FileInfo(file) });
+                    Assert.True((await window.SaveDatabase(false)).IsSuccess);
+                    // The button of the tree's attachment cell opens the node's first attachment.
+                    typeof(BaseBrowser).GetMethod("repositoryDocument_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
+                }
+                for (int i = 0; i < 100 && !File.Exists(opener + ".opened"); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal("site plan", File.ReadAllText(opener + ".opened"));
+                list.FileArchiveInfo.ZipArchive?.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
         [Theory]
         // The catalogue's MI 3325 (profile AQAA) is made for Germany and the United Kingdom (1/3).
         [InlineData(1, 3L, true)]
