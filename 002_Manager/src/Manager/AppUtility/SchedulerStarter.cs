@@ -9,7 +9,7 @@ using Manager.Util;
 namespace Manager.AppUtility
 {
     /// <summary>
-    /// Runs the scheduler program (SchedulerEngine.exe beside this program) on the database folder,
+    /// Runs the scheduler program (SchedulerEngine.exe beside this program) on the projects folder,
     /// so it brings Data\Scheduler.db in line with the project files there. One run at a time: a
     /// run holds sem until the program has exited.
     /// </summary>
@@ -28,7 +28,7 @@ namespace Manager.AppUtility
         /// </summary>
         public void StartScheduler()
         {
-            string folder = ApplicationSettings.ApplicationSettingsPoco.DatabasePathFolder;
+            string folder = CommonData.GetDefaultFolder();
             Task.Run(() => Run(folder));
         }
 
