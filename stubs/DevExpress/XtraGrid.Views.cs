@@ -297,6 +297,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected internal virtual void SetDataSource(object source) { DataSourceChanged?.Invoke(this, EventArgs.Empty); }
         protected internal virtual void Sync() { }
         protected internal virtual void ExportToCsvCore(string path, string separator) { }
+        protected internal virtual void ExportToXlsxCore(System.IO.Stream stream) { }
         internal void RaisePrintInitialize(PrintInitializeEventArgs e) { PrintInitialize?.Invoke(this, e); }
 
         public virtual void BeginUpdate() { UpdateCount++; }
@@ -330,8 +331,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ShowPrintPreview() { gridControl?.ShowPrintPreview(); }
         public void ShowRibbonPrintPreview() { gridControl?.ShowPrintPreview(); }
         public void Print() { gridControl?.Print(); }
-        public void ExportToXlsx(string path) { ExportToCsvCore(path, ","); }
-        public void ExportToXlsx(string path, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportToCsvCore(path, ","); }
+        public void ExportToXlsx(string path) { using (var file = System.IO.File.Create(path)) ExportToXlsxCore(file); }
+        public void ExportToXlsx(string path, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportToXlsx(path); }
         public void ExportToXls(string path) { ExportToCsvCore(path, ","); }
         public void ExportToCsv(string path) { ExportToCsvCore(path, ","); }
         public void ExportToText(string path) { ExportToCsvCore(path, "\t"); }
@@ -346,16 +347,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void RestoreLayoutFromRegistry(string path) { }
         public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
         /// <summary>Writes the rows as ExportToXlsx(path) does, into the stream.</summary>
-        public void ExportToXlsx(System.IO.Stream stream, DevExpress.XtraPrinting.XlsxExportOptions options)
-        {
-            string path = System.IO.Path.GetTempFileName();
-            try
-            {
-                ExportToCsvCore(path, ",");
-                using (var file = System.IO.File.OpenRead(path)) file.CopyTo(stream);
-            }
-            finally { System.IO.File.Delete(path); }
-        }
+        public void ExportToXlsx(System.IO.Stream stream, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportToXlsxCore(stream); }
     }
 
     public class OptionsLayoutGrid

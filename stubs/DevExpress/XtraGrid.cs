@@ -203,7 +203,7 @@ namespace DevExpress.XtraGrid
         public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
         public void Print() { DevExpress.XtraPrinting.PrintHelper.Print(this); }
         public void PrintDialog() { Print(); }
-        public void ExportToXlsx(string path) { mainView?.ExportToCsvCore(path, ","); }
+        public void ExportToXlsx(string path) { mainView?.ExportToXlsx(path); }
         public void ExportToXlsx(string path, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportToXlsx(path); }
         public void ExportToXls(string path) { ExportToXlsx(path); }
         public void ExportToCsv(string path) { mainView?.ExportToCsvCore(path, ","); }
