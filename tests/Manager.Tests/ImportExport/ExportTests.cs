@@ -99,6 +99,38 @@ namespace Manager.Tests.ImportExport
             Assert.Contains(model.DataSourceSO.First(n => n.ObjectType == "P").Caption, columns);
         }
 
+        /// <summary>
+        /// The export filter's To Excel writes a workbook holding the column of the result checked
+        /// in the filter.
+        /// </summary>
+        [Fact]
+        public void ExportFilterWritesTheCheckedResultToAWorkbook()
+        {
+            var target = Temp(".xlsx");
+            var form = Start();
+            var list = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Temp("")).FullName,
+                "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                "<SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs></M></Ms></SO></Data>");
+            using (var filter = new ExportFilterForm(new ExportFilterForm.ExportFilterModel(list) { ExportType = ExportType.MeasuredValues }))
+            {
+                filter.Show();
+                var model = Field<ExportFilterForm.ExportFilterModel>(filter, "m_Model");
+                var tree = Field<DevExpress.XtraTreeList.TreeList>(filter, "treeListMeasurements");
+                tree.FindNodeByKeyID(model.DataSourceMeasurements.First(n => n.Caption == "R PE").Id).Checked = true;
+                using (new User(target))
+                    typeof(ExportFilterForm).GetMethod("btnToExcell_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(filter, new object[] { null, null });
+            }
+            Close(form);
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+            using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(target, false))
+            {
+                var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
+                    .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToList()).ToList();
+                var column = rows[0].IndexOf("R PE");
+                Assert.Equal("0.12 Ohm", rows.Single(r => r[3] == "R low")[column]);
+            }
+        }
+
         [Fact]
         public void XmlExportWritesTheProjectsMeasurements()
         {
