@@ -193,7 +193,7 @@ namespace Manager.ReportWizard
 				}
 				if (openFile)
 				{
-					Process.Start(fileName);
+					MFile.OpenWithItsProgram(fileName);
 				}
 				return false;
 			}

@@ -136,7 +136,7 @@ namespace Manager.ReportWizard
                     return;
                 }
 
-                Process.Start(uri.Value.ToString());
+                MFile.OpenWithItsProgram(uri.Value.ToString());
             }
             finally
             {

@@ -998,7 +998,7 @@ namespace CommonControls.Forms
             {
                 // Opening the file in its associated application is best effort. Failures are
                 // logged and not shown to the user.
-                System.Diagnostics.Process.Start(fileInfo.FullName);
+                Manager.Util.MFile.OpenWithItsProgram(fileInfo.FullName);
             }
             catch (Exception ex)
             {
