@@ -36,7 +36,9 @@ namespace Ion.Tools.IonLogger.Engine
         {
             var ct = _cancellationTokenSource.Token;
 
-            Task.Run(() =>
+            // The worker waits for the logger's whole life, so it runs on a thread of its own
+            // rather than holding a pool thread that the program's tasks need.
+            Task.Factory.StartNew(() =>
             {
                 do
                 {
@@ -69,7 +71,7 @@ namespace Ion.Tools.IonLogger.Engine
                 _waitWriteToFinishEvent.Set();
                 return;
 
-            }, ct);
+            }, ct, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
 
         internal void Enqueue(Action action)
