@@ -95,7 +95,8 @@ namespace Manager.Tests.MainWindow
                     AffiliationObjectCollection.ResetAffiliationObjects();
                     ICloudService service = new CloudService(new HttpResolver(new DmsWsAppConfig(cloud.Server.BaseUrl)),
                         AuthService.CreateInstance(new AuthConfigData(cloud.Server.BaseUrl), Ion.Tools.IonLogger.Logger.Create(Serilog.Log.Logger)));
-                    Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess).Wait(TimeSpan.FromSeconds(30));
+                    var stored = Task.Run(() => service.Login(CloudFixture.ApiKey, true).Result.Value && service.SetClientDataAsync(new[] { new ClientData { ParameterId = 2, Organization = "Acme", Name = "J. Doe" } }).Result.IsSuccess);
+                    Assert.True(stored.Wait(TimeSpan.FromSeconds(30)) && stored.Result);
                     providerProperty.SetValue(ApplicationInfoBase.Current, new ServiceCollection().AddSingleton(service).BuildServiceProvider());
 
                     // The download continues on this thread, whose messages the loop below handles.
