@@ -23,6 +23,8 @@ namespace Manager.Tests.IonTools
         private readonly byte[] package = Encoding.ASCII.GetBytes(new string('x', 200000));
         private string latestJson;
         private string lastQuery;
+        // Closed while a test looks at a download in progress; the package is sent once it opens again.
+        private readonly ManualResetEventSlim sendPackage = new ManualResetEventSlim(true);
 
         public UpdateCheckerTests()
         {
@@ -49,7 +51,7 @@ namespace Manager.Tests.IonTools
                     lastQuery = context.Request.Url.Query;
                     body = latestJson == null ? null : Encoding.UTF8.GetBytes(latestJson);
                 }
-                else if (path.EndsWith("/files/Manager-2.0.zip"))
+                else if (path.EndsWith("/files/Manager-2.0.zip") && sendPackage.Wait(TimeSpan.FromSeconds(30)))
                     body = package;
                 else if (path.EndsWith("/files/notes.txt"))
                     body = Encoding.UTF8.GetBytes("What is new");
@@ -84,8 +86,10 @@ namespace Manager.Tests.IonTools
             Assert.Equal(UpdateImportance.Critical, update.Importance);
             Assert.Equal("What is new", File.ReadAllText(update.DownloadedReleaseNotesPath));
 
+            sendPackage.Reset();
             var download = checker.DownloadUpdateAsync(CancellationToken.None);
             Assert.True(checker.DownloadProgress.IsBusy);
+            sendPackage.Set();
             Assert.True((await download).IsSuccess);
 
             Assert.False(checker.DownloadProgress.IsBusy);
