@@ -22,6 +22,17 @@ namespace Manager.Tests.ImportExport
         {
             if (File.Exists(ApplicationSettings.SettingsFilePath))
                 File.Copy(ApplicationSettings.SettingsFilePath, settingsBackup, true);
+            // Mono's WindowsFormsSynchronizationContext posts to a control of the first thread that
+            // used it, in a full run another test's thread whose messages no one handles; what the
+            // windows post or await then never runs, and a send waits for it for ever. It posts to
+            // this test's thread, as to the program's one window thread.
+            var target = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (target != null && ((Control)target.GetValue(null)).InvokeRequired)
+            {
+                var control = new Control();
+                control.CreateControl();
+                target.SetValue(null, control);
+            }
         }
 
         public virtual void Dispose()
