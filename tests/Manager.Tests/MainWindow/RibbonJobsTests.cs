@@ -389,6 +389,8 @@ namespace Manager.Tests.MainWindow
             {
                 if (!existed)
                     Directory.Delete(variations, true);
+                // The variations read here are not the program's: the next selection reads them anew.
+                global::Reports.Components.MlReports.LazyMlReports = new Lazy<global::Reports.Components.MlReports>();
             }
         }
     }
