@@ -26,11 +26,17 @@ namespace SchedulerDataLayer
         /// </summary>
         private string DBFileName = Path.Combine(Application.StartupPath, @"Data\Scheduler.db");
         private string ConnectionString = "Data Source=" + Application.StartupPath + "\\Data\\Scheduler.db;Version=3;";
+        /// <summary>
+        /// The scheduler's threads start together: one creates the missing file while the others
+        /// wait, as a second CreateFile would empty the database the first has begun to fill.
+        /// </summary>
+        private static readonly object CreateLock = new object();
         public SqliteConnector()
         {
             try
             {
                 FileInfo fileDB = new FileInfo(DBFileName);
+                lock (CreateLock)
                 if (!fileDB.Exists)
                 {
                     string dir = Path.GetDirectoryName(DBFileName);
