@@ -587,7 +587,11 @@ namespace DevExpress.XtraGrid.Views.Base
             OnPositionChanged();
             base.SetDataSource(source);
         }
-        public override void RefreshData() { Source.ResetBindings(false); ApplyRowFilter(); Grid?.Invalidate(); }
+        public override void RefreshData()
+        {
+            if (IsMainView && Grid is GridDataGridView g && g.Editing) { g.AfterEdit = RefreshData; return; }
+            Source.ResetBindings(false); ApplyRowFilter(); Grid?.Invalidate();
+        }
         public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Source.ResetItem(rowHandle); }
         public void RefreshRowCell(int rowHandle, GridColumn column) { RefreshRow(rowHandle); }
         public void InvalidateRow(int rowHandle) { if (IsMainView && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.InvalidateRow(rowHandle); }

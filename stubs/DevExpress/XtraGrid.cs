@@ -78,6 +78,26 @@ namespace DevExpress.XtraGrid
     }
     public class NavigatorButton { public bool Visible { get; set; } = true; public bool Enabled { get; set; } = true; }
 
+    /// <summary>
+    /// The DataGridView a grid shows its main view in. A view refreshed while an edited value is committed is
+    /// refreshed once the edit has ended: Mono's DataGridView, moving on from the edited cell, would otherwise make
+    /// a cell of the replaced rows current and fail on it when the grid loses focus.
+    /// </summary>
+    internal class GridDataGridView : DataGridView
+    {
+        internal bool Editing { get; private set; }
+        internal Action AfterEdit { get; set; }
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e) { base.OnCellBeginEdit(e); Editing = !e.Cancel; }
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            Editing = false;
+            base.OnCellEndEdit(e);
+            var after = AfterEdit;
+            AfterEdit = null;
+            if (after != null && IsHandleCreated) BeginInvoke(after);
+        }
+    }
+
     /// <summary>Holds the views; the main view is shown in a DataGridView.</summary>
     public class GridControl : UserControl, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
@@ -93,7 +113,7 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            Grid = new DataGridView
+            Grid = new GridDataGridView
             {
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = true,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None,
