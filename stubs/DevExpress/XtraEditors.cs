@@ -435,6 +435,7 @@ namespace DevExpress.XtraEditors
                 SelectedValueChanged?.Invoke(this, EventArgs.Empty);
             };
             combo.TextUpdate += (s, e) => { if (!Updating && combo.DropDownStyle == ComboBoxStyle.DropDown) InnerValueChanged(combo.Text); };
+            combo.KeyPress += (s, e) => { if (Properties.TextEditStyle != TextEditStyles.Standard) e.Handled = true; };
             combo.DropDown += (s, e) => Properties.RaisePopup(this);
             combo.DropDownClosed += (s, e) => { Properties.RaiseCloseUp(this, new CloseUpEventArgs(EditValue)); Properties.RaiseClosed(this, new ClosedEventArgs(PopupCloseMode.Normal)); };
             combo.Format += (s, e) => { if (!(e.ListItem is ComboBoxItem)) e.Value = Properties.GetDisplayText(e.ListItem); };
@@ -467,6 +468,8 @@ namespace DevExpress.XtraEditors
         protected override void ShowValue(object value)
         {
             int index = IndexOfValue(value);
+            // a value that is no item of the list is shown as its text, as DevExpress shows any edit value
+            if (index < 0 && value != null && combo.DropDownStyle == ComboBoxStyle.DropDownList) combo.DropDownStyle = ComboBoxStyle.DropDown;
             if (combo.SelectedIndex != index) combo.SelectedIndex = index;
             if (index < 0 && combo.DropDownStyle == ComboBoxStyle.DropDown) combo.Text = Properties.GetDisplayText(value);
         }
