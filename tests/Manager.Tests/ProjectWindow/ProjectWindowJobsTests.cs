@@ -155,6 +155,29 @@ namespace Manager.Tests.ProjectWindow
             Assert.Contains(row.RowDataSets, x => Equals(x.Value?.ToString(), "16 A"));
         }
 
+        [Fact]
+        public void MeasurementEditorShowsTheTestCurrentWithItsUnit()
+        {
+            var grid = (GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView;
+            grid.FocusedRowHandle = 0;
+            Call(window, "GridView_RowClick", grid, new RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 0));
+            string shown = null;
+
+            // The test current is a number with unit: its editor shows the stored value and unit.
+            using (new DialogAnswer(form =>
+            {
+                if (!(form is EditFunctionNew editor))
+                    return false;
+                var current = Field<System.ComponentModel.BindingList<Manager.Controls.Editor.CParameterEditor>>(editor, "editControls").Single(x => x.MvvValue.ObjectDefinitionId == 1);
+                shown = (current.Editor as Manager.Controls.Editor.CValueUnitEdit)?.ComboValueEdit1.Text ?? current.Editor.GetType().Name;
+                form.Close();
+                return true;
+            }))
+                Call(window, "btnEditMeasurement_ItemClick", null, Click());
+
+            Assert.Equal("10 A", shown);
+        }
+
         [Theory]
         [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
         [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
