@@ -169,7 +169,9 @@ namespace Manager.Tests.ProjectWindow
                 if (!(form is EditFunctionNew editor))
                     return false;
                 var current = Field<System.ComponentModel.BindingList<Manager.Controls.Editor.CParameterEditor>>(editor, "editControls").Single(x => x.MvvValue.ObjectDefinitionId == 1);
-                shown = (current.Editor as Manager.Controls.Editor.CValueUnitEdit)?.ComboValueEdit1.Text ?? current.Editor.GetType().Name;
+                shown = current.Editor is Manager.Controls.Editor.CValueUnitEdit edit
+                    ? edit.ComboValueEdit1.Text + " " + Field<DevExpress.XtraEditors.ComboBoxEdit>(edit, "comboUnits").Text
+                    : current.Editor.GetType().Name;
                 form.Close();
                 return true;
             }))
