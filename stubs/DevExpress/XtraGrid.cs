@@ -263,6 +263,7 @@ namespace DevExpress.XtraGrid
             }
             for (int r = 0; r < view.RowCount; r++)
             {
+                if (view.OptionsPrint.PrintSelectedRowsOnly && !view.IsRowSelected(r)) continue;
                 var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(printingSystem, graph, r, level, level * 10, (int)y);
                 gv?.RaiseBeforePrintRow(e);
                 if (e.Cancel || e.Y != (int)y) { y = Math.Max(y, e.Y); continue; }
@@ -270,10 +271,12 @@ namespace DevExpress.XtraGrid
                 y += height;
                 gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(printingSystem, null, graph, r, level, level * 10, (int)y));
                 if (gv == null || !gv.OptionsPrint.PrintDetails) continue;
+                // a row keeps one detail view, whichever relation opened it: it is printed once
+                var printed = new HashSet<BaseView>();
                 for (int relation = 0; relation < gv.GetRelationCount(r); relation++)
                 {
                     if (gv.OptionsPrint.ExpandAllDetails) gv.ExpandMasterRow(r, relation);
-                    if (gv.GetDetailView(r, relation) is ColumnView detail) PrintRows(detail, graph, level + 1, ref y);
+                    if (gv.GetDetailView(r, relation) is ColumnView detail && printed.Add(detail)) PrintRows(detail, graph, level + 1, ref y);
                 }
             }
         }
