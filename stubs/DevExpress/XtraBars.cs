@@ -399,7 +399,7 @@ namespace DevExpress.XtraBars
         {
             foreach (var link in links.ToList())
             {
-                if (link.Item.Visibility == BarItemVisibility.Never || link.Item.Visibility == BarItemVisibility.OnlyInCustomizing) continue;
+                // A hidden item is made too, hidden (Bind), so that showing it later brings it in.
                 if (link.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
                 target.Add(link.Item.CreateToolStripItem(link, inMenu, large));
             }
@@ -529,7 +529,7 @@ namespace DevExpress.XtraBars
                 bar.Manager = this;
                 if (bar.Strip == null)
                 {
-                    bar.Strip = bar.IsStatusBar || bar == StatusBar ? new StatusStrip() : bar.IsMainMenu || bar == MainMenu ? new MenuStrip() : new ToolStrip();
+                    bar.Strip = bar.IsStatusBar || bar == StatusBar ? new StatusStrip { LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow } : bar.IsMainMenu || bar == MainMenu ? new MenuStrip() : new ToolStrip();
                     bar.Strip.Visible = bar.Visible;
                     var dock = bar.StandaloneBarDockControl ?? (BarDockControl)DockControls.FirstOrDefault(d => d.DockStyle == bar.DockStyle);
                     if (dock != null) dock.AddStrip(bar.Strip);

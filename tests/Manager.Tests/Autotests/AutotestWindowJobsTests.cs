@@ -213,7 +213,6 @@ namespace Manager.Tests.Autotests
             }
             using (var instrument = Manager.Tests.Instruments.StandIn.StartAsMi3325())
             {
-                instrument.Data.WrittenFiles[@".\__MOS__\AUTOTESTS\Default.atmpx"] = File.ReadAllBytes(AutotestEditorTests.NewCollectionFile());
                 var listed = new System.Collections.Generic.List<object>();
                 using (var timer = new Timer { Interval = 200 })
                 {
@@ -311,6 +310,8 @@ namespace Manager.Tests.Autotests
                     var template = Assert.Single(container.MdiChildren.OfType<AutotestForm>()).GetAutotestTemplate();
                     Assert.Equal(DataStorageType.Cloud, template.DataStorageType);
 
+                    // The status item is on the window's status bar (made hidden, shown once the window has loaded).
+                    Assert.False(Field<BarButtonItem>(container, "barCloudStatus").Links[0].ScreenBounds.IsEmpty);
                     Click("barCloudStatus");
                     var popup = Field<PopupControlContainer>(container, "popupControlContainer1");
                     Assert.True(popup.IsOpened);
