@@ -72,7 +72,7 @@ namespace Manager.Tests.SdkAggregator
                 var project = sdk.DownloadProject(1, blocks.OfType<ProjectStorageBlock>().Single(), new FileInfo(Path.GetTempFileName() + ".solrerel"));
                 var autotest = sdk.DownloadAutoSequence(blocks.OfType<AutoSequenceStorageBlock>().Single(), new FileInfo(Path.GetTempFileName() + ".atmpx"));
                 Assert.True(autotest.IsSuccess, autotest.ToString());
-                Assert.Equal("{\"autotest\":\"Default\"}", File.ReadAllText(autotest.Value.FullName));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(StandIn.DataFolder(), "Files", "__MOS__", "AUTOTESTS", "Default.atmpx")), File.ReadAllBytes(autotest.Value.FullName));
 
                 Assert.True(sdk.UploadProjectAsync(project.Value).Result.IsSuccess);
                 Assert.True(sdk.UploadAutoSequenceAsync(autotest.Value).Result.IsSuccess);
