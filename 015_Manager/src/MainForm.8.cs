@@ -78,6 +78,8 @@ namespace Manager
                 InitializeDebugComponent();
                 InitDealerSpecificProperties();
                 ShowHideButtons();
+                // A region's item opens its child scopes; a click on one of these chooses it.
+                pmScopeWork.ReloadWorkScopes(null, childItem_ItemClick);
 
                 aboutBox = new XtraAbouForm();
 
@@ -254,6 +256,21 @@ namespace Manager
                     var style = region.Id == ApplicationSettings.ApplicationSettingsPoco.DefaultScope ? FontStyle.Bold : FontStyle.Regular;
                     item.Item.ItemAppearance.Normal.Font = new Font(item.Item.ItemAppearance.Normal.Font, style);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The scope chosen in the menu becomes the default scope, which the Welcome page shows,
+        /// and brings its instrument filter with it, as a scope chosen in the autotest window does.
+        /// </summary>
+        private void childItem_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (e.Item.Tag is DataBaseRegion childItem)
+            {
+                ApplicationSettings.SetDefaultScope(childItem);
+                AddNewMDI("Welcome");
+                MainForm_MdiChildActivate(null, null);
+                OnAutotestChildRegionChanged(Constants.CurrentRegion, EventArgs.Empty);
             }
         }
 

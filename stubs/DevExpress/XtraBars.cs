@@ -150,6 +150,7 @@ namespace DevExpress.XtraBars
             t.Enabled = enabled;
             t.Visible = IsVisible && (link == null || link.Visible);
             t.ToolTipText = SuperTip?.Text ?? Hint;
+            if (ItemAppearance.Normal.Options.UseFont) t.Font = new Font(t.Font, ItemAppearance.Normal.Font.Style);
             t.Tag = this;
             if (Alignment == BarItemLinkAlignment.Right) t.Alignment = ToolStripItemAlignment.Right;
             if (t is ToolStripMenuItem mi && ItemShortcut.IsExist) try { mi.ShortcutKeys = ItemShortcut.Key; } catch (InvalidEnumArgumentException) { }

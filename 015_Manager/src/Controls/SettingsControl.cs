@@ -482,8 +482,8 @@ namespace Manager.Controls
             {
                 // InitializeComponent2 must run before LoadSettings: it fills the delimiter list
                 // and builds the affiliation grids, and LoadSettings then adds the region tabs.
-                // isLoading stays true until all of this has run, so the region-tab and cloud-key
-                // handlers ignore the changes that loading itself causes.
+                // isLoading stays true until all of this has run, so the region-tab, cloud-key and
+                // language handlers ignore the changes that loading itself causes.
                 InitializeComponent2();
                 this.LoadSettings();
                 LoadLogoImage();
@@ -619,6 +619,7 @@ namespace Manager.Controls
 
         private void radioGroupLanguages_EditValueChanged(object sender, EventArgs e)
         {
+            if (isLoading) return;
             var radioGroup = sender as DevExpress.XtraEditors.RadioGroup;
 
             try
