@@ -78,11 +78,14 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
-        public void ChoosingALanguageInTheSettingsWritesItToProgramIni()
+        public void ChoosingALanguageInTheSettingsWritesItToProgramIniButOpeningThemDoesNot()
         {
             Assert.NotNull(Catalogues.IntLayer);
             var ini = new IniFile(Constants.ApplicationDataFolder + @"\Program.ini");
             string before = ini.Read("Language");
+            // A first start: no language stored, the program in English.
+            ini.Write("Language", null);
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
             using (new DialogCloser())
             using (var host = new Form())
             using (var settings = new SettingsControl())
@@ -90,6 +93,8 @@ namespace Manager.Tests.MainWindow
                 host.Controls.Add(settings);
                 host.Show();
                 Application.DoEvents();
+                // Opening the settings stores no language (and asks for no restart).
+                Assert.Null(ini.Read("Language"));
                 var languages = Field<RadioGroup>(settings, "radioGroupLanguages");
                 var other = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
                     .Select(i => (CultureInfo)i.Value).First(c => c.Name != ini.Read("Language"));

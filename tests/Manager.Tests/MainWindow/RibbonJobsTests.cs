@@ -190,6 +190,35 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
+        public void DefaultScopeListsTheOfferedRegionAndTheChosenScopeBecomesTheDefaultInBold()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            // A first start takes Germany (1/1), which this dealer does not offer.
+            ApplicationSettings.SetDefaultScope(new SimpleRegion(1, 1L));
+            using (new DialogAnswerer())
+            using (var form = Start())
+            {
+                try
+                {
+                    var menu = Field<PopupMenu>(form, "pmScopeWork");
+                    var region = (BarSubItem)Assert.Single(menu.ItemLinks).Item;
+                    region.ItemLinks.First().Item.PerformClick();
+                    Application.DoEvents();
+                    menu.ShowPopup(System.Drawing.Point.Empty);
+                    menu.HidePopup();
+
+                    Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPoco.DefaultScope);
+                    Assert.True(DealerSpecificPropertiesBase.Current.AllowAutotestEditor(Constants.CurrentRegion));
+                    Assert.True(region.ItemAppearance.Normal.Font.Bold);
+                }
+                finally
+                {
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
         public void SchedulerListsTheRetestsOfTheComingMonthFromTheSchedulerDatabase()
         {
             // The scheduler keeps its database beside the program (here the test runner).
