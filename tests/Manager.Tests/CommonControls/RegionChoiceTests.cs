@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using CommonControls.Helper;
 using DevExpress.XtraTreeList;
 using InterLayer.BaseClasses.Regions;
 using Manager.AppUtility;
@@ -34,6 +35,29 @@ namespace Manager.Tests.CommonControls
                     Assert.Equal(1, ApplicationSettings.ApplicationSettingsPoco.ScopeWorkDictionary.GetChildRegion(3000));
                 }
             });
+        }
+
+        /// <summary>
+        /// With no settings file, a dealer that offers one region starts in that region.
+        /// </summary>
+        [Fact]
+        public void AFirstStartTakesTheDealersOnlyRegionAsTheDefaultScope()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var region = Constants.CurrentRegion;
+            try
+            {
+                ProjectData.SettingsTests.WithoutUserSettings(() =>
+                {
+                    ApplicationSettings.ApplicationSettingsPoco.DefaultScope = 0;
+                    FormHelper.SetDefaultSettings();
+                    Assert.Equal(3000, ApplicationSettings.ApplicationSettingsPoco.DefaultScope);
+                });
+            }
+            finally
+            {
+                Constants.CurrentRegion = region;
+            }
         }
     }
 }

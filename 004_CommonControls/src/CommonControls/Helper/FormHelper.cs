@@ -67,7 +67,7 @@ namespace CommonControls.Helper
                     }
                     else
                     {
-                        if (DealerSpecificProperties.isOnlyOneRegionSet == false)
+                        if (DealerSpecificProperties.isOnlyOneRegionSet == true)
                         {
                             // The first visible child of the single configured region is used.
                             // This throws if that region is missing or not visible, and the throw
