@@ -204,8 +204,14 @@ namespace Manager.Tests.ProjectWindow
             }
         }
 
-        [Fact]
-        public async Task SavedAttachmentOpensWithTheDesktopsProgram()
+        /// <summary>
+        /// An attachment opens with the desktop's program whether or not the project was saved since
+        /// it was added.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task AttachmentOpensWithTheDesktopsProgram(bool saved)
         {
             // The desktop's opener is a script first on the PATH that keeps a copy of the file it is given.
             var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -225,7 +231,8 @@ namespace Manager.Tests.ProjectWindow
                     var root = list.Single();
                     window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(root.Id);
                     typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { root, new FileInfo(file) });
-                    Assert.True((await window.SaveDatabase(false)).IsSuccess);
+                    if (saved)
+                        Assert.True((await window.SaveDatabase(false)).IsSuccess);
                     // The button of the tree's attachment cell opens the node's first attachment.
                     typeof(BaseBrowser).GetMethod("repositoryDocument_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
                 }
