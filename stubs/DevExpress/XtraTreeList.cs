@@ -462,7 +462,7 @@ namespace DevExpress.XtraTreeList
             var e = new GetNodeDisplayValueEventArgs(node, column) { Value = value }; GetNodeDisplayValue(this, e); return e.Value;
         }
         internal void RaiseCellValueChanged(TreeListNode node, TreeListColumn column, object value) { CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, column, value)); }
-        internal void RaiseNodeChanged(TreeListNode node, NodeChangeTypeEnum type) { if (!Building) NodeChanged?.Invoke(this, new NodeChangedEventArgs(node, type)); }
+        internal void RaiseNodeChanged(TreeListNode node, NodeChangeTypeEnum type) { if (!building) NodeChanged?.Invoke(this, new NodeChangedEventArgs(node, type)); }
         internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, EventArgs.Empty); }
 
         public IEnumerable<TreeListNode> AllNodes() { return Nodes.SelectMany(n => n.SelfAndDescendants()); }

@@ -131,6 +131,28 @@ namespace Manager.Tests.ImportExport
             }
         }
 
+        /// <summary>
+        /// Select all on the structure objects tab makes every parameter a column, as checking each
+        /// by hand does.
+        /// </summary>
+        [Fact]
+        public void SelectAllAddsTheStructureColumns()
+        {
+            var form = Start();
+            var list = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Temp("")).FullName,
+                "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO><SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID></SO></Data>");
+            using (var filter = new ExportFilterForm(new ExportFilterForm.ExportFilterModel(list) { ExportType = ExportType.Structure }))
+            {
+                filter.Show();
+                typeof(ExportFilterForm).GetMethod("btnSelectAll_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(filter, new object[] { null, EventArgs.Empty });
+                var parameters = Field<ExportFilterForm.ExportFilterModel>(filter, "m_Model").DataSourceSO.Where(n => n.ObjectType == "P").Select(n => n.Caption);
+                Assert.NotEmpty(parameters);
+                Assert.Empty(parameters.Except(Field<DevExpress.XtraGrid.Views.Grid.GridView>(filter, "gridView1").Columns.Select(c => c.Caption)));
+            }
+            Close(form);
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+        }
+
         [Fact]
         public void XmlExportWritesTheProjectsMeasurements()
         {
