@@ -231,14 +231,6 @@ namespace Manager.Database.GUIDataHelper
                 ZipEntry ze = ZipArchive[filepath];
                 if (ze == null)//attachment file does not exist
                     return null;
-                // An attachment added since the last save is still read from its own file, which
-                // the zip library reads only on saving; the archive is saved first, as
-                // CopyAttachments does for such entries.
-                if (ze.Source != ZipEntrySource.ZipFile)
-                {
-                    Save();
-                    ze = ZipArchive[filepath];
-                }
                 // Refuses entry names such as ones with "..", which would resolve outside the
                 // folder being extracted to.
                 if (!IsInsideFolder(directoryToExtract, ze.FileName))

@@ -728,6 +728,10 @@ namespace Manager.Controls.Browser
             }
         }
 
+        // The file each attachment was added from: until the project is saved, the zip library
+        // holds only that file, which it reads on saving.
+        private readonly Dictionary<string, string> addedAttachments = new Dictionary<string, string>();
+
         private string AddAttachment(ITreeViewData data, FileInfo file)
         {
             var entry = DatasourceTv.FileArchiveInfo.AddAttachment(file);
@@ -735,6 +739,7 @@ namespace Manager.Controls.Browser
             {
                 return null;
             }
+            addedAttachments[entry] = file.FullName;
             data.Attachments.Add(entry);
             data.HasAttachments = true;
             data.IsModified = true;
@@ -758,16 +763,19 @@ namespace Manager.Controls.Browser
         }
 
         /// <summary>
-        /// Extracts the attachment into a temp folder and opens it with its program, or lets the
-        /// user pick the program.
+        /// Extracts the attachment into a temp folder, or takes the file it was added from while
+        /// it is not saved yet, and opens it with its program, or lets the user pick the program.
         /// </summary>
         private void OpenAttachment(string entry, bool openWith)
         {
             try
             {
-                var folder = Path.Combine(Path.GetTempPath(), $"att.{Guid.NewGuid()}");
-                Directory.CreateDirectory(folder);
-                var path = DatasourceTv.FileArchiveInfo.ExtractAttachment(entry, folder, out _);
+                if (DatasourceTv.FileArchiveInfo.ZipArchive[entry]?.Source != Ionic.Zip.ZipEntrySource.FileSystem || !addedAttachments.TryGetValue(entry, out var path))
+                {
+                    var folder = Path.Combine(Path.GetTempPath(), $"att.{Guid.NewGuid()}");
+                    Directory.CreateDirectory(folder);
+                    path = DatasourceTv.FileArchiveInfo.ExtractAttachment(entry, folder, out _);
+                }
                 if (path == null)
                 {
                     Prompt.ShowMessageBoxWarning(Messages.FileNotFound);
