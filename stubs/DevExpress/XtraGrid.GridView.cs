@@ -729,7 +729,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
             CustomDrawCell(this, args);
             if (args.Handled) e.Handled = true;
-            else if (args.DisplayText != Convert.ToString(e.FormattedValue) || a.BackColor != e.CellStyle.BackColor)
+            // a text cell's text is drawn here: Mono's own cell draws none in a row lower than 18 pixels (the shortened rows of CalcRowHeight)
+            else if (Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn || args.DisplayText != Convert.ToString(e.FormattedValue) || a.BackColor != e.CellStyle.BackColor)
             {
                 using (var b = new SolidBrush(a.BackColor.IsEmpty ? e.CellStyle.BackColor : a.BackColor)) e.Graphics.FillRectangle(b, e.CellBounds);
                 e.Paint(e.CellBounds, DataGridViewPaintParts.Border);
