@@ -106,6 +106,33 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
+        /// An unselected results row shows its function path, also when its comment shortens the
+        /// row (gridView1_CalcRowHeight).
+        /// </summary>
+        [Fact]
+        public void UnselectedResultRowsShowTheirText()
+        {
+            const string M = "<Ms><M Id=\"m{0}\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.1 Ohm</V></R></Rs></M></Ms>";
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            var list = Manager.Tests.Reports.TestProject.Open(folder, "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID>" + string.Format(M, 1) + "</SO>" +
+                "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID>" + string.Format(M, 2) + "</SO></Data>");
+            using (var window = Show(list))
+            {
+                var rows = ((TableViewControl)window).GetGridControl().Controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                var cell = Rectangle.Inflate(rows.GetCellDisplayRectangle(rows.Columns["colFunctionPath"].Index, 1, false), -2, -2);
+                Assert.False(rows.Rows[1].Selected);
+                using (var bitmap = new Bitmap(rows.Width, rows.Height))
+                {
+                    rows.DrawToBitmap(bitmap, new Rectangle(Point.Empty, rows.Size));
+                    Assert.Contains(Enumerable.Range(cell.X, cell.Width), x => Enumerable.Range(cell.Y, cell.Height).Any(y => bitmap.GetPixel(x, y).GetBrightness() < 0.3));
+                }
+            }
+            list.FileArchiveInfo.ZipArchive?.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
         /// Selecting an object shows its parameters in the properties panel: the catalogue marks
         /// them visible there.
         /// </summary>
