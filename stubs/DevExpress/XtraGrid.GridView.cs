@@ -724,7 +724,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             if (CustomDrawCell == null) return;
             var c = ColumnAt(e.ColumnIndex);
-            var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor };
+            var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextOptions = { HAlignment = c.AppearanceCell.TextOptions.HAlignment } };
             var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.CellBounds, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, e.CellBounds) { RowHandle = e.RowIndex } };
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
             CustomDrawCell(this, args);
