@@ -609,26 +609,19 @@ namespace DevExpress.XtraGrid.Views.Base
                 for (int i = 0; i < RowCount; i++) w.WriteLine(string.Join(separator, cols.Select(c => Quote(GetRowCellDisplayText(i, c), separator))));
             }
         }
-        /// <summary>
-        /// A one-sheet workbook (SpreadsheetML in a zip) of the shown columns' captions and the rows'
-        /// display texts, each cell as text.
-        /// </summary>
+        /// <summary>A one-sheet workbook (written by NPOI) of the shown columns' captions and the rows' display texts, each cell as text.</summary>
         protected internal override void ExportToXlsxCore(System.IO.Stream stream)
         {
             var cols = VisibleColumns;
             var rows = new[] { cols.Select(c => c.Caption) }.Concat(Enumerable.Range(0, RowCount).Select(i => cols.Select(c => GetRowCellDisplayText(i, c))));
-            const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-            using (var zip = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Create, true))
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            foreach (var row in rows)
             {
-                void Part(string name, string xml) { using (var w = new System.IO.StreamWriter(zip.CreateEntry(name).Open())) w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + xml); }
-                Part("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/>" +
-                    "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-                Part("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-                Part("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
-                Part("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
-                Part("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>" +
-                    string.Concat(rows.Select(r => "<row>" + string.Concat(r.Select(v => "<c t=\"inlineStr\"><is><t>" + System.Security.SecurityElement.Escape(v ?? "") + "</t></is></c>")) + "</row>")) + "</sheetData></worksheet>");
+                var sheetRow = sheet.CreateRow(sheet.PhysicalNumberOfRows);
+                foreach (var text in row) sheetRow.CreateCell(sheetRow.Cells.Count).SetCellValue(text ?? "");
             }
+            book.Write(stream, true);
         }
         static string Quote(string s, string sep) { s = s ?? ""; return s.Contains(sep) || s.Contains("\"") || s.Contains("\n") ? "\"" + s.Replace("\"", "\"\"") + "\"" : s; }
 

@@ -27,16 +27,7 @@ namespace Manager.Tests.Communication
         /// </summary>
         private static InstrumentServer StartInstrument(string profileCode)
         {
-            var catalogues = Manager.Tests.InterLayer.Catalogues.Folder;
-            var data = StandIn.LoadData();
-            for (int i = 0; i < data.InfoLines.Count; i++)
-                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", profileCode);
-            var server = new InstrumentServer(data);
-            server.StartTcp(0);
-            CommunicationHelper.LastConnection = ConnectionType.Ethernet;
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
-            ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = server.Port;
-            return server;
+            return StandIn.Start(line => line.Replace("ABAA", profileCode));
         }
 
         [Fact]

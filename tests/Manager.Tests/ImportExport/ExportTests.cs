@@ -122,10 +122,10 @@ namespace Manager.Tests.ImportExport
             }
             Close(form);
             list.FileArchiveInfo.ZipArchive?.Dispose();
-            using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(target, false))
+            using (var book = new NPOI.XSSF.UserModel.XSSFWorkbook(target))
             {
-                var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
-                    .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToList()).ToList();
+                var sheet = book.GetSheetAt(0);
+                var rows = Enumerable.Range(0, sheet.PhysicalNumberOfRows).Select(i => sheet.GetRow(i).Cells.Select(c => c.StringCellValue).ToList()).ToList();
                 var column = rows[0].IndexOf("R PE");
                 Assert.Equal("0.12 Ohm", rows.Single(r => r[3] == "R low")[column]);
             }

@@ -33,9 +33,17 @@ namespace Manager.Tests.Instruments
         /// </summary>
         public static InstrumentServer StartAsMi3325()
         {
+            return Start(line => line.Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7"));
+        }
+
+        /// <summary>
+        /// The stand-in with its instrument info lines changed, reached through the settings as above.
+        /// </summary>
+        public static InstrumentServer Start(Func<string, string> infoLine)
+        {
             var data = LoadData();
             for (int i = 0; i < data.InfoLines.Count; i++)
-                data.InfoLines[i] = data.InfoLines[i].Replace("ABAA", "AQAA").Replace("MI 3102", "MI_3325").Replace("15:1.4", "15:1.7");
+                data.InfoLines[i] = infoLine(data.InfoLines[i]);
             var server = new InstrumentServer(data);
             server.StartTcp(0);
             CommunicationHelper.LastConnection = ConnectionType.Ethernet;

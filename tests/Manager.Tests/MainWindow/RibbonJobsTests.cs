@@ -193,7 +193,7 @@ namespace Manager.Tests.MainWindow
         public void DefaultScopeListsTheOfferedRegionAndTheChosenScopeBecomesTheDefaultInBold()
         {
             Assert.NotNull(Catalogues.IntLayer);
-            // A first start takes Germany (1/1), which this dealer does not offer.
+            // It starts from Germany (1/1), a region this dealer does not offer.
             ApplicationSettings.SetDefaultScope(new SimpleRegion(1, 1L));
             using (new DialogAnswerer())
             using (var form = Start())
