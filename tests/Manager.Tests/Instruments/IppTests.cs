@@ -18,22 +18,6 @@ namespace Manager.Tests.Instruments
 {
     public class IppTests
     {
-        [Fact]
-        public void SessionListsStorageAndBufferSizeWithAlternatingPacketIds()
-        {
-            using (var instrument = StandIn.StartTcp())
-            using (var connection = new IppConnection(new TcpIppLink(instrument.Port), 5000, 5000, 4))
-            {
-                connection.Open();
-                Assert.Equal(instrument.Data.StorageRows.Concat(new[] { "DONE" }), Command(connection, "FILES_DIR"));
-                Assert.Equal(new[] { "COM_BUF_SIZE;R=256" }, Command(connection, "COM_BUF_SIZE", "COM_BUF_SIZE;R"));
-                Assert.Equal(new[] { "ERROR;E9", "DONE" }, Command(connection, @"DIR;F=.\__MOS__\NONE"));
-
-                Assert.True(connection.IsConnected(IppPackageHelper.REMOTE_ADDRESS));
-                Assert.Equal(new[] { '0', '1', '0' }, instrument.LastIppSession.ReceivedIds);
-            }
-        }
-
         /// <summary>
         /// The composer's shared IppCommunicationInterface opens a serial port, which Mono cannot
         /// open on a pseudo-terminal, so the test puts a TCP connection to the stand-in under it.

@@ -410,7 +410,12 @@ namespace Manager.Tests.MainWindow
                     Click(form, "bbiTemplateEditor");
                     Application.DoEvents();
 
-                    Application.OpenForms.OfType<ReportWizardForm>().Single().Close();
+                    // The wizard edits the chosen template, with the report its header names.
+                    var wizard = Application.OpenForms.OfType<ReportWizardForm>().Single();
+                    Assert.Equal(path, wizard.WizardData.FileInfo.FullName);
+                    Assert.True(wizard.WizardData.IsTemplateEdit);
+                    Assert.Equal(48, wizard.WizardData.Header.CertificateId);
+                    wizard.Close();
                     Close(form);
                 }
             }

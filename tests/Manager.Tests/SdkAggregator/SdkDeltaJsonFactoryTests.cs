@@ -38,9 +38,9 @@ namespace Manager.Tests.SdkAggregator
         }
 
         [Theory]
-        [InlineData(false, false)]
-        [InlineData(true, true)]
-        public void ChangedFileFailsIntegrityUnlessCrcSkipped(bool skipCrc, bool loads)
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ChangedFileFailsIntegrityUnlessCrcSkipped(bool skipCrc)
         {
             var file = SaveSdkGroup();
             File.WriteAllText(file, File.ReadAllText(file).Replace("\"Class I\"", "\"Class II\""));
@@ -48,8 +48,10 @@ namespace Manager.Tests.SdkAggregator
 
             var result = factory.LoadFromJson(file, skipCrc);
 
-            Assert.Equal(loads, result.IsSuccess);
-            if (!loads)
+            Assert.Equal(skipCrc, result.IsSuccess);
+            if (skipCrc)
+                Assert.Equal("Class II", result.Value.AutoTests[0].Name);
+            else
                 Assert.True(result.HasError<Error.DataIntegrityCheckFailed>());
         }
 

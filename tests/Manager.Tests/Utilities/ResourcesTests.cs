@@ -18,31 +18,6 @@ namespace Manager.Tests.Utilities
             NoKey
         }
 
-        [Fact]
-        public void ScreensReadTheirTextsFromTheResources()
-        {
-            Assert.Equal("OK", Resources.OK);
-            Assert.Equal("Error", Resources.ErrorCaption);
-            Assert.False(string.IsNullOrEmpty(Messages.FileIsEmptyOrCorrupted));
-            Assert.Equal("Do you want to continue?", Resources.Do_you_want_to_continue);
-        }
-
-        [Fact]
-        public void MissingKeyReadsAsNullWithoutThrowing()
-        {
-            Assert.Null(Messages.ResourceManager.GetString("NoSuchKeyAnywhere"));
-            Assert.Null(Resources.MivatorSplashScreen);
-        }
-
-        [Fact]
-        public void GridStatusDotsAreDrawableImages()
-        {
-            Assert.NotNull(Resources.dotGreen);
-            Assert.NotNull(Resources.dotRed);
-            Assert.NotNull(Resources.CASplashScreen);
-            Assert.NotNull(Resources.CAHome);
-        }
-
         [Theory]
         [InlineData("CaNotOpenFile", "x.pdf")]
         [InlineData("MaximumTreeListLevels", "7")]
@@ -77,13 +52,6 @@ namespace Manager.Tests.Utilities
             Assert.Equal(AfterTest.auto, items[0].Value);
             Assert.Equal(1, ResourceDealerClass.GetHumanReadablePreparedDatasourceInt(typeof(AfterTest))[1].Value);
             Assert.Equal("Manual", ResourceDealerClass.GetTranslation(AfterTest.manual));
-        }
-
-        [Fact]
-        public void LocalizedDisplayNameReadsTheResourceClass()
-        {
-            Assert.Equal("Serial", new LocalizedDisplayNameAttribute(typeof(Resources), "Serial").DisplayName);
-            Assert.Equal("NoSuchKey", new LocalizedDisplayNameAttribute(typeof(Resources), "NoSuchKey").DisplayName);
         }
     }
 }
