@@ -178,6 +178,40 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// In a new collection New autotest adds an autotest, a double-clicked inspection becomes its
+        /// step, and the saved file holds both; an autotest that can't be written (it has no header)
+        /// is reported and the file is not written.
+        /// </summary>
+        [Fact]
+        public void ANewAutotestWithAnInspectionStepIsSavedAndReopened()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            form.Show();
+            form.Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<SimpleButton>().Single(b => b.Text == Resources.NewAutotest).PerformClick();
+            var view = Field<ATView>(form, "atView");
+            var inspections = Field<GridView>(view, "inspectionsGridView");
+            inspections.FocusedRowHandle = Enumerable.Range(0, inspections.RowCount).Single(i => (inspections.GetRow(i) as Manager.Helpers.IAreaGroupItem)?.ItemId == 4);
+            Invoke(view, "InspectionsGridView_DoubleClick", inspections, EventArgs.Empty);
+            var template = form.GetAutotestTemplate();
+            var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+            using (var answerer = new DialogAnswerer())
+            {
+                form.SaveTo(path);
+                Assert.Empty(answerer.Shown);
+                template.AutotestItems.Add(new Autotest(template, AutotestTemplate.rootId));
+                template.TreeViewLinks.Add(new AutotestLink(template, "Bare", AutotestTemplate.rootId, template.AutotestItems.Last().Id));
+                form.SaveTo(copy);
+                Assert.Equal(new[] { "MessageBoxForm: " + Messages.SavingError }, answerer.Shown);
+            }
+
+            var autotest = Assert.Single(new AutotestTemplate(path).AutotestItems);
+            Assert.Equal(new[] { Resources.NewAutotest, "Visual inspection", "Footer" }, autotest.Steps.Select(x => x.Name));
+            Assert.NotNull(autotest.Steps[1].Commands.OfType<ATCInspection>().Single().Inspection.UniqueId);
+            Assert.False(File.Exists(copy));
+        }
+
+        /// <summary>
         /// The custom inspection tab's menu browses for an inspection file, which is remembered, and
         /// Refresh reads the remembered file again.
         /// </summary>

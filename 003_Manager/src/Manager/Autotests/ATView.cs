@@ -755,6 +755,7 @@ namespace Manager.Autotests
                 }
 
                 inspection.Inspection = new InspectionViewObject(InterLayer.InterLayer.IntLayer.Inspections.GetById(inspectionId));
+                inspection.Inspection.UniqueId = Util.DatabaseUtils.GetUniqueKey();
                 generalStep.Name = inspection.Inspection.BaseInterlayerObjectDefinition.Caption;
                 generalStep.Commands.Add(inspection);
                 generalStep.Commands.Add(new ATCOperationAfterEndTest(generalStep.Commands));

@@ -58,10 +58,13 @@ namespace Manager.Autotests
             var buttonPanel = new PanelControl { Dock = DockStyle.Top, Height = 34 };
             var saveButton = new SimpleButton { Text = Resources.Save, Location = new Point(5, 5), Size = new Size(90, 24) };
             var saveAsButton = new SimpleButton { Text = Messages.SaveWithNewName, Location = new Point(100, 5), Size = new Size(90, 24) };
+            var newAutotestButton = new SimpleButton { Text = Resources.NewAutotest, Location = new Point(195, 5), Size = new Size(90, 24), Enabled = !readOnly };
             saveButton.Click += (sender, e) => Save();
             saveAsButton.Click += (sender, e) => SaveAs();
+            newAutotestButton.Click += (sender, e) => AddAutotest();
             buttonPanel.Controls.Add(saveButton);
             buttonPanel.Controls.Add(saveAsButton);
+            buttonPanel.Controls.Add(newAutotestButton);
 
             autotestList.Dock = DockStyle.Left;
             autotestList.Width = 220;
@@ -110,16 +113,40 @@ namespace Manager.Autotests
 
         /// <summary>
         /// The template's XML is built from its tree first, as AutotestTemplate.Save expects; an
-        /// empty path saves in place.
+        /// empty path saves in place. An autotest that cannot be written is reported and nothing is
+        /// saved.
         /// </summary>
         public void SaveTo(string path)
         {
             atView.UpdateAutotest();
-            autotestTemplate.CreateAutotestTemplateXML(autotestTemplate.TreeViewLinks);
+            try
+            {
+                autotestTemplate.CreateAutotestTemplateXML(autotestTemplate.TreeViewLinks);
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError("Can not save autotest file (" + autotestTemplate.Name + ").", ex, true);
+                Prompt.ShowMessageBoxError(Messages.SavingError);
+                return;
+            }
             autotestTemplate.Save(path);
             if (!string.IsNullOrEmpty(path))
                 autotestTemplate.Name = Path.GetFileName(path);
             UpdateCaption();
+        }
+
+        /// <summary>
+        /// A new autotest, with its header (named New autotest) and footer, at the root of the
+        /// collection's tree; it is shown for editing.
+        /// </summary>
+        private void AddAutotest()
+        {
+            var autotest = new Autotest(autotestTemplate, AutotestTemplate.rootId);
+            autotest.CreateInitialSteps();
+            autotestTemplate.AutotestItems.Add(autotest);
+            autotestTemplate.TreeViewLinks.Add(new AutotestLink(autotestTemplate, autotest.Name, AutotestTemplate.rootId, autotest.Id));
+            autotestList.SelectedItem = autotest;
+            atView.FillStepControls(autotest);
         }
 
         private void AutotestForm_Load(object sender, EventArgs e)
