@@ -216,6 +216,7 @@ namespace Manager.Tests.ProjectWindow
             grid.FocusedRowHandle = row;
             Call(window, "GridView_RowClick", grid, new RowClickEventArgs(new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row));
             Manager.Database.InterlayerTools.MPredefinedValue answer = null;
+            var buttonsInside = false;
 
             using (new DialogAnswer(form =>
             {
@@ -224,12 +225,16 @@ namespace Manager.Tests.ProjectWindow
                 var cable = Field<Manager.Database.DataSets.InspectionViewObject>(editor, "inspection").Values.OfType<Manager.Database.DataSets.InspectionRowObject>().Single();
                 answer = new Manager.Database.InterlayerTools.MPredefinedValue(cable.InspectionDefinition.ParameterValueDataType.PredefinedValues.Last());
                 cable.Value = answer;
-                Call(editor, "btnOK_Click", null, EventArgs.Empty);
+                // OK and Cancel lie inside the dialog; OK is clicked.
+                buttonsInside = new[] { "btnOK", "btnCancel" }.Select(name => Field<DevExpress.XtraEditors.SimpleButton>(editor, name))
+                    .All(button => editor.ClientRectangle.Contains(editor.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))));
+                Field<DevExpress.XtraEditors.SimpleButton>(editor, "btnOK").PerformClick();
                 return true;
             }))
                 Call(window, "btnEditMeasurement_ItemClick", null, Click());
 
             Assert.Equal(answer.Value.ToString(), added.Element.Descendants("IB").Single(x => (string)x.Attribute("Id") == "5").Element("V").Value);
+            Assert.True(buttonsInside);
         }
 
         [Theory]

@@ -10,7 +10,6 @@ using Manager.AppUtility;
 using Manager.Database.DataSets;
 using Manager.Database.InterlayerTools;
 using Manager.Helpers;
-using static InterLayer.InterLayer;
 
 namespace Manager.InspectionControls
 {
@@ -77,7 +76,6 @@ namespace Manager.InspectionControls
         {
             this.Icon = DealerSpecificProperties.DealerIcon;
             Text = inspection.BaseInterlayerObjectDefinition?.Caption;
-            lblTestDate.Text = IntLayer.MeasurementParameters.GetById(1)?.Caption;
             treeList1.DataSource = inspection.Values.OfType<InspectionRowObject>().ToList();
             treeList1.OptionsBehavior.Editable = editable;
             editTestDate.EditValue = inspection.Values.OfType<DateTimeRowObject>().FirstOrDefault()?.Value;
@@ -197,10 +195,11 @@ namespace Manager.InspectionControls
             // 
             // panelControl1
             // 
+            // Sized to the dialog's width before its buttons come in, so they keep their place at its right edge.
+            this.panelControl1.Size = new System.Drawing.Size(500, 40);
             this.panelControl1.Controls.Add(this.btnOK);
             this.panelControl1.Controls.Add(this.btnCancel);
             this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Height = 40;
             this.panelControl1.Name = "panelControl1";
             // 
             // btnOK
@@ -233,6 +232,7 @@ namespace Manager.InspectionControls
             // 
             this.lblTestDate.Location = new System.Drawing.Point(8, 11);
             this.lblTestDate.Name = "lblTestDate";
+            this.lblTestDate.Text = "Test date";
             // 
             // editTestDate
             // 
