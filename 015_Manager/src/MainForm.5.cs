@@ -232,7 +232,7 @@ namespace Manager
 
         private void btnImportFromExcel_ItemClick(object sender, ItemClickEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://excel-to-solrerel.elsalix-cloud.com/");
+            MFile.OpenWithItsProgram("https://excel-to-solrerel.elsalix-cloud.com/");
         }
 
         private void btnImportUsrx_ItemClick(object sender, ItemClickEventArgs e)

@@ -133,6 +133,39 @@ namespace Manager.Tests.MainWindow
             }
         }
 
+        /// <summary>
+        /// Import From Excel hands the converter's address to the desktop's opener (a script first
+        /// on the PATH that keeps what it is given) and the window stays.
+        /// </summary>
+        [Fact]
+        public void ImportFromExcelOpensTheConvertersAddress()
+        {
+            var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            var opener = Path.Combine(bin, "xdg-open");
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.part\" && mv \"$0.part\" \"$0.opened\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                using (var form = Start())
+                {
+                    Click(form, "btnImportFromExcel");
+                    for (int i = 0; i < 100 && !File.Exists(opener + ".opened"); i++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.Equal("https://excel-to-solrerel.elsalix-cloud.com/", File.ReadAllText(opener + ".opened").Trim());
+                    Assert.True(form.Visible);
+                    Close(form);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
         [Fact]
         public void HelpShipsAOnePagePdfForEachLanguageTheSettingsOffer()
         {
