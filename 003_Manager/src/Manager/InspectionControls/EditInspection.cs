@@ -232,7 +232,7 @@ namespace Manager.InspectionControls
             // 
             this.lblTestDate.Location = new System.Drawing.Point(8, 11);
             this.lblTestDate.Name = "lblTestDate";
-            this.lblTestDate.Text = "Test date";
+            this.lblTestDate.Text = ResourceDealer.Properties.Resources.Testdate;
             // 
             // editTestDate
             // 
