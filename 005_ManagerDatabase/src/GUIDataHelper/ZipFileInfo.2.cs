@@ -239,7 +239,8 @@ namespace Manager.Database.GUIDataHelper
                 ze.OpenReader();
                 ze.Extract(directoryToExtract, ExtractExistingFileAction.OverwriteSilently);
                 UncompressedFileSize = ze.UncompressedSize; 
-                return System.IO.Path.Combine(directoryToExtract, filepath);
+                // The entry's own name, with '/' separators, names the extracted file on every system.
+                return System.IO.Path.Combine(directoryToExtract, ze.FileName);
             }
             catch (Exception ex)
             {

@@ -232,13 +232,13 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
-        /// An attachment opens with the desktop's program whether or not the project was saved since
-        /// it was added.
+        /// An attachment opens with the desktop's program both before the project is saved and
+        /// after it is saved and opened again.
         /// </summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public async Task AttachmentOpensWithTheDesktopsProgram(bool saved)
+        public async Task AttachmentOpensWithTheDesktopsProgram(bool reopened)
         {
             // The desktop's opener is a script first on the PATH that keeps a copy of the file it is given.
             var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -253,16 +253,23 @@ namespace Manager.Tests.ProjectWindow
             try
             {
                 var list = Open();
-                using (var window = Show(list))
+                var window = Show(list);
+                window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(list.Single().Id);
+                typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { list.Single(), new FileInfo(file) });
+                if (reopened)
                 {
-                    var root = list.Single();
-                    window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(root.Id);
-                    typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { root, new FileInfo(file) });
-                    if (saved)
-                        Assert.True((await window.SaveDatabase(false)).IsSuccess);
-                    // The button of the tree's attachment cell opens the node's first attachment.
-                    typeof(BaseBrowser).GetMethod("repositoryDocument_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
+                    Assert.True((await window.SaveDatabase(false)).IsSuccess);
+                    window.Dispose();
+                    list.FileArchiveInfo.ZipArchive?.Dispose();
+                    list = Open();
+                    window = Show(list);
+                    window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(list.Single().Id);
+                    // The node is still linked to its attachment (without one the cell offers to add one).
+                    Assert.Single(list.Single().Attachments);
                 }
+                // The button of the tree's attachment cell opens the node's first attachment.
+                using (window)
+                    typeof(BaseBrowser).GetMethod("repositoryDocument_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
                 for (int i = 0; i < 100 && !File.Exists(opener + ".opened"); i++)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal("site plan", File.ReadAllText(opener + ".opened"));

@@ -740,6 +740,9 @@ namespace Manager.Controls.Browser
                 return null;
             }
             addedAttachments[entry] = file.FullName;
+            // The node's element lists the entry under As, where the project's parser links it on opening.
+            if (data.Element.Element(MStructure.Attachments.StringValue) == null) data.Element.SetElementValue(MStructure.Attachments.StringValue, "");
+            data.Element.Element(MStructure.Attachments.StringValue).Add(new XElement(MStructure.Attachment.StringValue, entry));
             data.Attachments.Add(entry);
             data.HasAttachments = true;
             data.IsModified = true;
