@@ -100,6 +100,28 @@ namespace Manager.Tests.ImportExport
         }
 
         /// <summary>
+        /// The export filter reads the structure objects above each measurement and leaves the
+        /// project's records as they were: their XML, which Save writes, and their owners.
+        /// </summary>
+        [Fact]
+        public void ProExportLeavesTheProjectAsItWas()
+        {
+            var form = Start();
+            var list = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Temp("")).FullName);
+            form.AddNewMDIAndOpen(list);
+            var before = list.Select(x => (x.Element?.ToString(), x.DataOwner?.Id)).ToList();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<ExportFilterForm>().SingleOrDefault(f => f.Visible)?.Close();
+                timer.Start();
+                Click(form, "btnCompleteExport_ItemClick");
+            }
+
+            Assert.Equal(before, list.Select(x => (x.Element?.ToString(), x.DataOwner?.Id)));
+            Close(form);
+        }
+
+        /// <summary>
         /// The export filter's To Excel writes a workbook holding the column of the result checked
         /// in the filter.
         /// </summary>

@@ -58,10 +58,8 @@ namespace IOUtils.Export
                 AddPathName(table, row, item);
                 foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(x => x.iTVD is TVDStructureObject))
                 {
-                    using (TreeViewDataMask mask = new TreeViewDataMask(parent.iTVD))
-                    {
-                        AddStructureObjectsParameters(table, row, parent, mask);
-                    }
+                    // The mask is not disposed: its Dispose would dispose the project's own record.
+                    AddStructureObjectsParameters(table, row, parent, new TreeViewDataMask(parent.iTVD));
                 }
                 AddResultsToTable(table, row, item);
                 AddAdditionalColumns(table, row, item);
