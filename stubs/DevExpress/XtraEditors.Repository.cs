@@ -397,6 +397,7 @@ namespace DevExpress.XtraEditors.Repository
         public DateOnError DateOnError { get; set; }
         public RepositoryItemDateEdit()
         {
+            Buttons.Add(new EditorButton(ButtonPredefines.Combo));
             DisplayFormat.FormatType = FormatType.DateTime; DisplayFormat.FormatString = "d";
             EditFormat.FormatType = FormatType.DateTime; EditFormat.FormatString = "d";
         }
