@@ -482,6 +482,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!e.Allow) return;
             expandedMasterRows[rowHandle] = expanded;
             if (expanded) detailViews[rowHandle] = CreateDetailView(rowHandle, relationIndex); else detailViews.Remove(rowHandle);
+            if (LaysOutRows) { ApplyRowHeights(); Grid.Invalidate(); }
             (expanded ? MasterRowExpanded : MasterRowCollapsed)?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex));
         }
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
@@ -495,7 +496,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public BaseView GetDetailView(int rowHandle, int relationIndex) { return detailViews.TryGetValue(rowHandle, out var v) ? v : null; }
         public BaseView GetVisibleDetailView(int rowHandle) { return GetDetailView(rowHandle, DefaultRelationIndex); }
         public int GetVisibleDetailRelationIndex(int rowHandle) { return GetMasterRowExpanded(rowHandle) ? DefaultRelationIndex : -1; }
-        /// <summary>A copy of the level's template view over the row's child list (not drawn by this stand-in).</summary>
+        /// <summary>A copy of the level's template view over the row's child list (drawn on screen under a banded main view's row).</summary>
         BaseView CreateDetailView(int rowHandle, int relationIndex)
         {
             var name = GetRelationName(rowHandle, relationIndex);
@@ -510,8 +511,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 clone.pattern = pattern;
                 clone.OptionsPrint.PrintDetails = pattern.OptionsPrint.PrintDetails;
                 clone.OptionsPrint.ExpandAllDetails = pattern.OptionsPrint.ExpandAllDetails;
+                clone.OptionsView.ShowDetailButtons = pattern.OptionsView.ShowDetailButtons;
             }
-            if (template != null) foreach (var c in template.Columns) view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Name = c.Name, Visible = c.Visible, VisibleIndex = c.VisibleIndex, Width = c.Width, ColumnEdit = c.ColumnEdit, UnboundType = c.UnboundType });
+            if (template != null) foreach (var c in template.Columns) view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Name = c.Name, VisibleIndex = c.VisibleIndex, Visible = c.Visible, Width = c.Width, ColumnEdit = c.ColumnEdit, UnboundType = c.UnboundType });
             view.SetDataSource(GetChildList(rowHandle, relationIndex));
             return view;
         }
@@ -532,6 +534,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             On<DataGridViewRowPostPaintEventHandler>(h => grid.RowPostPaint += h, h => grid.RowPostPaint -= h, OnRowPostPaint);
             On<DataGridViewCellMouseEventHandler>(h => grid.CellMouseClick += h, h => grid.CellMouseClick -= h, OnCellMouseClick);
             On<DataGridViewCellMouseEventHandler>(h => grid.ColumnHeaderMouseClick += h, h => grid.ColumnHeaderMouseClick -= h, OnColumnHeaderMouseClick);
+            // Mono's DataGridView raises no cell click for a row's indicator: its RowClick comes from the click itself
+            On<MouseEventHandler>(h => grid.MouseClick += h, h => grid.MouseClick -= h, (s, e) => { var hit = CalcHitInfo(e.Location); if (hit.HitTest == GridHitTest.RowIndicator && hit.RowHandle >= 0) RowClick?.Invoke(this, new RowClickEventArgs(DXMouseEventArgs.GetMouseArgs(e), hit.RowHandle, hit)); });
             On<MouseEventHandler>(h => grid.MouseUp += h, h => grid.MouseUp -= h, OnGridMouseUp);
             On<MouseEventHandler>(h => grid.MouseDown += h, h => grid.MouseDown -= h, (s, e) => (Handler as DevExpress.XtraGrid.Views.Grid.Handler.GridHandler)?.Navigator?.OnMouseDown(CalcHitInfo(e.Location), DXMouseEventArgs.GetMouseArgs(e)));
             On<DataGridViewCellCancelEventHandler>(h => grid.RowValidating += h, h => grid.RowValidating -= h, (s, e) => { if (grid.IsCurrentRowDirty && !RaiseValidateRow(e.RowIndex)) e.Cancel = true; });
@@ -545,6 +549,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             On<DataGridViewDataErrorEventHandler>(h => grid.DataError += h, h => grid.DataError -= h, (s, e) => e.ThrowException = false);
             On<DataGridViewBindingCompleteEventHandler>(h => grid.DataBindingComplete += h, h => grid.DataBindingComplete -= h, (s, e) => { ApplyRowFilter(); ApplyRowHeights(); });
             On<ScrollEventHandler>(h => grid.Scroll += h, h => grid.Scroll -= h, (s, e) => TopRowChanged?.Invoke(this, EventArgs.Empty));
+            On<EventHandler>(h => grid.SizeChanged += h, h => grid.SizeChanged -= h, (s, e) => { if (LaysOutRows) ApplyRowHeights(); });
             On<DataGridViewColumnEventHandler>(h => grid.ColumnWidthChanged += h, h => grid.ColumnWidthChanged -= h, (s, e) => { if (e.Column.Tag is GridColumn c) { c.GetType(); ColumnWidthChanged?.Invoke(this, EventArgs.Empty); } });
             Handler = (GridControl?.AvailableViews[ViewName] ?? new DevExpress.XtraGrid.Registrator.GridInfoRegistrator()).CreateHandler(this);
             Sync();
@@ -607,7 +612,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 g.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
                 g.CellBorderStyle = OptionsView.ShowHorzLines || OptionsView.ShowVerticalLines != DefaultBoolean.False ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.None;
                 g.ScrollBars = VertScrollVisibility == ScrollVisibility.Never ? (HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.None : ScrollBars.Horizontal) : HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
-                g.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
+                g.AutoSizeRowsMode = OptionsView.RowAutoHeight && !LaysOutRows ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
                 if (RowHeight > 0) g.RowTemplate.Height = RowHeight;
                 var row = Appearance.Row;
                 if (row.Options.UseFont) g.DefaultCellStyle.Font = row.Font;
@@ -659,9 +664,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         void ApplyRowHeights()
         {
-            if (CalcRowHeight == null || !IsMainView) return;
+            if ((CalcRowHeight == null && !LaysOutRows) || !IsMainView) return;
             for (int i = 0; i < Grid.RowCount; i++)
             {
+                if (LaysOutRows) { Grid.Rows[i].Height = Math.Min(65536, Math.Max(2, (int)Math.Ceiling(GridControl.DrawRow(this, i, null, RowArea(Rectangle.Empty))))); continue; }
                 var e = new RowHeightEventArgs(i, RowHeight > 0 ? RowHeight : Grid.RowTemplate.Height);
                 CalcRowHeight(this, e);
                 if (e.RowHeight > 0) Grid.Rows[i].Height = e.RowHeight;
@@ -710,7 +716,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.ColumnIndex < 0)
             {
                 if (CustomDrawRowIndicator == null) return;
-                var ri = new RowIndicatorCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.RowIndex, e.CellBounds, new AppearanceObject());
+                // a laid-out row's indicator is beside its own cells, above its details
+                var bounds = e.CellBounds;
+                if (LaysOutRows) { e.Paint(bounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border); GridControl.RowCells(this, e.RowIndex, RowArea(bounds), out var own); bounds.Height = Math.Min(bounds.Height, (int)Math.Ceiling(own)); }
+                var ri = new RowIndicatorCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.RowIndex, bounds, new AppearanceObject());
                 ri.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
                 CustomDrawRowIndicator(this, ri);
                 if (ri.Handled) e.Handled = true;
@@ -722,6 +731,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 return;
             }
+            if (LaysOutRows) { e.Handled = true; return; }
             if (CustomDrawCell == null) return;
             var c = ColumnAt(e.ColumnIndex);
             var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextOptions = { HAlignment = c.AppearanceCell.TextOptions.HAlignment } };
@@ -738,7 +748,60 @@ namespace DevExpress.XtraGrid.Views.Grid
                 e.Handled = true;
             }
         }
-        void OnRowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e) { }
+        void OnRowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
+        {
+            if (!LaysOutRows) return;
+            var area = RowArea(e.RowBounds);
+            using (var b = new SolidBrush(Grid.BackgroundColor)) e.Graphics.FillRectangle(b, area);
+            GridControl.DrawRow(this, e.RowIndex, e.Graphics, area);
+        }
+        /// <summary>A banded main view draws its rows itself, as it prints them (GridControl.DrawRow).</summary>
+        bool LaysOutRows { get { return this is DevExpress.XtraGrid.Views.BandedGrid.BandedGridView && IsMainView; } }
+        /// <summary>The part of a DataGridView row right of its indicator.</summary>
+        RectangleF RowArea(Rectangle row)
+        {
+            int indicator = Grid.RowHeadersVisible ? Grid.RowHeadersWidth : 0;
+            return new RectangleF(indicator, row.Y, Math.Max(1, Grid.ClientSize.Width - indicator), row.Height);
+        }
+        /// <summary>A click on a cell of a laid-out row edits that cell's column, its editor over the cell.</summary>
+        void EditLaidOutCell(int rowHandle, Point p)
+        {
+            var cell = GridControl.RowCells(this, rowHandle, RowArea(Grid.GetRowDisplayRectangle(rowHandle, false)), out _).FirstOrDefault(c => c.Item2.Contains(p));
+            var dc = cell == null ? null : GridColumnOf(cell.Item1);
+            if (dc == null || dc.ReadOnly || Grid.ReadOnly) return;
+            Grid.CurrentCell = Grid.Rows[rowHandle].Cells[dc.Index];
+            if (Grid.BeginEdit(true) && Grid.EditingControl != null) Grid.EditingControl.Bounds = Rectangle.Round(cell.Item2);
+        }
+        internal int RaiseCalcRowHeight(int rowHandle, int height)
+        {
+            var e = new RowHeightEventArgs(rowHandle, height);
+            Pattern.CalcRowHeight?.Invoke(this, e);
+            return e.RowHeight > 0 ? e.RowHeight : height;
+        }
+        /// <summary>A cell of a laid-out row: CustomDrawCell with the graphics clipped to it, or the cell's text in its colours.</summary>
+        internal void DrawCell(Graphics graphics, int rowHandle, GridColumn column, Rectangle bounds)
+        {
+            var row = Pattern.Appearance.Row; var cell = column.AppearanceCell;
+            var a = new AppearanceObject
+            {
+                Font = cell.Options.UseFont ? cell.Font : row.Options.UseFont ? row.Font : GridControl.Font,
+                BackColor = cell.Options.UseBackColor && cell.BackColor.A == 255 ? cell.BackColor : row.Options.UseBackColor && row.BackColor.A == 255 ? row.BackColor : SystemColors.Window,
+                ForeColor = cell.Options.UseForeColor ? cell.ForeColor : row.Options.UseForeColor ? row.ForeColor : SystemColors.ControlText,
+                TextOptions = { HAlignment = cell.TextOptions.HAlignment, WordWrap = cell.TextOptions.WordWrap }
+            };
+            var value = GetRowCellValue(rowHandle, column);
+            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(graphics), bounds, a, rowHandle, column, value, GetDisplayText(rowHandle, column, value));
+            args.DefaultDrawAction = () =>
+            {
+                using (var b = new SolidBrush(a.BackColor)) graphics.FillRectangle(b, bounds);
+                graphics.DrawRectangle(Pens.LightGray, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+                a.DrawString(graphics, args.DisplayText, Rectangle.Inflate(bounds, -2, 0));
+            };
+            var state = graphics.Save();
+            graphics.SetClip(bounds);
+            try { Pattern.CustomDrawCell?.Invoke(this, args); if (!args.Handled) args.DefaultDraw(); }
+            finally { graphics.Restore(state); }
+        }
 
         void OnCellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -746,6 +809,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var loc = Grid.PointToClient(Control.MousePosition);
             var hit = CalcHitInfo(loc);
             var dx = new DXMouseEventArgs(e.Button, e.Clicks, loc.X, loc.Y, e.Delta);
+            if (LaysOutRows) EditLaidOutCell(e.RowIndex, loc);
             if (e.ColumnIndex >= 0 && RowCellClick != null) RowCellClick(this, new RowCellClickEventArgs(dx, e.RowIndex, ColumnAt(e.ColumnIndex), GetRowCellValue(e.RowIndex, ColumnAt(e.ColumnIndex)), hit));
             RowClick?.Invoke(this, new RowClickEventArgs(dx, e.RowIndex, hit));
             var c = ColumnAt(e.ColumnIndex);

@@ -280,9 +280,38 @@ namespace DevExpress.XtraGrid
                 }
             }
         }
-        /// <summary>The visible columns' cells of one row, scaled to the width: a banded view's columns side by side in their
-        /// band's row, the bands one after another; other views' columns in one line.</summary>
-        static List<Tuple<GridColumn, RectangleF>> CellLayout(ColumnView view, float width)
+        // On screen a banded main view draws each row as it prints (its DataGridView row as high as that): its columns at their
+        // band, line and position, and under an expanded row its detail view's rows, each raising CalcRowHeight and
+        // CustomDrawCell of its view; a detail view without detail buttons opens its rows' details, as nothing else can.
+        // Without graphics it only measures.
+        internal static float DrawRow(ColumnView view, int rowHandle, Graphics graphics, RectangleF bounds)
+        {
+            var gv = view as GridView;
+            var cells = RowCells(view, rowHandle, bounds, out float height);
+            if (graphics != null)
+                foreach (var c in cells) gv?.DrawCell(graphics, rowHandle, c.Item1, Rectangle.Round(c.Item2));
+            float y = height;
+            if (gv == null || !gv.GetMasterRowExpanded(rowHandle) || !(gv.GetDetailView(rowHandle, gv.DefaultRelationIndex) is GridView detail)) return y;
+            for (int r = 0; r < detail.RowCount; r++)
+            {
+                if (!detail.OptionsView.ShowDetailButtons && detail.CanExpandMasterRow(r)) detail.ExpandMasterRow(r);
+                y += DrawRow(detail, r, graphics, new RectangleF(bounds.X, bounds.Y + y, bounds.Width, 0));
+            }
+            return y;
+        }
+        /// <summary>The cells of a row on screen, placed in the bounds (one line's height in a banded view, the row's
+        /// in others), and the row's own height (CalcRowHeight may change it).</summary>
+        internal static List<Tuple<GridColumn, RectangleF>> RowCells(ColumnView view, int rowHandle, RectangleF bounds, out float height)
+        {
+            var cells = CellLayout(view, bounds.Width, (view as GridView)?.OptionsView.ColumnAutoWidth ?? true);
+            float h = cells.Count == 0 ? 20 : cells.Max(c => c.Item2.Bottom);
+            if (view is GridView gv) h = gv.RaiseCalcRowHeight(rowHandle, (int)Math.Ceiling(h));
+            height = h;
+            return cells.Select(c => Tuple.Create(c.Item1, new RectangleF(bounds.X + c.Item2.X, bounds.Y + c.Item2.Y, c.Item2.Width, view is DevExpress.XtraGrid.Views.BandedGrid.BandedGridView ? c.Item2.Height : h))).ToList();
+        }
+        /// <summary>The visible columns' cells of one row, scaled down to the width (filling it where asked): a banded view's
+        /// columns side by side in their band's row, the bands one after another; other views' columns in one line.</summary>
+        static List<Tuple<GridColumn, RectangleF>> CellLayout(ColumnView view, float width, bool fill = false)
         {
             const float rowHeight = 20;
             var cells = new List<Tuple<GridColumn, RectangleF>>();
@@ -303,7 +332,7 @@ namespace DevExpress.XtraGrid
             }
             else
                 foreach (var c in view.VisibleColumns) { cells.Add(Tuple.Create(c, new RectangleF(x, 0, c.Width, rowHeight))); x += c.Width; }
-            float scale = x > width ? width / x : 1;
+            float scale = x > width || fill && x > 0 ? width / x : 1;
             return cells.Select(c => Tuple.Create(c.Item1, new RectangleF(c.Item2.X * scale, c.Item2.Y, c.Item2.Width * scale, c.Item2.Height))).ToList();
         }
         static IEnumerable<DevExpress.XtraGrid.Views.BandedGrid.GridBand> Leaves(IEnumerable<DevExpress.XtraGrid.Views.BandedGrid.GridBand> bands)
