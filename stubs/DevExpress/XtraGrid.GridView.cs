@@ -575,6 +575,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 var existing = g.Columns.Cast<DataGridViewColumn>().Select(c => c.Tag).ToList();
                 if (!existing.SequenceEqual(cols.Cast<object>()))
                 {
+                    // Mono's DataGridView keeps its first shown column and current cell past the end of fewer columns and
+                    // fails to paint: the current cell goes to the first column, which scrolls back to it, beforehand
+                    if (g.RowCount > 0 && g.ColumnCount > 0) try { g.CurrentCell = g.Rows[Math.Max(0, g.CurrentCell?.RowIndex ?? 0)].Cells[0]; } catch (InvalidOperationException) { }
                     g.Columns.Clear();
                     foreach (var c in cols) g.Columns.Add(CreateGridColumn(c));
                 }

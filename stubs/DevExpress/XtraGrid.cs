@@ -467,11 +467,24 @@ namespace DevExpress.XtraGrid.Columns
                 Changed();
             }
         }
+        /// <summary>The column's place among the visible columns: setting it moves the column there, the others aside.</summary>
         public int VisibleIndex
         {
             get { return visible ? visibleIndex : -1; }
-            set { visibleIndex = value; visible = value >= 0; Changed(); }
+            set
+            {
+                visibleIndex = value; visible = value >= 0;
+                if (visible && View != null)
+                {
+                    var shown = View.VisibleColumns.Where(c => c != this).ToList();
+                    shown.Insert(Math.Min(value, shown.Count), this);
+                    for (int i = 0; i < shown.Count; i++) shown[i].visibleIndex = i;
+                }
+                Changed();
+            }
         }
+        /// <summary>A column added to a view visible but with no place comes last.</summary>
+        internal void Place() { if (visible && visibleIndex < 0 && View != null) visibleIndex = View.Columns.Count(c => c.Visible && c != this); }
         public int Width { get { return width; } set { width = value; Changed(); } }
         public int VisibleWidth { get { return width; } }
         public int MinWidth { get; set; }
@@ -576,7 +589,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn AddVisible(string fieldName, string caption) { var c = AddVisible(fieldName); c.Caption = caption; return c; }
         public void AddRange(GridColumn[] columns) { view?.BeginUpdate(); foreach (var c in columns) Add(c); view?.EndUpdate(); }
         public bool Contains(string fieldName) { return ColumnByFieldName(fieldName) != null; }
-        protected override void InsertItem(int index, GridColumn item) { item.View = view; base.InsertItem(index, item); view?.OnColumnsChanged(); }
+        protected override void InsertItem(int index, GridColumn item) { item.View = view; base.InsertItem(index, item); item.Place(); view?.OnColumnsChanged(); }
         protected override void RemoveItem(int index) { this[index].View = null; base.RemoveItem(index); view?.OnColumnsChanged(); }
         protected override void ClearItems() { foreach (var c in this) c.View = null; base.ClearItems(); view?.OnColumnsChanged(); }
     }
