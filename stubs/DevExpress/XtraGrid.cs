@@ -96,6 +96,16 @@ namespace DevExpress.XtraGrid
             AfterEdit = null;
             if (after != null && IsHandleCreated) BeginInvoke(after);
         }
+        // Grown to show all its rows, Mono's DataGridView keeps those it had scrolled past hidden: making a cell of the first
+        // row current, then the current one again, scrolls back to it.
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (VerticalScrollingOffset <= 0 || IsCurrentCellInEditMode || (ColumnHeadersVisible ? ColumnHeadersHeight : 0) + Rows.GetRowsHeight(DataGridViewElementStates.Visible) > ClientSize.Height) return;
+            var current = CurrentCell;
+            int row = Rows.GetFirstRow(DataGridViewElementStates.Visible), column = current?.ColumnIndex ?? Columns.GetFirstColumn(DataGridViewElementStates.Visible)?.Index ?? -1;
+            if (row >= 0 && column >= 0) try { CurrentCell = Rows[row].Cells[column]; CurrentCell = current; } catch (InvalidOperationException) { }
+        }
     }
 
     /// <summary>Holds the views; the main view is shown in a DataGridView.</summary>
