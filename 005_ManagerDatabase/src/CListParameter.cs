@@ -40,6 +40,8 @@ namespace Manager.Database
             {
                 Values.Add(new StringValue(item));
             }
+            // An added, edited or removed value marks the list for saving.
+            Values.ListChanged += (sender, e) => IsModified = true;
         }
         /// <summary>
         /// Builds a list not tied to any XML element; IsModified starts false here as well.
@@ -54,7 +56,7 @@ namespace Manager.Database
             {
                 Values.Add(new StringValue(item));
             }
-
+            Values.ListChanged += (sender, e) => IsModified = true;
         }
 
 

@@ -172,6 +172,8 @@ namespace DevExpress.XtraGrid.Views.Base
         int lastFocused = GridControl.InvalidRowHandle;
         GridColumn focusedColumn;
         string activeFilterString = "";
+        // the filter of a list that can't filter itself (a BindingList), which hides the rows it leaves out
+        string listFilter;
         bool syncing;
 
         protected ColumnView()
@@ -525,28 +527,59 @@ namespace DevExpress.XtraGrid.Views.Base
                 try { Source.Filter = parts.Count == 0 ? null : string.Join(" AND ", parts); }
                 catch (Exception ex) when (ex is EvaluateException || ex is SyntaxErrorException || ex is ArgumentException) { Source.RemoveFilter(); }
             }
+            listFilter = Source.SupportsFiltering || parts.Count == 0 ? null : string.Join(" AND ", parts);
             ApplyRowFilter();
             ColumnFilterChanged?.Invoke(this, EventArgs.Empty);
         }
         /// <summary>Rows that CustomRowFilter hides are hidden in the DataGridView.</summary>
         internal void ApplyRowFilter()
         {
-            if (CustomRowFilter == null || !IsMainView || Grid == null) return;
+            if ((CustomRowFilter == null && listFilter == null) || !IsMainView || Grid == null) return;
+            var matching = listFilter == null ? null : RowsMatching(listFilter);
             var cm = Grid.BindingContext == null ? null : Grid.BindingContext[Source] as CurrencyManager;
             cm?.SuspendBinding();
+            if (Grid is GridDataGridView hiding) hiding.HidingRows = matching != null;
             try
             {
                 for (int i = 0; i < Grid.RowCount && i < RowCount; i++)
                 {
-                    var e = new RowFilterEventArgs(GetDataSourceRowIndex(i), true);
-                    CustomRowFilter(this, e);
-                    if (!e.Handled) continue;
-                    // The grid refuses to hide the row at the current position: the position moves on first.
-                    if (!e.Visible && Source.Position == i && i + 1 < Grid.RowCount) Source.Position = i + 1;
+                    var e = new RowFilterEventArgs(GetDataSourceRowIndex(i), matching?.Contains(i) ?? true);
+                    CustomRowFilter?.Invoke(this, e);
+                    if (!e.Handled && matching == null) continue;
+                    // The grid refuses to hide the row at the current position: the position moves on first (a
+                    // list's filter hides it with the grid out of the binding context).
+                    if (!e.Visible && matching == null && Source.Position == i && i + 1 < Grid.RowCount) Source.Position = i + 1;
                     try { Grid.Rows[i].Visible = e.Visible; } catch (InvalidOperationException) { }
                 }
             }
-            finally { cm?.ResumeBinding(); }
+            finally
+            {
+                if (Grid is GridDataGridView grid) grid.HidingRows = false;
+                cm?.ResumeBinding();
+            }
+        }
+        /// <summary>The positions of the list's items that the filter takes, each item's property values put in a DataTable row the filter selects from.</summary>
+        HashSet<int> RowsMatching(string filter)
+        {
+            var table = new DataTable();
+            var properties = Source.GetItemProperties(null).Cast<PropertyDescriptor>().GroupBy(p => p.Name).Select(g => g.First()).ToList();
+            foreach (var p in properties)
+            {
+                var type = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+                table.Columns.Add(p.Name, type.IsPrimitive || type == typeof(decimal) || type == typeof(DateTime) ? type : typeof(string));
+            }
+            for (int i = 0; i < Source.Count; i++)
+            {
+                var row = table.NewRow();
+                foreach (var p in properties)
+                {
+                    var value = p.GetValue(Source[i]);
+                    row[p.Name] = value == null ? DBNull.Value : table.Columns[p.Name].DataType == typeof(string) ? value.ToString() : value;
+                }
+                table.Rows.Add(row);
+            }
+            try { return new HashSet<int>(table.Select(filter).Select(r => table.Rows.IndexOf(r))); }
+            catch (Exception ex) when (ex is EvaluateException || ex is SyntaxErrorException || ex is ArgumentException) { return null; }
         }
         internal void ApplySort()
         {

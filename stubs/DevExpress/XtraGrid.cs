@@ -87,6 +87,10 @@ namespace DevExpress.XtraGrid
     {
         internal bool Editing { get; private set; }
         internal Action AfterEdit { get; set; }
+        // Mono refuses to hide the row at the position of the currency manager that it finds through the binding
+        // context; while a view hides the rows that its filter leaves out, the grid has none, so any row hides.
+        internal bool HidingRows { get; set; }
+        public override BindingContext BindingContext { get { return HidingRows ? null : base.BindingContext; } set { base.BindingContext = value; } }
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e) { base.OnCellBeginEdit(e); Editing = !e.Cancel; }
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
         {

@@ -155,12 +155,13 @@ namespace DevExpress.XtraNavBar
                 var group = g;
                 var header = new Button { Text = g.Caption, Width = Math.Max(60, panel.ClientSize.Width - 8), TextAlign = ContentAlignment.MiddleLeft, Tag = g, FlatStyle = FlatStyle.Flat };
                 header.Click += (s, e) => Toggle(group);
+                header.MouseUp += (s, e) => ChildMouseUp(header, e);
                 panel.Controls.Add(header);
                 if (!g.Expanded) continue;
                 foreach (var l in g.ItemLinks.Where(l => l.Visible))
                 {
                     var link = l;
-                    var label = new LinkLabel { Text = l.Caption, AutoSize = true, Tag = l, Margin = new Padding(16, 2, 2, 2), Enabled = l.Item.Enabled };
+                    var label = new NavLinkLabel { Text = l.Caption, AutoSize = true, Tag = l, Margin = new Padding(16, 2, 2, 2), Enabled = l.Item.Enabled };
                     if (l == selectedLink) label.Font = new Font(label.Font, FontStyle.Bold);
                     label.LinkClicked += (s, e) => Click(link);
                     panel.Controls.Add(label);
@@ -177,6 +178,17 @@ namespace DevExpress.XtraNavBar
             }
             else { g.Expanded = false; GroupCollapsed?.Invoke(this, new NavBarGroupEventArgs(g)); }
             ActiveGroup = g;
+        }
+        /// <summary>A press on a group's header or a link is the bar's mouse up, at the bar's point (CalcHitInfo finds the link there).</summary>
+        internal void ChildMouseUp(Control child, MouseEventArgs e)
+        {
+            var p = PointToClient(child.PointToScreen(e.Location));
+            OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta));
+        }
+        /// <summary>A link label whose mouse up is the bar's before the link's click: a handler of the bar's mouse up (the lists organizer saving the list it leaves) still sees what the click replaces.</summary>
+        class NavLinkLabel : LinkLabel
+        {
+            protected override void OnMouseUp(MouseEventArgs e) { (Parent?.Parent as NavBarControl)?.ChildMouseUp(this, e); base.OnMouseUp(e); }
         }
         internal void PerformLinkClick(NavBarItemLink link) { Click(link); }
         void Click(NavBarItemLink link)

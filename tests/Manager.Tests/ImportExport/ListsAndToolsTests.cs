@@ -1,9 +1,15 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraNavBar;
 using Manager.AppUtility;
+using Manager.Controls;
 using Manager.Controls.Browser;
 using Manager.Database;
 using Manager.Database.AffiliationFromFile;
@@ -17,6 +23,11 @@ namespace Manager.Tests.ImportExport
     /// </summary>
     public class ListsAndToolsTests : MainWindow
     {
+        /// <summary>
+        /// The contacts and custom lists of an imported archive are listed in the organizer's
+        /// groups (a contact group shows its own contacts), Delete Item removes the focused entry,
+        /// and the lists come back in the next export.
+        /// </summary>
         [Fact]
         public void ImportedUsrxListsComeBackInTheNextExport()
         {
@@ -25,15 +36,36 @@ namespace Manager.Tests.ImportExport
             var kept = stored.Select(p => File.Exists(p) ? File.ReadAllText(p) : null).ToArray();
             string imported = Temp(".usrx"), exported = Temp(".usrx");
             using (var archive = ZipFile.Open(imported, ZipArchiveMode.Create))
-            using (var writer = new StreamWriter(archive.CreateEntry("Lists.xml").Open()))
-                writer.Write("<Lists><P Id=\"7\" Culture=\"en\"><V>Ladder</V><V>Stool</V></P></Lists>");
+            {
+                using (var writer = new StreamWriter(archive.CreateEntry("Lists.xml").Open()))
+                    writer.Write("<Lists><P Id=\"7\" Culture=\"en\"><V>Ladder</V><V>Stool</V><V>Kettle</V></P></Lists>");
+                using (var writer = new StreamWriter(archive.CreateEntry("GenericValues.xml").Open()))
+                    writer.Write("<GVDataBase><GV><ParameterId>1</ParameterId><V AtId=\"0\">Acme</V></GV><GV><ParameterId>2</ParameterId><V AtId=\"1\">J. Doe</V></GV></GVDataBase>");
+            }
+            // The lists of the program's language (its first start: English) are shown.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
             var form = Start();
             try
             {
                 using (new User(imported, exported))
                 {
                     Click(form, "btnImportUsrx_ItemClick");
+                    var organizer = Field<ListOrganizer>(form, "listOrganizer1");
+                    var groups = new[] { "navbarContacts", "navbarCustomList" }.Select(g => Field<NavBarGroup>(organizer, g).ItemLinks.Select(l => l.Item.Caption));
+                    Assert.Equal(new[] { new[] { "Locations addresses", "Client", "Responsible persons", "Address of location" }, new[] { "Location", "Description" } }, groups);
+                    var rows = Field<GridControl>(organizer, "gridControl1").Controls.OfType<DataGridView>().Single().Rows;
+                    Field<NavBarGroup>(organizer, "navbarContacts").ItemLinks[1].PerformClick();
+                    Assert.Equal(new[] { "Acme" }, rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => r.Cells[0].FormattedValue));
+                    Field<NavBarGroup>(organizer, "navbarCustomList").ItemLinks[1].PerformClick();
+                    Field<GridView>(organizer, "gridView1").FocusedRowHandle = 2;
+
+                    Click(form, "btnDeleteItem_ItemClick");
+
                     Assert.Equal(new[] { "Ladder", "Stool" }, CLists.Parameters.Single(p => p.ParameterId == 7).Values.Select(v => v.SValue));
+                    // Leaving the page saves the list without the deleted value.
+                    organizer.SaveLists();
+                    Assert.DoesNotContain("Kettle", File.ReadAllText(stored[1]));
 
                     Click(form, "btnExportUsrx_ItemClick");
                 }
@@ -46,6 +78,7 @@ namespace Manager.Tests.ImportExport
             }
             finally
             {
+                CultureInfo.CurrentCulture = culture;
                 for (int i = 0; i < names.Length; i++)
                 {
                     if (kept[i] == null)

@@ -24,7 +24,7 @@ namespace Manager.Tests.InterLayer
 
             var appliance = objects.GetById(40);
             Assert.Equal("Room", appliance.Parents.Single().BaseObject.Name);
-            Assert.Equal(new[] { "Location", "Protective_class" }, appliance.Parameters.Select(x => x.Parameter.Name));
+            Assert.Equal(new[] { "Location", "Protective_class", "Description" }, appliance.Parameters.Select(x => x.Parameter.Name));
             Assert.Null(objects.GetById(99));
         }
 

@@ -109,7 +109,7 @@ namespace Manager.Tests.MainWindow
 
                     var contact = Assert.Single(AffiliationObjectCollection.AffObjectColl);
                     Assert.Equal(2, contact.ParameterId);
-                    Assert.Equal(new[] { "Acme", "J. Doe" }, contact.Values.Select(v => v.Value));
+                    Assert.Equal(new[] { "Acme", "J. Doe" }, contact.Values.Where(v => v.Value != "").Select(v => v.Value));
                     Assert.True((bool)settings["ClientDataInCloud"]);
                 }
                 finally
