@@ -315,23 +315,42 @@ namespace Manager.Tests.MainWindow
             }
         }
     
+        /// <summary>
+        /// Structure names lists the objects of the current region (those linked to a parent in it,
+        /// and their parents); a name typed into an object's Custom cell is its name, and Erase puts
+        /// back the default names.
+        /// </summary>
         [Fact]
-        public void EraseInTheListsOrganizerPutsBackTheDefaultStructureNames()
+        public void StructureNamesOfTheRegionAreRenamedAndErasedInTheListsOrganizer()
         {
             Assert.NotNull(Catalogues.IntLayer);
-            var site = Catalogues.IntLayer.StructureObjects.First();
+            var machine = Catalogues.IntLayer.StructureObjects.GetById(109);
+            var region = Constants.CurrentRegion;
             using (new DialogAnswerer(ok: true))
             using (var form = Start())
             {
-                form.Ribbon.SelectedPage = Field<DevExpress.XtraBars.Ribbon.RibbonPage>(form, "ListOrganizerPage");
-                Application.DoEvents();
-                CStructureNames.SetCustomName(site.Id, "My site");
-                Field<DevExpress.XtraNavBar.NavBarGroup>(Field<ListOrganizer>(form, "listOrganizer1"), "navBarStructureNames").ItemLinks.First().PerformClick();
+                try
+                {
+                    Constants.CurrentRegion = new SimpleRegion(3000, 1);
+                    form.Ribbon.SelectedPage = Field<DevExpress.XtraBars.Ribbon.RibbonPage>(form, "ListOrganizerPage");
+                    Application.DoEvents();
+                    var organizer = Field<ListOrganizer>(form, "listOrganizer1");
+                    Field<DevExpress.XtraNavBar.NavBarGroup>(organizer, "navBarStructureNames").ItemLinks.First().PerformClick();
+                    var view = (DevExpress.XtraGrid.Views.Grid.GridView)Field<StructureNameControl>(organizer, "structureNameControl1").gridControlDefNames.MainView;
+                    var rows = Enumerable.Range(0, view.RowCount).Select(r => (DefaultNameClass)view.GetRow(r)).ToList();
+                    Assert.Equal(new[] { 0, 35, 74, 109, 111 }, rows.Select(r => r.Id).OrderBy(id => id));
 
-                Click(form, "bbtnErase");
+                    view.SetRowCellValue(rows.FindIndex(r => r.Id == 109), "CustomCaption", "Lathe");
 
-                Assert.Equal(site.Caption, CStructureNames.GetName(site.Id));
-                Close(form);
+                    Assert.Equal("Lathe", CStructureNames.GetName(109));
+                    Click(form, "bbtnErase");
+                    Assert.Equal(machine.Caption, CStructureNames.GetName(109));
+                }
+                finally
+                {
+                    Constants.CurrentRegion = region;
+                    Close(form);
+                }
             }
         }
     

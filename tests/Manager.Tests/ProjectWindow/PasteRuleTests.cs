@@ -39,6 +39,10 @@ namespace Manager.Tests.ProjectWindow
         {
             var source = OpenDemo();
             var other = OpenDemo();
+            var region = Constants.CurrentRegion;
+            // The program works in the region of the project it shows (the parent links of the
+            // catalogue's objects are read in it).
+            Constants.CurrentRegion = source.Header.DatabaseRegion;
             try
             {
                 var sourceTree = Bind(source);
@@ -58,6 +62,7 @@ namespace Manager.Tests.ProjectWindow
             }
             finally
             {
+                Constants.CurrentRegion = region;
                 SelectedDataHelper.ClearCopiedData();
                 source.FileArchiveInfo.ZipArchive.Dispose();
                 other.FileArchiveInfo.ZipArchive.Dispose();
