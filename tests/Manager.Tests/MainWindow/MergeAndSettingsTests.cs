@@ -78,7 +78,7 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
-        public void ChoosingALanguageInTheSettingsWritesItToProgramIniButOpeningThemDoesNot()
+        public void ALanguageChosenInTheSettingsIsTheNextStartsButOpeningThemStoresNone()
         {
             Assert.NotNull(Catalogues.IntLayer);
             var ini = new IniFile(Constants.ApplicationDataFolder + @"\Program.ini");
@@ -96,13 +96,16 @@ namespace Manager.Tests.MainWindow
                 // Opening the settings stores no language (and asks for no restart).
                 Assert.Null(ini.Read("Language"));
                 var languages = Field<RadioGroup>(settings, "radioGroupLanguages");
-                var other = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
-                    .Select(i => (CultureInfo)i.Value).First(c => c.Name != ini.Read("Language"));
+                var french = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
+                    .Select(i => (CultureInfo)i.Value).Single(c => c.Name == "fr-FR");
 
-                languages.EditValue = other;
+                languages.EditValue = french;
 
-                Assert.Equal(other.Name, ini.Read("Language"));
+                Assert.Equal("fr-FR", ini.Read("Language"));
+                // The next start takes the stored language when the catalogue has it (else English).
+                Assert.True(InterlayerUtils.SetInterlayerLanguage(new CultureInfo(ini.Read("Language"))));
             }
+            InterlayerUtils.SetInterlayerLanguage(new CultureInfo("en-GB"));
             ini.Write("Language", before ?? "");
         }
     }
