@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using InterLayer.Common.Statuses;
 using Manager.AppUtility;
 using Manager.Controls;
 using Manager.Database.GUIDataHelper;
@@ -102,10 +103,18 @@ namespace Manager.Tests.MainWindow
                 languages.EditValue = french;
 
                 Assert.Equal("fr-FR", ini.Read("Language"));
-                // The next start takes the stored language when the catalogue has it (else English).
-                Assert.True(InterlayerUtils.SetInterlayerLanguage(new CultureInfo(ini.Read("Language"))));
+                try
+                {
+                    // The next start takes the stored language when the catalogue has it (else English).
+                    Assert.True(InterlayerUtils.SetInterlayerLanguage(new CultureInfo(ini.Read("Language"))));
+                    // A status without a translation keeps its name (each status is a reserved word).
+                    Assert.Equal("NotEvaluated", new GeneralStatusWraper(GeneralStatus.NotEvaluated).Caption);
+                }
+                finally
+                {
+                    InterlayerUtils.SetInterlayerLanguage(new CultureInfo("en-GB"));
+                }
             }
-            InterlayerUtils.SetInterlayerLanguage(new CultureInfo("en-GB"));
             ini.Write("Language", before ?? "");
         }
     }
