@@ -24,7 +24,8 @@ namespace Manager.Tests.InterLayer
 
             var appliance = objects.GetById(40);
             Assert.Equal("Room", appliance.Parents.Single().BaseObject.Name);
-            Assert.Equal(new[] { "Location", "Protective_class", "Description" }, appliance.Parameters.Select(x => x.Parameter.Name));
+            Assert.Equal(new[] { "Location", "Protective_class", "Name", "Description" }, appliance.Parameters.Select(x => x.Parameter.Name));
+            Assert.Equal("Name", appliance.ObjectNamingParameter.Name);
             Assert.Null(objects.GetById(99));
         }
 

@@ -30,14 +30,14 @@ namespace Manager.Tests.Reports
         private const string Data =
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
-            "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"195\"><V>Electric kettle</V></P></Ps><Ms>" +
+            "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"4\"><V>Kettle</V></P><P Id=\"195\"><V>Electric kettle</V></P></Ps><Ms>" +
             "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
-            "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ps><P Id=\"195\"><V>Hammer drill</V></P></Ps><Ms>" +
+            "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ps><P Id=\"4\"><V>Drill</V></P><P Id=\"195\"><V>Hammer drill</V></P></Ps><Ms>" +
             "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
-            "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID></SO>" +
-            "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ms>" +
+            "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID><Ps><P Id=\"4\"><V>Lathe</V></P></Ps></SO>" +
+            "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ps><P Id=\"4\"><V>Spindle motor</V></P></Ps><Ms>" +
             "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
@@ -124,12 +124,14 @@ namespace Manager.Tests.Reports
         }
 
         // Each shipped report, for an object it is offered for, and the lines its PDF holds: the
-        // appliances' names (their Appliance name parameter) or the machine part's, each measured
-        // value on a line of its own, apart from the comment under it.
+        // header typed into the wizard, the appliances' types (their Appliance name parameter) and
+        // EETR FD's appliance name (its naming parameter, which holds an object's name), or the
+        // machine's and its part's names, each measured value on a line of its own, apart from
+        // the comment under it.
         [Theory]
-        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair" })]
-        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "NAME: Hammer drill", "R PE: 0.87 Ohm", "Cable damaged" })]
-        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Spindle motor", "R PE: 0.05 Ohm", "Checked" })]
+        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair" })]
+        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "Acme workshop", "NAME: Hammer drill", "Drill", "R PE: 0.87 Ohm", "Cable damaged" })]
+        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Acme workshop", "Lathe", "Spindle motor", "R PE: 0.05 Ohm", "Checked" })]
         public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements, string[] lines)
         {
             Focus(node);
@@ -139,6 +141,11 @@ namespace Manager.Tests.Reports
 
             var (wizard, rows) = Wizard();
             Assert.Equal(measurements, rows);
+            // The header takes typed text (its field allows custom values); leaving it keeps it.
+            var header = (DevExpress.XtraEditors.ComboBoxEdit)wizard.Controls.Find("comboBoxEdit0", true).First();
+            Assert.Equal(DevExpress.XtraEditors.Controls.TextEditStyles.Standard, header.Properties.TextEditStyle);
+            header.EditValue = "Acme workshop";
+            typeof(Control).GetMethod("OnLeave", Private).Invoke(header, new object[] { EventArgs.Empty });
             var pdf = Path.Combine(folder, "report.pdf");
             Assert.False(wizard.SaveToPdf(pdf, false));
             using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
