@@ -103,17 +103,11 @@ namespace Manager.Tests.MainWindow
                 languages.EditValue = french;
 
                 Assert.Equal("fr-FR", ini.Read("Language"));
-                try
-                {
-                    // The next start takes the stored language when the catalogue has it (else English).
-                    Assert.True(InterlayerUtils.SetInterlayerLanguage(new CultureInfo(ini.Read("Language"))));
-                    // A status without a translation keeps its name (each status is a reserved word).
-                    Assert.Equal("NotEvaluated", new GeneralStatusWraper(GeneralStatus.NotEvaluated).Caption);
-                }
-                finally
-                {
-                    InterlayerUtils.SetInterlayerLanguage(new CultureInfo("en-GB"));
-                }
+                // The next start takes the catalogue's language of the stored one (else English),
+                // whose status captions each status's reserved word looks up.
+                var language = InterlayerUtils.GetInterlayerLanguage(new CultureInfo(ini.Read("Language")), null);
+                Assert.Equal("fr-FR", language.LanguageCode);
+                Assert.Null(new GeneralStatusWraper(GeneralStatus.NotEvaluated).GetCaption(language, true));
             }
             ini.Write("Language", before ?? "");
         }
