@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using InterLayer.Common.Statuses;
 using Manager.AppUtility;
 using Manager.Controls;
 using Manager.Database.GUIDataHelper;
@@ -78,7 +79,7 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
-        public void ChoosingALanguageInTheSettingsWritesItToProgramIniButOpeningThemDoesNot()
+        public void ALanguageChosenInTheSettingsIsTheNextStartsButOpeningThemStoresNone()
         {
             Assert.NotNull(Catalogues.IntLayer);
             var ini = new IniFile(Constants.ApplicationDataFolder + @"\Program.ini");
@@ -96,12 +97,17 @@ namespace Manager.Tests.MainWindow
                 // Opening the settings stores no language (and asks for no restart).
                 Assert.Null(ini.Read("Language"));
                 var languages = Field<RadioGroup>(settings, "radioGroupLanguages");
-                var other = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
-                    .Select(i => (CultureInfo)i.Value).First(c => c.Name != ini.Read("Language"));
+                var french = languages.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>()
+                    .Select(i => (CultureInfo)i.Value).Single(c => c.Name == "fr-FR");
 
-                languages.EditValue = other;
+                languages.EditValue = french;
 
-                Assert.Equal(other.Name, ini.Read("Language"));
+                Assert.Equal("fr-FR", ini.Read("Language"));
+                // The next start takes the catalogue's language of the stored one (else English),
+                // whose status captions each status's reserved word looks up.
+                var language = InterlayerUtils.GetInterlayerLanguage(new CultureInfo(ini.Read("Language")), null);
+                Assert.Equal("fr-FR", language.LanguageCode);
+                Assert.Null(new GeneralStatusWraper(GeneralStatus.NotEvaluated).GetCaption(language, true));
             }
             ini.Write("Language", before ?? "");
         }
