@@ -11,7 +11,8 @@ namespace InstrumentStandIn
     /// The data folder holds: MWH.txt (the info lines "NN:value"), MR1.txt (measurement records,
     /// one line per record line, records separated by an empty line), MN1.txt (one name record a
     /// line), FILES_DIR.txt (the IPP storage rows "PROJECT=..." etc.) and a folder Files/ whose
-    /// tree the IPP commands DIR and FILE_READ serve. Every missing file means "none".
+    /// tree the IPP commands DIR and FILE_READ serve and FILE_WRITE writes into (a project written
+    /// there is added to FILES_DIR.txt). Every missing file means "none".
     /// </summary>
     public class InstrumentData
     {
@@ -22,6 +23,7 @@ namespace InstrumentStandIn
         public List<string> UploadedObjects { get; } = new List<string>();
         public Dictionary<string, byte[]> WrittenFiles { get; } = new Dictionary<string, byte[]>();
         public string FilesRoot { get; private set; }
+        public string Folder { get; private set; }
         public Encoding Encoding { get; set; } = Encoding.GetEncoding(1250);
 
         public static InstrumentData Load(string folder)
@@ -40,6 +42,7 @@ namespace InstrumentStandIn
                 }
                 else record.Add(line);
             }
+            data.Folder = folder;
             data.FilesRoot = Path.Combine(folder, "Files");
             return data;
         }
@@ -78,6 +81,20 @@ namespace InstrumentStandIn
         {
             var relative = instrumentPath.Replace('\\', '/').TrimStart('.', '/');
             return Path.Combine(FilesRoot, relative);
+        }
+
+        /// <summary>
+        /// Keeps a file the PC sent as the instrument does: in its storage, where a restart finds it.
+        /// </summary>
+        public void WriteFile(string instrumentPath, byte[] bytes)
+        {
+            WrittenFiles[instrumentPath] = bytes;
+            var path = MapFile(instrumentPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, bytes);
+            if (!instrumentPath.EndsWith(".solrerel") || StorageRows.Contains("PROJECT=" + instrumentPath)) return;
+            StorageRows.Add("PROJECT=" + instrumentPath);
+            File.AppendAllLines(Path.Combine(Folder, "FILES_DIR.txt"), new[] { "PROJECT=" + instrumentPath });
         }
     }
 }

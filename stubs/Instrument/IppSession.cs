@@ -108,7 +108,7 @@ namespace InstrumentStandIn
                     _fileBytesLeft -= chunk.Length;
                     if (_fileBytesLeft <= 0)
                     {
-                        _data.WrittenFiles[_fileBeingWritten] = _fileContent.ToArray();
+                        _data.WriteFile(_fileBeingWritten, _fileContent.ToArray());
                         _fileBeingWritten = null;
                         SendRow("DONE");
                     }
@@ -127,10 +127,7 @@ namespace InstrumentStandIn
             switch (parts[0])
             {
                 case "FILES_DIR":
-                    foreach (var row in _data.StorageRows) yield return row;
-                    // A project the PC wrote in this session is listed with the instrument's own.
-                    foreach (var file in _data.WrittenFiles.Keys.Where(k => k.EndsWith(".solrerel") && !_data.StorageRows.Contains("PROJECT=" + k)).ToList())
-                        yield return "PROJECT=" + file;
+                    foreach (var row in _data.StorageRows.ToList()) yield return row;
                     break;
                 case "DIR":
                     var dir = new DirectoryInfo(_data.MapFile(Arg("F") ?? ""));
@@ -157,7 +154,7 @@ namespace InstrumentStandIn
                     _fileEncoding = Arg("E") ?? "Hex";
                     _fileContent = new List<byte>();
                     if (_fileBytesLeft > 0) yield break;
-                    _data.WrittenFiles[_fileBeingWritten] = new byte[0];
+                    _data.WriteFile(_fileBeingWritten, new byte[0]);
                     _fileBeingWritten = null;
                     break;
                 case "INSTRUMENT_INFO":

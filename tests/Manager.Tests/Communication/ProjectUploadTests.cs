@@ -84,6 +84,9 @@ namespace Manager.Tests.Communication
             Assert.False(browser.DatasourceTv.IsDirty);
             var sent = Assert.Single(instrument.Data.WrittenFiles);
             Assert.Equal(@".\__MOS__\PROJECTS\" + Path.GetFileName(path), sent.Key);
+            // The instrument keeps it in its storage: read there, and listed again after a restart.
+            Assert.Equal(sent.Value, File.ReadAllBytes(instrument.Data.MapFile(sent.Key)));
+            Assert.Contains("PROJECT=" + sent.Key, InstrumentData.Load(instrument.Data.Folder).StorageRows);
             using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(sent.Value)))
             using (var reader = new StreamReader(zip.Entries.Single().Open()))
             {

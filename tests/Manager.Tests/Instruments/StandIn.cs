@@ -15,9 +15,19 @@ namespace Manager.Tests.Instruments
     /// </summary>
     internal static class StandIn
     {
+        /// <summary>
+        /// A copy of the test data, as the stand-in writes what it is sent into its folder.
+        /// </summary>
         public static InstrumentData LoadData()
         {
-            return InstrumentData.Load(DataFolder());
+            var copy = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(DataFolder(), "*", SearchOption.AllDirectories))
+            {
+                var target = copy + file.Substring(DataFolder().Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            return InstrumentData.Load(copy);
         }
 
         public static InstrumentServer StartTcp()
