@@ -185,7 +185,7 @@ namespace DevExpress.XtraBars
             {
                 var image = large ? LargeImage(null) : SmallImage(null);
                 // In a menu the drop-down is a sub-menu; its own click is the command unless it acts as a drop-down only.
-                ToolStripDropDownItem t = inMenu ? new ToolStripMenuItem(Caption, image) : ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton(Caption, image) : new ToolStripSplitButton(Caption, image);
+                ToolStripDropDownItem t = inMenu ? new ToolStripMenuItem(Caption, image) : ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton(Caption, image) : new SplitButton(Caption, image);
                 if (large && image != null) { t.TextImageRelation = TextImageRelation.ImageAboveText; t.ImageScaling = ToolStripItemImageScaling.None; }
                 Bind(t, link);
                 if (t is ToolStripSplitButton sb) sb.ButtonClick += (s, e) => PerformClick(link);
@@ -197,6 +197,27 @@ namespace DevExpress.XtraBars
             var item = base.CreateToolStripItem(link, inMenu, large);
             if (item is ToolStripButton b && (ButtonStyle == BarButtonStyle.Check || GroupIndex != 0)) { b.Checked = down; item.Click += (s, e) => Down = AllowAllUp || GroupIndex == 0 ? !down : true; }
             return item;
+        }
+    }
+
+    /// <summary>
+    /// Mono's split button looks for its arrow at the top of its strip only, so in the overflow menu, lower
+    /// down, its arrow opened nothing and the click closed the menu; the arrow opens the drop-down there too,
+    /// and a command chosen in it closes the overflow menu as it closes the drop-down.
+    /// </summary>
+    internal class SplitButton : ToolStripSplitButton
+    {
+        public SplitButton(string text, Image image) : base(text, image) { }
+        protected override bool DismissWhenClicked => !DropDown.Visible;
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.X < Bounds.Right - DropDownButtonWidth) base.OnMouseDown(e);
+            else base.OnMouseDown(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - Bounds.Top, e.Delta));
+        }
+        protected override void OnDropDownItemClicked(ToolStripItemClickedEventArgs e)
+        {
+            if (IsOnOverflow) Owner.OverflowButton.HideDropDown();
+            base.OnDropDownItemClicked(e);
         }
     }
 
