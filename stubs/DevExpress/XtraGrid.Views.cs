@@ -277,7 +277,9 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             Grid = grid;
             grid.Click += (s, e) => Click?.Invoke(this, e);
-            grid.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            // Mono raises a control's DoubleClick with plain EventArgs; the view's handlers read DevExpress mouse arguments
+            // (the position the hit test takes) from it.
+            grid.DoubleClick += (s, e) => DoubleClick?.Invoke(this, DXMouseEventArgs.GetMouseArgs(e as MouseEventArgs ?? new MouseEventArgs(MouseButtons.Left, 2, grid.PointToClient(Control.MousePosition).X, grid.PointToClient(Control.MousePosition).Y, 0)));
             grid.MouseDown += (s, e) => MouseDown?.Invoke(this, DXMouseEventArgs.GetMouseArgs(e));
             grid.MouseUp += (s, e) => MouseUp?.Invoke(this, DXMouseEventArgs.GetMouseArgs(e));
             grid.MouseMove += (s, e) => MouseMove?.Invoke(this, e);

@@ -180,6 +180,31 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal("10 A", shown);
         }
 
+        /// <summary>
+        /// A double click on a results row opens its measurement's editor (Mono's grid raises the
+        /// click without the mouse position, which the window's hit test reads).
+        /// </summary>
+        [Fact]
+        public void DoubleClickOnAResultRowOpensItsMeasurementEditor()
+        {
+            var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
+            var cell = rows.GetCellDisplayRectangle(1, 0, false);
+            Cursor.Position = rows.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            Form opened = null;
+
+            using (new DialogAnswer(form =>
+            {
+                if (!(form is EditFunctionNew))
+                    return false;
+                opened = form;
+                form.Close();
+                return true;
+            }))
+                Call(rows, "OnDoubleClick", EventArgs.Empty);
+
+            Assert.NotNull(opened);
+        }
+
         [Theory]
         [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
         [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
