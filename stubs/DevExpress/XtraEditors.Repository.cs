@@ -119,7 +119,8 @@ namespace DevExpress.XtraEditors.Repository
         public virtual BaseEdit CreateEditor()
         {
             var name = GetType().Name.Replace("RepositoryItem", "");
-            var type = typeof(BaseEdit).Assembly.GetType("DevExpress.XtraEditors." + name) ?? typeof(TextEdit);
+            // RepositoryItemComboBox and RepositoryItemImageComboBox are the settings of ComboBoxEdit and ImageComboBoxEdit
+            var type = typeof(BaseEdit).Assembly.GetType("DevExpress.XtraEditors." + name) ?? typeof(BaseEdit).Assembly.GetType("DevExpress.XtraEditors." + name + "Edit") ?? typeof(TextEdit);
             var edit = (BaseEdit)Activator.CreateInstance(type);
             edit.Properties.Assign(this);
             return edit;

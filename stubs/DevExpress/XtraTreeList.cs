@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms controls (DevExpress.XtraTreeList): TreeList builds its nodes from the data source
-// (KeyFieldName/ParentFieldName) or from AppendNode and shows them in a TreeView (text of the first visible column).
+// (KeyFieldName/ParentFieldName) or from AppendNode and shows them in a TreeView (text of the first visible column; the
+// other visible columns drawn in cells at the row's right, edited with their column editors).
 // Written from the program's calls; not the real library.
 using System;
 using System.Collections;
@@ -271,7 +272,8 @@ namespace DevExpress.XtraTreeList
         public TreeListColumn FocusedColumn { get; set; }
         public object FocusedValue { get { return focusedNode?.GetValue(FocusedColumn); } set { focusedNode?.SetValue(FocusedColumn, value); } }
         public object EditingValue { get; set; }
-        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
+        DevExpress.XtraEditors.BaseEdit activeEditor;
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return activeEditor; } }
         public TreeListNodesIterator NodesIterator { get; }
         public bool IsLoading { get { return updates > 0; } }
         public bool IsLookUpMode { get; set; }
@@ -409,7 +411,7 @@ namespace DevExpress.XtraTreeList
             try
             {
                 View.CheckBoxes = OptionsView.ShowCheckBoxes || OptionsView.CheckBoxStyle == DefaultNodeCheckBoxStyle.Check;
-                View.DrawMode = ButtonColumns.Count > 0 ? TreeViewDrawMode.OwnerDrawText : TreeViewDrawMode.Normal;
+                View.DrawMode = ButtonColumns.Count > 0 || TextColumns.Count > 1 ? TreeViewDrawMode.OwnerDrawText : TreeViewDrawMode.Normal;
                 View.ShowRootLines = OptionsView.ShowRoot;
                 View.ShowPlusMinus = OptionsView.ShowButtons;
                 View.ImageList = SelectImageList as ImageList;
@@ -425,11 +427,29 @@ namespace DevExpress.XtraTreeList
         // Visible columns edited by a button (no text) are drawn as buttons at the row's right end; a click on one raises its editor's Click.
         List<TreeListColumn> ButtonColumns { get { var text = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault(); return Columns.Where(c => c.Visible && c != text && c.ColumnEdit is RepositoryItemButtonEdit b && b.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor).OrderBy(c => c.VisibleIndex).ToList(); } }
         Rectangle ButtonCell(int index, Rectangle row) { return new Rectangle(View.ClientSize.Width - (index + 1) * 26, row.Top, 24, row.Height); }
+        // The other visible columns show their text in cells left of the buttons, each a share of the row by its width; the first one ends where they begin.
+        List<TreeListColumn> TextColumns { get { var buttons = ButtonColumns; return Columns.Where(c => c.Visible && !buttons.Contains(c)).OrderBy(c => c.VisibleIndex).ToList(); } }
+        Rectangle TextCell(TreeListColumn column, Rectangle row)
+        {
+            var columns = TextColumns;
+            int right = View.ClientSize.Width - ButtonColumns.Count * 26, total = Math.Max(1, columns.Sum(c => c.Width)), index = columns.IndexOf(column);
+            int Left(int i) => i >= columns.Count ? right : right - right * columns.Skip(i).Sum(c => c.Width) / total;
+            return new Rectangle(Left(index), row.Top, Left(index + 1) - Left(index), row.Height);
+        }
         void DrawButtonCells(DrawTreeNodeEventArgs e)
         {
             var selected = (e.State & TreeNodeStates.Selected) != 0;
-            using (var back = new SolidBrush(selected ? SystemColors.Highlight : View.BackColor)) e.Graphics.FillRectangle(back, e.Bounds);
-            TextRenderer.DrawText(e.Graphics, e.Node.Text, e.Node.NodeFont ?? View.Font, e.Bounds, selected ? SystemColors.HighlightText : View.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix);
+            var text = TextColumns;
+            var label = text.Count > 1 ? new Rectangle(e.Bounds.Left, e.Bounds.Top, Math.Max(0, Math.Min(e.Bounds.Width, TextCell(text[1], e.Bounds).Left - e.Bounds.Left)), e.Bounds.Height) : e.Bounds;
+            using (var back = new SolidBrush(selected ? SystemColors.Highlight : View.BackColor)) e.Graphics.FillRectangle(back, label);
+            TextRenderer.DrawText(e.Graphics, e.Node.Text, e.Node.NodeFont ?? View.Font, label, selected ? SystemColors.HighlightText : View.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+            foreach (var column in text.Skip(1))
+            {
+                var r = TextCell(column, e.Bounds);
+                using (var back = new SolidBrush(View.BackColor)) e.Graphics.FillRectangle(back, r);
+                if (OptionsView.ShowVertLines) e.Graphics.DrawLine(SystemPens.ControlDark, r.Left, r.Top, r.Left, r.Bottom - 1);
+                if (e.Node.Tag is TreeListNode node) TextRenderer.DrawText(e.Graphics, node.GetDisplayText(column), View.Font, Rectangle.FromLTRB(r.Left + 3, r.Top, r.Right, r.Bottom), View.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+            }
             var columns = ButtonColumns;
             for (int i = 0; i < columns.Count; i++)
             {
@@ -443,6 +463,8 @@ namespace DevExpress.XtraTreeList
             var columns = ButtonColumns;
             for (int i = 0; i < columns.Count; i++)
                 if (e.Button == MouseButtons.Left && e.Node?.Tag is TreeListNode node && ButtonCell(i, e.Node.Bounds).Contains(e.X, e.Y)) { FocusedNode = node; FocusedColumn = columns[i]; columns[i].ColumnEdit.RaiseClick(this); }
+            foreach (var column in TextColumns.Skip(1))
+                if (e.Button == MouseButtons.Left && e.Node?.Tag is TreeListNode node && TextCell(column, e.Node.Bounds).Contains(e.X, e.Y)) { FocusedNode = node; FocusedColumn = column; ShowEditor(); }
         }
 
         internal string NodeText(TreeListNode node)
@@ -539,9 +561,17 @@ namespace DevExpress.XtraTreeList
         }
         public object GetRowCellValue(TreeListNode node, TreeListColumn column) { return node?.GetValue(column); }
         public void SetRowCellValue(TreeListNode node, TreeListColumn column, object value) { node?.SetValue(column, value); }
-        public void CloseEditor() { }
-        public void PostEditor() { }
-        /// <summary>The focused node's text is edited in place; the typed text is validated and written to the focused column.</summary>
+        public void CloseEditor() { PostEditor(); HideEditor(); }
+        /// <summary>The open cell editor's value is validated and written to its node's cell.</summary>
+        public void PostEditor()
+        {
+            if (!(activeEditor?.Tag is TreeListNode node)) return;
+            var validate = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(activeEditor.EditValue);
+            ValidatingEditor?.Invoke(this, validate);
+            if (validate.Valid) node.SetValue(FocusedColumn, validate.Value);
+        }
+        /// <summary>The focused node's text is edited in place (its first column) or in the column editor over its cell (any other
+        /// column); the typed text is validated and written to the focused column.</summary>
         public void ShowEditor()
         {
             var node = focusedNode;
@@ -549,11 +579,27 @@ namespace DevExpress.XtraTreeList
             if (node?.ViewNode == null || column == null || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return;
             var showing = new CancelEventArgs();
             ShowingEditor?.Invoke(this, showing);
-            var edit = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+            var edit = new GetCustomNodeCellEditEventArgs(node, column, GetCustomNodeCellEdit(node, column));
             CustomNodeCellEditForEditing?.Invoke(this, edit);
             if (showing.Cancel || (edit.RepositoryItem?.ReadOnly ?? false)) return;
             FocusedColumn = column;
             State = TreeListState.Editing;
+            if (TextColumns.IndexOf(column) > 0)
+            {
+                HideEditor();
+                State = TreeListState.Editing;
+                var editor = (edit.RepositoryItem ?? new RepositoryItemTextEdit()).CreateEditor();
+                editor.EditValue = node.GetValue(column);
+                editor.Tag = node;
+                var cell = TextCell(column, node.ViewNode.Bounds);
+                editor.SetBounds(cell.X, cell.Y, cell.Width, Math.Max(cell.Height, editor.Height));
+                editor.Leave += (s, e) => { if (editor == activeEditor) CloseEditor(); };
+                editor.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) CloseEditor(); else if (e.KeyCode == Keys.Escape) HideEditor(); };
+                activeEditor = editor;
+                View.Controls.Add(editor);
+                editor.Focus();
+                return;
+            }
             View.LabelEdit = true;
             node.ViewNode.BeginEdit();
         }
@@ -570,7 +616,17 @@ namespace DevExpress.XtraTreeList
             node.SetValue(FocusedColumn, validate.Value);
             BeginInvoke((Action)node.UpdateView);
         }
-        public void HideEditor() { }
+        public void HideEditor()
+        {
+            var editor = activeEditor;
+            if (editor == null) return;
+            activeEditor = null;
+            State = TreeListState.Regular;
+            View.Controls.Remove(editor);
+            editor.Dispose();
+            View.Invalidate();
+            HiddenEditor?.Invoke(this, EventArgs.Empty);
+        }
         public void CancelCurrentEdit() { }
         public void EndCurrentEdit() { }
         public void BestFitColumns() { }

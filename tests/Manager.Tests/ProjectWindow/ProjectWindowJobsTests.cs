@@ -246,9 +246,13 @@ namespace Manager.Tests.ProjectWindow
             {
                 if (!(form is Manager.InspectionControls.EditInspection editor))
                     return false;
-                var cable = Field<Manager.Database.DataSets.InspectionViewObject>(editor, "inspection").Values.OfType<Manager.Database.DataSets.InspectionRowObject>().Single();
-                answer = new Manager.Database.InterlayerTools.MPredefinedValue(cable.InspectionDefinition.ParameterValueDataType.PredefinedValues.Last());
-                cable.Value = answer;
+                // The user clicks the cable's Value cell, right of its name, and picks the last answer there.
+                var tree = Field<DevExpress.XtraTreeList.TreeList>(editor, "treeList1");
+                var rows = tree.Controls.OfType<TreeView>().Single();
+                Call(rows, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(rows.Nodes[0], MouseButtons.Left, 1, rows.ClientSize.Width - 10, rows.Nodes[0].Bounds.Top + 2));
+                var answers = Assert.IsType<DevExpress.XtraEditors.ComboBoxEdit>(tree.ActiveEditor).Properties.Items;
+                answer = (Manager.Database.InterlayerTools.MPredefinedValue)answers[answers.Count - 1];
+                tree.ActiveEditor.EditValue = answer;
                 Call(editor, "btnOK_Click", null, EventArgs.Empty);
                 return true;
             }))
