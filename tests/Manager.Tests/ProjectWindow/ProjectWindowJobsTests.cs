@@ -180,6 +180,31 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal("10 A", shown);
         }
 
+        /// <summary>
+        /// A double click on a results row opens its measurement's editor (Mono's grid raises the
+        /// click without the mouse position, which the window's hit test reads).
+        /// </summary>
+        [Fact]
+        public void DoubleClickOnAResultRowOpensItsMeasurementEditor()
+        {
+            var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
+            var cell = rows.GetCellDisplayRectangle(1, 0, false);
+            Cursor.Position = rows.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            Form opened = null;
+
+            using (new DialogAnswer(form =>
+            {
+                if (!(form is EditFunctionNew))
+                    return false;
+                opened = form;
+                form.Close();
+                return true;
+            }))
+                Call(rows, "OnDoubleClick", EventArgs.Empty);
+
+            Assert.NotNull(opened);
+        }
+
         [Theory]
         [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
         [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
@@ -222,9 +247,13 @@ namespace Manager.Tests.ProjectWindow
             {
                 if (!(form is Manager.InspectionControls.EditInspection editor))
                     return false;
-                var cable = Field<Manager.Database.DataSets.InspectionViewObject>(editor, "inspection").Values.OfType<Manager.Database.DataSets.InspectionRowObject>().Single();
-                answer = new Manager.Database.InterlayerTools.MPredefinedValue(cable.InspectionDefinition.ParameterValueDataType.PredefinedValues.Last());
-                cable.Value = answer;
+                // The user clicks the cable's Value cell, right of its name, and picks the last answer there.
+                var tree = Field<DevExpress.XtraTreeList.TreeList>(editor, "treeList1");
+                var rows = tree.Controls.OfType<TreeView>().Single();
+                Call(rows, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(rows.Nodes[0], MouseButtons.Left, 1, rows.ClientSize.Width - 10, rows.Nodes[0].Bounds.Top + 2));
+                var answers = Assert.IsType<DevExpress.XtraEditors.ComboBoxEdit>(tree.ActiveEditor).Properties.Items;
+                answer = (Manager.Database.InterlayerTools.MPredefinedValue)answers[answers.Count - 1];
+                tree.ActiveEditor.EditValue = answer;
                 // OK and Cancel lie inside the dialog; OK is clicked.
                 buttonsInside = new[] { "btnOK", "btnCancel" }.Select(name => Field<DevExpress.XtraEditors.SimpleButton>(editor, name))
                     .All(button => editor.ClientRectangle.Contains(editor.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))));
