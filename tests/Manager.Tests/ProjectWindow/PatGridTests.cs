@@ -73,6 +73,16 @@ namespace Manager.Tests.ProjectWindow
         }
 
         [Fact]
+        public void FocusedSiteListsTheAppliancesBelowIt()
+        {
+            window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID("s1");
+            window.treeList1_FocusedNodeChanged(window.GetTreeList().FocusedNode);
+
+            Assert.Equal(1, grid.DataRowCount);
+            Assert.Equal("Drill press", grid.GetRowCellDisplayText(0, "195"));
+        }
+
+        [Fact]
         public void RetestPeriodSetInTheDialogMovesTheRetestDate()
         {
             using (new DialogAnswer(form =>

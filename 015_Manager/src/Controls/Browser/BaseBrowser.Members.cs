@@ -271,18 +271,20 @@ namespace Manager.Controls.Browser
 
         /// <summary>
         /// The nearest node at or above the record with the given id whose record has the given
-        /// type and one of the given structure object ids.
+        /// type and one of the given structure object ids; the record's own node when none is
+        /// (a node above such records, whose children hold them).
         /// </summary>
         protected TreeListNode FindParentNodeByType(string id, Type type, IEnumerable<int> objectIds)
         {
-            for (var node = id == null ? null : treeList1.FindNodeByKeyID(id); node != null; node = node.ParentNode)
+            var start = id == null ? null : treeList1.FindNodeByKeyID(id);
+            for (var node = start; node != null; node = node.ParentNode)
             {
                 if (treeList1.GetDataRecordByNode(node) is ITreeViewData data && type.IsInstanceOfType(data) && objectIds.Contains(data.ObjectID))
                 {
                     return node;
                 }
             }
-            return null;
+            return start;
         }
 
         protected void UpdateRiskAnalysisData(ITreeViewData data)
