@@ -63,10 +63,13 @@ namespace Manager.Tests.ProjectWindow
             return window;
         }
 
+        /// <summary>
+        /// Only the PAT view, which cuts rows from its grid, offers to paste cut items in the tree's menu.
+        /// </summary>
         [Theory]
-        [InlineData(3000, typeof(TableViewControl))]
-        [InlineData(2000, typeof(PATTableViewControl))]
-        public void ProjectOpensInTheTableViewOfItsRegion(int masterRegion, Type view)
+        [InlineData(3000, typeof(TableViewControl), false)]
+        [InlineData(2000, typeof(PATTableViewControl), true)]
+        public void ProjectOpensInTheTableViewOfItsRegion(int masterRegion, Type view, bool pastesCutItems)
         {
             var list = Open();
             list.Header.DatabaseRegion = new SimpleRegion(masterRegion, 1L);
@@ -75,6 +78,8 @@ namespace Manager.Tests.ProjectWindow
                 Assert.IsType(view, window);
                 Assert.False(window.IsBroken);
                 Assert.Equal(list.Single().Id, ((ITreeViewData)window.GetTreeList().GetDataRecordByNode(window.GetTreeList().FocusedNode)).Id);
+                var pasteCutItems = (DevExpress.XtraBars.BarItem)typeof(BaseBrowser).GetField("bbiPasteCutItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                Assert.Equal(pastesCutItems, pasteCutItems.Visibility == DevExpress.XtraBars.BarItemVisibility.Always);
             }
             list.FileArchiveInfo.ZipArchive?.Dispose();
         }
