@@ -246,6 +246,8 @@ namespace Manager.Tests.ProjectWindow
             {
                 var pages = AllControls(preview).OfType<PictureBox>().Select(p => p.AccessibleDescription).ToList();
                 Assert.Contains(pages, p => p.Contains(button.StartsWith("btnPrint") ? "Kettle" : "Workshop/Kettle/R low"));
+                // No designer placeholder (the results print's footer label) is printed.
+                Assert.DoesNotContain(pages, p => p.Contains("Label2"));
             }
         }
 
