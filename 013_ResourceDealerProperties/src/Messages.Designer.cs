@@ -1603,5 +1603,11 @@ namespace ResourceDealer.Properties {
                 return ResourceManager.GetString("SendCorruptBinFilesToSupportQuestion", resourceCulture);
             }
         }
+        
+        public static string WebReportNeedsCloudProject {
+            get {
+                return ResourceManager.GetString("WebReportNeedsCloudProject", resourceCulture);
+            }
+        }
     }
 }

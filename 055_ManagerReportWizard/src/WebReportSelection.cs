@@ -1,3 +1,4 @@
+using CommonControls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraSplashScreen;
@@ -115,8 +116,9 @@ namespace Manager.ReportWizard
                 IonFile ionFileReportTemplate = (IonFile)reportTemplateResult.Value;
 
                 // An empty ProjectKey means the data file is a plain cloud file. Otherwise it is
-                // read as project content.
-                var solrerelFileResult = await (string.IsNullOrEmpty(solrerel.ProjectKey) ? cloudService.GetContentInfoAsync(Path.Combine(solrerel.FolderName, solrerel.FileName)) : cloudService.GetProjectContentInfoAsync(Path.Combine(solrerel.FolderName, solrerel.FileName)));
+                // read as project content, whether or not its folder starts with the project key
+                // (a file saved into a project names its folder within the project).
+                var solrerelFileResult = await solrerel.GetContentInfo();
                 if (solrerelFileResult.IsFailed)
                 {
                     MLogger.WriteError("Failed to download solrerel content.", true);

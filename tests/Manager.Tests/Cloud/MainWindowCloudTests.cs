@@ -192,8 +192,13 @@ namespace Manager.Tests.Cloud
             }
         }
 
-        [Fact]
-        public void WebReportListsTheCloudsTemplatesForACloudProject()
+        /// <summary>
+        /// A project stored on this computer is saved to the cloud first, once the user agrees.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void WebReportListsTheCloudsTemplatesForACloudProject(bool inCloud)
         {
             var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
             Assert.True(Run(() => service.UploadFileAsync(demo, "", "site.solrerel", null)).Value);
@@ -208,6 +213,13 @@ namespace Manager.Tests.Cloud
             using (new WindowSynchronizationContext())
             using (Answer(dialog =>
             {
+                if (dialog is CloudSaveDialog && Field<SimpleButton>(dialog, "btnOK").Enabled)
+                {
+                    Field<TextEdit>(dialog, "txtFileName").Text = "local.solrerel";
+                    Field<SimpleButton>(dialog, "btnOK").PerformClick();
+                }
+                else if (!(dialog is CloudSaveDialog) && !(dialog is WebReportSelection))
+                    ClickYes(dialog);
                 if (!(dialog is WebReportSelection selection) || selection.IsCertificateCollectionEmpty)
                     return;
                 var view = Field<GridView>(selection, "templatesGridView");
@@ -217,11 +229,18 @@ namespace Manager.Tests.Cloud
             using (var form = Start())
             {
                 WaitUntil(() => CloudAgent.IsConnected);
-                var opened = form.OpenDatabase(new CloudFileInformation("", "site.solrerel"));
-                WaitUntil(() => opened.IsCompleted);
+                if (inCloud)
+                {
+                    var opened = form.OpenDatabase(new CloudFileInformation("", "site.solrerel"));
+                    WaitUntil(() => opened.IsCompleted);
+                }
+                else
+                    form.OpenDatabase(CopyDemoFile(), false);
                 Field<BarButtonItem>(Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild), "webReportsBarButton").PerformClick();
+                WaitUntil(() => listed != null);
 
                 Assert.Equal(new[] { "Inspection" }, listed);
+                Assert.Equal(inCloud, !Run(() => service.GetFolderContentAsync("")).Value.Any(item => item.Name == "local.solrerel"));
                 Close(form);
             }
         }

@@ -231,10 +231,17 @@ namespace Manager.Controls.Browser
             ShowPrintPreview(true);
         }
 
-        private void WebReportsBarButton_ItemClick(object sender, ItemClickEventArgs e)
+        private async void WebReportsBarButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             try
             {
+                // A web report is made from the project's file in the cloud, so a project stored
+                // on this computer is saved to the cloud first, once the user agrees.
+                if (DatasourceTv.CloudFileInfo == null && (!Prompt.ShowMessageBoxQuestion(Messages.WebReportNeedsCloudProject, FindForm()) || (await SaveDatabaseToCloud(btnSaveToCloud.Caption)).IsFailed || DatasourceTv.CloudFileInfo == null))
+                {
+                    return;
+                }
+
                 var root = DatasourceTv.FirstOrDefault(x => x.ParentID == "-1");
                 using (var selection = new WebReportSelection(DatasourceTv.CloudFileInfo, ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Cloud.Auth.Models.Contracts.IAuthService>(), ApplicationInfoBase.Current.ServiceProvider.GetService<Ion.Tools.IonLogger.IIonLogger>(), CloudAgent.CloudService, root?.Id))
                 {
