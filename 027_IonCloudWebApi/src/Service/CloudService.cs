@@ -146,6 +146,12 @@ namespace Ion.Cloud.Service
                 var cloudPath = ToCloudPath(path);
                 var projectKey = ProjectKeyOf(cloudPath);
                 var inProject = cloudPath.Length > projectKey.Length ? cloudPath.Substring(projectKey.Length + 1) : "";
+                // A file's folder may already start with its project key, which the caller puts
+                // in front once more ("KEY/KEY/folder/file"); the path in the project is the rest.
+                if (inProject.StartsWith(projectKey + "/"))
+                {
+                    inProject = inProject.Substring(projectKey.Length + 1);
+                }
                 return ToExists(await _api.CheckProjectPathExistsAsync(projectKey, inProject, token, CancellationToken.None));
             });
 

@@ -246,6 +246,34 @@ namespace Manager.Tests.Cloud
         }
 
         [Fact]
+        public void SavingAFileOpenedFromACloudProjectMakesANewVersionInPlace()
+        {
+            var demo = new FileInfo(Path.Combine(Constants.CommonMyDocumentFolder, "DemoFiles", "Demo.solrerel"));
+            Assert.True(Run(() => service.CreateProjectAsync("Plant")).IsSuccess);
+            var key = Run(() => service.GetProjectsAsync()).Value.Single().ProjectKey;
+            Assert.True(Run(() => service.UploadProjectFileAsync(demo, key, "", "site.solrerel", null)).Value);
+            var file = (Ion.Cloud.Service.Models.IonFile)Run(() => service.GetProjectFolderContentAsync(key, "")).Value.Single();
+            var shown = new System.Collections.Generic.List<Form>();
+
+            using (new WindowSynchronizationContext())
+            using (Answer(dialog => { shown.Add(dialog); dialog.Close(); }))
+            using (var form = Start())
+            {
+                WaitUntil(() => CloudAgent.IsConnected);
+                var opened = form.OpenDatabase(new CloudFileInformation(file, "Plant"));
+                WaitUntil(() => opened.IsCompleted);
+                var saved = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild).SaveDatabase(false);
+                WaitUntil(() => saved.IsCompleted);
+
+                // Neither "File cannot be found on cloud." nor the save dialog.
+                Assert.Empty(shown);
+                Assert.True(saved.Result.Value);
+                Assert.Equal(2, ((Ion.Cloud.Service.Models.IonFile)Run(() => service.GetProjectContentInfoAsync(key + "/site.solrerel")).Value).Version);
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void SaveAsToTheCloudUploadsANewProject()
         {
             using (new WindowSynchronizationContext())

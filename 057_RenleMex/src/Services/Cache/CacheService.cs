@@ -84,7 +84,10 @@ namespace RenleMex.Services.Cache
         /// </summary>
         public async Task<Result> SaveToCloud(string inputFile, string folderName, string fileName, string projectKey, bool compareModifiedDate, StreamProgressDelegate progress)
         {
-            var folderPath = string.Join("/", new[] { projectKey, folderName }.Select(p => (p ?? "").Replace('\\', '/').Trim('/')).Where(p => p.Length > 0));
+            // The folder of a file opened from a project already starts with the project key.
+            var folder = (folderName ?? "").Replace('\\', '/').Trim('/');
+            var key = folder == projectKey || folder.StartsWith(projectKey + "/") ? null : projectKey;
+            var folderPath = string.Join("/", new[] { key, folder }.Select(p => (p ?? "").Replace('\\', '/').Trim('/')).Where(p => p.Length > 0));
             if (folderPath.Length > 0)
             {
                 folderPath += "/";
