@@ -260,10 +260,13 @@ namespace Manager.Tests.MainWindow
         public void WelcomePageLinkOpensItsProject(string list)
         {
             string path = CopyDemoFile();
-            SettingsHelper.AddFileToRecentOpened(path);
             using (new DialogAnswerer())
             using (var form = Start())
             {
+                // Settings > Cancel reads the settings file anew; the page's recent files still
+                // follow the settings, so the file opened later is the one shown first.
+                ApplicationSettings.TryDeserialize();
+                SettingsHelper.AddFileToRecentOpened(path);
                 var view = Field<Control>(form.ActiveMdiChild, list);
                 // The first item, clicked on its text (left of the delete mark).
                 var point = new System.Drawing.Point(20, view.Padding.Top + 5);
@@ -271,8 +274,9 @@ namespace Manager.Tests.MainWindow
                     view.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { args });
                 Application.DoEvents();
 
-                var browser = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild);
-                Assert.Equal(list == "demoFilesView" ? "Demo.solrerel" : Path.GetFileName(path), browser.DatasourceTv.FileArchiveInfo.FileInfo.Name);
+                var opened = Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild).DatasourceTv.FileArchiveInfo.FileInfo.Name;
+                Assert.Equal(list == "demoFilesView" ? "Demo.solrerel" : Path.GetFileName(path), opened);
+                Assert.Equal(opened, Path.GetFileName(((Manager.ExtendedControls.NiceListView)view).Feed.First()));
                 Close(form);
             }
         }

@@ -44,10 +44,17 @@ namespace Manager.AppUtility
                 return true;
             try
             {
+                // The welcome page shows the recent files list it was given, so that list is
+                // refilled in place rather than replaced.
+                var recentlyUsedFiles = ApplicationSettingsPoco.RecentlyUsedFiles;
                 ApplicationSettingsPoco = JsonConvert.DeserializeObject<ApplicationSettingsPoco>(
                     File.ReadAllText(SettingsFilePath),
                     new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace })
                     ?? new ApplicationSettingsPoco();
+                recentlyUsedFiles.Clear();
+                foreach (var file in ApplicationSettingsPoco.RecentlyUsedFiles)
+                    recentlyUsedFiles.Add(file);
+                ApplicationSettingsPoco.RecentlyUsedFiles = recentlyUsedFiles;
                 ApplyDefaultScope();
                 return true;
             }
