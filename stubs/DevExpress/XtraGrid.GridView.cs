@@ -735,12 +735,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             if (LaysOutRows) { e.Handled = true; return; }
-            if (CustomDrawCell == null) return;
+            // Mono's own text cell takes "&" for a mnemonic prefix and drops it: a text holding one is drawn here as it stands
+            if (CustomDrawCell == null && !(Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn && Convert.ToString(e.FormattedValue).Contains("&"))) return;
             var c = ColumnAt(e.ColumnIndex);
             var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextOptions = { HAlignment = c.AppearanceCell.TextOptions.HAlignment } };
             var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.CellBounds, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, e.CellBounds) { RowHandle = e.RowIndex } };
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
-            CustomDrawCell(this, args);
+            CustomDrawCell?.Invoke(this, args);
             if (args.Handled) e.Handled = true;
             // a text cell's text is drawn here: Mono's own cell draws none in a row lower than 18 pixels (the shortened rows of CalcRowHeight)
             else if (Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn || args.DisplayText != Convert.ToString(e.FormattedValue) || a.BackColor != e.CellStyle.BackColor)

@@ -281,7 +281,7 @@ namespace DevExpress.XtraGrid
                 var e = new DevExpress.XtraGrid.Views.Printing.CancelPrintRowEventArgs(printingSystem, graph, r, level, level * 10, (int)y);
                 gv?.RaiseBeforePrintRow(e);
                 if (e.Cancel || e.Y != (int)y) { y = Math.Max(y, e.Y); continue; }
-                foreach (var c in cells) graph.DrawString(view.GetRowCellDisplayText(r, c.Item1), Color.Black, new RectangleF(level * 10 + c.Item2.X, y + c.Item2.Y, c.Item2.Width, c.Item2.Height), DevExpress.XtraPrinting.BorderSide.All);
+                foreach (var c in cells) PrintCell(graph, c.Item1, view.GetRowCellDisplayText(r, c.Item1), new RectangleF(level * 10 + c.Item2.X, y + c.Item2.Y, c.Item2.Width, c.Item2.Height));
                 y += height;
                 gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(printingSystem, null, graph, r, level, level * 10, (int)y));
                 if (gv == null || !gv.OptionsPrint.PrintDetails) continue;
@@ -293,6 +293,15 @@ namespace DevExpress.XtraGrid
                     if (gv.GetDetailView(r, relation) is ColumnView detail && printed.Add(detail)) PrintRows(detail, graph, level + 1, ref y);
                 }
             }
+        }
+        /// <summary>A cell's text in its column's font (a BeforePrintRow handler may set it for the row), wrapped where the column wraps.</summary>
+        static void PrintCell(DevExpress.XtraPrinting.IBrickGraphics graph, GridColumn column, string text, RectangleF rect)
+        {
+            var font = graph.Font;
+            if (column.AppearanceCell.Options.UseFont) graph.Font = column.AppearanceCell.Font;
+            if (graph.DrawString(text, Color.Black, rect, DevExpress.XtraPrinting.BorderSide.All) is DevExpress.XtraPrinting.TextBrick brick)
+                brick.StringFormat = new DevExpress.XtraPrinting.BrickStringFormat { WordWrap = column.AppearanceCell.TextOptions.WordWrap == WordWrap.Wrap };
+            graph.Font = font;
         }
         // On screen a banded main view draws each row as it prints (its DataGridView row as high as that): its columns at their
         // band, line and position, and under an expanded row its detail view's rows, each raising CalcRowHeight and
@@ -334,12 +343,13 @@ namespace DevExpress.XtraGrid
             {
                 foreach (var band in Leaves(banded.Bands))
                 {
-                    float bandWidth = 0;
-                    foreach (var row in band.Columns.Where(c => c.Visible).GroupBy(c => c.RowIndex))
+                    // every line spans the band, which is as wide as its widest line: a line's columns share that width as their widths do
+                    var rows = band.Columns.Where(c => c.Visible).GroupBy(c => c.RowIndex).ToList();
+                    float bandWidth = rows.Count == 0 ? 0 : rows.Max(row => row.Sum(c => c.Width));
+                    foreach (var row in rows)
                     {
-                        float cx = x;
-                        foreach (var c in row.OrderBy(c => c.ColVIndex)) { cells.Add(Tuple.Create((GridColumn)c, new RectangleF(cx, row.Key * rowHeight, c.Width, rowHeight))); cx += c.Width; }
-                        bandWidth = Math.Max(bandWidth, cx - x);
+                        float cx = x, stretch = bandWidth / Math.Max(1, row.Sum(c => c.Width));
+                        foreach (var c in row.OrderBy(c => c.ColVIndex)) { cells.Add(Tuple.Create((GridColumn)c, new RectangleF(cx, row.Key * rowHeight, c.Width * stretch, rowHeight))); cx += c.Width * stretch; }
                     }
                     x += bandWidth;
                 }

@@ -127,9 +127,9 @@ namespace Manager.Tests.Reports
         // header typed into the wizard, the appliances' types (their Appliance name parameter) and
         // EETR FD's appliance name (its naming parameter, which holds an object's name), or the
         // machine's and its part's names, each measured value on a line of its own, apart from
-        // the comment under it.
+        // the comment under it; EETR PRO's APPLIANCE ID label apart from the appliance's name beside it.
         [Theory]
-        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair" })]
+        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair", "APPLIANCE", "Kettle", "Drill" })]
         [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "Acme workshop", "NAME: Hammer drill", "Drill", "R PE: 0.87 Ohm", "Cable damaged" })]
         [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Acme workshop", "Lathe", "Spindle motor", "R PE: 0.05 Ohm", "Checked" })]
         public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements, string[] lines)
@@ -152,7 +152,7 @@ namespace Manager.Tests.Reports
             {
                 Assert.True(document.NumberOfPages >= 2, document.NumberOfPages.ToString());
                 var text = document.GetPages().SelectMany(p => p.GetWords().GroupBy(w => Math.Round(w.BoundingBox.Bottom)).Select(l => string.Join(" ", l.OrderBy(w => w.BoundingBox.Left).Select(w => w.Text)))).ToList();
-                Assert.All(lines, line => Assert.Contains(text, l => l.Contains(line)));
+                Assert.All(lines, line => Assert.Contains(text, l => $" {l} ".Contains($" {line} ")));
                 Assert.DoesNotContain(text, l => l.Split(' ').Any(w => w == "a1" || w == "a2" || w == "l1"));
             }
         }
