@@ -310,13 +310,18 @@ namespace Manager.Database.GUIDataHelper
             return result;
         }
 
-        public ITreeViewData MergeRange(ITreeViewData parent,ListTreeViewData sourceListTVD, RecursiveTreeViewdataCollection list, bool pasteMeasurements)
+        /// <summary>
+        /// With keepExisting, a node that this list already holds (the same Id) stays as it is;
+        /// otherwise it takes the source's data and place.
+        /// </summary>
+        public ITreeViewData MergeRange(ITreeViewData parent,ListTreeViewData sourceListTVD, RecursiveTreeViewdataCollection list, bool pasteMeasurements, bool keepExisting = false)
         {
             if (list == null)
                 return null;
             try
             {
                 IsLoading = true;
+                this.keepExisting = keepExisting;
                 ITreeViewData desiredAddedElement =null;
                 // Uses the shared ids field rather than a local map, because
                 // FindAndUpdateMergeNode and ChekAllMergeRange read and fill it during the walk.
@@ -387,6 +392,7 @@ namespace Manager.Database.GUIDataHelper
 
         public event EventHandler ElementMerged;
         ITreeViewData foundItem;
+        bool keepExisting;
         /// <summary>
         /// Merges one source node into this list. If a node with the same Id exists, it is updated
         /// in place and re-parented through the ids map. If not, a new node is added under the
@@ -411,10 +417,11 @@ namespace Manager.Database.GUIDataHelper
             foundItem = this.FirstOrDefault(treeData => treeData.Id.Equals(recursiveTVD.iTVD.Id));
             if (foundItem != null)
             {
-                foundItem.Update(recursiveTVD.iTVD);
+                if (!keepExisting)
+                    foundItem.Update(recursiveTVD.iTVD);
                 // Re-parenting happens only when the source parent was merged earlier in this
                 // call. If the mapped parent is not found in this list, ParentID becomes null.
-                if (ids.Any(item => item.Key == recursiveTVD.iTVD.ParentID))
+                if (!keepExisting && ids.Any(item => item.Key == recursiveTVD.iTVD.ParentID))
                 {
                     ITreeViewData updatedParent = this.FirstOrDefault(treeData => treeData.Id.Equals(ids[recursiveTVD.iTVD.ParentID]));
                     foundItem.ParentID = updatedParent == null ? null : updatedParent.Id;

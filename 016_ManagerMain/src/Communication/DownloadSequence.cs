@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Manager.AppUtility;
@@ -14,13 +15,15 @@ using static InterLayer.InterLayer;
 namespace Manager.Main.Communication
 {
     /// <summary>
-    /// Downloads the projects kept in the instrument's memory. With no project given they become
-    /// a new project; given the open project, the user may merge them into it, after which
-    /// AfterTreeListDataMerged is raised.
+    /// Downloads the projects kept in the instrument's memory that the user picks. With no
+    /// project given they become a new project; given the open project, the user may merge them
+    /// into it, after which AfterTreeListDataMerged is raised.
     /// </summary>
     public class DownloadSequence : StepSequence
     {
         private readonly ListTreeViewData targetTreeViewData;
+
+        private List<ProjectStorageBlock> projects = new List<ProjectStorageBlock>();
 
         public event EventHandler AfterTreeListDataMerged;
 
@@ -37,6 +40,7 @@ namespace Manager.Main.Communication
             this.steps.Add(this.IsInstrumentReady, Resources.InstrumentChecking, StepControlType.Description, string.Empty);
             this.steps.Add(this.ReadInstrumentData, Resources.ReadingInstrumentData, StepControlType.Description, string.Empty);
             this.steps.Add(this.CheckInstrumentCompatibility, StepActionType.BackgroundAction, string.Empty);
+            this.steps.Add(this.SelectProjects, Resources.ReadingProjectList, StepControlType.ProjectListSelector, string.Empty);
             this.steps.Add(this.DownloadData, Resources.DownloadingProject, StepControlType.DescriptionWithProgressBar, string.Empty);
             this.steps.Add(this.wantMerge, StepActionType.BackgroundAction, string.Empty);
             this.steps.Add(this.MergeData, StepActionType.BackgroundAction, string.Empty);
@@ -48,10 +52,11 @@ namespace Manager.Main.Communication
         public IUpdate FoundUpdate => UpdateFwNeeded?.Update;
 
         /// <summary>
-        /// Each project on the instrument is downloaded as a project file and opened; the first
-        /// is the downloaded data, the others are merged into it.
+        /// Reads the instrument's project list. Where it holds more than one project, the list of
+        /// their names goes out (OutputData) to the dialog's project list, which keeps the names
+        /// the user checks and returns once the user has chosen; those projects are downloaded.
         /// </summary>
-        private StepState DownloadData(IStep step)
+        private StepState SelectProjects(IStep step)
         {
             try
             {
@@ -64,9 +69,36 @@ namespace Manager.Main.Communication
                         step.StepState = StepState.DownloadError;
                         return step.StepState;
                     }
+                    this.projects = blocks.Value.OfType<ProjectStorageBlock>().ToList();
+                }
 
+                Func<ProjectStorageBlock, string> name = project => Path.GetFileNameWithoutExtension(project.FullName.Replace('\\', '/'));
+                var names = this.projects.Select(name).ToList();
+                if (names.Count > 1)
+                    OnOutputData(step, names);
+                this.projects = this.projects.Where(project => names.Contains(name(project))).ToList();
+                step.StepState = this.cancelPending ? StepState.Cancelled : StepState.FinishedOK;
+            }
+            catch (Exception ex)
+            {
+                MLogger.WriteError("Error reading the project list", ex, true);
+                step.StepState = StepState.DownloadError;
+            }
+            return step.StepState;
+        }
+
+        /// <summary>
+        /// Each picked project is downloaded as a project file and opened; the first is the
+        /// downloaded data, the others are merged into it.
+        /// </summary>
+        private StepState DownloadData(IStep step)
+        {
+            try
+            {
+                using (var aggregator = new SdkInstrumentAggregatorFactory(CommunicationHelper.GetConnectionHelper(null).LoadConnection(), true))
+                {
                     ListTreeViewData downloaded = null;
-                    foreach (var project in blocks.Value.OfType<ProjectStorageBlock>())
+                    foreach (var project in this.projects)
                     {
                         var file = aggregator.DownloadProject(Constants.CurrentLanguage?.Id ?? -1, project);
                         if (file.IsFailed)
@@ -116,7 +148,8 @@ namespace Manager.Main.Communication
 
         /// <summary>
         /// Merges the download into the open project unless the user chose not to; then the
-        /// download opens as new data.
+        /// download opens as new data. Objects and measurements that both hold (the same Id) take
+        /// the instrument's data, or with MergeUsignDest keep the open project's.
         /// </summary>
         private StepState MergeData(IStep step)
         {
@@ -134,7 +167,7 @@ namespace Manager.Main.Communication
             }
 
             var source = this.DatasourceTV;
-            this.targetTreeViewData.MergeRange(null, source, new RecursiveTreeViewData().FlatObjectsToRecursiveParentObjects(source), true);
+            this.targetTreeViewData.MergeRange(null, source, new RecursiveTreeViewData().FlatObjectsToRecursiveParentObjects(source), true, this.MergeType == MergeType.MergeUsignDest);
             this.targetTreeViewData.Modified = true;
             this.DatasourceTV = this.targetTreeViewData;
             AfterTreeListDataMerged?.Invoke(this, EventArgs.Empty);

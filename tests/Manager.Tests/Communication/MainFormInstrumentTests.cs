@@ -13,7 +13,10 @@ using Manager.Autotests;
 using Manager.Communication;
 using Manager.Controls;
 using Manager.Controls.Browser;
+using Manager.Database;
+using Manager.Database.GUIDataHelper;
 using Manager.Main.Communication;
+using Manager.WindowsComponents;
 using Manager.Tests.Instruments;
 using Xunit;
 
@@ -27,8 +30,10 @@ namespace Manager.Tests.Communication
     {
         /// <summary>
         /// Plays the user in the dialogs that a command opens: starts the communication dialog,
-        /// opens the first entry the connect form lists, answers Yes where asked and closes every
-        /// other dialog; Seen names them (a message box by its text).
+        /// unchecks the unpicked project where it lists the instrument's projects, merges
+        /// duplicates using the open project, opens the first entry the connect form lists,
+        /// answers Yes where asked and closes every other dialog; Seen names them (a message box
+        /// by its text).
         /// </summary>
         private sealed class User : IDisposable
         {
@@ -36,7 +41,7 @@ namespace Manager.Tests.Communication
             private readonly HashSet<Form> handled = new HashSet<Form>();
             public readonly List<string> Seen = new List<string>();
 
-            public User()
+            public User(string unpicked = null)
             {
                 timer.Tick += (s, e) =>
                 {
@@ -44,6 +49,14 @@ namespace Manager.Tests.Communication
                     {
                         if (form is CommunicationDialog && handled.Add(form))
                             Call(form, "startButton_Click", null, null);
+                        else if (form is CommunicationDialog && Controls(form).OfType<ProjectListControl>().FirstOrDefault(c => c.WaitForUser) is ProjectListControl list)
+                        {
+                            var projects = list.Controls.OfType<CheckedListBoxControl>().Single();
+                            projects.SetItemChecked(projects.Items.IndexOf(unpicked), false);
+                            list.Controls.OfType<SimpleButton>().Single().PerformClick();
+                        }
+                        else if (form is TripleButtonDialog merge)
+                            merge.Controls.OfType<Button>().Single(b => b.Text == ResourceDealer.Properties.Messages.MergeDuplicatesUsingDest).PerformClick();
                         else if (form is ConnectForm connect && connect.Model != null && !Application.OpenForms.OfType<CommunicationDialog>().Any())
                         {
                             Field<ListBoxControl>(connect, "storageList").SelectedIndex = 0;
@@ -63,6 +76,8 @@ namespace Manager.Tests.Communication
             }
 
             public void Dispose() => timer.Dispose();
+
+            private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => Controls(c).Prepend(c));
         }
 
         private readonly InstrumentServer instrument;
@@ -90,9 +105,9 @@ namespace Manager.Tests.Communication
         /// <summary>
         /// Clicks the ribbon item's handler and lets the window run a moment after it returns.
         /// </summary>
-        private List<string> Click(string handler)
+        private List<string> Click(string handler, string unpicked = null)
         {
-            using (var user = new User())
+            using (var user = new User(unpicked))
             {
                 Call(form, handler, null, null);
                 var clock = Stopwatch.StartNew();
@@ -133,6 +148,40 @@ namespace Manager.Tests.Communication
                 locked.SetValue(layer, before);
                 myApp.SetValue(null, null);
             }
+        }
+
+        /// <summary>
+        /// Download lists the instrument's projects; the picked ones come into one window, whose
+        /// save keeps every object's measurement with the instrument's ids. A second download,
+        /// merged using the open project, finds those objects, adds none of them twice and keeps
+        /// the open project's data.
+        /// </summary>
+        [Fact]
+        public void PickedProjectsAreDownloadedSavedAndMergedIntoTheOpenProjectOnce()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            foreach (var site in new[] { "Workshop", "Store" })
+            {
+                var project = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Path.Combine(folder, site)).FullName, $"<Data><SO Id=\"{site}\"><OID>0</OID><N>{site}</N><PID>-1</PID></SO>" +
+                    $"<SO Id=\"{site}1\"><OID>40</OID><N>Kettle</N><PID>{site}</PID><Ms><M Id=\"{site}M\"><MID>12</MID><S>1</S></M></Ms></SO></Data>");
+                project.FileArchiveInfo.ZipArchive.Dispose();
+                instrument.Data.WrittenFiles[$@".\__MOS__\PROJECTS\{site}.solrerel"] = File.ReadAllBytes(project.FileArchiveInfo.FileInfo.FullName);
+            }
+            var saved = Path.Combine(folder, "Sites.solrerel");
+
+            Click("downloadBtn_ItemClick", "Site A");
+            var browser = Assert.Single(form.MdiChildren.OfType<BaseBrowser>());
+            using (new ImportExport.User(saved))
+                Assert.True(browser.SaveDatabase(false).GetAwaiter().GetResult().IsSuccess);
+            browser.DatasourceTv.Single(x => x.Id == "Store1").Name = "Blue kettle";
+            Click("downloadBtn_ItemClick", "Site A");
+
+            var reopened = new ListTreeViewData(new ZipFileInfo(new FileInfo(saved)));
+            reopened.FileArchiveInfo.ZipArchive.Dispose();
+            Assert.Equal(new[] { "Store1", "Workshop1" }, reopened.OfType<TVDMeasurement>().Select(x => x.ParentID).OrderBy(x => x));
+            Assert.DoesNotContain(reopened, x => x.Name == "Site A");
+            Assert.Equal(new[] { "StoreM", "WorkshopM" }, browser.DatasourceTv.OfType<TVDMeasurement>().Select(x => x.Id).OrderBy(x => x));
+            Assert.Equal(new[] { "Blue kettle", "Kettle" }, browser.DatasourceTv.Where(x => x.ObjectID == 40).Select(x => x.Name).OrderBy(x => x));
         }
 
         /// <summary>

@@ -347,6 +347,33 @@ namespace Manager.Tests.ProjectWindow
             SelectedDataHelper.ClearCopiedData();
         }
 
+        /// <summary>
+        /// Pasted as same into another project, an object keeps its measurement (the same record)
+        /// in that project's saved file, and its own project still has it too.
+        /// </summary>
+        [Fact]
+        public void ObjectPastedAsSameInAnotherProjectIsSavedWithItsMeasurement()
+        {
+            var other = TestProject.Open(Directory.CreateDirectory(Path.Combine(folder, "other")).FullName, "<Data><SO Id=\"o1\"><OID>0</OID><N>Office</N><PID>-1</PID></SO></Data>");
+            other.Header.DatabaseRegion = list.Header.DatabaseRegion;
+            var otherWindow = MyControlHelper.GetTableControl(other);
+            otherWindow.MdiParent = host;
+            otherWindow.Show();
+            Call(window, "bbiCopy_ItemClick", null, Click());
+            otherWindow.GetTreeList().FocusedNode = otherWindow.GetTreeList().FindNodeByKeyID("o1");
+
+            Call(otherWindow, "PasteAsSame_ItemClick", null, Click());
+
+            var reopened = SaveAndReopen(otherWindow, other);
+            Assert.Equal("0.12 Ohm", (string)reopened.Single(x => x.Id == "m1" && x.ParentID == "a1").Element.Element("Rs").Element("R").Element("V"));
+            var own = SaveAndReopen(window, list);
+            Assert.Equal("a1", own.Single(x => x.Id == "m1").ParentID);
+            own.FileArchiveInfo.ZipArchive?.Dispose();
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
+            otherWindow.Dispose();
+            SelectedDataHelper.ClearCopiedData();
+        }
+
         [Fact]
         public void FindHidesTheNodesWhoseNameAndChildrenLackTheText()
         {

@@ -150,9 +150,18 @@ namespace Manager.Communication
             }
         }
 
+        /// <summary>
+        /// The project list step hands on the instrument's projects: its control lists them and
+        /// the sequence waits here until the user has picked them or stopped the run.
+        /// </summary>
         private void StepSequence_OutputData(object sender, OutputEventArgs args)
         {            
-            GetStepControl(args.Step);
+            if (GetStepControl(args.Step) is ProjectListControl projectList && args.OutputData is IList<string> projects)
+            {
+                Invoke(new Action(() => projectList.ShowProjects(projects)));
+                while (projectList.WaitForUser && !this.stepSequence.CancelPending)
+                    System.Threading.Thread.Sleep(100);
+            }
         }
 
         private void StepSequence_StateChanged(object sender, StateChangedEventArgs args)

@@ -609,13 +609,31 @@ namespace Manager.Controls.Browser
                     data.Add(structureObject.Element);
                 }
             }
-            // A new measurement, inspection or autotest whose element is in no XML yet goes under
-            // its owner's measurements.
-            foreach (var record in DatasourceTv.Where(x => !(x is TVDStructureObject) && x.Element != null && x.Element.Parent == null).ToList())
+            // A measurement, inspection or autotest whose element is not within its owner's goes
+            // there: a new one (in no XML yet), one added from another project's XML (a paste, a
+            // download), which takes a copy of its own, and one left in its owner's old element
+            // when the owner took a new one (a merge), whose copy of the record it replaces (in
+            // an autotest, at its command).
+            var records = DatasourceTv.ToLookup(x => x.Id);
+            foreach (var record in DatasourceTv.Where(x => !(x is TVDStructureObject) && x.Element != null).ToList())
             {
-                var owner = DatasourceTv.FirstOrDefault(x => x.Id == record.ParentID)?.Element;
-                if (owner == null)
+                var owner = records[record.ParentID].FirstOrDefault()?.Element;
+                if (owner == null || record.Element.Ancestors().Contains(owner))
                 {
+                    continue;
+                }
+                var place = owner.Descendants(record.Element.Name).FirstOrDefault(x => (string)x.Attribute(MStructure.Id.StringValue) == record.Id);
+                if (record.Element.Ancestors().Contains(data))
+                {
+                    record.Element.Remove();
+                }
+                else if (record.Element.Parent != null)
+                {
+                    record.Element = new XElement(record.Element);
+                }
+                if (place != null)
+                {
+                    place.ReplaceWith(record.Element);
                     continue;
                 }
                 if (owner.Element(MStructure.Measurements.StringValue) == null)

@@ -20,7 +20,9 @@ namespace Ion.Sdk.Ici.Communication.Files
     /// program's project document DataSource.padf inside a zip. The document holds the header
     /// (regions, creator, owner), the structure objects as flat SO records linked by PID with
     /// their parameters (Ps) and measurements (Ms, each with its comment and its instrument's
-    /// IGuId), and the instruments (Is). Its root Id is the
+    /// IGuId), and the instruments (Is). Objects and measurements keep the Ids they were read
+    /// with (a new one only where they have none), so a project downloaded twice is the same
+    /// project. Its root Id is the
     /// CRC-32 (eight hex digits) of the UTF-8 text of the Database element without that Id.
     /// </summary>
     public class SolrerelFileChannel
@@ -187,7 +189,7 @@ namespace Ion.Sdk.Ici.Communication.Files
             measurement.Parameters.AddRange(element.Element("MPs")?.Elements("MP").Select(ReadParameter) ?? Enumerable.Empty<IciBaseParameter>());
             measurement.Results.AddRange(element.Element("Rs")?.Elements("R").Select(x => new IciMeasurementResult((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementResult>());
             measurement.Limits.AddRange(element.Element("Ls")?.Elements("L").Select(x => new IciMeasurementLimit((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementLimit>());
-            return new IciSingleTest(measurement) { Comment = (string)element.Element("C"), InstrumentGuid = (string)element.Element("IGuId") };
+            return new IciSingleTest(measurement) { Guid = (string)element.Attribute("Id"), Comment = (string)element.Element("C"), InstrumentGuid = (string)element.Element("IGuId") };
         }
 
         internal static XDocument CreateDocument(IciProject project)
@@ -215,7 +217,7 @@ namespace Ion.Sdk.Ici.Communication.Files
 
         private static void AddStructureObject(XElement data, IciStructureObject structureObject, string parentId)
         {
-            var id = NewId();
+            var id = structureObject.Guid ?? NewId();
             var so = new XElement("SO", new XAttribute("Id", id),
                 new XElement("OID", structureObject.StructureObjectId),
                 new XElement("N", structureObject.Name ?? string.Empty),
@@ -259,7 +261,7 @@ namespace Ion.Sdk.Ici.Communication.Files
         private static XElement CreateMeasurement(IciSingleTest test)
         {
             var measurement = test.Measurement;
-            return new XElement("M", new XAttribute("Id", NewId()),
+            return new XElement("M", new XAttribute("Id", test.Guid ?? NewId()),
                 new XElement("MID", measurement.MeasurementId),
                 new XElement("S", (int)measurement.Status),
                 string.IsNullOrEmpty(test.InstrumentGuid) ? null : new XElement("IGuId", test.InstrumentGuid),
