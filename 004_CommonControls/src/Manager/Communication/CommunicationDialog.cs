@@ -156,12 +156,14 @@ namespace Manager.Communication
         /// </summary>
         private void StepSequence_OutputData(object sender, OutputEventArgs args)
         {            
-            if (GetStepControl(args.Step) is ProjectListControl projectList && args.OutputData is IList<string> projects)
+            ProjectListControl projectList = null;
+            Invoke(new Action(() =>
             {
-                Invoke(new Action(() => projectList.ShowProjects(projects)));
-                while (projectList.WaitForUser && !this.stepSequence.CancelPending)
-                    System.Threading.Thread.Sleep(100);
-            }
+                projectList = GetStepControl(args.Step) as ProjectListControl;
+                projectList?.ShowProjects(args.OutputData as IList<string>);
+            }));
+            while (projectList != null && projectList.WaitForUser && !this.stepSequence.CancelPending)
+                System.Threading.Thread.Sleep(100);
         }
 
         private void StepSequence_StateChanged(object sender, StateChangedEventArgs args)
