@@ -150,9 +150,20 @@ namespace Manager.Communication
             }
         }
 
+        /// <summary>
+        /// The project list step hands on the instrument's projects: its control lists them and
+        /// the sequence waits here until the user has picked them or stopped the run.
+        /// </summary>
         private void StepSequence_OutputData(object sender, OutputEventArgs args)
         {            
-            GetStepControl(args.Step);
+            ProjectListControl projectList = null;
+            Invoke(new Action(() =>
+            {
+                projectList = GetStepControl(args.Step) as ProjectListControl;
+                projectList?.ShowProjects(args.OutputData as IList<string>);
+            }));
+            while (projectList != null && projectList.WaitForUser && !this.stepSequence.CancelPending)
+                System.Threading.Thread.Sleep(100);
         }
 
         private void StepSequence_StateChanged(object sender, StateChangedEventArgs args)
