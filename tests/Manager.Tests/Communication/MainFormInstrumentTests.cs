@@ -165,7 +165,7 @@ namespace Manager.Tests.Communication
                 var project = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Path.Combine(folder, site)).FullName, $"<Data><SO Id=\"{site}\"><OID>0</OID><N>{site}</N><PID>-1</PID></SO>" +
                     $"<SO Id=\"{site}1\"><OID>40</OID><N>Kettle</N><PID>{site}</PID><Ms><M Id=\"{site}M\"><MID>12</MID><S>1</S></M></Ms></SO></Data>");
                 project.FileArchiveInfo.ZipArchive.Dispose();
-                instrument.Data.WrittenFiles[$@".\__MOS__\PROJECTS\{site}.solrerel"] = File.ReadAllBytes(project.FileArchiveInfo.FileInfo.FullName);
+                instrument.Data.WriteFile($@".\__MOS__\PROJECTS\{site}.solrerel", File.ReadAllBytes(project.FileArchiveInfo.FileInfo.FullName));
             }
             var saved = Path.Combine(folder, "Sites.solrerel");
 
