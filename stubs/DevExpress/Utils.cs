@@ -651,20 +651,51 @@ namespace DevExpress.Utils.DragDrop
             return new DragDropBehavior { PreviewVisible = previewVisible, InsertIndicatorVisible = insertIndicatorVisible, AllowDrop = allowDrop, AllowDrag = allowDrag, Events = events };
         }
 
+        // the drag under way, until its drop (Mono's DoDragDrop returns before the drop is delivered): its source view and
+        // the dragged row handles
+        static BeginDragDropEventArgs dragged;
+        DragDropActions lastAction = DragDropActions.Move;
+
+        /// <summary>
+        /// A grid view's drag events come from the DataGridView that shows it (it covers its grid control). A drag starts
+        /// from a row moved with the left button held past the drag size, its data the row's handle; the drop gets the
+        /// action the last drag over chose (Copy marks a refused drop).
+        /// </summary>
         internal void AttachTo(object target)
         {
-            var control = target as Control ?? (target as DevExpress.XtraGrid.Views.Base.BaseView)?.GridControl;
+            var view = target as DevExpress.XtraGrid.Views.Base.BaseView;
+            var control = target as Control ?? view?.GridControl?.Grid;
             if (control == null) return;
             control.AllowDrop = AllowDrop;
+            Point down = Point.Empty;
+            int[] rows = null;
+            control.MouseDown += (s, e) =>
+            {
+                var hit = view?.CalcHitInfo(e.Location);
+                rows = e.Button == MouseButtons.Left && hit != null && hit.InRow ? new[] { hit.RowHandle } : null;
+                down = e.Location;
+            };
+            control.MouseMove += (s, e) =>
+            {
+                if (!AllowDrag || rows == null || e.Button != MouseButtons.Left || (Math.Abs(e.X - down.X) < SystemInformation.DragSize.Width && Math.Abs(e.Y - down.Y) < SystemInformation.DragSize.Height)) return;
+                var begin = new BeginDragDropEventArgs { Source = target, Data = rows, Action = DragDropActions.Move, Location = control.PointToScreen(e.Location) };
+                rows = null;
+                Events?.RaiseBeginDragDrop(begin); BeginDragDrop?.Invoke(this, begin);
+                if (begin.Cancel) return;
+                dragged = begin;
+                control.DoDragDrop(new DataObject(begin.Data), DragDropEffects.Move | DragDropEffects.Copy);
+            };
             control.DragOver += (s, e) =>
             {
-                var a = new DragOverEventArgs { Target = target, Data = e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move };
+                var a = new DragOverEventArgs { Source = dragged?.Source, Target = target, Data = dragged?.Data ?? e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move };
                 Events?.RaiseDragOver(a); DragOver?.Invoke(this, a);
+                lastAction = a.Action;
                 e.Effect = a.Action == DragDropActions.None ? DragDropEffects.None : a.Action == DragDropActions.Copy ? DragDropEffects.Copy : DragDropEffects.Move;
             };
             control.DragDrop += (s, e) =>
             {
-                var a = new DragDropEventArgs { Target = target, Data = e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = DragDropActions.Move };
+                var a = new DragDropEventArgs { Source = dragged?.Source, Target = target, Data = dragged?.Data ?? e.Data?.GetData(typeof(object)), Location = new Point(e.X, e.Y), Action = lastAction };
+                dragged = null;
                 Events?.RaiseDragDrop(a); DragDrop?.Invoke(this, a);
             };
         }

@@ -198,6 +198,10 @@ namespace DevExpress.XtraEditors.Repository
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
         internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) { ButtonPressed?.Invoke(sender, e); ButtonClick?.Invoke(sender, e); }
+        // a button edit made in code has one button; a designer gives its own between BeginInit and EndInit
+        EditorButton defaultButton;
+        internal void AddDefaultButton() { Buttons.Add(defaultButton = new EditorButton()); }
+        public override void BeginInit() { base.BeginInit(); if (defaultButton != null) Buttons.Remove(defaultButton); defaultButton = null; }
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);

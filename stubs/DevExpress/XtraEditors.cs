@@ -344,6 +344,7 @@ namespace DevExpress.XtraEditors
         {
             Controls.Add(buttonPanel);
             Properties.Buttons.CollectionChanged += (s, e) => BuildButtons();
+            if (GetType() == typeof(ButtonEdit)) Properties.AddDefaultButton();
             BuildButtons();
         }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemButtonEdit(); }
@@ -1089,6 +1090,8 @@ namespace DevExpress.XtraEditors
         public bool UseDisabledStatePainter { get; set; } = true;
         public ContentAlignment ContentImageAlignment { get; set; }
         public Image ContentImage { get; set; }
+        // the bounds of the painted parts (a group control's caption band)
+        internal readonly DevExpress.Utils.Drawing.GroupObjectInfoArgs viewInfo = new DevExpress.Utils.Drawing.GroupObjectInfoArgs();
         public void BeginInit() { }
         public void EndInit()
         {
@@ -1102,7 +1105,8 @@ namespace DevExpress.XtraEditors
     public class GroupControl : PanelControl
     {
         const int CaptionHeight = 20;
-        public GroupControl() { ShowCaption = true; base.Padding = new Padding(2, CaptionHeight + 2, 2, 2); SetStyle(ControlStyles.ResizeRedraw, true); }
+        public GroupControl() { ShowCaption = true; base.Padding = new Padding(2, CaptionHeight + 2, 2, 2); SetStyle(ControlStyles.ResizeRedraw, true); viewInfo.CaptionBounds = new Rectangle(0, 0, Width, CaptionHeight); }
+        protected override void OnSizeChanged(EventArgs e) { viewInfo.Bounds = ClientRectangle; viewInfo.CaptionBounds = new Rectangle(0, 0, Width, CaptionHeight); base.OnSizeChanged(e); }
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public Locations CaptionLocation { get; set; }
         public ImageOptions CaptionImageOptions { get; } = new ImageOptions();

@@ -560,7 +560,8 @@ namespace DevExpress.XtraGrid.Views.Base
             try { Source.Sort = keys.Count == 0 ? null : string.Join(", ", keys); } catch (ArgumentException) { }
         }
 
-        protected bool IsMainView { get { return GridControl != null && GridControl.MainView == this && Grid != null; } }
+        // shown in a DataGridView: the main view, or a detail view its main view shows on screen
+        protected bool IsMainView { get { return GridControl != null && (GridControl.MainView == this || IsDetailView) && Grid != null; } }
 
         protected internal override void SetDataSource(object source)
         {
@@ -572,6 +573,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 for (int i = 0; i < reader.FieldCount; i++) table.Columns.Add(reader.GetName(i), reader.GetFieldType(i));
                 while (reader.Read()) { var values = new object[reader.FieldCount]; reader.GetValues(values); table.Rows.Add(values); }
                 source = table;
+            }
+            // a query is read once into a list of its items' type: Mono's binding source rewinds an enumerable (Reset), which a query can't
+            else if (source is IEnumerable items && !(source is IList) && !(source is IListSource) && !(source is string))
+            {
+                var type = source.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? typeof(object);
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
+                foreach (var item in items) list.Add(item);
+                source = list;
             }
             syncing = true;
             try

@@ -287,8 +287,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly Dictionary<int, BaseView> detailViews = new Dictionary<int, BaseView>();
         readonly List<Action> detach = new List<Action>();
 
-        public GridView() { }
-        public GridView(GridControl grid) { GridControl = grid; }
+        public GridView() { Source.ListChanged += (s, e) => { if (e.ListChangedType != ListChangedType.ItemChanged) FollowRows(); }; }
+        public GridView(GridControl grid) : this() { GridControl = grid; }
         protected override string ViewName { get { return "GridView"; } }
 
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -483,6 +483,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             expandedMasterRows[rowHandle] = expanded;
             if (expanded) detailViews[rowHandle] = CreateDetailView(rowHandle, relationIndex); else detailViews.Remove(rowHandle);
             if (LaysOutRows) { ApplyRowHeights(); Grid.Invalidate(); }
+            LayoutDetails();
             (expanded ? MasterRowExpanded : MasterRowCollapsed)?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex));
         }
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
@@ -512,10 +513,78 @@ namespace DevExpress.XtraGrid.Views.Grid
                 clone.OptionsPrint.PrintDetails = pattern.OptionsPrint.PrintDetails;
                 clone.OptionsPrint.ExpandAllDetails = pattern.OptionsPrint.ExpandAllDetails;
                 clone.OptionsView.ShowDetailButtons = pattern.OptionsView.ShowDetailButtons;
+                clone.TakeSettings(pattern);
             }
             if (template != null) foreach (var c in template.Columns) view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Name = c.Name, VisibleIndex = c.VisibleIndex, Visible = c.Visible, Width = c.Width, ColumnEdit = c.ColumnEdit, UnboundType = c.UnboundType });
             view.SetDataSource(GetChildList(rowHandle, relationIndex));
+            if (template != null) view.TakeEvents(template);
             return view;
+        }
+
+        /// <summary>A detail view shows as its template: the template's name, options, appearances and row settings.</summary>
+        void TakeSettings(GridView template)
+        {
+            void Copy(object from, object to) { foreach (var p in from.GetType().GetProperties()) if (p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))) p.SetValue(to, p.GetValue(from)); }
+            Copy(template.OptionsView, OptionsView); Copy(template.OptionsBehavior, OptionsBehavior); Copy(template.OptionsSelection, OptionsSelection); Copy(template.OptionsCustomization, OptionsCustomization);
+            foreach (var p in typeof(ViewAppearances).GetProperties()) if (p.PropertyType == typeof(AppearanceObject)) ((AppearanceObject)p.GetValue(Appearance)).Assign((AppearanceObject)p.GetValue(template.Appearance));
+            Name = template.Name; RowHeight = template.RowHeight; RowSeparatorHeight = template.RowSeparatorHeight;
+        }
+
+        // On screen a plain main view shows an expanded row's detail view in a DataGridView of its own under the row's
+        // cells, all its rows shown (it does not scroll): the row is made as much higher, its cells padded at the bottom.
+        readonly Dictionary<BaseView, DataGridView> detailGrids = new Dictionary<BaseView, DataGridView>();
+        bool layingOutDetails;
+        void LayoutDetails()
+        {
+            if (!IsMainView || IsDetailView || LaysOutRows || layingOutDetails) return;
+            layingOutDetails = true;
+            try
+            {
+                foreach (var closed in detailGrids.Keys.Except(detailViews.Values).ToList()) { closed.Detach(); detailGrids[closed].Dispose(); detailGrids.Remove(closed); }
+                for (int i = 0; i < Grid.RowCount; i++)
+                {
+                    int height = 0, padded = Grid.Rows[i].DefaultCellStyle.Padding.Bottom;
+                    if (GetDetailView(i, DefaultRelationIndex) is GridView detail && !(detail is DevExpress.XtraGrid.Views.BandedGrid.BandedGridView))
+                    {
+                        if (!detailGrids.ContainsKey(detail))
+                        {
+                            var g = new GridDataGridView { AutoGenerateColumns = false, BorderStyle = System.Windows.Forms.BorderStyle.None, BackgroundColor = Grid.BackgroundColor };
+                            detailGrids[detail] = g;
+                            detail.VertScrollVisibility = detail.HorzScrollVisibility = ScrollVisibility.Never;
+                            Grid.Controls.Add(g);
+                            detail.Attach(g);
+                        }
+                        height = new GridViewInfo(detail).CalcRealViewHeight(new Rectangle(0, 0, 0, int.MaxValue));
+                    }
+                    if (height == padded) continue;
+                    Grid.Rows[i].Height += height - padded;
+                    Grid.Rows[i].DefaultCellStyle.Padding = new Padding(0, 0, 0, height);
+                }
+                int indicator = Grid.RowHeadersVisible ? Grid.RowHeadersWidth : 0;
+                foreach (var pair in detailGrids)
+                {
+                    var row = pair.Key.SourceRowHandle < Grid.RowCount ? Grid.GetRowDisplayRectangle(pair.Key.SourceRowHandle, false) : Rectangle.Empty;
+                    int height = pair.Key.SourceRowHandle < Grid.RowCount ? Grid.Rows[pair.Key.SourceRowHandle].DefaultCellStyle.Padding.Bottom : 0;
+                    pair.Value.SetBounds(indicator, row.Bottom - height, Grid.ClientSize.Width - indicator, height);
+                    pair.Value.Visible = row.Height > 0;
+                }
+            }
+            finally { layingOutDetails = false; }
+        }
+        // an expanded row stays expanded where its data row moves, its detail view with it; one whose data row is gone closes
+        void FollowRows()
+        {
+            var open = detailViews.Values.ToList();
+            detailViews.Clear();
+            expandedMasterRows.Clear();
+            foreach (var detail in open)
+            {
+                int rowHandle = Source.IndexOf(detail.SourceRow);
+                if (rowHandle < 0) continue;
+                detail.SourceRowHandle = rowHandle;
+                detailViews[rowHandle] = detail;
+                expandedMasterRows[rowHandle] = true;
+            }
         }
         static GridLevelNode Level(GridLevelNodeCollection nodes, string name)
         {
@@ -548,16 +617,24 @@ namespace DevExpress.XtraGrid.Views.Grid
             On<EventHandler>(h => grid.CurrentCellDirtyStateChanged += h, h => grid.CurrentCellDirtyStateChanged -= h, (s, e) => { if (grid.CurrentCell is DataGridViewCheckBoxCell) grid.CommitEdit(DataGridViewDataErrorContexts.Commit); });
             On<DataGridViewDataErrorEventHandler>(h => grid.DataError += h, h => grid.DataError -= h, (s, e) => e.ThrowException = false);
             On<DataGridViewBindingCompleteEventHandler>(h => grid.DataBindingComplete += h, h => grid.DataBindingComplete -= h, (s, e) => { ApplyRowFilter(); ApplyRowHeights(); });
+            On<DataGridViewBindingCompleteEventHandler>(h => grid.DataBindingComplete += h, h => grid.DataBindingComplete -= h, (s, e) => LayoutDetails());
             On<ScrollEventHandler>(h => grid.Scroll += h, h => grid.Scroll -= h, (s, e) => TopRowChanged?.Invoke(this, EventArgs.Empty));
             On<EventHandler>(h => grid.SizeChanged += h, h => grid.SizeChanged -= h, (s, e) => { if (LaysOutRows) ApplyRowHeights(); });
+            On<DataGridViewRowsRemovedEventHandler>(h => grid.RowsRemoved += h, h => grid.RowsRemoved -= h, (s, e) => LayoutDetails());
+            On<EventHandler>(h => grid.SizeChanged += h, h => grid.SizeChanged -= h, (s, e) => LayoutDetails());
+            On<ScrollEventHandler>(h => grid.Scroll += h, h => grid.Scroll -= h, (s, e) => LayoutDetails());
             On<DataGridViewColumnEventHandler>(h => grid.ColumnWidthChanged += h, h => grid.ColumnWidthChanged -= h, (s, e) => { if (e.Column.Tag is GridColumn c) { c.GetType(); ColumnWidthChanged?.Invoke(this, EventArgs.Empty); } });
             Handler = (GridControl?.AvailableViews[ViewName] ?? new DevExpress.XtraGrid.Registrator.GridInfoRegistrator()).CreateHandler(this);
             Sync();
+            // once the DataGridView has its rows (it is told first, and raises no RowsAdded for a row the list adds)
+            On<ListChangedEventHandler>(h => Source.ListChanged += h, h => Source.ListChanged -= h, (s, e) => (ParentView as GridView ?? this).LayoutDetails());
         }
         protected internal override void Detach()
         {
             foreach (var d in detach) d();
             detach.Clear();
+            foreach (var pair in detailGrids) { pair.Key.Detach(); pair.Value.Dispose(); }
+            detailGrids.Clear();
             if (Grid != null) { Grid.DataSource = null; Grid.Columns.Clear(); }
             base.Detach();
         }
@@ -738,7 +815,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (CustomDrawCell == null) return;
             var c = ColumnAt(e.ColumnIndex);
             var a = new AppearanceObject { Font = e.CellStyle.Font, BackColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor, ForeColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextOptions = { HAlignment = c.AppearanceCell.TextOptions.HAlignment } };
-            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), e.CellBounds, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, e.CellBounds) { RowHandle = e.RowIndex } };
+            // the cell's own part: a row with a detail under it is padded at the bottom for the detail
+            var cell = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height - e.CellStyle.Padding.Bottom);
+            var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), cell, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, cell) { RowHandle = e.RowIndex } };
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
             CustomDrawCell(this, args);
             if (args.Handled) e.Handled = true;
@@ -747,7 +826,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 using (var b = new SolidBrush(a.BackColor.IsEmpty ? e.CellStyle.BackColor : a.BackColor)) e.Graphics.FillRectangle(b, e.CellBounds);
                 e.Paint(e.CellBounds, DataGridViewPaintParts.Border);
-                a.DrawString(e.Graphics, args.DisplayText, Rectangle.Inflate(e.CellBounds, -2, 0));
+                a.DrawString(e.Graphics, args.DisplayText, Rectangle.Inflate(cell, -2, 0));
                 e.Handled = true;
             }
         }

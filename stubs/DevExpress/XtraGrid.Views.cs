@@ -291,6 +291,12 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.LostFocus += (s, e) => LostFocus?.Invoke(this, e);
         }
         protected internal virtual void Detach() { Grid = null; }
+        /// <summary>A detail view raises the mouse and key events of its level's template view, as a clone of it.</summary>
+        internal void TakeEvents(BaseView pattern)
+        {
+            Click = pattern.Click; DoubleClick = pattern.DoubleClick; MouseDown = pattern.MouseDown; MouseUp = pattern.MouseUp; MouseMove = pattern.MouseMove; MouseWheel = pattern.MouseWheel;
+            MouseEnter = pattern.MouseEnter; MouseLeave = pattern.MouseLeave; KeyDown = pattern.KeyDown; KeyUp = pattern.KeyUp; KeyPress = pattern.KeyPress;
+        }
         internal DevExpress.XtraGrid.Views.Base.Handler.BaseViewHandler Handler { get; set; }
         public virtual object GetRow(int rowHandle) { return null; }
         public virtual DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo CalcHitInfo(Point p) { return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo { HitPoint = p, View = this }; }

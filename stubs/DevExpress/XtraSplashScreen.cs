@@ -225,7 +225,9 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { }
         public void EndInit() { }
         public string Name { get; set; }
-        public string Text { get; set; }
+        string text;
+        /// <summary>The caption; the item's name until a text is given.</summary>
+        public string Text { get { return text ?? Name; } set { text = value; } }
         public bool TextVisible { get; set; } = true;
         public DevExpress.XtraLayout.Utils.LayoutVisibility Visibility { get; set; }
         public Point Location { get; set; }
@@ -256,7 +258,7 @@ namespace DevExpress.XtraLayout
                 foreach (var i in this)
                 {
                     var b = i.Size.IsEmpty && i is LayoutControlItem li && li.Control != null ? li.Control.Bounds : new Rectangle(i.Location, i.Size);
-                    if (b.IsEmpty) continue;
+                    if (b.IsEmpty || i.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Never) continue;
                     r = r.IsEmpty ? b : Rectangle.Union(r, b);
                 }
                 return r;
@@ -304,7 +306,7 @@ namespace DevExpress.XtraLayout
         public bool AllowCustomizationMenu { get; set; }
         public object MenuManager { get; set; }
         public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
-        public LayoutItemCollection Items { get { var l = new LayoutItemCollection(); Collect(Root, l); return l; } }
+        public LayoutItemCollection Items { get { Arrange(); var l = new LayoutItemCollection(); Collect(Root, l); return l; } }
         static void Collect(LayoutControlGroup g, List<BaseLayoutItem> l) { l.Add(g); foreach (var i in g.Items) { if (i is LayoutControlGroup sub) Collect(sub, l); else l.Add(i); } }
         public void BeginInit() { }
         public void EndInit() { }
@@ -314,7 +316,37 @@ namespace DevExpress.XtraLayout
         static LayoutControlItem Find(LayoutControlGroup g, Control c) { foreach (var i in g.Items) { if (i is LayoutControlItem li && li.Control == c) return li; if (i is LayoutControlGroup sub) { var r = Find(sub, c); if (r != null) return r; } } return null; }
         public LayoutControlGroup AddGroup(string text) { return Root.AddGroup(text); }
         public LayoutControlItem AddItem(string text, Control control) { Controls.Add(control); return Root.AddItem(text, control); }
-        public void BestFit() { }
+        public void BestFit() { Arrange(); }
+
+        // the items given a control in code, which this places: one under another, each caption left of its control
+        readonly HashSet<LayoutControlItem> placed = new HashSet<LayoutControlItem>();
+        void Arrange()
+        {
+            int y = 0, width = 0;
+            foreach (var item in Root.Items.OfType<LayoutControlItem>())
+            {
+                if (item.Control == null || (item.Control.Parent == this && !placed.Contains(item))) continue;
+                if (placed.Add(item)) Controls.Add(item.Control);
+                item.Control.Visible = item.Visibility != DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
+                if (item.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Never) continue;
+                int caption = item.TextVisible ? item.TextSize.Width + 5 : 0, height = Math.Max(item.Control.Height, item.TextSize.Height);
+                item.Location = new Point(0, y);
+                item.Size = new Size(caption + item.Control.Width, height);
+                item.Control.Location = new Point(caption, y);
+                y += height + 4;
+                width = Math.Max(width, item.Size.Width);
+            }
+            if (placed.Count == 0) return;
+            Root.Size = Root.MinSize = new Size(width, y);
+            Invalidate();
+        }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            foreach (var item in placed.Where(i => i.TextVisible && i.Visibility != DevExpress.XtraLayout.Utils.LayoutVisibility.Never))
+                TextRenderer.DrawText(e.Graphics, item.Text, item.AppearanceItemCaption.Options.UseFont ? item.AppearanceItemCaption.Font : Font, new Rectangle(item.Location, new Size(item.TextSize.Width, item.Size.Height)), ForeColor,
+                    (item.AppearanceItemCaption.TextOptions.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left) | TextFormatFlags.VerticalCenter);
+        }
     }
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -209,6 +210,41 @@ namespace Manager.Tests.Autotests
             Assert.Equal(new[] { Resources.NewAutotest, "Visual inspection", "Footer" }, autotest.Steps.Select(x => x.Name));
             Assert.NotNull(autotest.Steps[1].Commands.OfType<ATCInspection>().Single().Inspection.UniqueId);
             Assert.False(File.Exists(copy));
+        }
+
+        /// <summary>
+        /// A new autotest's editor lists its region's flow commands; one dropped on a step is shown in the step's command
+        /// list, a double click there opens its detail, and the saved file keeps it.
+        /// </summary>
+        [Fact]
+        public void AFlowCommandDroppedOnAStepOpensItsDetailAndIsSaved()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+            Constants.SetCurrentRegion(Catalogues.IntLayer.DbRegions.Single(r => r.Id == 3000).ChildRegions[0].GetSimpleRegion());
+            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
+            form.Show();
+            form.Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<SimpleButton>().Single(b => b.Text == Resources.NewAutotest).PerformClick();
+            var view = Field<ATView>(form, "atView");
+            var definitions = Field<GridView>(view, "gridCommandsDefinitions");
+            Assert.True(Field<GroupControl>(view, "FlowCommandsGroupControl").Visible);
+            Assert.Equal("Pause", ((IATCommand)definitions.GetRow(0)).Name);
+
+            var steps = Field<GridView>(view, "gridView1");
+            var grid = steps.GridControl.Controls.OfType<DataGridView>().Single();
+            Cursor.Position = grid.PointToScreen(Point.Add(grid.GetCellDisplayRectangle(0, 0, false).Location, new Size(5, 5)));
+            Invoke(view, "Behavior_DragDrop", null, new DevExpress.Utils.DragDrop.DragDropEventArgs { Source = definitions, Target = steps, Data = new[] { 0 }, Action = DevExpress.Utils.DragDrop.DragDropActions.Move });
+            var commands = (GridView)steps.GetDetailView(0, 0);
+            var shown = grid.Controls.OfType<DataGridView>().OrderBy(g => g.Top).First();
+            Assert.Equal(1, shown.RowCount);
+            var cell = shown.GetCellDisplayRectangle(0, 0, false);
+            using (var answerer = new DialogAnswerer())
+            {
+                Invoke(view, "gridView2_DoubleClick", commands, new DevExpress.Utils.DXMouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
+                Assert.Equal(typeof(AutotestCommandDetailForm).Name, answerer.Shown.Single().Split(':')[0]);
+            }
+            form.SaveTo(path);
+
+            Assert.Equal("Pause", new AutotestTemplate(path).AutotestItems.Single().Steps[0].Commands.Single().Name);
         }
 
         /// <summary>
