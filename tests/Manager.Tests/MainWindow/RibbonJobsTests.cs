@@ -31,6 +31,10 @@ namespace Manager.Tests.MainWindow
 
         public DialogAnswerer(string file = null, bool ok = false)
         {
+            // The program's start makes its documents folder, where its file dialogs open; Mono's
+            // dialog opened elsewhere takes no typed path when its fallback folder is missing.
+            if (file != null)
+                Directory.CreateDirectory(CommonData.GetDefaultFolder());
             timer.Tick += (s, e) =>
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
