@@ -681,7 +681,14 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTimeEdit(); }
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)base.Properties; } }
         public DateTime Time { get { return EditValue is DateTime d ? d : DateTime.MinValue; } set { EditValue = value; } }
-        protected override void ShowValue(object value) { if (value is DateTime d && d >= picker.MinDate) picker.Value = d; }
+        protected override void ShowValue(object value)
+        {
+            // a date-and-time display format ("G", "g") shows the date before the time
+            var f = Properties.DisplayFormat.FormatString;
+            var info = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
+            if (f == "G" || f == "g") { picker.Format = DateTimePickerFormat.Custom; picker.CustomFormat = info.ShortDatePattern + " " + (f == "G" ? info.LongTimePattern : info.ShortTimePattern); }
+            if (value is DateTime d && d >= picker.MinDate) picker.Value = d;
+        }
     }
 
     /// <summary>A number box.</summary>

@@ -45,7 +45,7 @@ namespace Manager.Tests.InterLayer
         {
             var measurement = Catalogues.IntLayer.Measurements.GetById(12);
 
-            Assert.Equal("Test_current", measurement.Parameters.Single().Name);
+            Assert.Equal(new[] { "DateTime", "Test_current" }, measurement.Parameters.Select(x => x.Name));
             var result = measurement.Results.Single();
             Assert.Equal("R_PE", result.Name);
             Assert.Equal("Ohm", result.UnitAndPrefix.Unit.Name);

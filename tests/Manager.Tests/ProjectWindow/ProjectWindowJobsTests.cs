@@ -52,7 +52,7 @@ namespace Manager.Tests.ProjectWindow
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
             "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms>" +
-            "<M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
 
@@ -125,7 +125,7 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
-        /// Saves the measurement editor with the test current (parameter 1) set to the value.
+        /// Saves the measurement editor with the test current (parameter 2) set to the value.
         /// </summary>
         private static Func<Form, bool> SaveEditorWithCurrent(string current)
         {
@@ -133,7 +133,7 @@ namespace Manager.Tests.ProjectWindow
             {
                 if (!(form is EditFunctionNew editor))
                     return false;
-                editor.viewData.Values.OfType<MvvParameter>().Single(x => x.ObjectDefinitionId == 1).TempValue = current;
+                editor.viewData.Values.OfType<MvvParameter>().Single(x => x.ObjectDefinitionId == 2).TempValue = current;
                 Call(editor, "btnSave_ItemClick", null, null);
                 return true;
             };
@@ -151,7 +151,7 @@ namespace Manager.Tests.ProjectWindow
                 Call(window, "btnEditMeasurement_ItemClick", null, Click());
 
             var element = list.Single(x => x.Id == "m1").Element;
-            Assert.Equal("16 A", element.Descendants("MP").Single().Element("V").Value);
+            Assert.Equal("16 A", element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
             Assert.Contains(row.RowDataSets, x => Equals(x.Value?.ToString(), "16 A"));
         }
 
@@ -168,7 +168,7 @@ namespace Manager.Tests.ProjectWindow
             {
                 if (!(form is EditFunctionNew editor))
                     return false;
-                var current = Field<System.ComponentModel.BindingList<Manager.Controls.Editor.CParameterEditor>>(editor, "editControls").Single(x => x.MvvValue.ObjectDefinitionId == 1);
+                var current = Field<System.ComponentModel.BindingList<Manager.Controls.Editor.CParameterEditor>>(editor, "editControls").Single(x => x.MvvValue.ObjectDefinitionId == 2);
                 shown = current.Editor is Manager.Controls.Editor.CValueUnitEdit edit
                     ? edit.ComboValueEdit1.Text + " " + Field<DevExpress.XtraEditors.ComboBoxEdit>(edit, "comboUnits").Text
                     : current.Editor.GetType().Name;
@@ -221,7 +221,7 @@ namespace Manager.Tests.ProjectWindow
             var added = list.Single(x => x.ParentID == "a1" && x.Id != "m1");
             Assert.Equal(id, added.ObjectID);
             if (current != null)
-                Assert.Equal(current, added.Element.Descendants("MP").Single().Element("V").Value);
+                Assert.Equal(current, added.Element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
             Assert.True(list.IsDirty);
             var reopened = SaveAndReopen(window, list);
             Assert.Contains(reopened, x => x.ParentID == "a1" && x.ObjectID == id && x.Id != "m1");

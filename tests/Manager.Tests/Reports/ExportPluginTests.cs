@@ -25,7 +25,7 @@ namespace Manager.Tests.Reports
         }
 
         /// <summary>
-        /// A site with one appliance that holds an R low measurement (R PE and its test current).
+        /// A site with one appliance that holds an R low measurement (R PE, its test date and test current).
         /// </summary>
         internal static ListTreeViewData Project()
         {
@@ -34,7 +34,7 @@ namespace Manager.Tests.Reports
             var site = list.Add(XElement.Parse("<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>"), null);
             var appliance = list.Add(XElement.Parse("<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><C>Blue handle</C></SO>"), site);
             list.Add(XElement.Parse("<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C>" +
-                                    "<Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>"), appliance);
+                                    "<Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>01.03.2024 10:00:00</V></MP><MP Id=\"2\"><V>10 A</V></MP></MPs></M>"), appliance);
             return list;
         }
 
@@ -56,6 +56,9 @@ namespace Manager.Tests.Reports
                 Assert.Equal(name, exporter.Name);
                 Assert.Equal("0.12 Ohm", measurement["R_R_PE"]);
                 Assert.Equal("10 A", measurement["P_Test_current"]);
+                // The test date column takes parameter 1, its caption and its value.
+                Assert.Equal("01.03.2024 10:00:00", measurement["P_DateTime"]);
+                Assert.Equal("Test date", ((ExportPlugin)exporter).DataSet.Tables["Measurements"].Columns["P_DateTime"].Caption);
                 Assert.Equal("Workshop", measurement["StructurePath"].ToString().Split('/')[0]);
             }
             finally

@@ -31,14 +31,14 @@ namespace Manager.Tests.Reports
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
             "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"4\"><V>Kettle</V></P><P Id=\"195\"><V>Electric kettle</V></P></Ps><Ms>" +
-            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ps><P Id=\"4\"><V>Drill</V></P><P Id=\"195\"><V>Hammer drill</V></P></Ps><Ms>" +
-            "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID><Ps><P Id=\"4\"><V>Lathe</V></P></Ps></SO>" +
             "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ps><P Id=\"4\"><V>Spindle motor</V></P></Ps><Ms>" +
-            "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
 

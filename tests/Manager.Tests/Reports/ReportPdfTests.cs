@@ -102,7 +102,7 @@ namespace Manager.Tests.Reports
                     "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
                     "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID></SO>" +
                     "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ms>" +
-                    "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+                    "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
                     "</Ms></SO>" +
                     "</Data>");
                 var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateDefinition.Name == "MACHINE");

@@ -19,7 +19,7 @@ namespace Manager.Tests.Reports
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
             "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><C>Blue handle</C><Ms>" +
-            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"1\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
 
