@@ -19,8 +19,8 @@ namespace Manager.Tests.InterLayer
             Assert.Equal("R_low", measurement.Name);
             Assert.Equal(new[] { 1 }, measurement.ResultInfoIds);
             Assert.Equal(new[] { 2 }, measurement.SubResultInfoIds);
-            Assert.Equal(new[] { 1 }, measurement.ParameterInfoIds);
-            Assert.Equal(2, provider.GetList<MeasurementParameterValueInfo>(1).Count);
+            Assert.Equal(new[] { 1, 2 }, measurement.ParameterInfoIds);
+            Assert.Equal(2, provider.GetList<MeasurementParameterValueInfo>(2).Count);
         }
 
         [Fact]
