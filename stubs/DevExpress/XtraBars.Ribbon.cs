@@ -241,6 +241,9 @@ namespace DevExpress.XtraBars.Ribbon
         {
             if (updates > 0) return;
             tabs.SuspendLayout();
+            // a File menu left open (its Open item, which has a drop-down, opens a project whose window merges its pages) closes
+            // with its button: Mono paints a drop-down whose button has left the strip with a NullReferenceException
+            foreach (var open in tabs.Items.OfType<ToolStripDropDownItem>()) open.HideDropDown();
             tabs.Items.Clear();
             if (ApplicationButtonDropDownControl is PopupMenu appMenu && ShowApplicationButton != DefaultBoolean.False)
             {

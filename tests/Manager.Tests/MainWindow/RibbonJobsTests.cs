@@ -196,6 +196,29 @@ namespace Manager.Tests.MainWindow
                 Close(form);
             }
         }
+
+        /// <summary>
+        /// Open clicked in the File menu opens the project; the menu, which stays open as its Open
+        /// item has a drop-down of its own, closes as the project's window merges its pages.
+        /// </summary>
+        [Fact]
+        public void OpenInTheFileMenuOpensTheProjectAndClosesTheMenu()
+        {
+            string path = CopyDemoFile();
+            using (new DialogAnswerer(path))
+            using (var form = Start())
+            {
+                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+                var file = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).Single(b => b.Text == "File");
+                file.ShowDropDown();
+                file.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Open").PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal(path, Assert.IsAssignableFrom<BaseBrowser>(form.ActiveMdiChild).DatasourceTv.FileArchiveInfo.FileInfo.FullName);
+                Assert.False(file.DropDown.Visible);
+                Close(form);
+            }
+        }
     
         [Fact]
         public void InstrumentFilterListsTheRegionsInstrumentsAndTheChosenOneBecomesTheFilter()
