@@ -540,7 +540,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             layingOutDetails = true;
             try
             {
-                foreach (var closed in detailGrids.Keys.Except(detailViews.Values).ToList()) { closed.Detach(); detailGrids[closed].Dispose(); detailGrids.Remove(closed); }
+                foreach (var closed in detailGrids.Keys.Except(detailViews.Values).ToList()) { closed.Detach(); Close(detailGrids[closed]); detailGrids.Remove(closed); }
                 for (int i = 0; i < Grid.RowCount; i++)
                 {
                     int height = 0, padded = Grid.Rows[i].DefaultCellStyle.Padding.Bottom;
@@ -570,6 +570,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
             }
             finally { layingOutDetails = false; }
+        }
+        // A detail grid may close in its own event (a double click that edits its row, which refreshes the rows): Mono's
+        // DataGridView reads its handle after raising the event, so it leaves its main grid at once and is disposed later.
+        static void Close(DataGridView detail)
+        {
+            detail.Parent?.Controls.Remove(detail);
+            if (detail.IsHandleCreated) detail.BeginInvoke(new Action(detail.Dispose)); else detail.Dispose();
         }
         // an expanded row stays expanded where its data row moves, its detail view with it; one whose data row is gone closes
         void FollowRows()
@@ -633,7 +640,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             foreach (var d in detach) d();
             detach.Clear();
-            foreach (var pair in detailGrids) { pair.Key.Detach(); pair.Value.Dispose(); }
+            foreach (var pair in detailGrids) { pair.Key.Detach(); Close(pair.Value); }
             detailGrids.Clear();
             if (Grid != null) { Grid.DataSource = null; Grid.Columns.Clear(); }
             base.Detach();

@@ -181,28 +181,26 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
-        /// A double click on a results row opens its measurement's editor (Mono's grid raises the
-        /// click without the mouse position, which the window's hit test reads).
+        /// A double click on a results row, the measurement's or one of its parameters' and results'
+        /// under it, opens its measurement's editor, whose Save writes the change (Mono's grid raises
+        /// the click without the mouse position, which the window's hit test reads; the saved change
+        /// refreshes the rows, closing the detail grid clicked).
         /// </summary>
-        [Fact]
-        public void DoubleClickOnAResultRowOpensItsMeasurementEditor()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DoubleClickOnAResultRowOpensItsMeasurementEditor(bool detailRow)
         {
             var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
+            if (detailRow)
+                rows = rows.Controls.OfType<DataGridView>().Single();
             var cell = rows.GetCellDisplayRectangle(1, 0, false);
             Cursor.Position = rows.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
-            Form opened = null;
 
-            using (new DialogAnswer(form =>
-            {
-                if (!(form is EditFunctionNew))
-                    return false;
-                opened = form;
-                form.Close();
-                return true;
-            }))
+            using (new DialogAnswer(SaveEditorWithCurrent("16 A")))
                 Call(rows, "OnDoubleClick", EventArgs.Empty);
 
-            Assert.NotNull(opened);
+            Assert.Equal("16 A", list.Single(x => x.Id == "m1").Element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
         }
 
         [Theory]
