@@ -222,6 +222,24 @@ namespace Manager.Tests.Communication
         }
 
         /// <summary>
+        /// A visual inspection on an appliance comes with the download, with its status and the
+        /// answer of its sub-inspection.
+        /// </summary>
+        [Fact]
+        public void ADownloadedInspectionKeepsItsStatusAndAnswers()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            Manager.Tests.Reports.TestProject.Open(folder, "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+                "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms><IT Id=\"i1\"><Type>0</Type><IID>4</IID><S>2</S><IBs><IB Id=\"5\"><V>2</V></IB></IBs></IT></Ms></SO></Data>");
+            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
+
+            Click("downloadBtn_ItemClick");
+
+            var inspection = Assert.Single(Assert.Single(form.MdiChildren.OfType<BaseBrowser>()).DatasourceTv.OfType<TVDInspection>());
+            Assert.Equal(new[] { "i1", "a1", "4", "2", "2" }, new[] { inspection.Id, inspection.ParentID, inspection.ObjectID.ToString(), (string)inspection.Element.Element("S"), (string)inspection.Element.Descendants("IB").Single(x => (string)x.Attribute("Id") == "5").Element("V") });
+        }
+
+        /// <summary>
         /// Filter / Ask instrument sets the connected instrument as the filter (and its region as
         /// the current one); Filter / Clear takes it away.
         /// </summary>

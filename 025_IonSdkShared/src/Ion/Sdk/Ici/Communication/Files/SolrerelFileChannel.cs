@@ -19,10 +19,10 @@ namespace Ion.Sdk.Ici.Communication.Files
     /// A project file (.solrerel) taken as a channel: uploading a project writes it, as the
     /// program's project document DataSource.padf inside a zip. The document holds the header
     /// (regions, creator, owner), the structure objects as flat SO records linked by PID with
-    /// their parameters (Ps) and measurements (Ms, each with its comment and its instrument's
-    /// IGuId), and the instruments (Is). Objects and measurements keep the Ids they were read
-    /// with (a new one only where they have none), so a project downloaded twice is the same
-    /// project. Its root Id is the
+    /// their parameters (Ps), measurements and inspections (Ms: M and IT, each with its comment
+    /// and its instrument's IGuId), and the instruments (Is). Objects and measurements keep the
+    /// Ids they were read with (a new one only where they have none), so a project downloaded
+    /// twice is the same project. Its root Id is the
     /// CRC-32 (eight hex digits) of the UTF-8 text of the Database element without that Id.
     /// </summary>
     public class SolrerelFileChannel
@@ -30,6 +30,8 @@ namespace Ion.Sdk.Ici.Communication.Files
         private const string DataSourceEntry = "DataSource.padf";
 
         private const string DateFormat = "dd.MM.yyyy";
+
+        private const string DateTimeFormat = "dd.MM.yyyy HH:mm:ss";
 
         private readonly string _filePath;
 
@@ -79,7 +81,8 @@ namespace Ion.Sdk.Ici.Communication.Files
 
         /// <summary>
         /// Reads the project back: header, structure objects rebuilt from their PID links, their
-        /// parameters and measurements (with comments and instrument links), and the instruments.
+        /// parameters, measurements and inspections (with comments and instrument links), and the
+        /// instruments.
         /// </summary>
         public IciTask<IciProject> DownloadProject(IciProjectInfo projectInfo)
         {
@@ -120,6 +123,11 @@ namespace Ion.Sdk.Ici.Communication.Files
                     foreach (var m in so.Element("Ms")?.Elements("M") ?? Enumerable.Empty<XElement>())
                     {
                         structureObject.Tests.Add(ReadMeasurement(m));
+                    }
+
+                    foreach (var i in so.Element("Ms")?.Elements("IT") ?? Enumerable.Empty<XElement>())
+                    {
+                        structureObject.Tests.Add(ReadInspection(i));
                     }
 
                     objects[structureObject.Guid] = structureObject;
@@ -192,6 +200,29 @@ namespace Ion.Sdk.Ici.Communication.Files
             return new IciSingleTest(measurement) { Guid = (string)element.Attribute("Id"), Comment = (string)element.Element("C"), InstrumentGuid = (string)element.Element("IGuId") };
         }
 
+        /// <summary>
+        /// An inspection (IT) with its sub-inspections (IBs); a sub-inspection's answer, the id of
+        /// its predefined value (1 OK, 2 NOK, ...), is kept as its status, whose Pass and Fail
+        /// have those numbers.
+        /// </summary>
+        private static IciPredefinedInspection ReadInspection(XElement element)
+        {
+            var inspection = new IciPredefinedInspection((int)element.Element("IID"))
+            {
+                Guid = (string)element.Attribute("Id"),
+                Status = (IciStatus)(int)element.Element("S"),
+                Comment = (string)element.Element("C"),
+                InstrumentGuid = (string)element.Element("IGuId"),
+            };
+            if (DateTime.TryParseExact((string)element.Element("DT"), DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var tested))
+            {
+                inspection.TestDateTime = tested;
+            }
+
+            inspection.Children.AddRange(element.Element("IBs")?.Elements("IB").Select(x => new IciPredefinedInspection((int)x.Attribute("Id")) { Status = (IciStatus)((int?)x.Element("V") ?? 0) }) ?? Enumerable.Empty<IciPredefinedInspection>());
+            return inspection;
+        }
+
         internal static XDocument CreateDocument(IciProject project)
         {
             var database = new XElement("Database",
@@ -228,7 +259,7 @@ namespace Ion.Sdk.Ici.Communication.Files
             }
 
             so.Add(new XElement("Ps", structureObject.Parameters.Where(x => x.HasValue).Select(CreateParameter)));
-            so.Add(new XElement("Ms", structureObject.Tests.OfType<IciSingleTest>().Select(CreateMeasurement)));
+            so.Add(new XElement("Ms", structureObject.Tests.OfType<IciSingleTest>().Select(CreateMeasurement), structureObject.Tests.OfType<IciPredefinedInspection>().Select(CreateInspection)));
             data.Add(so);
 
             foreach (var child in structureObject.Children)
@@ -269,6 +300,18 @@ namespace Ion.Sdk.Ici.Communication.Files
                 new XElement("MPs", measurement.Parameters.Where(x => x.HasValue).Select(x => CreateParameter("MP", x))),
                 new XElement("Rs", measurement.Results.Select(x => new XElement("R", new XAttribute("Id", x.ResultId), new XElement("V", x.Value)))),
                 new XElement("Ls", measurement.Limits.Select(x => new XElement("L", new XAttribute("Id", x.LimitId), new XElement("V", x.Value)))));
+        }
+
+        private static XElement CreateInspection(IciPredefinedInspection inspection)
+        {
+            return new XElement("IT", new XAttribute("Id", inspection.Guid ?? NewId()),
+                new XElement("Type", 0),
+                new XElement("IID", inspection.InspectionId),
+                new XElement("S", (int)inspection.Status),
+                inspection.TestDateTime == default(DateTime) ? null : new XElement("DT", inspection.TestDateTime.ToString(DateTimeFormat, CultureInfo.InvariantCulture)),
+                string.IsNullOrEmpty(inspection.InstrumentGuid) ? null : new XElement("IGuId", inspection.InstrumentGuid),
+                string.IsNullOrEmpty(inspection.Comment) ? null : new XElement("C", inspection.Comment),
+                new XElement("IBs", inspection.Children.Select(x => new XElement("IB", new XAttribute("Id", x.InspectionId), new XElement("V", (int)x.Status)))));
         }
 
         private static XElement CreateInstrument(IciInstrument instrument)
