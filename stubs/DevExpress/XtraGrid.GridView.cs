@@ -757,7 +757,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (LaysOutRows) { Grid.Rows[i].Height = Math.Min(65536, Math.Max(2, (int)Math.Ceiling(GridControl.DrawRow(this, i, null, RowArea(Rectangle.Empty))))); continue; }
                 var e = new RowHeightEventArgs(i, RowHeight > 0 ? RowHeight : Grid.RowTemplate.Height);
                 CalcRowHeight(this, e);
-                if (e.RowHeight > 0) Grid.Rows[i].Height = e.RowHeight;
+                // a row's own height, and under it the detail it is padded for
+                if (e.RowHeight > 0) Grid.Rows[i].Height = e.RowHeight + Grid.Rows[i].DefaultCellStyle.Padding.Bottom;
             }
         }
 
@@ -827,12 +828,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             var cell = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height - e.CellStyle.Padding.Bottom);
             var args = new RowCellCustomDrawEventArgs(new GraphicsCache(e.Graphics), cell, a, e.RowIndex, c, GetRowCellValue(e.RowIndex, c), Convert.ToString(e.FormattedValue)) { Cell = new GridCellInfo(c, null, cell) { RowHandle = e.RowIndex } };
             args.DefaultDrawAction = () => e.Paint(e.CellBounds, DataGridViewPaintParts.All);
+            // a text cell's background is there before the handler draws on it (an image beside the text), its text after
+            bool text = Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn;
+            var back = a.BackColor;
+            if (text) using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, e.CellBounds);
             CustomDrawCell?.Invoke(this, args);
             if (args.Handled) e.Handled = true;
             // a text cell's text is drawn here: Mono's own cell draws none in a row lower than 18 pixels (the shortened rows of CalcRowHeight)
-            else if (Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn || args.DisplayText != Convert.ToString(e.FormattedValue) || a.BackColor != e.CellStyle.BackColor)
+            else if (text || args.DisplayText != Convert.ToString(e.FormattedValue) || a.BackColor != e.CellStyle.BackColor)
             {
-                using (var b = new SolidBrush(a.BackColor.IsEmpty ? e.CellStyle.BackColor : a.BackColor)) e.Graphics.FillRectangle(b, e.CellBounds);
+                if (!text || a.BackColor != back) using (var b = new SolidBrush(a.BackColor.IsEmpty ? e.CellStyle.BackColor : a.BackColor)) e.Graphics.FillRectangle(b, e.CellBounds);
                 e.Paint(e.CellBounds, DataGridViewPaintParts.Border);
                 a.DrawString(e.Graphics, args.DisplayText, Rectangle.Inflate(cell, -2, 0));
                 e.Handled = true;

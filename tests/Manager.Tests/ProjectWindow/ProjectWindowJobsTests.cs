@@ -184,7 +184,8 @@ namespace Manager.Tests.ProjectWindow
         /// A double click on a results row, the measurement's or one of its parameters' and results'
         /// under it, opens its measurement's editor, whose Save writes the change (Mono's grid raises
         /// the click without the mouse position, which the window's hit test reads; the saved change
-        /// refreshes the rows, closing the detail grid clicked).
+        /// refreshes the rows, closing the detail grid clicked). The measurement's own cells lie above
+        /// its detail grid.
         /// </summary>
         [Theory]
         [InlineData(false)]
@@ -192,9 +193,17 @@ namespace Manager.Tests.ProjectWindow
         public void DoubleClickOnAResultRowOpensItsMeasurementEditor(bool detailRow)
         {
             var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
-            if (detailRow)
-                rows = rows.Controls.OfType<DataGridView>().Single();
+            var row = rows.GetRowDisplayRectangle(0, false);
+            var detail = rows.Controls.OfType<DataGridView>().Single();
+            Assert.Equal(row.Bottom, detail.Bottom);
+            Assert.InRange(detail.Top - row.Top, 16, row.Height);
             var cell = rows.GetCellDisplayRectangle(1, 0, false);
+            cell.Height = detail.Top - cell.Top;
+            if (detailRow)
+            {
+                rows = detail;
+                cell = rows.GetCellDisplayRectangle(1, 0, false);
+            }
             Cursor.Position = rows.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
 
             using (new DialogAnswer(SaveEditorWithCurrent("16 A")))
