@@ -198,16 +198,24 @@ namespace Manager.Tests.Communication
         }
 
         /// <summary>
+        /// The instrument's project Site A becomes a project of the given data.
+        /// </summary>
+        private void PutSiteAOnTheInstrument(string data)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            Manager.Tests.Reports.TestProject.Open(folder, data);
+            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
+        }
+
+        /// <summary>
         /// A downloaded measurement keeps its comment and its instrument, whose data the project
         /// window's Instrument data shows.
         /// </summary>
         [Fact]
         public void ADownloadedMeasurementKeepsItsCommentAndInstrumentData()
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            Manager.Tests.Reports.TestProject.Open(folder, "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+            PutSiteAOnTheInstrument("<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
                 "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S><IGuId>12130592-x-1.2.3-2.0-AQAA</IGuId><C>After repair</C></M></Ms></SO></Data>");
-            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
 
             Click("downloadBtn_ItemClick");
             var browser = Assert.Single(form.MdiChildren.OfType<BaseBrowser>());
@@ -228,10 +236,8 @@ namespace Manager.Tests.Communication
         [Fact]
         public void ADownloadedInspectionKeepsItsStatusAndAnswers()
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            Manager.Tests.Reports.TestProject.Open(folder, "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
+            PutSiteAOnTheInstrument("<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
                 "<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><Ms><IT Id=\"i1\"><Type>0</Type><IID>4</IID><S>2</S><IBs><IB Id=\"5\"><V>2</V></IB></IBs></IT></Ms></SO></Data>");
-            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
 
             Click("downloadBtn_ItemClick");
 
