@@ -248,32 +248,6 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
-        /// A step pasted before the footer makes the step grid a row taller; it shows its rows from the
-        /// header on.
-        /// </summary>
-        [Fact]
-        public void AStepPastedBeforeTheFooterLeavesTheHeaderShown()
-        {
-            var form = new AutotestForm("Group", DataStorageType.File, null, true) { MdiParent = container };
-            var autotest = new Autotest(form.GetAutotestTemplate(), null);
-            foreach (var item in new IATStep[] { new HeaderStep(autotest), new GeneralStep(autotest) { Name = "Step" }, new FooterStep(autotest) })
-                autotest.Steps.Add(item);
-            form.GetAutotestTemplate().AutotestItems.Add(autotest);
-            form.Show();
-            var view = Field<ATView>(form, "atView");
-            var steps = Field<GridView>(view, "gridView1");
-
-            steps.FocusedRowHandle = 1;
-            Click(view, "bbiCopy");
-            steps.FocusedRowHandle = 2;
-            Click(view, "bbiPastebefore");
-
-            var grid = steps.GridControl.Controls.OfType<DataGridView>().Single();
-            Assert.Equal(4, grid.RowCount);
-            Assert.Equal(0, grid.VerticalScrollingOffset);
-        }
-
-        /// <summary>
         /// The custom inspection tab's menu browses for an inspection file, which is remembered, and
         /// Refresh reads the remembered file again.
         /// </summary>

@@ -103,11 +103,11 @@ namespace Manager.Tests.MainWindow
                 languages.EditValue = french;
 
                 Assert.Equal("fr-FR", ini.Read("Language"));
-                // The next start takes the catalogue's language of the stored one (else English),
-                // whose status captions each status's reserved word looks up.
+                // The next start takes the catalogue's language of the stored one (else English), whose
+                // status captions each status's reserved word looks up, falling back where it has no translation.
                 var language = InterlayerUtils.GetInterlayerLanguage(new CultureInfo(ini.Read("Language")), null);
                 Assert.Equal("fr-FR", language.LanguageCode);
-                Assert.Null(new GeneralStatusWraper(GeneralStatus.NotEvaluated).GetCaption(language, true));
+                Assert.False(string.IsNullOrEmpty(new GeneralStatusWraper(GeneralStatus.NotEvaluated).GetCaption(language)));
             }
             ini.Write("Language", before ?? "");
         }

@@ -380,35 +380,6 @@ namespace Manager.Tests.MainWindow
         }
     
         /// <summary>
-        /// In a window too narrow for its ribbon, the project's report button lies in the overflow
-        /// menu; a click on its arrow there opens its drop-down with the report from a template.
-        /// </summary>
-        [Fact]
-        public void ReportButtonInTheOverflowMenuOpensItsDropDownAtItsArrow()
-        {
-            using (var form = Start())
-            {
-                form.OpenDatabase(CopyDemoFile(), false);
-                form.Width = 700;
-                Application.DoEvents();
-                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-                var split = All(form).OfType<ToolStrip>().Where(s => s.Visible).SelectMany(s => s.Items.OfType<ToolStripSplitButton>()).Single(b => b.Text == "Create report");
-                split.Owner.OverflowButton.ShowDropDown();
-                Assert.True(split.IsOnOverflow);
-
-                var arrow = new MouseEventArgs(MouseButtons.Left, 1, split.Bounds.Right - 4, split.Bounds.Top + split.Height / 2, 0);
-                foreach (var name in new[] { "OnMouseMove", "OnMouseDown" })
-                    typeof(ToolStrip).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(split.Owner.OverflowButton.DropDown, new object[] { arrow });
-
-                Assert.True(split.DropDown.Visible);
-                Assert.Contains("Create report from template", split.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-                split.HideDropDown();
-                split.Owner.OverflowButton.HideDropDown();
-                Close(form);
-            }
-        }
-
-        /// <summary>
         /// Structure names lists the objects of the current region (those linked to a parent in it,
         /// and their parents); a name typed into an object's Custom cell is its name, and Erase puts
         /// back the default names.

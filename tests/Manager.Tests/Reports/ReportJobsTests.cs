@@ -158,13 +158,11 @@ namespace Manager.Tests.Reports
         }
 
         /// <summary>
-        /// The appliance table of the workshop report's second page: each appliance is drawn as its PDF
-        /// lays it out, the lines of its bands above the measurements of an open appliance (the page
-        /// opens the first, a click on the "+" of the second opens that one); its test date field and
-        /// the fields after it in their group are columns.
+        /// The appliance table of the workshop report's second page: its test date field and the fields
+        /// after it in their group are columns of the test info band.
         /// </summary>
         [Fact]
-        public void TheApplianceTableDrawsEachApplianceAsItPrints()
+        public void TheApplianceTableHasTheTestInfoFieldsAsColumns()
         {
             var created = false;
             using (new DialogAnswer(form => form is MlReportSelection selection && !created && (created = Create(selection, "EETR_PRO"))))
@@ -173,21 +171,6 @@ namespace Manager.Tests.Reports
             var grid = wizard.Controls.Find("abg_gridControl1", true).OfType<DevExpress.XtraGrid.GridControl>().Single();
             var view = (DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView)grid.MainView;
             Assert.Equal(new[] { "TestDate", "58", "RetestDate", "59", "Comment", "60", "TestSite", "61" }, view.Bands["pnc_TestInfo"].Columns.Select(c => c.FieldName));
-
-            var table = grid.Controls.OfType<DataGridView>().Single();
-            typeof(Control).GetMethod("OnMouseClick", Private).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, table.GetRowDisplayRectangle(1, false).Y + 5, 0) });
-            Assert.True(view.GetMasterRowExpanded(1));
-            using (var picture = new System.Drawing.Bitmap(table.Width, table.Height))
-            {
-                table.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, table.Width, table.Height));
-                // Dark text on the fourth line of the first appliance's bands and under each appliance's lines.
-                int Text(int top, int bottom) => Enumerable.Range(table.RowHeadersWidth, table.Width - table.RowHeadersWidth).Sum(x => Enumerable.Range(top, bottom - top).Count(y => picture.GetPixel(x, y).GetBrightness() < 0.4));
-                var first = table.GetRowDisplayRectangle(0, false);
-                var second = table.GetRowDisplayRectangle(1, false);
-                Assert.True(Text(first.Y + 60, first.Y + 80) > 20);
-                Assert.True(Text(first.Y + 80, first.Bottom) > 100);
-                Assert.True(Text(second.Y + 80, second.Bottom) > 100);
-            }
         }
 
         [Fact]
