@@ -122,8 +122,8 @@ namespace Manager.Tests.ImportExport
         }
 
         /// <summary>
-        /// The export filter's To Excel writes a workbook holding the column of the result checked
-        /// in the filter.
+        /// The export filter's To Excel writes a workbook holding the columns of the result and the
+        /// structure parameter checked in the filter; the parameter is the nearest object's.
         /// </summary>
         [Fact]
         public void ExportFilterWritesTheCheckedResultToAWorkbook()
@@ -131,14 +131,15 @@ namespace Manager.Tests.ImportExport
             var target = Temp(".xlsx");
             var form = Start();
             var list = Manager.Tests.Reports.TestProject.Open(Directory.CreateDirectory(Temp("")).FullName,
-                "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
-                "<SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID><Ms><M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs></M></Ms></SO></Data>");
-            using (var filter = new ExportFilterForm(new ExportFilterForm.ExportFilterModel(list) { ExportType = ExportType.MeasuredValues }))
+                "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID><Ps><P Id=\"12\"><V>Level 0</V></P></Ps></SO>" +
+                "<SO Id=\"a1\"><OID>109</OID><N>Press</N><PID>s1</PID><Ps><P Id=\"12\"><V>bench 2</V></P></Ps><Ms><M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs></M></Ms></SO></Data>");
+            using (var filter = new ExportFilterForm(new ExportFilterForm.ExportFilterModel(list) { ExportType = ExportType.Complete }))
             {
                 filter.Show();
                 var model = Field<ExportFilterForm.ExportFilterModel>(filter, "m_Model");
                 var tree = Field<DevExpress.XtraTreeList.TreeList>(filter, "treeListMeasurements");
                 tree.FindNodeByKeyID(model.DataSourceMeasurements.First(n => n.Caption == "R PE").Id).Checked = true;
+                Field<DevExpress.XtraTreeList.TreeList>(filter, "treeListStructureObjects").FindNodeByKeyID(model.DataSourceSO.First(n => n.Caption == "Location").Id).Checked = true;
                 using (new User(target))
                     typeof(ExportFilterForm).GetMethod("btnToExcell_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(filter, new object[] { null, null });
             }
@@ -149,7 +150,9 @@ namespace Manager.Tests.ImportExport
                 var sheet = book.GetSheetAt(0);
                 var rows = Enumerable.Range(0, sheet.PhysicalNumberOfRows).Select(i => sheet.GetRow(i).Cells.Select(c => c.StringCellValue).ToList()).ToList();
                 var column = rows[0].IndexOf("R PE");
-                Assert.Equal("0.12 Ohm", rows.Single(r => r[3] == "R low")[column]);
+                var row = rows.Single(r => r.Contains("R low"));
+                Assert.Equal("0.12 Ohm", row[column]);
+                Assert.Equal("bench 2", row[rows[0].IndexOf("Location")]);
             }
         }
 

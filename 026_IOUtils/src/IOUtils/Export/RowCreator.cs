@@ -56,7 +56,7 @@ namespace IOUtils.Export
             {
                 DataRow row = table.NewRow();
                 AddPathName(table, row, item);
-                foreach (RecursiveTreeViewData parent in item.Parents.Reverse().Where(x => x.iTVD is TVDStructureObject))
+                foreach (RecursiveTreeViewData parent in item.Parents.Where(x => x.iTVD is TVDStructureObject))
                 {
                     // The mask is not disposed: its Dispose would dispose the project's own record.
                     AddStructureObjectsParameters(table, row, parent, new TreeViewDataMask(parent.iTVD));
