@@ -676,14 +676,17 @@ namespace Manager.Database
                     {
                         this.Element.SetElementValue(MStructure.Name.StringValue, this.Name);
 
-                        // When the structure type has a naming parameter, the matching entry in
-                        // ParameterCollection receives the new name, so the two stay in step.
+                        // When the structure type has a naming parameter, its Parameter element
+                        // and the matching entry in ParameterCollection receive the new name, so
+                        // the three stay in step (the entry alone is written only where the
+                        // element was there before).
                         if (ParameterCollection != null)
                         {
                             StructureObject so = IntLayer.StructureObjects.GetById(this.ObjectID);
 
                             if (so.ObjectNamingParameter != null)
                             {
+                                TreeViewDataHelper.SetNamingParameterValue(this, so.ObjectNamingParameter.Id);
                                 PropertyParameter param = ParameterCollection.PropertyParameterCollection.FirstOrDefault(x => x.ParameterDefinition?.Id == so.ObjectNamingParameter.Id);
                                 if (param != null) param.Value = Name;
                             }

@@ -348,6 +348,10 @@ namespace Manager.Tests.ProjectWindow
             Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
 
             Assert.Equal("Kettle 2", list.Single(x => x.Id == "a1").Name);
+            // The appliance's naming parameter Name (4) is saved with it.
+            var reopened = SaveAndReopen(window, list);
+            Assert.Equal("Kettle 2", reopened.Single(x => x.Id == "a1").Element.Descendants("P").Single(p => (string)p.Attribute("Id") == "4").Element("V").Value);
+            reopened.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
         [Fact]
