@@ -166,14 +166,17 @@ namespace InstrumentStandIn
                 case "MENU_DOWNLOAD_UPLOAD":
                 case "DIR_CREATE":
                 case "SET_TIME":
-                case "KEYADD":
-                case "KEYDELETE":
                 case "FILE_DELETE":
                 case "DIR_DELETE_ALL":
                 case "FILE_TO_XML":
                 case "FILE_FROM_XML":
                 case "AUTOTEST_EXP":
                 case "AUTOTEST_IMP":
+                    break;
+                case "KEYADD":
+                case "KEYDELETE":
+                    // A stand-in takes no licence key: installing or removing one is refused.
+                    yield return "ERROR;E1";
                     break;
                 default:
                     yield return "ERROR;E1";
