@@ -21,6 +21,9 @@ namespace InstrumentStandIn
         public List<string> Names { get; } = new List<string>();
         public List<string> StorageRows { get; } = new List<string>();
         public List<string> UploadedObjects { get; } = new List<string>();
+        /// <summary>
+        /// The files the PC wrote in this run, by the instrument's path (kept in the folder as well).
+        /// </summary>
         public Dictionary<string, byte[]> WrittenFiles { get; } = new Dictionary<string, byte[]>();
         public string FilesRoot { get; private set; }
         public string Folder { get; private set; }

@@ -139,12 +139,9 @@ namespace InstrumentStandIn
                     yield return "COM_BUF_SIZE;R=" + BufferSize;
                     yield break;
                 case "FILE_READ":
-                    // A file the PC wrote in this session is read back as written.
                     var path = _data.MapFile(Arg("F") ?? "");
-                    byte[] bytes;
-                    if (_data.WrittenFiles.TryGetValue(Arg("F") ?? "", out var written)) bytes = written;
-                    else if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-                    else { yield return "ERROR;E9"; break; }
+                    if (!File.Exists(path)) { yield return "ERROR;E9"; break; }
+                    var bytes = File.ReadAllBytes(path);
                     for (int i = 0; i < bytes.Length; i += BufferSize)
                         SendRow(string.Concat(bytes.Skip(i).Take(BufferSize).Select(b => b.ToString("X2"))));
                     break;

@@ -204,7 +204,7 @@ namespace Manager.Tests.Communication
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             Manager.Tests.Reports.TestProject.Open(folder, data);
-            instrument.Data.WrittenFiles[@".\__MOS__\PROJECTS\Site A.solrerel"] = File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel"));
+            instrument.Data.WriteFile(@".\__MOS__\PROJECTS\Site A.solrerel", File.ReadAllBytes(Path.Combine(folder, "Workshop.solrerel")));
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Manager.Tests.Communication
         public void CustomListsAreDownloadedWhereTheInstrumentKeepsThem(bool kept)
         {
             if (kept)
-                instrument.Data.WrittenFiles[@".\__MOS__\CUSTOM_LISTS.json"] = System.Text.Encoding.UTF8.GetBytes("[{\"ParameterId\":12,\"Values\":[\"Kitchen\"]}]");
+                instrument.Data.WriteFile(@".\__MOS__\CUSTOM_LISTS.json", System.Text.Encoding.UTF8.GetBytes("[{\"ParameterId\":12,\"Values\":[\"Kitchen\"]}]"));
 
             var seen = Click("btnCustomListDownload_ItemClick");
 
