@@ -89,7 +89,7 @@ namespace InstrumentStandIn
             }
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             _stopped = true;
             _listener?.Stop();

@@ -13,7 +13,7 @@ namespace Manager.Tests.Instruments
         [Fact]
         public void InfoAnswerGivesTheInstrument()
         {
-            var answer = new InstrumentStandIn.LegacyProtocol(StandIn.LoadData()).Answer("MWH");
+            var answer = new InstrumentStandIn.LegacyProtocol(InstrumentStandIn.InstrumentData.Load(StandIn.DataFolder())).Answer("MWH");
 
             var instrument = new StructureInstrument(answer.Split('\r')) { OriginalMwhResponse = answer };
 

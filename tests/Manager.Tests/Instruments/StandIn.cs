@@ -18,7 +18,7 @@ namespace Manager.Tests.Instruments
         /// <summary>
         /// A copy of the test data, as the stand-in writes what it is sent into its folder.
         /// </summary>
-        public static InstrumentData LoadData()
+        private static InstrumentData LoadData()
         {
             var copy = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
             foreach (var file in Directory.GetFiles(DataFolder(), "*", SearchOption.AllDirectories))
@@ -32,7 +32,7 @@ namespace Manager.Tests.Instruments
 
         public static InstrumentServer StartTcp()
         {
-            var server = new InstrumentServer(LoadData());
+            var server = new Server(LoadData());
             server.StartTcp(0);
             return server;
         }
@@ -54,12 +54,29 @@ namespace Manager.Tests.Instruments
             var data = LoadData();
             for (int i = 0; i < data.InfoLines.Count; i++)
                 data.InfoLines[i] = infoLine(data.InfoLines[i]);
-            var server = new InstrumentServer(data);
+            var server = new Server(data);
             server.StartTcp(0);
             CommunicationHelper.LastConnection = ConnectionType.Ethernet;
             ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetAddress = "127.0.0.1";
             ApplicationSettings.ApplicationSettingsPOCO.LastUsedEthernetPort = server.Port;
             return server;
+        }
+
+        /// <summary>
+        /// The stand-in on its copy of the test data, which goes when it stops.
+        /// </summary>
+        private sealed class Server : InstrumentServer
+        {
+            public Server(InstrumentData data) : base(data)
+            {
+            }
+
+            public override void Dispose()
+            {
+                base.Dispose();
+                if (Directory.Exists(Data.Folder))
+                    Directory.Delete(Data.Folder, true);
+            }
         }
 
         internal static string DataFolder()
