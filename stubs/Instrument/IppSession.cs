@@ -139,12 +139,9 @@ namespace InstrumentStandIn
                     yield return "COM_BUF_SIZE;R=" + BufferSize;
                     yield break;
                 case "FILE_READ":
-                    // A file the PC wrote in this session is read back as written.
                     var path = _data.MapFile(Arg("F") ?? "");
-                    byte[] bytes;
-                    if (_data.WrittenFiles.TryGetValue(Arg("F") ?? "", out var written)) bytes = written;
-                    else if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-                    else { yield return "ERROR;E9"; break; }
+                    if (!File.Exists(path)) { yield return "ERROR;E9"; break; }
+                    var bytes = File.ReadAllBytes(path);
                     for (int i = 0; i < bytes.Length; i += BufferSize)
                         SendRow(string.Concat(bytes.Skip(i).Take(BufferSize).Select(b => b.ToString("X2"))));
                     break;
@@ -166,14 +163,17 @@ namespace InstrumentStandIn
                 case "MENU_DOWNLOAD_UPLOAD":
                 case "DIR_CREATE":
                 case "SET_TIME":
-                case "KEYADD":
-                case "KEYDELETE":
                 case "FILE_DELETE":
                 case "DIR_DELETE_ALL":
                 case "FILE_TO_XML":
                 case "FILE_FROM_XML":
                 case "AUTOTEST_EXP":
                 case "AUTOTEST_IMP":
+                    break;
+                case "KEYADD":
+                case "KEYDELETE":
+                    // A stand-in takes no licence key: installing or removing one is refused.
+                    yield return "ERROR;E1";
                     break;
                 default:
                     yield return "ERROR;E1";
