@@ -693,12 +693,27 @@ namespace DevExpress.XtraBars
             Visible = true;
             dropDown.Items.Add(host);
             dropDown.Show(screenPoint);
+            if (CloseOnOuterMouseClick) Application.AddMessageFilter(outerClick = new OuterClick(this));
+        }
+        // Mono stops closing a drop-down on an outer click once a menu shown from inside it has closed (the menu
+        // took the keyboard capture that its tracking hangs on); while it is open, a click on the window it is shown over closes it here.
+        OuterClick outerClick;
+        class OuterClick : IMessageFilter
+        {
+            readonly PopupContainerBase popup;
+            public OuterClick(PopupContainerBase popup) { this.popup = popup; }
+            public bool PreFilterMessage(ref Message m)
+            {
+                // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN
+                if ((m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207) && popup.owner != null && Control.FromHandle(m.HWnd)?.TopLevelControl == popup.owner.TopLevelControl) popup.HidePopup();
+                return false;
+            }
         }
         // the panel goes back to its form after each showing; the drop-down is kept for the next one
         // (Mono's message loop may still hold it after a click inside it) and goes with the panel
         Control owner;
         public void HidePopup() { if (dropDown != null) { if (dropDown.Visible) dropDown.Close(); ReturnToOwner(); } }
-        void ReturnToOwner() { dropDown.Items.Clear(); if (Parent == dropDown) dropDown.Controls.Remove(this); if (owner != null && !owner.IsDisposed && Parent != owner) { Visible = false; owner.Controls.Add(this); } }
+        void ReturnToOwner() { if (outerClick != null) { Application.RemoveMessageFilter(outerClick); outerClick = null; } dropDown.Items.Clear(); if (Parent == dropDown) dropDown.Controls.Remove(this); if (owner != null && !owner.IsDisposed && Parent != owner) { Visible = false; owner.Controls.Add(this); } }
         protected override void Dispose(bool disposing) { if (disposing) { dropDown?.Dispose(); dropDown = null; } base.Dispose(disposing); }
     }
 

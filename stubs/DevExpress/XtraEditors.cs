@@ -1392,6 +1392,8 @@ namespace DevExpress.XtraEditors
         public new BorderStyles BorderStyle { get; set; }
         public new string ValueMember { get { return base.ValueMember; } set { base.ValueMember = value; } }
         public bool HotTrackItems { get; set; }
+        // Mono's ListBox raises MouseClick for the left button only; the control raises it for the right one too (a right click's menu).
+        protected override void OnMouseUp(MouseEventArgs e) { if (e.Button == MouseButtons.Right && ClientRectangle.Contains(e.Location)) OnMouseClick(e); base.OnMouseUp(e); }
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
         public object GetItemValue(int index) { var item = GetItem(index); if (item is ImageListBoxItem i) return i.Value; if (item is CheckedListBoxItem c) return c.Value; return item; }

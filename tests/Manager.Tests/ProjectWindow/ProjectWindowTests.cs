@@ -237,22 +237,21 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
-        /// An attachment opens with the desktop's program both before the project is saved and
-        /// after it is saved and opened again.
+        /// The attachment cell lists the node's attachments, each opening with the desktop's program on a
+        /// click, both before the project is saved and after it is saved and opened again; one deleted
+        /// from the list is gone from the node and from the project after Save and reopening.
         /// </summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public async Task AttachmentOpensWithTheDesktopsProgram(bool reopened)
+        public async Task AttachmentsOpenFromTheCellsListAndADeletedOneStaysDeleted(bool reopened)
         {
-            // The desktop's opener is a script first on the PATH that keeps a copy of the file it is given.
+            // The desktop's opener is a script first on the PATH that logs the content of each file it is given.
             var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(bin);
             var opener = Path.Combine(bin, "xdg-open");
-            File.WriteAllText(opener, "#!/bin/sh\ncp \"$1\" \"$0.part\" && mv \"$0.part\" \"$0.opened\"\n");
+            File.WriteAllText(opener, "#!/bin/sh\ncat \"$1\" >> \"$0.log\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
-            var file = Path.Combine(bin, "plan.txt");
-            File.WriteAllText(file, "site plan");
             var path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
@@ -260,7 +259,11 @@ namespace Manager.Tests.ProjectWindow
                 var list = Open();
                 var window = Show(list);
                 window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(list.Single().Id);
-                typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { list.Single(), new FileInfo(file) });
+                foreach (var name in new[] { "plan", "photo" })
+                {
+                    File.WriteAllText(Path.Combine(bin, name + ".txt"), name + ";");
+                    typeof(BaseBrowser).GetMethod("AddAttachment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { list.Single(), new FileInfo(Path.Combine(bin, name + ".txt")) });
+                }
                 if (reopened)
                 {
                     Assert.True((await window.SaveDatabase(false)).IsSuccess);
@@ -269,15 +272,40 @@ namespace Manager.Tests.ProjectWindow
                     list = Open();
                     window = Show(list);
                     window.GetTreeList().FocusedNode = window.GetTreeList().FindNodeByKeyID(list.Single().Id);
-                    // The node is still linked to its attachment (without one the cell offers to add one).
-                    Assert.Single(list.Single().Attachments);
                 }
-                // The button of the tree's attachment cell opens the node's first attachment.
                 using (window)
+                {
+                    // The button of the tree's attachment cell shows the node's attachments; a click on each opens it.
                     typeof(BaseBrowser).GetMethod("repositoryDocument_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
-                for (int i = 0; i < 100 && !File.Exists(opener + ".opened"); i++)
-                    System.Threading.Thread.Sleep(100);
-                Assert.Equal("site plan", File.ReadAllText(opener + ".opened"));
+                    var docs = (DevExpress.XtraEditors.ImageListBoxControl)typeof(BaseBrowser).GetField("docsListBoxControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                    var popup = (DevExpress.XtraBars.PopupControlContainer)typeof(BaseBrowser).GetField("popupControlContainerDocs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                    Assert.True(popup.IsOpened);
+                    Assert.Equal(new[] { "plan.txt", "photo.txt" }, docs.Items.Cast<object>().Select(docs.GetItemText));
+                    var click = typeof(BaseBrowser).GetMethod("listBoxControl_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        var item = docs.GetItemRectangle(i);
+                        click.Invoke(window, new object[] { docs, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, item.X + 2, item.Y + 2, 0) });
+                    }
+                    for (int i = 0; i < 100 && !(File.Exists(opener + ".log") && File.ReadAllText(opener + ".log").Length == "plan;photo;".Length); i++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.Equal(new[] { "photo", "plan" }, File.ReadAllText(opener + ".log").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(x => x));
+
+                    // The plan is deleted from the list (the user agrees), and the project saved.
+                    docs.SelectedIndex = 0;
+                    using (new DialogAnswer(form => { form.DialogResult = System.Windows.Forms.DialogResult.Yes; return true; }))
+                        typeof(BaseBrowser).GetMethod("DeleteItem_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, new DevExpress.XtraBars.ItemClickEventArgs(new DevExpress.XtraBars.BarButtonItem(), null) });
+                    Assert.Equal(new[] { "photo.txt" }, docs.Items.Cast<object>().Select(docs.GetItemText));
+                    // The user's next click outside closes the list.
+                    popup.HidePopup();
+                    Assert.True((await window.SaveDatabase(false)).IsSuccess);
+                }
+                list.FileArchiveInfo.ZipArchive?.Dispose();
+
+                list = Open();
+                Assert.EndsWith("_photo.txt", Assert.Single(list.Single().Attachments));
+                Assert.EndsWith("_photo.txt", Assert.Single(list.Single().Element.Element("As").Elements("A")).Value);
+                Assert.EndsWith("_photo.txt", Assert.Single(list.FileArchiveInfo.ZipArchive.Entries, x => x.FileName.StartsWith(Constants.ATTACHMENT_FOLDER)).FileName);
                 list.FileArchiveInfo.ZipArchive?.Dispose();
             }
             finally

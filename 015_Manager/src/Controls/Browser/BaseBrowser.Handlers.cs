@@ -768,7 +768,9 @@ namespace Manager.Controls.Browser
             }
             foreach (var attachment in data.Attachments)
             {
-                docsListBoxControl.Items.Add(attachment);
+                // Shown by the name it was added under, without its folder and unique key.
+                var name = attachment.Substring(attachment.LastIndexOfAny(new[] { '/', '\\' }) + 1);
+                docsListBoxControl.Items.Add(new ImageListBoxItem(attachment, name.Substring(name.IndexOf('_') + 1), -1));
             }
         }
 
@@ -820,7 +822,7 @@ namespace Manager.Controls.Browser
             {
                 attachmentRightClickpopupMenu.ShowPopup(MousePosition);
             }
-            else if (e.Clicks > 1)
+            else if (e.Button == MouseButtons.Left)
             {
                 OpenAttachment(SelectedAttachment, false);
             }
@@ -850,7 +852,13 @@ namespace Manager.Controls.Browser
             {
                 return;
             }
+            // The node's entry goes from its As list, and the file from the project when no other node lists it.
             data.Attachments.Remove(attachment);
+            data.Element.Element(MStructure.Attachments.StringValue)?.Elements().Where(x => MPath.IsEqualRelativePath(x.Value, attachment)).Remove();
+            if (!DatasourceTv.Any(x => x.Attachments.Any(a => MPath.IsEqualRelativePath(a, attachment))))
+            {
+                DatasourceTv.FileArchiveInfo.ZipArchive.RemoveEntries(DatasourceTv.FileArchiveInfo.ZipArchive.Entries.Where(x => MPath.IsEqualRelativePath(x.FileName, attachment)).ToList());
+            }
             data.HasAttachments = data.Attachments.Any();
             data.IsModified = true;
             DatasourceTv.IsDirty = true;
@@ -860,7 +868,7 @@ namespace Manager.Controls.Browser
 
         private void repositoryDocument_Click(object sender, EventArgs e)
         {
-            // The attachment cell opens the node's first attachment, or offers to add one.
+            // The attachment cell lists the node's attachments in their popup, or offers to add one.
             if (!(treeList1.GetDataRecordByNode(treeList1.FocusedNode) is ITreeViewData data))
             {
                 return;
@@ -868,7 +876,7 @@ namespace Manager.Controls.Browser
             FillAttachmentList(data);
             if (data.Attachments?.Any() == true)
             {
-                OpenAttachment(data.Attachments.First(), false);
+                popupControlContainerDocs.ShowPopup(MousePosition);
             }
             else
             {
