@@ -31,14 +31,14 @@ namespace Manager.Tests.Reports
             "<Data>" +
             "<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>" +
             "<SO Id=\"a1\"><OID>35</OID><N>Kettle</N><PID>s1</PID><Ps><P Id=\"4\"><V>Kettle</V></P><P Id=\"195\"><V>Electric kettle</V></P></Ps><Ms>" +
-            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m1\"><MID>12</MID><S>1</S><C>After repair</C><Rs><R Id=\"1\"><V>0.12 Ohm</V><S>1</S></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "<SO Id=\"a2\"><OID>35</OID><N>Drill</N><PID>s1</PID><Ps><P Id=\"4\"><V>Drill</V></P><P Id=\"195\"><V>Hammer drill</V></P></Ps><Ms>" +
-            "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m2\"><MID>12</MID><S>2</S><C>Cable damaged</C><Rs><R Id=\"1\"><V>0.87 Ohm</V><S>2</S></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "<SO Id=\"l1\"><OID>109</OID><N>Lathe</N><PID>s1</PID><Ps><P Id=\"4\"><V>Lathe</V></P></Ps></SO>" +
             "<SO Id=\"p1\"><OID>111</OID><N>Spindle motor</N><PID>l1</PID><Ps><P Id=\"4\"><V>Spindle motor</V></P></Ps><Ms>" +
-            "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
+            "<M Id=\"m3\"><MID>12</MID><S>1</S><C>Checked</C><Rs><R Id=\"1\"><V>0.05 Ohm</V><S>1</S></R></Rs><MPs><MP Id=\"2\"><V>10 A</V></MP></MPs></M>" +
             "</Ms></SO>" +
             "</Data>";
 
@@ -126,12 +126,13 @@ namespace Manager.Tests.Reports
         // Each shipped report, for an object it is offered for, and the lines its PDF holds: the
         // header typed into the wizard, the appliances' types (their Appliance name parameter) and
         // EETR FD's appliance name (its naming parameter, which holds an object's name), or the
-        // machine's and its part's names, each measured value on a line of its own, apart from
-        // the comment under it; EETR PRO's APPLIANCE ID label apart from the appliance's name beside it.
+        // machine's and its part's names, each measured value on a line of its own with its
+        // parameter and its own status, apart from the comment under it, its line breaks drawn as
+        // none of the letters; EETR PRO's APPLIANCE ID label apart from the appliance's name beside it.
         [Theory]
-        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair", "APPLIANCE", "Kettle", "Drill" })]
-        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "Acme workshop", "NAME: Hammer drill", "Drill", "R PE: 0.87 Ohm", "Cable damaged" })]
-        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Acme workshop", "Lathe", "Spindle motor", "R PE: 0.05 Ohm", "Checked" })]
+        [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm Test current: 10 A Pass", "R PE: 0.87 Ohm Test current: 10 A Fail", "After repair", "APPLIANCE", "Kettle", "Drill" })]
+        [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "Acme workshop", "NAME: Hammer drill", "Drill", "R PE: 0.87 Ohm Test current: 10 A Fail", "Cable damaged" })]
+        [InlineData("l1", "MACHINE", new[] { "l1 Pass Checked" }, new[] { "Acme workshop", "Lathe", "Spindle motor", "R PE: 0.05 Ohm Test current: 10 A Pass", "Checked" })]
         public void CreateReportShowsTheWizardOfTheProjectsMeasurements(string node, string report, string[] measurements, string[] lines)
         {
             Focus(node);
@@ -154,6 +155,7 @@ namespace Manager.Tests.Reports
                 var text = document.GetPages().SelectMany(p => p.GetWords().GroupBy(w => Math.Round(w.BoundingBox.Bottom)).Select(l => string.Join(" ", l.OrderBy(w => w.BoundingBox.Left).Select(w => w.Text)))).ToList();
                 Assert.All(lines, line => Assert.Contains(text, l => $" {l} ".Contains($" {line} ")));
                 Assert.DoesNotContain(text, l => l.Split(' ').Any(w => w == "a1" || w == "a2" || w == "l1"));
+                Assert.DoesNotContain(document.GetPages().SelectMany(p => p.Letters), l => l.Value.Any(c => c == '\uFFFD' || char.IsControl(c)));
             }
         }
 
