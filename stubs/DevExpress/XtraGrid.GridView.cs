@@ -558,7 +558,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     }
                     if (height == padded) continue;
                     Grid.Rows[i].Height += height - padded;
-                    Grid.Rows[i].DefaultCellStyle.Padding = new Padding(0, 0, 0, height);
+                    // a style of the row's own: Mono makes each row as a memberwise clone of the grid's row template, so
+                    // the rows share the template's style, and a padding set there went to every row (and every new one)
+                    Grid.Rows[i].DefaultCellStyle = new DataGridViewCellStyle(Grid.Rows[i].DefaultCellStyle) { Padding = new Padding(0, 0, 0, height) };
                 }
                 int indicator = Grid.RowHeadersVisible ? Grid.RowHeadersWidth : 0;
                 foreach (var pair in detailGrids)
@@ -662,8 +664,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                     // Mono's DataGridView keeps its first shown column and current cell past the end of fewer columns and
                     // fails to paint: the current cell goes to the first column, which scrolls back to it, beforehand
                     if (g.RowCount > 0 && g.ColumnCount > 0) try { g.CurrentCell = g.Rows[Math.Max(0, g.CurrentCell?.RowIndex ?? 0)].Cells[0]; } catch (InvalidOperationException) { }
-                    g.Columns.Clear();
-                    foreach (var c in cols) g.Columns.Add(CreateGridColumn(c));
+                    // Mono's Columns.Clear clears the rows before its columns are whole again: a detail grid hidden for its
+                    // removed row there repaints this grid at once, past its columns; the details wait for the new columns
+                    layingOutDetails = true;
+                    try
+                    {
+                        g.Columns.Clear();
+                        foreach (var c in cols) g.Columns.Add(CreateGridColumn(c));
+                    }
+                    finally { layingOutDetails = false; }
                 }
                 foreach (DataGridViewColumn dc in g.Columns)
                 {
@@ -714,6 +723,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             finally { g.ResumeLayout(); }
             ApplyRowFilter();
             ApplyRowHeights();
+            LayoutDetails();
         }
 
         DataGridViewColumn CreateGridColumn(GridColumn c)

@@ -212,6 +212,28 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal("16 A", list.Single(x => x.Id == "m1").Element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
         }
 
+        /// <summary>
+        /// With a second measurement under the object, the first results row keeps its cells above
+        /// its detail grid and the second row its own height (the rows shared one style, so the
+        /// padding for the first row's detail went to every row).
+        /// </summary>
+        [Fact]
+        public void EachResultRowKeepsItsCellsAboveItsOwnDetail()
+        {
+            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
+            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
+            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
+                Call(window, "AddFromMeasurementsDropDown", rLow);
+            Focus("a1");
+
+            var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
+            var detail = rows.Controls.OfType<DataGridView>().Single();
+            Assert.Equal(2, rows.RowCount);
+            Assert.Equal(rows.GetRowDisplayRectangle(0, false).Bottom, detail.Bottom);
+            Assert.InRange(detail.Top - rows.GetRowDisplayRectangle(0, false).Top, 16, 30);
+            Assert.InRange(rows.GetRowDisplayRectangle(1, false).Height, 16, 30);
+        }
+
         [Theory]
         [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
         [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
