@@ -89,7 +89,7 @@ namespace DevExpress.XtraReports.UI
         public event System.Drawing.Printing.PrintEventHandler BeforePrint;
         public event EventHandler AfterPrint;
         protected virtual void OnBeforePrint(System.Drawing.Printing.PrintEventArgs e) { BeforePrint?.Invoke(this, e); }
-        internal void RaiseBeforePrint() { OnBeforePrint(new System.Drawing.Printing.PrintEventArgs()); foreach (var c in Controls) c.RaiseBeforePrint(); AfterPrint?.Invoke(this, EventArgs.Empty); }
+        internal void RaiseBeforePrint(Action print = null) { OnBeforePrint(new System.Drawing.Printing.PrintEventArgs()); foreach (var c in Controls) c.RaiseBeforePrint(); print?.Invoke(); AfterPrint?.Invoke(this, EventArgs.Empty); }
         public PointF LocationF { get { return new PointF(LocationFloat.X, LocationFloat.Y); } set { LocationFloat = new PointFloat(value.X, value.Y); } }
         public int Bottom { get { return (int)(LocationFloat.Y + SizeF.Height); } }
         public StylePriority StylePriority { get; } = new StylePriority();
@@ -216,14 +216,17 @@ namespace DevExpress.XtraReports.UI
         public DevExpress.XtraPrinting.Drawing.Watermark Watermark { get; } = new DevExpress.XtraPrinting.Drawing.Watermark();
         public PrintingSystemBase PrintingSystem { get; } = new PrintingSystem();
         public List<Page> Pages { get { return PrintingSystem.Pages; } }
+        /// <summary>The pages CreateDocument drew, which the preview, print and PDF export show.</summary>
+        internal List<Bitmap> Document { get; private set; }
         public ExportOptions ExportOptions { get { return PrintingSystem.ExportOptions; } }
         public event EventHandler ParametersRequestSubmit;
-        /// <summary>Runs the controls' BeforePrint handlers and makes one page.</summary>
+        /// <summary>Runs the controls' BeforePrint handlers, draws the pages, then runs AfterPrint.</summary>
         public void CreateDocument() { CreateDocument(false); }
         public void CreateDocument(bool buildPagesInBackground)
         {
             PrintingSystem.ClearContent();
-            RaiseBeforePrint();
+            // the pages are drawn before the report's AfterPrint, which may undo what its BeforePrint set up for them
+            RaiseBeforePrint(() => Document = PageRenderer.Render(this));
             PrintingSystem.Pages.Add(new Page { Index = 0 });
             PrintingSystem.End();
         }

@@ -314,6 +314,37 @@ namespace Manager.Tests.ProjectWindow
             }
         }
 
+        /// <summary>
+        /// Print results on an object whose measurement has a comment prints the comment: the
+        /// results view shows its comment column for the print and hides it again, while the
+        /// grid on screen keeps painting (it painted a column the rebuilt grid no longer had).
+        /// </summary>
+        [Fact]
+        public void PrintResultsPrintsTheCommentOfAMeasurement()
+        {
+            Focus("m1");
+            Call(window, "BtnAddComment_ItemClick", null, Click());
+            Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Lead ok";
+            Field<DevExpress.XtraBars.PopupControlContainer>(window, "popupControlContainer").HidePopup();
+            Focus("a1");
+            Exception painting = null;
+            System.Threading.ThreadExceptionEventHandler failed = (s, e) => painting = e.Exception;
+            Application.ThreadException += failed;
+            try
+            {
+                Call(window, "PrintResults_ItemClick", null, Click());
+                window.Refresh();
+            }
+            finally
+            {
+                Application.ThreadException -= failed;
+            }
+
+            Assert.Null(painting);
+            using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
+                Assert.Contains(AllControls(preview).OfType<PictureBox>(), p => p.AccessibleDescription.Contains("Lead ok"));
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
