@@ -212,6 +212,28 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal("16 A", list.Single(x => x.Id == "m1").Element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
         }
 
+        /// <summary>
+        /// With a second measurement under the object, the first results row keeps its cells above
+        /// its detail grid and the second row its own height (the rows shared one style, so the
+        /// padding for the first row's detail went to every row).
+        /// </summary>
+        [Fact]
+        public void EachResultRowKeepsItsCellsAboveItsOwnDetail()
+        {
+            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
+            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
+            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
+                Call(window, "AddFromMeasurementsDropDown", rLow);
+            Focus("a1");
+
+            var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
+            var detail = rows.Controls.OfType<DataGridView>().Single();
+            Assert.Equal(2, rows.RowCount);
+            Assert.Equal(rows.GetRowDisplayRectangle(0, false).Bottom, detail.Bottom);
+            Assert.InRange(detail.Top - rows.GetRowDisplayRectangle(0, false).Top, 16, 30);
+            Assert.InRange(rows.GetRowDisplayRectangle(1, false).Height, 16, 30);
+        }
+
         [Theory]
         [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
         [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
@@ -290,6 +312,37 @@ namespace Manager.Tests.ProjectWindow
                 // No designer placeholder (the results print's footer label) is printed.
                 Assert.DoesNotContain(pages, p => p.Contains("Label2"));
             }
+        }
+
+        /// <summary>
+        /// Print results on an object whose measurement has a comment prints the comment: the
+        /// results view shows its comment column for the print and hides it again, while the
+        /// grid on screen keeps painting (it painted a column the rebuilt grid no longer had).
+        /// </summary>
+        [Fact]
+        public void PrintResultsPrintsTheCommentOfAMeasurement()
+        {
+            Focus("m1");
+            Call(window, "BtnAddComment_ItemClick", null, Click());
+            Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Lead ok";
+            Field<DevExpress.XtraBars.PopupControlContainer>(window, "popupControlContainer").HidePopup();
+            Focus("a1");
+            Exception painting = null;
+            System.Threading.ThreadExceptionEventHandler failed = (s, e) => painting = e.Exception;
+            Application.ThreadException += failed;
+            try
+            {
+                Call(window, "PrintResults_ItemClick", null, Click());
+                window.Refresh();
+            }
+            finally
+            {
+                Application.ThreadException -= failed;
+            }
+
+            Assert.Null(painting);
+            using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
+                Assert.Contains(AllControls(preview).OfType<PictureBox>(), p => p.AccessibleDescription.Contains("Lead ok"));
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
