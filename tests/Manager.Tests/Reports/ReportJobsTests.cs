@@ -128,6 +128,7 @@ namespace Manager.Tests.Reports
         // EETR FD's appliance name (its naming parameter, which holds an object's name), or the
         // machine's and its part's names, each measured value on a line of its own, apart from
         // the comment under it; EETR PRO's APPLIANCE ID label apart from the appliance's name beside it.
+        // Each tagged control of the wizard's pages finds its wizard parameter (no FillDefVals error).
         [Theory]
         [InlineData("s1", "EETR_PRO", new[] { "a1 Pass After repair", "a2 Fail Cable damaged" }, new[] { "Acme workshop", "TYPE: Electric kettle", "TYPE: Hammer drill", "R PE: 0.12 Ohm", "R PE: 0.87 Ohm", "After repair", "APPLIANCE", "Kettle", "Drill" })]
         [InlineData("a2", "EETR_FD_Single", new[] { "a2 Fail Cable damaged" }, new[] { "Acme workshop", "NAME: Hammer drill", "Drill", "R PE: 0.87 Ohm", "Cable damaged" })]
@@ -136,9 +137,23 @@ namespace Manager.Tests.Reports
         {
             Focus(node);
             var created = false;
-            using (new DialogAnswer(form => form is MlReportSelection selection && !created && (created = Create(selection, report))))
-                Click("CreateReport_ItemClick");
+            // The program's log (set up by its logger) also goes to a list while the wizard opens.
+            var config = Manager.Util.MLogger.Logger.Factory.Configuration;
+            var log = new NLog.Targets.MemoryTarget("wizard");
+            config.AddRuleForAllLevels(log);
+            NLog.LogManager.ReconfigExistingLoggers();
+            try
+            {
+                using (new DialogAnswer(form => form is MlReportSelection selection && !created && (created = Create(selection, report))))
+                    Click("CreateReport_ItemClick");
+            }
+            finally
+            {
+                config.RemoveTarget(log.Name);
+                NLog.LogManager.ReconfigExistingLoggers();
+            }
 
+            Assert.DoesNotContain(log.Logs, line => line.Contains("FillDefVals"));
             var (wizard, rows) = Wizard();
             Assert.Equal(measurements, rows);
             // The header takes typed text (its field allows custom values); leaving it keeps it.
