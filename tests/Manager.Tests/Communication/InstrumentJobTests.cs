@@ -69,6 +69,9 @@ namespace Manager.Tests.Communication
                 Assert.Equal(StepState.FinishedOK, sequence.SequenceState);
                 Assert.True(sequence.IsNewData);
                 Assert.Contains(sequence.DatasourceTV, node => node.Name == "Site A");
+                // The project's record of the instrument (which a save writes) keeps the hardware version it reports.
+                Assert.Equal("2.0", sequence.InstrumentData.HwVersion);
+                Assert.Equal("2.0", sequence.DatasourceTV.Instruments.Single(x => x.Serial == sequence.InstrumentData.SerialNumber).HWVersion);
             }
             finally
             {
