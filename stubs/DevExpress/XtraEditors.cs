@@ -676,8 +676,15 @@ namespace DevExpress.XtraEditors
 
     public class TimeEdit : ButtonEdit
     {
-        readonly DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
-        public TimeEdit() { UseInner(picker); picker.ValueChanged += (s, e) => { if (!Updating) InnerValueChanged(picker.Value); }; }
+        readonly DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true, ShowCheckBox = true };
+        public TimeEdit()
+        {
+            UseInner(picker);
+            // the picker's tick tells whether the editor has a value: with none the picker's own time shows greyed and
+            // unticked; ticking it takes that time (Mono's picker raises no ValueChanged for its tick), unticking clears it
+            picker.ValueChanged += (s, e) => { if (!Updating) InnerValueChanged(picker.Checked ? (object)picker.Value : null); };
+            picker.MouseUp += (s, e) => { if (!Updating && picker.Checked != (EditValue is DateTime)) InnerValueChanged(picker.Checked ? (object)picker.Value : null); };
+        }
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTimeEdit(); }
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)base.Properties; } }
         public DateTime Time { get { return EditValue is DateTime d ? d : DateTime.MinValue; } set { EditValue = value; } }
@@ -687,7 +694,8 @@ namespace DevExpress.XtraEditors
             var f = Properties.DisplayFormat.FormatString;
             var info = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
             if (f == "G" || f == "g") { picker.Format = DateTimePickerFormat.Custom; picker.CustomFormat = info.ShortDatePattern + " " + (f == "G" ? info.LongTimePattern : info.ShortTimePattern); }
-            if (value is DateTime d && d >= picker.MinDate) picker.Value = d;
+            picker.Checked = value is DateTime d && d >= picker.MinDate;
+            if (picker.Checked) picker.Value = (DateTime)value;
         }
     }
 

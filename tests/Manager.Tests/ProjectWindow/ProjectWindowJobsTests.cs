@@ -213,25 +213,33 @@ namespace Manager.Tests.ProjectWindow
         }
 
         [Theory]
-        [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A")]
-        [InlineData("AddInspectionsBarButton_ItemClick", 4, null)]
-        public void TestPickedFromTheAddListIsAddedUnderTheObject(string button, int id, string current)
+        [InlineData("AddMeasurementsBarButton_ItemClick", 12, "25 A", "05.03.2024 09:30:00")]
+        [InlineData("AddInspectionsBarButton_ItemClick", 4, null, null)]
+        public void TestPickedFromTheAddListIsAddedUnderTheObject(string button, int id, string current, string date)
         {
             Call(window, button, null, Click());
             var offered = (System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource;
             var picked = offered.Cast<IAreaGroupItem>().First(x => x.ItemId == id);
 
-            // A measurement is added once its editor is saved; an inspection at once.
-            using (new DialogAnswer(SaveEditorWithCurrent(current)))
+            // A measurement is added once its editor is saved, its test date (parameter 1) entered in
+            // the editor's date box; an inspection at once.
+            var save = SaveEditorWithCurrent(current);
+            using (new DialogAnswer(form =>
+            {
+                if (form is EditFunctionNew editor)
+                    ((DevExpress.XtraEditors.BaseEdit)Field<System.ComponentModel.BindingList<Manager.Controls.Editor.CParameterEditor>>(editor, "editControls").Single(x => x.MvvValue.ObjectDefinitionId == 1).Editor).EditValue =
+                        DateTime.ParseExact(date, "dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                return save(form);
+            }))
                 Call(window, "AddFromMeasurementsDropDown", picked);
 
+            Func<ITreeViewData, string, string> parameter = (test, mp) => test.Element.Descendants("MP").SingleOrDefault(x => (string)x.Attribute("Id") == mp)?.Element("V").Value;
             var added = list.Single(x => x.ParentID == "a1" && x.Id != "m1");
             Assert.Equal(id, added.ObjectID);
-            if (current != null)
-                Assert.Equal(current, added.Element.Descendants("MP").Single(x => (string)x.Attribute("Id") == "2").Element("V").Value);
+            Assert.Equal(new[] { date, current }, new[] { parameter(added, "1"), parameter(added, "2") });
             Assert.True(list.IsDirty);
             var reopened = SaveAndReopen(window, list);
-            Assert.Contains(reopened, x => x.ParentID == "a1" && x.ObjectID == id && x.Id != "m1");
+            Assert.Equal(date, parameter(Assert.Single(reopened, x => x.ParentID == "a1" && x.ObjectID == id && x.Id != "m1"), "1"));
             reopened.FileArchiveInfo.ZipArchive?.Dispose();
         }
 
