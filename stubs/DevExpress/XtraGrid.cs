@@ -285,13 +285,16 @@ namespace DevExpress.XtraGrid
                 y += height;
                 gv?.RaiseAfterPrintRow(new DevExpress.XtraGrid.Views.Printing.PrintRowEventArgs(printingSystem, null, graph, r, level, level * 10, (int)y));
                 if (gv == null || !gv.OptionsPrint.PrintDetails) continue;
-                // a row keeps one detail view, whichever relation opened it: it is printed once
+                // a row keeps one detail view, whichever relation opened it: it is printed once; a row the print opened
+                // is closed again, as the print leaves the view on screen as it was
                 var printed = new HashSet<BaseView>();
+                bool opened = gv.GetMasterRowExpanded(r);
                 for (int relation = 0; relation < gv.GetRelationCount(r); relation++)
                 {
                     if (gv.OptionsPrint.ExpandAllDetails) gv.ExpandMasterRow(r, relation);
                     if (gv.GetDetailView(r, relation) is ColumnView detail && printed.Add(detail)) PrintRows(detail, graph, level + 1, ref y);
                 }
+                if (!opened && gv.GetMasterRowExpanded(r)) gv.CollapseMasterRow(r);
             }
         }
         /// <summary>A cell's text in its column's font (a BeforePrintRow handler may set it for the row), wrapped where the column wraps.</summary>

@@ -317,16 +317,23 @@ namespace Manager.Tests.ProjectWindow
         /// <summary>
         /// Print results on an object whose measurement has a comment prints the comment: the
         /// results view shows its comment column for the print and hides it again, while the
-        /// grid on screen keeps painting (it painted a column the rebuilt grid no longer had).
+        /// grid on screen keeps painting (it painted a column the rebuilt grid no longer had). A row
+        /// that was closed on screen is closed again after the print has printed its details.
         /// </summary>
         [Fact]
         public void PrintResultsPrintsTheCommentOfAMeasurement()
         {
+            // A second measurement, whose row stays closed under the opened first row.
+            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
+            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
+            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
+                Call(window, "AddFromMeasurementsDropDown", rLow);
             Focus("m1");
             Call(window, "BtnAddComment_ItemClick", null, Click());
             Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Lead ok";
             Field<DevExpress.XtraBars.PopupControlContainer>(window, "popupControlContainer").HidePopup();
             Focus("a1");
+            var grid = (GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView;
             Exception painting = null;
             System.Threading.ThreadExceptionEventHandler failed = (s, e) => painting = e.Exception;
             Application.ThreadException += failed;
@@ -341,6 +348,8 @@ namespace Manager.Tests.ProjectWindow
             }
 
             Assert.Null(painting);
+            // The print opened the closed row for its details and leaves it closed on screen.
+            Assert.False(grid.GetMasterRowExpanded(1));
             using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
                 Assert.Contains(AllControls(preview).OfType<PictureBox>(), p => p.AccessibleDescription.Contains("Lead ok"));
         }
