@@ -72,6 +72,9 @@ namespace Manager.Tests.Communication
                 // The project's record of the instrument (which a save writes) keeps the hardware version it reports.
                 Assert.Equal("2.0", sequence.InstrumentData.HwVersion);
                 Assert.Equal("2.0", sequence.DatasourceTV.Instruments.Single(x => x.Serial == sequence.InstrumentData.SerialNumber).HWVersion);
+                // Each result keeps its own status, which the results grid and the reports show: the drill's R PE failed.
+                var drill = new Manager.Database.DataSets.MeasurementInterlayerObject(sequence.DatasourceTV.Single(node => node.Id == "m2"));
+                Assert.Equal(global::InterLayer.Common.Statuses.GeneralStatus.Fail, drill.RowDataSets.OfType<Manager.Database.GUIDataHelper.ResultTableRowData>().Single().Status.Value);
             }
             finally
             {

@@ -53,7 +53,7 @@ namespace Manager.Tests.SdkAggregator
                 var crc = new CRCheck();
                 var doc = XDocument.Parse(text);
                 Assert.True(crc.CheckContentWithCrc(doc.Root.Attribute("Id").Value, crc.getContentForElsalixCrcChecking(text)));
-                Assert.Equal(new[] { "Site A", "Kitchen" }, doc.Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
+                Assert.Equal(new[] { "Site A", "Kitchen", "Kettle", "Drill" }, doc.Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
                 Assert.Equal("12130592", doc.Root.Element("Is").Element("I").Element("ISer").Value);
                 // The owner the instrument's file names is kept, so the program's owner check sees it.
                 Assert.Equal("CA", doc.Root.Element("Header").Element("FileOwner").Value);
@@ -81,7 +81,7 @@ namespace Manager.Tests.SdkAggregator
                 Assert.Equal(File.ReadAllBytes(autotest.Value.FullName), written.Single(f => f.Key.EndsWith(".atmpx")).Value);
                 var uploaded = Path.GetTempFileName();
                 File.WriteAllBytes(uploaded, written.Single(f => f.Key.EndsWith(".solrerel")).Value);
-                Assert.Equal(new[] { "Site A", "Kitchen" }, XDocument.Parse(ReadPadf(uploaded)).Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
+                Assert.Equal(new[] { "Site A", "Kitchen", "Kettle", "Drill" }, XDocument.Parse(ReadPadf(uploaded)).Root.Element("Data").Elements("SO").Select(e => e.Element("N").Value));
             }
         }
 

@@ -195,7 +195,7 @@ namespace Ion.Sdk.Ici.Communication.Files
                 Status = (IciStatus)(int)element.Element("S"),
             };
             measurement.Parameters.AddRange(element.Element("MPs")?.Elements("MP").Select(ReadParameter) ?? Enumerable.Empty<IciBaseParameter>());
-            measurement.Results.AddRange(element.Element("Rs")?.Elements("R").Select(x => new IciMeasurementResult((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementResult>());
+            measurement.Results.AddRange(element.Element("Rs")?.Elements("R").Select(x => new IciMeasurementResult((int)x.Attribute("Id"), (string)x.Element("V")) { Status = (IciStatus)((int?)x.Element("S") ?? 0) }) ?? Enumerable.Empty<IciMeasurementResult>());
             measurement.Limits.AddRange(element.Element("Ls")?.Elements("L").Select(x => new IciMeasurementLimit((int)x.Attribute("Id"), (string)x.Element("V"))) ?? Enumerable.Empty<IciMeasurementLimit>());
             return new IciSingleTest(measurement) { Guid = (string)element.Attribute("Id"), Comment = (string)element.Element("C"), InstrumentGuid = (string)element.Element("IGuId") };
         }
@@ -298,7 +298,7 @@ namespace Ion.Sdk.Ici.Communication.Files
                 string.IsNullOrEmpty(test.InstrumentGuid) ? null : new XElement("IGuId", test.InstrumentGuid),
                 string.IsNullOrEmpty(test.Comment) ? null : new XElement("C", test.Comment),
                 new XElement("MPs", measurement.Parameters.Where(x => x.HasValue).Select(x => CreateParameter("MP", x))),
-                new XElement("Rs", measurement.Results.Select(x => new XElement("R", new XAttribute("Id", x.ResultId), new XElement("V", x.Value)))),
+                new XElement("Rs", measurement.Results.Select(x => new XElement("R", new XAttribute("Id", x.ResultId), new XElement("V", x.Value), new XElement("S", (int)x.Status)))),
                 new XElement("Ls", measurement.Limits.Select(x => new XElement("L", new XAttribute("Id", x.LimitId), new XElement("V", x.Value)))));
         }
 

@@ -35,6 +35,8 @@ namespace Ion.Sdk.Ici.Data.Measurements
         public int ResultId { get; set; }
 
         public string Value { get; set; }
+
+        public IciStatus Status { get; set; }
     }
 
     public class IciMeasurementLimit
