@@ -139,6 +139,17 @@ namespace Manager.Tests.ProjectWindow
             };
         }
 
+        /// <summary>
+        /// Adds a second R low measurement under the focused object from the Add measurements list.
+        /// </summary>
+        private void AddRLow()
+        {
+            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
+            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
+            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
+                Call(window, "AddFromMeasurementsDropDown", rLow);
+        }
+
         [Fact]
         public void MeasurementEditedFromItsGridRowIsWrittenAndShownAgain()
         {
@@ -220,10 +231,7 @@ namespace Manager.Tests.ProjectWindow
         [Fact]
         public void EachResultRowKeepsItsCellsAboveItsOwnDetail()
         {
-            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
-            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
-            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
-                Call(window, "AddFromMeasurementsDropDown", rLow);
+            AddRLow();
             Focus("a1");
 
             var rows = Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").Controls.OfType<DataGridView>().Single();
@@ -332,10 +340,7 @@ namespace Manager.Tests.ProjectWindow
         public void PrintResultsPrintsTheCommentOfAMeasurement()
         {
             // A second measurement, whose row stays closed under the opened first row.
-            Call(window, "AddMeasurementsBarButton_ItemClick", null, Click());
-            var rLow = ((System.Collections.IEnumerable)Field<DevExpress.XtraGrid.GridControl>(window, "measurementsDrowDownGridControl").DataSource).Cast<IAreaGroupItem>().First(x => x.ItemId == 12);
-            using (new DialogAnswer(SaveEditorWithCurrent("25 A")))
-                Call(window, "AddFromMeasurementsDropDown", rLow);
+            AddRLow();
             Focus("m1");
             Call(window, "BtnAddComment_ItemClick", null, Click());
             Field<DevExpress.XtraEditors.MemoEdit>(window, "memoEdit1").Text = "Lead ok";
