@@ -690,8 +690,9 @@ namespace DevExpress.XtraBars
                 dropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); ReturnToOwner(); };
             }
             var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty };
-            Visible = true;
+            Location = Point.Empty;
             dropDown.Items.Add(host);
+            Visible = true;
             dropDown.Show(screenPoint);
             if (CloseOnOuterMouseClick) Application.AddMessageFilter(outerClick = new OuterClick(this));
         }
@@ -712,6 +713,12 @@ namespace DevExpress.XtraBars
         // the panel goes back to its form after each showing; the drop-down is kept for the next one
         // (Mono's message loop may still hold it after a click inside it) and goes with the panel
         Control owner;
+        // outside its popup the container stays hidden in its parent: showing it there only makes its window
+        protected override void SetVisibleCore(bool value)
+        {
+            if (value && (dropDown == null || dropDown.Items.Count == 0)) { if (!IsHandleCreated) CreateHandle(); return; }
+            base.SetVisibleCore(value);
+        }
         public void HidePopup() { if (dropDown != null) { if (dropDown.Visible) dropDown.Close(); ReturnToOwner(); } }
         void ReturnToOwner() { if (outerClick != null) { Application.RemoveMessageFilter(outerClick); outerClick = null; } dropDown.Items.Clear(); if (Parent == dropDown) dropDown.Controls.Remove(this); if (owner != null && !owner.IsDisposed && Parent != owner) { Visible = false; owner.Controls.Add(this); } }
         protected override void Dispose(bool disposing) { if (disposing) { dropDown?.Dispose(); dropDown = null; } base.Dispose(disposing); }

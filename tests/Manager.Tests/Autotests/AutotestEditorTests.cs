@@ -12,10 +12,11 @@ namespace Manager.Tests.Autotests
     public class AutotestEditorTests
     {
         /// <summary>
-        /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325;
-        /// withAutotest puts in one autotest with its first steps (its footer holds a command).
+        /// A new autotest collection saved by the program, in the region of the catalogue's MI 3325,
+        /// with an autotest of each given name, described as "name note", with its first steps (its
+        /// footer holds a command).
         /// </summary>
-        internal static string NewCollectionFile(bool withAutotest = false)
+        internal static string NewCollectionFile(params string[] autotests)
         {
             var folder = Manager.Tests.InterLayer.Catalogues.Folder;
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
@@ -24,11 +25,13 @@ namespace Manager.Tests.Autotests
             try
             {
                 var template = new AutotestTemplate();
-                if (withAutotest)
+                foreach (var name in autotests)
                 {
                     new AutotestDataDisplay();
-                    var autotest = new Autotest(template, AutotestTemplate.rootId) { Name = "Checks" };
+                    var autotest = new Autotest(template, AutotestTemplate.rootId);
                     autotest.CreateInitialSteps();
+                    autotest.Name = name;
+                    autotest.Description = name + " note";
                     template.AutotestItems.Add(autotest);
                     template.TreeViewLinks.Add(new AutotestLink(template, autotest.Name, AutotestTemplate.rootId, autotest.Id));
                 }

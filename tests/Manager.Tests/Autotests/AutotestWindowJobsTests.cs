@@ -118,7 +118,7 @@ namespace Manager.Tests.Autotests
         [Fact]
         public void AnAutotestFileWithCommandsOpensAsTheFirstAction()
         {
-            var path = AutotestEditorTests.NewCollectionFile(withAutotest: true);
+            var path = AutotestEditorTests.NewCollectionFile("Checks");
             AutotestDataDisplay.CommandParameters = null;
             AutotestDataDisplay.Commands = new ATCommands();
             using (var answerer = new DialogAnswerer(path))
@@ -129,6 +129,25 @@ namespace Manager.Tests.Autotests
 
             var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
             Assert.Equal(2, Assert.Single(form.GetAutotestTemplate().AutotestItems).Steps.Count);
+        }
+
+        /// <summary>
+        /// The top of the editor shows the name and description of the autotest on screen: the
+        /// first one of an opened file, one picked in the list, and a new one.
+        /// </summary>
+        [Fact]
+        public void EachAutotestShownIsHeadedByItsOwnNameAndDescription()
+        {
+            using (new DialogAnswerer(AutotestEditorTests.NewCollectionFile("Pump", "Drill")))
+                Click("btnOpen");
+            var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            var view = Field<ATView>(form, "atView");
+            Func<string> header = () => Field<Control>(view, "lblAutotestName").Text + " / " + Field<Control>(view, "lblDescription").Text;
+            Assert.Equal("Pump / Pump note", header());
+            Field<ListBoxControl>(form, "autotestList").SelectedIndex = 1;
+            Assert.Equal("Drill / Drill note", header());
+            form.Controls.OfType<PanelControl>().Single().Controls.OfType<SimpleButton>().Single(b => b.Text == Resources.NewAutotest).PerformClick();
+            Assert.Equal(Resources.NewAutotest + " / ", header());
         }
 
         /// <summary>

@@ -129,9 +129,9 @@ namespace Manager.Autotests
                 Prompt.ShowMessageBoxError(Messages.SavingError);
                 return;
             }
-            autotestTemplate.Save(path);
             if (!string.IsNullOrEmpty(path))
                 autotestTemplate.Name = Path.GetFileName(path);
+            autotestTemplate.Save(path);
             UpdateCaption();
         }
 
@@ -147,6 +147,7 @@ namespace Manager.Autotests
             autotestTemplate.TreeViewLinks.Add(new AutotestLink(autotestTemplate, autotest.Name, AutotestTemplate.rootId, autotest.Id));
             autotestList.SelectedItem = autotest;
             atView.FillStepControls(autotest);
+            atView.Refresh();
         }
 
         private void AutotestForm_Load(object sender, EventArgs e)
@@ -154,18 +155,23 @@ namespace Manager.Autotests
             atView.Reload();
             // An empty collection hides the editor (FillStepControls(null)).
             atView.FillStepControls(autotestTemplate.AutotestItems.FirstOrDefault());
+            atView.Refresh();
         }
 
         private void AutotestList_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (autotestList.SelectedItem is Autotest autotest)
+            {
                 atView.FillStepControls(autotest);
+                atView.Refresh();
+            }
         }
 
         private void AtView_AutotestChangeRequested(object sender, AutotestChangeRequestedEventArgs e)
         {
             autotestList.SelectedItem = e.Autotest;
             atView.FillStepControls(e.Autotest);
+            atView.Refresh();
         }
 
         private void UpdateCaption()
