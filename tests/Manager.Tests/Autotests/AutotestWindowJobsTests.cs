@@ -151,6 +151,31 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// An opened collection saved with a new name becomes that file: the next Save writes the
+        /// edit there and leaves the opened file as it was, and Open of the new file finds this window.
+        /// </summary>
+        [Fact]
+        public void ACollectionSavedWithANewNameIsSavedThereAfterwards()
+        {
+            var path = AutotestEditorTests.NewCollectionFile("Pump");
+            var renamed = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
+            using (new DialogAnswerer(path))
+                Click("btnOpen");
+            var form = Assert.Single(container.MdiChildren.OfType<AutotestForm>());
+            var buttons = form.Controls.OfType<PanelControl>().Single().Controls.OfType<SimpleButton>().ToList();
+            using (new DialogAnswerer(renamed))
+                buttons.Single(b => b.Text == Messages.SaveWithNewName).PerformClick();
+            buttons.Single(b => b.Text == Resources.NewAutotest).PerformClick();
+            buttons.Single(b => b.Text == Resources.Save).PerformClick();
+
+            Assert.Equal(2, new AutotestTemplate(renamed).AutotestItems.Count);
+            Assert.Single(new AutotestTemplate(path).AutotestItems);
+            using (new DialogAnswerer(renamed))
+                Click("btnOpen");
+            Assert.Same(form, Assert.Single(container.MdiChildren.OfType<AutotestForm>()));
+        }
+
+        /// <summary>
         /// In an open autotest the step menu pastes the copied step (as it was when copied) before
         /// and after the focused one and deletes the focused one; the header form renames the autotest.
         /// (Commands need the command definitions, which name master region 5000 that the catalogue

@@ -113,8 +113,8 @@ namespace Manager.Autotests
 
         /// <summary>
         /// The template's XML is built from its tree first, as AutotestTemplate.Save expects; an
-        /// empty path saves in place. An autotest that cannot be written is reported and nothing is
-        /// saved.
+        /// empty path saves in place, another path makes the collection that file. An autotest that
+        /// cannot be written is reported and nothing is saved.
         /// </summary>
         public void SaveTo(string path)
         {
@@ -130,8 +130,13 @@ namespace Manager.Autotests
                 return;
             }
             if (!string.IsNullOrEmpty(path))
+            {
                 autotestTemplate.Name = Path.GetFileName(path);
-            autotestTemplate.Save(path);
+                // The collection becomes that file: later saves, Open of it and the last used
+                // collection go there.
+                autotestTemplate.FileArchiveInfo.FileInfo = new FileInfo(path);
+            }
+            autotestTemplate.Save();
             UpdateCaption();
         }
 
