@@ -268,7 +268,7 @@ namespace Manager.Main.ApplicationStructureTranslator
                 }
                 foreach (var entObject in strObject.ChildList)
                 {
-                    addStructureItemToListOld(list, entObject, strObject.GuIds.GuId);
+                    addStructureItemToListOld(list, entObject, newElement.Id);
                 }
             }
             catch (Exception e)
