@@ -52,6 +52,7 @@ namespace Manager.Main.ApplicationStructureTranslator
 		public CommunicationException(GeneralDownloadUploadErrors _errors)
 			: this(_errors.ToFormatedString())
 		{
+			Errors = _errors;
 		}
 
 		/// <summary>
