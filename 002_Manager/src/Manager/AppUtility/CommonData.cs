@@ -239,9 +239,10 @@ namespace Manager.AppUtility
                     else
                         return firstStatus;
                 case GeneralStatus.Running:
-                    // Any non-running second status is handled by swapping the arguments. Aborted
-                    // then wins, and Skipped or NotStarted give back the Running status.
-                    if (secondStatus.Value != GeneralStatus.Running)
+                    // A Pass or Fail second status gives way to Running. Any other non-running second
+                    // status is handled by swapping the arguments. Aborted then wins, and Skipped or
+                    // NotStarted give back the Running status.
+                    if (secondStatus.Value != GeneralStatus.Running && secondStatus.Value != GeneralStatus.Pass && secondStatus.Value != GeneralStatus.Fail)
                         return secondStatus.CompareWith(firstStatus);
                     else
                         return firstStatus;
