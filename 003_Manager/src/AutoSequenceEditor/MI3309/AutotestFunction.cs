@@ -72,7 +72,7 @@ namespace AutoSequenceEditor.MI3309
             
             // Only limits of the same-named measurement in the original are updated. If that
             // measurement or limit is absent, the edit stays on this row.
-            var same = original.FirstOrDefault(x => x.Name == AutoTestMeasurement.Name)?.Limits.FirstOrDefault(y => y.Name == item.PropertyName);
+            var same = original.FirstOrDefault(x => x.Name == AutoTestMeasurement.Name)?.Limits.FirstOrDefault(y => y.GetCaption(Constants.CurrentLanguage) == item.PropertyName);
 
             if (same != null)
             {
