@@ -68,7 +68,7 @@ namespace AutoSequenceEditor.MI3309
                 if (list[e.NewIndex]?.IsChecked == false)
                 {
                     //gasim
-                    var func = Autotest.FirstOrDefault(x => x.Name == list[e.NewIndex].FunctionName);
+                    var func = Autotest.FirstOrDefault(x => x.Name == list[e.NewIndex].AutoTestMeasurement.Name);
                     if (func != null)
                     {
                         Autotest.Remove(func);
