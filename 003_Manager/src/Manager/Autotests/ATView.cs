@@ -492,6 +492,12 @@ namespace Manager.Autotests
                 commandToCopy.SetParameterValueWithDefaults();
                 // Row handle and step list index are treated as the same, which holds because the
                 // step grid is not sorted or grouped.
+                if (hitInfo.RowHandle < 0)
+                {
+                    e.Handled = true;
+                    return;
+                }
+
                 IATStep targetStep = (targetGrid.GridControl.DataSource as Steps)[hitInfo.RowHandle];
 
                 int s = hitInfo.RowHandle;
@@ -1279,7 +1285,7 @@ namespace Manager.Autotests
             {
                 this.txtAT_Code.Properties.Mask.UseMaskAsDisplayFormat = false;
                 this.txtAT_Code.Properties.Mask.AutoComplete = DevExpress.XtraEditors.Mask.AutoCompleteType.Optimistic;
-                this.txtAT_Code.Properties.Mask.EditMask = @"U\d{3}";
+                this.txtAT_Code.Properties.Mask.EditMask = @"[A-Z]\d{3}";
                 this.txtAT_Code.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
                 this.txtAT_Code.Properties.Mask.ShowPlaceHolders = false;
             }
