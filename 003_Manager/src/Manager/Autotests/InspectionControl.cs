@@ -41,8 +41,8 @@ namespace Manager.Autotests
             InitializeComponent();
             DefaultColor = this.BackColor;
             this.Region = GraphicsExtension.GetRoundedRegion(Width, Height);
-            // Both arrow areas are 16 px squares at fixed offsets from the right edge, set only
-            // here; for a width of 200 the up area starts at x 158 and the down area at x 175.
+            // Both arrow areas are 16 px squares at fixed offsets from the right edge, set here
+            // and again on resize; for a width of 200 the up area starts at x 158 and the down area at x 175.
             upRect = new Rectangle(Width - 42, 2, 16, 16);
             downRect = new Rectangle(Width - 25, 2, 16, 16);
         }
@@ -87,6 +87,8 @@ namespace Manager.Autotests
             // The rounded region has to be rebuilt at the new size, or the tile keeps its old
             // outline.
             this.Region = GraphicsExtension.GetRoundedRegion(Width, Height);
+            upRect = new Rectangle(Width - 42, 2, 16, 16);
+            downRect = new Rectangle(Width - 25, 2, 16, 16);
         }
 
         /// <summary>
