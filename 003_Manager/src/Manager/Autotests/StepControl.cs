@@ -104,8 +104,7 @@ namespace Manager.Autotests
                 foreach (IATCommand cmd in IStep.Commands)
                 {
                     // Commands with Id 8 or 9 never get a CommandControl, so they are absent from
-                    // the panel; UpdateStep rebuilds Commands from the panel alone and drops them
-                    // from the step.
+                    // the panel; UpdateStep keeps them by adding them after the panel's commands.
                     if (cmd.Id == 8 || cmd.Id == 9)
                     {
                         continue;
@@ -233,9 +232,18 @@ namespace Manager.Autotests
             try
             {
                 // Commands is cleared first and refilled in panel order, so each Index equals its
-                // control's position in the panel, starting at 0. A control that is not a
+                // control's position in the panel, starting at 0; commands with Id 8 or 9, which
+                // have no control, are added after them. A control that is not a
                 // CommandControl throws, leaving Commands holding only the entries added before
                 // it.
+                var unshownCommands = new List<IATCommand>();
+                foreach (IATCommand cmd in IStep.Commands)
+                {
+                    if (cmd.Id == 8 || cmd.Id == 9)
+                    {
+                        unshownCommands.Add(cmd);
+                    }
+                }
                 IStep.Commands.Clear();
                 for (int i = 0; i < commandInStepPanel.Controls.Count; i++)
                 {
@@ -249,6 +257,11 @@ namespace Manager.Autotests
                     {
                         throw new Exception("step error");
                     }
+                }
+                foreach (IATCommand cmd in unshownCommands)
+                {
+                    cmd.Index = IStep.Commands.Count;
+                    IStep.Commands.Add(cmd);
                 }
 
             }
