@@ -25,6 +25,7 @@ namespace Manager.InspectionControls
         private CustomInspectionBaseObject inspection;
         DealerSpecificPropertiesBase DealerSpecificProperties = DealerSpecificPropertiesBase.Current;
         FunctionControlEditMode editmode = FunctionControlEditMode.Edit;
+        private Action restoreTestDate;
 
         private EditCustomInspection()
         {
@@ -35,6 +36,8 @@ namespace Manager.InspectionControls
         {
             this.inspection = inspection;
             this.editmode = mode;
+            var originalTestDate = inspection.TestDate;
+            this.restoreTestDate = () => this.inspection.TestDate = originalTestDate;
         }
 
         public void CommitChanges()
@@ -44,6 +47,7 @@ namespace Manager.InspectionControls
 
         public void RollBackChanges()
         {
+            restoreTestDate();
             foreach (var value in inspection.Values.Cast<CIDRowObject>())
             {
                 // Restores each row from its definition XML: the stored id is parsed with
