@@ -150,7 +150,7 @@ namespace CommonControls.Cloud
 
         /// <summary>
         /// Returns null for an empty name or an exception. For a project, the folder is created
-        /// under the project key alone and path is not used.
+        /// under the project key combined with the relative path.
         /// </summary>
         public async Task<Result> CreateFolder(
             IonProject project,
@@ -167,7 +167,8 @@ namespace CommonControls.Cloud
                 return
                     project == null
                         ? await cloudService.CreateFolderAsync(path, newFolderName)
-                        : await cloudService.CreateProjectFolderAsync(project.ProjectKey, newFolderName);
+                        : await cloudService.CreateProjectFolderAsync(
+                            MPath.CombineDirectoryPath(project.ProjectKey, path), newFolderName);
             }
             catch (Exception e)
             {

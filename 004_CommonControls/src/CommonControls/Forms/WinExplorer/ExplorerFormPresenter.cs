@@ -65,7 +65,7 @@ namespace CommonControls.Forms.WinExplorer
             // finishes.
             using (var wait = new WaitCursor())
             {
-                r = await explorer.FileService.CreateFolder(cloudFileSystem.SelectedProject, cloudFileSystem.PathWithoutRoot, folder);
+                r = await explorer.FileService.CreateFolder(cloudFileSystem.SelectedProject, cloudFileSystem.GetFolderPath(), folder);
             }
             return r;
         }
