@@ -1,7 +1,10 @@
 using System;
 using System.Data;
+using System.Xml.Linq;
+using CommonControls.Communication;
 using Ion.PvDb.Core.Logic;
 using Ion.PvDb.Core.Models;
+using Manager.Util;
 using Xunit;
 
 namespace Manager.Tests.SdkAggregator
@@ -70,6 +73,19 @@ namespace Manager.Tests.SdkAggregator
 
             second.VoltageCoefficient.Value = 0.29;
             Assert.NotEqual(first.GuId, second.GuId);
+        }
+
+        [Fact]
+        public void ModuleParameterWithAFieldOutsideTheIdTableIsStillRead()
+        {
+            var xml = PvModuleFactory.ToXML(CreatePvModule.CreateFromDataRow(Row("P1")), PvModuleParameterType.StructureObject);
+            xml.Element(MStructure.GenericValue.StringValue).Add(
+                new XElement(MStructure.Value.StringValue, new XAttribute(MStructure.AttributeID.StringValue, "9999"), "extra"));
+
+            var module = PvModuleFactory.ToPvModule(xml);
+
+            Assert.Equal("SP-300", module.ModuleShortName);
+            Assert.Equal("Sun", module.SupplierName);
         }
     }
 }

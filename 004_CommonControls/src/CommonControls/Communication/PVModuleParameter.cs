@@ -284,10 +284,11 @@ namespace CommonControls.Communication
                     {
                         var atId = value.Attribute(MStructure.AttributeID.StringValue).Value;
                         var v = value.Value;
-                        // An attribute id not found in the table gives a null key, and Add then
-                        // throws. A repeated id also throws on Add.
+                        // An attribute id not found in the table gives a null key and is skipped.
+                        // A repeated id throws on Add.
                         var k = dictionary.FirstOrDefault(pair => pair.Value.ToString() == atId).Key;
-                        tmpProperties.Add(k, v);
+                        if (k != null)
+                            tmpProperties.Add(k, v);
                     }
             }
 
