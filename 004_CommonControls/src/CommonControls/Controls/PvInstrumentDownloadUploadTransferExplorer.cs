@@ -98,20 +98,21 @@ namespace CommonControls.Controls
 
         private void UpdateGridControlWithPvModules()
         {
-            // The download calls this from a worker thread, so the DataSource assignment is
-            // marshalled to the control's thread.
+            // The download calls this from a worker thread, so the DataSource assignment and
+            // refresh are marshalled to the control's thread.
             if (this.InvokeRequired)
             {
                 InstrumentModulesGridControl.Invoke((Action)(() =>
                 {
                     InstrumentModulesGridControl.DataSource = _pvModules;
+                    InstrumentModulesGridControl.RefreshDataSource();
                 }));
             }
             else 
             {
                 InstrumentModulesGridControl.DataSource = _pvModules;
+                InstrumentModulesGridControl.RefreshDataSource();
             }
-            InstrumentModulesGridControl.RefreshDataSource();
         }
 
         public void ClearModules()
