@@ -52,12 +52,18 @@ namespace CommonControls.Forms.GraphForm
             for (int j = startStreamColumnIndex; j < stream.StreamDefinition.StreamAxes.Count; j++)
             {
                 string columnName = GraphCreatorHelper.GetAxisTitle(stream.StreamDefinition.StreamAxes[j]);
-                // Column names come from axis titles; two axes with the same title make
-                // Columns.Add throw a DuplicateNameException.
+                string baseColumnName = columnName;
+                int suffix = 2;
+                while (this.table.Columns.Contains(columnName))
+                {
+                    columnName = baseColumnName + " (" + suffix++ + ")";
+                }
+                // Column names come from axis titles, with a numeric suffix when the title is
+                // already used; the caption keeps the plain title.
                 this.table.Columns.Add(new DataColumn(columnName, typeof(string)));                
                 this.table.Columns[columnName].Expression = "";
                 this.table.Columns[columnName].Caption = GraphCreatorHelper.GetAxisTitle(stream.StreamDefinition.StreamAxes[j]);
-                for (int k = 0; k < stream.Values.Count; k++)
+                for (int k = 0; stream.Values != null && k < stream.Values.Count; k++)
                 {
                     // Values that are not StoredValue become null cells; text uses the current UI
                     // culture.
