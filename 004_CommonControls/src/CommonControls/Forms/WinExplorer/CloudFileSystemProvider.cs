@@ -243,12 +243,11 @@ namespace CommonControls.Forms.WinExplorer
 
             try
             {
-                // Only the non-project upload uses targetFileName; the project upload keeps the
-                // local file name.
+                // Both the non-project and the project upload store the file under targetFileName.
                 if (project == null)
                     return await iService.UploadFileAsync(fileName, folderPath.Path, targetFileName, progressChanged);
                 else
-                    return await iService.UploadProjectFileAsync(fileName, project.ProjectKey, folderPath.Path, fileName.Name, progressChanged);
+                    return await iService.UploadProjectFileAsync(fileName, project.ProjectKey, folderPath.Path, targetFileName, progressChanged);
             }
             catch (Exception e)
             {
