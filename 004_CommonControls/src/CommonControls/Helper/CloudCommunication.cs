@@ -38,10 +38,10 @@ namespace CommonControls.Helper
     public class CloudCommunication
     {
         /// <summary>
-        /// Created once per instance and never reset, so after one cancel every later open or
-        /// upload through this instance sees a cancelled token.
+        /// Replaced with a fresh source when an open or upload starts after a cancel, so a
+        /// cancel affects only the operation it was clicked for.
         /// </summary>
-        readonly CancellationTokenSource cts = new CancellationTokenSource();
+        CancellationTokenSource cts = new CancellationTokenSource();
 
         /// <summary>
         /// Waits for a download of the same file already under way, then opens it from the cache.
@@ -52,6 +52,10 @@ namespace CommonControls.Helper
             if (fileItem is null)
             {
                 return Result.Fail("File not provided");
+            }
+            if (cts.IsCancellationRequested)
+            {
+                cts = new CancellationTokenSource();
             }
 
             OverlayWindowCompositePainterTool overlay = null;
@@ -130,11 +134,12 @@ namespace CommonControls.Helper
         }
 
         /// <summary>
-        /// Blocks a pool thread until this file leaves DownloadInProgress. If that status change
-        /// already happened before the subscription, it waits forever.
+        /// Blocks a pool thread until this file leaves DownloadInProgress or cancel is clicked.
+        /// A status change that happened before the subscription also ends the wait.
         /// </summary>
         private async Task WaitDownloadToFinish(CloudActivityLogItem activityLogItem, StreamProgressDelegate progressDelegate = null)
         {
+            var token = cts.Token;
             await Task.Run(() =>
             {
                 List<IDisposable> subscription = new List<IDisposable>();
@@ -153,7 +158,11 @@ namespace CommonControls.Helper
                     {
                         progressFinished.Set();
                     }));
-                    progressFinished.WaitOne();
+                    if (activityLogItem.Status != FileStatus.DownloadInProgress)
+                    {
+                        progressFinished.Set();
+                    }
+                    WaitHandle.WaitAny(new WaitHandle[] { progressFinished, token.WaitHandle });
                 }
                 finally
                 {
@@ -214,6 +223,10 @@ namespace CommonControls.Helper
         /// </summary>
         public async Task<Result<bool>> SaveAsToCloud(CloudFileInformation cloudFileInfo, Control control, string newFileFullName)
         {
+            if (cts.IsCancellationRequested)
+            {
+                cts = new CancellationTokenSource();
+            }
             OverlayWindowCompositePainterTool overlay = new OverlayWindowCompositePainterTool();
             // Unlike the open method, control must not be null here, because the overlay is always
             // shown.
