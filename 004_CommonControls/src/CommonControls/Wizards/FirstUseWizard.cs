@@ -93,6 +93,7 @@ namespace CommonControls.Wizards {
                     {
                         Prompt.ShowMessageBoxError(ResourceDealer.Properties.Messages.NotAbleToConnect + Environment.NewLine + ex.Message);
                         MLogger.WriteError("Can not connect to insturment", ex);
+                        updateSetDefaultWizardPage();
                     }
                 }, Canceller.Token);
             }
@@ -183,6 +184,7 @@ namespace CommonControls.Wizards {
                     {
                         Prompt.ShowMessageBoxError(ResourceDealer.Properties.Messages.NotAbleToConnect + Environment.NewLine + ex.Message);
                         MLogger.WriteError("Can not connect to insturment", ex);
+                        ContinueWithUpgrade();
                     }
                 }, Canceller.Token);
             }
@@ -430,6 +432,10 @@ namespace CommonControls.Wizards {
                  // Reset stops the stopwatch, so the first progress event of a later download
                  // restarts timing.
                  stopWatch.Reset();
+                if (this.model == null)
+                {
+                    return;
+                }
                 UpdateUpdateControls();
 
                 Refresh();
@@ -523,11 +529,10 @@ namespace CommonControls.Wizards {
                     wizardPageWorkscopeManually.AllowNext = true;
                 }
                 // When only one region is configured, the manual page is skipped by moving to the
-                // next page in the Pages order. That is the upgrade page, given the order set in
-                // the designer.
+                // adjacent page in the Pages order, in the direction of travel.
                 if (this.DealerSpecificProperties.isOnlyOneRegionSet) {
                     int index = this.wizardControl.Pages.IndexOf((BaseWizardPage)e.Page);
-                    index = index + 1;
+                    index = e.Direction == DevExpress.XtraWizard.Direction.Backward ? index - 1 : index + 1;
                     e.Page = this.wizardControl.Pages[index];
                 }
 
