@@ -140,6 +140,11 @@ namespace Manager.Communication
         /// </summary>
         private void StepSequence_InfoNeeded(object sender, InfoNeededArgs args)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(() => this.StepSequence_InfoNeeded(sender, args)));
+                return;
+            }
             using (SelectSwSetWizardForm dlg = new SelectSwSetWizardForm(args.InData as StructureInstrument))
             {
                 dlg.SwSetControl.LicenseKeyEditor.EditValue = args.OldLicenseKey;
@@ -168,6 +173,11 @@ namespace Manager.Communication
 
         private void StepSequence_StateChanged(object sender, StateChangedEventArgs args)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(() => this.StepSequence_StateChanged(sender, args)));
+                return;
+            }
             // Pumps the message loop so the form stays responsive when this handler runs on the UI
             // thread during Execute.
             Application.DoEvents();
@@ -491,7 +501,17 @@ namespace Manager.Communication
                         {
                             this.enableStartButtons(false);
                             this.messages.Clear();
-                            this.stepSequence.Execute();
+                            try
+                            {
+                                this.stepSequence.Execute();
+                            }
+                            catch (Exception exc)
+                            {
+                                MLogger.WriteError(exc.Message, exc, true);
+                                this.enableStartButtons(true);
+                                this.Initialize();
+                                return;
+                            }
                             this.OnWorkerCompleted();
                         }
                 });
