@@ -49,7 +49,7 @@ namespace Manager.Controls.Editor
             }
 
             this.BeginUpdate();
-            Properties.DataSource = values.Where(x => x.Visible);
+            Properties.DataSource = values.Where(x => x.Visible).ToList();
             this.EndUpdate();
         }
 
