@@ -74,7 +74,7 @@ namespace Manager.Controls.Editor
         {
             // The constructor adds the editor after the designer's caption and status controls, so
             // the last child is taken as the editor here.
-            string tyypee = this.Controls[this.Controls.Count - 1].ToString();
+            string tyypee = Editor is CValueUnitEdit ? "Manager.Controls.Editor.CValueUnitEdit" : Editor is BaseEdit ? "DevExpress.XtraEditors.BaseEdit" : string.Empty;
 
 
             switch (tyypee)
@@ -852,7 +852,7 @@ namespace Manager.Controls.Editor
                 case (int)ObjectDefinitionEnum.Acc_Ground_Phase:
                     int min = 1, currentValue;
 
-                    Int32.TryParse(e.NewValue.ToString(), out currentValue);
+                    Int32.TryParse(Convert.ToString(e.NewValue), out currentValue);
 
                     if (currentValue < min)
                     {
