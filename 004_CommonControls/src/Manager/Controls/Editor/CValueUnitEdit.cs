@@ -615,16 +615,21 @@ namespace Manager.Controls.Editor
             }
 
             MvvValue.IsLoading = true;
-            // A unit change replaces the unit prefix of a stored numeric value. Non-numeric values
-            // and a cleared unit leave TempValue unchanged. The value box is not refreshed here.
-            StoredValue oldValue = new StoredValue(MvvValue.TempValue?.ToString());
-            if (comboUnits.EditValue != null && oldValue.IsFloat)
+            try
             {
-                oldValue.UnitPrefix = (comboUnits.EditValue as CaptionValuePair<UnitsAndPrefixesHashHelpers.UnitAndPrefix>).Value;
-                MvvValue.TempValue = oldValue.ToString();
+                // A unit change replaces the unit prefix of a stored numeric value. Non-numeric values
+                // and a cleared unit leave TempValue unchanged. The value box is not refreshed here.
+                StoredValue oldValue = new StoredValue(MvvValue.TempValue?.ToString());
+                if (comboUnits.EditValue is CaptionValuePair<UnitsAndPrefixesHashHelpers.UnitAndPrefix> && oldValue.IsFloat)
+                {
+                    oldValue.UnitPrefix = (comboUnits.EditValue as CaptionValuePair<UnitsAndPrefixesHashHelpers.UnitAndPrefix>).Value;
+                    MvvValue.TempValue = oldValue.ToString();
+                }
             }
-
-            MvvValue.IsLoading = false;
+            finally
+            {
+                MvvValue.IsLoading = false;
+            }
         }
 
         /// <summary>
@@ -633,7 +638,7 @@ namespace Manager.Controls.Editor
         /// </summary>
         internal void ResetValue()
         {
-            SetValue(UnitsAndPrefixesHashHelpers.GetUnitAndPrefix(UnitWithPrefix.DefaultPrefix.CodedValue + UnitWithPrefix.Unit.CodedValue).UnitPrefixStr, false);
+            SetValue(UnitsAndPrefixesHashHelpers.GetUnitAndPrefix(UnitWithPrefix.DefaultPrefix.CodedValue + UnitWithPrefix.Unit.CodedValue)?.UnitPrefixStr, false);
         }
 
         internal void SelectEditor()
@@ -724,7 +729,7 @@ namespace Manager.Controls.Editor
         private void comboValueEdit1_Properties_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            StoredValue selectedValue = new StoredValue(MvvValue.TempValue.ToString());
+            StoredValue selectedValue = new StoredValue(MvvValue.TempValue?.ToString());
 
             if (selectedValue.IsFloat)
             {
