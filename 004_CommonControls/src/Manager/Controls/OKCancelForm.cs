@@ -78,11 +78,18 @@ namespace Manager.Controls
             if (this.ValidateChildren())
             {
                 // The result is set before the handler runs, so the handler sees OK. The form is
-                // closed afterwards whatever the handler does.
+                // closed afterwards unless the handler sets Handled.
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 if (btnOkClickHandler != null)
                 {
                     btnOkClickHandler(this, e);
+                }
+
+                if (Handled)
+                {
+                    Handled = false;
+                    DialogResult = System.Windows.Forms.DialogResult.None;
+                    return;
                 }
 
                 Close();
