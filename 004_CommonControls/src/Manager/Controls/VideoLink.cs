@@ -94,17 +94,19 @@ namespace Manager.Controls
         /// </summary>
         private void pictureEdit1_MouseEnter(object sender, EventArgs e)
         {
-            source = new System.Threading.CancellationTokenSource();
+            var hoverSource = new System.Threading.CancellationTokenSource();
+            source = hoverSource;
+            var token = hoverSource.Token;
             isHover = true;
             int count = 1;
 
             System.Threading.Tasks.Task.Run(async () =>
             {
-                while (isHover)
+                while (isHover && !token.IsCancellationRequested)
                 {
                     // Cancelling on mouse leave ends this wait with an exception, which ends the
                     // loop.
-                    await System.Threading.Tasks.Task.Delay(1000, source.Token);
+                    await System.Threading.Tasks.Task.Delay(1000, token);
                     // For example, count 1 requests "/1.jpg", and the next pass requests "/2.jpg".
                     string downloadImageUrl = youtubeImagePath + videoId + string.Format("/{0}.jpg", count++);
 
@@ -117,6 +119,7 @@ namespace Manager.Controls
                             {
                                 this.pictureEdit1.InvokeIfRequired(new MethodInvoker(() =>
                                 {
+                                    if (token.IsCancellationRequested) return;
                                     this.pictureEdit1.Image = MImage.ScaleImage(Image.FromStream(stream), this.pictureEdit1.Width, this.pictureEdit1.Height);
                                     this.pictureEdit1.Refresh();
                                 }));
@@ -130,7 +133,7 @@ namespace Manager.Controls
                             continue;
                         }
                 }
-            }, source.Token);
+            }, token);
         }
 
         private void pictureEdit1_MouseLeave(object sender, EventArgs e)
