@@ -569,22 +569,20 @@ namespace Manager
 		{
 			try
 			{
-				// The status chosen in the dialog is committed together with the values. The
-				// finally block always closes the dialog with OK; errors from the update are only
-				// logged.
+				// The status chosen in the dialog is committed together with the values. Only a
+				// successful update closes the dialog with OK; errors from the update are logged
+				// and the dialog stays open.
 				viewData.IsLoading = true;
 				viewData.Status = viewData.TempStatus;
 				viewData.UpdateValues();
 				viewData.IsLoading = false;
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
+				this.Close();
 			}
 			catch (Exception err)
 			{
+				viewData.IsLoading = false;
 				MLogger.WriteError("btnSave_ItemClick ", err);
-			}
-			finally
-			{
-				this.DialogResult = System.Windows.Forms.DialogResult.OK;
-				this.Close();
 			}
 		}
 
@@ -970,7 +968,10 @@ namespace Manager
 						var editValueName = focusedItem.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList()[0].KeyStringName;
 
 						CaptionNamePair editValue = focusedItem.Attributes.FirstOrDefault(x => x.Name.Equals(editValueName));
-						repositoryItemIntegerComboBox.OwnerEdit.EditValue = editValue;
+						if (repositoryItemIntegerComboBox.OwnerEdit != null)
+						{
+							repositoryItemIntegerComboBox.OwnerEdit.EditValue = editValue;
+						}
 					}
 
 					e.RepositoryItem = repositoryItemIntegerComboBox;
