@@ -679,15 +679,13 @@ namespace Manager
                 CommitValues();
                 viewData.UpdateValues();
                 viewData.IsLoading = false;
+                this.DialogResult = DialogResult.OK;
+                Close();
             }
             catch (Exception ex)
             {
+                viewData.IsLoading = false;
                 MLogger.WriteError("btnSave_ItemClick ", ex);
-            }
-            finally
-            {
-                this.DialogResult = DialogResult.OK;
-                Close();
             }
         }
 
