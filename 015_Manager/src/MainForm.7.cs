@@ -100,8 +100,8 @@ namespace Manager
 						newData.AllowNew = false;
 
 						// The current filter is carried over so that replacing the collection does
-						// not reset what the list shows.
-						newData.FilterParameterId = AffiliationObjectCollection.AffObjectColl.FilterParameterId;
+						// not reset what the list shows; a list that could not be loaded has none.
+						newData.FilterParameterId = AffiliationObjectCollection.AffObjectColl?.FilterParameterId ?? 0;
 						AffiliationObjectCollection.AffObjectColl = newData;
 						AffiliationObjectCollection.Save();
 

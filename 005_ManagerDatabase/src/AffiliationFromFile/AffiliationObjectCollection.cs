@@ -80,24 +80,22 @@ namespace Manager.Database.AffiliationFromFile
             AffObjectColl = new AffiliationObjectTypedList();
             if (xDoc != null)
             {
-                try
+                // Every matching element at any depth is read, not only direct children of the
+                // root.
+                foreach (XElement clientEntry in xDoc.Descendants(MStructure.GenericValue.StringValue))
                 {
-                    // Every matching element at any depth is read, not only direct children of the
-                    // root.
-                    foreach (XElement clientEntry in xDoc.Descendants(MStructure.GenericValue.StringValue))
+                    try
                     {
                         affObjectColl.Add(new GenericValueParameter(clientEntry));
                     }
-                    affObjectColl.IsDirty = false;
+                    catch (Exception ex)
+                    {
+                        // An entry that fails to parse is skipped; the file is left as it is
+                        // and the other entries are still read.
+                        Logger.Trace("error: " + dataPath, ex.StackTrace);
+                    }
                 }
-                catch
-                {
-                    // If any entry fails to parse, the file is rewritten as empty, so every stored
-                    // value is lost; entries already added stay in memory until the next Save.
-                    xDoc = new XDocument();
-                    xDoc.Add(new XElement("GVDataBase"));
-                    xDoc.Save(dataPath);
-                }
+                affObjectColl.IsDirty = false;
             }
         }
 
@@ -182,6 +180,11 @@ namespace Manager.Database.AffiliationFromFile
         /// </summary>
         public static void EmptyAffiliationTable()
         {
+            // A list that could not be loaded is replaced by an empty one.
+            if (AffObjectColl == null)
+            {
+                AffObjectColl = new AffiliationObjectTypedList();
+            }
             AffObjectColl.Clear();
             Save();
         }
@@ -201,9 +204,14 @@ namespace Manager.Database.AffiliationFromFile
         public static void EraseList(int parameterId)
         {
             // ToList takes a snapshot first, since the list is being changed inside the loop.
-            foreach (var item in AffObjectColl.Where(x => x.ParameterId == parameterId).ToList())
+            var list = AffObjectColl;
+            if (list == null)
             {
-                AffObjectColl.Remove(item);
+                return;
+            }
+            foreach (var item in list.Where(x => x.ParameterId == parameterId).ToList())
+            {
+                list.Remove(item);
             }
             Save();
         }

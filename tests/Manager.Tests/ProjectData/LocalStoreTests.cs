@@ -79,5 +79,32 @@ namespace Manager.Tests.ProjectData
                     File.Move(backup, path);
             }
         }
+
+        [Fact]
+        public void AContactThatCannotBeReadLeavesTheOthersInTheFile()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var path = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
+            var backup = path + ".testbackup";
+            Directory.CreateDirectory(Constants.ApplicationDataFolder);
+            if (File.Exists(path))
+                File.Move(path, backup);
+            try
+            {
+                var good = new GenericValueParameter(Catalogues.IntLayer.StructureParameters.GetById(2)).ToXML(true);
+                new XDocument(new XElement("GVDataBase", new XElement("GV"), good)).Save(path);
+
+                AffiliationObjectCollection.ResetAffiliationObjects();
+                Assert.Equal(new[] { 2 }, AffiliationObjectCollection.AffObjectColl.Select(x => x.ParameterId));
+                Assert.Equal(2, XDocument.Load(path).Root.Elements("GV").Count());
+            }
+            finally
+            {
+                AffiliationObjectCollection.ResetAffiliationObjects();
+                File.Delete(path);
+                if (File.Exists(backup))
+                    File.Move(backup, path);
+            }
+        }
     }
 }
