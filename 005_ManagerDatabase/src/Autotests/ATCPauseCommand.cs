@@ -22,9 +22,9 @@ namespace Manager.Database.Autotests
 
         public ATCPauseCommand(IATCommand iATCommand) : this()
         {
-            // The definition must be exactly an ATCPauseCommand; any other type throws
-            // InvalidCastException.
-            if (iATCommand.GetType() != GetType()) { throw new InvalidCastException(); }
+            // The definition must be a flow command, as the Pause definition of
+            // AutotestDataDisplay.Commands is; anything else, or none, throws InvalidCastException.
+            if (!(iATCommand is ATCFlowCommand)) { throw new InvalidCastException(); }
             this.CommandDefinition = iATCommand;
             this.AllowDrag = iATCommand.AllowDrag;
             this.VisibleInDefinitions = iATCommand.VisibleInDefinitions;
