@@ -52,7 +52,7 @@ set_step -1";
 set_step -2
 ";
         /// <summary>
-        /// Closes the loop opened by UBasicStartStep or LoopBegin, since both use i. Resetting i to
+        /// Closes the step loop opened by UBasicStartStep, which uses i. Resetting i to
         /// 1 afterwards leaves the counter at a known value for the code that follows.
         /// </summary>
         public const string UBasicEndStep = "next i\r\ni = 1";
@@ -162,8 +162,8 @@ return
                 // "{0}" in the script takes the iteration count from parameter 10 (Loop), which
                 // starts at "1".
                 tempObj.Parameters = new CommandParameters { CommandParameters.GetById(10) };
-                // Uses the same i as the step loop in UBasicStartStep.
-                tempObj.UBasicCode = "for i = 1 to {0}";
+                // Uses j so that it does not disturb i of the step loop in UBasicStartStep.
+                tempObj.UBasicCode = "for j = 1 to {0}";
                 commands.Add(tempObj);
 
 
@@ -179,9 +179,8 @@ return
                 tempObj.Regions.AddRange(AutiotestDataDisplayHelper.GetAllSubRegions(5000));
                 tempObj.Regions.Add((7000, 2));
                 tempObj.Regions.AddRange(AutiotestDataDisplayHelper.GetAllSubRegions(8000));
-                // Shares UBasicEndStep with the step loop, so changing that constant changes how
-                // both loops close.
-                tempObj.UBasicCode = UBasicEndStep;
+                // Closes the j loop opened by LoopBegin.
+                tempObj.UBasicCode = "next j";
                 commands.Add(tempObj);
 
             }
@@ -688,15 +687,14 @@ else delay ""C{0};P0""";
                 tempObj.Caption = Properties.Resources.ApplianceType;
                 tempObj.TypeId = CommandParameterType.StructureObjectType;
                 // Lists the Ids of structure objects of the listed equipment types. If none match,
-                // Values[0] below throws. The catch then logs the error and parameters 17 to 21
-                // are never added, so later GetById calls for them find nothing.
+                // the list is empty and no default is set.
                 tempObj.Values = IntLayer.StructureObjects.Where(x => x.EquipmentType == EquipmentType.Appliance
                                                                                    || x.EquipmentType == EquipmentType.ApplianceMedical
                                                                                    || x.EquipmentType == EquipmentType.ApplianceWelding)
                                                                                 .Select(y => y.Id as object)
                                                     .ToList();
                 // The first matching object becomes the default appliance type.
-                tempObj.DefaultValue = tempObj.Values[0];
+                tempObj.DefaultValue = tempObj.Values.FirstOrDefault();
                 commandParameters.Add(tempObj);
 
                 tempObj = new CommandParameter();
