@@ -103,6 +103,7 @@ namespace Manager.Database.Autotests
         {
             var autotestLink = new AutotestLink(AutotestTemplate, Name, ParentId, AutotestID);
             autotestLink.IsShortcut = IsShortcut;
+            autotestLink.Id = Id;
             if (createUniqueId)
             {
                 autotestLink.Id = DatabaseUtils.GetUniqueKey();
