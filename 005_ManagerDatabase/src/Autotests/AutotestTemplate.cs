@@ -53,6 +53,7 @@ namespace Manager.Database.Autotests
         public AutotestCollection AutotestItems { get; set; }
 
         private bool modified = true;
+        private DateTime lastUniqueShortcutTime = DateTime.MinValue;
         private IAutotestTreeListItemCollection links = new IAutotestTreeListItemCollection();
         public CloudFileInformation CloudFileInfo { get; set; }
         public bool IsVirtual
@@ -560,6 +561,9 @@ namespace Manager.Database.Autotests
         {
             if (xProperties != null)
             {
+                // The code the constructor gave is dropped, so an autotest whose properties
+                // hold none gets its own one below.
+                item.UniqueShortcutCode = null;
                 foreach (var xProp in xProperties.Elements(AT_Property.StringValue))
                 {
                     parseProperty(item, xProp);
@@ -568,7 +572,11 @@ namespace Manager.Database.Autotests
                 // Properties element exists and gives none.
                 if (string.IsNullOrEmpty(item.UniqueShortcutCode))
                 {
-                    item.UniqueShortcutCode = Manager.Util.MDateTime.GetHexFromTotalMiliseconds(DateTime.Now);
+                    DateTime codeTime = DateTime.Now;
+                    if ((codeTime - lastUniqueShortcutTime).TotalMilliseconds < 1)
+                        codeTime = lastUniqueShortcutTime.AddMilliseconds(1);
+                    lastUniqueShortcutTime = codeTime;
+                    item.UniqueShortcutCode = Manager.Util.MDateTime.GetHexFromTotalMiliseconds(codeTime);
                 }
             }
         }
