@@ -74,9 +74,14 @@ namespace Manager.Database
         private static void loadParameters()
         {
             parameters = new BindingList<CListParameter>();
+            var doc = XDoc;
+            if (doc == null)
+            {
+                return;
+            }
             // Only direct Parameter children become lists; each one keeps its own culture, so one
             // Id can appear once per language.
-            foreach (var listParameter in XDoc.Elements(Util.MStructure.Parameter.StringValue))
+            foreach (var listParameter in doc.Elements(Util.MStructure.Parameter.StringValue))
             {
                 parameters.Add(new CListParameter(listParameter));
 
