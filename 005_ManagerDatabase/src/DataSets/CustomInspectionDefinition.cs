@@ -144,8 +144,9 @@ namespace Manager.Database.DataSets
         {
             var tmp = new CustomInspectionDefinition();
             // Reading InspectionItems loads the default item of the new element; Clear drops it
-            // from the list before the copies are added.
+            // from the list and RemoveNodes from the element before the copies are added.
             tmp.InspectionItems.Clear();
+            tmp.XElement.Element(MStructure.IT_BaseTests.StringValue).RemoveNodes();
             tmp.Name = this.Name;
             tmp.InspectionScope = this.InspectionScope;
             tmp.XElement.SetElementValue(MStructure.Name.StringValue, tmp.Name);
@@ -170,6 +171,7 @@ namespace Manager.Database.DataSets
                 // it with the remapped one.
                 newItem.XElement.SetElementValue(MStructure.ParentID.StringValue, newItem.ParentId);
                 tmp.InspectionItems.Add(newItem);
+                tmp.XElement.Element(MStructure.IT_BaseTests.StringValue).Add(newItem.XElement);
             }
 
             return tmp;

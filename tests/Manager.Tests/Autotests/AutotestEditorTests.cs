@@ -64,5 +64,21 @@ namespace Manager.Tests.Autotests
             var reopened = new AutotestTemplate(copy);
             Assert.Equal(Path.GetFileName(copy), reopened.Name);
         }
+
+        [Fact]
+        public void ACopiedCustomInspectionKeepsItsItemsInItsElement()
+        {
+            Assert.NotNull(Manager.Tests.InterLayer.Catalogues.IntLayer);
+            var inspection = new Manager.Database.DataSets.CustomInspectionDefinition();
+            var item = new Manager.Database.DataSets.CustomInspectionItemDefinition();
+            inspection.InspectionItems.Add(item);
+            inspection.XElement.Element(Manager.Util.MStructure.IT_BaseTests.StringValue).Add(item.XElement);
+
+            var copy = inspection.DeepCopy();
+
+            var reloaded = new Manager.Database.DataSets.CustomInspectionDefinition(copy.XElement);
+            Assert.Equal(2, reloaded.InspectionItems.Count);
+            Assert.Equal(copy.InspectionItems.Select(x => x.Id), reloaded.InspectionItems.Select(x => x.Id));
+        }
     }
 }
