@@ -77,7 +77,7 @@ namespace Manager.Database.DataSets
             XElement inspectionDefinition = new XElement(this.CustomInspectionDefinition.XElement);
             inspectionDefinition.Attribute(MStructure.Id.StringValue).Value = UniqueId;
             MXElement.RemoveTagAndInstrumentId(inspectionDefinition, MStructure.IT_BaseTests.StringValue);
-            foreach (CIDRowObject item in Values)
+            foreach (CIDRowObject item in Values.OfType<CIDRowObject>())
             {
                 XElement inspectionItemDefinition = new XElement(item.Definition.XElement);
 
