@@ -198,13 +198,13 @@ namespace Manager.Database.GUIDataHelper
                 xdoc.Save(sw, SaveOptions.None);
                 zipFile.AddEntry("DataSource.padf", sw.ToString(), Encoding.UTF8);
                 // If parsing or checksumming fails, no entry is added and zipFI keeps its previous
-                // archive, but it is still saved below.
+                // archive; the error is passed on to the caller and nothing is saved.
                 zipFI.IsVirtual = true;
                 zipFI.ZipArchive = zipFile;
             }
             catch
             {
-                ;
+                throw;
             }
 
             zipFI.Save();
