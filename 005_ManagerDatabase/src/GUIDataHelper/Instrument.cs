@@ -147,9 +147,9 @@ namespace Manager.Database.GUIDataHelper {
 
     [LocalizedDisplayName(typeof(Resources), nameof(Resources.FWVersion))]
     public string FWVersionForDisplay {
-      // The stored firmware uses ':' as a separator; it is shown with '.' instead. This throws
-      // when fwVersion is null, as it is for the virtual placeholder.
-      get { return fwVersion.Replace(':', '.'); }
+      // The stored firmware uses ':' as a separator; it is shown with '.' instead. This returns
+      // null when fwVersion is null, as it is for the virtual placeholder.
+      get { return fwVersion?.Replace(':', '.'); }
     }
 
     [Browsable(false)]
