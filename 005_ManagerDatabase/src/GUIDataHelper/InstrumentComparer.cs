@@ -12,12 +12,11 @@ namespace Manager.Database.GUIDataHelper {
     }
 
     public int GetHashCode(Instrument obj) {
-      // Name is mixed into the hash, so two instruments with the same GuId but different names can
-      // hash differently even though Equals is true.
-      int n = obj.Name == null ? 0 : obj.Name.GetHashCode();
+      // Only GuId contributes to the hash, so instruments that are Equal
+      // always hash the same regardless of Name.
       int g = obj.GuId.GetHashCode();
 
-      return n ^ g;
+      return g;
     }
   }
 }
