@@ -188,7 +188,7 @@ namespace Manager.Database.GUIDataHelper
             set
             {
                 modifing = value;
-                OnModifiedChanged(EventArgs.Empty);
+                OnModifingChanged(EventArgs.Empty);
             }
         }
 
@@ -246,7 +246,8 @@ namespace Manager.Database.GUIDataHelper
                 Instruments thisInstruments = Instruments;
                 // Only instruments whose GuId is not yet in this list are added, so instruments
                 // are deduplicated by GuId.
-                Instruments.AddRange(instr.Where(a => Instruments.All(x => x.GuId != a.GuId)));
+                if (instr != null)
+                    Instruments.AddRange(instr.Where(a => Instruments.All(x => x.GuId != a.GuId)));
 
                 // A source id that already exists here is treated as a new record. It gets a fresh
                 // key below, and Add drops its results because the same flag is passed as
