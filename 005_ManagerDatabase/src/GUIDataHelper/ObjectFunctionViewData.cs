@@ -1010,7 +1010,10 @@ namespace Manager.Database.GUIDataHelper {
                 }
             }
             this.Status = viewData.Status;
+            bool wasLoading = isLoading;
+            isLoading = true;
             Values.Clear();
+            isLoading = wasLoading;
             foreach (IMeasurementViewValue v in viewData.Values)
                 Values.Add(v);
         }
