@@ -82,10 +82,9 @@ namespace Manager.Database.GUIDataHelper
                                                       //Group all children by their parent id
                 .GroupBy(item => item.ParentID))
             {
-                // Parents are processed in group order, so Level is correct only when a parent's
-                // own level was set before its children are handled; otherwise a child gets level
-                // 1 below a level 0 parent, e.g. a grandchild gets 2 only if its parent was
-                // processed first.
+                // Parents are processed in group order, so the Level set here may come from a
+                // parent whose own level is not yet set; levels are recomputed from the roots
+                // after the loop.
                 RecursiveTreeViewData parent;
 
                 //When the children list has a parent (that's was provided in first parameter)
@@ -111,6 +110,9 @@ namespace Manager.Database.GUIDataHelper
 
             // List holds every node, roots and descendants alike; roots are those with Parent
             // null.
+            foreach (var node in recursiveObjectsById.Values.Where(x => x.Parent == null).SelectMany(x => x.GetAllDescendants()))
+                node.Level = node.Parent.Level + 1;
+
             return new RecursiveTreeViewdataCollection(flatObjects) { List = recursiveObjectsById.Values.ToList(), ItemDictionary = recursiveObjectsById };
         }
 
@@ -152,6 +154,9 @@ namespace Manager.Database.GUIDataHelper
                     parent.VisibleInReport = true;
                 }
             }
+
+            foreach (var node in recursiveObjectsById.Values.Where(x => x.Parent == null).SelectMany(x => x.GetAllDescendants()))
+                node.Level = node.Parent.Level + 1;
 
             RecursiveTreeViewdataCollection catalog = new RecursiveTreeViewdataCollection(flatObjects);
             catalog.List = recursiveObjectsById.Values.ToList();
