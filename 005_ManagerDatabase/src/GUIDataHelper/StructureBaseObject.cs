@@ -151,6 +151,7 @@ namespace Manager.Database.GUIDataHelper
             switch (e.PropertyName)
             {
                 case "IsModified":
+                    this.Properties.ForEach(x => x.Dispose());
                     this.Properties.Clear();
                     this.Properties.AddRange(this.TvdMask?.GetParameterCollection(_ParameterIds));
                     break;
