@@ -89,7 +89,7 @@ namespace Manager.Database.GUIDataHelper
             }
             destinationZip.Save();
             // The streams can only be disposed after Save, since the save is what reads them.
-            destinationZip.Entries.ForEach(entry => ((MemoryStream)entry.InputStream).Dispose());
+            destinationZip.Entries.ForEach(entry => (entry.InputStream as MemoryStream)?.Dispose());
         }
 
         /// <param name="showMessage"></param>
@@ -107,8 +107,8 @@ namespace Manager.Database.GUIDataHelper
                     ZipArchive.Save(FileInfo.FullName);
                     ZipArchive.Dispose(); 
 
-                    // Reopens the saved file with UTF-8 names allowed, then disposes it again, so
-                    // ZipArchive is left holding a disposed archive.
+                    // Reopens the saved file with UTF-8 names allowed, then disposes it again so
+                    // the file is not held open; the disposed archive reopens it when next read.
                     ZipArchive = new ZipFile(FileInfo.FullName);
                     ZipArchive.AlternateEncodingUsage = ZipOption.AsNecessary;
                     ZipArchive.AlternateEncoding = Encoding.UTF8;
