@@ -555,7 +555,7 @@ namespace Manager.Database.GUIDataHelper
                         this.Add(ata);
                         // Measurements are created from the source element's descendants, not from
                         // the copy stored on the autotest.
-                        foreach (XElement el in xElement.Descendants(MStructure.Measurements.StringValue).Elements())
+                        foreach (XElement el in xElement.Descendants(MStructure.Measurements.StringValue).Where(m => m.Ancestors(MStructure.Autotest.StringValue).FirstOrDefault() == xElement).Elements())
                         {
                             Add(el, ata,removeResultsdTag).ObjectOwner = ata;
                         }
@@ -961,7 +961,7 @@ namespace Manager.Database.GUIDataHelper
                         }
 
                         list.Add(ata);
-                        foreach (XElement el in ata.Element.Descendants(MStructure.Measurements.StringValue).Elements())
+                        foreach (XElement el in ata.Element.Descendants(MStructure.Measurements.StringValue).Where(m => m.Ancestors(MStructure.Autotest.StringValue).FirstOrDefault() == ata.Element).Elements())
                         {
                             // Children are built with createNewXElement false, so they use the
                             // nodes inside the autotest's copy and are not copied again.

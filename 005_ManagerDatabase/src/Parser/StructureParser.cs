@@ -62,8 +62,8 @@ namespace Manager.Database.Parser
         }
 
         /// <summary>
-        /// Static state shared by every parse. Once a file below the revision limit sets it, it
-        /// stays true and the list keeps growing for files read later in the same process.
+        /// Static state shared by every parse. It is reset at the start of each full parse, so
+        /// it reflects only the file currently being read.
         /// </summary>
         private static bool converionNeeded = false;
         private static List<InterLayer.Measurements.DataSets.Parameter.MeasurementParameter> keyStringParameters = new List<InterLayer.Measurements.DataSets.Parameter.MeasurementParameter>();
@@ -79,6 +79,8 @@ namespace Manager.Database.Parser
             // Files last saved by an assembly with revision below 2315 store parameter values by
             // name, so they are rewritten to key strings while loading. A header without a version
             // is never converted.
+            converionNeeded = false;
+            keyStringParameters.Clear();
             if (dataSourceTV.Header.LastSavedPCAssemblyVersion is not null
                 && dataSourceTV.Header.LastSavedPCAssemblyVersion.Revision < 2315)
             {
@@ -219,9 +221,9 @@ namespace Manager.Database.Parser
             {
                 var ret = parseAutotest(dataSourceTV, data, xe);
                 TreeViewDataList.Add(ret);
-                // Descendants also reaches Measurements nested in child autotests, so a deeper
-                // child may be parsed both by this loop and by its own autotest's recursion.
-                foreach (var item in xe.Descendants(MStructure.Measurements.StringValue).Elements())
+                // Only Measurements whose nearest autotest is this one are walked here; deeper
+                // children are parsed by their own autotest's recursion.
+                foreach (var item in xe.Descendants(MStructure.Measurements.StringValue).Where(m => m.Ancestors(MStructure.Autotest.StringValue).FirstOrDefault() == xe).Elements())
                 {
                     ParseMeasurementObject(dataSourceTV, TreeViewDataList, ret, useConversion, item);
                 }

@@ -33,5 +33,34 @@ namespace Manager.Tests.ProjectData
                 File.Delete(copy);
             }
         }
+
+        /// <summary>
+        /// An autotest holding a measurement and a child autotest with a measurement of its own
+        /// is read with each item once, each under its own autotest.
+        /// </summary>
+        [Fact]
+        public void AutotestInsideAnAutotestIsReadOnce()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var list = Manager.Tests.Reports.TestProject.Open(folder,
+                    "<Data><SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID><Ms>" +
+                    "<AT Id=\"t1\"><AT_Header><N>Outer</N></AT_Header><Ms>" +
+                    "<M Id=\"m1\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.12 Ohm</V></R></Rs></M>" +
+                    "<AT Id=\"t2\"><AT_Header><N>Inner</N></AT_Header><Ms>" +
+                    "<M Id=\"m2\"><MID>12</MID><S>1</S><Rs><R Id=\"1\"><V>0.15 Ohm</V></R></Rs></M>" +
+                    "</Ms></AT></Ms></AT></Ms></SO></Data>");
+                list.FileArchiveInfo.ZipArchive?.Dispose();
+
+                Assert.Equal(new[] { "m1", "m2", "s1", "t1", "t2" }, list.Select(x => x.Id).OrderBy(x => x));
+                Assert.Equal("t2", list.Single(x => x.Id == "m2").ParentID);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
