@@ -24,8 +24,8 @@ namespace Manager.Database.Reports
         {
             get
             {
-                // Loads from disk on first access only; a missing file or malformed entry throws
-                // here, leaving the field set to an empty or partial list.
+                // Loads from disk on first access only; a missing file or section gives an empty list,
+                // and a malformed entry throws here, leaving the field set to an empty or partial list.
                 if (_lastUsedReports == null)
                     loadLastUsedReports();
 
@@ -36,7 +36,12 @@ namespace Manager.Database.Reports
         private static void loadLastUsedReports()
         {
             _lastUsedReports = new LastUsedReports();
-            var xRepoEleemnts = XDocument.Load(_fileName).Root.Element(LastUsedReportsString).Elements();
+            if (!File.Exists(_fileName))
+                return;
+            var xSection = XDocument.Load(_fileName).Root.Element(LastUsedReportsString);
+            if (xSection == null)
+                return;
+            var xRepoEleemnts = xSection.Elements();
             foreach (var element in xRepoEleemnts.Select(x => new LastUsedReport(x)))
             {
                 _lastUsedReports.Add(element);
