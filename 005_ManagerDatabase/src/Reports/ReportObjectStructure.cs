@@ -57,8 +57,8 @@ namespace Manager.Database.Reports
                 var html = new System.Text.StringBuilder();
 
                 
-                // Not reset between elements. The status shown for an element therefore combines
-                // its own measurements with those of every earlier element.
+                // Reset for each element. The status shown for an element therefore combines
+                // only its own measurements.
                 var currentStatus = new GeneralStatusWraper(GeneralStatus.NotAvailable);
                 var testDateTime = new DateTime?();
                 var sb = new System.Text.StringBuilder();
@@ -70,6 +70,7 @@ namespace Manager.Database.Reports
 
                     // Reused across elements, so it must be cleared before each one.
                     sb.Clear();
+                    currentStatus = new GeneralStatusWraper(GeneralStatus.NotAvailable);
 
                     foreach (var m in elem.ReportMeasurements)
                     {
@@ -133,7 +134,7 @@ namespace Manager.Database.Reports
                     html.Append("<font color=\"" + GetStatusColor(currentStatus) + "\">" + currentStatus.Caption + " </font>//");
                     html.Append(sb);
 
-                    // The date is reset per element, unlike currentStatus.
+                    // The date is reset per element, like currentStatus.
                     testDateTime = null;
                 }
 
