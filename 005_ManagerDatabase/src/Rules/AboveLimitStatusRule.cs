@@ -17,7 +17,7 @@ namespace Manager.Database.Rules
             StoredValue sResult = new StoredValue(result);
 
             // Ce ni omejitve (limit) je rezultat OK
-            if (string.IsNullOrEmpty(limit) || result.StartsWith("---"))
+            if (string.IsNullOrEmpty(limit) || (result != null && result.StartsWith("---")))
             {
                 // A result starting with "---" is OK; this check runs before the empty-result
                 // check below.
