@@ -117,7 +117,10 @@ namespace Manager.Database.StructureDefinition.Parameters
             GenericValue gv = null;
             if (selectedAffiliationFromFileRow is GenericValueParameter)
             {                 
-                CreateGenericValueParameter((selectedAffiliationFromFileRow as GenericValueParameter).ParameterDefinition);
+                if ((selectedAffiliationFromFileRow as GenericValueParameter).ParameterDefinition != null)
+                {
+                    CreateGenericValueParameter((selectedAffiliationFromFileRow as GenericValueParameter).ParameterDefinition);
+                }
                 foreach (var updndapGeneric in (selectedAffiliationFromFileRow as GenericValueParameter).Values)
                 {
                     gv = Values.FirstOrDefault(x => x.Id == updndapGeneric.Id);
