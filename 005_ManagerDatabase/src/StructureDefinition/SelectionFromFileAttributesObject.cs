@@ -150,8 +150,8 @@ namespace Manager.Database.StructureDefinition
                                                 }
                                             }
 
-                                            // The final lookup filters by Constants.CurrentRegion,
-                                            // while the chain walk above uses WorkingRegion.
+                                            // The final lookup filters by WorkingRegion, as the
+                                            // chain walk above does.
                                             this.table = this.getSelectedChildParameterTable(param);
                                         }
                                     }
@@ -377,7 +377,7 @@ namespace Manager.Database.StructureDefinition
 
         /// <summary>
         /// Returns the option of param whose key equals its current value, searched among
-        /// Constants.CurrentRegion options. Returns null when the region has no options, when
+        /// WorkingRegion options. Returns null when the region has no options, when
         /// nothing matches, or on any error, which is logged.
         /// </summary>
         private SimpleNode getSelectedChildParameterTable(PropertyParameter param)
@@ -385,9 +385,9 @@ namespace Manager.Database.StructureDefinition
             try
             {
                 var paramSet = param;
-                if (paramSet.ParameterDefinition.Values.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count != 0)
+                if (paramSet.ParameterDefinition.Values.GetByRegion(this.WorkingRegion, !Constants.Nadstandard).Count != 0)
                 {
-                    return paramSet.ParameterDefinition.Values.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).FirstOrDefault(x => x.KeyStringName.Equals(param.Value.ToString()));
+                    return paramSet.ParameterDefinition.Values.GetByRegion(this.WorkingRegion, !Constants.Nadstandard).FirstOrDefault(x => x.KeyStringName.Equals(param.Value.ToString()));
                 }
 
                 return null;
@@ -449,7 +449,7 @@ namespace Manager.Database.StructureDefinition
             {
                 var Fuses = (this.table.DataParameterChild as FuseType);
 
-                var f = Fuses.Fuses.FirstOrDefault(x => x.DisconnectionTime == fuse.DisconnectionTime && x.RatedCurrent == fuse.RatedCurrent);
+                var f = Fuses?.Fuses.FirstOrDefault(x => x.DisconnectionTime == fuse.DisconnectionTime && x.RatedCurrent == fuse.RatedCurrent);
                 if (f != null)
                 {
                     value = f.Value;
