@@ -216,7 +216,7 @@ namespace Manager.Database
             set
             {
                 hasAttachment = value;
-                OnPropertyChanged("HasAttachment");
+                OnPropertyChanged(nameof(HasAttachments));
             }
         }
 
