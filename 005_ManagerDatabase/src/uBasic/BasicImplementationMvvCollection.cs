@@ -310,14 +310,13 @@ namespace Manager.Database.uBasic
                 MLogger.WriteTrace("member1 is not double");
                 return 0;
             }
-            // percent and nom are dereferenced without a null check, so a missing member throws
-            // NullReferenceException here instead of returning 0.
-            if (!percent.Value.IsFloat)
+            // A missing percent or nom member returns 0.
+            if (percent?.Value == null || !percent.Value.IsFloat)
             {
                 MLogger.WriteTrace("memberPercent is not double");
                 return 0;
             }
-            if (!nom.Value.IsFloat)
+            if (nom?.Value == null || !nom.Value.IsFloat)
             {
                 MLogger.WriteError("memberPercent is not double", true);
                 return 0;
@@ -368,17 +367,17 @@ namespace Manager.Database.uBasic
                 MLogger.WriteTrace("member1 is not double");
                 return 0;
             }
-            if (!percentLo.Value.IsFloat)
+            if (percentLo?.Value == null || !percentLo.Value.IsFloat)
             {
                 MLogger.WriteTrace("memberPercentLo is not double");
                 return 0;
             }
-            if (!percentHi.Value.IsFloat)
+            if (percentHi?.Value == null || !percentHi.Value.IsFloat)
             {
                 MLogger.WriteTrace("memberPercentHi is not double");
                 return 0;
             }
-            if (!nom.Value.IsFloat)
+            if (nom?.Value == null || !nom.Value.IsFloat)
             {
                 MLogger.WriteTrace("memberPercent is not double");
                 return 0;
@@ -645,7 +644,7 @@ namespace Manager.Database.uBasic
         }
 
         /// <summary>
-        /// This method sets IsLoading but never clears it, on either path.
+        /// This method sets IsLoading and clears it before returning, on either path.
         /// </summary>
         public virtual int result_status_get(string member)
         {
@@ -653,11 +652,14 @@ namespace Manager.Database.uBasic
             IMeasurementViewValue mvv = objectFunctionViewData.Values.Where(x => x.ObjectPresenter.Equals(member)).FirstOrDefault();
             if (mvv != null)
             {
-                return (int)mvv.TempStatus.Value;
+                int result = (int)mvv.TempStatus.Value;
+                objectFunctionViewData.IsLoading = false;
+                return result;
             }
             else
             {
                 MLogger.WriteError("Can not find " + member + " in result_status_get", true);
+                objectFunctionViewData.IsLoading = false;
                 return 0;
             }
         }
@@ -797,7 +799,7 @@ namespace Manager.Database.uBasic
 
         /// <summary>
         /// memberTo = member1 / member2. Nothing is written when either operand is missing. In that
-        /// case the early return leaves IsLoading set.
+        /// case the early return clears IsLoading first.
         /// </summary>
         public virtual void divide(string memberTo, string member1, string member2)
         {
@@ -876,6 +878,7 @@ namespace Manager.Database.uBasic
 
             if (value1 == null || value2 == null)
             {
+                objectFunctionViewData.IsLoading = false;
                 return;
             }
 
