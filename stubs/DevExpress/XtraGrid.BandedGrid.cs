@@ -139,6 +139,14 @@ namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo
     public class BandedGridHitInfo : DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo { }
 }
 
+namespace DevExpress.XtraGrid.Views.BandedGrid.Handler
+{
+    public class AdvBandedGridHandler : DevExpress.XtraGrid.Views.Grid.Handler.GridHandler
+    {
+        public AdvBandedGridHandler(AdvBandedGridView view) : base(view) { }
+    }
+}
+
 namespace DevExpress.XtraGrid.Views.BandedGrid.Drawing
 {
     public class BandedGridPainter : DevExpress.XtraGrid.Views.Base.BaseViewPainter

@@ -7,6 +7,7 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.BandedGrid.Drawing;
+using DevExpress.XtraGrid.Views.BandedGrid.Handler;
 using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.Handler;
@@ -61,7 +62,7 @@ namespace Manager.DevHelper.AdvancedGUI
         }     
 
     }
-    public class MyBandedGridHandler : GridHandler
+    public class MyBandedGridHandler : AdvBandedGridHandler
     {
         public MyBandedGridHandler(AdvBandedGridView gridView) : base(gridView) { }
 
