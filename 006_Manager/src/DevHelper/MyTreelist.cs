@@ -768,17 +768,18 @@ namespace Manager.DevHelper
             if (hitLocation == null)
                 return;
 
-            int index = treeList.GetNodeIndex(destinationNode);
-            // For After the node is set one below the destination's index, for Before the index is
-            // used as is. With the destination at index 4, After gives 3 and Before gives 4.
-            int indexIncrement = direction == DragInsertPosition.After ? -1 : 0;
+            // For After the node is set one past the anchor's index, for Before the index is used
+            // as is. With the anchor at index 4, After gives 5 and Before gives 4; one less when
+            // the node itself sits above the anchor among the same siblings.
+            int indexIncrement = direction == DragInsertPosition.After ? 1 : 0;
 
             // Nodes were sorted by their original index, so reversing handles them last-to-first.
-            // Each one is placed against the same fixed target index, which keeps the group's
-            // top-to-bottom order at the drop point.
-            draggedNodes.Reverse();
+            // After places each one right below the destination, Before right above the node
+            // placed last, which keeps the group's top-to-bottom order at the drop point.
+            List<MyTreeListNode> reversedNodes = Enumerable.Reverse(draggedNodes).ToList();
+            TreeListNode anchorNode = destinationNode;
 
-            foreach (MyTreeListNode node in draggedNodes)
+            foreach (MyTreeListNode node in reversedNodes)
             {
                 ITreeViewData sourceLocation = node.TreeList.GetDataRecordByNode(node) as ITreeViewData;
                 if (sourceLocation == null)
@@ -805,7 +806,10 @@ namespace Manager.DevHelper
                             // node that stays among the same siblings.
                             if (sourceLocation.ParentID != hitLocation.ParentID)
                                 treeList.MoveNode(node, parentNode, true);
-                            treeList.SetNodeIndex(node, index + indexIncrement);
+                            int index = treeList.GetNodeIndex(anchorNode);
+                            treeList.SetNodeIndex(node, index + indexIncrement - (treeList.GetNodeIndex(node) < index ? 1 : 0));
+                            if (this.direction == DragInsertPosition.Before)
+                                anchorNode = node;
                         }
 
                         var direction = this.direction == DragInsertPosition.After ? DragDropDirection.After : DragDropDirection.Before;
@@ -839,8 +843,8 @@ namespace Manager.DevHelper
 
         protected override bool UndoAction()
         {
-            // Stays null when no origin parent was recorded. Nodes are then only re-indexed, not
-            // re-parented.
+            // Stays null when no origin parent was recorded. Nodes are then moved back to the
+            // root level.
             TreeListNode destinationNode = null;
             if (!string.IsNullOrEmpty(originParentId))
                 destinationNode = treeList.FindNodeByFieldValue(Id, originParentId);
@@ -856,9 +860,9 @@ namespace Manager.DevHelper
 
                     if (location != null)
                     {
-                        // Re-parents only when the parent differs by exact ordinal comparison, and
-                        // only if the origin parent node was found.
-                        if (string.CompareOrdinal(originParentId, location.ParentID) != 0 && destinationNode != null)
+                        // Re-parents only when the parent differs by exact ordinal comparison. A
+                        // null origin parent node moves the node to the root level.
+                        if (string.CompareOrdinal(originParentId, location.ParentID) != 0)
                             treeList.MoveNode(node, destinationNode, true);
 
                         // Taken from the first node that has a record, after it has been moved
