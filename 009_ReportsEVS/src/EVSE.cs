@@ -89,6 +89,11 @@ namespace Reports.EVS
                 // Each limit after the first adds a line break to both results and limits, so the
                 // two columns keep the same number of lines and each limit prints beside the line
                 // of its own measurement.
+                if (results != "")
+                {
+                    results += Environment.NewLine;
+                    limits += Environment.NewLine;
+                }
                 results += result.Name + " = " + result.Value;
                 for (int i = 0; i < result.Limits.Count; i++)
                 {

@@ -80,13 +80,18 @@ namespace Reports.PAT
             var limits = "";
             var results = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Results);
             var parameters = function.Values.Where(x => x.CategoryIndex == DataHelper.CategoryIndex.Parameters);
-            // No separator is added between two results or between the limits of different
-            // results. The next result's text follows straight on from the previous one.
+            // A line break goes between two results and between the limits of different
+            // results, so the next result starts on its own line.
             foreach (var mvvResult in results)
             {
                 // The cast assumes every value in the Result category is an MvvResult. Any other
                 // type throws InvalidCastException.
                 var temp = (MvvResult) mvvResult;
+                if (result != "")
+                {
+                    result += Environment.NewLine;
+                    limits += Environment.NewLine;
+                }
                 result += temp.Name + " = " + temp.Value;
                 for (var i = 0; i < temp.Limits.Count; i++)
                 {
