@@ -56,9 +56,9 @@ namespace RenreNex
                     var request = (HttpWebRequest)WebRequest.Create(Path.Combine(httpPath, "Token"));
 
                     request.Method = "POST";
-                    request.ContentType = "text/xml";
+                    request.ContentType = "application/x-www-form-urlencoded";
 
-                    var byteParameters = Encoding.ASCII.GetBytes("grant_type=password&username=" + userName + "&password=" + password);
+                    var byteParameters = Encoding.ASCII.GetBytes("grant_type=password&username=" + Uri.EscapeDataString(userName ?? String.Empty) + "&password=" + Uri.EscapeDataString(password ?? String.Empty));
                     request.ContentLength = byteParameters.Length;
                     using (var stream = request.GetRequestStream())
                     {
@@ -261,7 +261,7 @@ namespace RenreNex
                     var httpFilePath = this.httpPath + "Documents/" + edocsFileInfo.VersionId + "/Files/" + edocsFileInfo.FileId;
                     DownloadEdocsFile(localFilePath, httpFilePath);
 
-                    var edocsFilesTempPath = Path.Combine(Path.GetTempPath(), "RenreNex");
+                    var edocsFilesTempPath = Path.Combine(Path.GetTempPath(), "RenreNex", Guid.NewGuid().ToString("N"));
                     UnzipEdocsFile(localFilePath, edocsFilesTempPath);
                     this.edocsFilesTempPath = edocsFilesTempPath;
 

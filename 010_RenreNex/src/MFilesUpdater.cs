@@ -141,7 +141,7 @@ namespace RenreNex
                     var httpFilePath = _httpPath + fileName;
 
                     DownloadFile(localFilePath, httpFilePath);
-                    var filesTempPath = Path.Combine(Path.GetTempPath(), "RenreNex");
+                    var filesTempPath = Path.Combine(Path.GetTempPath(), "RenreNex", Guid.NewGuid().ToString("N"));
                     UnzipFile(localFilePath, filesTempPath);
                     _filesTempPath = filesTempPath;
 
