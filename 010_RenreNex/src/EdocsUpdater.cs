@@ -304,7 +304,7 @@ namespace RenreNex
 
                     try
                     {
-                        this.releaseNotesFileSize = new FileInfo(releaseNotesFileName).Length;
+                        this.releaseNotesFileSize = new FileInfo(Path.Combine(edocsFilesTempPath, releaseNotesFileName)).Length;
                     }
                     catch
                     {

@@ -184,7 +184,7 @@ namespace RenreNex
 
                     try
                     {
-                        _releaseNotesFileSize = new FileInfo(_releaseNotesFileName).Length;
+                        _releaseNotesFileSize = new FileInfo(Path.Combine(filesTempPath, _releaseNotesFileName)).Length;
                     }
                     catch
                     {
