@@ -60,6 +60,7 @@ namespace Mo.Mesm
             this.culture = culture;
             this.link.MessageReceived += MessageReceived;
             var uiHostProcess = await this.link.Open(culture);
+            if (uiHostProcess == null) return;
             // WaitForExit blocks, so it runs on its own task.
             Task processExitTask = Task.Factory.StartNew(() => uiHostProcess.WaitForExit());
             processExitTask.ContinueWith(t => { _ = HandleCrash(); });
@@ -210,6 +211,7 @@ namespace Mo.Mesm
             finally
             {
                 processCommandsSemaphore.Release();
+                if (!commandsQueue.IsEmpty) ThreadPool.QueueUserWorkItem(ProcessCommands);
             }
         }
 
