@@ -68,7 +68,7 @@ namespace SmartHelpers.MessageBus
         private readonly Dictionary<Type, List<Object>> _subscribers = new Dictionary<Type, List<Object>>();
         private static readonly object _locker = new object();
         private static readonly object _lockerPublish = new object();
-        private static readonly object _lockerSubscribe = new object();
+        private static readonly object _lockerSubscribe = _lockerPublish;
 
         public void Subscribe<TMessage>(Action<TMessage> handler)
         {
