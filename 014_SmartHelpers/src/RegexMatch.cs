@@ -35,7 +35,7 @@ namespace SmartHelpers
 
         public static bool TextMatchesMatchesRegex(string text,string regex)
         {
-            var regexDecVal = @"\[\[(.*?)\]\]";
+            var regexDecVal = regex;
             if (Regex.Match(text, regexDecVal, RegexOptions.IgnoreCase).Success)
                 return true;
             return false;
