@@ -107,12 +107,13 @@ namespace SmartHelpers
                 dataIntern = Math.Round(dataIntern, cNDecPlaces);
 
 
-            // Values below 1 get a leading "0", so a "#.##" mask turns 0.5 into "0.5" rather than
-            // ".5". The separator follows the current culture.
+            // Values below 1 get a leading "0" when the mask leaves it out, so a "#.##" mask turns
+            // 0.5 into "0.5" rather than ".5". The separator follows the current culture.
             if (dataIntern >= 1)
                 return (dataIntern).ToString(mask);
 
-            return "0" + dataIntern.ToString(mask);
+            var formatted = dataIntern.ToString(mask);
+            return formatted.StartsWith(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) ? "0" + formatted : formatted;
         }
 
 
@@ -166,9 +167,9 @@ namespace SmartHelpers
         /// <returns></returns>
         public static string ToSqliteReal(this double value)
         {
-            // "E" keeps six decimals, so 1234.5678 becomes "1.234568E+003". Precision is capped at
-            // seven significant digits.
-            return value.ToString("E").Replace(',', '.');
+            // "E16" keeps sixteen decimals, so 1234.5678 becomes "1.2345678000000000E+003". This gives
+            // seventeen significant digits, enough to round-trip a double.
+            return value.ToString("E16").Replace(',', '.');
         }
     }
 }
