@@ -147,11 +147,19 @@ namespace Manager.CommingRetest
                     // beginning with "3".
                     command.Parameters.AddWithValue("@regionId", Constants.CurrentRegion.Id.ToString()[0] + "%");
 
-                    var dt = command.ExecuteReader();
+                    DataTable dt = new DataTable();
+                    // The reader's key columns (a file's path) repeat in the joined rows, so the
+                    // table is loaded without their constraints.
+                    new DataSet { EnforceConstraints = false }.Tables.Add(dt);
+                    using (SQLiteDataReader reader = command.ExecuteReader())
+                    {
+                        dt.Load(reader);
+                    }
+                    command.Dispose();
 
                      // HasRows is read once into a local so the UI-thread lambdas below all see
-                     // the same value as the reader they bind.
-                     bool hasRows = dt.HasRows;
+                     // the same value as the table they bind.
+                     bool hasRows = dt.Rows.Count > 0;
                      // This can run off the UI thread when it is called from Starter_Finished,
                      // which is raised through the static SchedulerStarter events. Every control
                      // change below is then marshalled back to the UI thread.
@@ -270,6 +278,7 @@ namespace Manager.CommingRetest
                             // The mask adds the selected node and its empty child structure to the
                             // region document. Images are then copied from the source archive so
                             // the merged document holds them as well.
+                            regionTVD = regionTVDs.First(x => x.Item1 == RegionHelper.GetRegionValue(masterTVDs.First(y => y.Item1.Equals(filePath)).Item2.Header.DatabaseRegion));
                             ListTreeViewDataMask masterMask = new ListTreeViewDataMask(regionTVD.Item2);
                             masterMask.AddRecursiveTreeViewDataAndCopyEmptyChildreen(item);
 
