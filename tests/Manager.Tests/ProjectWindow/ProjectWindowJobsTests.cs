@@ -539,5 +539,50 @@ namespace Manager.Tests.ProjectWindow
             }
             pat.FileArchiveInfo.ZipArchive?.Dispose();
         }
+
+        [Fact]
+        public void DeletedObjectsAllComeBackOnUndoAndGoAgainOnRedo()
+        {
+            // A second appliance beside the kettle, both selected and deleted together.
+            var two = Path.Combine(folder, "two");
+            Directory.CreateDirectory(two);
+            var data = TestProject.Open(two, Data.Replace("</Data>", "<SO Id=\"a2\"><OID>40</OID><N>Toaster</N><PID>s1</PID></SO></Data>"));
+            data.Header.DatabaseRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 2L);
+            var browser = MyControlHelper.GetTableControl(data);
+            try
+            {
+                browser.MdiParent = host;
+                browser.Show();
+                var tree = browser.GetTreeList();
+                tree.FocusedNode = tree.FindNodeByKeyID("a1");
+                tree.Selection.Clear();
+                tree.Selection.Add(tree.FindNodeByKeyID("a1"));
+                tree.Selection.Add(tree.FindNodeByKeyID("a2"));
+                using (new DialogAnswer(form =>
+                {
+                    form.DialogResult = DialogResult.Yes;
+                    return true;
+                }))
+                    Call(browser, "bbiDelete_ItemClick", null, Click());
+                Assert.Null(tree.FindNodeByKeyID("a1"));
+                Assert.Null(tree.FindNodeByKeyID("a2"));
+
+                Assert.True(browser.UserActionManager.Undo());
+                Assert.NotNull(tree.FindNodeByKeyID("a1"));
+                Assert.NotNull(tree.FindNodeByKeyID("a2"));
+                Assert.Contains(data, x => x.Id == "m1");
+
+                Assert.True(browser.UserActionManager.Redo());
+                Assert.Null(tree.FindNodeByKeyID("a1"));
+                Assert.Null(tree.FindNodeByKeyID("a2"));
+                Assert.NotNull(tree.FindNodeByKeyID("s1"));
+            }
+            finally
+            {
+                data.IsDirty = false;
+                browser.Dispose();
+                data.FileArchiveInfo.ZipArchive?.Dispose();
+            }
+        }
     }
 }

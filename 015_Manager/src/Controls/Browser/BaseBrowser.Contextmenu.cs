@@ -64,10 +64,12 @@ namespace Manager.Controls.Browser
 
             if (XtraMessageBox.Show(args) == DialogResult.Yes)
             {
-                // The focused node's subtree, its record and its index are captured before
+                // The selected subtrees, the focused node's record and its index are captured before
                 // deletion, because the undo delegate below rebuilds the nodes from these saved
                 // values.
-                var deletedNodesData = GetDataRecordsFromChildNodes(treeList1.FocusedNode);
+                var deletedRootNodes = Enumerable.ToList(Enumerable.Where(treeList1.Selection, n => !Enumerable.Any(treeList1.Selection, p => n.HasAsParent(p))));
+                var deletedRootsData = Enumerable.ToList(Enumerable.Select(deletedRootNodes, n => treeList1.GetDataRecordByNode(n) as ITreeViewData));
+                var deletedNodesData = Enumerable.ToList(Enumerable.SelectMany(deletedRootNodes, n => GetDataRecordsFromChildNodes(n)));
 
                 ITreeViewData expectedDeleteData = treeList1.GetDataRecordByNode(treeList1.FocusedNode) as ITreeViewData;
                 int expectedDeleteDataIndex = treeList1.GetNodeIndex(treeList1.FocusedNode);
@@ -96,6 +98,12 @@ namespace Manager.Controls.Browser
                             // The risk-analysis cache is given the selection's records before the
                             // nodes are deleted. After DeleteSelectedNodes they could no longer be
                             // read from the selection.
+                            treeList1.Selection.Clear();
+                            foreach (ITreeViewData deletedRoot in deletedRootsData)
+                            {
+                                treeList1.FindNodeByFieldValue("Id", deletedRoot.Id).Selected = true;
+                            }
+
                             var objs = Enumerable.ToList(Enumerable.Select(treeList1.Selection, treeNode => treeList1.GetDataRecordByNode(treeNode)));
                             RiskAnalysisCachedObj?.DataSourceRemoveNode(Enumerable.Cast<ITreeViewData>(objs));
                             treeList1.DeleteSelectedNodes();
