@@ -206,6 +206,8 @@ namespace Manager.Controls.Browser
 
                             await saveToCloudSemaphore.WaitAsync();
                             Result<Boolean> saveResult;
+                            try
+                            {
 
                             if (view.OverwriteFile)
                             {
@@ -232,7 +234,11 @@ namespace Manager.Controls.Browser
                             {
                                 saveResult = await SaveAsToCloud(view.CloudFileInfo);
                             }
-                            saveToCloudSemaphore.Release();
+                            }
+                            finally
+                            {
+                                saveToCloudSemaphore.Release();
+                            }
 
                             if (saveResult.IsFailed)
                             {
@@ -329,7 +335,7 @@ namespace Manager.Controls.Browser
                                         this.DatasourceTv.CloudFileInfo.FolderName,      //cloud location
                                         this.DatasourceTv.CloudFileInfo.FileName,         //file name
                                         this.DatasourceTv.CloudFileInfo.ProjectKey,       //project key
-                                        false, // compare modified date
+                                        true, // compare modified date
                                         (current, total) =>
                                         {
                                             // Progress is shown with one decimal, for example
@@ -463,9 +469,12 @@ namespace Manager.Controls.Browser
             }
             finally
             {
-                // Runs on every exit from the handler, including the early return after a
-                // successful save, so the archive info is always released here.
-                DatasourceTv?.FileArchiveInfo?.Dispose();
+                // Runs on every exit from the handler; the archive info is released here unless
+                // the close was cancelled and the form stays open.
+                if (!e.Cancel)
+                {
+                    DatasourceTv?.FileArchiveInfo?.Dispose();
+                }
             }
         }
 
