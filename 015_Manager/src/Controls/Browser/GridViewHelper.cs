@@ -16,7 +16,7 @@ namespace Manager.Controls.Browser
         {
             for (int i = 0; i < view.DataRowCount; i++)
             {
-                int rowHandle = view.GetVisibleRowHandle(i);
+                int rowHandle = i;
                 if (view.GetRow(rowHandle) is T row && match(row))
                 {
                     view.ExpandMasterRow(rowHandle);
