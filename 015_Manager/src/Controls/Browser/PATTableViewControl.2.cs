@@ -508,9 +508,9 @@ namespace Manager.Controls.Browser
                     gridViewMeasurement.BeginUpdate();
                     try
                     {
-                        // The master row handle is used as an index into structureBaseObjectList,
-                        // so the two must line up.
-                        var bindingList = this.structureBaseObjectList[handle].SingleTestCollection;
+                        // The master row is read through its row handle, so sorting and filtering
+                        // of the master grid are taken into account.
+                        var bindingList = ((IStructureBaseObject)this.gridView1.GetRow(handle)).SingleTestCollection;
                         for (int i = 0; i < bindingList.Count; i++)
                         {
                             if (bindingList[i].TreeVieeDataInfo.Id.Equals(data.Id))
