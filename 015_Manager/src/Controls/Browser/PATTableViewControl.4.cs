@@ -252,11 +252,11 @@ namespace Manager.Controls.Browser
         {
             var view = sender as GridView;
             // In a detail view the selected object is taken from the master row that owns it, not
-            // from the detail row that was clicked. For a top-level view, SourceRowHandle is the
-            // view's own row.
+            // from the detail row that was clicked. For a top-level view, the clicked row itself
+            // is used.
             selectedIBaseObject = view.ParentView != null
                 ? view.ParentView.GetRow(view.SourceRowHandle) as IBaseObject
-                : view.GetRow(view.SourceRowHandle) as IBaseObject;
+                : view.GetRow(e.RowHandle) as IBaseObject;
             EnableCutAndPasteButtons();
 
             rowClickHandler(sender, e);
@@ -266,7 +266,7 @@ namespace Manager.Controls.Browser
         private void GridView_MeasurementRowClick(object sender, RowClickEventArgs e)
         {
             var view = sender as GridView;
-            selectedIBaseObject = view.GetRow(view.SourceRowHandle) as IBaseObject;
+            selectedIBaseObject = view.GetRow(e.RowHandle) as IBaseObject;
             EnableCutAndPasteButtons();
             rowClickHandler(sender, e);
         }
