@@ -102,5 +102,15 @@ namespace Manager.Tests.ProjectWindow
             Assert.Equal("2026-07-15T00:00:00", appliance.GetXElementValue("257"));
             Assert.True(list.IsDirty);
         }
+
+        [Fact]
+        public void PrintSelectedWithNoSelectedRowPrintsNothing()
+        {
+            grid.ClearSelection();
+
+            typeof(PATTableViewControl).GetMethod("contextBtnPrintSelected_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, new DevExpress.XtraBars.ItemClickEventArgs(new DevExpress.XtraBars.BarButtonItem(), null) });
+
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Print preview");
+        }
     }
 }

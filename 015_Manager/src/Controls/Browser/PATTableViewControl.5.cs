@@ -283,8 +283,14 @@ namespace Manager.Controls.Browser
                 List<IPrintable> printableLinks = new List<IPrintable>();
                 printableLinks.Add(this.GridControl1);
                 // Only the first selected row is printed with its graphs; with no selection,
-                // indexing the empty array throws.
-                foreach (var inspection in (gridView1.GetRow(gridView1.GetSelectedRows()[0]) as IStructureBaseObject).SingleTestCollection)
+                // nothing is printed.
+                int[] selectedRows = gridView1.GetSelectedRows();
+                if (selectedRows.Length == 0)
+                {
+                    return;
+                }
+
+                foreach (var inspection in (gridView1.GetRow(selectedRows[0]) as IStructureBaseObject).SingleTestCollection)
                 {
                     printableLinks.AddRange(TableViewControlHelper.CreateGraphForms(inspection).SelectMany(x => x.GetPrintableControls()));
                 }
@@ -329,7 +335,10 @@ namespace Manager.Controls.Browser
                     ITableRowData data = hitInfo.View.GetRow(hitInfo.RowHandle) as ITableRowData;
                     // The key combines hit test and row handle so the tooltip refreshes when the
                     // mouse moves to another row.
-                    info = new ToolTipControlInfo(hitInfo.HitTest.ToString() + hitInfo.RowHandle.ToString(), data.Description);
+                    if (data != null)
+                    {
+                        info = new ToolTipControlInfo(hitInfo.HitTest.ToString() + hitInfo.RowHandle.ToString(), data.Description);
+                    }
                 }
             }
 
@@ -494,9 +503,9 @@ namespace Manager.Controls.Browser
 
             // Every row's tree node is removed before the list is cleared, since clearing first
             // would lose the rows needed to find the nodes.
-            for (int i = 0; i < gridView1.DataRowCount; i++)
+            foreach (IStructureBaseObject row in this.GridControl1.DataSource as StructureBaseObjectList)
             {
-                TreeListNode node = treeList1.FindNodeByKeyID((gridView1.GetRow(i) as StructureBaseObject).TvdMask.TvData.Id);
+                TreeListNode node = treeList1.FindNodeByKeyID((row as StructureBaseObject).TvdMask.TvData.Id);
                 treeList1.DeleteNode(node);
             }
 
@@ -567,7 +576,7 @@ namespace Manager.Controls.Browser
 
         private void gridView2_MasterRowGetRelationName(object sender, MasterRowGetRelationNameEventArgs e)
         {
-            object myRowView = this.gridView1.GetRow(e.RowHandle);
+            object myRowView = (sender as GridView)?.GetRow(e.RowHandle);
             if (myRowView is InspectionViewObject || myRowView is CustomInspectionViewObject)
             {
                 e.RelationName = "Values";
@@ -584,7 +593,7 @@ namespace Manager.Controls.Browser
             // detail rows are shown.
             if (!MoUtils.IsMedicalRegion(Constants.CurrentRegion))
             {
-                object myRowView = this.gridView1.GetRow(e.RowHandle);
+                object myRowView = (sender as GridView)?.GetRow(e.RowHandle);
                 if (myRowView is InspectionViewObject)
                 {
                     e.ChildList = (IList)(myRowView as InspectionViewObject).Values;
