@@ -202,6 +202,7 @@ namespace Manager.Controls.Browser
             // Each parent group is handed to SelectedDataHelper as the copied set and relocated
             // under the focused node on its own. Copied data is cleared only when that relocation
             // succeeds.
+            if(groupedSelectionDictionary != null)
             foreach(string parentId in groupedSelectionDictionary.Keys.Reverse()) {
                 SelectedDataHelper.SetCopiedNode(DatasourceTv,treeList1,groupedSelectionDictionary[parentId],true);
                 if(RelocateLevel()) {
@@ -236,9 +237,10 @@ namespace Manager.Controls.Browser
         }
         private IEnumerable<IStructureBaseObject> GetDataFromSelectedGridRows(GridView grid) {
             foreach(int rowHandle in grid.GetSelectedRows()) {
-                // The "as" cast yields null for a row that is not an IStructureBaseObject. Callers
-                // dereference the result directly.
-                yield return grid.GetRow(rowHandle) as IStructureBaseObject;
+                // Rows that are not an IStructureBaseObject, such as group rows, are skipped.
+                // Callers dereference the result directly.
+                if(grid.GetRow(rowHandle) is IStructureBaseObject item)
+                    yield return item;
             }
         }
         private IEnumerable<TreeListNode> GetAllSelectedNodes(Dictionary<string,MyTreeListNode> treeListNodeDictionary,GridView grid) {
