@@ -382,11 +382,9 @@ namespace Manager.Controls
                                     {
                                         // getting RD - can be different
                                         traverseParameter = parameters.FirstOrDefault(p => p.ParameterDefinition?.Id == simpleNode.DataParameterChildsId);
-                                        // A new hidden parameter replaces any match found on the
-                                        // line above whenever the child id is set, so each pass
-                                        // through this branch appends another entry to the
-                                        // collection.
-                                        if (simpleNode.DataParameterChildsId != null)
+                                        // A new hidden parameter is added only when no match was
+                                        // found on the line above and the child id is set.
+                                        if (traverseParameter == null && simpleNode.DataParameterChildsId != null)
                                         {
                                             traverseParameter = new PropertyParameter
                                             {
@@ -981,7 +979,8 @@ namespace Manager.Controls
                                     this.repositoryItemValueUnit.Buttons[0].Visible = true;
                                 }
 
-                                if (((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues != null && ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0)
+                                if (((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues != null && ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0
+                                     && this.repositoryItemValueUnit.OwnerEdit != null)
                                 {
                                     string editValueName = ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList<SimpleNode>()[0].KeyStringName;
                                     var editValue = (pd as PropertyParameterDescriptor).m_Property.Attributes.FirstOrDefault(x => x.Name.Equals(editValueName));
@@ -1018,7 +1017,8 @@ namespace Manager.Controls
                                     this.repositoryItemValueUnit.Buttons[0].Visible = true;
                                 }
 
-                                if (((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues != null && ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0)
+                                if (((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues != null && ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0
+                                     && this.repositoryItemValueUnit.OwnerEdit != null)
                                 {
                                     string editValueName = ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList<SimpleNode>()[0].KeyStringName;
                                     var editValue = (pd as PropertyParameterDescriptor).m_Property.Attributes.FirstOrDefault(x => x.Name.Equals(editValueName));
@@ -1051,7 +1051,8 @@ namespace Manager.Controls
                                     }
                                 }
 
-                                if ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition?.DefaultValues != null && (pd as PropertyParameterDescriptor).m_Property.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0)
+                                if ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition?.DefaultValues != null && (pd as PropertyParameterDescriptor).m_Property.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0
+                                     && this.repositoryItemComboBox.OwnerEdit != null)
                                 {
                                     string editValueName = ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList<SimpleNode>()[0].KeyStringName;
                                     CaptionNamePair editValue = (pd as PropertyParameterDescriptor).m_Property.Attributes.FirstOrDefault(x => x.Name.Equals(editValueName));
@@ -1108,7 +1109,8 @@ namespace Manager.Controls
                                                 // language.
                                                 this.repositoryItemSelectionFromFile.Items.AddRange(param.SelectionFromFileObject.List.Keys.Select(x => new StoredValue(x.ToString(CultureInfo.InvariantCulture), param.ParameterDefinition.UnitAndPrefix)).ToList());
                                             }
-                                            if (param.ParameterDefinition.DefaultValues != null && param.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0)
+                                            if (param.ParameterDefinition.DefaultValues != null && param.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0
+                                                 && this.repositoryItemSelectionFromFile.OwnerEdit != null)
                                             {
                                                 this.repositoryItemSelectionFromFile.OwnerEdit.EditValue = param.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList<SimpleNode>()[0].KeyStringName;
                                             }
@@ -1158,7 +1160,8 @@ namespace Manager.Controls
                                         this.repositoryItemComboBox.Items.Add(pair);
                                     }
 
-                                    if ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition?.DefaultValues != null && (pd as PropertyParameterDescriptor).m_Property.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0)
+                                    if ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition?.DefaultValues != null && (pd as PropertyParameterDescriptor).m_Property.ParameterDefinition.DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).Count() != 0
+                                         && this.repositoryItemComboBox.OwnerEdit != null)
                                     {
                                         string editValueName = ((pd as PropertyParameterDescriptor).m_Property.ParameterDefinition).DefaultValues.GetByRegion(Constants.CurrentRegion, !Constants.Nadstandard).ToList<SimpleNode>()[0].KeyStringName;
                                         CaptionNamePair editValue = (pd as PropertyParameterDescriptor).m_Property.Attributes.FirstOrDefault(x => x.Name.Equals(editValueName));
@@ -1311,7 +1314,10 @@ namespace Manager.Controls
                         foreach (int id in parameter.SelectionFromFileObject.LookinParameters)
                         {
                             pp = parameters.FirstOrDefault(p => p.ParameterDefinition.Id == id);
-                            pp.SelectionFromFileObject.LookinParameters = parameter.SelectionFromFileObject.LookinParameters;
+                            if (pp == null)
+                                continue;
+                            if (pp.SelectionFromFileObject != null)
+                                pp.SelectionFromFileObject.LookinParameters = parameter.SelectionFromFileObject.LookinParameters;
                             // A table named "Off" clears every parameter this one looks into.
                             if (parsingHelper.Table?.Name == "Off")
                             {
