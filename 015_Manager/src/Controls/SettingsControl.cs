@@ -568,7 +568,7 @@ namespace Manager.Controls
             var foundControls = e.Page.Controls.Find("region", false);
             if (foundControls.Count() != 0)
             {
-                Constants.CurrentRegion = ((foundControls[0] as RadioGroup).EditValue as DataBaseRegion).GetSimpleRegion();
+                Constants.CurrentRegion = (((foundControls[0] as RadioGroup).EditValue as DataBaseRegion) ?? region.ChildRegions[0]).GetSimpleRegion();
                 ApplicationSettings.ApplicationSettingsPoco.DefaultScope = Constants.CurrentRegion.Id;  
             }
             else Constants.CurrentRegion = IntLayer.DbRegions[0].ChildRegions[0].GetSimpleRegion();
