@@ -429,8 +429,8 @@ namespace Manager.Controls
             NiceListView.ListItem item = recentOpentFilesView.SelectedItem as NiceListView.ListItem;
             if (item?.File != null && item.File.Exists)
                 MFile.OpenFolderAndSelectFile(item.File.FullName);
-            else if (item?.CloudFile == null)
-                Prompt.ShowMessageBoxWarning(string.Format(Messages.FileNotExists, item.File.Name));
+            else if (item != null && item.CloudFile == null)
+                Prompt.ShowMessageBoxWarning(string.Format(Messages.FileNotExists, item.File?.Name));
         }
 
         protected override void Dispose( bool disposing )
