@@ -69,6 +69,10 @@ namespace Manager.Helpers
                             throw new IOException("Package entry '" + entry.FullName + "' lies outside of the setup folder.");
                         }
                         Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
+                        if (string.IsNullOrEmpty(entry.Name))
+                        {
+                            continue;
+                        }
                         entry.ExtractToFile(destinationPath, true);
                     }
                 }
@@ -230,7 +234,7 @@ namespace Manager.Helpers
             MLogger.WriteTrace($"SoftwareUpdateHelper: Create updateChecker.");
             updateChecker = new UpdateChecker(
                 UpdateCategory.Software,
-                ApplicationInfoBase.Current.MesmKopaKoda,
+                ApplicationInfoBase.Current?.MesmKopaKoda,
                 myVersion,
                 downloadPath,
                 releaseNotesDownloadPath,

@@ -51,5 +51,32 @@ namespace Manager.Tests.MainWindow
                 File.Delete(zip);
             }
         }
+
+        [Fact]
+        public void PackageWithFolderEntriesIsUnpackedIntoTheSetupFolder()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".zip");
+            string folder = Path.GetRandomFileName();
+            string unpacked = Path.Combine(SoftwareUpdateHelper.GetDownloadPath(), "setup", folder, "readme.txt");
+            using (var archive = new ZipArchive(File.Create(zip), ZipArchiveMode.Create))
+            {
+                // Ordinary archives list each folder as an entry of its own before its files.
+                archive.CreateEntry(folder + "/");
+                using (var writer = new StreamWriter(archive.CreateEntry(folder + "/readme.txt").Open()))
+                    writer.Write("x");
+            }
+            try
+            {
+                // No setup program is in the package, so nothing starts.
+                SoftwareUpdateHelper.TryStartingUpdateInstallation(new Package { DownloadedPackagePath = zip });
+                Assert.True(File.Exists(unpacked));
+            }
+            finally
+            {
+                File.Delete(zip);
+                if (Directory.Exists(Path.GetDirectoryName(unpacked)))
+                    Directory.Delete(Path.GetDirectoryName(unpacked), true);
+            }
+        }
     }
 }
