@@ -537,7 +537,7 @@ namespace Manager
                     currentPopUp.AddItem(item);
                 }
             });
-            task.Start();
+            task.RunSynchronously();
             task.Wait();
         }
 

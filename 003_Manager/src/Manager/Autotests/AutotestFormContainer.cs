@@ -791,8 +791,8 @@ namespace Manager.Autotests
 
         private void pmSwitchWindows_Popup( object sender, EventArgs e )
         {
-            // The menu is rebuilt on a worker task but Wait blocks the UI thread until it
-            // finishes, so the links exist before the popup draws. Every popup clears the links
+            // The menu is rebuilt by a task run synchronously on the UI thread, so the links
+            // exist before the popup draws. Every popup clears the links
             // and adds one item per open document, whose Tag holds the document for
             // DocItem_ItemClick.
             var t = new Task(() =>
@@ -815,7 +815,7 @@ namespace Manager.Autotests
                 }
 
             });
-            t.Start();
+            t.RunSynchronously();
             t.Wait();
         }
 
