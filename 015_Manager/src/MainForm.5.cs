@@ -154,7 +154,17 @@ namespace Manager
                 // Process.Start runs on its own foreground STA thread, so the wait form below can
                 // be shown on the UI thread while the process launches; being foreground, this
                 // thread keeps the application alive until Start returns.
-                Thread t = new Thread(new ThreadStart(() => { pvDbExplorerProcess.Start(); }));
+                Thread t = new Thread(new ThreadStart(() =>
+                {
+                    try
+                    {
+                        pvDbExplorerProcess.Start();
+                    }
+                    catch (Exception errStart)
+                    {
+                        MLogger.WriteError("Error starting PvDbExplorer", errStart, true);
+                    }
+                }));
                 t.SetApartmentState(ApartmentState.STA);
                 t.IsBackground = false;
                 t.Start();
