@@ -357,11 +357,15 @@ namespace Manager {
                                                                          .ToList();
 
                 using ( IServiceScope scope = AppUtility.ApplicationInfoBase.Current.ServiceProvider.CreateScope() ) {
-                    // The result of this call is not inspected. Only an exception stops the flag
-                    // from being set below.
-                    await scope.ServiceProvider
-                               .GetRequiredService<ICloudService>()
-                               .SetClientDataAsync( cloudAffiliationRecords.ToArray() );
+                    // A failed result or an exception stops the flag from being set below.
+                    Result result = await scope.ServiceProvider
+                                               .GetRequiredService<ICloudService>()
+                                               .SetClientDataAsync( cloudAffiliationRecords.ToArray() );
+
+                    if ( result.IsFailed ) {
+                        MLogger.WriteError( $"Error uploading contacts to cloud: {result}", true );
+                        return;
+                    }
                 }
 
                 // The flag is set only after the upload returns. Any exception before this line

@@ -350,6 +350,32 @@ namespace Manager.Tests.Cloud
         }
 
         [Fact]
+        public void UploadToCloudThatTheCloudRefusesLeavesTheContactsLocal()
+        {
+            settings["ClientDataInCloud"] = false;
+            using (new WindowSynchronizationContext())
+            using (Answer(ClickYes))
+            using (var form = Start())
+            {
+                var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
+                var arguments = new object[] { Contact("Acme"), null };
+                Assert.True((bool)convert.Invoke(null, arguments));
+                AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+
+                var command = Field<BarButtonItem>(form, "btnUploadToCloud");
+                WaitUntil(() => command.Enabled);
+                // The cloud refuses the program's token: the upload answers with a failed result.
+                cloud.Server.ExpireTokens();
+                command.PerformClick();
+                var until = DateTime.Now.AddSeconds(5);
+                WaitUntil(() => (bool)settings["ClientDataInCloud"] || DateTime.Now > until);
+
+                Assert.False((bool)settings["ClientDataInCloud"]);
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void SwitchToLocalDbClearsTheCloudContactsAndOffersTheUploadAgain()
         {
             Assert.True(Run(() => service.SetClientDataAsync(new[] { Contact("Acme") })).IsSuccess);
