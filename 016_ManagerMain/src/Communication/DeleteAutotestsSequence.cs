@@ -74,8 +74,10 @@ namespace Manager.Main.Communication
             }
           }
         }
-        catch
+        catch (Exception ex)
         {
+          MLogger.WriteError(ex.ToString());
+          step.StepState = StepState.FinishedFailed;
           
         }
       }
