@@ -41,7 +41,7 @@ namespace Manager.Main.CustomFormatters
       {
         return ((IFormattable)arg).ToString(format, formatProvider);
       }
-      return arg.ToString();
+      return arg == null ? string.Empty : arg.ToString();
     }
   }
 }
