@@ -24,7 +24,7 @@ namespace Manager.Main.Rss
           _text.AppendLine(tags[HtmlTagNames.LineBreak].ToHtml());
           _text.Append(tags[HtmlTagNames.Bold].StartTag);
           _text.Append(string.Format(tags[HtmlTagNames.Size].StartTag, 10));
-          _text.Append(tags[HtmlTagNames.Link].ToHtml(item.Title, item.Link));
+          _text.Append(tags[HtmlTagNames.Link].ToHtml(item.Title != null ? item.Title.Replace("{", "{{").Replace("}", "}}") : item.Title, item.Link));
           _text.Append(string.Format(tags[HtmlTagNames.Size].EndTag));
           _text.Append(tags[HtmlTagNames.Bold].EndTag);
           _text.AppendLine(tags[HtmlTagNames.LineBreak].ToHtml());

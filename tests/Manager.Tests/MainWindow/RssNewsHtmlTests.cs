@@ -26,5 +26,16 @@ namespace Manager.Tests.MainWindow
 
             Assert.Equal(shown, Enumerable.Range(1, count).Count(i => html.Contains("Text" + i)));
         }
+
+        [Fact]
+        public void TitleWithCurlyBracesIsShownAsWritten()
+        {
+            var items = new ListRssFeedItem();
+            items.Add(new RssItem { Title = "Set {A} news", Link = "http://127.0.0.1/n1", Description = "Text1", PublishDate = new DateTime(2026, 1, 1) });
+
+            string html = items.createHTML();
+
+            Assert.Contains("Set {A} news", html);
+        }
     }
 }
