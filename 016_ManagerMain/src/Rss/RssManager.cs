@@ -144,7 +144,8 @@ namespace Manager.Main.Rss
         }
 
         _newsFeed = new NewsFeed(xDoc);
-        syncEvent.Set();
+        if (_links != null)
+          syncEvent.Set();
         OnNewsFeedParseCompleted(new NewsFeedArgument(_newsFeed));
       }
       catch (Exception e)
