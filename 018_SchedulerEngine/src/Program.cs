@@ -18,10 +18,9 @@ namespace SchedulerEngine
             // Throws IndexOutOfRangeException when no argument is given, since args is read
             // unchecked.
             FileArgument = args[0];
-            for ( int i = 1; i <= 5; i++ )
+            for ( int i = 1; i <= 1; i++ )
             {
-                // Starts five threads that each run the full three-step sync, all on the same
-                // folder.
+                // Starts one thread that runs the full three-step sync on the folder.
                 new Thread(new ThreadStart(SchedulerEngineStart)).Start();
             }
         }
