@@ -214,8 +214,12 @@ namespace SchedulerEngine
                             }
                         }
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    {
+                        MLogger.WriteTrace(ex.Message);
+                        // The entry is already in the catalogue, so the disk pass must not add it again.
+                        viewedFiles.Add(file.FilePath);
+                    }
                 }
                 conn.Transaction.Commit();
             }
