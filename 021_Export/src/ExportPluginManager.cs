@@ -78,9 +78,8 @@ namespace Export
 
                 if (t.IsPublic)
                 {
-                    // A public abstract type ends the scan of this assembly with no plugin, even
-                    // if an exporter follows it.
-                    if (t.IsAbstract) return null;
+                    // A public abstract type is skipped and the scan goes on to the next type.
+                    if (t.IsAbstract) continue;
 
                     pluginversion = FileVersionInfo.GetVersionInfo(PluginAssembly.Location).FileVersion;
                     if (!checkExportVersion(thisversion, pluginversion))

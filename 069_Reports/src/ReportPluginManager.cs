@@ -99,10 +99,9 @@ namespace Reports
 					return null;
 				if (type.IsPublic)
 				{
-					// Rejects the whole assembly as soon as the first public type is abstract,
-					// even if a later type implements IReportPlugin.
+					// A public abstract type is skipped and the scan goes on to the next type.
 					if (type.IsAbstract)
-						return null;
+						continue;
 					string version = FileVersionInfo.GetVersionInfo(assembly.Location).FileVersion;
 					if (!checkReportVersion(thisversion, version))
 					{
