@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Ion.Tools.IonLogger;
 using Ion.Tools.Results;
@@ -28,11 +29,20 @@ namespace IxvoTro.Modules.Import.Factories
                 return Result.Fail(message, -1);
             }
 
-            // Read or JSON errors are thrown rather than returned as a failed result.
-            var readFileResult = File.ReadAllText(jsonFileIn.FullName);
+            // Read or JSON errors are returned as a failed result.
+            try
+            {
+                var readFileResult = File.ReadAllText(jsonFileIn.FullName);
 
-            return Result.Ok(
-                JsonConvert.DeserializeObject<SchemaEntity>(readFileResult));
+                return Result.Ok(
+                    JsonConvert.DeserializeObject<SchemaEntity>(readFileResult));
+            }
+            catch (Exception ex)
+            {
+                var message = $"Could not read schema in CreateSchemaFromJson: {ex.Message}";
+                ionLogger.Error(message);
+                return Result.Fail(message, -1);
+            }
         }
     }
 }

@@ -75,5 +75,14 @@ namespace Manager.Tests.SdkAggregator
         {
             Assert.True(Importer().ImportTheFile(Sheet(), Schema(treeParentOfB, rowParent)).IsFailed);
         }
+
+        [Fact]
+        public void MalformedSchemaFailsTheImport()
+        {
+            var schema = new FileInfo(Path.Combine(_folder, "schema.json"));
+            File.WriteAllText(schema.FullName, "{\"GeneralSettings\":{\"NumberOfLinesSkipFromTop\":1,");
+
+            Assert.True(Importer().ImportTheFile(Sheet(), schema).IsFailed);
+        }
     }
 }
