@@ -70,7 +70,7 @@ namespace IOUtils
         /// </summary>
         public void ValidationEventHandler(Object sender, xml.ValidationEventArgs e)
         {
-            if (xml.XmlSeverityType.TryParse("Error", out xml.XmlSeverityType SeverityTypes))
+            if (xml.XmlSeverityType.TryParse(e.Severity.ToString(), out xml.XmlSeverityType SeverityTypes))
             {
                 if (SeverityTypes == xml.XmlSeverityType.Error)
                 {
