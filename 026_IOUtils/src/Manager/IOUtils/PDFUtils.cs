@@ -16,6 +16,8 @@ namespace Manager.IOUtils
             try
             {
                 Stream outfile = new FileStream(filename, FileMode.Create);
+                try
+                {
                 using (Document document = new Document())
                 {
                     using (PdfReader inPdfStream = new PdfReader(inPdf))
@@ -34,8 +36,12 @@ namespace Manager.IOUtils
                         }
                     }
                 }
-                outfile.Close();
-                outfile.Dispose();
+                }
+                finally
+                {
+                    outfile.Close();
+                    outfile.Dispose();
+                }
             }
             catch (Exception ex)
             {
