@@ -52,6 +52,8 @@ namespace Ion.Cloud.WebApi
                 retData.ResponseValue = default;
             }
 
+            response.Dispose();
+            handler.Dispose();
             return retData;
         }
 
@@ -124,6 +126,8 @@ namespace Ion.Cloud.WebApi
                 retData.ResponseValue = default;
             }
 
+            response.Dispose();
+            handler.Dispose();
             return retData;
         }
 
@@ -162,6 +166,8 @@ namespace Ion.Cloud.WebApi
                 retData.ResponseValue = default;
             }
 
+            response.Dispose();
+            handler.Dispose();
             return retData;
         }
 
@@ -213,6 +219,8 @@ namespace Ion.Cloud.WebApi
                 retData.ResponseValue = default;
             }
 
+            response.Dispose();
+            handler.Dispose();
             return retData;
         }
 
@@ -256,6 +264,8 @@ namespace Ion.Cloud.WebApi
                 };
             }
 
+            response.Dispose();
+            client.Dispose();
             return retData;
         }
 
@@ -274,6 +284,8 @@ namespace Ion.Cloud.WebApi
             // Only the status code is returned; Status stays unset and the body is never read, so
             // callers must go by the number alone.
             retData.ResponseValue = (Int32)response.StatusCode;
+            response.Dispose();
+            handler.Dispose();
             return retData;
         }
         
