@@ -234,6 +234,7 @@ namespace Export.PATExport
                 tableResult.BeginLoadData();
                 foreach (TVDInspection insp in inspections)
                 {
+                    currentRow = null;
                     if (insp is TVDCustomInspection)
                     {
                         CustomInspectionBaseObject cibo = new CustomInspectionBaseObject(insp);
@@ -273,6 +274,8 @@ namespace Export.PATExport
                     }
                     // These assignments run after the value loop, so the comments land only on the
                     // last row written for this inspection.
+                    if (currentRow == null)
+                        continue;
                     currentRow[colInspectionComment] = insp.Comment;
                     if (insp.ObjectOwner is TVDAutotest)
                     {
