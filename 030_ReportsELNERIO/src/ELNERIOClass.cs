@@ -497,6 +497,7 @@ namespace Reports.ELNERIO
 
                                             // With more than one limit, each line names the limit
                                             // as well, so the lines can be told apart.
+                                            if (item is MvvResult)
                                             foreach (IMeasurementViewValue subitem in (item as MvvResult).Limits.Where(x => x.Value as string != ""))
                                             {
                                                 if (subitem.Value != null)
@@ -521,7 +522,7 @@ namespace Reports.ELNERIO
                                             // non-empty limit beyond the first, so the three text
                                             // columns stay line-aligned. For example, 3 limits
                                             // give 2 blank lines in results and in status.
-                                            if ((item as MvvResult).Limits.Where(x => x.Value as string != "").Count() == 0)
+                                            if (!(item is MvvResult) || (item as MvvResult).Limits.Where(x => x.Value as string != "").Count() == 0)
                                             {
 
                                                 limits.AppendLine("");
@@ -543,11 +544,13 @@ namespace Reports.ELNERIO
                                             // A result without a value still prints its caption
                                             // beside each filled limit, so the limit can be
                                             // placed.
+                                            if (item is MvvResult)
                                             foreach (IMeasurementViewValue subitem in (item as MvvResult).Limits)
                                             {
                                                 if (subitem.Value != null && subitem.Value as string != "")
                                                 {
                                                     results.AppendLine(item.GetCaption(MlReport?.Language) + ":");
+                                                    status.AppendLine("");
                                                     limits.AppendLine(item.GetCaption(MlReport?.Language) + ":    " + subitem.Value.ToString());
                                                 }
                                             }
