@@ -140,6 +140,10 @@ namespace Manager.Util
                     break;
 
                 default:
+                    if ((style & FontStyle.Bold) != 0) xStyle |= XFontStyleEx.Bold;
+                    if ((style & FontStyle.Italic) != 0) xStyle |= XFontStyleEx.Italic;
+                    if ((style & FontStyle.Underline) != 0) xStyle |= XFontStyleEx.Underline;
+                    if ((style & FontStyle.Strikeout) != 0) xStyle |= XFontStyleEx.Strikeout;
                     break;
             }
 
