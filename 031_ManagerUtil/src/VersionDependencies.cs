@@ -13,6 +13,15 @@ namespace Manager.Util
         private static string proName = "PRO";
         private static string appName = "PATLink PRO";
 
+        static VersionDependencies()
+        {
+            getCAName();
+            getMIVATORName();
+            getCAProName();
+            getCAAppName();
+            getMIVATORAppName();
+        }
+
         public static string GetCompanyName()
         {
             return name;
