@@ -11,7 +11,7 @@ namespace Manager.Util
     {
         public static bool AreEqualNoOrder(System.Xml.XmlDocument docA, System.Xml.XmlDocument docB)
         {
-            return nodesAreEqualNoOrder(docA.FirstChild, docB.FirstChild);
+            return nodesAreEqualNoOrder(docA.DocumentElement, docB.DocumentElement);
         }
         /// <summary>
         /// Compares two nodes recursively, ignoring child order and surrounding whitespace in
@@ -20,6 +20,8 @@ namespace Manager.Util
         private static bool nodesAreEqualNoOrder(System.Xml.XmlNode nodeA, System.Xml.XmlNode nodeB)
         {
             // Compare current nodes (attributes and values)
+            if (nodeA.Name != nodeB.Name)
+                return false;
             string valA = nodeA.Value;
             string valB = nodeB.Value;
             // Null value on one side only means the nodes are not equal.
