@@ -163,6 +163,7 @@ namespace Export.BasicExport
                 tbl.BeginLoadData();
                 foreach (TVDInspection tVDInspection in insps)
                 {
+                    int firstRow = tbl.Rows.Count;
                     if (tVDInspection is TVDCustomInspection)
                     {
                         CustomInspectionBaseObject inspObj = new CustomInspectionBaseObject(tVDInspection);
@@ -198,23 +199,25 @@ namespace Export.BasicExport
                             tbl.Rows.Add(row);
                         }
                     }
-                    // Runs after the row loop, so it only writes to the last row added for this
-                    // inspection. The comment columns of earlier rows stay empty. If Values is
-                    // empty, row is left over from the previous inspection, or is still null on
-                    // the first one, and the assignment throws.
-                    row[colInspectioncomment] = ((TreeViewData)tVDInspection).Comment;
-                    // When the owner is an autotest, the sequence comment comes from the autotest
-                    // and the structure comment from its owner. Otherwise the direct owner is
-                    // taken as the structure. This assumes ObjectOwner is set on every item, and
-                    // on the autotest's owner as well.
-                    if (((TreeViewData)tVDInspection).ObjectOwner is TVDAutotest)
+                    // Runs after the row loop and writes the comments to every row added for this
+                    // inspection. If Values is empty, no row is written.
+                    for (int i = firstRow; i < tbl.Rows.Count; i++)
                     {
-                        row[colSequenceComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
-                        row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.ObjectOwner.Comment;
-                    }
-                    else
-                    {
-                        row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
+                        row = tbl.Rows[i];
+                        row[colInspectioncomment] = ((TreeViewData)tVDInspection).Comment;
+                        // When the owner is an autotest, the sequence comment comes from the autotest
+                        // and the structure comment from its owner. Otherwise the direct owner is
+                        // taken as the structure. This assumes ObjectOwner is set on every item, and
+                        // on the autotest's owner as well.
+                        if (((TreeViewData)tVDInspection).ObjectOwner is TVDAutotest)
+                        {
+                            row[colSequenceComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
+                            row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.ObjectOwner.Comment;
+                        }
+                        else
+                        {
+                            row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
+                        }
                     }
                 }
                 // EndInit is called before EndLoadData, the reverse of the order in which they

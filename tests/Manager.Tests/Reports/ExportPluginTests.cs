@@ -66,5 +66,27 @@ namespace Manager.Tests.Reports
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// An appliance with a sub-inspection on its own (no rows of its own) before a visual
+        /// inspection: each inspection's comment goes to its own rows only.
+        /// </summary>
+        [Fact]
+        public void BasicExportPutsEachInspectionsCommentOnItsOwnRows()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var list = new ListTreeViewData();
+            var site = list.Add(XElement.Parse("<SO Id=\"s1\"><OID>0</OID><N>Workshop</N><PID>-1</PID></SO>"), null);
+            var appliance = list.Add(XElement.Parse("<SO Id=\"a1\"><OID>40</OID><N>Kettle</N><PID>s1</PID><C>Blue handle</C></SO>"), site);
+            list.Add(XElement.Parse("<IT Id=\"i1\"><Type>0</Type><IID>5</IID><S>2</S><C>Loose plug</C></IT>"), appliance);
+            list.Add(XElement.Parse("<IT Id=\"i2\"><Type>0</Type><IID>4</IID><S>2</S><C>Checked</C><IBs><IB Id=\"5\"><V>2</V></IB></IBs></IT>"), appliance);
+            var exporter = Plugin("ExportBasicExport.dll");
+
+            exporter.CreateDataSource(list);
+
+            var row = ((ExportPlugin)exporter).DataSet.Tables["Inspections"].Rows.Cast<DataRow>().Single();
+            Assert.Equal("Checked", row["InspectionComment"]);
+            Assert.Equal("Blue handle", row["StructureComment"]);
+        }
     }
 }
