@@ -86,12 +86,13 @@ namespace InterLayer.AppConfiguration
                         {
                             var value = xElement.Element(baseProp.Name).Element(baseClassTypePropsItem.Name).Value;
 
-                            // Nested values are prefixed first with BaseStructuresFolder and then
-                            // with overridedPath; an absolute value is kept as it is.
-                            if (!string.IsNullOrEmpty(BaseStructuresFolder))
+                            // Nested values, except those of SvnRepo, are prefixed first with
+                            // BaseStructuresFolder and then with overridedPath; an absolute value is
+                            // kept as it is.
+                            if (!string.IsNullOrEmpty(BaseStructuresFolder) && baseProp.Name != "SvnRepo")
                                 value = Path.Combine(BaseStructuresFolder, value);
 
-                            if (!string.IsNullOrEmpty(overridedPath))
+                            if (!string.IsNullOrEmpty(overridedPath) && baseProp.Name != "SvnRepo")
                                 value = Path.Combine(overridedPath, value);
 
                             baseClassTypePropsItem.SetValue(BaseClassInstance, value);
