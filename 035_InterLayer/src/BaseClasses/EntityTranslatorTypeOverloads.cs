@@ -21,6 +21,7 @@ namespace InterLayer.BaseClasses
                 case EntityType.ParameterValues:
                     return TrIndexFamilyType.StructureParameter;
 
+                case EntityType.ProfileParameters:
                 case EntityType.ProfileParameter:
                 case EntityType.ProfileParameterValues:
                     return TrIndexFamilyType.ProfileParameter;
