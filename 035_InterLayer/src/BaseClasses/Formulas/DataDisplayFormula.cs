@@ -205,8 +205,8 @@ namespace InterLayer.BaseClasses.Formulas
         /// <returns></returns>
         internal string CreateNewFormulaFile()
         {
-            // Returns null for SQLite formulas. IsSavable passes that to new FileInfo, which
-            // throws ArgumentNullException.
+            // Returns null for SQLite formulas. IsSavable does not call it for them, so that null
+            // never reaches new FileInfo.
             if (_loadedFromSqlite) { return null; }
 
             // The name is "{Id}_{Name}.ba" in the formulas folder, for example Id 7, Name "Flow"
@@ -232,12 +232,12 @@ namespace InterLayer.BaseClasses.Formulas
         {
             SavableErrors savableErrors = new SavableErrors();
             savableErrors.AddRange(base.IsSavable());
-            if (FormulaFile == null || !FormulaFile.Exists)
+            if (!_loadedFromSqlite && (FormulaFile == null || !FormulaFile.Exists))
             {
                 // This can create a file on disk as a side effect of a savability check.
                 FormulaFile = new FileInfo(CreateNewFormulaFile());
             }
-            if (FormulaFile == null || !FormulaFile.Exists)
+            if (!_loadedFromSqlite && (FormulaFile == null || !FormulaFile.Exists))
             {
                 savableErrors.Add(new ClasicSavableError("DataDisplayFormula", null, Id, -1, SavableErrorEnum.IoError, "File not written!"));
             }
