@@ -158,13 +158,12 @@ namespace InterLayer.BaseClasses.GenericGroups
         {
             get
             {
-                // The guard tests the caption dictionary, not the description dictionary. With a
-                // language that has a description but no caption, this returns the base
-                // description.
+                // The guard tests the description dictionary, so a language without a description
+                // entry returns the base description.
                 if (IntLayer.LockedLanguage == null ||
                     IntLayer.LockedLanguage.IsBaseLanguage ||
                    !IntLayer.LockedLanguage.IsTranslatable ||
-                   !_captionLanguageDictionary.ContainsKey(IntLayer.LockedLanguage.LanguageCode))
+                   !_descriptionLanguageDictionary.ContainsKey(IntLayer.LockedLanguage.LanguageCode))
                 {
                     return _groupDescription;
                 }
@@ -174,8 +173,7 @@ namespace InterLayer.BaseClasses.GenericGroups
                     return _descriptionLanguageDictionary[IntLayer.LockedLanguage.LanguageCode];
                 }
 
-                // The locked language has a caption entry but no description entry, so the base
-                // description is used.
+                // The locked language has no description entry, so the base description is used.
                 return _groupDescription;
             }
             set
@@ -226,16 +224,15 @@ namespace InterLayer.BaseClasses.GenericGroups
         /// <returns></returns>
         internal XElement ToXML(int possitionIndex)
         {
-            // Only base-language text is meant here, but GroupCaption and GroupDescription are
-            // read through the locked language, so the written values depend on
-            // IntLayer.LockedLanguage when this runs. The translation dictionaries are not
-            // written.
+            // Only base-language text is written here, read from the base fields (an empty caption
+            // as GroupName, as the getter gives it), so the written values do not depend on
+            // IntLayer.LockedLanguage. The translation dictionaries are not written.
             XElement groupElement = new XElement("GenericGroup");
             groupElement.Add(new XAttribute("pIndex", possitionIndex));
             groupElement.Add(new XElement("GroupGuId", GroupGuId));
             groupElement.Add(new XElement("GroupName", GroupName));
-            groupElement.Add(new XElement("GroupCaption", GroupCaption));
-            groupElement.Add(new XElement("GroupDescription", GroupDescription));
+            groupElement.Add(new XElement("GroupCaption", string.IsNullOrEmpty(_groupCaption) ? GroupName : _groupCaption));
+            groupElement.Add(new XElement("GroupDescription", _groupDescription));
             return groupElement;
         }
 
