@@ -51,9 +51,10 @@ namespace InterLayer.BaseClasses.GenericGroups
                 GroupCaption = caption,
                 GroupDescription = description
             };
-            // Add can still reject on a duplicate name. The group is returned anyway, even though
-            // it was not added to the list.
-            Add(newGroup);
+            // Add can still reject on a duplicate name. In that case null is returned, since
+            // the group was not added to the list.
+            if (!Add(newGroup))
+                return null;
             return newGroup;
         }
 
