@@ -64,9 +64,15 @@ namespace InterLayer.BaseClasses.Regions
                 elPr.Caption = elPr.Name;
             }
                
-            // Description is always set to the name here, even if the XML has a Description
-            // element.
-            elPr.Description = elPr.Name;
+            // Description falls back to the name when the XML has no Description or it is empty.
+            if (xElement.Element("Description") != null && !string.IsNullOrEmpty(xElement.Element("Description").Value))
+            {
+                elPr.Description = xElement.Element("Description").Value;
+            }
+            else
+            {
+                elPr.Description = elPr.Name;
+            }
             elPr.MaskValue = Convert.ToInt64(xElement.Element("MaskValue").Value);
             if (xElement.Element("IsVisible") != null)
             {
