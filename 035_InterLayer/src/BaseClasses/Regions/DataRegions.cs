@@ -201,9 +201,12 @@ namespace InterLayer.BaseClasses.Regions
             // Masters are the rows with no ParentRegion; children are then read per master by its
             // Id.
             var dt = sqlLiteLogic.GetDataTable("SELECT * FROM DataBaseRegions WHERE ParentRegion IS NULL");
-            // AddRange does not go through the overridden Add, so MaximumChildRegion and
-            // MaximumChildId are not updated by this load.
-            this.AddRange(dt.Rows.Cast<DataRow>().Select(row => DataBaseRegion.FromSqLite(row)).ToList());
+            // Added through the overridden Add so MaximumChildRegion and MaximumChildId follow
+            // the loaded masters.
+            foreach (var loadedMaster in dt.Rows.Cast<DataRow>().Select(row => DataBaseRegion.FromSqLite(row)).ToList())
+            {
+                Add(loadedMaster);
+            }
             foreach (var master in this)
             {
 
@@ -261,9 +264,8 @@ namespace InterLayer.BaseClasses.Regions
             foreach (XElement masterElement in xElement.Elements("childRegionMask"))
             {
                 var masterCode = Convert.ToInt32(masterElement.Attribute("masterRegionId").Value);
-                // Convert.ToInt32 limits the child mask read here to 32 bits even though masks are
-                // long.
-                var masterChildMaskValue = Convert.ToInt32(masterElement.Value);
+                // The child mask is read as a long, matching the mask type.
+                var masterChildMaskValue = Convert.ToInt64(masterElement.Value);
 
                 var currentActiveMaster = this.Single(x => x.Id == masterCode).Clone(true);
                 foreach (DataBaseRegion childRegion in this.Single(x => x.Id == masterCode).ChildRegions.GetByMask(masterChildMaskValue))
