@@ -87,9 +87,9 @@ namespace InterLayer.Certificates
             var cerf = new Certificate(id, name);
             cerf.Caption = xElement.Element("Caption").Value;
             cerf.Description = xElement.Element("Description").Value;
-            // Every element read here except InRegions must be present, or Value throws.
-            // RegionCode is written by ToXML but never read back, so it stays null after loading
-            // from XML.
+            // Every element read here except InRegions and regionCode must be present, or Value throws.
+            // RegionCode is read back from the element written by ToXML, and stays null if it is missing.
+            cerf.RegionCode = (string)xElement.Element("regionCode");
             cerf.MaskValue = Convert.ToInt64(xElement.Element("maskValue").Value);
             cerf.FileName = xElement.Element("fileName").Value;
             // InRegions is optional. When it is missing, the list created by the base constructor
