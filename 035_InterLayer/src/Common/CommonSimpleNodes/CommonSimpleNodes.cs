@@ -340,7 +340,7 @@ namespace InterLayer.Common.CommonSimpleNodes
             // Reading DataParameterChild may lazy-load the child. Assigning it also marks the copy
             // dirty, and clears the copy's id and type when the child is null.
             if (copyDataParameterChild)
-                other.DataParameterChild = DataParameterChild;
+                other.DataParameterChild = this is WizardSimpleNode wizardNode ? wizardNode.DataParameterChild : DataParameterChild;
             other.SetNew(isNew);
             return other;
         }
@@ -811,7 +811,7 @@ namespace InterLayer.Common.CommonSimpleNodes
                 return;
             this.Remove(parameterInCollection);
             if (possition >= Count)
-                possition = Count - 1;
+                possition = Count;
             // The argument is inserted in place of the instance that was removed, so a different
             // object with the same id replaces the stored one.
             Insert(possition, parameter);
@@ -825,8 +825,8 @@ namespace InterLayer.Common.CommonSimpleNodes
 
         public void MoveDown(WizardSimpleNode node)
         {
-            // If the node is last, myIndex + 1 equals Count, which is reduced to Count - 1 after
-            // the removal, so the node stays last.
+            // If the node is last, myIndex + 1 equals Count, which is reduced to the new Count
+            // after the removal, so the node stays last.
             var myIndex = this.FindIndex(x => x.Id == node.Id);
             Move(node, myIndex + 1);
         }
