@@ -36,8 +36,13 @@ namespace InterLayer.Common.Statuses
             var lang = LanguageSelectorHelper.SelectLanguage(languageIn);
 
             if (lang.IsBaseLanguage) return Value.ToString(CultureInfo.InvariantCulture);
-            // This uses Caption, which reads the locked language rather than the selected lang.
-            if (!nullableWhenMissing) return Caption;
+            // This translates into the selected lang and falls back to the enum name.
+            if (!nullableWhenMissing)
+            {
+                var translation = IntLayer.ReservedWordsInTranslation.GetByName(Value.ToString(), true).GetCaptionTranslation(lang);
+                if (!string.IsNullOrEmpty(translation)) return translation;
+                return Value.ToString(CultureInfo.InvariantCulture);
+            }
             else
             {
                 var resTranslation = IntLayer.ReservedWordsInTranslation.GetByName(Value.ToString(), true).GetCaptionTranslation(lang);
@@ -117,8 +122,8 @@ namespace InterLayer.Common.Statuses
 
         public static bool operator ==(GeneralStatusWraper a, GeneralStatusWraper b)
         {
-            // A null on either side gives false, so even two null references compare as unequal.
-            if ((object)a == null) return false;
+            // Two null references compare as equal; a null on only one side gives false.
+            if ((object)a == null) return (object)b == null;
             if ((object)b == null) return false;
             return (a.Value == b.Value);
         }
