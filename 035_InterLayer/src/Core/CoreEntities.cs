@@ -436,9 +436,8 @@ namespace InterLayer.Core
             // A group left empty is dropped from the collection.
             if (paramG.Count < 1)
             {
-                // The group to drop is looked up by GroupName, not GuId. SingleOrDefault throws if
-                // two groups share that name.
-                GenericNamedGroups.Remove(GenericNamedGroups.SingleOrDefault(x => x.GroupName == paramG.GroupName));
+                // The group already found by GuId is the one dropped.
+                GenericNamedGroups.Remove(paramG);
             }
 
 
@@ -906,7 +905,7 @@ namespace InterLayer.Core
                 // the item.
                 if (group.Count < 1)
                 {
-                    removed.Add(group.GroupName);
+                    removed.Add(group.GroupGuId);
                 }
             }
 
@@ -914,7 +913,7 @@ namespace InterLayer.Core
             // enumerating GenericNamedGroups would throw.
             foreach (string remove in removed)
             {
-                GenericNamedGroups.Remove(GenericNamedGroups.SingleOrDefault(x => x.GroupName == remove));
+                GenericNamedGroups.Remove(GenericNamedGroups.SingleOrDefault(x => x.GroupGuId == remove));
             }
 
             base.Remove(parameter);
