@@ -157,6 +157,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                 }
                 newRNode.IsDBElement = isDBElement;
                 newRNode.Parrent = nodeParent;
+                nodeParent.Childs.Add(newRNode);
                 var nodes = xEl.Element("Nodes");
                 if (nodes != null && nodes.HasElements)
                 {
@@ -282,11 +283,13 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
             if (xElParameter.Element(carierParent) != null)
             {
                 ReportNode newRNode = null;
-                // Each child is built into the same variable, which is overwritten on every pass
-                // and never attached, so the returned root has no children.
+                // Each child is built into the same variable and attached to this node before the
+                // variable is reused on the next pass.
                 foreach (XElement xEl in xElParameter.Element(carierParent).Elements(carierChilds))
                 {
                     ItterateNodeTreeFromXml(ref newRNode, xEl, dbObject, carierParent, carierChilds);
+                    newRNode.Parrent = parrentNode;
+                    parrentNode.Childs.Add(newRNode);
                 }
             }
 
