@@ -350,7 +350,10 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                 if (xComment.Attribute("dbElementID") != null)
                 {
                     var parameter = IntLayer.StructureParameters.GetById(Convert.ToInt32(xComment.Attribute("dbElementID").Value));
-                    o.Comments.Add(parameter);
+                    if (parameter != null)
+                    {
+                        o.Comments.Add(parameter);
+                    }
                 }
             }
 
@@ -438,7 +441,10 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                         break;
                     case EntityType.Comment:
                         var comment = IntLayer.StructureParameters.GetById(id);
-                        o.Comments.Add(comment);
+                        if (comment != null)
+                        {
+                            o.Comments.Add(comment);
+                        }
                         break;
                 }
             }
