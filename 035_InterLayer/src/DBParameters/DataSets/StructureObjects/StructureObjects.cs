@@ -556,7 +556,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
                 }
             }
 
-            return false;
+            return true;
         }
 
         public override bool LoadTranslatedLanguageFromDataBase(Language language, string path)
