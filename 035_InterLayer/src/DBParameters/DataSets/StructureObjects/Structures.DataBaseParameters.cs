@@ -200,7 +200,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
             // item's old index therefore places the node right after it. Example: MoveDown(A) on
             // [A, B, C] takes B's index 1, removes A to leave [B, C], then inserts to give [B, A,
             // C].
-            if (i == l.Count - 1) return;//it is the last item
+            if (i < 0 || i == l.Count - 1) return;//wrong index or it is the last item
 
             var nextItem = l[i + 1];
             var newIndex = FindIndex(q => q.Parameter.Id == nextItem.Parameter.Id);
@@ -321,7 +321,7 @@ namespace InterLayer.DBParameters.DataSets.StructureObjects
             Move(node, newIndex);//+1 for the current node
 
             var iPr = ParameterList.FindIndex(x => x.Id == node.Parameter.Id);
-            if (i == ParameterList.Count - 1) return;//it is the last item
+            if (iPr == ParameterList.Count - 1) return;//it is the last item
             var nextItemPr = ParameterList[iPr + 1];
             var y = ParameterList.FindIndex(q => q.Id == nextItemPr.Id);
             Move(node.Parameter, y);//+1 for the current parameter
