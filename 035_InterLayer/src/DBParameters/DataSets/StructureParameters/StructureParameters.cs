@@ -93,7 +93,7 @@ namespace InterLayer.DBParameters.DataSets.StructureParameters
                 }
             }
             //fill parameters without generic group
-            foreach (var tu in parameterGroups.Where(x => string.IsNullOrEmpty(x.Item1)).OrderBy(x => x.Item2))
+            foreach (var tu in parameterGroups.Where(x => string.IsNullOrEmpty(x.Item1) || GenericNamedGroups.All(g => g.GroupGuId != x.Item1)).OrderBy(x => x.Item2))
             {
                 Add(tu.Item3);
             }
