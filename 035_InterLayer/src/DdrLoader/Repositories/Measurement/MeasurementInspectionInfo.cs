@@ -73,7 +73,7 @@ namespace InterLayer.DdrLoader.Repositories.Measurement
             // takes the inspection type enum as an int.
             inspectionInfo.MeasurementInspectionTypeId = inspection.ParameterValueDataType.Id;
             inspectionInfo.DataTypeId = (int)inspection.InspectionType;
-            inspectionInfo.IsVisible = inspection.IsObsolete;
+            inspectionInfo.IsVisible = !inspection.IsObsolete;
             inspectionInfo.IsObsolete = inspection.IsObsolete;
 
             inspectionInfo.RegionInfoList.AddRange(inspection.InRegions.ConvertToSimpleRegions());
