@@ -62,9 +62,9 @@ namespace InterLayer.DdrLoader.Repositories.Translation
 
                                 model.Id = childReg.Id;
                                 model.Name = childReg.Name;
-                                // Unlike the top region branch, there is no fallback to
-                                // CaptionBase here, so Caption can be null.
-                                model.Caption = childReg.GetCaption(LoadedLanguage.Language, true);
+                                // As in the top region branch, falls back to
+                                // CaptionBase when the language has no caption.
+                                model.Caption = childReg.GetCaption(LoadedLanguage.Language, true) ?? childReg.CaptionBase;
                                 model.Description = childReg.GetDescription(LoadedLanguage.Language, true);
                                 model.LangId = langId;
 
