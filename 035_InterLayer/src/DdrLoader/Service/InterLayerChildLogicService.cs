@@ -16,6 +16,7 @@ namespace InterLayer.DdrLoader.Service
         private readonly IBaseInterLaylerChildRepository<T> _repoService;
         private readonly List<T> _list = new List<T>();
         private readonly object _locker = new object();
+        private volatile bool _loaded;
 
         public InterLayerChildLogicService(IBaseInterLaylerChildRepository<T> repo)
         {
@@ -31,12 +32,13 @@ namespace InterLayer.DdrLoader.Service
         {
             // Double-checked load: the lock stops two threads from filling _list at the same time.
             // If the repository adds nothing, the load is tried again on every call.
-            if (!_list.Any())
+            if (!_loaded)
             { 
                 lock (_locker)
                 {
                     if (!_list.Any())
                         _repoService?.LoadList(_list);
+                    _loaded = _list.Any();
                 }
             }
 
