@@ -16,6 +16,7 @@ namespace InterLayer.DdrLoader.Service
         private readonly IBaseInterLaylerRepository<T> _repoService;
         private readonly List<T> _list = new List<T>();
         private readonly object _locker = new object();
+        private volatile bool _loaded;
 
         public InterLayerLogicService(IBaseInterLaylerRepository<T> repo)
         {
@@ -31,12 +32,13 @@ namespace InterLayer.DdrLoader.Service
         {
             // A load that leaves _list empty counts as not loaded, so the next call tries again.
             // The inner check stops a second load by a thread that waited on the lock.
-            if (!_list.Any())
+            if (!_loaded)
             { 
                 lock (_locker)
                 {
                     if (!_list.Any())
                         _repoService?.LoadList(_list);
+                    _loaded = _list.Any();
                 }
             }
 
