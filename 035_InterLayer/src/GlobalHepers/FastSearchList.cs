@@ -98,14 +98,17 @@ namespace InterLayer.GlobalHepers
 				return;
 			}
 			_hashSet.Add(item.Id);
-			_list.Add(item);
+			_list.Insert(index, item);
 		}
 
 		public void RemoveAt(int index)
 		{
 			int hashVal = _list[index].Id;
-			_hashSet.Remove(hashVal);
 			_list.RemoveAt(index);
+			if (!_list.Exists(x => x.Id == hashVal))
+			{
+				_hashSet.Remove(hashVal);
+			}
 		}
 
 		public TList this[int index]
