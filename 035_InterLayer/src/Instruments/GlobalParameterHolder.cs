@@ -106,7 +106,7 @@ namespace InterLayer.Instruments
                     }
 
                     // MODIFY PARAMETER
-                    if (value.DataParameterChild != null && mvalue.DataParameterChild != null && value.DataParameterChild is MeasurementParameter)
+                    if (value.DataParameterChild != null && mvalue.DataParameterChild != null && value.DataParameterChild is MeasurementParameter && mvalue.DataParameterChild is MeasurementParameter)
                     {
                         var bparam = value.DataParameterChild as MeasurementParameter;
                         var mparam = mvalue.DataParameterChild as MeasurementParameter;

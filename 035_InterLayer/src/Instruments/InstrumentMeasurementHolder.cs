@@ -402,7 +402,7 @@ namespace InterLayer.Instruments
                             // from the modified child is written as its own entry. The child
                             // parameter itself is kept.
                             if (value.DataParameterChild != null && somodifiedParameter.DataParameterChild != null &&
-                                value.DataParameterChild is MeasurementParameter)
+                                value.DataParameterChild is MeasurementParameter && somodifiedParameter.DataParameterChild is MeasurementParameter)
                             {
                                 MeasurementParameter currentValueMeasurementParameter = value.DataParameterChild as MeasurementParameter;
                                 MeasurementParameter currentModifiedValue = somodifiedParameter.DataParameterChild as MeasurementParameter;
