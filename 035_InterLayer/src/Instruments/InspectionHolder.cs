@@ -150,7 +150,8 @@ namespace InterLayer.Instruments
                 var idArea = Convert.ToInt32(xElement_area.Attribute("Id").Value);
                 var aaGroup = IntLayer.AreaGroups.GetById(idArea);
                 
-                ModifiedHolderObject.AreaGroups.Add(aaGroup);
+                if (aaGroup != null)
+                    ModifiedHolderObject.AreaGroups.Add(aaGroup);
             } 
         }
     }
