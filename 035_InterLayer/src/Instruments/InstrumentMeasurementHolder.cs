@@ -102,10 +102,9 @@ namespace InterLayer.Instruments
                 }
                 else
                 {
-                    // This compares every base limit against the modified list, not only the
-                    // current one. The current limit's pair has already been confirmed to exist in
-                    // the modified list.
-                    RemovingLimitAttributeBase(BaseHolderObject.ResultLimits, ModifiedHolderObject.ResultLimits, removedLimitAttributes, defaultAttributes, "R");
+                    // This compares only the current base limit against the modified list. The
+                    // current limit's pair has already been confirmed to exist in the modified list.
+                    RemovingLimitAttributeBase(new[] { results }, ModifiedHolderObject.ResultLimits, removedLimitAttributes, defaultAttributes, "R");
                 }
             }
             XElement removedSubResultLimits = new XElement("RemovedSubResultsLimits");
@@ -123,7 +122,7 @@ namespace InterLayer.Instruments
                 }
                 else
                 {
-                    RemovingLimitAttributeBase(BaseHolderObject.SubResultLimits, ModifiedHolderObject.SubResultLimits, removedLimitAttributes, defaultAttributes, "SR");
+                    RemovingLimitAttributeBase(new[] { results }, ModifiedHolderObject.SubResultLimits, removedLimitAttributes, defaultAttributes, "SR");
                 }
             }
             XElement removedAreaGroups = new XElement("RemovedAreaGroups");
@@ -689,6 +688,7 @@ namespace InterLayer.Instruments
                                 String dataName = removedValue.Element("Value").Value;
                                 // Every value carrying this Name is removed, not just one.
                                 currentResultLimit.ResultLimit.Values.RemoveAll(x => x.Name.Equals(dataName));
+                                currentResultLimit.ResultLimit.DefaultValues.RemoveAll(x => x.Name.Equals(dataName));
                             }
                         }
                     }
@@ -703,6 +703,7 @@ namespace InterLayer.Instruments
                             {
                                 String dataName = removedValue.Element("Value").Value;
                                 currentSubLimit.ResultLimit.Values.RemoveAll(x => x.Name.Equals(dataName));
+                                currentSubLimit.ResultLimit.DefaultValues.RemoveAll(x => x.Name.Equals(dataName));
                             }
                         }
                     }
