@@ -117,11 +117,18 @@ namespace InterLayer.Instruments
                 }
                 else
                 {
-                    // Single throws when the group GUID is not found in GenericNamedGroups, so
-                    // saving fails for an instrument whose group has been removed.
-                    var group = GenericNamedGroups.Single(x => x.GroupGuId == chilObject.groupGuIdCode);
+                    // When the group GUID is not found in GenericNamedGroups, the instrument is
+                    // written without a position inside a group.
+                    var group = GenericNamedGroups.SingleOrDefault(x => x.GroupGuId == chilObject.groupGuIdCode);
                     var indexOfObjekt = IndexOf(chilObject);
-                    setOfInstruments.Add(chilObject.ToXml(this.baseElementString, indexOfObjekt, group.IndexOf(chilObject)));
+                    if (group == null)
+                    {
+                        setOfInstruments.Add(chilObject.ToXml(this.baseElementString, indexOfObjekt));
+                    }
+                    else
+                    {
+                        setOfInstruments.Add(chilObject.ToXml(this.baseElementString, indexOfObjekt, group.IndexOf(chilObject)));
+                    }
                 }
             }
 

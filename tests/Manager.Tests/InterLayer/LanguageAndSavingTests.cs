@@ -3,6 +3,7 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.Measurements.DataSets.Inspections;
 using Xunit;
+using System.Xml.Linq;
 
 namespace Manager.Tests.InterLayer
 {
@@ -53,6 +54,19 @@ namespace Manager.Tests.InterLayer
 
             Assert.Equal(2, errors.Count(x => x.Error == SavableErrorEnum.Duplicates));
             Assert.Equal(before, System.IO.File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void InstrumentWhoseGroupIsGoneIsStillWritten()
+        {
+            var xml = XElement.Load(Catalogues.PathOf("Instruments.xml"));
+            xml.Element("Instruments").Element("Instrument").Add(new XElement("GroupGuId", "6f1c0d52-0000-4000-8000-000000000001"));
+            var instruments = new global::InterLayer.Instruments.Instruments();
+            instruments.LoadFromXml(xml);
+
+            var written = instruments.ToXml();
+
+            Assert.Equal("MI_3325", written.Element("Instruments").Element("Instrument").Element("Name").Value);
         }
     }
 }
