@@ -279,6 +279,10 @@ namespace InterLayer.Instruments
                 {
                     // The key name must match at most one base value, or SingleOrDefault throws.
                     var newSimpleNode = BaseHolderObject.Values.SingleOrDefault(a => a.KeyStringName == element.Value);
+                    if (newSimpleNode == null)
+                    {
+                        continue;
+                    }
                     ModifiedHolderObject?.Values.Add(newSimpleNode);
 
                     if (element.Attribute("def")?.Value == "1")

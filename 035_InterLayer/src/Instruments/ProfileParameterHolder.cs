@@ -199,6 +199,10 @@ namespace InterLayer.Instruments
 				foreach (var val in xElement.Element("ModifiedHolderObjectValues").Elements("keyN"))
 				{
 					var sValue = BaseHolderObject.Values.SingleOrDefault(x => x.KeyStringName == val.Value);
+					if (sValue == null)
+					{
+						continue;
+					}
 					ModifiedHolderObject?.Values.Add(sValue);
 					if (val.Attribute("def")?.Value == "1")
 					{
