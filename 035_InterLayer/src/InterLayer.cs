@@ -82,10 +82,9 @@ namespace InterLayer
         /// </summary>
         public string AssemblyVersionString { get { return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(); } }
         /// <summary>
-        /// Calls GetSvnCommitVersion with onlyLocal false, so the online revision is also queried
-        /// even though only the local one is shown.
+        /// Calls GetSvnCommitVersion with onlyLocal true, so only the local revision is queried.
         /// </summary>
-        public string LocalSvnRevision { get { return GetSvnCommitVersion().LocalRepositoryRevision.ToString(); } }
+        public string LocalSvnRevision { get { return GetSvnCommitVersion(true).LocalRepositoryRevision.ToString(); } }
         /// <summary>
         /// Formatted as local and online revision joined by a dash, e.g. 1200-1250. In XML mode
         /// without the version file, this contacts the server.
