@@ -80,9 +80,9 @@ namespace InterLayer.LanguageSupport
         }
 
         /// <summary>
-        /// ZanataCode, IsBaseLanguage and IsTranslatable are written only when set; FromXml treats
-        /// a missing element as the default, so non-translatable languages round-trip as false only
-        /// because _isTranslatable is overwritten on load.
+        /// ZanataCode and IsBaseLanguage are written only when set, and IsTranslatable is always
+        /// written; FromXml treats a missing element as the default, so non-translatable languages
+        /// round-trip as false because _isTranslatable is overwritten on load.
         /// </summary>
         public XElement ToXml(string baseElement)
         {
@@ -99,6 +99,8 @@ namespace InterLayer.LanguageSupport
                 toRet.Add(new XElement("IsBaseLanguage", true));
             if (IsTranslatable)
                 toRet.Add(new XElement("IsTranslatable", true));
+            else
+                toRet.Add(new XElement("IsTranslatable", false));
             return toRet;
         }
 

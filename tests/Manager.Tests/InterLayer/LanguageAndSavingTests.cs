@@ -4,6 +4,7 @@ using InterLayer.Common.Errors;
 using InterLayer.Measurements.DataSets.Inspections;
 using Xunit;
 using System.Xml.Linq;
+using InterLayer.LanguageSupport;
 
 namespace Manager.Tests.InterLayer
 {
@@ -67,6 +68,16 @@ namespace Manager.Tests.InterLayer
             var written = instruments.ToXml();
 
             Assert.Equal("MI_3325", written.Element("Instruments").Element("Instrument").Element("Name").Value);
+        }
+
+        [Fact]
+        public void NonTranslatableLanguageReadsBackAsNonTranslatable()
+        {
+            var language = new Language(7, "Latin", false, false) { LanguageCode = "la-VA", LanguagePackFolder = "la", Caption = "Latina" };
+
+            var reread = Language.FromXml(language.ToXml(Languages.c_element));
+
+            Assert.False(reread.IsTranslatable);
         }
     }
 }
