@@ -88,8 +88,8 @@ namespace InterLayer.LanguageSupport
         {
             var element = new XElement(elementName);
             element.Add(new XAttribute("Id", Id));
-            element.Add(new XElement("Caption", GetCaption(language, false)));
-            element.Add(new XElement("Description", GetDescription(language, false)));
+            element.Add(new XElement("Caption", CaptionDictionary.ContainsKey(language.LanguageCode) ? CaptionDictionary[language.LanguageCode] : GetCaption(language, false)));
+            element.Add(new XElement("Description", HasDescriptionTranslation(language) ? GetDescriptionTranslation(language) : GetDescription(language, false)));
             return element;
         }
 

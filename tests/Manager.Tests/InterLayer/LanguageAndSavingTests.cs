@@ -1,10 +1,10 @@
 using System.Linq;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
-using InterLayer.Measurements.DataSets.Inspections;
-using Xunit;
-using System.Xml.Linq;
 using InterLayer.LanguageSupport;
+using InterLayer.Measurements.DataSets.Inspections;
+using System.Xml.Linq;
+using Xunit;
 
 namespace Manager.Tests.InterLayer
 {
@@ -78,6 +78,25 @@ namespace Manager.Tests.InterLayer
             var reread = Language.FromXml(language.ToXml(Languages.c_element));
 
             Assert.False(reread.IsTranslatable);
+        }
+
+        [Fact]
+        public void ReservedWordTranslationsAreWrittenBack()
+        {
+            var folder = Catalogues.Folder;
+            var language = new Language(8, "Testish", false, true) { LanguageCode = "xx-XX", LanguagePackFolder = "xx", Caption = "Testish" };
+            var words = new LanguageReservedWords();
+            words.LoadList(Catalogues.PathOf("ReservedWords.xml"));
+            words.GetById(1).AddCaptionTranslation(language, "Passed here");
+            words.GetById(1).AddDescriptionTranslation(language, "The test passed");
+
+            Assert.True(words.SaveTranslatedLanguage(language));
+
+            var reread = new LanguageReservedWords();
+            reread.LoadList(Catalogues.PathOf("ReservedWords.xml"));
+            Assert.True(reread.LoadTranslatedLanguage(language));
+            Assert.Equal("Passed here", reread.GetById(1).GetCaptionTranslation(language));
+            Assert.Equal("The test passed", reread.GetById(1).GetDescriptionTranslation(language));
         }
     }
 }
