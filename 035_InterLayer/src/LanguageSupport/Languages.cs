@@ -103,12 +103,12 @@ namespace InterLayer.LanguageSupport
         }
 
         /// <summary>
-        /// Writes only the root element, with no Languages child; LoadFromXml on this file would
-        /// throw on the missing child.
+        /// Writes the root element with an empty Languages child.
         /// </summary>
         public static void GenerateEmptyLanguageFile(string fileName)
         {
             var xDoc=new XElement("LanguageSupportObjects");
+            xDoc.Add(new XElement(c_root));
             xDoc.Save(fileName);
         }
 
