@@ -471,6 +471,7 @@ namespace InterLayer.Measurements.DataSets.Inspections
 
 
                 Clear();
+                _hashHolder.Clear();
 
                 List<Tuple<string, int, BaseInspection>> tmpList = new List<Tuple<string, int, BaseInspection>>();
                 List<AddingHelper<BaseInspection>> addingHelpers = new List<AddingHelper<BaseInspection>>();
