@@ -435,7 +435,7 @@ namespace InterLayer.Measurements.DataSets.Measurement
                 // and carry no obsolete marker.
                 if (treeNodeSettings.Regions == null || !treeNodeSettings.RemoveInDevelopmentRegion || !areagr.InRegions.ContainsMasterRegion(-1000))
                 {
-                    if (areagr?.InRegions != null && areagr.InRegions.Any() && treeNodeSettings.RemoveNonMatchedInRegion)
+                    if (treeNodeSettings.Regions != null && areagr?.InRegions != null && areagr.InRegions.Any() && treeNodeSettings.RemoveNonMatchedInRegion)
                     {
                         if (treeNodeSettings.Regions.ContainsRegions(areagr.InRegions))
                         {
@@ -745,6 +745,11 @@ namespace InterLayer.Measurements.DataSets.Measurement
             foreach (XElement el in element.Element(baseElementGraph.ToPlural()).Elements(baseElementGraph))
             {
                 MeasurementGraph graph = InterLayer.IntLayer.MeasurementGraphs.GetById(Convert.ToInt32(el.Attribute("Id").Value));
+                if (graph == null)
+                {
+                    ExceptionHandler.Logger.IonLogger.Information("Measurement: {0}; Missing Graph: {1}", meas.Id, Convert.ToInt32(el.Attribute("Id").Value));
+                    continue;
+                }
                 int outIndex = -1;
                 if (!el.Attribute("pIndex").IsObjNullOrEmpty())
                 {
@@ -755,6 +760,10 @@ namespace InterLayer.Measurements.DataSets.Measurement
             }
 
             foreach (Tuple<int, MeasurementGraph> tic in tempGraphList.Where(x => x.Item1 > -1).OrderBy(x => x.Item1))
+            {
+                meas.MeasurementGraphs.Add(tic.Item2);
+            }
+            foreach (Tuple<int, MeasurementGraph> tic in tempGraphList.Where(x => x.Item1 <= -1).OrderBy(x => x.Item2.Id))
             {
                 meas.MeasurementGraphs.Add(tic.Item2);
             }
