@@ -116,10 +116,17 @@ namespace InterLayer.ParameterMappings
                 ParameterMapping cMapping = this.SingleOrDefault(a => a.StructureParameter.Id == soObj && a.MeasurementParameter.Id == mObj);
                 if (cMapping is null)
                 {
-                    // Unlike the XML path, ids are not checked here, so a parameter that is not
-                    // found is stored as whatever GetById returns.
+                    // As in the XML path, a row whose parameter id does not resolve is skipped and
+                    // reported.
                     StructureParameter structureParamObj = IntLayer.StructureParameters.GetById(soObj);
                     MeasurementParameter measurementParamObj = IntLayer.MeasurementParameters.GetById(mObj);
+                    if (structureParamObj == null || measurementParamObj == null)
+                    {
+                        string error = string.Format("Structure Parameter ID::{0} or Measurement Parameter ID::{1} not found in {2} => {3}", soObj, mObj, nameof(ParameterMappings), nameof(LoadFromSqLite));
+                        IntLayer.AddToStartUpErrorList(error);
+                        ExceptionHandler.Logger.IonLogger.Warning(error);
+                        continue;
+                    }
                     cMapping = new ParameterMapping(name, caption, structureParamObj, measurementParamObj);
                     Add(cMapping);
                 }
