@@ -52,10 +52,11 @@ namespace InterLayer
     {
         private DictionaryEntry nodeEntry;
         private IEnumerator enumerator;
+        private bool walkStarted;
 
         public CTreeNode(string name) : base(name)
         {
-            // The enumerator is taken when the node is built, before any children are added.
+            // An initial enumerator is taken here; MoveNext takes a fresh one when a walk begins.
             enumerator = this.Nodes.GetEnumerator();
         }
 
@@ -101,6 +102,11 @@ namespace InterLayer
 
         public bool MoveNext()
         {
+            if (!walkStarted)
+            {
+                enumerator = this.Nodes.GetEnumerator();
+                walkStarted = true;
+            }
             bool ret = enumerator.MoveNext();
             return ret;
         }
@@ -135,6 +141,7 @@ namespace InterLayer
         public void Reset()
         {
             enumerator.Reset();
+            walkStarted = false;
         }
 
         #endregion
