@@ -97,6 +97,13 @@ namespace InterLayer.Wizard
                 retVal.DataTypeString = element.Element("typeString").Value;
             }
 
+            if (element.Element("wizardReportDataType")?.Attribute("type") != null)
+            {
+                retVal.WizarReportDataType = (WizardReportObjectDataType)System.Enum.Parse(
+                    typeof(WizardReportObjectDataType),
+                    element.Element("wizardReportDataType").Attribute("type").Value);
+            }
+
             // Structure parameters must be loaded before wizard objects; non-numeric text throws
             // FormatException.
             if (element.Element("parameterId") != null)
