@@ -325,6 +325,9 @@ namespace InterLayer.Wizard.WizardParameters
           }
         }
 
+      if (xElement.Element("WizarReportDataType") != null)
+        parameter.WizarReportDataType = IntLayer.WizardReportObjectEnhancedDataType.GetById(Convert.ToInt32(xElement.Element("WizarReportDataType").Value)) ?? parameter.WizarReportDataType;
+
       if (xElement.Element("IsObjectDropDown") != null)
         parameter.IsObjectADropDown = Convert.ToBoolean(xElement.Element("IsObjectDropDown")?.Value);
 
