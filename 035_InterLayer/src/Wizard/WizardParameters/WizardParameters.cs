@@ -407,12 +407,15 @@ namespace InterLayer.Wizard.WizardParameters
                                                  (y.DataParameterChild as SimpleWizardAttributeReference).DbParameterRef.Id ==
                                                  id)));
 
-            // Values are filtered only for a non-null child, not by id, so a matching parameter
-            // contributes all its structure and attribute children. AddSmart is used here, unlike
+            // Values are filtered by id, so a matching parameter contributes only its structure
+            // and attribute children that reference id. AddSmart is used here, unlike
             // the plain Add calls above.
             foreach (var referee in tar3)
             {
-                foreach (var value in referee.Values.Where(x => x.DataParameterChild != null))
+                foreach (var value in referee.Values.Where(y => ((y.DataParameterChild is StructureParameter) &&
+                                                                 (y.DataParameterChild as StructureParameter).Id == id) ||
+                                                                ((y.DataParameterChild is SimpleWizardAttributeReference) &&
+                                                                 (y.DataParameterChild as SimpleWizardAttributeReference).DbParameterRef.Id == id)))
                 {
                     if(value.DataParameterChild is StructureParameter)
                     {
