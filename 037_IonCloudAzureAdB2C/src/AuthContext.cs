@@ -26,10 +26,10 @@ namespace Ion.Cloud.AzureAdB2C
         #region Fields
 
         /// <summary>
-        /// Per instance, so two AuthContext objects can both miss the cache and log in at once for
-        /// the same credentials.
+        /// Shared by all instances, so two AuthContext objects cannot both miss the cache and log in
+        /// at once for the same credentials.
         /// </summary>
-        private readonly object _tokenLocker = new object(); // Mutex lock
+        private static readonly object _tokenLocker = new object(); // Mutex lock
 
         #endregion Fields
 
