@@ -41,7 +41,16 @@ namespace Ion.Cloud.AzureAdB2C
             CacheFilePath = file.FullName;
 
             if (_tokenHolders == null)
-                Deserialize(); // Read from file
+            {
+                try
+                {
+                    Deserialize(); // Read from file
+                }
+                catch (Exception)
+                {
+                    _tokenHolders = null; // Unreadable file; start with an empty cache
+                }
+            }
 
             if (_tokenHolders == null)
                 _tokenHolders = new Dictionary<string, MsTokenHolder>(); // Allocate new and empty cache

@@ -17,5 +17,24 @@ namespace Manager.Tests.Cloud
 
             Assert.Equal(kept, LocalFileCache.Instance.GetTokenByHash(hash)?.AccessToken == "tk");
         }
+
+        [Fact]
+        public void UnreadableCacheFileGivesAnEmptyCache()
+        {
+            var name = "TknCache-" + System.Guid.NewGuid().ToString("N") + ".dat";
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name);
+            System.IO.File.WriteAllText(file, "not a token cache");
+            try
+            {
+                var cache = (LocalFileCache)System.Activator.CreateInstance(typeof(LocalFileCache),
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { name }, null);
+
+                Assert.Null(cache.GetTokenByHash(AuthContext.GetHashString("user>>password")));
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }
