@@ -74,10 +74,12 @@ public class DataBaseWorker : IDisposable
     /// </summary>
     public Result FillDataBase(List<PvModule> modules)
     {
+        var transactionStarted = false;
         try
         {
             //Begin data push
             _sqlLiteIxvoTro.ExecuteNonQuery("BEGIN");
+            transactionStarted = true;
             foreach (var module in modules)
             {
                 // Numbers are stored as invariant-culture text rounded to 12 places.
@@ -150,6 +152,17 @@ public class DataBaseWorker : IDisposable
         catch (Exception e)
         {
             IonLogger.Logger.Error(e, "Error inserting data!");
+            if (transactionStarted)
+            {
+                try
+                {
+                    _sqlLiteIxvoTro.ExecuteNonQuery("ROLLBACK");
+                }
+                catch (Exception rollbackError)
+                {
+                    IonLogger.Logger.Error(rollbackError, "Error rolling back data!");
+                }
+            }
             return Result.Fail("Error inserting data!", -1);
         }
     }
