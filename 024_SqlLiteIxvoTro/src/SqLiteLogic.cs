@@ -25,12 +25,9 @@ namespace SqlLiteIxvoTro
                 {
                     CommandText = sql
                 };
-                // Constraints are cleared before Load so rows from joins or duplicates do not fail
-                // key checks.
-                var reader = cmd.ExecuteReader();
-                dt.Constraints.Clear();
-                dt.Load(reader);
-                reader.Close();
+                // An adapter fills without the keys of the reader's schema, which Load would add
+                // and then merge or reject rows that repeat a key value, e.g. from a join.
+                new SQLiteDataAdapter(cmd).Fill(dt);
             }
             catch (Exception e)
             {

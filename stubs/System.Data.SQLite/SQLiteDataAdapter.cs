@@ -13,6 +13,14 @@ namespace System.Data.SQLite
             SelectCommand = new SQLiteCommand(commandText, new SQLiteConnection(connectionString));
         }
 
+        /// <summary>
+        /// Fills through the given command and its connection, which Fill leaves open when it was open.
+        /// </summary>
+        public SQLiteDataAdapter(SQLiteCommand command)
+        {
+            SelectCommand = command;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && SelectCommand != null)

@@ -26,12 +26,9 @@ namespace Ion.PvDb.Core.DbContext
             try
             {
                 var SQLiteCommand = new SQLiteCommand(Connection) { CommandText = sql };
-                var sqLiteDataReader = SQLiteCommand.ExecuteReader();
-                // Constraints are cleared so that keys taken from the reader's schema cannot
-                // reject rows during Load.
-                dt.Constraints.Clear();
-                dt.Load(sqLiteDataReader);
-                sqLiteDataReader.Close();
+                // An adapter fills without the keys of the reader's schema, which Load would add
+                // and then merge or reject rows that repeat a key value, e.g. from a join.
+                new SQLiteDataAdapter(SQLiteCommand).Fill(dt);
             }
             catch (Exception ex)
             {

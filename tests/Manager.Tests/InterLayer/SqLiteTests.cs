@@ -65,5 +65,17 @@ namespace Manager.Tests.InterLayer
                 Assert.Equal("V", memory.ExecuteScalar("SELECT Name FROM Units WHERE Id = 3"));
             }
         }
+
+        [Fact]
+        public void QueryRepeatingAKeyValueIsRead()
+        {
+            _db.ExecuteNonQuery("CREATE TABLE Keyed (Id INTEGER PRIMARY KEY, Name TEXT)");
+            _db.Insert("Keyed", new Dictionary<string, string> { { "Id", "1" }, { "Name", "Ohm" } });
+            _db.Insert("Keyed", new Dictionary<string, string> { { "Id", "2" }, { "Name", "V" } });
+
+            var table = _db.GetDataTable("SELECT a.Id, b.Name FROM Keyed a, Keyed b ORDER BY a.Id, b.Name");
+
+            Assert.Equal(new[] { "1 Ohm", "1 V", "2 Ohm", "2 V" }, table.Rows.Cast<System.Data.DataRow>().Select(r => r["Id"] + " " + r["Name"]));
+        }
     }
 }

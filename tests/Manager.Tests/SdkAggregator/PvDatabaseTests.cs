@@ -68,5 +68,18 @@ namespace Manager.Tests.SdkAggregator
                 Assert.Matches("^P[0-9A-F]{32}$", (string)row["GuId"]);
             }
         }
+
+        [Fact]
+        public void QueryRepeatingAKeyValueIsRead()
+        {
+            using (var db = new Ion.PvDb.Core.DbContext.SqlLiteIxvoTro(_file, "", false, true, false))
+            {
+                db.ExecuteNonQuery("CREATE TABLE Cells (Id INTEGER PRIMARY KEY, Name TEXT); INSERT INTO Cells VALUES (1, 'mono'); INSERT INTO Cells VALUES (2, 'poly');");
+
+                var table = db.GetDataTable("SELECT a.Id, b.Name FROM Cells a, Cells b ORDER BY a.Id, b.Name");
+
+                Assert.Equal(new[] { "1 mono", "1 poly", "2 mono", "2 poly" }, table.Rows.Cast<System.Data.DataRow>().Select(r => r["Id"] + " " + r["Name"]));
+            }
+        }
     }
 }
