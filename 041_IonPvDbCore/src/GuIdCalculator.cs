@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -40,19 +41,19 @@ public static class GuIdCalculator
                 if (prop.GetValue(module) is PvModuleProp<double> pvModuleProp)
                 {
                     // Rounding to 12 places keeps tiny floating-point noise from changing the
-                    // hash; ToString uses the current culture, so the decimal separator can differ
-                    // between machines.
+                    // hash; ToString uses the invariant culture, so the decimal separator is the
+                    // same on every machine.
                     var value = Math.Round(pvModuleProp.Value, 12);
                     var str = string.Empty;
                     // A negative value gets an 'N' prefix instead of '-', e.g. -0.35 becomes
                     // "N0.35".
                     if (value < 0)
                     {
-                        str = 'N' + Math.Abs(value).ToString();
+                        str = 'N' + Math.Abs(value).ToString(CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        str = Math.Abs(value).ToString();
+                        str = Math.Abs(value).ToString(CultureInfo.InvariantCulture);
                     }
 
                     sb.Append(str);
@@ -68,11 +69,11 @@ public static class GuIdCalculator
                         var str = string.Empty;
                         if (value < 0)
                         {
-                            str = 'N' + Math.Abs(value).ToString();
+                            str = 'N' + Math.Abs(value).ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            str = Math.Abs(value).ToString();
+                            str = Math.Abs(value).ToString(CultureInfo.InvariantCulture);
                         }
 
                         sb.Append(str);

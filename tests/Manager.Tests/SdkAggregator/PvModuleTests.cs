@@ -87,5 +87,28 @@ namespace Manager.Tests.SdkAggregator
             Assert.Equal("SP-300", module.ModuleShortName);
             Assert.Equal("Sun", module.SupplierName);
         }
+
+        [Fact]
+        public void GuIdIsTheSameWhateverTheDecimalSeparatorOfTheCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                var point = CreatePvModule.CreateFromDataRow(Row("P1"));
+                point.Voc.Value = 39.8;
+                var pointGuId = point.GuId;
+
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var comma = CreatePvModule.CreateFromDataRow(Row("P2"));
+                comma.Voc.Value = 39.8;
+
+                Assert.Equal(pointGuId, comma.GuId);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }
