@@ -147,7 +147,7 @@ namespace Ion.Tools.Common
 
         private void ProcessReceivedMessages(object state)
         {
-            if (processReceivedMessagesQueueSemaphore.WaitOne(0))
+            while (!receivedMessagesQueue.IsEmpty && processReceivedMessagesQueueSemaphore.WaitOne(0))
             {
                 try
                 {
