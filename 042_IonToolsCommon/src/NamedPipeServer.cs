@@ -212,6 +212,7 @@ namespace Ion.Tools.Common
             finally
             {
                 this.processMessagesQueueSemaphore.Release();
+                if (!this.receivedMessagesQueue.IsEmpty) ThreadPool.QueueUserWorkItem(this.ProcessReceivedMessages);
             }
         }
 
