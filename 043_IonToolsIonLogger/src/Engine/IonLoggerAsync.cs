@@ -53,7 +53,7 @@ namespace Ion.Tools.IonLogger.Engine
                 if (disposing)
                 {
                     _writeEngine.DisposeLogger();
-                    _writeEngine.GetWaitHandle();
+                    _writeEngine.GetWaitHandle().WaitOne();
                     ((IDisposable)_logger).Dispose();
                     _writeEngine = null;
                 }

@@ -101,10 +101,11 @@ namespace Ion.Tools.IonLogger.Engine
 
         internal void DisposeLogger()
         {
-            // Cancel first, then signal, so the worker drains what is queued once more and then
-            // leaves the loop.
-            _cancellationTokenSource.Cancel();
+            // Signal first, then cancel, so the worker drains what is queued once more and then
+            // leaves the loop; the finish handle is reset before the worker can leave, so a
+            // waiter is released by the worker's last Set.
             Write();
+            _cancellationTokenSource.Cancel();
         }
     }
 }
