@@ -63,6 +63,10 @@ namespace Ion.Tools.IonLogger.Engine
                         }
 
                     }
+                    else
+                    {
+                        _waitWriteToFinishEvent.Set();
+                    }
 
                 } while (!_cancellationTokenSource.IsCancellationRequested);
 
