@@ -566,19 +566,18 @@ namespace Ion.Translator.Base
                 }
                 if (condition.ConditionValueType == typeof(string))
                 {
-                    // A string condition returns from the method straight away, so later
-                    // conditions in the list are never evaluated once a string condition is
-                    // reached; only int conditions let the loop continue.
+                    // A failed string condition returns false straight away; a satisfied one
+                    // lets the loop continue to the later conditions in the list.
                     switch (condition.ConditionSign)
                     {
                         case "==":
                             if (condition.ConditionValue == secondParam.Links[0].Value)
-                            { return true; }
+                            { break; }
                             else
                             { return false; }
                         case "CONTAINS":
                             if (secondParam.Links[0].Value.Contains(condition.ConditionValue))
-                            { return true; }
+                            { break; }
                             else
                             { return false; }
                         default:
@@ -650,9 +649,9 @@ namespace Ion.Translator.Base
                 {
                     if (condition.RemoveRightChars.Value <= work.Length)
                     {
-                        // RemoveRightChars is passed to Substring as the number of characters to
-                        // keep from the left, e.g. "ABCDEF" with 2 gives "AB".
-                        work = work.Substring(0, condition.RemoveRightChars.Value);
+                        // RemoveRightChars characters are removed from the end, e.g. "ABCDEF"
+                        // with 2 gives "ABCD".
+                        work = work.Substring(0, work.Length - condition.RemoveRightChars.Value);
                     }
                 }
                 return work;
@@ -669,8 +668,8 @@ namespace Ion.Translator.Base
             switch (sign)
             {
                 // Each case returns false on failure and true otherwise. The "<" and ">" cases
-                // also pass when the values are equal, e.g. first 5, second 5 passes "<", while
-                // "<=" and ">=" fail on equality.
+                // also pass when the values are equal, e.g. first 5, second 5 passes "<"; "<="
+                // and ">=" also pass on equality.
                 case "==" : if (firstInt != secondInt)
                     {
                         return false;
@@ -686,12 +685,12 @@ namespace Ion.Translator.Base
                         return false;
                     };
                     break;
-                case "<=": if (firstInt >= secondInt)
+                case "<=": if (firstInt > secondInt)
                     {
                         return false;
                     };
                     break;
-                case ">=": if (firstInt <= secondInt)
+                case ">=": if (firstInt < secondInt)
                     {
                         return false;
                     };
