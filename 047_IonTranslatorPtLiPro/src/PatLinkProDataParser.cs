@@ -36,7 +36,7 @@ namespace Ion.Translator.PtLiPro
                 }
 
                 // parse xml-markup-content
-                XElement dataset = XElement.Parse(content);
+                XElement dataset = XElement.Parse(CleanInvalidXmlChars(content));
 
                 // get known PatLink-Instruments
                 foreach (XElement el in dataset.Elements("Instrument"))
@@ -173,8 +173,8 @@ namespace Ion.Translator.PtLiPro
                         string ntag = tag + "Name";
 
                         // fetch possible existing value
-                        string value = el.Element(tag).Value;
-                        string name = el.Element(ntag).Value;
+                        string value = (string)el.Element(tag);
+                        string name = (string)el.Element(ntag);
 
                         // if value exists add to current function
                         if(!String.IsNullOrEmpty(value) && !String.IsNullOrWhiteSpace(value))

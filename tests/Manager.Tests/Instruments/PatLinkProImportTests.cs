@@ -51,5 +51,39 @@ namespace Manager.Tests.Instruments
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void ResultWithoutSomeParameterElementsIsImported()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, File.ReadAllText(Export).Replace("<parameter2></parameter2><parameter2Name></parameter2Name>", ""));
+
+                var appliance = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").ObjectList);
+                Assert.Equal(new[] { 1, 3 }, appliance.Functions[0].ParameterList.Select(p => p.PossId));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ControlCharacterInTheExportIsLeftOut()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, File.ReadAllText(Export).Replace("<ApplianceName>Kettle", "<ApplianceName>Kettle\u0001"));
+
+                var appliance = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").ObjectList);
+                Assert.Equal(new[] { "12.5 MΩ", "502 V" }, appliance.Functions.Select(f => f.Result));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
