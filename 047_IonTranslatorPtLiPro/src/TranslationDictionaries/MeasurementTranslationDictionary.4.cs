@@ -370,8 +370,16 @@ namespace Ion.Translator.PtLiPro.TranslationDictionaries
             {
                 var brokenRules = new PatLinkProBrokenRules();
 
-                // Functions[0] throws if the list is empty, because no count check comes before
-                // this line. SingleOrDefault also throws if more than one parameter has PossId 1.
+                // An empty function list is reported as a count error before Functions[0] is read.
+                // SingleOrDefault also throws if more than one parameter has PossId 1.
+                if (linkObject.Functions.Count == 0)
+                {
+                    brokenRules.Add(new BrokenRule<PatLinkProImportState>(
+                        PatLinkProImportState.ErrorWrongResultCountForFunctionName,
+                        string.Format("{0}, Count:{1}", linkObject.FunctionName, linkObject.Functions.Count)));
+                    return brokenRules;
+                }
+
                 var parameterFunctionType = linkObject.Functions[0].ParameterList.SingleOrDefault(s => s.PossId == 1);
 
                 if (parameterFunctionType == null)
