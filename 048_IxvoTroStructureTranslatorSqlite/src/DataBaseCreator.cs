@@ -211,7 +211,7 @@ namespace IxvoTro.StructureTranslator.SqliteManipulator
                         { "FunctionId", measurementData.MeasurementId.ToString()},
 
                         { "SubFunctionId",
-                            measurementData.SubMeasurementId.Aggregate("", (current, value) => current + (value + ",")).Substring(0,  measurementData.SubMeasurementId.Aggregate("", (current, value) => current + (value + ",")).Length - 1)},
+                            string.Join(",", measurementData.SubMeasurementId)},
                         { "Welding", measurementData.Welding.ToString()},
                         { "FunctionName", measurementData.FunctionName},
                         { "NewLinkedMeasurementObjectId", measurementData.BaseTypeLinks.First().Id.ToString()},
@@ -233,7 +233,7 @@ namespace IxvoTro.StructureTranslator.SqliteManipulator
                         { "InstrumentNameMi", tuple.Item1},
                         { "FunctionId", measurementData.MeasurementId.ToString()},
                         { "SubFunctionId",
-                            measurementData.SubMeasurementId.Aggregate("", (current, value) => current + (value + ",")).Substring(0,  measurementData.SubMeasurementId.Aggregate("", (current, value) => current + (value + ",")).Length - 1)},
+                            string.Join(",", measurementData.SubMeasurementId)},
                         { "Welding", measurementData.Welding.ToString()},
                         { "FunctionName", measurementData.FunctionName},
                         { "NewLinkedMeasurementObjectId", measurementData.BaseTypeLinks.First().Id.ToString()},
