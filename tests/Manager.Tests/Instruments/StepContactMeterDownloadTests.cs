@@ -51,5 +51,14 @@ namespace Manager.Tests.Instruments
             Assert.Equal(name, objectName.Name);
             Assert.Equal(originalId, objectName.OriginalId);
         }
+
+        [Fact]
+        public void NameOfAnUnknownObjectTypeStopsTheDownload()
+        {
+            var project = new StepContactMeterProjectRepository().TranslateDownloadedDataToProject(Download("SER1\r\n\r\nS;1;0;0;999;Substation\r\n"));
+
+            Assert.Equal(TranslateErrors.Error_InvalidStructureObject, Assert.Single(project.GeneralErrorsList).Error);
+            Assert.Empty(project.StructureObjects);
+        }
     }
 }

@@ -96,8 +96,14 @@ namespace Ion.Translator.TrDvDePeM
 
             // Measurement objects are linked before names are applied, so named positions reuse
             // the objects that carry readings instead of creating new ones.
-            ConnectParents(downloadedRaw.StructureInstrument, allObjectsList);
-            ConnectParentsNames(downloadedRaw.StructureInstrument, allObjectsList, structureNames);
+            var connectError = ConnectParents(downloadedRaw.StructureInstrument, allObjectsList) ??
+                               ConnectParentsNames(downloadedRaw.StructureInstrument, allObjectsList, structureNames);
+            if (connectError != null)
+            {
+                baseStructureProject.GeneralErrorsList.Add(new GeneralError(connectError));
+
+                return baseStructureProject;
+            }
 
             // Anything still without a parent after linking is a root, including the ancestor
             // objects created during linking.
