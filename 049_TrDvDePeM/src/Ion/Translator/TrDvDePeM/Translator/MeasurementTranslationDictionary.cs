@@ -520,6 +520,11 @@ namespace Ion.Translator.TrDvDePeM.Translator
                 return dataIn;
             }
             
+            if (dataIn.Length > unit.Length && dataIn.EndsWith(unit))
+            {
+                return MovePrefixIfExists(dataIn.Substring(0, dataIn.Length - unit.Length)).TrimEnd() + unit;
+            }
+
             dataIn = MovePrefixIfExists(dataIn);
         
 
