@@ -60,5 +60,18 @@ namespace Manager.Tests.Instruments
             Assert.Equal(TranslateErrors.Error_InvalidStructureObject, Assert.Single(project.GeneralErrorsList).Error);
             Assert.Empty(project.StructureObjects);
         }
+
+        [Fact]
+        public void NameRecordWithACrcAndNoOriginalIdIsRead()
+        {
+            var record = "S;3;0;0;38;Yard";
+            record += ";!" + Ion.Tools.Common.Checksum.ElsalixCrc16.CalculateCrc(record, Encoding.Default).ToString("X4");
+
+            var error = TranslatorWorker.ParseSimpleObjectName(record, Encoding.Default, out var objectName);
+
+            Assert.Equal(TranslateErrors.NoError, error.Error);
+            Assert.Equal("Yard", objectName.Name);
+            Assert.Null(objectName.OriginalId);
+        }
     }
 }

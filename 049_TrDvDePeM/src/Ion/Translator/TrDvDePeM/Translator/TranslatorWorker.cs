@@ -196,7 +196,7 @@ namespace Ion.Translator.TrDvDePeM.Translator
                         // becomes "00000000".
                         try
                         {
-                            guid = splittedRaw[7];
+                            guid = splittedRaw[7].StartsWith("!") ? "00000000" : splittedRaw[7];
                         }
                         catch (Exception)
                         {
@@ -324,7 +324,7 @@ namespace Ion.Translator.TrDvDePeM.Translator
                     // The optional seventh field is hex text, two digits per character. Null
                     // characters are stripped, so zero-padded ids shorten. For example, "41420000"
                     // gives "AB". An odd length throws in Substring.
-                    if (splittedRaw.Count() > 1 + instrumentLevelCount + 2)
+                    if (splittedRaw.Count() > 1 + instrumentLevelCount + 2 && !splittedRaw[1 + instrumentLevelCount + 2].StartsWith("!"))
                     {
                         StringBuilder stringDest = new StringBuilder();
                         string hexSource = splittedRaw[1 + instrumentLevelCount + 2];
