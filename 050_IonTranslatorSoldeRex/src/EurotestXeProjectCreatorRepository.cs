@@ -240,7 +240,7 @@ namespace Ion.Translator.SoldeRex
 
             if (project.EnumerateAllObjectsInProject().Any(x => (x.BaseObject.Id == 11)))
             {
-                errors.AddRange(project.EnumerateAllObjectsInProject().Where(x => x.Name.Length > 11).Select(structureObject => new TrBaseStructureErrorHolder(GeneralDownloadUploadErrors.ProjectNotUploable, structureObject, "BaseObjectID = 11")));
+                errors.AddRange(project.EnumerateAllObjectsInProject().Where(x => x.BaseObject.Id == 11).Select(structureObject => new TrBaseStructureErrorHolder(GeneralDownloadUploadErrors.ProjectNotUploable, structureObject, "BaseObjectID = 11")));
                 return GeneralDownloadUploadErrors.ProjectNotUploable;
             }
             #endregion
