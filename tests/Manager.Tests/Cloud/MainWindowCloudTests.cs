@@ -154,6 +154,15 @@ namespace Manager.Tests.Cloud
             return new ClientData { ParameterId = 2, Organization = organization, Name = "J. Doe" };
         }
 
+        /// <summary>Puts the contact into the local list the way the program converts a cloud contact.</summary>
+        private static void AddLocalContact(string organization)
+        {
+            var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
+            var arguments = new object[] { Contact(organization), null };
+            Assert.True((bool)convert.Invoke(null, arguments));
+            AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+        }
+
         [Fact]
         public void OpenFromCloudListsProjectsAndFilesAndOpensThePickedFileAsAProject()
         {
@@ -333,10 +342,7 @@ namespace Manager.Tests.Cloud
             using (Answer(ClickYes))
             using (var form = Start())
             {
-                var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
-                var arguments = new object[] { Contact("Acme"), null };
-                Assert.True((bool)convert.Invoke(null, arguments));
-                AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+                AddLocalContact("Acme");
 
                 var command = Field<BarButtonItem>(form, "btnUploadToCloud");
                 WaitUntil(() => command.Enabled);
@@ -357,10 +363,7 @@ namespace Manager.Tests.Cloud
             using (Answer(ClickYes))
             using (var form = Start())
             {
-                var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
-                var arguments = new object[] { Contact("Acme"), null };
-                Assert.True((bool)convert.Invoke(null, arguments));
-                AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+                AddLocalContact("Acme");
 
                 var command = Field<BarButtonItem>(form, "btnUploadToCloud");
                 WaitUntil(() => command.Enabled);
@@ -399,10 +402,7 @@ namespace Manager.Tests.Cloud
         public void AfterTheSwitchToLocalDbTheClearLocalContactsQuestionComesOnce()
         {
             // Local contacts and none in the cloud, as after the switch, and the first download of the start pending.
-            var convert = typeof(MainForm).GetNestedType("Contacts", BindingFlags.NonPublic).GetMethod("TryConvertToParameter");
-            var arguments = new object[] { Contact("Acme"), null };
-            Assert.True((bool)convert.Invoke(null, arguments));
-            AffiliationObjectCollection.InsertAffiliationsFromCloud(new[] { (GenericValueParameter)arguments[1] });
+            AddLocalContact("Acme");
             var questions = new System.Collections.Generic.HashSet<Form>();
 
             using (new WindowSynchronizationContext())
