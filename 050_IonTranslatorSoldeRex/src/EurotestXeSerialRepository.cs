@@ -343,10 +343,9 @@ namespace Ion.Translator.SoldeRex
             {
                 string cmd = instrumentSett.ReadMeasurementNameCommand.Replace("#num", measurementId.ToString());
                 
-                // Unlike measurement reads, this uses no completion callback, and the data is
-                // decoded with Encoding.Default. The CRC, though, is still computed with the
-                // caller's encoding.
-                string serUploadResult = BaseSerial.Instance.ReadSerialData(cmd, instrumentSett.InstrumentEndLineCommand, Encoding.Default, instrumentSett.InstrumentSerialPortTimeOutMiliSeconds, false);
+                // Unlike measurement reads, this uses no completion callback. The data is
+                // decoded with the caller's encoding, the same one used for the CRC.
+                string serUploadResult = BaseSerial.Instance.ReadSerialData(cmd, instrumentSett.InstrumentEndLineCommand, encoding, instrumentSett.InstrumentSerialPortTimeOutMiliSeconds, false);
                 
                 if (serUploadResult != null)
                 {
