@@ -53,7 +53,7 @@ namespace Ion.Translator.TrTrNiDe
         private string _addedPathSettings;
 
         /// <summary>
-        /// Static, so the schema is read from the first call's schema file only and then shared by
+        /// Static, so the schema is read from the first successful call's schema file only and then shared by
         /// every instance and later call, whatever schema file they pass.
         /// </summary>
         private static List<MeasurementData> _parsedData;
@@ -91,12 +91,13 @@ namespace Ion.Translator.TrTrNiDe
             // this list.
             if (_parsedData == null)
             {
-                _parsedData = new List<MeasurementData>();
-                var mlResult = DeltaPatAndroidTanslatorRepository.ParseXmlData(schemafileName, _parsedData, null);
+                var loadedData = new List<MeasurementData>();
+                var mlResult = DeltaPatAndroidTanslatorRepository.ParseXmlData(schemafileName, loadedData, null);
                 if (mlResult != TranslateErrors.Ok)
                 {
                     return (new TranslateErrorWithInternalException(null, mlResult, ""), instFileMeasStructObject);
                 }
+                _parsedData = loadedData;
             }
 
 
