@@ -262,8 +262,8 @@ namespace Elsalix.SDK.Ipp
             packetId = toPacketId((char)serializedPackage[6]);
 
             // The separator is expected six bytes from the end: '!', four CRC digits, then '^'.
-            // Any other byte there counts as a missing CRC, including on NoAck frames.
-            if (serializedPackage[serializedPackage.Length - 1 - 5] == CRC_SEPARATOR_VALUE)
+            // Any other byte there, or any NoAck frame, counts as a missing CRC.
+            if (packetId != PacketTypeId.NoAck && serializedPackage[serializedPackage.Length - 1 - 5] == CRC_SEPARATOR_VALUE)
             {
                 List<byte> serializedPackageList = serializedPackage.ToList();
 
