@@ -148,5 +148,20 @@ namespace Manager.Tests.Instruments
             Assert.Equal(status, package.CrcStatus);
             Assert.Equal(content, package.GetContent() == null ? null : Encoding.UTF8.GetString(package.GetContent().ToArray()));
         }
+
+        [Fact]
+        public void FileNameWithBracesReachesTheInstrumentWhole()
+        {
+            using (var instrument = StandIn.StartTcp())
+            using (var connection = new IppConnection(new TcpIppLink(instrument.Port), 5000, 5000, 4))
+            {
+                connection.Open();
+                var path = @".\__MOS__\PROJECTS\Site {1}.solrerel";
+                using (var content = new MemoryStream(Encoding.UTF8.GetBytes("project")))
+                    Assert.False(Ion.Sdk.Ici.Communication.Ipp.IppTools.UploadFile(connection, content, path).WasError);
+                Assert.True(instrument.Data.WrittenFiles.ContainsKey(path));
+                Assert.Equal("project", Encoding.UTF8.GetString(instrument.Data.WrittenFiles[path]));
+            }
+        }
     }
 }
