@@ -91,6 +91,8 @@ namespace Manager.ReportWizard
             {
                 foreach (var form in this.MdiChildren)
                 {
+                    if (!(form is ReportWizardForm))
+                        continue;
                     pdf = (form as ReportWizardForm).createPDFDocument();
                     // PdfSharp only lets pages be added to another document when their source was
                     // opened in Import mode, hence the save and reopen.
