@@ -114,6 +114,7 @@ namespace Manager.ReportWizard
         {
             base.OnBeforePrint(e);
             // The grids are placed into Detail sub bands before the logo is loaded.
+            Detail.SubBands.Clear();
             UpdateGridControl(controls);
 
             // A missing or unreadable logo file is logged, and the report prints without a logo.
@@ -124,8 +125,8 @@ namespace Manager.ReportWizard
                 {
                     using (var fs = new FileStream(logoFile.FullName, FileMode.Open, FileAccess.Read))
                     {
-                        var i = Image.FromStream(fs);
-                        picBoxLogo.Image = i;
+                        using (var i = Image.FromStream(fs))
+                            picBoxLogo.Image = new Bitmap(i);
                     }
                 }
             }
@@ -205,7 +206,7 @@ namespace Manager.ReportWizard
                 var sub = new SubBand { KeepTogether = true, Controls = { cont } };
                 Detail.SubBands.Add(sub);
                 // Controls are stacked top to bottom with a gap of 10 between them.
-                locY += 10 + cont.HeightF;
+                locY = 10;
             }
         }
 

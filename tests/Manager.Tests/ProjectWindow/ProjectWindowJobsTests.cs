@@ -584,5 +584,24 @@ namespace Manager.Tests.ProjectWindow
                 data.FileArchiveInfo.ZipArchive?.Dispose();
             }
         }
+
+        /// <summary>
+        /// The results print made again, as its preview makes it when the page setup changes,
+        /// prints the results grid once, as the first time.
+        /// </summary>
+        [Fact]
+        public void ResultsPrintMadeAgainPrintsTheResultsOnce()
+        {
+            var report = new Manager.ReportWizard.ResultsPrintPreviewHeaderXtraReport(Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1"), false, new List<Tuple<UserData, Instrument>>());
+            report.CreateDocument();
+            report.CreateDocument();
+            report.ShowPreview();
+
+            using (var preview = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Print preview"))
+            {
+                var text = string.Concat(AllControls(preview).OfType<PictureBox>().Select(p => p.AccessibleDescription));
+                Assert.Equal(1, text.Split(new[] { "Workshop/Kettle/R low" }, StringSplitOptions.None).Length - 1);
+            }
+        }
     }
 }
