@@ -71,9 +71,11 @@ namespace Manager.ReportWizard
         {
             // Availability is checked before the wait form is shown, so a lost connection leaves
             // no splash to close.
+            btnCreateReport.Enabled = false;
             if ((await cloudService.IsAvailableAsync()).IsFailed)
             {
                 Manager.WindowsComponents.Prompt.ShowMessageBoxError(Messages.ConnectionCloudLost);
+                btnCreateReport.Enabled = true;
                 return;
             }
 
