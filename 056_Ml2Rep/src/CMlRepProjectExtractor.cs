@@ -77,6 +77,11 @@ namespace Ml2Rep
                     }
                 }
                 
+                if (!valRes.Result)
+                {
+                    return result;
+                }
+
                 var metaDataSerializer = new XmlSerializer(typeof (MetaData));
                 metaData.Position = 0;
                 var metaDataReader = new StreamReader(metaData);

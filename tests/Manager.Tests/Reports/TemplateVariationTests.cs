@@ -74,5 +74,16 @@ namespace Manager.Tests.Reports
                 Assert.Contains(message, check.Msg);
             }
         }
+
+        [Fact]
+        public void BrokenVariationGivesResultMarkedNotValid()
+        {
+            using (var file = Variation(Meta, "wrong"))
+            using (var result = new CMlRepProjectExtractor().GetResult(file))
+            {
+                Assert.False(result.IsValid);
+                Assert.Null(result.TemplateEnumId);
+            }
+        }
     }
 }
