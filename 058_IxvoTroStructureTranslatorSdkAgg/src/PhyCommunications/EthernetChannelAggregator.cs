@@ -131,6 +131,10 @@ namespace IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications
                 Init();
                 // If Init failed, _channel is still null here and this cast yields null.
                 var serChann = (IppInstrumentChannel) _channel;
+                if (serChann == null)
+                {
+                    return;
+                }
                 if (!serChann.GetIppConnection().IsOpen)
                 {
                     serChann.GetIppConnection().Open();
@@ -158,7 +162,12 @@ namespace IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications
         public ProtocolType GetCommunicationProtocol()
         {
             OpenChannel();
-            return _channel.CommunicationProtocol;
+            var channel = _channel;
+            if (channel == null)
+            {
+                throw new InvalidOperationException("Communication channel could not be created.");
+            }
+            return channel.CommunicationProtocol;
         }
 
         /// <summary>

@@ -163,7 +163,12 @@ namespace IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications
         public ProtocolType GetCommunicationProtocol()
         {
             OpenChannel();
-            return _channel.CommunicationProtocol;
+            var channel = _channel;
+            if (channel == null)
+            {
+                throw new InvalidOperationException("Communication channel could not be created.");
+            }
+            return channel.CommunicationProtocol;
         }
 
         public InstrumentChannel GetActiveChannel()
