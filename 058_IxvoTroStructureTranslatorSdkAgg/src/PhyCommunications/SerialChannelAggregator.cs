@@ -136,7 +136,7 @@ namespace IxvoTro.StructureTranslator.SdkAggregator.PhyCommunications
                 Init();
                 // If Init failed, _channel is still null here and this cast yields null.
                 var serChann = (SerialInstrumentChannelBase) _channel;
-                if (!serChann.GetIppConnection().IsOpen)
+                if (serChann != null && !serChann.GetIppConnection().IsOpen)
                 {
                     serChann.GetIppConnection().Open();
                 }
