@@ -51,8 +51,8 @@ namespace IxvoTro.StructureTranslator.SdkAggregator
 
                 // Only the first project in the file is exported; First throws when the list is
                 // empty, and that exception propagates to the caller.
-                var projects = channel.GetProjectList().ExecuteAsync().WaitAndUnwrapException(); // get project list
-                var project = channel.DownloadProject(projects.First()).ExecuteAsync().WaitAndUnwrapException();  // download first project
+                var projects = await channel.GetProjectList().ExecuteAsync(); // get project list
+                var project = await channel.DownloadProject(projects.First()).ExecuteAsync();  // download first project
 
                 if (destinationFileInfo == null)// temporary file
                 {
