@@ -860,7 +860,7 @@ public class SdkInstrumentAggregatorFactory : ISdkInstrumentAggregatorFactory, I
                         .ExecuteAsync()
                         .WaitAndUnwrapException();
 
-                return false;
+                return maxPvModules > 0;
             }
 
             if (instrumentProtocolType == ProtocolType.Unknown16)
