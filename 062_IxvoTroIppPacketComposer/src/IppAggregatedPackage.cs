@@ -44,7 +44,7 @@ namespace IxvoTro.IppPacketComposer
       List<byte> retList = new List<byte>();
 
       // Contents are concatenated in list order, with nothing between packages.
-      _rawPackages.ForEach(x => retList.AddRange(x.GetContent()));
+      _rawPackages.ForEach(x => { var content = x.GetContent(); if (content != null) retList.AddRange(content); });
       
       return retList;
     }
