@@ -216,10 +216,9 @@ namespace IxvoTro.Legacy.Instruments
                 else
                 {
                     // Several candidates are narrowed to the one whose first region setting has
-                    // the instrument's master region and covers all of its child-mask bits. Single
-                    // throws here if ProfileCode had no exact variant entry, even though the
-                    // earlier code fell back to ABAL.
-                    var instRegion = DataDisplayInfos.InstrumentVariantInfoList.Single(x => x.Code == inst.ProfileCode).SimpleRegionInfoList[0];
+                    // the instrument's master region and covers all of its child-mask bits. The
+                    // region is taken from the variant found above, including the ABAL fallback.
+                    var instRegion = iv.SimpleRegionInfoList[0];
                     var ltIdRegion = ltId.Where(x => x.RegionSettings != null).Where(x => x.RegionSettings[0].MasterRegion == instRegion.Id).ToList().Where(x => (x.RegionSettings[0].ChildRegionMask & instRegion.ChildMask) == instRegion.ChildMask).ToList();
                     if (ltIdRegion.Count != 1)
                     {
@@ -251,18 +250,25 @@ namespace IxvoTro.Legacy.Instruments
             }
 
             // Links are made in a second pass because a parent may have a higher Id than its
-            // child. Single throws if a parent was skipped by the region rule, or if its ParrentId
-            // points to no object.
+            // child. Objects skipped by the region rule are passed over, and a child of a skipped
+            // parent stays a root. Single throws if two objects share an Id.
             foreach (var euroLinkObjects in objects)
             {
-                var parrentStruct = iciObjectList.Single(x => x.TemporaryInternalId == euroLinkObjects.Id);
+                var parrentStruct = iciObjectList.SingleOrDefault(x => x.TemporaryInternalId == euroLinkObjects.Id);
+                if (parrentStruct == null)
+                {
+                    continue;
+                }
                 // A ParrentId below 1 marks a root. Roots are gathered under the "Node" layer
                 // further down.
                 if (euroLinkObjects.ParrentId >= 1)
                 {
-                    var parrent = iciObjectList.Single(x => x.TemporaryInternalId == euroLinkObjects.ParrentId);
-                    parrentStruct.BaseObject.Parent = parrent.BaseObject;
-                    parrent.BaseObject.Children.Add(parrentStruct.BaseObject);
+                    var parrent = iciObjectList.SingleOrDefault(x => x.TemporaryInternalId == euroLinkObjects.ParrentId);
+                    if (parrent != null)
+                    {
+                        parrentStruct.BaseObject.Parent = parrent.BaseObject;
+                        parrent.BaseObject.Children.Add(parrentStruct.BaseObject);
+                    }
                 }
             }
 
