@@ -128,12 +128,12 @@ namespace Ion.Translator.PtLiPro
                 if (patLinkObject.PremisesId > 0)
                 {
                     // A premises node is looked up only among the children of its own project. The
-                    // same PremisesId under another project makes a separate node. SingleOrDefault
-                    // throws if two children of one parent share an InternalId, and that includes
-                    // a location and an appliance.
+                    // same PremisesId under another project makes a separate node. Each lookup
+                    // matches only children of its own kind, so a location or an appliance with an
+                    // equal InternalId is not taken for it.
                     var premObj =
                         pjObj.ChildList.SingleOrDefault(
-                            x => x.GuIds.InternalId == patLinkObject.PremisesId);
+                            x => x.BaseId == 36 && x.GuIds.InternalId == patLinkObject.PremisesId);
                     if (premObj == null)
                     {
                         premObj = new TrStructureObject(patLinkObject.Instrument, "PremObj-" + patLinkObject.PremisesId);
@@ -150,7 +150,7 @@ namespace Ion.Translator.PtLiPro
                 {
                     var locObj =
                         pjObj.ChildList.SingleOrDefault(
-                            x => x.GuIds.InternalId == patLinkObject.LocationId);
+                            x => x.BaseId == 37 && x.GuIds.InternalId == patLinkObject.LocationId);
                     if (locObj == null)
                     {
                         locObj = new TrStructureObject(patLinkObject.Instrument, "LocObj-" + patLinkObject.LocationId);
@@ -168,7 +168,7 @@ namespace Ion.Translator.PtLiPro
                 // the same node.
                 var appObj =
                     pjObj.ChildList.SingleOrDefault(
-                        x => x.GuIds.InternalId == patLinkObject.ApplianceId);
+                        x => x.BaseId == 42 && x.GuIds.InternalId == patLinkObject.ApplianceId);
                 if (appObj == null)
                 {
                     appObj = CreateApplianceStructureObject(patLinkObject);

@@ -151,7 +151,7 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
                 if (patLinkObject.PremisesId > 0)
                 {
                     // check if object exists in ProjObj
-                    var prObj = extStructObj.Children.SingleOrDefault(x => x.InternalId == patLinkObject.PremisesId);
+                    var prObj = extStructObj.Children.SingleOrDefault(x => x.Obj.StructureObjectId == TranslatorStructureObjects.Project.Index && x.InternalId == patLinkObject.PremisesId);
                     // A PremisesId or LocationId of zero or less skips that level, so the
                     // appliance hangs directly off the higher node.
                     if (prObj == null)
@@ -174,7 +174,7 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
                 if (patLinkObject.LocationId > 0)
                 {
                     // check if object exists in ProjObj
-                    var locObj = extStructObj.Children.SingleOrDefault(x => x.InternalId == patLinkObject.LocationId);
+                    var locObj = extStructObj.Children.SingleOrDefault(x => x.Obj.StructureObjectId == TranslatorStructureObjects.Location.Index && x.InternalId == patLinkObject.LocationId);
                     // Locations are looked up only under the current premises, so the same
                     // LocationId under different premises becomes separate nodes.
                     if (locObj == null)
@@ -195,10 +195,9 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
 
                 // add appliance
                 // check if object exists in ProjObj
-                var appObj = extStructObj.Children.SingleOrDefault(x => x.InternalId == patLinkObject.ApplianceId);
-                // Children at one level share a single InternalId space. A premises, location and
-                // appliance with equal ids under the same parent would match each other here, and
-                // SingleOrDefault throws if two children share an id.
+                var appObj = extStructObj.Children.FirstOrDefault(x => x.Obj.StructureObjectId == TranslatorStructureObjects.Appliance.Index && x.InternalId == patLinkObject.ApplianceId);
+                // Each lookup matches only children of its own kind, so a premises, location and
+                // appliance with equal ids under the same parent are not taken for each other.
                 if (appObj == null)
                 {
                     //create new ici structure object and add it to the node children
