@@ -47,10 +47,11 @@ namespace Ion.Translator.PtLiPro
                     {
 
                         DateTime caldate;
-                        // CalibrationDate is parsed culture-dependently and must exist as an
-                        // element. An unparsable value is replaced by 2015-12-01 instead of
-                        // failing.
-                        if (!DateTime.TryParse(el.Element("CalibrationDate").Value, out caldate))
+                        // CalibrationDate is in format "27.1.2016"; a date in another form is
+                        // read in the current culture. It must exist as an element. An
+                        // unparsable value is replaced by 2015-12-01 instead of failing.
+                        if (!DateTime.TryParseExact(el.Element("CalibrationDate").Value, "d.M.yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out caldate)
+                            && !DateTime.TryParse(el.Element("CalibrationDate").Value, out caldate))
                         {
                             caldate = new DateTime(2015, 12, 1);
                         }

@@ -85,5 +85,25 @@ namespace Manager.Tests.Instruments
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void CalibrationDateIsReadDayFirst()
+        {
+            var file = Path.GetTempFileName();
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            try
+            {
+                File.WriteAllText(file, File.ReadAllText(Export).Replace("<CalibrationDate>2015-06-01", "<CalibrationDate>27.1.2016"));
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+
+                var instrument = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").StructureInstruments);
+                Assert.Equal(new DateTime(2016, 1, 27), instrument.CalibrationDate);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -41,10 +41,11 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
                     if (instEle.Element("Id") != null)
                     {
                         // CalibrationDate is in format "27.1.2016"
-                        if (!DateTime.TryParse(instEle.Element("CalibrationDate").Value, out var instCalibrationDate))
+                        if (!DateTime.TryParseExact(instEle.Element("CalibrationDate").Value, "d.M.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var instCalibrationDate)
+                            && !DateTime.TryParse(instEle.Element("CalibrationDate").Value, out instCalibrationDate))
                         {
                             // This fallback date is used when the calibration date cannot be
-                            // parsed. TryParse follows the current culture.
+                            // parsed. A date in another form is read in the current culture.
                             instCalibrationDate = new DateTime(2015, 12, 01);
                         }
 
@@ -175,8 +176,8 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
                         var valName = "parameter"+i.ToString();
                         var valUnit = valName+"Name";
 
-                        var pVal = setEle.Element(valName).Value;
-                        var pUnit = setEle.Element(valUnit).Value;
+                        var pVal = (string)setEle.Element(valName);
+                        var pUnit = (string)setEle.Element(valUnit);
 
                         // Blank parameter values are skipped, but the index i is kept, so
                         // numbering can have gaps.
