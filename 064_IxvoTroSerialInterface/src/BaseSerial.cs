@@ -307,15 +307,15 @@ namespace IxvoTro.SerialInterface
                     if (currentBytesInBuffer > 0)
                     {
                         cyclesWithNoData = 0;
-                        bytes += currentBytesInBuffer;
 
 
 
                         byte[] rcDataStream = new byte[currentBytesInBuffer];
-                        _serialPort.Read(rcDataStream, 0, currentBytesInBuffer);
+                        int readCount = _serialPort.Read(rcDataStream, 0, currentBytesInBuffer);
+                        bytes += readCount;
 
 
-                        tmpData.AddRange(rcDataStream);
+                        tmpData.AddRange(rcDataStream.Take(readCount));
 
 
 
