@@ -135,7 +135,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
          {
             return axe.Parameter.DataValues[0].GetValueWithUnit().Split('|');
          }
-         if (axe.Result != null)
+         if (axe.Result != null && axe.Result.DataValue != null)
          {
             return axe.Result.DataValue.GetValueWithUnit().Split('|');
          }
