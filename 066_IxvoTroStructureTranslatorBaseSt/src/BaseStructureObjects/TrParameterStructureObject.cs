@@ -50,8 +50,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
         #region Serialization
         public TrParameterStructureObject(SerializationInfo info, StreamingContext context)
         {
-            // The parameter is fetched again by Id; if it no longer exists, BaseObject is null and
-            // the BaseObject.GetType() call below throws.
+            // The parameter is fetched again by Id; if it no longer exists, BaseObject is null.
             int biId = (Int32)info.GetValue("BaseObject.Id", typeof(Int32));
             BaseObject = IntLayer.StructureParameters.GetById(biId);
             var properties = new List<PropertyInfo>(this.GetType().GetProperties());
@@ -59,7 +58,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
             {
                 // Skips the same properties that GetObjectData skipped, so every name read here
                 // was written there.
-                if (pi.DeclaringType != BaseObject.GetType())
+                if (pi.PropertyType != typeof(StructureParameter))
                 {
                     pi.SetValue(this, info.GetValue(pi.Name, typeof(object)), null);
                 }
@@ -83,7 +82,7 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
 
             foreach (PropertyInfo pi in properties)
             {
-                if (pi.DeclaringType != BaseObject.GetType())
+                if (pi.PropertyType != typeof(StructureParameter))
                 {
                     object val = pi.GetValue(this, null);
                     info.AddValue(pi.Name, val);
