@@ -95,6 +95,8 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
             {
                 // The name is the last value of the naming parameter; SingleOrDefault throws if
                 // that parameter occurs more than once.
+                if (BaseObject?.ObjectNamingParameter == null)
+                    return string.Empty;
                 TrParameterStructureObject dbObject = this.ParameterStructureObjects.SingleOrDefault(x => x.BaseObject.Id == this.BaseObject.ObjectNamingParameter.Id);
                 if(dbObject != null && dbObject.DataValues.Any())
                     return dbObject.DataValues.Last().Value;
