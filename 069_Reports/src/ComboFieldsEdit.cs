@@ -80,12 +80,13 @@ namespace Reports
             base.OnEditValueChanged();
             // One character goes into each box in order. Characters beyond the number of boxes are
             // dropped.
-            for(int i = 0; i < this.EditValue.ToString().Length; i++)
+            string value = this.EditValue == null ? string.Empty : this.EditValue.ToString();
+            for(int i = 0; i < base.Properties.Buttons.Count; i++)
             {
                 if (base.Properties.Buttons.Count == 0 || base.Properties.Buttons.Count - 1 < i) break;
                 if (base.Properties.Buttons[i] != null)
                 {
-                    (base.Properties.Buttons[i] as EditorButton).Caption = this.EditValue.ToString()[i].ToString();
+                    (base.Properties.Buttons[i] as EditorButton).Caption = i < value.Length ? value[i].ToString() : string.Empty;
                 }
             }
         }
