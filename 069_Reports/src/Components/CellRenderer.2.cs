@@ -53,7 +53,8 @@ namespace Reports.Components {
                 if (editor != null)
                     editor.CellRenderer = null;
                 editor = value;
-                editor.CellRenderer = this;
+                if (editor != null)
+                    editor.CellRenderer = this;
             }
         }
 
@@ -77,8 +78,10 @@ namespace Reports.Components {
                 rowHandle,
                 view.Columns.FirstOrDefault(col => col.Name == ColumnName)));
 
-            // The template must have gone through CreateTemplate first, because only that
-            // registers its layout.
+            // A template that CreateTemplate has not seen yet, such as an editor's own new one,
+            // has its layout registered here.
+            if (!layouts.ContainsKey(viewTemplate))
+                layouts[viewTemplate] = LayoutInfo.Create(viewTemplate);
             var layoutInfo = layouts[viewTemplate];
             var cells = new Dictionary<string, Painter.Cell>();
             // Calc max row heights
@@ -413,7 +416,7 @@ namespace Reports.Components {
 
         /// <summary>
         /// Expects a double-click to have happened first, since rowHandle must have a value. The
-        /// changed cell is measured again against Template's layout, and then the grid is asked to
+        /// changed cell is measured again against the row's template layout, and then the grid is asked to
         /// lay out again so the new height is applied.
         /// </summary>
         void ICellDataProvider.SetText(object rowData, Control cellTemplate)
@@ -424,7 +427,7 @@ namespace Reports.Components {
 
             if (modifiedCell != null)
             {
-                var template = layouts[Template].GetItem(cellTemplate.Name);
+                var template = layouts[CreateTemplate(grid.GetRow(rowHandle.Value))].GetItem(cellTemplate.Name);
                 modifiedCell.CalculateBounds(template.Bounds);
             }
             GridView.LayoutChanged();
