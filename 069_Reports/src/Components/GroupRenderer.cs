@@ -205,7 +205,7 @@ namespace Reports.Components
                 // The content starts under the caption, so a hidden caption lets the template
                 // begin at the top.
                 var content = new RectangleF(bounds.X, bounds.Y + captionHeight,
-                    bounds.Width, bounds.Height);
+                    bounds.Width, bounds.Height - captionHeight);
 
                 painter.Paint(Rectangle.Round(content), e.Graphics, GetType(), null);
             }
