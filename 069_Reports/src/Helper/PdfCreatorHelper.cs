@@ -264,7 +264,7 @@ namespace Reports.Helper
                             }
 
                             #endregion
-                            else if (editor.GetType().Equals(typeof(bool)) && value.ToString().Equals(bool.TrueString))
+                            else if (editor.GetType().Equals(typeof(CheckEdit)) && value.ToString().Equals(bool.TrueString))
                             {
                                 gfx.DrawString("P", fontWingdings, XBrushes.Black,
                                         new XRect((editor.Bounds.Left + left + texterPos) * printSettings.CorrX,
@@ -713,11 +713,9 @@ namespace Reports.Helper
                                         item.Height * printSettings.CorrY),
                                         Alignment = textPosition
                                     };
-                                    // In id print mode for an enabled picture, this casts a
-                                    // PictureEdit to RichEditControl, which yields null; the
-                                    // resulting exception is caught by the outer handler and the
-                                    // rest of the page is not drawn.
-                                    xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
+                                    // In id print mode for an enabled picture, the control's Tag
+                                    // is written in red.
+                                    xtextFormatter.DrawString(item.Tag.ToString(),
                                         new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                         XBrushes.Red,
                                         new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
@@ -739,7 +737,7 @@ namespace Reports.Helper
                                     item.Height * printSettings.CorrY),
                                     Alignment = textPosition
                                 };
-                                xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
+                                xtextFormatter.DrawString(item.Tag.ToString(),
                                     new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
@@ -1264,10 +1262,8 @@ namespace Reports.Helper
                                 item.Height * printSettings.CorrY),
                                         Alignment = textPosition
                                     };
-                                    // This id print path casts a MemoEdit to RichEditControl,
-                                    // which yields null; the exception is caught by the outer
-                                    // handler and the rest of the page is not drawn.
-                                    xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
+                                    // This id print path writes the memo control's Tag in red.
+                                    xtextFormatter.DrawString(item.Tag.ToString(),
                                     new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
@@ -1288,7 +1284,7 @@ namespace Reports.Helper
                                 item.Width * printSettings.CorrX,
                                 item.Height * printSettings.CorrY),
                                     Alignment = textPosition
-                                }; xtextFormatter.DrawString((item as RichEditControl).Tag.ToString(),
+                                }; xtextFormatter.DrawString(item.Tag.ToString(),
                                     new XFont(fontName, fontSize, item.Font.Style.ToXFontStyleEx(), options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
@@ -1330,7 +1326,7 @@ namespace Reports.Helper
                                                 item.Width * printSettings.CorrX,
                                                 item.Height * printSettings.CorrY),
                                     Alignment = XParagraphAlignment.Center
-                                }.DrawString((item as RichEditControl).Tag.ToString(),
+                                }.DrawString(item.Tag.ToString(),
                                     new XFont(fontName, fontSize, XFontStyleEx.Bold, options),
                                     XBrushes.Red,
                                     new XRect((item.Left + printSettings.OffsetX) * printSettings.CorrX,
