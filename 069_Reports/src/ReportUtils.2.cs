@@ -247,9 +247,8 @@ namespace Reports
                         // unless UpdateColumn set it.
                         if (!table.Table.Columns.Contains(column.Name))
                         {
-                            // The control type is detected by its ToString text. This only works
-                            // while ToString returns the type name.
-                            if (row.ToString().Equals("DevExpress.XtraEditors.CheckEdit"))
+                            // The control type is detected by its runtime type.
+                            if (row is CheckEdit)
                             {
                                 table.Table.Columns.Add(column.Name, typeof(bool));
                             }
@@ -282,7 +281,7 @@ namespace Reports
 
                     if (!table.Table.Columns.Contains(values[0]))
                     {
-                        if (row.ToString().Equals("DevExpress.XtraEditors.CheckEdit"))
+                        if (row is CheckEdit)
                         {
                             table.Table.Columns.Add(values[0], typeof(bool));
                         }
