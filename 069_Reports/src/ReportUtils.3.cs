@@ -81,9 +81,9 @@ namespace Reports
                                 AppendValueToSpecifiedControl(pageInfo, editControl2, wizParam, obj.Values.First(x => x.Id == refId.AttributeId).Value);
                             }
                         }
-                        // This return ends the whole method, so any parameters after this one in
-                        // fields are not filled.
-                        return;
+                        // This continue moves on to the next parameter in fields, so later
+                        // parameters are still filled.
+                        continue;
                     }
                     var editControls = Controls.Where(cntrl => cntrl is DevExpress.XtraEditors.MemoEdit && (string)cntrl.Tag == wizParam.Id.ToString(), true);
                     // Here values are matched through the configured affiliation-from-file
