@@ -141,13 +141,14 @@ namespace Reports
                             break;
                     }
                     // Picture editors write back as Base64 on EditValueChanged. All other editors
-                    // write back on Leave, and only when EditValue is a string. Any non-string
-                    // value, such as a DateTime or bool, is stored as null.
+                    // write back on Leave, storing EditValue as its text form: a DateTime in the
+                    // project's date format (which the DateEdit branch reads back), anything else,
+                    // such as a bool, via ToString().
                     if (c.ToString() != "DevExpress.XtraEditors.PictureEdit" && c.ToString() != "Reports.CustomControls.SignaturePictureEdit")
                     {
                         leaveBaseEditEventHandler = new EventHandler(delegate
                         {
-                            dataValue.Value = (c as BaseEdit).EditValue as string;
+                            dataValue.Value = (c as BaseEdit).EditValue is DateTime editDate ? MDateTime.GetSolrerelFormat(editDate) : (c as BaseEdit).EditValue?.ToString();
                         });
                         (c as BaseEdit).Leave += leaveBaseEditEventHandler;
                     }

@@ -132,5 +132,23 @@ namespace Manager.Tests.Reports
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// A date picked on a report page is kept, when the field is left, in the project's date
+        /// format, so the page shows it again and the PDF prints it.
+        /// </summary>
+        [Fact]
+        public void DatePickedOnAPageIsKeptWhenTheFieldIsLeft()
+        {
+            var stored = new StoredData(7, "14.12.2026 00:00:00");
+            using (var edit = new DevExpress.XtraEditors.DateEdit())
+            {
+                ReportUtils.setEditValue(null, stored, edit, null);
+                Assert.Equal(new DateTime(2026, 12, 14), edit.EditValue);
+                edit.EditValue = new DateTime(2026, 12, 15);
+                typeof(System.Windows.Forms.Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(edit, new object[] { EventArgs.Empty });
+            }
+            Assert.Equal("15.12.2026 00:00:00", stored.Value);
+        }
     }
 }
