@@ -400,6 +400,7 @@ namespace Reports
             {
                 if (index == 0)
                 {
+                    resultOld = item;
                     if (item.ResultId != null)
                     {
                         resultOld = item;
@@ -439,6 +440,7 @@ namespace Reports
             {
                 if (index == 0)
                 {
+                    resultOld = item;
                     if (item.ResultId != null)
                     {
                         resultOld = item;
@@ -522,6 +524,7 @@ namespace Reports
             {
                 if (index == 0)
                 {
+                    resultOld = item;
                     if (item.ResultId != null)
                     {
                         resultOld = item;
@@ -563,6 +566,7 @@ namespace Reports
             {
                 if (index == 0)
                 {
+                    resultOld = item;
                     if (item.ResultId != null)
                     {
                         resultOld = item;

@@ -54,6 +54,7 @@ namespace Reports
                 if (num == 0)
                 {
                     RowDataValueObject rowDataValueObject1 = rowDataValueObject;
+                    ReportUtils.resultOld = rowDataValueObject;
                     if (rowDataValueObject1.ResultId.HasValue)
                     {
                         ReportUtils.resultOld = rowDataValueObject;
@@ -335,6 +336,8 @@ namespace Reports
             }
             // Two steps of margin are added on the left and right and 5 px at the bottom. The
             // rectangle is then clamped to the image so Clone stays in bounds.
+            if (point.X == 0)
+                return img.Clone(new Rectangle(0, 0, img.Width, img.Height), img.PixelFormat);
             cropRect.X -= 2 * num1;
             cropRect.X = cropRect.X < 0 ? 0 : cropRect.X;
             cropRect.Y = cropRect.Y < 0 ? 0 : cropRect.Y;
