@@ -147,8 +147,8 @@ namespace Reports
                 storedData = null;
                 // && binds tighter than ||. A control qualifies if it has a non-empty tag and none
                 // of the excluded name prefixes, or if its name starts with "_pict" or "_fixed"
-                // whatever its tag is.
-                if (!control.Name.StartsWith("_") && !control.Name.StartsWith("bt_") && !control.Name.StartsWith("t_") && !string.IsNullOrEmpty((string)control.Tag) || control.Name.StartsWith("_pict") || control.Name.StartsWith("_fixed"))
+                // and it has a tag at all.
+                if (!control.Name.StartsWith("_") && !control.Name.StartsWith("bt_") && !control.Name.StartsWith("t_") && !string.IsNullOrEmpty((string)control.Tag) || (control.Name.StartsWith("_pict") || control.Name.StartsWith("_fixed")) && control.Tag != null)
                 {
                     if (control is DevExpress.XtraEditors.PanelControl)
                     {

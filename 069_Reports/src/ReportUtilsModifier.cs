@@ -48,8 +48,8 @@ namespace Reports
             {
                 // Controls named "_", "bt_" or "t_" are skipped unless they start with "_pict";
                 // any name containing "signature" is always skipped, and an empty Tag is skipped
-                // only for non-"_pict" controls.
-                if (((!item.Name.StartsWith("_") && !item.Name.StartsWith("bt_") && !item.Name.StartsWith("t_") && !string.IsNullOrEmpty((string)item.Tag)) || item.Name.StartsWith("_pict")) && !item.Name.ToLower().Contains("signature"))
+                // only for non-"_pict" controls, while a missing Tag is always skipped.
+                if (((!item.Name.StartsWith("_") && !item.Name.StartsWith("bt_") && !item.Name.StartsWith("t_") && !string.IsNullOrEmpty((string)item.Tag)) || (item.Name.StartsWith("_pict") && item.Tag != null)) && !item.Name.ToLower().Contains("signature"))
                 {
                     // The first ';'-separated field of the Tag is the wizard parameter id,
                     // compared as text against the parameter's Id.
@@ -76,10 +76,9 @@ namespace Reports
                             }
                             else if (wizardparameter.DefaultValues.Count > 1)
                             {
-                                // The loop counts over Values but indexes DefaultValues, so it
-                                // reads past the end whenever Values has more items than
-                                // DefaultValues.
-                                foreach (var item1 in wizardparameter.Values)
+                                // The loop counts over DefaultValues and joins each
+                                // default's KeyStringName.
+                                foreach (var item1 in wizardparameter.DefaultValues)
                                 {
                                     output += wizardparameter.DefaultValues[tmpcnt].KeyStringName;
                                     if (tmpcnt < wizardparameter.DefaultValues.Count - 1)
