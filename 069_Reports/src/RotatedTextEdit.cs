@@ -193,8 +193,8 @@ namespace Reports
         /// </summary>
         private void Properties_EditValueChanged(object sender, EventArgs e)
         {
-            NewText = (sender as ComboBoxEdit).EditValue.ToString();
-            EditValue = (sender as ComboBoxEdit).EditValue.ToString();
+            NewText = (sender as ComboBoxEdit).EditValue?.ToString();
+            EditValue = (sender as ComboBoxEdit).EditValue?.ToString();
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace Reports
         /// </summary>
         protected override void OnEditValueChanged()
         {
-            m_NewText = EditValue.ToString();
+            m_NewText = EditValue?.ToString() ?? string.Empty;
             base.OnEditValueChanged();
         }
     }
