@@ -668,7 +668,7 @@ namespace Reports.EVS
                             var simplNode =item.ParameterDefinition.Values.GetByName(item.Value.ToString());
                             if (simplNode!= null)
                             {
-                                foreach (ReferenceWizardData features in tmpList.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                foreach (ReferenceWizardData features in tmpList.Where(f => f.DataBaseAttributeId.HasValue && f.DataBaseAttributeId.Value == simplNode.Id))
 	                            {
                                     if (features!=null)
 	                                {
