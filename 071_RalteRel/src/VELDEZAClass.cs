@@ -56,9 +56,8 @@ namespace RalteRel
                 if (focused.iTVD is TVDStructureObject && focused.iTVD.ObjectID != 1)
                 {
                     // This climbs parents until it reaches a non-structure node or the site. If no
-                    // site sits above, focused can become null and the check below catches it. If
-                    // a parent lookup fails earlier, a NullReferenceException is thrown instead.
-                    while (focused.iTVD is TVDStructureObject && focused.iTVD.ObjectID != 1)
+                    // site sits above, focused becomes null and the check below catches it.
+                    while (focused != null && focused.iTVD is TVDStructureObject && focused.iTVD.ObjectID != 1)
                         focused = focused.Parent;
                 }
 
@@ -281,7 +280,7 @@ namespace RalteRel
                                         // attribute matches, not only the current item. With
                                         // several attribute references, matching rows are filled
                                         // once per such item.
-                                        foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                        foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
                                         {
                                             if (refWD != null)
                                                 fillWizardRowData(refWD.WizardParameter, currentRow, param.ValueCaption);
@@ -413,7 +412,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {
@@ -477,7 +476,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {
@@ -525,7 +524,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {
