@@ -280,7 +280,7 @@ namespace RalteRel
                                         // attribute matches, not only the current item. With
                                         // several attribute references, matching rows are filled
                                         // once per such item.
-                                        foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
+                                        foreach (var refWD in refWizData.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
                                         {
                                             if (refWD != null)
                                                 fillWizardRowData(refWD.WizardParameter, currentRow, param.ValueCaption);
@@ -412,7 +412,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {
@@ -476,7 +476,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {
@@ -524,7 +524,7 @@ namespace RalteRel
                                                 if (item.DataBaseAttributeId != null)
                                                 {
                                                     var simplNode = param.ParameterDefinition.Values.GetByName(param.Value.ToString());
-                                                    foreach (var refWD in refWizData.Where(f => f.DataBaseAttributeId == simplNode.Id))
+                                                    foreach (var refWD in refWizData.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (refWD != null)
                                                         {

@@ -206,14 +206,10 @@ namespace Reports.VDE
                                         // are list values. The stored value is looked up by name
                                         // among the parameter's SimpleNodes, and only references
                                         // tied to that node's Id are filled. A value with no
-                                        // matching node makes simplNode null, and the comparison
-                                        // then throws.
+                                        // matching node fills none of them.
                                         SimpleNode simplNode = pp.ParameterDefinition.Values.GetByName(pp.Value.ToString());
 
-                                        // Every reference in the list is matched here, so a
-                                        // reference without DataBaseAttributeId makes .Value
-                                        // throw.
-                                        var wizdataXrefList = references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id);
+                                        var wizdataXrefList = references.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id);
                                         foreach (ReferenceWizardData wizdataXref in wizdataXrefList)
                                         {
                                             if (wizdataXref != null)
@@ -331,7 +327,7 @@ namespace Reports.VDE
                                                     //Brauche SimpleNode mit diesem value
                                                     SimpleNode simplNode = pp.ParameterDefinition.Values.GetByName( pp.Value.ToString());
 
-                                                    var wizdataXrefList = references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id);
+                                                    var wizdataXrefList = references.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id);
                                                     foreach(ReferenceWizardData wizdataXref in wizdataXrefList)
                                                     {
                                                         if (wizdataXref != null)

@@ -121,7 +121,7 @@ namespace Reports.VDE
 									{
 										SimpleNode simplNode = null;
 										simplNode = propertyParameter.ParameterDefinition.Values.GetByName(propertyParameter.Value.ToString());
-										foreach (var res in references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+										foreach (var res in references.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
 										{
 											if (res != null)
 											{
@@ -193,7 +193,7 @@ namespace Reports.VDE
 														simplNode = propertyParameter.ParameterDefinition.Values.GetByName(propertyParameter.Value.ToString());
 														if (simplNode != null)
 														{
-															foreach (var res in references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+															foreach (var res in references.Where(f => f.DataBaseAttributeId == simplNode.Id))
 															{
 																if (res != null)
 																{
@@ -333,7 +333,7 @@ namespace Reports.VDE
                                                 {
                                                     SimpleNode simplNode = null;
                                                     simplNode = propertyParameter.ParameterDefinition.Values.GetByName(propertyParameter.Value.ToString());
-                                                    foreach (var res in references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+                                                    foreach (var res in references.Where(f => simplNode != null && f.DataBaseAttributeId == simplNode.Id))
                                                     {
                                                         if (res != null)
                                                         {
@@ -405,7 +405,7 @@ namespace Reports.VDE
 															// so no attribute-bound reference is applied for it.
 															if (simplNode != null)
 															{
-																foreach (var res in references.Where(f => f.DataBaseAttributeId.Value == simplNode.Id))
+																foreach (var res in references.Where(f => f.DataBaseAttributeId != null && f.DataBaseAttributeId.Value == simplNode.Id))
 																{
 																	if (res != null)
 																	{
