@@ -39,6 +39,7 @@ namespace SchedulerDataLayer
             }
             catch
             {
+                zip?.Dispose();
                 throw new Exception("Can not set Datasource.");
             }
             try
@@ -65,6 +66,10 @@ namespace SchedulerDataLayer
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                zip.Dispose();
             }
 
             // Region is the sum of the first RegionId and the first ChildRegionId, e.g. 3 and 12
