@@ -136,7 +136,7 @@ namespace SchedulerDataLayer
                 SqliteConnection.Close();
                 DataTable dt = new DataTable();
 
-                using (SQLiteDataAdapter a = new SQLiteDataAdapter(query, ConnectionString))
+                using (SQLiteDataAdapter a = new SQLiteDataAdapter(query, sqlite.ConnectionString))
                 {
                     // Keeps filled rows in the Added state so the table can later be pushed back
                     // as inserts.
