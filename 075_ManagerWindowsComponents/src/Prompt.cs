@@ -417,8 +417,8 @@ namespace Manager.WindowsComponents
         }
 
         /// <summary>
-        /// Returns at once. The form is shown, the action runs, and the form is closed, all on a
-        /// thread-pool thread rather than the thread that created the form.
+        /// Returns at once. The form is shown on the calling thread, the action runs on a
+        /// thread-pool thread, and the form is then closed back on the calling thread.
         /// </summary>
         public static void AutoCloseMessageBox(string message, Action action)
         {
@@ -444,13 +444,27 @@ namespace Manager.WindowsComponents
             prompt.Controls.Add(textLabel);
             prompt.Height = prompt.Height + textLabel.Height;
 
+            prompt.Show();
+            prompt.Refresh();
+
             ThreadPool.QueueUserWorkItem(b =>
             {
-                prompt.Show();
-                prompt.Refresh();
-                action.Invoke();
-                prompt.Close();
-                prompt.Dispose();
+                try
+                {
+                    action.Invoke();
+                }
+                catch (Exception ex)
+                {
+                    Manager.Util.MLogger.WriteError("Error on AutoCloseMessageBox action!", ex, true);
+                }
+                finally
+                {
+                    prompt.BeginInvoke(new Action(() =>
+                    {
+                        prompt.Close();
+                        prompt.Dispose();
+                    }));
+                }
             });
         }
 
