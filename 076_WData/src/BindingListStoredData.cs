@@ -32,7 +32,7 @@ namespace WData
         {
             foreach (StoredData original in enumerable)
             {
-                StoredData data = new StoredData()
+                StoredData data = new StoredData(original.WizardParameterId, original.Value)
                 {
                 };
                 this.Add(data);
