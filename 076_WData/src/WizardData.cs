@@ -206,7 +206,10 @@ namespace WData
 		private void WizardStructureObjectList_ListChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
 		{
 			Modified = false;
-			IWizardObject tmp = (sender as System.ComponentModel.BindingList<IWizardObject>)[e.NewIndex];
+			var list = sender as System.ComponentModel.BindingList<IWizardObject>;
+			if (list == null || e.NewIndex < 0 || e.NewIndex >= list.Count)
+				return;
+			IWizardObject tmp = list[e.NewIndex];
 			Modified |= tmp.Modified;
 		}
 
@@ -462,8 +465,8 @@ namespace WData
 				resultTableStream.Dispose();
 			}
 			resultTableStream = null;
-			// Unhooked before Clear, because Clear raises a Reset with NewIndex -1, which the
-			// handler would use as an index.
+			// Unhooked before Clear, so the Reset with NewIndex -1 raised by Clear does not
+			// reach the handler.
 			WizardStructureObjectList.ListChanged -= WizardStructureObjectList_ListChanged;
 			WizardStructureObjectList.Clear();
 		}
