@@ -7,6 +7,7 @@ namespace WData
 	[Serializable]
 	public class WizardDataCondition
 	{
+		[Serializable]
 		public class RowDataCondition
 		{
 			public int FunctionID { get; set; }
