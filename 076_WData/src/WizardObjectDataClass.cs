@@ -46,7 +46,7 @@ namespace WData
                     if (t == null)
                     {
                         t = new WizardTable(table.TableId);
-                        t.Table = table.Table.Copy();
+                        t.Table = table.Table.Clone();
                         newStructureObject.WizardObjectData.WizardTables.Add(t);
                     }
 
