@@ -109,7 +109,7 @@ namespace WData
                 }
 
                 // ApplianceList
-                if (xElement.Element("WizardTables").Element("ApplianceList") != null && xElement.Element("WizardTables").Element("ApplianceList").Value != "")
+                if (xElement.Element("WizardTables") != null && xElement.Element("WizardTables").Element("ApplianceList") != null && xElement.Element("WizardTables").Element("ApplianceList").Value != "")
                 {
                     // The embedded schema written by CreateWizardTables lets ReadXml rebuild the
                     // table structure.
