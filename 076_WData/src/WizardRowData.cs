@@ -35,18 +35,19 @@ namespace WData
     public class WizardRowDataCollection : List<WizardRowData>
     {
         /// <summary>
-        /// Current pick, kept between calls. AddWorstResult does not reset it, so a pick from an
-        /// earlier call still takes part in the comparison.
+        /// Current pick. Each Add method resets it before comparing, so a pick from an
+        /// earlier call does not take part in the comparison.
         /// </summary>
         private RowDataValueObject resultOld;
 
         /// <summary>
         /// Adds one row keyed by wizardParameter holding the worst ResultValue among items. With no
-        /// items, a row is added only if a pick is left from an earlier call.
+        /// items, no row is added.
         /// </summary>
         public void AddWorstResult(string wizardParameter, IEnumerable<RowDataValueObject> items)
         {
             int count = 0;
+            this.resultOld = null;
             IStatusRule statusRule = new BelowLimitStatusRule();
 
             foreach (var item in items)
