@@ -152,9 +152,9 @@ namespace Reports
 			var files = new string[] {};
 			try
 			{
-				// Searches the Reports subfolder next to the executing assembly, including nested
-				// folders.
-				files = Directory.GetFiles(string.Concat(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "\\Reports\\"), "*.dll", SearchOption.AllDirectories);
+				// Searches the given plugin folder (Reports when none was given) next to the
+				// executing assembly, including nested folders.
+				files = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), reportPluginsFolder ?? "Reports"), "*.dll", SearchOption.AllDirectories);
 			}
 			catch (Exception ex)
 			{
@@ -168,10 +168,12 @@ namespace Reports
 			var ml2Rep = Reports.Components.MlReports.LazyMlReports.Value;
 
 			// Matches by certificate name first, then by certificate id; when neither matches,
-			// ireport is null and the next line throws.
+			// null is returned.
 			var ireport = ReportPlugins.FirstOrDefault(x => x.CertificateName == header.CertificateName);
 			if(ireport == null)
 				ireport = ReportPlugins.FirstOrDefault(x => x.CertificateDefinition.Id == header.CertificateId);
+			if(ireport == null)
+				return null;
 
 			// Sets MlReport to the report template that exists on disk with the same id and
 			// culture, or to null when none matches.
