@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Ion.Translator.PtLiPro;
+using IxvoTro.StructureTranslator.BaseObjectsAndInterfaces.RawData;
 using Xunit;
 
 namespace Manager.Tests.Instruments
@@ -37,72 +38,56 @@ namespace Manager.Tests.Instruments
             Assert.Empty(appliance.Functions[1].ParameterList);
         }
 
-        [Fact]
-        public void ResultDateInAnotherFormStopsTheImport()
+        /// <summary>
+        /// Parses the export with one piece of its text replaced, from a file of its own.
+        /// </summary>
+        private static PatLinkData ParseChanged(string oldText, string newText)
         {
             var file = Path.GetTempFileName();
             try
             {
-                File.WriteAllText(file, File.ReadAllText(Export).Replace("<TestDate>03.07.2016", "<TestDate>2016-07-03"));
-                Assert.Throws<Exception>(() => new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA"));
+                File.WriteAllText(file, File.ReadAllText(Export).Replace(oldText, newText));
+                return new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA");
             }
             finally
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void ResultDateInAnotherFormStopsTheImport()
+        {
+            Assert.Throws<Exception>(() => ParseChanged("<TestDate>03.07.2016", "<TestDate>2016-07-03"));
         }
 
         [Fact]
         public void ResultWithoutSomeParameterElementsIsImported()
         {
-            var file = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(file, File.ReadAllText(Export).Replace("<parameter2></parameter2><parameter2Name></parameter2Name>", ""));
-
-                var appliance = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").ObjectList);
-                Assert.Equal(new[] { 1, 3 }, appliance.Functions[0].ParameterList.Select(p => p.PossId));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            var appliance = Assert.Single(ParseChanged("<parameter2></parameter2><parameter2Name></parameter2Name>", "").ObjectList);
+            Assert.Equal(new[] { 1, 3 }, appliance.Functions[0].ParameterList.Select(p => p.PossId));
         }
 
         [Fact]
         public void ControlCharacterInTheExportIsLeftOut()
         {
-            var file = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(file, File.ReadAllText(Export).Replace("<ApplianceName>Kettle", "<ApplianceName>Kettle\u0001"));
-
-                var appliance = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").ObjectList);
-                Assert.Equal(new[] { "12.5 MΩ", "502 V" }, appliance.Functions.Select(f => f.Result));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            var appliance = Assert.Single(ParseChanged("<ApplianceName>Kettle", "<ApplianceName>Kettle\u0001").ObjectList);
+            Assert.Equal(new[] { "12.5 MΩ", "502 V" }, appliance.Functions.Select(f => f.Result));
         }
 
         [Fact]
         public void CalibrationDateIsReadDayFirst()
         {
-            var file = Path.GetTempFileName();
             var culture = System.Globalization.CultureInfo.CurrentCulture;
             try
             {
-                File.WriteAllText(file, File.ReadAllText(Export).Replace("<CalibrationDate>2015-06-01", "<CalibrationDate>27.1.2016"));
                 System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
-
-                var instrument = Assert.Single(new PatLinkProDataParser(null).GetObsoleteSoftwareRawData(new FileInfo(file), "AZAA").StructureInstruments);
+                var instrument = Assert.Single(ParseChanged("<CalibrationDate>2015-06-01", "<CalibrationDate>27.1.2016").StructureInstruments);
                 Assert.Equal(new DateTime(2016, 1, 27), instrument.CalibrationDate);
             }
             finally
             {
                 System.Globalization.CultureInfo.CurrentCulture = culture;
-                File.Delete(file);
             }
         }
     }
