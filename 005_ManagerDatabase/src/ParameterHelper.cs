@@ -100,10 +100,10 @@ namespace Manager.Database
                                         ParseValueObject(par, xElementParameter);
                                         addeded.Add(par.ParameterDefinition.Id);
 
-                                        // #21803 - additional parameters exist only in the stored
+                                        // additional parameters exist only in the stored
                                         // XML, not in the object's regional definition, and stay
                                         // hidden by default.
-                                        par.Visible = false; // #21803 - zusätzliche Parameter standardmäßig nicht anzeigen.
+                                        par.Visible = false; // zusätzliche Parameter standardmäßig nicht anzeigen.
                                         psc.Add(par);
                                     }
                                 }

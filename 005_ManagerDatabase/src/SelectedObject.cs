@@ -203,7 +203,7 @@ namespace Manager.Database
                 switch (pid)
                 {
                     case 215:
-                    case 261://Wenn FristFür Wiederholungsprüfung und Messperiode auf gefüllt setzen [#3657]
+                    case 261://Wenn FristFür Wiederholungsprüfung und Messperiode auf gefüllt setzen
                         try
                         {
                             //NextCheckAfter

@@ -52,7 +52,7 @@ namespace Manager.Database.AutotestDef
                         fc.Status = cs;
                         fc.XmlFlowCommandData = flowAction;
 
-                        //update parameters - issue 2998                        
+                        //update parameters
                         if (flowAction.Element("Properties")!=null)                        
                         {
                             // Every element under Properties, at any depth, is passed to
@@ -64,7 +64,7 @@ namespace Manager.Database.AutotestDef
                         }
 
                         al = new FlowAction(fc, (string)flowAction.Element("Index"));
-                        //DATABASE PARAMETER SELECTION CHANGE - ISSUE 3064
+                        //DATABASE PARAMETER SELECTION CHANGE
                         (al.FlowObject as FlowCommand).Properties.CollectionChanged += Properties_CollectionChanged;
                         this.Add(al);
                     }

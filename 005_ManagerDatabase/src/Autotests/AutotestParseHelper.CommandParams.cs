@@ -15,14 +15,14 @@ namespace Manager.Database.Autotests
             imagePathList.AddRange(xAT.Descendants(MStructure.AT_Image.StringValue).Select(x => x.Value));
 
             //picture in params
-            //due bug #0000021190526 (piximage comes through redirect)
+            //piximage comes through redirect
             //search for another place where we may take the picture from
             imagePathList.AddRange(xAT.Descendants(MStructure.AT_CommandParameter.StringValue)
                 .Where((x) => x.Attribute(MStructure.Id.StringValue)?.Value == "3")
                 .Select(y =>
                 y.Element(MStructure.Value.StringValue)?.Value));
 
-            //end of due bug #0000021190526 (piximage comes through redirect) fix
+            //end of piximage comes through redirect fix
 
             return imagePathList;
         }

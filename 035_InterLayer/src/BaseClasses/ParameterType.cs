@@ -3,9 +3,6 @@ namespace InterLayer.BaseClasses
     /// <summary>
     /// Identifies parameter available in the source: <see cref="Garbetra.InterLayer.GeneratedAccess.GarbetraDBDataSet"/>, readyFor <see cref="ParameterStore"/>
     /// </summary>
-    /// <remarks>
-    /// Issue #41
-    /// </remarks>
     public enum ParameterType
     {
         /// <summary>
