@@ -62,8 +62,7 @@ namespace Manager.Database.Autotests
         {
             get
             {
-                var res = commandDefinition;
-                return res;
+                return commandDefinition;
             }
             protected set
             {

@@ -23,8 +23,7 @@ namespace Manager.Database.GUIDataHelper
         public int GetHashCode(UserData obj)
         {
             // Hashes the GuId alone, as Equals compares GuIds only; GuId must not be null.
-            int hashProductCode = obj.GuId.GetHashCode();
-            return hashProductCode;
+            return obj.GuId.GetHashCode();
         }
     }
 }
