@@ -38,8 +38,7 @@ namespace InterLayer
             // Rewinding lets a stream straight from SerializeToStream be read without the caller
             // seeking.
             stream.Seek(0, System.IO.SeekOrigin.Begin);
-            object o = formatter.Deserialize(stream);
-            return o;
+            return formatter.Deserialize(stream);
         }
         #endregion
     }
@@ -107,8 +106,7 @@ namespace InterLayer
                 enumerator = this.Nodes.GetEnumerator();
                 walkStarted = true;
             }
-            bool ret = enumerator.MoveNext();
-            return ret;
+            return enumerator.MoveNext();
         }
         #endregion
         #region IDictionaryEnumerator implementation

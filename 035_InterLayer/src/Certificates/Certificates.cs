@@ -60,8 +60,7 @@ namespace InterLayer.Certificates
 
         public override SavableErrors IsSavable()
         {
-            SavableErrors errors = new SavableErrors();
-            return errors;
+            return new SavableErrors();
         }
 
         public Wizard.WizardParameters.WizardParameters WizardParameters

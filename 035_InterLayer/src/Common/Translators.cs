@@ -14,13 +14,11 @@ namespace InterLayer.Common
             {
                 // Regex.Replace changes every occurrence, not only the ending, so "5 Percent to 7
                 // Percent" becomes "5 % to 7 %".
-                string strRet = Regex.Replace(val, " Percent", " %");
-                return strRet;
+                return Regex.Replace(val, " Percent", " %");
             }
             else if (val.EndsWith(" Percent/gradC"))
             {
-                string strRet = Regex.Replace(val, " Percent/gradC", " %/gradC");
-                return strRet;
+                return Regex.Replace(val, " Percent/gradC", " %/gradC");
             }
             return val;
         }
@@ -31,13 +29,11 @@ namespace InterLayer.Common
             {
                 // The pattern is a regular expression, so a new unit pattern must escape any
                 // special characters in it.
-                string strRet = Regex.Replace(val, " %", " Percent");
-                return strRet;
+                return Regex.Replace(val, " %", " Percent");
             }
             else if (val.EndsWith(" %/gradC"))
             {
-                string strRet = Regex.Replace(val, " %/gradC", " Percent/gradC");
-                return strRet;
+                return Regex.Replace(val, " %/gradC", " Percent/gradC");
             }
             return val;
         }

@@ -230,8 +230,7 @@ namespace InterLayer.Core
 
             // Unlike the Caption property, this does not check IsTranslatable. Any stored entry
             // for the language code is returned.
-            var setCaption = lang.IsBaseLanguage ? CaptionBase : !_captionLanguageDictionary.ContainsKey(lang.LanguageCode) ? (nullableWhenMissing ? null : CaptionBase) : _captionLanguageDictionary[lang.LanguageCode];
-            return setCaption;
+            return lang.IsBaseLanguage ? CaptionBase : !_captionLanguageDictionary.ContainsKey(lang.LanguageCode) ? (nullableWhenMissing ? null : CaptionBase) : _captionLanguageDictionary[lang.LanguageCode];
         }
 
         /// <summary>

@@ -29,8 +29,7 @@ namespace InterLayer.Instruments
 		#region To Xml
 		public override XElement ToXml(int pIndex, SimpleRegions inRegions)
 		{
-			XElement xElBase = ToXmlInternal(XmlBaseString, pIndex, inRegions);
-			return xElBase;
+			return ToXmlInternal(XmlBaseString, pIndex, inRegions);
 		}
 
 		/// <summary>

@@ -133,8 +133,7 @@ namespace InterLayer.Measurements.DataSets.Limits
         /// </summary>
         public MeasurementResultLimit RawDeepClone()
         {
-            MeasurementResultLimit result = (MeasurementResultLimit)CloningHack.DeserializeFromStream(CloningHack.SerializeToStream(this));
-            return result;
+            return (MeasurementResultLimit)CloningHack.DeserializeFromStream(CloningHack.SerializeToStream(this));
         }
     }
 
