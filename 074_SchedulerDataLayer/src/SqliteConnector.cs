@@ -97,8 +97,7 @@ namespace SchedulerDataLayer
         public SQLiteDataReader ExecuteWhereQuery(string query)
         {
             SQLiteCommand cmd = new SQLiteCommand(query, sqlite);
-            System.Data.SQLite.SQLiteDataReader reader = cmd.ExecuteReader();
-            return reader;
+            return cmd.ExecuteReader();
         }
 
         public int ExecuteNonQuery(string query)
@@ -106,8 +105,7 @@ namespace SchedulerDataLayer
             SQLiteCommand cmd = new SQLiteCommand(query, sqlite);
             try
             {
-                int result = cmd.ExecuteNonQuery();
-                return result;
+                return cmd.ExecuteNonQuery();
             }
             catch (Exception exp)
             {
