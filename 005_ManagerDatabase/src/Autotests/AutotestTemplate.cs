@@ -168,7 +168,7 @@ namespace Manager.Database.Autotests
                 AutotestCollection list = sender as AutotestCollection;
                 Autotest autotest = list[e.NewIndex];
 
-                IAutotestTreeListItem link = this.TreeViewLinks.FirstOrDefault(x => x is AutotestLink && !x.IsShortcut && autotest.Id == (string)((AutotestLink)x).AutotestID);
+                IAutotestTreeListItem link = this.TreeViewLinks.FirstOrDefault(x => x is AutotestLink && !x.IsShortcut && autotest.Id == ((AutotestLink)x).AutotestID);
                 if (link != null)
                 {
                     link.IsLoading = true;

@@ -507,7 +507,7 @@ namespace Manager.Database.GUIDataHelper
                     ITreeViewData newTV = this.AddNew(data.Element, ids[data.ParentID], true);
                     // Each new item is inserted at the front, so the result lists items in reverse
                     // order of addition.
-                    addedTvd.Insert(0, (ITreeViewData)newTV);
+                    addedTvd.Insert(0, newTV);
                     if (newRecord)
                     {
                         newTV.Id = DatabaseUtils.GetUniqueKey();

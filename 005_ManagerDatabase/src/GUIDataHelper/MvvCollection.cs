@@ -171,7 +171,7 @@ namespace Manager.Database.GUIDataHelper
 
                         // Parameters without a current TempValue are skipped, so their fuse column
                         // keeps its previous value.
-                        Parameter = (IMeasurementViewValue)this.FirstOrDefault(p => p is MvvParameter && p.ObjectDefinitionId == parId) as MvvParameter;
+                        Parameter = this.FirstOrDefault(p => p is MvvParameter && p.ObjectDefinitionId == parId) as MvvParameter;
                         // Aktualisierung nur, falls das Parameter Value Objekt auch vorhanden ist.
                         // Kann nicht vorhanden sein, falls es nachträglich aus dem BBL gelöscht wurde
                         if (Parameter != null && Parameter.TempValue != null)
@@ -189,7 +189,7 @@ namespace Manager.Database.GUIDataHelper
                                     Double.TryParse(Parameter.TempValue.ToString(), System.Globalization.NumberStyles.Number,
                                         System.Globalization.NumberFormatInfo.InvariantInfo, out time);
 
-                                    _fuseForSelection.DisconnectionTime = (double)new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
+                                    _fuseForSelection.DisconnectionTime = (double)new StoredValue(Parameter.TempValue.ToString()).FloatValue;
                                     break;
 
                                 case FuseColumnName.RatedCurrent:
@@ -197,7 +197,7 @@ namespace Manager.Database.GUIDataHelper
                                     Double.TryParse(Parameter.TempValue.ToString(), System.Globalization.NumberStyles.Number,
                                         System.Globalization.NumberFormatInfo.InvariantInfo, out rCurr);
 
-                                    _fuseForSelection.RatedCurrent = (double)new StoredValue((string)Parameter.TempValue.ToString()).FloatValue;
+                                    _fuseForSelection.RatedCurrent = (double)new StoredValue(Parameter.TempValue.ToString()).FloatValue;
                                     break;
                                 default:
                                     break;

@@ -209,7 +209,7 @@ namespace Manager.Database.GUIDataHelper
             }
             catch (ZipException e)
             {
-                MLogger.WriteError("Error AddXMLReport file", (Exception)e, true);
+                MLogger.WriteError("Error AddXMLReport file", e, true);
             }
             catch (Exception e)
             {
@@ -304,7 +304,7 @@ namespace Manager.Database.GUIDataHelper
                     }
                     catch (Exception e)
                     {
-                        MLogger.WriteError("Can not add reprot to list", (Exception)e, true);
+                        MLogger.WriteError("Can not add reprot to list", e, true);
                     }
                 }
 

@@ -386,9 +386,9 @@ namespace Manager.Database.Parser
                 // every child of InstrumentGuids, so both layouts give the same instrument lookup.
                 var instrumentGuids = new XElement(MStructure.InstrumentGuids.StringValue);
                 instrumentGuids.Add(xe.Element(MStructure.InstrumentGuid.StringValue));
-                if ((xe.Element(MStructure.InstrumentGuids.StringValue) as XElement) != null)
+                if (xe.Element(MStructure.InstrumentGuids.StringValue) != null)
                 {
-                    foreach (var iG in (xe.Element(MStructure.InstrumentGuids.StringValue) as XElement).Elements())
+                    foreach (var iG in xe.Element(MStructure.InstrumentGuids.StringValue).Elements())
                     {
                         instrumentGuids.Add(iG);
                     }

@@ -228,7 +228,7 @@ namespace Manager.Database.StructureDefinition
                                         // Each lookup parameter parses its own rule keys against
                                         // the same selected object. This only happens once a table
                                         // has been resolved.
-                                        foreach (var p in selectedObject.Where(x => x.ParameterDefinition != null && this.LookinParameters.Contains((int)x.ParameterDefinition.Id)))
+                                        foreach (var p in selectedObject.Where(x => x.ParameterDefinition != null && this.LookinParameters.Contains(x.ParameterDefinition.Id)))
                                         {
                                             p.SelectionFromFileObject.parseSelectionFromFileObjectSimpleNode(p.ParameterDefinition.Values, selectedObject);
                                         }

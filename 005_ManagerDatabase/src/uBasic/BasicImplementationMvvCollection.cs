@@ -575,7 +575,7 @@ namespace Manager.Database.uBasic
                 // Exact equality on doubles converted from decimals means the table values must
                 // match the entered values exactly, for example 16 against 16.0, with no
                 // tolerance.
-                Fuse curentFuse = table != null ? (table as FuseType).Fuses.Where(x => x.RatedCurrent.Equals((double?)(mvvcurrent?.TempValue as StoredValue)?.FloatValue)
+                Fuse curentFuse = table != null ? table.Fuses.Where(x => x.RatedCurrent.Equals((double?)(mvvcurrent?.TempValue as StoredValue)?.FloatValue)
                             && x.DisconnectionTime.Equals((double?)(mvvtime?.TempValue as StoredValue)?.FloatValue))
                             .FirstOrDefault() : null;
 
@@ -962,7 +962,7 @@ namespace Manager.Database.uBasic
             IMeasurementViewValue mvvResult = objectFunctionViewData.Values.Where(x => x.ObjectPresenter == memberResult).FirstOrDefault();
             // Any view value is accepted here, and the status is recomputed even if the limit was
             // never linked.
-            IMeasurementViewValue mvvLimit = objectFunctionViewData.Values.Where(x => x.ObjectPresenter == memberLimit).FirstOrDefault() as IMeasurementViewValue;
+            IMeasurementViewValue mvvLimit = objectFunctionViewData.Values.Where(x => x.ObjectPresenter == memberLimit).FirstOrDefault();
             if (mvvResult is MvvResult && mvvLimit != null)
             {
                 (mvvResult as MvvResult).Limits.Remove(mvvLimit);
