@@ -334,7 +334,7 @@ namespace InterLayer.Core
                     ClasicSavableError cls = (ClasicSavableError)error;
                     // Only ClasicSavableError entries are printed. Other error types are skipped
                     // without output.
-                    str.AppendLine(string.Format("Id:[{2}] Type: {0}, Note:{1}", cls.NodeId, ((ClasicSavableError)cls).Note, cls.ParrentId));
+                    str.AppendLine(string.Format("Id:[{2}] Type: {0}, Note:{1}", cls.NodeId, cls.Note, cls.ParrentId));
                 }
             }
             return str;

@@ -665,7 +665,7 @@ namespace InterLayer.Instruments
                 // parameter swap.
                 foreach (var value in measurementParameter.Values)
                 {
-                    object child = (object)value.DataParameterChild;
+                    object child = value.DataParameterChild;
                     {
                         var intParam = child as MeasurementParameter;
                         if (intParam != null && intParam.IsGlobal)

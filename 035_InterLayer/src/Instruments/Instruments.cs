@@ -144,7 +144,7 @@ namespace InterLayer.Instruments
             var root = new CTreeNode(rootObject.Name)
             {
                 Tag = rootObject,
-                NodeKey = ((int)-1).ToString(),
+                NodeKey = (-1).ToString(),
                 ForeColor = Color.DarkGreen
             };
 

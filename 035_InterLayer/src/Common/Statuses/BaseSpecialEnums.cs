@@ -111,7 +111,7 @@ namespace InterLayer.Common.Statuses
         public override bool Equals(object obj)
         {
             GeneralStatusWraper gsw = obj as GeneralStatusWraper;
-            if (obj == null || gsw == (GeneralStatusWraper)null) return false;
+            if (obj == null || gsw == null) return false;
             return this.Equals(gsw);
         }
 
