@@ -154,7 +154,7 @@ namespace IxvoTro.StructureTranslator.DebugTxtExporter {
             sb.AppendLine(cur + ".Id=[" + this.GuId + "]");
             // ToStatusEnumString throws KeyNotFoundException for a status with no entry in the
             // general status list.
-            sb.AppendLine(cur + ".S=[" + ((int)this.Status).ToStatusEnumString() + "]");
+            sb.AppendLine(cur + ".S=[" + this.Status.ToStatusEnumString() + "]");
 
             foreach (var child in this.Children) {
                 sb.Append(this.RecursiveAddChilder(child, mType, cur));
@@ -181,7 +181,7 @@ namespace IxvoTro.StructureTranslator.DebugTxtExporter {
             if (prependix != null) {
                 cur = prependix + cur;
             }
-            sb.AppendLine(cur + ".S=[" + ((int)inspection.Status).ToStatusEnumString() + "]");
+            sb.AppendLine(cur + ".S=[" + inspection.Status.ToStatusEnumString() + "]");
 
             foreach (var child in inspection.Children) {
                 sb.Append(this.RecursiveAddChilder(child, mType, prependix));
@@ -215,7 +215,7 @@ namespace IxvoTro.StructureTranslator.DebugTxtExporter {
             }
 
             sb.AppendLine(cur + ".Id=[" + this.GuId + "]");
-            sb.AppendLine(cur + ".S=[" + ((int)this.MeasurementStatus).ToStatusEnumString() + "]");
+            sb.AppendLine(cur + ".S=[" + this.MeasurementStatus.ToStatusEnumString() + "]");
 
             foreach (var paramz in this.MeasurementParameters) {
                 sb.AppendLine(cur + paramz.ToFormattedText(".MP"));

@@ -203,8 +203,8 @@ namespace Reports.ELNERIO
                     PropertyParameterCollection collection = ParameterHelper.getParameterCollection(
                         new SelectedObject
                         {
-                            TvData = (ITreeViewData)itvd,
-                            ShownObjectDefinition = (StructureObject)IntLayer.StructureObjects.GetById(itvd.ObjectID)
+                            TvData = itvd,
+                            ShownObjectDefinition = IntLayer.StructureObjects.GetById(itvd.ObjectID)
                         },
                         false);
 
@@ -235,8 +235,8 @@ namespace Reports.ELNERIO
                         PropertyParameterCollection collection = ParameterHelper.getParameterCollection(
                             new SelectedObject
                             {
-                                TvData = (ITreeViewData)itvd,
-                                ShownObjectDefinition = (StructureObject)IntLayer.StructureObjects.GetById(itvd.ObjectID)
+                                TvData = itvd,
+                                ShownObjectDefinition = IntLayer.StructureObjects.GetById(itvd.ObjectID)
                             },
                             false);
                         this.addPropertiesToStoredDataCollection(

@@ -175,7 +175,7 @@ namespace Export.BasicExport
                             // For custom inspections, the value name goes into both the structure
                             // path and the inspection name. This gives one row per value, so the
                             // paths differ between rows of the same inspection.
-                            row[StructurePath] = datasource.GetStructurePath(((TreeViewData)tVDInspection).Id, false) + "//" + cidRow.Name;
+                            row[StructurePath] = datasource.GetStructurePath(tVDInspection.Id, false) + "//" + cidRow.Name;
                             row[InspectionName] = inspObj.CustomInspectionDefinition.Name + "//" + cidRow.Name;
                             row[ValueName] = cidRow.Value;
                             AddInstrumentDataToeRow(tVDInspection, row);
@@ -192,7 +192,7 @@ namespace Export.BasicExport
 
                             // Standard inspections keep the plain structure path for every value.
                             // Rows are told apart only by the "definition//value" inspection name.
-                            row[StructurePath] = datasource.GetStructurePath(((TreeViewData)tVDInspection).Id, false);
+                            row[StructurePath] = datasource.GetStructurePath(tVDInspection.Id, false);
                             row[InspectionName] = inspObj.BaseInterlayerObjectDefinition.Caption + "//" + cidRow.InspectionDefinition.Caption;
                             row[ValueName] = cidRow.Value;
                             AddInstrumentDataToeRow(tVDInspection, row);
@@ -204,19 +204,19 @@ namespace Export.BasicExport
                     for (int i = firstRow; i < tbl.Rows.Count; i++)
                     {
                         row = tbl.Rows[i];
-                        row[colInspectioncomment] = ((TreeViewData)tVDInspection).Comment;
+                        row[colInspectioncomment] = tVDInspection.Comment;
                         // When the owner is an autotest, the sequence comment comes from the autotest
                         // and the structure comment from its owner. Otherwise the direct owner is
                         // taken as the structure. This assumes ObjectOwner is set on every item, and
                         // on the autotest's owner as well.
-                        if (((TreeViewData)tVDInspection).ObjectOwner is TVDAutotest)
+                        if (tVDInspection.ObjectOwner is TVDAutotest)
                         {
-                            row[colSequenceComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
-                            row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.ObjectOwner.Comment;
+                            row[colSequenceComment] = tVDInspection.ObjectOwner.Comment;
+                            row[colStructureComment] = tVDInspection.ObjectOwner.ObjectOwner.Comment;
                         }
                         else
                         {
-                            row[colStructureComment] = ((TreeViewData)tVDInspection).ObjectOwner.Comment;
+                            row[colStructureComment] = tVDInspection.ObjectOwner.Comment;
                         }
                     }
                 }

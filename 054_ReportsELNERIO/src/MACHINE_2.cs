@@ -115,7 +115,7 @@ namespace Reports.ELNERIO
                 // Parameters, Status). Returning null means the row gets no group template.
                 if (d != null && d.Table.Columns.Contains("RowType"))
                 {
-                    if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == Manager.AppUtility.TableRowType.Measurement.ToString())
+                    if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"], null) == Manager.AppUtility.TableRowType.Measurement.ToString())
                     {
                         return this.groupRowdetailSAVPopupContainer;
                     }
@@ -1004,7 +1004,7 @@ namespace Reports.ELNERIO
 
             if (d != null && d.Table.Columns.Contains("RowType"))
             {
-                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == Manager.AppUtility.TableRowType.Measurement.ToString())
+                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(d["RowType"], null) == Manager.AppUtility.TableRowType.Measurement.ToString())
                 {
                     return this.groupRowdetailSAVPopupContainer;
                 }

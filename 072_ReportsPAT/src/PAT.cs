@@ -615,7 +615,7 @@ namespace Reports.PAT
       {
         // Parameters are chained: each child parameter is appended on its own line, and the method
         // recurses until GetChildViewValue returns null.
-        parameters.AppendLine(((MvvParameter)(item.GetChildViewValue() as MvvParameter)).GetCaption(MlReport?.Language) + ":    " + ((MvvParameter)(item.GetChildViewValue() as MvvParameter)).Value);
+        parameters.AppendLine((item.GetChildViewValue() as MvvParameter).GetCaption(MlReport?.Language) + ":    " + (item.GetChildViewValue() as MvvParameter).Value);
         GetChildValue(obj as MvvParameter, parameters);
       }
     }

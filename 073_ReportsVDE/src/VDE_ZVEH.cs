@@ -315,9 +315,9 @@ namespace Reports.VDE
                                             {
                                                 if (pv.DataParameterChildsId != null)
                                                 {
-                                                    if (propMask.GetParameterCollection().FirstOrDefault(x => ((BaseCoreEntity)x.ParameterDefinition).Id == ((SimpleNode)pv).DataParameterChildsId) != null)
+                                                    if (propMask.GetParameterCollection().FirstOrDefault(x => ((BaseCoreEntity)x.ParameterDefinition).Id == pv.DataParameterChildsId) != null)
                                                     {
-                                                        propertyParameter.Value = propMask.GetParameterCollection().FirstOrDefault(x => ((BaseCoreEntity)x.ParameterDefinition).Id == ((SimpleNode)pv).DataParameterChildsId).ValueCaption;
+                                                        propertyParameter.Value = propMask.GetParameterCollection().FirstOrDefault(x => ((BaseCoreEntity)x.ParameterDefinition).Id == pv.DataParameterChildsId).ValueCaption;
                                                     }
                                                 }
                                             }
@@ -434,7 +434,7 @@ namespace Reports.VDE
 								new SelectedObject()
 								{
 									TvData = currentITvd,
-									ShownObjectDefinition = (StructureObject)InterLayer.InterLayer.IntLayer.StructureObjects.GetById(currentITvd.ObjectID)
+									ShownObjectDefinition = InterLayer.InterLayer.IntLayer.StructureObjects.GetById(currentITvd.ObjectID)
 								}
 							);
 							base.addPropertiesToStoredDataCollection(pageObject.WizardObjectData.WizardStoredData, parameterCollection);

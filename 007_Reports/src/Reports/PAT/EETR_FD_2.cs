@@ -86,7 +86,7 @@ namespace Reports.PAT
                 {
                     var dataRow = (row as DataRowView)?.Row;
                     if (dataRow != null && dataRow.Table.Columns.Contains("RowType") &&
-                        DatasourceHelper.ValueToString(dataRow["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == TableRowType.Measurement.ToString())
+                        DatasourceHelper.ValueToString(dataRow["RowType"], null) == TableRowType.Measurement.ToString())
                     {
                         return this.groupRowdetailSAVPopupContainer;
                     }

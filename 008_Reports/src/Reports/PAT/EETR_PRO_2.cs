@@ -1300,7 +1300,7 @@ namespace Reports.PAT
             {
                 // Only measurement rows get the Results/Limits/Parameters/Status caption header.
                 // Every other row type gets no template.
-                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(dataRow["RowType"], (InterLayer.Common.GlobalParameterDataType)null) == Manager.AppUtility.TableRowType.Measurement.ToString())
+                if (Manager.Database.GUIDataHelper.DatasourceHelper.ValueToString(dataRow["RowType"], null) == Manager.AppUtility.TableRowType.Measurement.ToString())
                     return groupRowdetailSAVPopupContainer;
             }
 
