@@ -96,8 +96,7 @@ namespace RenreNex
                         var getKopaKodaItemsString = client.getKopaKodaItems(_userName, _password, _productCode, "", "");
                         var fileUrl = GetFileUrlFromJson(getKopaKodaItemsString);
                         var getSWFWDocumentString = client.getSWFWDocument(_userName, _password, fileUrl, "");
-                        var fileName = Path.GetFileName(Regex.Match(getSWFWDocumentString, "\\\"(.*)\\\"").Groups[1].Value.Replace("\\\\", "\\"));
-                        return fileName;
+                        return Path.GetFileName(Regex.Match(getSWFWDocumentString, "\\\"(.*)\\\"").Groups[1].Value.Replace("\\\\", "\\"));
                     }
                 }
                 private static void DownloadFile(string localFilePath, string httpFilePath)

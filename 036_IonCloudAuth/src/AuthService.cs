@@ -35,8 +35,7 @@ public class AuthService : IAuthService
     /// </summary>
     public static IAuthService CreateInstance(IIonLogger logger)
     {
-        AuthService service = new (logger);
-        return service;
+        return new AuthService(logger);
     }
 
     #region IAuthService Members
