@@ -45,8 +45,7 @@ namespace Mo.Mesm
                 Process.Start(new ProcessStartInfo(source));
                 // A shell start gives back no handle to the installer, so the newest process named
                 // AppInstaller is taken instead. This is null if none is running yet.
-                Process process = Process.GetProcessesByName("AppInstaller").OrderByDescending(p => p.StartTime).FirstOrDefault();
-                return process;
+                return Process.GetProcessesByName("AppInstaller").OrderByDescending(p => p.StartTime).FirstOrDefault();
             }
 
             /// <summary>
