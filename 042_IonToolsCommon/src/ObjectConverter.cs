@@ -74,8 +74,7 @@ namespace Ion.Tools.Common
             var binForm = new BinaryFormatter();
             memStream.Write(arrBytes, 0, arrBytes.Length);
             memStream.Seek(0, SeekOrigin.Begin);
-            var obj = (T)binForm.Deserialize(memStream);
-            return obj;
+            return (T)binForm.Deserialize(memStream);
         }
 
         public static string Base64StringToString(string data)
@@ -262,9 +261,7 @@ namespace Ion.Tools.Common
             var binForm = new BinaryFormatter();
             memStr.Write(arrBytes, 0, arrBytes.Length);
             memStr.Seek(0, SeekOrigin.Begin);
-            var obj = (T)binForm.Deserialize(memStr);
-
-            return obj;
+            return (T)binForm.Deserialize(memStr);
         }
 
         public static string BytesToString(byte[] bytes)

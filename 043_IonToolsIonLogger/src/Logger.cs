@@ -43,8 +43,7 @@ namespace Ion.Tools.IonLogger
         /// </summary>
         public static IIonLogger Create(IonLoggerConfig loggerConfig)
         {
-            var theLogger = new Logger(loggerConfig);
-            return theLogger;
+            return new Logger(loggerConfig);
         }
 
         /// <summary>

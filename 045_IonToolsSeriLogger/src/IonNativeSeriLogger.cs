@@ -46,7 +46,6 @@ public class IonNativeSeriLogger : Base.IonSeriLoggerBase
     /// </summary>
     public string GetLoggerFolder()
     {
-        var fullPath = new DirectoryInfo(_seriLogFolder).FullName;
-        return fullPath;
+        return new DirectoryInfo(_seriLogFolder).FullName;
     }
 }

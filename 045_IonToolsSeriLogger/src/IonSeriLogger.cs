@@ -22,14 +22,12 @@ public class IonSeriLogger : IonSeriLoggerBase, IIonSeriLogger
 
     public static IIonSeriLogger CreateLogger(IonLoggerConfig loggerConfig)
     {
-        var logger = new IonSeriLogger(loggerConfig);
-        return logger;
+        return new IonSeriLogger(loggerConfig);
     }
 
     public static IIonSeriLogger CreateLogger(ILogger iLogger)
     {
-        var logger = new IonSeriLogger(iLogger);
-        return logger;
+        return new IonSeriLogger(iLogger);
     }
         
     /// <summary>

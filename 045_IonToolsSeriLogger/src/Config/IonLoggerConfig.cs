@@ -149,8 +149,7 @@ namespace Ion.Tools.SeriLogger.Config
         {
             // At most one target per kind is expected; SingleOrDefault throws if a loaded file
             // holds two of the same kind.
-            var result = LogTargets.SingleOrDefault(a => a.Target == target);
-            return result;
+            return LogTargets.SingleOrDefault(a => a.Target == target);
         }
 
         /// <summary>
