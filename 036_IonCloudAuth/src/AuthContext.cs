@@ -148,7 +148,7 @@ public class AuthContext : IAuthService
             {
                 string readAsStringAsync = await httpResponse.Content.ReadAsStringAsync();
                 _logger.Error("Failed to acquire token : {Response}", readAsStringAsync);
-                return (Result<MscToken>)Result.Fail(-401);
+                return (Result<MscToken>)Result.Fail((int)LogInStatus.TokenError);
             }
 
             _logger.Debug("PostAsync Finished!");
@@ -159,7 +159,7 @@ public class AuthContext : IAuthService
             {
                 string readAsStringAsync3 = await httpResponse.Content.ReadAsStringAsync();
                 _logger.Error("Failed to Deserialize token : {Response}", readAsStringAsync3);
-                return (Result<MscToken>)Result.Fail(-401);
+                return (Result<MscToken>)Result.Fail((int)LogInStatus.TokenError);
             }
 
             // The endpoint in use is recorded on the holder; GetToken does not copy it into
@@ -171,7 +171,7 @@ public class AuthContext : IAuthService
         catch (Exception ex)
         {
             _logger.Error(ex, "Exception in {fName}:", "AcquireTokenAsync");
-            return (Result<MscToken>)Result.Fail(-500);
+            return (Result<MscToken>)Result.Fail((int)LogInStatus.GeneralError);
         }
     }
 
