@@ -16,11 +16,11 @@ namespace Ion.Sdk.Ici.Communication.Ipp
     /// </summary>
     public class IppInstrumentChannel : InstrumentChannel
     {
+        private const string LogFolder = @".\__MOS__\LOGS";
+
         /// <summary>
         /// Where an instrument keeps its custom lists (IPP protocol 1.7 and later).
         /// </summary>
-        private const string LogFolder = @".\__MOS__\LOGS";
-
         private const string CustomListPath = @".\__MOS__\CUSTOM_LISTS.json";
 
         private const string PvModulesPath = @".\__MOS__\PV_MODULES.json";
