@@ -149,8 +149,7 @@ namespace Ion.Translator.SoldeRex
             // Splits on two or more consecutive line breaks (CRLF or bare CR), so a single CR
             // stays inside a chunk. For example "P1\rA\r\rS1" gives the chunks "P1\rA" and "S1".
             // Empty input still yields one empty chunk, which no prefix below matches.
-            var fl = Regex.Split(dataIn, @"(?:\r\n|\r){2,}").ToList();
-            return fl;
+            return Regex.Split(dataIn, @"(?:\r\n|\r){2,}").ToList();
         }
 
         #endregion

@@ -135,8 +135,7 @@ namespace Elsalix.SDK.Ipp
         {
             Crc16 crc16 = new Crc16();
             uint crc = crc16.CalculateCrc16(data);
-            byte[] crcValue = Encoding.UTF8.GetBytes(crc.ToString("X4"));
-            return crcValue;
+            return Encoding.UTF8.GetBytes(crc.ToString("X4"));
         }
 
         #endregion

@@ -59,8 +59,7 @@ namespace IxvoTro.StructureTranslator.SerialInterface
             if (response == null) return null;
             // Each carriage-return-separated line goes to StructureInstrument, and the raw text is
             // kept alongside.
-            var res = new StructureInstrument(response.Split('\r')){OriginalMwhResponse = response};
-            return res;
+            return new StructureInstrument(response.Split('\r')){OriginalMwhResponse = response};
         }
 
         public bool ExitCommunication()

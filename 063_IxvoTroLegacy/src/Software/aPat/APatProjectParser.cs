@@ -291,9 +291,7 @@ internal class APatProjectParser : IObsoleteAPatProjectParser
         outProject.StructureObjects.AddRange(tmpStructureObjects.Where(x => x.Value.StructureObjectId == 0)
             .Select(x => x.Value));
 
-        var result = new Result<IciProject>().WithValue(outProject).WithReasons(translateReasons);
-
-        return result;
+        return new Result<IciProject>().WithValue(outProject).WithReasons(translateReasons);
     }
 
 

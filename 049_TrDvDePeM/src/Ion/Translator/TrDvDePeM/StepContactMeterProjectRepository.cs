@@ -409,9 +409,7 @@ namespace Ion.Translator.TrDvDePeM
         {
             // Chunks are separated by two or more consecutive line breaks (CRLF or lone CR). A
             // single break stays inside its chunk, so one chunk is one record.
-            var normalized = Regex.Split(dataIn, @"(?:\r\n|\r){2,}").ToList();
-
-            return normalized;
+            return Regex.Split(dataIn, @"(?:\r\n|\r){2,}").ToList();
         }
 
     }
