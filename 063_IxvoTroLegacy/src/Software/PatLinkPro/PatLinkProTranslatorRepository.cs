@@ -319,27 +319,27 @@ namespace IxvoTro.Legacy.Software.PatLinkPro
             var guid = Guid.NewGuid().ToString();
 
             // Appliance » AppIdCode
-            appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue((int)TranslatorStructureParameters.AppIdCod, guid));
+            appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue(TranslatorStructureParameters.AppIdCod, guid));
 
             // Appliance » AppName
             if (!StringHelpers.IsNullOrEmptyOrWhiteSpace(patLinkObject.ApplianceName))
             {
-                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue((int)TranslatorStructureParameters.AppName, patLinkObject.ApplianceName));
+                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue(TranslatorStructureParameters.AppName, patLinkObject.ApplianceName));
             }
 
             // Appliance » LastTestDate
-            appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue((int)TranslatorStructureParameters.LastTestDate, ElsalixDateTimeHelper.ToElsalixDateTime(patLinkObject.TestDate)));
+            appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue(TranslatorStructureParameters.LastTestDate, ElsalixDateTimeHelper.ToElsalixDateTime(patLinkObject.TestDate)));
 
             // Appliance » RetestDate
             if (patLinkObject.RetestDate != null)
             {
-                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue((int)TranslatorStructureParameters.RetestDate, ElsalixDateTimeHelper.ToElsalixDateTime((DateTime)patLinkObject.RetestDate)));
+                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue(TranslatorStructureParameters.RetestDate, ElsalixDateTimeHelper.ToElsalixDateTime((DateTime)patLinkObject.RetestDate)));
 
                 // The test interval in months is stored only when a retest date exists.
                 var testDiff = DateTimeHelpers.MonthDifference(patLinkObject.TestDate, (DateTime)patLinkObject.RetestDate);
 
                 // Appliance » TestInterval
-                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue((int)TranslatorStructureParameters.TestInterval, testDiff.ToString()));
+                appObj.Obj.Parameters.Add(new IciBaseParameterWithGeneralValue(TranslatorStructureParameters.TestInterval, testDiff.ToString()));
             }
 
             return appObj;

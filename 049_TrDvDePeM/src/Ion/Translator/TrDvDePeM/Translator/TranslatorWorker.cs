@@ -66,8 +66,7 @@ namespace Ion.Translator.TrDvDePeM.Translator
                     // most once.
                     MeasurementTranslation measurementTranslation =
                         MeasurementTranslationDictionary.IdTranslator.SingleOrDefault(c =>
-                                c.FunctionIds.Contains(funct) && c.SubFunctionIds.Contains(subFunct)) as
-                            MeasurementTranslation;
+                                c.FunctionIds.Contains(funct) && c.SubFunctionIds.Contains(subFunct));
 
                     if (measurementTranslation == null) return new TranslateErrorWithInternalException(TranslateErrors.Error_Measurement, "Error Parsing Measurement data: " + measLine);
 
