@@ -239,7 +239,7 @@ namespace Elsalix.SDK.Ipp
             /// digits. For example '~' (0x7E) becomes "#7E". '{' and '}' are escaped too, so
             /// content holding them does not end the data zone.
             /// </summary>
-            private readonly byte[] specialValues = new byte[] { (byte)BaseIppPackage.PACKAGE_START_VALUE, (byte)BaseIppPackage.PACKAGE_END_VALUE, 0x0D, 0x23, 255, 254, 253, (byte)DATA_START_VALUE, (byte)DATA_END_VALUE };
+            private readonly byte[] specialValues = new byte[] { (byte)BaseIppPackage.PACKAGE_START_VALUE, (byte)BaseIppPackage.PACKAGE_END_VALUE, 0x0D, (byte)HEX_INDICATOR_VALUE, 255, 254, 253, (byte)DATA_START_VALUE, (byte)DATA_END_VALUE };
 
             public IList<byte> Encode(IList<byte> values)
             {
