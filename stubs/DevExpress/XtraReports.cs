@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress WinForms controls (DevExpress.XtraReports, XtraRichEdit, Pdf, XtraPdfViewer, XtraCharts,
-// Office): renderers with no engine of their own. Reports keep their bands and controls, the rich-edit control is a
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraReports, XtraRichEdit, XtraCharts, Office):
+// renderers with no engine of their own. Reports keep their bands and controls, the rich-edit control is a
 // RichTextBox, the chart draws its series as plain lines. Written from the program's calls; not the real library.
 using System;
 using System.Collections;

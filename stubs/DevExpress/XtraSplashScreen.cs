@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress WinForms controls (DevExpress.XtraSplashScreen, XtraWaitForm, XtraLayout, XtraWizard,
-// XtraNavBar, XtraVerticalGrid): splash and wait forms as small windows, the rest over the nearest WinForms controls.
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraSplashScreen, XtraWaitForm, XtraLayout, XtraWizard):
+// splash and wait forms as small windows, the rest over the nearest WinForms controls.
 // Written from the program's calls; not the real library.
 using System;
 using System.Collections.Generic;
