@@ -18,7 +18,7 @@ namespace Manager.Tests.Autotests
         /// </summary>
         internal static string NewCollectionFile(params string[] autotests)
         {
-            var folder = Manager.Tests.InterLayer.Catalogues.Folder;
+            _ = Manager.Tests.InterLayer.Catalogues.Folder;
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".atmpx");
             var region = Constants.CurrentRegion;
             Constants.SetCurrentRegion(InterlayerUtils.GetInstrumentRegion(new IxvoTro.BaseStructures.StructureInstrument { ProfileCode = "AQAA" }));

@@ -48,7 +48,7 @@ namespace Manager.Tests.InterLayer
         {
             get
             {
-                var folder = Folder;
+                _ = Folder;
                 return Layer.IntLayer;
             }
         }

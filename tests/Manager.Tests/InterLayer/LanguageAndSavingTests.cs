@@ -83,7 +83,7 @@ namespace Manager.Tests.InterLayer
         [Fact]
         public void ReservedWordTranslationsAreWrittenBack()
         {
-            var folder = Catalogues.Folder;
+            _ = Catalogues.Folder;
             var language = new Language(8, "Testish", false, true) { LanguageCode = "xx-XX", LanguagePackFolder = "xx", Caption = "Testish" };
             var words = new LanguageReservedWords();
             words.LoadList(Catalogues.PathOf("ReservedWords.xml"));

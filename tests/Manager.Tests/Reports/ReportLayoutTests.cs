@@ -17,7 +17,7 @@ namespace Manager.Tests.Reports
         [Fact]
         public void SelectionAndPagesPlaceEachControlOnItsOwnSpot()
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             var pages = new ReportPluginManager().ReportPlugins.SelectMany(p => p.GetType().Assembly.GetTypes())
                 .Where(t => new[] { "EETR_PRO_2", "EETR_FD_2", "MACHINE_2" }.Contains(t.Name)).ToList();

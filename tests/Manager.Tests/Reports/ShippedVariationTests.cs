@@ -18,7 +18,7 @@ namespace Manager.Tests.Reports
         [Fact]
         public void EachShippedPluginHasItsVariation()
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             var built = Path.Combine(Path.GetDirectoryName(new Uri(typeof(MlReports).Assembly.CodeBase).LocalPath), "ReportVariations");
             // The variations are looked for beside the program (here the test runner).

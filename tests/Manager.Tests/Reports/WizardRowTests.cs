@@ -15,7 +15,7 @@ namespace Manager.Tests.Reports
     {
         private static WizardParameter Parameter(int valueType, string unit = null, string prefix = "", bool unitAppendable = false)
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             return new WizardParameter(1, "Riso", null)
             {
                 ValueDataType = new GlobalParameterDataType(valueType, "type"),
