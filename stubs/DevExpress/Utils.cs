@@ -183,7 +183,7 @@ namespace DevExpress.Utils
             Image image = null;
             foreach (var a in assemblies)
             {
-                var asm = Array.Find(AppDomain.CurrentDomain.GetAssemblies(), x2 => x2.GetName().Name == a);
+                var asm = Array.Find(AppDomain.CurrentDomain.GetAssemblies(), loaded => loaded.GetName().Name == a);
                 var s = asm?.GetManifestResourceStream(resourceName);
                 if (s != null) { image = Image.FromStream(s); break; }
             }
