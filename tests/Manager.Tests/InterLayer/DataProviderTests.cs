@@ -12,7 +12,7 @@ namespace Manager.Tests.InterLayer
         [Fact]
         public void CataloguesAreHandedOutAsModels()
         {
-            var folder = Catalogues.Folder;
+            _ = Catalogues.Folder;
             var provider = InterLayerDataProvider.Instance;
 
             var measurement = provider.GetModel<MeasurementInfo>(12);
@@ -26,7 +26,7 @@ namespace Manager.Tests.InterLayer
         [Fact]
         public void RegionsAreKeyedByMasterAndChildMask()
         {
-            var folder = Catalogues.Folder;
+            _ = Catalogues.Folder;
             var provider = InterLayerDataProvider.Instance;
 
             Assert.Equal("Europe", provider.GetMasterRegionsDict()[1].Name);
@@ -38,7 +38,7 @@ namespace Manager.Tests.InterLayer
         [Fact]
         public void CachedListsAnswerTheDataDisplayInfos()
         {
-            var folder = Catalogues.Folder;
+            _ = Catalogues.Folder;
             DataProvider.Default = InterLayerDataCacheProvider.Instance;
 
             var profile = DataDisplayInfos.InstrumentVariantInfoList.Single(x => x.Code == "AQAA");

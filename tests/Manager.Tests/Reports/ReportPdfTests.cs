@@ -48,7 +48,7 @@ namespace Manager.Tests.Reports
         [Fact]
         public void ProReportOfAnApplianceIsSavedAsPdf()
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -89,7 +89,7 @@ namespace Manager.Tests.Reports
         [Fact]
         public void MachineReportOfAMachineIsSavedAsPdf()
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

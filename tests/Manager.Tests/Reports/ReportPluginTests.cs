@@ -26,7 +26,7 @@ namespace Manager.Tests.Reports
         [Fact]
         public void ManagerLoadsThePluginsBuiltBesideTheProgram()
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             using (var manager = new ReportPluginManager("Reports"))
             {
@@ -49,7 +49,7 @@ namespace Manager.Tests.Reports
         [InlineData(3000, true, "ReportsELNERIO")]
         public void ReportsOfTheProjectsRegionAreOffered(int masterRegion, bool excludeDevelopmentRegion, string offered)
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             ReportCatalogue.PluginsBesideHost();
             var europe = new SimpleRegion(1, 1);
             var regions = new Dictionary<string, int[]>
@@ -78,7 +78,7 @@ namespace Manager.Tests.Reports
         [InlineData("0.9.0.0", false)]
         public void PluginOfAnotherFileVersionIsRefused(string fileVersion, bool loaded)
         {
-            var layer = ReportCatalogue.IntLayer;
+            _ = ReportCatalogue.IntLayer;
             var name = "OtherPro" + fileVersion.Replace(".", "");
             var folder = Path.Combine(ReportCatalogue.PluginsBesideHost(), "Test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
