@@ -553,7 +553,7 @@ namespace DevExpress.XtraBars
                 {
                     bar.Strip = bar.IsStatusBar || bar == StatusBar ? new StatusStrip { LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow } : bar.IsMainMenu || bar == MainMenu ? new MenuStrip() : new ToolStrip();
                     bar.Strip.Visible = bar.Visible;
-                    var dock = bar.StandaloneBarDockControl ?? (BarDockControl)DockControls.FirstOrDefault(d => d.DockStyle == bar.DockStyle);
+                    var dock = bar.StandaloneBarDockControl ?? DockControls.FirstOrDefault(d => d.DockStyle == bar.DockStyle);
                     if (dock != null) dock.AddStrip(bar.Strip);
                     else if (Form != null) { bar.Strip.Dock = bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom : DockStyle.Top; Form.Controls.Add(bar.Strip); }
                 }

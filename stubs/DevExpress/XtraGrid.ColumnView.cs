@@ -346,7 +346,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row == null || column == null) return;
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             var p = FindProperty(row, column.FieldName);
-            if (p != null && !column.IsUnbound) { if (!p.IsReadOnly) p.SetValue(row, value == null && p.PropertyType.IsValueType ? DBNull.Value as object == null ? null : null : value); }
+            if (p != null && !column.IsUnbound) { if (!p.IsReadOnly) p.SetValue(row, value); }
             else CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, GetDataSourceRowIndex(rowHandle), row, value, false));
             Grid?.InvalidateRow(rowHandle < (Grid?.RowCount ?? 0) ? rowHandle : 0);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
