@@ -45,20 +45,19 @@ namespace Reports
           string separator
         )
         {
-            ReportUtils.resultOld = (RowDataValueObject)null;
+            ReportUtils.resultOld = null;
             int num = 0;
             string text = "";
-            IStatusRule statusRule = (IStatusRule)new BelowLimitStatusRule();
+            IStatusRule statusRule = new BelowLimitStatusRule();
             foreach (RowDataValueObject rowDataValueObject in items)
             {
                 if (num == 0)
                 {
-                    RowDataValueObject rowDataValueObject1 = rowDataValueObject;
                     ReportUtils.resultOld = rowDataValueObject;
-                    if (rowDataValueObject1.ResultId.HasValue)
+                    if (rowDataValueObject.ResultId.HasValue)
                     {
                         ReportUtils.resultOld = rowDataValueObject;
-                        List<ResultLimitWithComparer> limitsWithResultId = InterLayer.InterLayer.IntLayer.Measurements.GetById(rowDataValueObject.FunctionId).GetLimitsWithResultId(rowDataValueObject1.ResultId.Value);
+                        List<ResultLimitWithComparer> limitsWithResultId = InterLayer.InterLayer.IntLayer.Measurements.GetById(rowDataValueObject.FunctionId).GetLimitsWithResultId(rowDataValueObject.ResultId.Value);
                         if (limitsWithResultId.Count != 0)
                             statusRule = StatusRules.ParseComparer(limitsWithResultId[0].Comparer);
                     }
@@ -83,7 +82,7 @@ namespace Reports
             // The cell is written as "addition + separator + key", for example "12.5 / 0.30".
             // Without an addition row or parameter, the text is empty and the cell starts with the
             // separator. An addition that converts to empty text shows as "--".
-            row[wizardParameter.Id.ToString()] = (object)(text + separator + (object)DataConverter.ConvertStoredValue(keyWizParameter, ReportUtils.resultOld.ResultValue));
+            row[wizardParameter.Id.ToString()] = text + separator + DataConverter.ConvertStoredValue(keyWizParameter, ReportUtils.resultOld.ResultValue);
         }
 
         /// <summary>
@@ -125,7 +124,7 @@ namespace Reports
             // StoredValue and folded into the running maximum.
             if (parameterlist.Count() != 0)
             {
-                StoredValue maxStoredValue = (StoredValue)null;
+                StoredValue maxStoredValue = null;
                 foreach (RowDataValueObject rowDataValueObject2 in parameterlist)
                 {
                     maxStoredValue = new StoredValue(rowDataValueObject2.ParameterNameValuePair?.Name);
@@ -197,7 +196,7 @@ namespace Reports
             // The number is the table's current row count. The row must already be in the table to
             // get its 1-based position: the third added row gets "3". A row not yet added gets the
             // count before it.
-            row[noWId.Id.ToString()] = (object)row.Table.Rows.Count.ToString();
+            row[noWId.Id.ToString()] = row.Table.Rows.Count.ToString();
         }
 
         public static void AddIndependantCertPage(ReportInfoHolder reportInfoHolder, Helper.IndependentCertPages independentCertPages)
@@ -208,28 +207,22 @@ namespace Reports
             int num1 = 0;
             foreach (Type prevPageType in independentCertPages.PreviousPageList)
             {
-                Type prevPage = prevPageType;
-                Helper.ReportPageInfo reportPageInfo = reportInfoHolder.Pages.LastOrDefault<Helper.ReportPageInfo>((Func<Helper.ReportPageInfo, bool>)(x =>
-                {
-                    Type type = x.CertificatePageType;
-                    return type.Equals(prevPage);
-                }));
+                Helper.ReportPageInfo reportPageInfo = reportInfoHolder.Pages.LastOrDefault<Helper.ReportPageInfo>(x => x.CertificatePageType.Equals(prevPageType));
                 if (reportPageInfo != null)
                     num1 = Math.Max(num1, reportInfoHolder.Pages.IndexOf(reportPageInfo));
             }
             foreach (Type page in independentCertPages.Pages)
             {
                 Helper.ReportPageInfo eachPageInfo = new Helper.ReportPageInfo(reportInfoHolder.Report, reportInfoHolder.WizardData.WizardStructureObjectList[0], reportInfoHolder, page);
-                ReportInfoHolder reportInfoHolder1 = reportInfoHolder;
                 // Pre-incrementing keeps the new pages together in list order, directly after the
                 // anchor page.
-                reportInfoHolder1.Pages.Insert(++num1, eachPageInfo);
+                reportInfoHolder.Pages.Insert(++num1, eachPageInfo);
                 // The page is created only to write its default values into the wizard data, and
                 // it is disposed straight away. Only the ReportPageInfo stays in Pages.
-                CertificatePage certificatePage = (CertificatePage)Activator.CreateInstance(eachPageInfo.CertificatePageType, (object)eachPageInfo);
+                CertificatePage certificatePage = (CertificatePage)Activator.CreateInstance(eachPageInfo.CertificatePageType, eachPageInfo);
                 certificatePage.FillAndModifyWizardDataWithDefaultValues();
                 ReportUtils.DisposePage(certificatePage);
-                ((Component)certificatePage).Dispose();
+                certificatePage.Dispose();
             }
         }
 
@@ -264,8 +257,8 @@ namespace Reports
         {
             // Detail tables are cached per parent row in dataKeeper, so the same parent always
             // gets the same table back.
-            if (dataKeeper.Any<DataRowDataKeeper>((Func<DataRowDataKeeper, bool>)(x => x.Row.Equals((object)parentRow))))
-                return dataKeeper.First<DataRowDataKeeper>((Func<DataRowDataKeeper, bool>)(x => x.Row.Equals((object)parentRow))).Table;
+            if (dataKeeper.Any<DataRowDataKeeper>(x => x.Row.Equals(parentRow)))
+                return dataKeeper.First<DataRowDataKeeper>(x => x.Row.Equals(parentRow)).Table;
             DataTable table = new DataTable();
             // Each case copies the listed columns from the parent row, so the parent must have
             // those columns. An unknown relation name returns an empty table that is not cached.
@@ -279,7 +272,7 @@ namespace Reports
                     table.Rows.Add(parentRow["mid"], parentRow["Results"], parentRow["Status"], parentRow["Comment"]);
                     // Visuals and Measurements are keyed by "mid", while Appliances are keyed by
                     // "applianceid" in the other slot.
-                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, parentRow["mid"].ToString(), (string)null));
+                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, parentRow["mid"].ToString(), null));
                     break;
                 case "Measurements":
                     table.Columns.Add("mid");
@@ -289,7 +282,7 @@ namespace Reports
                     table.Columns.Add("Status");
                     table.Columns.Add("Comment");
                     table.Rows.Add(parentRow["mid"], parentRow["Results"], parentRow["Limits"], parentRow["Parameters"], parentRow["Status"], parentRow["Comment"]);
-                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, parentRow["mid"].ToString(), (string)null));
+                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, parentRow["mid"].ToString(), null));
                     break;
                 case "Appliances":
                     table.Columns.Add("applianceid");
@@ -297,7 +290,7 @@ namespace Reports
                     table.Columns.Add("Col2");
                     table.Columns.Add("Col3");
                     table.Rows.Add(parentRow["applianceid"], parentRow["Col1"], parentRow["Col2"], parentRow["Col3"]);
-                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, (string)null, parentRow["applianceid"].ToString()));
+                    dataKeeper.Add(new DataRowDataKeeper(parentRow, table, null, parentRow["applianceid"].ToString()));
                     break;
             }
             return table;
@@ -361,7 +354,7 @@ namespace Reports
             // whatever format the source uses.
             Bitmap bitmap = new Bitmap(img.Width, img.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             bitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
-            using (Graphics graphics = Graphics.FromImage((Image)bitmap))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
@@ -370,8 +363,7 @@ namespace Reports
             }
             // The order matters. Cropping first uses the full-resolution pixels, and transparency
             // is applied last so resampling does not blend transparent edges.
-            Image transparentBmp = (Image)bitmap.CropWhiteSpace(threshold).ResizeBmp(maxWidth, maxHeight).MakeTransparentBmp(threshold);
-            return transparentBmp;
+            return bitmap.CropWhiteSpace(threshold).ResizeBmp(maxWidth, maxHeight).MakeTransparentBmp(threshold);
         }
 
         public static Bitmap ResizeBmp(this Bitmap sourceBmp, int maxWidth, int maxHeight)
@@ -389,10 +381,10 @@ namespace Reports
             int width = (int)((float)sourceBmp.Width * num3);
             int height = (int)((float)sourceBmp.Height * num3);
             Bitmap dest = new Bitmap(width, height);
-            using (Graphics graphics = Graphics.FromImage((Image)dest))
+            using (Graphics graphics = Graphics.FromImage(dest))
             {
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                graphics.DrawImage((Image)sourceBmp, 0, 0, width, height);
+                graphics.DrawImage(sourceBmp, 0, 0, width, height);
             }
             return dest;
         }
@@ -423,14 +415,14 @@ namespace Reports
         private static AffiliationObjectTypedList coll = AffiliationObjectCollection.AffObjectColl;
         private static string[] fields = new string[0];
         public static string fontFamilyName = "Segoe UI";
-        private static EventHandler leaveBaseEditEventHandler = (EventHandler)null;
-        private static EventHandler leaveRtfTextEventHandler = (EventHandler)null;
-        private static EventHandler tryConvertEditValueHandler = (EventHandler)null;
+        private static EventHandler leaveBaseEditEventHandler = null;
+        private static EventHandler leaveRtfTextEventHandler = null;
+        private static EventHandler tryConvertEditValueHandler = null;
         /// <summary>
         /// This is shared static state. Each Add*Result call overwrites it, so its value belongs
         /// only to the most recent call.
         /// </summary>
-        private static RowDataValueObject resultOld = (RowDataValueObject)null;
+        private static RowDataValueObject resultOld = null;
 
         internal static TextBoxMaskBox GetTextBoxMaskBox(BaseEdit editor)
         {
@@ -441,7 +433,7 @@ namespace Reports
                 if (control is TextBoxMaskBox)
                     return control as TextBoxMaskBox;
             }
-            return (TextBoxMaskBox)null;
+            return null;
         }
 	}
 }

@@ -221,13 +221,13 @@ namespace Reports
                 {
                     // The first tag field is compared with existing column names. It is assumed to
                     // equal the column name that UpdateColumn assigns.
-                    string[] values = ((BaseControl)row).Tag.ToString().Split(';');
+                    string[] values = row.Tag.ToString().Split(';');
                     if (!((ColumnView)gridView1).Columns.Any(x => x.Name == values[0]))
                     {
 
                         // The full tag string is used as the parameter id. A tag that has more
                         // than one field will match no wizard parameter.
-                        tagAttribute = (string)((BaseControl)row).Tag;
+                        tagAttribute = (string)row.Tag;
                         column = new GridColumn();
 
                         if (row is ComboBoxEdit)
@@ -312,7 +312,7 @@ namespace Reports
                 string tagAttribute = null;
                 foreach (BaseControl row in rowPanel.Controls)
                 {
-                    tagAttribute = (string)((BaseControl)row).Tag;
+                    tagAttribute = (string)row.Tag;
                     column = new GridColumn();
 
                     if (row is ComboBoxEdit)
@@ -360,7 +360,7 @@ namespace Reports
                     // Filtering is done both here through the view filter and through coll's
                     // FilterParameterId.
                     gridView1.ActiveFilterString = "[ParameterId]='" + coll.FilterParameterId.ToString() + "'";
-                    _gridControl1.DataSource = coll as object;
+                    _gridControl1.DataSource = coll;
                 }
                 else
                 {
@@ -393,7 +393,7 @@ namespace Reports
                     var site = wp.DataParameterAttributePointer;
                     coll.FilterParameterId = site.DbParameterRef.Id;
                     gridView1.ActiveFilterString = "[ParameterId]='" + coll.FilterParameterId.ToString() + "'";
-                    _gridControl1.DataSource = coll as object;
+                    _gridControl1.DataSource = coll;
                 }
             }
             catch

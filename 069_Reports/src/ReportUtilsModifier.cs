@@ -110,7 +110,7 @@ namespace Reports
                     {
                         // With no defaults a null value is still stored, so every qualifying
                         // control ends up with an entry.
-                        storedData = new StoredData(wizardparameter.Id, (string)null);
+                        storedData = new StoredData(wizardparameter.Id, null);
                     }
 
                     wizardStructureObject.WizardObjectData.WizardStoredData.Add(storedData);
