@@ -168,7 +168,7 @@ namespace Reports
             {
                 case "Manager.DevHelper.AdvancedGUI.MultiLineButtonEdit":
                     // multiline combobox
-                    if (wParameter.ValueDataType.Id == 41)
+                    if (wParameter.ValueDataType.Id == (int)Ml2.Val.ValueType.ProtocolHierarchy)
                     {
                         // Type 41 values hold resource keys prefixed with "ApplyForReport_%"; the
                         // prefix is removed to look up the caption for cultInfo, and a missing key
@@ -184,7 +184,7 @@ namespace Reports
                     break;
                 case "DevExpress.XtraEditors.TextEdit":
                     // textbox
-                    if (wParameter.ValueDataType.Id == 41)
+                    if (wParameter.ValueDataType.Id == (int)Ml2.Val.ValueType.ProtocolHierarchy)
                     {
                         // A fresh collection per call, so suggestions from a previous parameter
                         // never remain on the text box.
@@ -209,7 +209,7 @@ namespace Reports
                     {
                         ((ComboBoxEdit) c).Properties.Items.BeginUpdate();
 
-                        if (wParameter.ValueDataType.Id == 41)
+                        if (wParameter.ValueDataType.Id == (int)Ml2.Val.ValueType.ProtocolHierarchy)
                             foreach (SimpleNode sm in wParameter.Values)
                                 ((ComboBoxEdit) c).Properties.Items.Add(Resources.ResourceManager.GetString(
                                     sm.Caption.Replace("ApplyForReport_%", ""), cultInfo));
@@ -231,7 +231,7 @@ namespace Reports
                         // For type 41 the stored default is a resource key, so it is localized the
                         // same way the items were before conversion, keeping the edit value equal
                         // to one of the listed captions.
-                        if (wParameter.ValueDataType.Id == 41)
+                        if (wParameter.ValueDataType.Id == (int)Ml2.Val.ValueType.ProtocolHierarchy)
                         {
                             ((BaseEdit) c).EditValue = WData.DataConverter.ConvertStoredValue(wParameter, Resources.ResourceManager.GetString(df.KeyStringName.Replace("ApplyForReport_%", ""), cultInfo));
                         }
