@@ -66,7 +66,7 @@ namespace Reports
                     // qualifying control must be tagged with a defined parameter id.
                     if (wizardparameter.DefaultValues.Count > 0)
                     {
-                        if (wizardparameter.ValueDataType.Id == 17)
+                        if (wizardparameter.ValueDataType.Id == (int)Ml2.Val.ValueType.Simple)
                         {
                             // Type 17 prefers multiline text when any default carries it;
                             // otherwise several defaults are joined with "\n".
@@ -94,7 +94,7 @@ namespace Reports
                                 storedData = new StoredData(wizardparameter.Id, wizardparameter.DefaultValues.FirstOrDefault().KeyStringName);
                             }
                         }
-                        else if (wizardparameter.ValueDataType.Id == 41)
+                        else if (wizardparameter.ValueDataType.Id == (int)Ml2.Val.ValueType.ProtocolHierarchy)
                         {
                             // Type 41 defaults name a resource key after the "ApplyForReport_%"
                             // prefix is removed, looked up in the report culture or the current UI
