@@ -91,7 +91,7 @@ namespace CommonControls.Helper
                     // overrides the scope set above.
                     if (MoUtils.IsMedicalRegion(DealerSpecificProperties.GetOnlyOneRegion()))
                     {
-                        var dataSet_index = IntLayer.DbRegions.GetById(9000);
+                        var dataSet_index = IntLayer.DbRegions.GetById(MoUtils.MedicalRegionId);
 
                         var region_one = dataSet_index.ChildRegions;
 
