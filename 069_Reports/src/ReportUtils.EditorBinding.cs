@@ -212,26 +212,26 @@ namespace Reports
             switch (control.ToString())
             {
                 case "DevExpress.XtraEditors.TextEdit":
-                    RepositoryItemTextEdit dating = new RepositoryItemTextEdit();
+                    RepositoryItemTextEdit textItem = new RepositoryItemTextEdit();
                     // The change handler is attached only when a wizard parameter exists. Columns
                     // without one can still be edited but do not notify the page.
                     if (wParameter != null)
-                        dating.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
-                    grid.RepositoryItems.Add(dating);
-                    newColumn.ColumnEdit = dating;
+                        textItem.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    grid.RepositoryItems.Add(textItem);
+                    newColumn.ColumnEdit = textItem;
                     newColumn.Tag = wParameter;
                     break;
 
                 case "DevExpress.XtraEditors.ComboBoxEdit":
                 case "Reports.CustomControls.NoUnitComboBoxEdit":
-                    RepositoryItemComboBox dating2 = new RepositoryItemComboBox();
+                    RepositoryItemComboBox comboItem = new RepositoryItemComboBox();
                     switch (splitted[0])
                     {
                         case nameof(ColumnName.Name):
-                            dating2.NullText = Properties.Resources.Name + ":";
+                            comboItem.NullText = Properties.Resources.Name + ":";
                             break;
                         case nameof(ColumnName.Status):
-                            dating2.NullText = Properties.Resources.Status + ":";
+                            comboItem.NullText = Properties.Resources.Status + ":";
                             break;
                         default:
                             break;
@@ -240,81 +240,81 @@ namespace Reports
                     {
                         foreach (WizardSimpleNode node in wParameter.Values)
                         {
-                            dating2.Items.Add(MString.ConvertToSpecialCharacter(node.Caption));
+                            comboItem.Items.Add(MString.ConvertToSpecialCharacter(node.Caption));
                         }
                         if (control is ComboBoxEdit)
-                            dating2.Appearance.TextOptions.HAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.HAlignment;
+                            comboItem.Appearance.TextOptions.HAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.HAlignment;
                         // These are set only for disabled controls, so enabled combos keep the
                         // repository defaults.
                         if (control.Enabled == false)
                         {
-                            dating2.ReadOnly = !control.Enabled;
-                            dating2.AllowFocused = control.Enabled;
+                            comboItem.ReadOnly = !control.Enabled;
+                            comboItem.AllowFocused = control.Enabled;
                             newColumn.OptionsColumn.AllowEdit = control.Enabled;
                             newColumn.OptionsColumn.AllowFocus = control.Enabled;
                         }
                         // The drop-down button is hidden, so for drop-down parameters the list
                         // opens on click through ImmediatePopup and the click handler.
-                        dating2.Buttons[0].Visible = false;
+                        comboItem.Buttons[0].Visible = false;
 
                         if (wParameter.IsObjectADropDown)
                         {
-                            dating2.ImmediatePopup = true;
-                            dating2.Click += comboBoxEdit_Properties_Click;
+                            comboItem.ImmediatePopup = true;
+                            comboItem.Click += comboBoxEdit_Properties_Click;
                         }
 
                         tryConvertEditValueHandler = new EventHandler((sender, e) => TryConvertEditValue(sender));
-                        dating2.SelectedIndexChanged += tryConvertEditValueHandler;
+                        comboItem.SelectedIndexChanged += tryConvertEditValueHandler;
                     }
                     // Unlike the other branches, the combo always reports edits to the page, even
                     // when no wizard parameter exists.
-                    dating2.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
-                    dating2.Buttons[0].Visible = false;
+                    comboItem.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    comboItem.Buttons[0].Visible = false;
                     // This cast is unchecked. A combo-named control that is not a ComboBoxEdit
                     // throws here.
                     newColumn.AppearanceCell.TextOptions.HAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.HAlignment;
                     newColumn.AppearanceCell.TextOptions.VAlignment = (control as ComboBoxEdit).Properties.Appearance.TextOptions.VAlignment;
-                    dating2.Tag = wParameter;
-                    grid.RepositoryItems.Add(dating2);
-                    newColumn.ColumnEdit = dating2;
+                    comboItem.Tag = wParameter;
+                    grid.RepositoryItems.Add(comboItem);
+                    newColumn.ColumnEdit = comboItem;
                     break;
 
                 case "DevExpress.XtraEditors.CheckEdit":
-                    RepositoryItemCheckEdit dating3 = new RepositoryItemCheckEdit();
-                    grid.RepositoryItems.Add(dating3);
-                    newColumn.ColumnEdit = dating3;
+                    RepositoryItemCheckEdit checkItem = new RepositoryItemCheckEdit();
+                    grid.RepositoryItems.Add(checkItem);
+                    newColumn.ColumnEdit = checkItem;
                     // A null value shows as unchecked instead of as the indeterminate state.
-                    dating3.NullStyle = DevExpress.XtraEditors.Controls.StyleIndeterminate.Unchecked;
-                    dating3.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    checkItem.NullStyle = DevExpress.XtraEditors.Controls.StyleIndeterminate.Unchecked;
+                    checkItem.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
                     break;
 
                 case "DevExpress.XtraEditors.DateEdit":
-                    RepositoryItemDateEdit dating4 = new RepositoryItemDateEdit();
-                    dating4.Buttons[0].Visible = false;
-                    dating4.MaxLength = 100;
+                    RepositoryItemDateEdit dateItem = new RepositoryItemDateEdit();
+                    dateItem.Buttons[0].Visible = false;
+                    dateItem.MaxLength = 100;
                     // With NullDate set to null and NullText set to empty, an empty cell shows as
                     // blank rather than as a minimum date.
-                    dating4.NullDate = null;
-                    dating4.NullText = String.Empty;
-                    dating4.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+                    dateItem.NullDate = null;
+                    dateItem.NullText = String.Empty;
+                    dateItem.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
                     // "d" is the short-date pattern of the current culture, used both for display
                     // and for editing.
-                    dating4.DisplayFormat.FormatString = "d";
-                    dating4.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
-                    dating4.EditFormat.FormatString = "d";
-                    dating4.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
-                    dating4.ShowPopupShadow = true;
-                    dating4.Click += dateEdit_Properties_Click;
-                    dating4.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(Repository_FormatEditValue);
-                    dating4.ParseEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler((sender, e) => Format_Parse_EditValue(e));
+                    dateItem.DisplayFormat.FormatString = "d";
+                    dateItem.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+                    dateItem.EditFormat.FormatString = "d";
+                    dateItem.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
+                    dateItem.ShowPopupShadow = true;
+                    dateItem.Click += dateEdit_Properties_Click;
+                    dateItem.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(Repository_FormatEditValue);
+                    dateItem.ParseEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler((sender, e) => Format_Parse_EditValue(e));
                     if (wParameter != null)
-                        dating4.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
-                    grid.RepositoryItems.Add(dating4);
-                    newColumn.ColumnEdit = dating4;
+                        dateItem.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(page.OnEditValueChanging);
+                    grid.RepositoryItems.Add(dateItem);
+                    newColumn.ColumnEdit = dateItem;
                     break;
 
                 case "DevExpress.XtraEditors.LabelControl":
-                    RepositoryItemTextEdit dating5 = new RepositoryItemTextEdit()
+                    RepositoryItemTextEdit labelItem = new RepositoryItemTextEdit()
                     {
                         ReadOnly = true,
                         AllowFocused = false
@@ -328,102 +328,102 @@ namespace Reports
                         case nameof(ColumnName.Name):
                             // GetString returns null for a missing resource key, and ToUpper then
                             // throws.
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Name", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Name", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Type):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Type", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Type", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.TestDate):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Testdate", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Testdate", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.RetestDate):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Retestdate", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Retestdate", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Comment):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Comment", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Comment", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.TestSite):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Testsite", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Testsite", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Serial):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Serial", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Serial", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.User):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("User", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("User", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.ApplianceID):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("ApplianceID", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("ApplianceID", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.EquipmentUser):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("EquipmentUser", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("EquipmentUser", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Location):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Location", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Location", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.InventoryNumber):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("InventoryNumber", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("InventoryNumber", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.RetestPeriod):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("RetestPeriod", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("RetestPeriod", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.NextTest):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NextTest", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("NextTest", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Group):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Group", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Group", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Producer):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Producer", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Producer", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.YearOfProduction):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("YearOfProduction", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("YearOfProduction", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.NominalVoltage):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalVoltage", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("NominalVoltage", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.NominalFrequency):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalFrequency", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("NominalFrequency", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.NominalPower):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NominalPower", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("NominalPower", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.FuseRating):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("FuseRating", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("FuseRating", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Current):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Current", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Current", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.CosPhi):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("CosPhi", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("CosPhi", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.NumberOfPhases):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("NumberOfPhases", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("NumberOfPhases", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.Inspector):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("Inspector", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("Inspector", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.TestStandard):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("TestStandard", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("TestStandard", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.MeansOfProtection):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("MeansOfProtection", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("MeansOfProtection", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.RepairingCode):
-                            dating5.NullText = Properties.Resources.ResourceManager.GetString("RepairingCode", culture).ToUpper() + ":";
+                            labelItem.NullText = Properties.Resources.ResourceManager.GetString("RepairingCode", culture).ToUpper() + ":";
                             break;
                         case nameof(ColumnName.DateOfRepair):
                             // These two captions use the default resource culture and are not
                             // upper-cased, unlike the other label captions.
-                            dating5.NullText = Properties.Resources.DateOfRepair + ":";
+                            labelItem.NullText = Properties.Resources.DateOfRepair + ":";
                             break;
                         case nameof(ColumnName.Signature):
-                            dating5.NullText = Properties.Resources.Signature + ":";
+                            labelItem.NullText = Properties.Resources.Signature + ":";
                             break;
                         default:
                             break;
                     }
-                    grid.RepositoryItems.Add(dating5);
-                    newColumn.ColumnEdit = dating5;
+                    grid.RepositoryItems.Add(labelItem);
+                    newColumn.ColumnEdit = labelItem;
                     // Label columns are display-only: the caption is shown as NullText in empty
                     // cells and cannot be focused or edited.
                     newColumn.OptionsColumn.AllowEdit = false;
@@ -436,29 +436,29 @@ namespace Reports
 
                 case "DevExpress.XtraEditors.MemoEdit":
                 case "Manager.WindowsComponents.MemoEditMWheel":
-                    RepositoryItemTextEdit dating6 = new RepositoryItemMemoEdit();
+                    RepositoryItemTextEdit memoItem = new RepositoryItemMemoEdit();
                     switch (splitted[0])
                     {
                         case nameof(ColumnName.Results):
-                            dating6.NullText = Properties.Resources.Results + ":";
+                            memoItem.NullText = Properties.Resources.Results + ":";
                             break;
                         case nameof(ColumnName.Limits):
-                            dating6.NullText = Properties.Resources.Limits + ":";
+                            memoItem.NullText = Properties.Resources.Limits + ":";
                             break;
                         case nameof(ColumnName.Parameters):
-                            dating6.NullText = Properties.Resources.Parameters + ":";
+                            memoItem.NullText = Properties.Resources.Parameters + ":";
                             break;
                         default:
                             break;
                     }
                     // HTML drawing lets cell text carry simple markup tags. AutoHeight together
                     // with WordWrap lets rows grow to fit multi-line results.
-                    dating6.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
-                    dating6.AutoHeight = true;
-                    dating6.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+                    memoItem.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
+                    memoItem.AutoHeight = true;
+                    memoItem.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
 
-                    grid.RepositoryItems.Add(dating6);
-                    newColumn.ColumnEdit = dating6;
+                    grid.RepositoryItems.Add(memoItem);
+                    newColumn.ColumnEdit = memoItem;
                     newColumn.AppearanceCell.TextOptions.HAlignment = (control as MemoEdit).Properties.Appearance.TextOptions.HAlignment;
                     newColumn.AppearanceCell.TextOptions.VAlignment = (control as MemoEdit).Properties.Appearance.TextOptions.VAlignment;
                     newColumn.AppearanceCell.Font = new Font(ReportUtils.fontFamilyName, control.Font.Size, control.Font.Style);
