@@ -127,11 +127,7 @@ namespace Reports
                 Manager.Util.MLogger.WriteError($"WizardData is empty in {page.Name}", true);
                 throw new Exception("Report data is empty");
             }
-            Control.ControlCollection c = page.Controls;
-            string[] d = null;
-            WizardParameter e = null;
-
-            controlMofifications(page, reportPageInfo, c, d, e);
+            controlMofifications(page, reportPageInfo, page.Controls, null, null);
         }
 
         /// <summary>
