@@ -484,7 +484,7 @@ namespace Manager.Autotests
                 // The data source of the definitions grid is read as IEnumerable of IATCommand,
                 // and the dragged row handle is used directly as an index into it, which assumes
                 // the definitions grid is neither sorted nor filtered.
-                IEnumerable<IATCommand> source = ((GridControl)sourceGrid.GridControl).DataSource as IEnumerable<IATCommand>;
+                IEnumerable<IATCommand> source = sourceGrid.GridControl.DataSource as IEnumerable<IATCommand>;
                 int t = (e.GetData<int[]>()).First();
                 // A deep copy keeps the definition list unchanged; defaults are then applied to
                 // the copy's parameters.
@@ -1757,9 +1757,9 @@ namespace Manager.Autotests
             {
                 if (e.Button == MouseButtons.Right)
                 {
-                    bool flag = !((IATStep)step is HeaderStep || (IATStep)step is FooterStep);
+                    bool flag = !(step is HeaderStep || step is FooterStep);
                     this.bbiDelete.Enabled = flag && !this.focusedAutotest.Readonly;
-                    this.bbiCopy.Enabled = ((IATStep)step is GeneralStep) && !this.focusedAutotest.Readonly;
+                    this.bbiCopy.Enabled = (step is GeneralStep) && !this.focusedAutotest.Readonly;
                     this.bbiPastebefore.Enabled = copiedStep != null && !(step is HeaderStep) && !this.focusedAutotest.Readonly;
                     this.bbiPasteAfter.Enabled = copiedStep != null && !(step is FooterStep) && !this.focusedAutotest.Readonly;
 
@@ -1808,7 +1808,7 @@ namespace Manager.Autotests
                     }
                 }
                 /* STEP SETTINGS */
-                else if (e.Button == MouseButtons.Left && hi.Column == this.colSettings && ((IATStep)step is GeneralStep))
+                else if (e.Button == MouseButtons.Left && hi.Column == this.colSettings && (step is GeneralStep))
                 {
                     this._stepSettingsPopup.SuspendLayout();
                     try
@@ -1978,7 +1978,7 @@ namespace Manager.Autotests
             }
 
             DevExpress.Utils.DXMouseEventArgs ex = e as DevExpress.Utils.DXMouseEventArgs;
-            GridHitInfo hit = view.CalcHitInfo(((MouseEventArgs)ex).Location);
+            GridHitInfo hit = view.CalcHitInfo(ex.Location);
             // Columns 1 and 2 are the up and down arrow columns; they are shown while a command
             // list has focus and hidden again when focus leaves it.
             view.Columns[1].Visible = true;

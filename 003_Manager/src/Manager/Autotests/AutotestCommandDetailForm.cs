@@ -768,7 +768,7 @@ namespace Manager.Autotests
                     case CommandParameterType.ScreenText:
                         if ((item.Control as BaseEdit).EditValue != null)
                         {
-                            (item.Tag as CommandParameter).Value = MXElement.RemoveCarriageReturn((((DevExpress.XtraEditors.MemoEdit)item.Control as BaseEdit).EditValue).ToString());
+                            (item.Tag as CommandParameter).Value = MXElement.RemoveCarriageReturn((((DevExpress.XtraEditors.MemoEdit)item.Control).EditValue).ToString());
                         }
                         break;
                     case CommandParameterType.OtfInteger:
