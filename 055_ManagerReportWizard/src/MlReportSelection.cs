@@ -703,7 +703,7 @@ namespace Manager.ReportWizard
 		{
 			// Uses the first detail view of the focused group when it exists, otherwise the master
 			// view. createReport itself reads only FocusedRowHandle and SelectedItem.
-			var focusedRowItem = gridView1.GetDetailView(gridView1.FocusedRowHandle, 0) ?? (GridView)gridView1;
+			var focusedRowItem = gridView1.GetDetailView(gridView1.FocusedRowHandle, 0) ?? gridView1;
 
 			this.createReport(focusedRowItem as GridView);
 		}

@@ -55,22 +55,22 @@ namespace Manager.ReportWizard
             if (selectedItems.Count() == 1)
             {
                 FormToShow = new ReportWizardForm(selectedItems, coll, DatasourceTv, ireport);
-                wizardData = ((IReportPlugin)ireport).CreateWizardData(coll, selectedItems, ireport.CertificateName);
+                wizardData = ireport.CreateWizardData(coll, selectedItems, ireport.CertificateName);
                 (FormToShow as ReportWizardForm).WizardData = MergeWizardData(wizardData, ireport, template);
             }
             else
             {
-                if (((IReportPlugin)ireport).IsMultiSelectedReport)
+                if (ireport.IsMultiSelectedReport)
                 {
                     FormToShow = new ReportWizardForm(selectedItems, coll, DatasourceTv, ireport);
-                    wizardData = ((IReportPlugin)ireport).CreateWizardData(coll, selectedItems, ireport.CertificateName);
+                    wizardData = ireport.CreateWizardData(coll, selectedItems, ireport.CertificateName);
                     (FormToShow as ReportWizardForm).WizardData = MergeWizardData(wizardData, ireport, template);
                 }
                 else
                 {
                     var selItems = new List<ITreeViewData> { selectedItems.First() };
                     FormToShow = new ReportWizardForm(selItems, coll, DatasourceTv, ireport);
-                    wizardData = ((IReportPlugin)ireport).CreateWizardData(coll, selItems, ireport.CertificateName);
+                    wizardData = ireport.CreateWizardData(coll, selItems, ireport.CertificateName);
                     (FormToShow as ReportWizardForm).WizardData = MergeWizardData(wizardData, ireport, template);
                 }
             }
