@@ -357,7 +357,7 @@ namespace Reports
                     if (item.ResultId != null)
                     {
                         result = item;
-                        var limits = IntLayer.Measurements.GetById((int)item.FunctionId)
+                        var limits = IntLayer.Measurements.GetById(item.FunctionId)
                             .GetLimitsWithResultId((int)item.ResultId);
                         if (limits.Count != 0)
                         {
@@ -404,7 +404,7 @@ namespace Reports
                     if (item.ResultId != null)
                     {
                         resultOld = item;
-                        var limits = IntLayer.Measurements.GetById((int)item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
+                        var limits = IntLayer.Measurements.GetById(item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
                         var result = IntLayer.MeasurementResults.FirstOrDefault(r => r.Id == item.ResultId);
                         if (limits.Count != 0)
                         {
@@ -444,7 +444,7 @@ namespace Reports
                     if (item.ResultId != null)
                     {
                         resultOld = item;
-                        var limits = IntLayer.Measurements.GetById((int)item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
+                        var limits = IntLayer.Measurements.GetById(item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
                         var result = IntLayer.MeasurementResults.FirstOrDefault(r => r.Id == item.ResultId);
                         if (limits.Count != 0)
                         {
@@ -528,7 +528,7 @@ namespace Reports
                     if (item.ResultId != null)
                     {
                         resultOld = item;
-                        var limits = IntLayer.Measurements.GetById((int)item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
+                        var limits = IntLayer.Measurements.GetById(item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
                         var result = IntLayer.MeasurementResults.FirstOrDefault(r => r.Id == item.ResultId);
                         if (limits.Count != 0)
                         {
@@ -570,7 +570,7 @@ namespace Reports
                     if (item.ResultId != null)
                     {
                         resultOld = item;
-                        var limits = IntLayer.Measurements.GetById((int)item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
+                        var limits = IntLayer.Measurements.GetById(item.FunctionId).GetLimitsWithResultId((int)item.ResultId);
                         var result = IntLayer.MeasurementResults.FirstOrDefault(r => r.Id == item.ResultId);
                         if (limits.Count != 0)
                         {

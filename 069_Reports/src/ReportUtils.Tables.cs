@@ -222,7 +222,7 @@ namespace Reports
                     // The first tag field is compared with existing column names. It is assumed to
                     // equal the column name that UpdateColumn assigns.
                     string[] values = row.Tag.ToString().Split(';');
-                    if (!((ColumnView)gridView1).Columns.Any(x => x.Name == values[0]))
+                    if (!gridView1.Columns.Any(x => x.Name == values[0]))
                     {
 
                         // The full tag string is used as the parameter id. A tag that has more
