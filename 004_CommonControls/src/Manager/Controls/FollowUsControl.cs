@@ -74,7 +74,7 @@ namespace Manager.Controls
             label.Location = new Point(xLinkPosition, 3);
 
             // For example, a 32 px wide image at x 5 puts the next button at x 40.
-            xLinkPosition = (int)label.Location.X + label.Width + 3;
+            xLinkPosition = label.Location.X + label.Width + 3;
 
             this.Controls.Add(label);
         }
