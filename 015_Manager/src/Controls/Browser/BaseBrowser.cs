@@ -139,7 +139,6 @@ namespace Manager.Controls.Browser
             }
         }
 
-        // Fixes issue #73630:
         // Window of drop-down menu is cropped when expanding
         // the sample group with many rows
         private void measurementsDropDownGridView_GroupRowCollapsed(object sender, RowEventArgs e)
@@ -149,7 +148,6 @@ namespace Manager.Controls.Browser
             ResizeMeasurementsPopup((sender as DevExpress.XtraGrid.Views.Grid.GridView)?.GetViewInfo() as GridViewInfo);
         }
 
-        // Fixes issue #73630:
         // Window of drop-down menu is cropped when expanding
         // the sample group with many rows
         private void measurementsDropDownGridView_GroupRowExpanded(object sender, RowEventArgs e)
@@ -157,7 +155,6 @@ namespace Manager.Controls.Browser
             ResizeMeasurementsPopup((sender as DevExpress.XtraGrid.Views.Grid.GridView)?.GetViewInfo() as GridViewInfo);
         }
 
-        // Fixes issue #73630:
         // Window of drop-down menu is cropped when expanding
         // the sample group with many rows
         private void ResizeMeasurementsPopup(GridViewInfo viewInfo)
