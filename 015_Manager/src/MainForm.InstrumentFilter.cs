@@ -401,10 +401,8 @@ namespace Manager
         private IEnumerable<AreaGroupItem<FullInstrumentProfile>> GetInstrumentProfiles(
             InstrumnetProfileGroup profileGroup)
         {
-            var unmodifiableGroupedInstruments =
-                AreaGroupItem<FullInstrumentProfile>.GenerateItems(profileGroup.RetrieveAllProfiles(),
+            return AreaGroupItem<FullInstrumentProfile>.GenerateItems(profileGroup.RetrieveAllProfiles(),
                     profile => profile.Groups);
-            return unmodifiableGroupedInstruments;
         }
 
         private void btnInstrumentFilter_ItemClick(object sender, ItemClickEventArgs e)

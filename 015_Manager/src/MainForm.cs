@@ -473,9 +473,7 @@ namespace Manager {
         /// </summary>
         public async Task<Result<string>> DownloadFile ( CloudFileItem fileItem, StreamProgressDelegate progressHandler ) {
             try {
-                Result<string> result = await CloudAgent.Cache.OpenFromCloud( fileItem.IonFile, progressHandler, this.Canceller.Token );
-
-                return result;
+                return await CloudAgent.Cache.OpenFromCloud( fileItem.IonFile, progressHandler, this.Canceller.Token );
 
             } catch ( Exception exc ) {
                 MLogger.WriteError( exc.Message, true );

@@ -207,9 +207,7 @@ namespace Manager.Helpers
         {
             try
             {
-                AutotestlayerObject temp = new AutotestlayerObject(treeViewData, children);
-
-                return temp;
+                return new AutotestlayerObject(treeViewData, children);
             }
             catch (Exception e)
             {

@@ -30,9 +30,7 @@ namespace Manager.Main.Rss
 
                     using (var stream = response.GetResponseStream())
                     {
-                        XDocument xDoc = XDocument.Load(stream);
-
-                        return xDoc;
+                        return XDocument.Load(stream);
                     }
                 }
             }

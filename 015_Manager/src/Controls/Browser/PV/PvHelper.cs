@@ -104,8 +104,7 @@ namespace Manager.Controls.Browser.PV
                 rootName = Parameters.StringValue;
             }
 
-            var moduleXelement = data.Element.Element(rootName);
-            return moduleXelement;
+            return data.Element.Element(rootName);
         }
 
         /// <summary>
