@@ -73,10 +73,9 @@ namespace Manager
                         }
                         var listVousr = Manager.Database.Parser.SolrerelParser.OpenSolrerel(wrapper.Value, true);
                         // The region comes from the profile of the first instrument in the parsed
-                        // data. The cast expects InRegions to be a List, and index 0 needs at
-                        // least one region. Any exception here reaches the catch below and is
-                        // reported to the user as an empty or corrupted file.
-                        listVousr.Header.DatabaseRegion = ((List<InterLayer.BaseClasses.Regions.SimpleRegion>)InterLayer.InterLayer.IntLayer.InstrumentProfiles.GetByCode(listVousr.Instruments.FirstOrDefault()?.ProfilCode).InRegions)[0];
+                        // data. Index 0 needs at least one region. Any exception here reaches the
+                        // catch below and is reported to the user as an empty or corrupted file.
+                        listVousr.Header.DatabaseRegion = InterLayer.InterLayer.IntLayer.InstrumentProfiles.GetByCode(listVousr.Instruments.FirstOrDefault()?.ProfilCode).InRegions[0];
                         listVousr.Name = MString.RemoveSpecialCharacters(MFile.NameWithouExtension(fileofpat));
                         // The imported data is marked virtual because it exists only in memory and
                         // not as an archive on disk.

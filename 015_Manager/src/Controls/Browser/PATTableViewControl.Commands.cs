@@ -596,19 +596,19 @@ namespace Manager.Controls.Browser
                 object myRowView = (sender as GridView)?.GetRow(e.RowHandle);
                 if (myRowView is InspectionViewObject)
                 {
-                    e.ChildList = (IList)(myRowView as InspectionViewObject).Values;
+                    e.ChildList = (myRowView as InspectionViewObject).Values;
                 }
                 else if (myRowView is MeasurementInterlayerObject)
                 {
-                    e.ChildList = (IList)(myRowView as MeasurementInterlayerObject).RowDataSets;
+                    e.ChildList = (myRowView as MeasurementInterlayerObject).RowDataSets;
                 }
                 else if (myRowView is AutotestlayerObject)
                 {
-                    e.ChildList = (IList)(myRowView as AutotestlayerObject).BaseObjectList;
+                    e.ChildList = (myRowView as AutotestlayerObject).BaseObjectList;
                 }
                 else if (myRowView is CustomInspectionViewObject)
                 {
-                    e.ChildList = (IList)(myRowView as CustomInspectionViewObject).Values;
+                    e.ChildList = (myRowView as CustomInspectionViewObject).Values;
                 }
             }
             else
