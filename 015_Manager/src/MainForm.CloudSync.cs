@@ -127,7 +127,7 @@ namespace Manager
                 {
                     // Only a file status of -402 gets the quota-specific alert. Every other status
                     // falls through to the generic sync alert below.
-                    if (err.Payload.Item3.Status == -402)
+                    if (err.Payload.Item3.Status == (int)StatusCode.StorageQuotaExceededError)
                         syncErrorAlertControl1.ShowExceededQuotaError(this, sato, new Point(mainPanelControl.Right, mainPanelControl.Bottom));
                     else syncErrorAlertControl1.Show(this, sato, new Point(mainPanelControl.Right, mainPanelControl.Bottom));
                 });

@@ -16,6 +16,7 @@ using System.Windows.Forms;
 using DevExpress.XtraPrinting;
 using Ion.Tools.Results;
 using CommonControls.ExtendedControls;
+using CommonControls.Medical;
 
 namespace Manager.Helpers
 {
@@ -31,7 +32,7 @@ namespace Manager.Helpers
 					data.Id = DatabaseUtils.GetUniqueKey();
 			BaseBrowser control = null;
 			//PAT
-			if (dsTV.Header.DatabaseRegion.Id == 2000 || dsTV.Header.DatabaseRegion.Id == 9000)
+			if (dsTV.Header.DatabaseRegion.Id == 2000 || dsTV.Header.DatabaseRegion.Id == MoUtils.MedicalRegionId)
 				control = new PATTableViewControl(dsTV);
 			else //alles außer PAT
 				control = new TableViewControl(dsTV);

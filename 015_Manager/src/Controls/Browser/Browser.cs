@@ -22,6 +22,7 @@ using CommonControls.Forms.WinExplorer;
 
 using Ion.Tools;
 using Ion.Tools.Results;
+using Ion.Cloud.Service.Models.WebApi;
 
 using InterLayer.BaseClasses.Regions;
 
@@ -175,7 +176,7 @@ namespace Manager.Controls.Browser
                             }
 
                             //cloud storage is full!
-                            if (result.IsFailed & result.HasError(error => error.Status == -402))
+                            if (result.IsFailed & result.HasError(error => error.Status == (int)StatusCode.StorageQuotaExceededError))
                             {
                                 Prompt.ShowMessageBoxError(Messages.CloudStorageFull, this);
                             }                            
@@ -243,7 +244,7 @@ namespace Manager.Controls.Browser
                             if (saveResult.IsFailed)
                             {
                                 //cloud storage is full!
-                                if (saveResult.HasError(error => error.Status == -402))
+                                if (saveResult.HasError(error => error.Status == (int)StatusCode.StorageQuotaExceededError))
                                 {
                                     Prompt.ShowMessageBoxError(Messages.CloudStorageFull, this);
                                 }

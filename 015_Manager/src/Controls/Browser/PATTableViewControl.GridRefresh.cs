@@ -180,10 +180,10 @@ namespace Manager.Controls.Browser
                                 // AddMonths clamps to the month end, so the 31st plus 1 month
                                 // becomes the 30th or earlier. When no date parses, the next test
                                 // date is left unchanged.
-                                if (DateTime.TryParse(obj.GetXElementValue(261.ToString()) ?? "", out var dt))
+                                if (DateTime.TryParse(obj.GetXElementValue(((int)StructureTranslator.Enums.En.Properties.TestDate).ToString()) ?? "", out var dt))
                                 {
                                     var nextTestDate = dt.AddMonths(monthDuration);
-                                    obj.UpdateXElementValue(257.ToString(), IxvoTro.StructureTranslator.Helpers.ElsalixDateTimeHelper.ToElsalixDateTime(nextTestDate.Date));
+                                    obj.UpdateXElementValue(((int)StructureTranslator.Enums.En.Properties.ExpirationDate).ToString(), IxvoTro.StructureTranslator.Helpers.ElsalixDateTimeHelper.ToElsalixDateTime(nextTestDate.Date));
                                 }
                             }
                             catch
