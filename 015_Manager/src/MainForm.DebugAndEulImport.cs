@@ -59,14 +59,14 @@ namespace Manager
             btSaveDemo.ItemClick += saveDemoFile_ItemClick;
 
 
-            var btEdocFixer = new BarButtonItem()
+            var btRunReportExporter = new BarButtonItem()
             {
                 Description = "Run export report",
                 Hint = "",
                 Name = "Run",
                 Caption = "Run"
             };
-            btEdocFixer.ItemClick += ParseJsonFile_ItemClick;
+            btRunReportExporter.ItemClick += RunReportExporter_ItemClick;
 
             var btSaveNewIDs = new BarButtonItem()
             {
@@ -109,7 +109,7 @@ namespace Manager
             rpgDatabase.Text = "Database";
             // Only the buttons linked to the group here appear on the Debug page.
             rpgDatabase.ItemLinks.Add(btSaveDemo);
-            rpgDatabase.ItemLinks.Add(btEdocFixer);
+            rpgDatabase.ItemLinks.Add(btRunReportExporter);
             rpgDatabase.ItemLinks.Add(btSaveNewIDs);
             rpgDatabase.ItemLinks.Add(btAddChangetimeParameter);
             rpgDatabase.ItemLinks.Add(btRepairParameters);
@@ -196,7 +196,7 @@ namespace Manager
             return new XElement(MStructure.MeasurementParameter.StringValue, new XAttribute(MStructure.Id.StringValue, 290),new XElement(MStructure.Value.StringValue,"5 s"));
         }
 
-        private void ParseJsonFile_ItemClick(object sender, ItemClickEventArgs e)
+        private void RunReportExporter_ItemClick(object sender, ItemClickEventArgs e)
         {
             RunReportExporter();
         }
