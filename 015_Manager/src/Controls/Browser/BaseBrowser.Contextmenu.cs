@@ -53,8 +53,7 @@ namespace Manager.Controls.Browser
             xtraMessageBoxArgs.Caption = Resources.DeletenodeCaption;
             xtraMessageBoxArgs.Buttons = new DialogResult[] { DialogResult.Yes, DialogResult.No };
             xtraMessageBoxArgs.DefaultButtonIndex = 0;
-            XtraMessageBoxArgs args = xtraMessageBoxArgs;
-            args.Showing += (sender, e) =>
+            xtraMessageBoxArgs.Showing += (sender, e) =>
             {
                 e.Form.Shown += (form, _) =>
                 {
@@ -62,7 +61,7 @@ namespace Manager.Controls.Browser
                 };
             };
 
-            if (XtraMessageBox.Show(args) == DialogResult.Yes)
+            if (XtraMessageBox.Show(xtraMessageBoxArgs) == DialogResult.Yes)
             {
                 // The selected subtrees, the focused node's record and its index are captured before
                 // deletion, because the undo delegate below rebuilds the nodes from these saved
