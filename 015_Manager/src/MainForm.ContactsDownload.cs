@@ -60,7 +60,7 @@ namespace Manager
 
 				try
 				{
-					using var services = ((ApplicationInfoBase)ApplicationInfoBase.Current).ServiceProvider.CreateScope();
+					using var services = ApplicationInfoBase.Current.ServiceProvider.CreateScope();
 					var logger = services.ServiceProvider.GetRequiredService<ILogger<MainForm>>();
 					var cloudService = services.ServiceProvider.GetRequiredService<ICloudService>();
 

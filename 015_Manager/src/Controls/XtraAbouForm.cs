@@ -48,7 +48,7 @@ namespace Manager.Controls
         {
             this.downloadCts?.Cancel(true);
             if (this.updateChecker != null)
-                ((INotifyPropertyChanged)this.updateChecker.DownloadProgress).PropertyChanged -= this.DownloadProgress_PropertyChanged;
+                this.updateChecker.DownloadProgress.PropertyChanged -= this.DownloadProgress_PropertyChanged;
             base.OnClosed(e);
         }
 
@@ -319,7 +319,7 @@ namespace Manager.Controls
         private void InitializeComponent2()
         {
             if (!this.DesignMode)
-                this.telemetryQueue = ((ApplicationInfoBase) ApplicationInfoBase.Current).ServiceProvider.GetRequiredService<ITelemetryQueue>();
+                this.telemetryQueue = ApplicationInfoBase.Current.ServiceProvider.GetRequiredService<ITelemetryQueue>();
             this.Icon = this.DealerSpecificProperties.DealerIcon;
             this.labelControlUpdateStatus.Visible = this.DealerSpecificProperties.AboutForm_labelControlUpdateStatusVisible;
             this.hyperLinkEditReleaseNotesView.Visible = this.DealerSpecificProperties.AboutForm_hyperLinkEditReleaseNotesViewVisible;
@@ -335,7 +335,7 @@ namespace Manager.Controls
         {
             if (!this.DealerSpecificProperties.CheckForUpdates)
                 return;
-            ((INotifyPropertyChanged) this.updateChecker.DownloadProgress).PropertyChanged += this.DownloadProgress_PropertyChanged;
+            this.updateChecker.DownloadProgress.PropertyChanged += this.DownloadProgress_PropertyChanged;
             this.UpdateUpdateControls();
         }
     }

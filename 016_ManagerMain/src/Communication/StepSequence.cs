@@ -169,7 +169,7 @@ namespace Manager.Main.Communication
         {
             foreach (var step in steps)
             {
-                ((IStep)step).Clear();
+                step.Clear();
             }
 
             // A cancelled CancellationTokenSource cannot be reset, so each run gets a new one. The

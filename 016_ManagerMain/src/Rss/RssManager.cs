@@ -114,7 +114,7 @@ namespace Manager.Main.Rss
     {
       try
       {
-        var xDoc = HttpRequestHelper.GetXDocument(DealerSpecificProperties.MarketingSettingFolder + ((ApplicationInfoBase)ApplicationInfoBase.Current).MesmKopaKoda + "/MarketingLinks.xml");
+        var xDoc = HttpRequestHelper.GetXDocument(DealerSpecificProperties.MarketingSettingFolder + ApplicationInfoBase.Current.MesmKopaKoda + "/MarketingLinks.xml");
         if (xDoc == null)
         {
           OnMarketingLinksParseCompleted(null);
@@ -136,7 +136,7 @@ namespace Manager.Main.Rss
     {
       try
       {
-        var xDoc = HttpRequestHelper.GetXDocument(DealerSpecificProperties.MarketingSettingFolder + ((ApplicationInfoBase)ApplicationInfoBase.Current).MesmKopaKoda + "/NewsFeed/News.xml");
+        var xDoc = HttpRequestHelper.GetXDocument(DealerSpecificProperties.MarketingSettingFolder + ApplicationInfoBase.Current.MesmKopaKoda + "/NewsFeed/News.xml");
         if (xDoc == null)
         {
           OnNewsFeedParseCompleted(null);

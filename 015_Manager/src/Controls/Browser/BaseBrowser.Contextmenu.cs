@@ -282,9 +282,9 @@ namespace Manager.Controls.Browser
                     // A 252 measurement enables post-processing only when exactly one 255 sibling
                     // exists under the same parent. Zero or several such siblings leave the ids
                     // empty and the button disabled.
-                    if (measurementTvd != null && measurementTvd.ObjectID == 252 && treeList.FocusedNode.ParentNode.Nodes.Count(node => ((TreeViewData)(treeList1.GetDataRecordByNode(node) as TVDMeasurement))?.ObjectID == 255) == 1)
+                    if (measurementTvd != null && measurementTvd.ObjectID == 252 && treeList.FocusedNode.ParentNode.Nodes.Count(node => (treeList1.GetDataRecordByNode(node) as TVDMeasurement)?.ObjectID == 255) == 1)
                     {
-                        TVDMeasurement measurementTvd255 = treeList.FocusedNode.ParentNode.Nodes.Select(node => treeList1.GetDataRecordByNode(node) as TVDMeasurement).FirstOrDefault(measurement => ((TreeViewData)measurement)?.ObjectID == 255);
+                        TVDMeasurement measurementTvd255 = treeList.FocusedNode.ParentNode.Nodes.Select(node => treeList1.GetDataRecordByNode(node) as TVDMeasurement).FirstOrDefault(measurement => measurement?.ObjectID == 255);
                         if (measurementTvd255 != null)
                         {
                             MeasIuCurveId = measurementTvd255.Id;
