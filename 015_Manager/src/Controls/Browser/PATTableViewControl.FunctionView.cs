@@ -85,15 +85,15 @@ namespace Manager.Controls.Browser
                             // empty cell. All other types use the caption lookup.
                             switch (curRow.ValueType)
                             {
-                                case 7:
-                                case 9:
-                                case 18:
+                                case (int)DataHelper.Variants.Double:
+                                case (int)DataHelper.Variants.Int:
+                                case (int)DataHelper.Variants.String:
                                     {
                                         var storedValue = new StoredValue((e.Value).ToString());
                                         e.DisplayText = storedValue.ToString(System.Globalization.CultureInfo.CurrentCulture, true);
                                         break;
                                     }
-                                case 22:
+                                case (int)DataHelper.Variants.Boolean_TrueFalse:
                                     if (InterLayer.BooleanDataTypeParsers.TryParse((curRow.Value).ToString(), out InterLayer.TrueFalseBool tfb))
                                     {
                                         e.DisplayText = tfb.ToString();
@@ -103,7 +103,7 @@ namespace Manager.Controls.Browser
                                         e.DisplayText = "";
                                     }
                                     break;
-                                case 25:
+                                case (int)DataHelper.Variants.Boolean_YesNo:
                                     if (InterLayer.BooleanDataTypeParsers.TryParse((curRow.Value).ToString(), out InterLayer.YesNoBool ynb))
                                     {
                                         e.DisplayText = ynb.ToString();
@@ -113,7 +113,7 @@ namespace Manager.Controls.Browser
                                         e.DisplayText = "";
                                     }
                                     break;
-                                case 26:
+                                case (int)DataHelper.Variants.Boolean_PassFail:
                                     if (InterLayer.BooleanDataTypeParsers.TryParse((curRow.Value).ToString(), out InterLayer.PassFailBool pfb))
                                     {
                                         e.DisplayText = pfb.ToString();
