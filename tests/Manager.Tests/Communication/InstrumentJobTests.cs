@@ -11,6 +11,7 @@ using Manager.Database.Autotests;
 using Manager.Main.Autotest;
 using Manager.Main.Communication;
 using Manager.Tests.Instruments;
+using Manager.Tests.InterLayer;
 using Xunit;
 
 namespace Manager.Tests.Communication
@@ -21,6 +22,12 @@ namespace Manager.Tests.Communication
     /// </summary>
     public class InstrumentJobTests
     {
+        public InstrumentJobTests()
+        {
+            // The sequences read the catalogue, which the program loads as it starts.
+            Assert.NotNull(Catalogues.IntLayer);
+        }
+
         /// <summary>
         /// The stand-in as an instrument of the given profile; the catalogue knows AQAA (MI 3325)
         /// and not ABAA.
