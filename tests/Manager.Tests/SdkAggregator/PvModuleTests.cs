@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Xml.Linq;
 using CommonControls.Communication;
 using Ion.PvDb.Core.Logic;
@@ -86,6 +87,22 @@ namespace Manager.Tests.SdkAggregator
 
             Assert.Equal("SP-300", module.ModuleShortName);
             Assert.Equal("Sun", module.SupplierName);
+        }
+
+        [Fact]
+        public void ModuleParameterWithoutItsElectricalValuesIsStillRead()
+        {
+            var xml = PvModuleFactory.ToXML(CreatePvModule.CreateFromDataRow(Row("P1")), PvModuleParameterType.Measurement);
+            var ids = new PvModuleParameterIds();
+            xml.Element(MStructure.GenericValue.StringValue).Elements()
+                .Where(v => v.Attribute(MStructure.AttributeID.StringValue).Value != ids.ParametersForMeasurement["ShortName"].ToString())
+                .Remove();
+
+            var module = PvModuleFactory.ToPvModule(xml);
+
+            Assert.Equal("SP-300", module.ModuleShortName);
+            Assert.Equal(0, module.NominalPower.Value);
+            Assert.Null(module.Noct.Value);
         }
 
         [Fact]

@@ -308,23 +308,23 @@ namespace CommonControls.Communication
                 },
                 NominalPower =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.NominalPower).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.NominalPower).GetValueOrDefault()
                 },
                 Vmpp =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Vmpp).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Vmpp).GetValueOrDefault()
                 },
                 Impp =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Impp).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Impp).GetValueOrDefault()
                 },
                 Voc =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Voc).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Voc).GetValueOrDefault()
                 },
                 Isc =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Isc).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.Isc).GetValueOrDefault()
                 },
                 Noct =
                 {
@@ -332,11 +332,11 @@ namespace CommonControls.Communication
                 },
                 CurrentCoefficient =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.CurrentCoefficient).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.CurrentCoefficient).GetValueOrDefault()
                 },
                 VoltageCoefficient =
                 {
-                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.VoltageCoefficient).Value
+                    Value = GetDoublePvPropertyFromDict(tmpProperties, PvModulePropertyType.VoltageCoefficient).GetValueOrDefault()
                 },
                 PowerCoefficient =
                 {
