@@ -38,7 +38,7 @@ namespace Manager.Controls.Editor
         {
             for (int i = 0; i < this.captionNamePairColl.Count; i++)
             {
-                if (this.captionNamePairColl[i].Equals(attributeName))
+                if (this.captionNamePairColl[i].Name.Equals(attributeName))
                 {
                     this.captionNamePairColl[i].Visible = visible;
                     break;
