@@ -15,7 +15,7 @@ namespace Manager.Database
     /// </summary>
     public class TVDCustomInspection : TVDInspection
     {
-        public new string ObjectPresenter => "C";
+        public override string ObjectPresenter => "C";
 
         public TVDCustomInspection() : base()
         { }
