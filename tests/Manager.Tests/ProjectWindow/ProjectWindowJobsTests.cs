@@ -367,6 +367,27 @@ namespace Manager.Tests.ProjectWindow
                 Assert.Contains(AllControls(preview).OfType<PictureBox>(), p => p.AccessibleDescription.Contains("Lead ok"));
         }
 
+        /// <summary>
+        /// Expand all opens each results row without running its formulas, also the rows after one
+        /// whose opened details it went through.
+        /// </summary>
+        [Fact]
+        public void ExpandAllOpensEveryRowWithoutRecalculatingIt()
+        {
+            AddRLow();
+            Focus("a1");
+            var grid = (GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView;
+            var calculating = new List<bool>();
+            CustomMasterRowEventHandler opened = (s, e) => calculating.Add(Field<bool>(window, "isCalculating"));
+            grid.MasterRowExpanded += opened;
+            Call(window, "BtnExpandAll_ItemClick", null, Click());
+            grid.MasterRowExpanded -= opened;
+
+            Assert.True(grid.GetMasterRowExpanded(1));
+            Assert.NotEmpty(calculating);
+            Assert.DoesNotContain(false, calculating);
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));

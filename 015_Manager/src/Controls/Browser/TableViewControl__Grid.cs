@@ -1463,6 +1463,7 @@ namespace Manager.Controls.Browser
             if (view == null)
                 return;
 
+            var wasCalculating = isCalculating;
             isCalculating = true;
             view.GridControl.SuspendLayout();
             view.BeginUpdate();
@@ -1480,7 +1481,7 @@ namespace Manager.Controls.Browser
                 view.EndUpdate();
             }
             view.GridControl.ResumeLayout();
-            isCalculating = false;
+            isCalculating = wasCalculating;
         }
 
         private void BtnCollapseAll_ItemClick(object sender, ItemClickEventArgs e)
