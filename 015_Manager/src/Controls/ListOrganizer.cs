@@ -755,8 +755,10 @@ namespace Manager.Controls
                     sequenceState = StepState.FinishedFailed;
                     step.StepState = StepState.InstrumentNotSupported;
                 }
-
-                step.StepState = StepState.FinishedOK;
+                else
+                {
+                    step.StepState = StepState.FinishedOK;
+                }
 
                 return step.StepState;
             }
