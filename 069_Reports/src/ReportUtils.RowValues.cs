@@ -162,7 +162,7 @@ namespace Reports
         {
             switch (control.ToString())
             {
-                case "MemoEdit":
+                case "DevExpress.XtraEditors.MemoEdit":
                     MemoEdit newMemo = new MemoEdit();
                     UpdateControl(newMemo, control, (int)(i * dy) + offset, control.Left);
                     return newMemo;
