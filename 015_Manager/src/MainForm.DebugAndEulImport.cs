@@ -158,11 +158,12 @@ namespace Manager
             using (DevExpress.XtraEditors.XtraFolderBrowserDialog dialog = new DevExpress.XtraEditors.XtraFolderBrowserDialog())
             {
                 dialog.DialogStyle = DevExpress.Utils.CommonDialogs.FolderBrowserDialogStyle.Wide;
-                // The dialog result is not checked, so SelectedPath is used even when the dialog
-                // is cancelled.
-                dialog.ShowDialog();
-                atmpFiles = Directory.GetFiles(dialog.SelectedPath)
-                    .Where(x => x.EndsWith(".atmpx")).ToList();
+                // On cancel the list stays empty, so no templates are touched.
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    atmpFiles = Directory.GetFiles(dialog.SelectedPath)
+                        .Where(x => x.EndsWith(".atmpx")).ToList();
+                }
             }
 
             foreach (var tmp in atmpFiles)

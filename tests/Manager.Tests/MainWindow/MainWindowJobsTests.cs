@@ -74,6 +74,17 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
+        public void AddChangeTimeParameterCancelledInItsFolderDialogDoesNothing()
+        {
+            using (new DialogCloser())
+            using (var form = Start())
+            {
+                Click(form, "addChecheTimeParameter_ItemClick");
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void DownloadFromCloudReplacesTheLocalContactsWithTheCloudOnes()
         {
             var path = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
