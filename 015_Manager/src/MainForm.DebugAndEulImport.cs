@@ -178,8 +178,7 @@ namespace Manager
                         structureObject.Element(MStructure.MeasurementParameters.StringValue).Add(createChangeTimePaameter());
                     }
                 }
-                // The folder is cut at the last backslash, so this expects a Windows path.
-                var directoryName = template.FileArchiveInfo.FileInfo.FullName.Substring(0, template.FileArchiveInfo.FileInfo.FullName.LastIndexOf(@"\"));
+                var directoryName = template.FileArchiveInfo.FileInfo.DirectoryName;
                 var fileName = template.FileArchiveInfo.FileInfo.Name;
                 // Points the template's archive info at "copy_" plus the original name in the same
                 // folder, for example "copy_a.atmpx".
