@@ -181,8 +181,9 @@ namespace Manager
                 var directoryName = template.FileArchiveInfo.FileInfo.DirectoryName;
                 var fileName = template.FileArchiveInfo.FileInfo.Name;
                 // Points the template's archive info at "copy_" plus the original name in the same
-                // folder, for example "copy_a.atmpx".
+                // folder, for example "copy_a.atmpx", and saves it there.
                 template.FileArchiveInfo.FileInfo = new FileInfo(Path.Combine(directoryName, "copy_" + fileName));
+                template.Save();
             }
         }
 

@@ -85,6 +85,31 @@ namespace Manager.Tests.MainWindow
         }
 
         [Fact]
+        public void AddChangeTimeParameterSavesACopyOfEachTemplateInTheChosenFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(Autotests.AutotestEditorTests.NewCollectionFile("Kettle"), Path.Combine(folder, "a.atmpx"));
+            // Mono's folder dialog is a form whose owner is the dialog.
+            using (new ProjectWindow.DialogAnswer(dialog =>
+            {
+                if (!(dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) is FolderBrowserDialog owner))
+                    return false;
+                owner.SelectedPath = folder;
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            }))
+            using (var form = Start())
+            {
+                Click(form, "addChecheTimeParameter_ItemClick");
+                Close(form);
+            }
+
+            using (var copy = new Manager.Database.Autotests.AutotestTemplate(Path.Combine(folder, "copy_a.atmpx")))
+                Assert.Equal("Kettle", Assert.Single(copy.AutotestItems).Name);
+        }
+
+        [Fact]
         public void DownloadFromCloudReplacesTheLocalContactsWithTheCloudOnes()
         {
             var path = Path.Combine(Constants.ApplicationDataFolder, "GenericValues.xml");
