@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using InterLayer.BaseClasses.Regions;
 using Xunit;
 
@@ -15,6 +18,26 @@ namespace Manager.Tests.InterLayer
             Assert.Equal("Europe", europe.Name);
             Assert.Equal(new[] { "Germany", "United_Kingdom" }, europe.ChildRegions.Select(x => x.Name));
             Assert.Equal("United_Kingdom", regions.GetFromChildsById(1, 2).Name);
+        }
+
+        [Fact]
+        public void RegionMasksAreReadWhileAnotherThreadBuildsThem()
+        {
+            var last = Catalogues.IntLayer.DbRegions.Last();
+            for (var i = 0; i < 1000; i++)
+            {
+                typeof(SimpleRegionRepository).GetField("_regionRepository", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                typeof(SimpleRegionRepository).GetField("_isRepositoryFilled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                var start = new Barrier(2);
+                var masks = new long[2];
+                Task.WaitAll(Enumerable.Range(0, 2).Select(n => Task.Run(() =>
+                {
+                    start.SignalAndWait();
+                    masks[n] = new SimpleRegion(last.Id, 1).MaskValue;
+                })).ToArray());
+
+                Assert.Equal(new[] { last.MaskValue, last.MaskValue }, masks);
+            }
         }
 
         [Fact]

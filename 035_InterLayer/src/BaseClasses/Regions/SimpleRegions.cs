@@ -299,7 +299,7 @@ namespace InterLayer.BaseClasses.Regions
         {
             get
             {
-                if (_regionRepository == null)
+                if (!_isRepositoryFilled)
                 {
                     CreateSimpleRegionRepository();
                 }
@@ -309,22 +309,23 @@ namespace InterLayer.BaseClasses.Regions
           
         }
         private static readonly object LockingObject = new object();
+        private static volatile bool _isRepositoryFilled;
 
         public static void CreateSimpleRegionRepository()
         {
 
-            if (_regionRepository == null)
+            if (!_isRepositoryFilled)
             {
 
                 lock (LockingObject)
                 {
                     // Second check inside the lock so two threads racing here build the cache only
-                    // once.
+                    // once; another thread waits here until it is filled.
                     if (_regionRepository == null)
                     {
 
-                        // The instance is published before it is filled, so another thread can
-                        // read it while its maps are still empty.
+                        // The instance is published before it is filled, because each new
+                        // SimpleRegion reads its master's mask from it on this same thread.
                         _regionRepository = new SimpleRegionRepository { _simpleRegions = new SimpleRegions() };
 
                         foreach (var dbRegion in IntLayer.DbRegions)
@@ -332,6 +333,8 @@ namespace InterLayer.BaseClasses.Regions
                             _regionRepository._idMaskValues.Add(dbRegion.Id, dbRegion.MaskValue);
                             _regionRepository._simpleRegions.Add(new SimpleRegion(dbRegion.Id, dbRegion.ChildRegions.CalculateRegionMask()));
                         }
+
+                        _isRepositoryFilled = true;
                     }
                 }
 
