@@ -237,7 +237,7 @@ namespace InterLayer.AreaGroups
             // Group captions come from GeneralNamedGroups filtered by language and group type; the
             // values are formatted straight into the SQL text.
             var dataTable = sqLite.GetDataTable(string.Format("SELECT * FROM {0} WHERE LangId = {1} AND GroupTypeId = '{2}'",
-                                        "GeneralNamedGroups", language.Id, BaseClasses.EntityType.MeasurementResult));
+                                        "GeneralNamedGroups", language.Id, BaseClasses.EntityType.AreaGroup));
 
             foreach (DataRow dataRow in dataTable.Rows)
             {

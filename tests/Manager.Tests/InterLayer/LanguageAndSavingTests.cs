@@ -1,10 +1,16 @@
+using System;
+using System.IO;
 using System.Linq;
+using InterLayer.AppConfiguration;
+using InterLayer.AreaGroups;
+using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.LanguageSupport;
 using InterLayer.Measurements.DataSets.Inspections;
 using System.Xml.Linq;
 using Xunit;
+using Layer = global::InterLayer.InterLayer;
 
 namespace Manager.Tests.InterLayer
 {
@@ -97,6 +103,34 @@ namespace Manager.Tests.InterLayer
             Assert.True(reread.LoadTranslatedLanguage(language));
             Assert.Equal("Passed here", reread.GetById(1).GetCaptionTranslation(language));
             Assert.Equal("The test passed", reread.GetById(1).GetDescriptionTranslation(language));
+        }
+
+        [Fact]
+        public void AreaGroupCaptionsAreTranslatedFromTheDataBase()
+        {
+            var german = Catalogues.IntLayer.Languages.GetByName("German");
+            var file = Path.Combine(Path.GetTempPath(), "InterLayerTests-" + Guid.NewGuid().ToString("N") + ".db");
+            using (var db = new SqlLiteIxvoTro.SqlLiteIxvoTro(file, "", false, true, false))
+            {
+                db.ExecuteNonQuery("CREATE TABLE GeneralNamedGroups (GroupGuId TEXT, LangId INTEGER, GroupTypeId TEXT, Caption TEXT, Description TEXT)");
+                db.ExecuteNonQuery("CREATE TABLE TableAreaGroups (Id INTEGER, LangId INTEGER, Caption TEXT, Description TEXT)");
+                db.ExecuteNonQuery($"INSERT INTO GeneralNamedGroups VALUES ('g1', {german.Id}, 'AreaGroup', 'Bereiche', '')");
+                db.ExecuteNonQuery($"INSERT INTO GeneralNamedGroups VALUES ('g1', {german.Id}, 'MeasurementResult', 'Ergebnisse', '')");
+            }
+            var areaGroups = new AreaGroups { GenericNamedGroups = new GenericNamedGroups<AreaGroup> { new GenericNamedGroup<AreaGroup>("g1") } };
+            // The catalogues here are XML files, so the settings for a translation database are set for this case only.
+            var dataBaseSettings = typeof(GeneralApplicationConfig).GetProperty(nameof(GeneralApplicationConfig.DataBaseAppConfig));
+            dataBaseSettings.SetValue(Layer.AppConfigInstance, new DataBaseAppConfig { PasswordManaging = DataBaseAppConfig.DataBaseSchemaPasswordManaging.None });
+            try
+            {
+                Assert.True(areaGroups.LoadTranslatedLanguageFromDataBase(german, file));
+                Assert.Equal("Bereiche", areaGroups.GenericNamedGroups.Single().GetGroupCaption(german));
+            }
+            finally
+            {
+                dataBaseSettings.SetValue(Layer.AppConfigInstance, null);
+                File.Delete(file);
+            }
         }
     }
 }
