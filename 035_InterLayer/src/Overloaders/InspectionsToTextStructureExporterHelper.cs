@@ -49,8 +49,8 @@ namespace InterLayer.Overloaders
 
         public static string ToTextStructure(this InspectionHolder inspection, bool includeCaption = true, string leadStr = "", int parrentId = -1)
         {
-            // The value of includeCaption is passed in as the lock flag too.
-            return ToTextStructure(inspection.ModifiedHolderObject, includeCaption, leadStr, parrentId, includeCaption);
+            // The holder's own lock decides the IsLockedForEditing line.
+            return ToTextStructure(inspection.ModifiedHolderObject, includeCaption, leadStr, parrentId, inspection.IsLockedForUpdate);
         }
         public static string ToTextStructure(this Inspection inspection, bool includeCaption = true, string leadStr = "", int parrentId = -1, bool isLockedForEditing = false)
         {

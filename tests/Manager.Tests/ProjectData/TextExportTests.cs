@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using InterLayer.Instruments;
+using InterLayer.Overloaders;
 using Ionic.Zip;
 using IOUtils;
 using IOUtils.Export;
@@ -90,6 +92,16 @@ namespace Manager.Tests.ProjectData
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void InspectionHolderIsMarkedLockedOnlyWhenItIs()
+        {
+            var holder = new InspectionHolder(Catalogues.IntLayer.Inspections.GetById(4));
+
+            Assert.DoesNotContain("IsLockedForEditing", holder.ToTextStructure());
+            holder.IsLockedForUpdate = true;
+            Assert.StartsWith(".Insp[Id=004].IsLockedForEditing=[True]", holder.ToTextStructure(false));
         }
     }
 }
