@@ -238,14 +238,12 @@ public class SdkLegacyAggregatorFactory : BaseNoChannelAggregator, ISdkLegacyAgg
                 foreach (var child in so.Children)
                     FixNames(child);
             }
-            // This runs before the IsFailed check, so it reads x.Value even for a failed result,
-            // and any exception it throws ends up in the catch below.
+            if (x.IsFailed) return new Result<FileInfo>().WithReasons(x.Reasons);
+
             foreach (var so in x.Value.StructureObjects)
             {
                 FixNames(so);
             }
-
-            if (x.IsFailed) return new Result<FileInfo>().WithReasons(x.Reasons);
 
             // Only the first instrument is returned through the out parameter; with none it stays
             // null, but the project is still saved.
