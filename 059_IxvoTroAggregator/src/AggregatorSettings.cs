@@ -57,8 +57,8 @@ namespace IxvoTro.Aggregator
         public string InterLayerConfigurationFilePath { get; set; }
 
         /// <summary>
-        /// Passing null writes current values unchanged; the file always goes to the shared static
-        /// path, not the per-instance overridden one.
+        /// Passing null writes current values unchanged; the file goes to the path this instance
+        /// was built with, where it is read from.
         /// </summary>
         public void Serialize([SuppressMessage("ReSharper", "ParameterTypeCanBeEnumerable.Global")] SerialPortProperties serialPort)
         {
@@ -71,7 +71,7 @@ namespace IxvoTro.Aggregator
 
             XmlSerializer ser = new XmlSerializer(typeof(AggregatorSettings));
 
-            using (TextWriter write = new StreamWriter(AggregatorSettingsFiles.PathToSerilizatorFile))
+            using (TextWriter write = new StreamWriter(_pathToSerilizatorFile))
             {
                 ser.Serialize(write, this);
             }

@@ -1,0 +1,25 @@
+using System.IO;
+using IxvoTro.Aggregator;
+using Xunit;
+
+namespace Manager.Tests.Instruments
+{
+    public class AggregatorSettingsTests
+    {
+        [Fact]
+        public void SettingsSavedInAnOverriddenFolderAreReadBackFromIt()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            using (var settings = new AggregatorSettings(folder, string.Empty))
+            {
+                settings.SavedSerialPortName = "COM7";
+                settings.Serialize(null);
+            }
+
+            using (var settings = new AggregatorSettings(folder, string.Empty))
+            {
+                Assert.Equal("COM7", settings.SavedSerialPortName);
+            }
+        }
+    }
+}
