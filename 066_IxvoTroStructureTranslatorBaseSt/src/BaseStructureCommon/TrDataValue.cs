@@ -1,4 +1,5 @@
 using System;
+using InterLayer.Common.UnitsAndPrefixes;
 
 namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon
 {
@@ -53,10 +54,10 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
 
             string unit = getPossibleUnitAndValue(value.Trim());
             string val;
-            if (!string.IsNullOrEmpty(unit))
+            if (!string.IsNullOrEmpty(unit) && UnitsAndPrefixesHashHelpers.GetUnitAndPrefix(unit) != null)
             {
-                // The trailing letters are cut off the number, e.g. "12.5mA" gives value "12.5"
-                // and unit "mA".
+                // Known trailing letters are cut off the number, e.g. "12.5mA" gives value "12.5"
+                // and unit "mA"; any other trailing word stays in the value.
                 val = value.Trim().Substring(0, value.Trim().Length-unit.Trim().Length);
             }
             else
