@@ -120,6 +120,7 @@ namespace Manager.Tests.InterLayer
             var areaGroups = new AreaGroups { GenericNamedGroups = new GenericNamedGroups<AreaGroup> { new GenericNamedGroup<AreaGroup>("g1") } };
             // The catalogues here are XML files, so the settings for a translation database are set for this case only.
             var dataBaseSettings = typeof(GeneralApplicationConfig).GetProperty(nameof(GeneralApplicationConfig.DataBaseAppConfig));
+            var before = dataBaseSettings.GetValue(Layer.AppConfigInstance);
             dataBaseSettings.SetValue(Layer.AppConfigInstance, new DataBaseAppConfig { PasswordManaging = DataBaseAppConfig.DataBaseSchemaPasswordManaging.None });
             try
             {
@@ -128,7 +129,7 @@ namespace Manager.Tests.InterLayer
             }
             finally
             {
-                dataBaseSettings.SetValue(Layer.AppConfigInstance, null);
+                dataBaseSettings.SetValue(Layer.AppConfigInstance, before);
                 File.Delete(file);
             }
         }
