@@ -443,6 +443,32 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// A change of the cloud's state reaches the window's commands on the window's own thread:
+        /// once the cloud is up, Cloud is offered.
+        /// </summary>
+        [Fact]
+        public void TheCloudStateReachesTheCommandsOnTheWindowsThread()
+        {
+            var state = CloudAgent.CloudStatus;
+            var command = Field<BarButtonItem>(container, "btnCloud");
+            var offThread = false;
+            foreach (var item in (System.Collections.Generic.List<ToolStripItem>)typeof(BarItem).GetField("Shown", Private).GetValue(command))
+                item.EnabledChanged += (s, e) => offThread |= container.InvokeRequired;
+            try
+            {
+                RenleMex.Events.Event.Publish(new RenleMex.Events.CloudStatusChanged(RenleMex.CloudStatus.UpToDate));
+                for (var until = DateTime.Now.AddSeconds(5); !command.Enabled && DateTime.Now < until;)
+                    Application.DoEvents();
+                Assert.True(command.Enabled);
+                Assert.False(offThread);
+            }
+            finally
+            {
+                RenleMex.Events.Event.Publish(new RenleMex.Events.CloudStatusChanged(state));
+            }
+        }
+
+        /// <summary>
         /// This dealer's build offers one region (3000), so the work scope button is hidden; its menu
         /// lists that region's children, and the one picked becomes the default scope (the main
         /// window is told).

@@ -986,17 +986,22 @@ namespace Manager.Autotests
         {
             try
             {
-                // Online needs both cloud support for the current child region and a live agent
-                // connection. Exactly one of the two open buttons is shown, depending on
-                // CloudAsDefaultSaveLocation.
-                var          cloudOnline = DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && CloudAgent.IsConnected;
+                // The throttled stream calls this on a timer thread, so the buttons are set on
+                // the form's thread.
+                MControl.InvokeIfRequired(this, () =>
+                {
+                    // Online needs both cloud support for the current child region and a live agent
+                    // connection. Exactly one of the two open buttons is shown, depending on
+                    // CloudAsDefaultSaveLocation.
+                    var          cloudOnline = DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && CloudAgent.IsConnected;
 
-                btnOpenFromCloud.Enabled = cloudOnline;
-                btnOpenFromCloud.ShowIf(()=> DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && !ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation);
-                btnOpenFromPC.ShowIf(() => DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation);
+                    btnOpenFromCloud.Enabled = cloudOnline;
+                    btnOpenFromCloud.ShowIf(()=> DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && !ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation);
+                    btnOpenFromPC.ShowIf(() => DealerSpecificProperties.IsCloudSupporting(Constants.AutotestChildRegion) && ApplicationSettings.ApplicationSettingsPOCO.CloudAsDefaultSaveLocation);
 
-                btnCloud.Enabled = cloudOnline;
-                barCloudStatus.ImageOptions.Image = CommonControls.Cloud.CloudTools.GetCloudStatusInfoBitmap();
+                    btnCloud.Enabled = cloudOnline;
+                    barCloudStatus.ImageOptions.Image = CommonControls.Cloud.CloudTools.GetCloudStatusInfoBitmap();
+                });
             }
             catch
             { }
