@@ -469,6 +469,21 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// A sync error's alert is shown on the window's own thread, so it closes by itself.
+        /// </summary>
+        [Fact]
+        public void ASyncErrorsAlertClosesByItself()
+        {
+            var alert = Field<DevExpress.XtraBars.Alerter.AlertControl>(container, "syncErrorAlertControl1");
+            alert.AutoFormDelay = 500;
+            var file = new SyncedFile { Fullname = "docs/" + Guid.NewGuid().ToString("N"), Filename = "x" };
+            RenleMex.Events.Event.Publish(new RenleMex.Events.FileSyncError(null, file, new Ion.Tools.Results.Error("sync", 0)));
+            for (var until = DateTime.Now.AddSeconds(3); DateTime.Now < until;)
+                Application.DoEvents();
+            Assert.Empty(alert.AlertFormList);
+        }
+
+        /// <summary>
         /// This dealer's build offers one region (3000), so the work scope button is hidden; its menu
         /// lists that region's children, and the one picked becomes the default scope (the main
         /// window is told).
@@ -545,6 +560,20 @@ namespace Manager.Tests.Autotests
                 Click("btnCustomInspectionEditor");
                 Assert.Single(Application.OpenForms.OfType<CustomInspectionDefinitionContainer>());
             }
+        }
+
+        private sealed class SyncedFile : RenleMex.ICachedFile
+        {
+            public string Fullname { get; set; }
+            public string FolderHash { get; set; }
+            public string Filename { get; set; }
+            public string ProjectKey { get; set; }
+            public int Version { get; set; }
+            public int CloudVersion { get; set; }
+            public DateTime? LastModifiedAt { get; set; }
+            public DateTime? LastSyncStartAt { get; set; }
+            public long FileSize { get; set; }
+            public string Hash { get; set; }
         }
     }
 }

@@ -976,9 +976,11 @@ namespace Manager.Autotests
 
             if(itemInLog != null)
             {
-                syncErrorAlertControl1.Show(this,
+                // The delayed stream calls this on a timer thread, so the alert is shown on the
+                // form's thread.
+                MControl.InvokeIfRequired(this, () => syncErrorAlertControl1.Show(this,
                     itemInLog,
-                    new Point(Right, Bottom));
+                    new Point(Right, Bottom)));
             }
         }
 
