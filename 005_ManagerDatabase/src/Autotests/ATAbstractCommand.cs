@@ -104,7 +104,7 @@ namespace Manager.Database.Autotests
             // parameter is read.
             Index = int.Parse(xComm.Element(MStructure.AT_Index.StringValue).Value);
 
-            // Parameters must already be non-null; the parsed entries are appended to it.
+            // Parameters must already be non-null; parsed entries it lacks are appended to it.
             foreach (XElement xParameter in xComm.Element(MStructure.AT_CommandParameters.StringValue).Elements(MStructure.AT_CommandParameter.StringValue))
             {
                 int parameterId = int.Parse(xParameter.Attribute(MStructure.Id.StringValue).Value);
@@ -114,6 +114,7 @@ namespace Manager.Database.Autotests
                 if ((cp = Parameters.FirstOrDefault(x => x.Id == parameterId)) == null)
                 {
                     cp = new CommandParameter(AutotestDataDisplay.CommandParameters.First(x => x.Id == parameterId));
+                    Parameters.Add(cp);
                 }
 
                 // Without a Value element the parameter keeps the value it already had.
@@ -133,8 +134,6 @@ namespace Manager.Database.Autotests
                     }
                     cp.OnTheFly = onTheFly;
                 }
-
-                Parameters.Add(cp);
             }
         }
 

@@ -65,6 +65,21 @@ namespace Manager.Tests.Autotests
             Assert.Equal(Path.GetFileName(copy), reopened.Name);
         }
 
+        /// <summary>
+        /// A loop begin read back from the element it was saved to holds its loop count once.
+        /// </summary>
+        [Fact]
+        public void ALoopBeginReadBackHoldsItsLoopCountOnce()
+        {
+            Assert.NotNull(Manager.Tests.InterLayer.Catalogues.IntLayer);
+            new AutotestDataDisplay();
+            var definition = AutotestDataDisplay.Commands.OfType<ATCControl>().Single(x => x.Name == "LoopBegin");
+
+            var read = new ATCControl(new ATCControl(definition, null).ToXML(0), null);
+
+            Assert.Equal(new[] { 10 }, read.Parameters.Select(x => x.Id));
+        }
+
         [Fact]
         public void ACopiedCustomInspectionKeepsItsItemsInItsElement()
         {
