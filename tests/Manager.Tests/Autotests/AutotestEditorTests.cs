@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
 using Manager.AppUtility;
 using Manager.Autotests;
 using Manager.Database.Autotests;
 using Manager.Database.GUIDataHelper;
+using Manager.Database.StructureDefinition.Autotests;
 using Xunit;
 
 namespace Manager.Tests.Autotests
@@ -78,6 +82,31 @@ namespace Manager.Tests.Autotests
             var read = new ATCControl(new ATCControl(definition, null).ToXML(0), null);
 
             Assert.Equal(new[] { 10 }, read.Parameters.Select(x => x.Id));
+        }
+
+        /// <summary>
+        /// Two steps' lists that add the same flow command each keep the status they were given.
+        /// </summary>
+        [Fact]
+        public void ListsAddingTheSameFlowCommandKeepTheirOwnStatus()
+        {
+            var field = typeof(FlowCommandDefs).GetField("flowCommands", BindingFlags.NonPublic | BindingFlags.Static);
+            var definitions = field.GetValue(null);
+            field.SetValue(null, new List<FlowCommand> { new FlowCommand(XElement.Parse("<FlowCommand Id=\"1\" Name=\"Beep\"/>")) });
+            try
+            {
+                var first = new FlowCommands();
+                var second = new FlowCommands();
+                first.AddFlowCommand(XElement.Parse("<FlowCommand Id=\"1\"><Status>On</Status></FlowCommand>"));
+                second.AddFlowCommand(XElement.Parse("<FlowCommand Id=\"1\"><Status>Off</Status></FlowCommand>"));
+
+                Assert.Equal(FlowCommandStatus.On, first.Single().Status);
+                Assert.Equal(FlowCommandStatus.Off, second.Single().Status);
+            }
+            finally
+            {
+                field.SetValue(null, definitions);
+            }
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace Manager.Database.StructureDefinition.Autotests
 
         /// <summary>
         /// Built once from every FlowCommand element in the file; later callers get the same
-        /// instances, which FlowCommands.AddFlowCommand changes.
+        /// instances.
         /// </summary>
         private static void loadFlowCommands()
         {

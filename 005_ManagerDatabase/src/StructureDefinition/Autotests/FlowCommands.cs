@@ -41,9 +41,9 @@ namespace Manager.Database.StructureDefinition.Autotests
         public void AddFlowCommand(XElement flowCommand)
         {
 
-            // Adds the shared definition instance from FlowCommandDefs, not a copy, so changes
-            // made here show wherever that instance is held.
-            var fc = FlowCommandDefs.FlowCommands.FirstOrDefault(f => f.Id.Equals(int.Parse((string)flowCommand.Attribute("Id"))));
+            // Adds a copy of the definition from FlowCommandDefs, so the status and properties
+            // set here leave the shared definition untouched.
+            var fc = FlowCommandDefs.FlowCommands.FirstOrDefault(f => f.Id.Equals(int.Parse((string)flowCommand.Attribute("Id"))))?.DeepCopy();
             if (fc != null)
             {
 
