@@ -88,11 +88,11 @@ namespace Manager.Database.Autotests
                     }
 
                     // Rows with an address match only when that value's caption equals the row's
-                    // caption; a row with a single channel never enables the dropdown here, so
-                    // "P/S - PE" leaves AllowDropDown false.
+                    // caption; a row with a single channel enables the dropdown only when it has
+                    // default channels, so "P/S - PE" lets ModifySwitchChannels add channel 1.
                     if ((((_IStep.Commands.FirstOrDefault(x => x is ATCMeasurement) as ATCMeasurement).Measurement.Values
                         .FirstOrDefault(y => y.ObjectPresenter == cond.address).Value as CaptionNamePair)).Name == cond.valueCaption &&
-                        cond.numberOfSwitchChannels > 1)
+                        (cond.numberOfSwitchChannels > 1 || cond.switchChannels != null))
                     {
                         _NumberOfSwitchChannels = cond.numberOfSwitchChannels;
                         _AllowDropDown = true;
