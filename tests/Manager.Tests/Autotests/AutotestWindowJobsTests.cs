@@ -476,11 +476,13 @@ namespace Manager.Tests.Autotests
         {
             var alert = Field<DevExpress.XtraBars.Alerter.AlertControl>(container, "syncErrorAlertControl1");
             alert.AutoFormDelay = 500;
-            var file = new SyncedFile { Fullname = "docs/" + Guid.NewGuid().ToString("N"), Filename = "x" };
+            var file = new SyncedFile { Fullname = "docs/" + Guid.NewGuid().ToString("N"), Filename = "alerted" };
             RenleMex.Events.Event.Publish(new RenleMex.Events.FileSyncError(null, file, new Ion.Tools.Results.Error("sync", 0)));
             for (var until = DateTime.Now.AddSeconds(3); DateTime.Now < until;)
                 Application.DoEvents();
             Assert.Empty(alert.AlertFormList);
+            // The shared activity log is left with the file synced, not in error.
+            RenleMex.Events.Event.Publish(new RenleMex.Events.FileStatusChanged(null, file, RenleMex.FileStatus.UpToDate));
         }
 
         /// <summary>
