@@ -476,7 +476,7 @@ namespace Manager.Tests.Autotests
         {
             var alert = Field<DevExpress.XtraBars.Alerter.AlertControl>(container, "syncErrorAlertControl1");
             alert.AutoFormDelay = 500;
-            var file = new SyncedFile { Fullname = "docs/" + Guid.NewGuid().ToString("N"), Filename = "alerted" };
+            var file = new Cloud.CloudCacheTests.LoggedFile { Fullname = "docs/" + Guid.NewGuid().ToString("N"), Filename = "alerted" };
             RenleMex.Events.Event.Publish(new RenleMex.Events.FileSyncError(null, file, new Ion.Tools.Results.Error("sync", 0)));
             for (var until = DateTime.Now.AddSeconds(3); DateTime.Now < until;)
                 Application.DoEvents();
@@ -562,20 +562,6 @@ namespace Manager.Tests.Autotests
                 Click("btnCustomInspectionEditor");
                 Assert.Single(Application.OpenForms.OfType<CustomInspectionDefinitionContainer>());
             }
-        }
-
-        private sealed class SyncedFile : RenleMex.ICachedFile
-        {
-            public string Fullname { get; set; }
-            public string FolderHash { get; set; }
-            public string Filename { get; set; }
-            public string ProjectKey { get; set; }
-            public int Version { get; set; }
-            public int CloudVersion { get; set; }
-            public DateTime? LastModifiedAt { get; set; }
-            public DateTime? LastSyncStartAt { get; set; }
-            public long FileSize { get; set; }
-            public string Hash { get; set; }
         }
     }
 }

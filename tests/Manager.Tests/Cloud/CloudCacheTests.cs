@@ -193,7 +193,7 @@ namespace Manager.Tests.Cloud
             Assert.DoesNotContain("x:", CloudAgent.ActivityLog.ToolTip);
         }
 
-        private sealed class LoggedFile : ICachedFile
+        internal sealed class LoggedFile : ICachedFile
         {
             public string Fullname { get; set; }
             public string FolderHash { get; set; }
