@@ -486,6 +486,17 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// A closed window no longer follows the current region.
+        /// </summary>
+        [Fact]
+        public void AClosedWindowNoLongerFollowsTheRegion()
+        {
+            container.Close();
+            var handlers = (Delegate)typeof(Constants).GetField("CurrentChildRegionChanged", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Assert.DoesNotContain(container, handlers?.GetInvocationList().Select(d => d.Target) ?? Enumerable.Empty<object>());
+        }
+
+        /// <summary>
         /// This dealer's build offers one region (3000), so the work scope button is hidden; its menu
         /// lists that region's children, and the one picked becomes the default scope (the main
         /// window is told).

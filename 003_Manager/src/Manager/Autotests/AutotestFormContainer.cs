@@ -256,7 +256,7 @@ namespace Manager.Autotests
                 // region before the change events are wired up.
                 Constants_AutotestChildRegionChanged(Constants.CurrentRegion, null);
                 // Both the autotest region event and the child region event go to the same
-                // handler. Only AutotestChildRegionChanged is unsubscribed in FormClosed.
+                // handler. Both are unsubscribed in FormClosed.
                 Constants.AutotestChildRegionChanged += Constants_AutotestChildRegionChanged;
                 Constants.CurrentChildRegionChanged  += Constants_AutotestChildRegionChanged;
 
@@ -441,6 +441,7 @@ namespace Manager.Autotests
             // menu.
             ApplicationSettings.Serialize();
             Constants.AutotestChildRegionChanged -= Constants_AutotestChildRegionChanged;
+            Constants.CurrentChildRegionChanged  -= Constants_AutotestChildRegionChanged;
         }
 
         private void AutotestFormContainer_FormClosing(object sender, FormClosingEventArgs e)
