@@ -486,6 +486,16 @@ namespace Manager.Tests.Autotests
         }
 
         /// <summary>
+        /// A reset of the activity log (no entry index) refreshes the status item's hint.
+        /// </summary>
+        [Fact]
+        public void AResetOfTheActivityLogRefreshesTheStatusHint()
+        {
+            CloudAgent.ActivityLog.ResetBindings();
+            Assert.Equal(CloudAgent.ActivityLog.ToolTip, Field<BarButtonItem>(container, "barCloudStatus").Hint);
+        }
+
+        /// <summary>
         /// A closed window no longer follows the current region.
         /// </summary>
         [Fact]

@@ -941,8 +941,9 @@ namespace Manager.Autotests
         }
 
         /// <summary>
-        /// Deletions are ignored because NewIndex would not point at a live entry. UI updates are
-        /// marshalled to the form thread, since the log can change from other threads.
+        /// Deletions are ignored because NewIndex would not point at a live entry; a reset (NewIndex
+        /// -1) only refreshes the status item. UI updates are marshalled to the form thread, since
+        /// the log can change from other threads.
         /// </summary>
         private void CloudActivityLog_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -960,7 +961,7 @@ namespace Manager.Autotests
 
                     // Only an entry that changed into the Error state raises the alert, anchored
                     // at the form's bottom right corner.
-                    if (log[e.NewIndex].Status == RenleMex.FileStatus.Error)
+                    if (e.NewIndex >= 0 && log[e.NewIndex].Status == RenleMex.FileStatus.Error)
                     {
                         syncErrorAlertControl1.Show(this,
                             log[e.NewIndex],
