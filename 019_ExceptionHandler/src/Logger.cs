@@ -15,21 +15,18 @@ namespace ExceptionHandler
         private static IIonLogger _seriLogger;
 
         /// <summary>
-        /// Built on first access to IonLogger, so SetConsoleTarget must be called before then to
-        /// add the console target.
+        /// Built on first access to IonLogger, so SetConsoleTarget and SetLogLevel must be called
+        /// before then to add the console target at the level set.
         /// </summary>
         private static Lazy<IIonLogger> _lazySeriLogger = new Lazy<IIonLogger>(() =>
         {
-            // Resets any level chosen by SetLogLevel before this first access back to Warning.
-            _logLevel = EventLevel.Warning;
-
             IonLoggerConfig config = IonLoggerConfig.CreateDefaultProductionConfig("Ion.Dd.InterLayer", EventLevel.Information);
 
             config.AddTargets(new[] { IonLoggerConfig.CreateTxtFileTarget(EventLevel.Information), IonLoggerConfig.CreateCompactJsonFileTarget(EventLevel.Information) });
 
             if (_isConsole)
             {
-                config.AddTarget(IonLoggerConfig.CreateConsoleTarget(EventLevel.Verbose));
+                config.AddTarget(IonLoggerConfig.CreateConsoleTarget(_logLevel));
             }
 
             return Ion.Tools.IonLogger.Logger.Create(config);

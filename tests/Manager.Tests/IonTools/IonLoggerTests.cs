@@ -130,6 +130,30 @@ namespace Manager.Tests.IonTools
             Assert.Contains("Function Load", text);
         }
 
+        /// <summary>
+        /// The default logger's console target takes the level set before its first use (in a
+        /// domain of its own, as the default logger is built once).
+        /// </summary>
+        [Fact]
+        public void TheDefaultConsoleTargetTakesTheLevelSet()
+        {
+            var domain = AppDomain.CreateDomain("logger", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(() =>
+                {
+                    ExceptionHandler.Logger.SetConsoleTarget(true);
+                    ExceptionHandler.Logger.SetLogLevel("LOG_ERROR");
+                    AppDomain.CurrentDomain.SetData("level", ((Logger)ExceptionHandler.Logger.IonLogger).GetLoggerConfig().GetActiveTarget(LogTargets.Console).Level);
+                });
+                Assert.Equal(EventLevel.Error, domain.GetData("level"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         public void Dispose()
         {
             foreach (var folder in folders.Where(Directory.Exists))
