@@ -77,6 +77,19 @@ namespace Manager.Tests.InterLayer
         }
 
         [Fact]
+        public void RegionMaskWiderThan32BitsReadsBack()
+        {
+            var instruments = new global::InterLayer.Instruments.Instruments();
+            instruments.LoadFromXml(XElement.Load(Catalogues.PathOf("Instruments.xml")));
+            instruments.Single().InRegions.Single().SetChildMaskValue(1L << 40);
+
+            var reread = new global::InterLayer.Instruments.Instruments();
+            reread.LoadFromXml(instruments.ToXml());
+
+            Assert.Equal(1L << 40, reread.Single().InRegions.Single().ChildMaskValue);
+        }
+
+        [Fact]
         public void NonTranslatableLanguageReadsBackAsNonTranslatable()
         {
             var language = new Language(7, "Latin", false, false) { LanguageCode = "la-VA", LanguagePackFolder = "la", Caption = "Latina" };

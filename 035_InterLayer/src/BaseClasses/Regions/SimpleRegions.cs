@@ -74,8 +74,8 @@ namespace InterLayer.BaseClasses.Regions
             foreach (XElement masterElement in xElement.Elements("childRegionMask"))
             {
                 var masterCode = Convert.ToInt32(masterElement.Attribute("masterRegionId").Value);
-                // Child masks are read as 32-bit values here, although the property is long.
-                var masterChildMaskValue = Convert.ToInt32(masterElement.Value);
+                // The child mask is read as a long, matching the mask type.
+                var masterChildMaskValue = Convert.ToInt64(masterElement.Value);
 
                 Add(new SimpleRegion(masterCode, masterChildMaskValue));
             }
@@ -270,7 +270,7 @@ namespace InterLayer.BaseClasses.Regions
                 var splitedTag = actualTag.Split('-');
                 var masterRegion = Convert.ToInt32(splitedTag[0]) * multiple;
                 // An entry without a '-' separator leaves no second part and throws here.
-                var childRegion = Convert.ToInt32(splitedTag[1]);
+                var childRegion = Convert.ToInt64(splitedTag[1]);
 
                 regions.Add(new SimpleRegion(masterRegion, childRegion));
             }
