@@ -383,13 +383,15 @@ namespace InterLayer.Core
         /// <param name="groupGui">Name of the group</param>
         public void AddNodeToGroupByGui(T param, string groupGui)
         {
-            // The string is matched against the group GuId, ordinally and case-sensitively.
-            GenericNamedGroup<T> group = GenericNamedGroups.SingleOrDefault(x => string.CompareOrdinal(x.GroupGuId, groupGui) == 0);
+            // The string is matched against the group GuId, ordinally and case-sensitively, and
+            // then against the group name, ignoring case as GenericNamedGroups.Add does.
+            GenericNamedGroup<T> group = GenericNamedGroups.SingleOrDefault(x => string.CompareOrdinal(x.GroupGuId, groupGui) == 0)
+                ?? GenericNamedGroups.FirstOrDefault(x => string.Compare(x.GroupName, groupGui, StringComparison.OrdinalIgnoreCase) == 0);
             if (group == null)
             {
-                // When no group has this GuId, a new group is made with a random 32-character
-                // GuId. The string passed in becomes its GroupName. A later call with the same
-                // string does not match that random GuId, so it creates another group.
+                // When no group has this GuId or name, a new group is made with a random
+                // 32-character GuId. The string passed in becomes its GroupName, so a later call
+                // with the same string finds that group by name.
                 group = new GenericNamedGroup<T>(StringRandomizer.RandomStringUpperLower(32, true))
                 {
                     GroupName = groupGui

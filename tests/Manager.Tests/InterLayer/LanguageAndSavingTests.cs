@@ -8,6 +8,7 @@ using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
 using InterLayer.LanguageSupport;
 using InterLayer.Measurements.DataSets.Inspections;
+using InterLayer.Support.ReservedAttributes;
 using System.Xml.Linq;
 using Xunit;
 using Layer = global::InterLayer.InterLayer;
@@ -87,6 +88,16 @@ namespace Manager.Tests.InterLayer
             reread.LoadFromXml(instruments.ToXml());
 
             Assert.Equal(1L << 40, reread.Single().InRegions.Single().ChildMaskValue);
+        }
+
+        [Fact]
+        public void ItemsAddedUnderOneGroupNameShareTheGroup()
+        {
+            var attributes = new ReservedAttributes();
+            attributes.Add(new ReservedAttribute(1, "First"), "Group");
+            attributes.Add(new ReservedAttribute(2, "Second"), "Group");
+
+            Assert.Equal(2, attributes.GenericNamedGroups.Single().Count);
         }
 
         [Fact]
