@@ -197,8 +197,6 @@ namespace InterLayer.Instruments
                     XElement resultXElement = new XElement("Result", modLimit.Result.Id);
                     resultXElement.Add(new XAttribute("Editable", modLimit.Editable));
                     resultXElement.Add(new XAttribute("Visible", modLimit.Visible));
-                    // Editable, Visible and Comparer are written here, but the locked reader never
-                    // reads them. It copies them from the base limit through SpecialShalowCopy.
                     resultXElement.Add(new XAttribute("Comparer", modLimit.Comparer));
 
                     lockedParentNode.Add(resultXElement);
@@ -850,6 +848,9 @@ namespace InterLayer.Instruments
                 // once.
                 ResultLimitWithComparer current = BaseHolderObject.ResultLimits.Single(a => a.ResultLimitId == limitId && a.Result.Id == resId);
                 ResultLimitWithComparer newCurrent = current.SpecialShalowCopy();
+                newCurrent.Editable = Convert.ToBoolean(removedValue.Element("Result").Attribute("Editable").Value);
+                newCurrent.Visible = Convert.ToBoolean(removedValue.Element("Result").Attribute("Visible").Value);
+                newCurrent.Comparer = removedValue.Element("Result").Attribute("Comparer").Value;
 
                 GetEntityFromXml(newCurrent.ResultLimit, current.ResultLimit.Values, new XmlNodeName(removedValue, "LockedLimitValues"));
                 ModifiedHolderObject.ResultLimits.Add(newCurrent);
@@ -864,6 +865,9 @@ namespace InterLayer.Instruments
                 int limitId = Convert.ToInt32(removedValue.Attribute("Id").Value);
                 ResultLimitWithComparer current = BaseHolderObject.SubResultLimits.Single(a => a.ResultLimitId == limitId && a.Result.Id == resId);
                 ResultLimitWithComparer newCurrent = current.SpecialShalowCopy();
+                newCurrent.Editable = Convert.ToBoolean(removedValue.Element("SubResult").Attribute("Editable").Value);
+                newCurrent.Visible = Convert.ToBoolean(removedValue.Element("SubResult").Attribute("Visible").Value);
+                newCurrent.Comparer = removedValue.Element("SubResult").Attribute("Comparer").Value;
 
                 GetEntityFromXml(newCurrent.ResultLimit, current.ResultLimit.Values, new XmlNodeName(removedValue, "LockedSubLimitValues"));
                 ModifiedHolderObject.SubResultLimits.Add(newCurrent);

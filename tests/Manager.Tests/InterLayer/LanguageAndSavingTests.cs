@@ -6,8 +6,11 @@ using InterLayer.AreaGroups;
 using InterLayer.BaseClasses.GenericGroups;
 using InterLayer.BaseClasses.Regions;
 using InterLayer.Common.Errors;
+using InterLayer.Instruments;
 using InterLayer.LanguageSupport;
 using InterLayer.Measurements.DataSets.Inspections;
+using InterLayer.Measurements.DataSets.Limits;
+using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Support.ReservedAttributes;
 using System.Xml.Linq;
 using Xunit;
@@ -98,6 +101,26 @@ namespace Manager.Tests.InterLayer
             attributes.Add(new ReservedAttribute(2, "Second"), "Group");
 
             Assert.Equal(2, attributes.GenericNamedGroups.Single().Count);
+        }
+
+        [Fact]
+        public void LockedLimitReadsBackItsSavedComparer()
+        {
+            var measurement = Catalogues.IntLayer.Measurements.GetById(12);
+            measurement.ResultLimits.Add(new ResultLimitWithComparer(measurement.Results.Single(), new MeasurementResultLimit(1, "Limit"), ">"));
+            try
+            {
+                var holder = new InstrumentMeasurementHolder(measurement) { IsLockedForUpdate = true };
+                holder.ModifiedHolderObject.ResultLimits.Single().Comparer = "<";
+
+                var reread = InstrumentMeasurementHolder.FromXml(holder.ToXml(0, new SimpleRegions()), out _);
+
+                Assert.Equal("<", reread.ModifiedHolderObject.ResultLimits.Single().Comparer);
+            }
+            finally
+            {
+                measurement.ResultLimits.Clear();
+            }
         }
 
         [Fact]
