@@ -42,8 +42,8 @@ namespace IxvoTro.Aggregator
         private string _pathToInterLayer;
 
         /// <summary>
-        /// Static, so only the first instance in the process loads the file; later instances keep
-        /// default values until Dispose resets the flag.
+        /// Static and set only while the file is read, so the instance the deserializer builds
+        /// does not read the file again; every other instance loads it.
         /// </summary>
         [XmlIgnore]
         private static bool _isLoaded;
@@ -99,12 +99,13 @@ namespace IxvoTro.Aggregator
 
         private void Init()
         {
-            // Runs once per process; on a parse failure or missing file defaults are written back
-            // immediately.
+            // Skipped only for the instance built while reading the file; on a parse failure or
+            // missing file defaults are written back immediately.
             if (!_isLoaded)
             {
                 _isLoaded = true;
                 AggregatorSettings deserializedClass = TryDeserialize();
+                _isLoaded = false;
                 if (deserializedClass == null)
                 {
                     CreateFromNullable(this);

@@ -21,5 +21,20 @@ namespace Manager.Tests.Instruments
                 Assert.Equal("COM7", settings.SavedSerialPortName);
             }
         }
+
+        [Fact]
+        public void ASecondInstanceReadsTheSettingsWhileTheFirstIsInUse()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            using (var first = new AggregatorSettings(folder, string.Empty))
+            {
+                first.SavedSerialPortName = "COM7";
+                first.Serialize(null);
+                using (var second = new AggregatorSettings(folder, string.Empty))
+                {
+                    Assert.Equal("COM7", second.SavedSerialPortName);
+                }
+            }
+        }
     }
 }
