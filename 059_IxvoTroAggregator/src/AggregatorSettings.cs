@@ -151,12 +151,11 @@ namespace IxvoTro.Aggregator
             try
             {
                 XmlSerializer deserializer = new XmlSerializer(typeof(AggregatorSettings));
-                // The reader is not in a using block; if Deserialize throws, the file handle stays
-                // open until finalized.
-                TextReader readerXML = new StreamReader(_pathToSerilizatorFile);
-                object aggregatorSettings = deserializer.Deserialize(readerXML);
-                readerXML.Close();
-                return (AggregatorSettings)aggregatorSettings;
+                using (TextReader readerXML = new StreamReader(_pathToSerilizatorFile))
+                {
+                    object aggregatorSettings = deserializer.Deserialize(readerXML);
+                    return (AggregatorSettings)aggregatorSettings;
+                }
             }
             catch (Exception e)
             {

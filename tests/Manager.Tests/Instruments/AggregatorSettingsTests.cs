@@ -36,5 +36,20 @@ namespace Manager.Tests.Instruments
                 }
             }
         }
+
+        [Fact]
+        public void AFileThatIsNoSettingsIsOverwrittenWithTheDefaults()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(folder, @".\AggregatorSettings.xml"), "<AggregatorSettings>");
+            using (new AggregatorSettings(folder, string.Empty))
+            {
+            }
+
+            using (var settings = new AggregatorSettings(folder, string.Empty))
+            {
+                Assert.Equal("COM1", settings.SavedSerialPortName);
+            }
+        }
     }
 }
