@@ -269,11 +269,13 @@ namespace IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties
         /// <summary>
         /// On an old-generation Konductometer instrument whose child mask has bit 1 set, level-2
         /// positions 1 to 8 get no number and later positions count from 1, e.g. 9 becomes "001"
-        /// and 12 becomes "004" with "D3".
+        /// and 12 becomes "004" with "D3". An object read from XML has no instrument and is
+        /// numbered by its position.
         /// </summary>
         public string GetNumberingIndex(string strFormat)
         {
-            if (StructureInstrument.IsOldGenerationInstrument
+            if (StructureInstrument != null
+                && StructureInstrument.IsOldGenerationInstrument
                 && StructureInstrument.InstrumentRegion.Id == (int)MasterRegion.Konductometer
                 && (StructureInstrument.InstrumentRegion.ChildMaskValue & (1 << 1)) > 0)
             {

@@ -1,4 +1,6 @@
+using System.Xml.Linq;
 using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureCommon;
+using IxvoTro.StructureTranslator.BaseStructureObjectsAndInterfaces.Enteties.BaseStructureObjects;
 using Xunit;
 
 namespace Manager.Tests.SdkAggregator
@@ -17,6 +19,14 @@ namespace Manager.Tests.SdkAggregator
         public void OnlyAKnownUnitIsSplitOffTheValue(string value, string expected)
         {
             Assert.Equal(expected, new TrDataValue(value).GetValueWithUnit());
+        }
+
+        [Fact]
+        public void AnObjectReadFromXmlIsNumberedByItsPosition()
+        {
+            var structure = new TrStructureObject(XElement.Parse("<SO Id=\"a1\"><OID>35</OID></SO>")) { Possition = 12 };
+
+            Assert.Equal("012", structure.GetNumberingIndex());
         }
     }
 }
