@@ -173,17 +173,18 @@ namespace SchedulerDataLayer
         
         /// <summary>
         /// AffectedSoUniqueId is a comma list of quoted ids, e.g. 'a','b'. For each listed id
-        /// stored more than once, every row is hidden and then the row with the latest RetestDate
-        /// is shown again. The order matters: hiding last would leave none visible.
+        /// stored more than once in rows not marked deleted, every such row is hidden and then the
+        /// one with the latest RetestDate is shown again. The order matters: hiding last would
+        /// leave none visible.
         /// </summary>
         public static void CheckDuplicates(SqliteConnector SQLiteConn, string AffectedSoUniqueId)
         {
             if (string.IsNullOrEmpty(AffectedSoUniqueId))
                 return;
-            List<Tuple<string, string>> duplicates = RetestDataMaskHelper.GetTupleList($"select Id, SOUniqueID from RetestDates WHERE SOUniqueId in (select SOUniqueId from RetestDates group by SOUniqueId having count(*) > 1) AND SOUniqueId IN ({AffectedSoUniqueId}) ", SQLiteConn);
+            List<Tuple<string, string>> duplicates = RetestDataMaskHelper.GetTupleList($"select Id, SOUniqueID from RetestDates WHERE Deleted='0' AND SOUniqueId in (select SOUniqueId from RetestDates WHERE Deleted='0' group by SOUniqueId having count(*) > 1) AND SOUniqueId IN ({AffectedSoUniqueId}) ", SQLiteConn);
             // This relies on SQLite taking bare columns from the row that holds MAX(RetestDate),
             // one row per SOUniqueID.
-            List<Tuple<string, string>> duplicatedRetestDates = RetestDataMaskHelper.GetTupleList($"SELECT a.SOUniqueID, a.Id, a.RetestDate FROM RetestDates a INNER JOIN(SELECT Id, MAX(RetestDate), RetestDate FROM RetestDates GROUP BY SOUniqueID) b ON a.Id = b.Id AND a.RetestDate = b.RetestDate WHERE SOUniqueId in (select SOUniqueId from RetestDates group by SOUniqueId having count(*) > 1) AND SOUniqueId IN ({AffectedSoUniqueId})", SQLiteConn);
+            List<Tuple<string, string>> duplicatedRetestDates = RetestDataMaskHelper.GetTupleList($"SELECT a.SOUniqueID, a.Id, a.RetestDate FROM RetestDates a INNER JOIN(SELECT Id, MAX(RetestDate), RetestDate FROM RetestDates WHERE Deleted='0' GROUP BY SOUniqueID) b ON a.Id = b.Id AND a.RetestDate = b.RetestDate WHERE SOUniqueId in (select SOUniqueId from RetestDates WHERE Deleted='0' group by SOUniqueId having count(*) > 1) AND SOUniqueId IN ({AffectedSoUniqueId})", SQLiteConn);
             List<string> idsForChangingVisibaleTo0 = new List<string>();
             foreach (Tuple<string, string> item in duplicates)
             {

@@ -123,6 +123,17 @@ namespace Manager.Tests.Scheduler
         }
 
         [Fact]
+        public void AnObjectStaysVisibleWhenItsFileMovesToAnotherFolder()
+        {
+            WriteProject("a.solrerel", ("X-1", "Drill", "01.03.2027"));
+            RunScheduler();
+            File.Move(Path.Combine(Folder, "a.solrerel"), Path.Combine(Folder, "sub", "a.solrerel"));
+            RunScheduler();
+
+            Assert.Equal(new[] { "X-1|1" }, Rows("SELECT SOUniqueId, Visible FROM RetestDates"));
+        }
+
+        [Fact]
         public void AFileIsReadAgainOnlyWhenItsWriteTimeChangesBySeconds()
         {
             WriteProject("a.solrerel", ("A-1", "Drill", "01.03.2027"));
