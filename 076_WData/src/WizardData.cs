@@ -200,12 +200,11 @@ namespace WData
 		public XElement StructureXML { get { return structureXML; } set { structureXML = value; } }
 
 		/// <summary>
-		/// Modified reflects only the object at e.NewIndex, not the whole list. Each change raises
-		/// ModifiedChanged twice. A Reset event carries NewIndex -1.
+		/// A modified object at e.NewIndex sets Modified; an unmodified one leaves it as it was, so
+		/// earlier changes are kept. A Reset event carries NewIndex -1.
 		/// </summary>
 		private void WizardStructureObjectList_ListChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
 		{
-			Modified = false;
 			var list = sender as System.ComponentModel.BindingList<IWizardObject>;
 			if (list == null || e.NewIndex < 0 || e.NewIndex >= list.Count)
 				return;
@@ -300,8 +299,8 @@ namespace WData
 					switch (Header.CertificateVersion)
 					{
 						case "PAT_1":
-							// Each Add raises ListChanged, which sets Modified from the added
-							// object.
+							// Each Add raises ListChanged, which sets Modified if the added
+							// object is modified.
 							WizardStructureObjectList.Add(new WizardPATObject(xe));
 							break;
 						case "INSTALLATION_1":

@@ -54,5 +54,19 @@ namespace Manager.Tests.Reports
             Assert.Equal(new[] { "12", "11" }, rows.Select(r => r.Key));
             Assert.Equal(new[] { "2 MOhm", "0.5 MOhm" }, rows.Select(r => r.RowDataValue));
         }
+
+        [Fact]
+        public void AddingAnUnchangedObjectKeepsAnEarlierChange()
+        {
+            _ = ReportCatalogue.IntLayer;
+            var data = new WizardData();
+            var changed = new WizardStructureObject();
+            data.WizardStructureObjectList.Add(changed);
+            changed.Modified = true;
+
+            data.WizardStructureObjectList.Add(new WizardStructureObject());
+
+            Assert.True(data.Modified);
+        }
     }
 }
