@@ -32,5 +32,20 @@ namespace Manager.Tests.ProjectData
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AReportPdfThatCannotBeReadIsNotTakenAsCopied()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                Assert.ThrowsAny<IOException>(() => PDFUtils.MinimizePdfFileSize(Path.Combine(dir, "report.tmp.pdf"), Path.Combine(dir, "report.pdf")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -11,8 +11,8 @@ namespace Manager.IOUtils
         public static void MinimizePdfFileSize(string inPdf, string filename)
         {
             // PdfSmartCopy writes identical resources such as fonts or images only once, which is
-            // where the size saving comes from. Errors are only printed to the console, so the
-            // caller cannot tell whether filename is complete.
+            // where the size saving comes from. Errors are printed to the console and passed on, so
+            // the caller knows when filename is not complete.
             try
             {
                 Stream outfile = new FileStream(filename, FileMode.Create);
@@ -46,6 +46,7 @@ namespace Manager.IOUtils
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
         }
 
