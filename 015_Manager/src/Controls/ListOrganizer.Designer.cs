@@ -13,6 +13,7 @@ namespace Manager.Controls {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            Manager.Database.AffiliationFromFile.AffiliationObjectCollection.AffObjectCollSaved -= AffObjectColl_Saved;
             base.Dispose(disposing);
         }
 

@@ -532,16 +532,22 @@ namespace Manager.Controls
                 navBarControl1.EndUpdate();
             }
 
-            // This handler is attached on every call to this method, including reloads. It reloads
-            // only when the saved collection is no longer the one bound here, so a save that keeps
-            // the same collection instance leaves the grid as it is.
-            AffiliationObjectCollection.AffObjectCollSaved += delegate(object _, EventArgs _)
+            // The handler is removed before it is added so loads and reloads don't subscribe it
+            // more than once; Dispose removes it.
+            AffiliationObjectCollection.AffObjectCollSaved -= AffObjectColl_Saved;
+            AffiliationObjectCollection.AffObjectCollSaved += AffObjectColl_Saved;
+        }
+
+        /// <summary>
+        /// Reloads only when the saved collection is no longer the one bound here, so a save that
+        /// keeps the same collection instance leaves the grid as it is.
+        /// </summary>
+        private void AffObjectColl_Saved(object sender, EventArgs e)
+        {
+            if (!ReferenceEquals(coll, AffiliationObjectCollection.AffObjectColl))
             {
-                if (!ReferenceEquals(coll, AffiliationObjectCollection.AffObjectColl))
-                {
-                    ReloadListOrganizer();
-                }
-            };
+                ReloadListOrganizer();
+            }
         }
 
         private void item_LinkClicked(object sender, NavBarLinkEventArgs e)

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraGrid;
@@ -91,6 +92,31 @@ namespace Manager.Tests.ImportExport
                 CStructureNames.ResetStructureNames();
                 Close(form);
             }
+        }
+
+        /// <summary>
+        /// Reloads of the organizer leave it one handler of the saved contacts, which closing the
+        /// window removes.
+        /// </summary>
+        [Fact]
+        public void ReloadedOrganizerListensOnceToSavedContactsUntilClosed()
+        {
+            var saved = typeof(AffiliationObjectCollection).GetField("AffObjectCollSaved", BindingFlags.Static | BindingFlags.NonPublic);
+            int Handlers() => ((Delegate)saved.GetValue(null))?.GetInvocationList().Length ?? 0;
+            var before = Handlers();
+            var form = Start();
+            try
+            {
+                var organizer = Field<ListOrganizer>(form, "listOrganizer1");
+                organizer.ReloadListOrganizer();
+                organizer.ReloadListOrganizer();
+                Assert.Equal(before + 1, Handlers());
+            }
+            finally
+            {
+                Close(form);
+            }
+            Assert.Equal(before, Handlers());
         }
 
         [Fact]
