@@ -607,6 +607,22 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
+        /// A value row left without its value (a parameter of type 47 drawn with no row to take it
+        /// from) is hidden by the value view's row filter.
+        /// </summary>
+        [Fact]
+        public void ValueRowWithoutItsValueIsHiddenByTheRowFilter()
+        {
+            var detail = ((GridView)Field<DevExpress.XtraGrid.GridControl>(window, "GridControl1").MainView).GetDetailView(0, 0);
+            ((ITableRowData)((GridView)detail).GetRow(0)).Value = null;
+            var e = new DevExpress.XtraGrid.Views.Base.RowFilterEventArgs(0, true);
+
+            Call(window, "GridView2_CustomRowFilter", detail, e);
+
+            Assert.True(e.Handled);
+        }
+
+        /// <summary>
         /// The results print made again, as its preview makes it when the page setup changes,
         /// prints the results grid once, as the first time.
         /// </summary>

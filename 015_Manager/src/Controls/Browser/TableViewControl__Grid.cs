@@ -485,7 +485,7 @@ namespace Manager.Controls.Browser
             if (rowData is GraphTableRowData)
                 return;
 
-            if (string.IsNullOrEmpty(rowData?.Value.Caption) || !rowData.Visible)
+            if (string.IsNullOrEmpty(rowData?.Value?.Caption) || !rowData.Visible)
                 e.Handled = true;
         }
 
