@@ -623,6 +623,18 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
+        /// A cleared filter choice leaves the value views updating.
+        /// </summary>
+        [Fact]
+        public void ClearedFilterChoiceLeavesTheValueViewsUpdating()
+        {
+            Field<DevExpress.XtraEditors.LookUpEdit>(window, "comboFilter").EditValue = null;
+
+            Assert.False(Field<GridView>(window, "gridView2").IsLoading);
+            Assert.False(Field<GridView>(window, "gridView5").IsLoading);
+        }
+
+        /// <summary>
         /// The results print made again, as its preview makes it when the page setup changes,
         /// prints the results grid once, as the first time.
         /// </summary>

@@ -810,8 +810,8 @@ namespace Manager.Controls.Browser
         /// <summary>
         /// The filter is applied to both value views, gridView2 for measurements and gridView5 for
         /// measurements inside automatic tests. Both always require Available and Visible; the
-        /// Important mode additionally keeps only categories 1 and 2. The updates are ended only
-        /// when no exception occurs.
+        /// Important mode additionally keeps only categories 1 and 2. The updates are ended also
+        /// when an exception occurs.
         /// </summary>
         private void FiltercomboBoxEdit1_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -840,12 +840,15 @@ namespace Manager.Controls.Browser
                         gridView5.ActiveFilterString = "Available=true && Visible=true";
                         break;
                 }
-                gridView2.EndUpdate();
-                gridView5.EndUpdate();
             }
             catch (Exception ex)
             {
                 MLogger.WriteError("Error OnActivated selectedindex Changed", ex);
+            }
+            finally
+            {
+                gridView2.EndUpdate();
+                gridView5.EndUpdate();
             }
         }
 
