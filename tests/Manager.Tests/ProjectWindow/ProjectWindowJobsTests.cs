@@ -635,6 +635,38 @@ namespace Manager.Tests.ProjectWindow
         }
 
         /// <summary>
+        /// A graph shown as a table keeps every value of a later stream longer than the first (the
+        /// catalogue here has no graph streams, so the streams are made as read from a graph).
+        /// </summary>
+        [Fact]
+        public void GraphTableKeepsTheValuesOfALongerLaterStream()
+        {
+            var current = global::InterLayer.InterLayer.IntLayer.MeasurementParameters.GetById(2);
+            Manager.Database.Graphs.GStream Stream(params string[] points)
+            {
+                var stream = (Manager.Database.Graphs.GStream)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Manager.Database.Graphs.GStream));
+                stream.StreamDefinition = new global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStream(1, "I");
+                stream.StreamDefinition.StreamAxes.Add(new global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis(1, "x") { AssociatedObject = current });
+                stream.StreamDefinition.StreamAxes.Add(new global::InterLayer.Measurements.DataSets.Graphs.MeasurementGraphStreamAxis(2, "y") { AssociatedObject = current });
+                stream.Values = new Manager.Database.Graphs.StreamValues();
+                foreach (var point in points)
+                    stream.Values.Add(point.Split(';').Select(v => new Manager.Util.StoredValue(v)).ToArray());
+                return stream;
+            }
+            var graph = new Manager.Database.Graphs.Graph(null, false) { GraphStreams = new List<Manager.Database.Graphs.GStream> { Stream("1 A;2 A"), Stream("1 A;3 A", "2 A;4 A") } };
+
+            using (var creator = new global::CommonControls.Forms.GraphForm.TableCreator(graph))
+            {
+                creator.LoadStream(0);
+                creator.LoadStream(1);
+
+                var table = (System.Data.DataTable)((DevExpress.XtraGrid.GridControl)creator.GraphControl).DataSource;
+                Assert.Equal(2, table.Rows.Count);
+                Assert.Equal(new object[] { "2 A", DBNull.Value, "4 A" }, table.Rows[1].ItemArray);
+            }
+        }
+
+        /// <summary>
         /// The results print made again, as its preview makes it when the page setup changes,
         /// prints the results grid once, as the first time.
         /// </summary>

@@ -29,9 +29,8 @@ namespace CommonControls.Forms.GraphForm
         }
 
         /// <summary>
-        /// Only the first stream loaded creates the grid and the rows. Later streams only add
-        /// columns, so they must have at least as many values as the first stream or row indexing
-        /// fails.
+        /// Only the first stream loaded creates the grid and the rows. Later streams add columns,
+        /// and rows for the values past the last row.
         /// </summary>
         public void LoadStream(int i)
         {
@@ -45,7 +44,8 @@ namespace CommonControls.Forms.GraphForm
         }
 
         /// <summary>
-        /// Fills by row index k, so it writes into rows already created by addFirstColumn.
+        /// Fills by row index k, so it writes into rows already created by addFirstColumn; a value
+        /// past the last row adds a row with the value's first axis as its key.
         /// </summary>
         void addNewColumns(GStream stream, int startStreamColumnIndex)
         {
@@ -65,6 +65,10 @@ namespace CommonControls.Forms.GraphForm
                 this.table.Columns[columnName].Caption = GraphCreatorHelper.GetAxisTitle(stream.StreamDefinition.StreamAxes[j]);
                 for (int k = 0; stream.Values != null && k < stream.Values.Count; k++)
                 {
+                    if (k == this.table.Rows.Count)
+                    {
+                        this.table.Rows.Add((stream.Values[k].GetValue(0) as StoredValue)?.ToString(System.Globalization.CultureInfo.CurrentCulture, true));
+                    }
                     // Values that are not StoredValue become null cells; text uses the current UI
                     // culture.
                     this.table.Rows[k][columnName] = (stream.Values[k].GetValue(j) as StoredValue)?.ToString(System.Globalization.CultureInfo.CurrentCulture, true);
