@@ -750,9 +750,10 @@ namespace Manager.Database.uBasic
                 if (value2 == null) value2 = new StoredValue("1");
             }
 
-            // The result unit comes from member1, and only when member2 has no unit. If member2
-            // carries a unit, nothing is written. For example, 2 mA × 3 gives 6 mA, but 2 mA × 3 V
-            // writes nothing.
+            // The result unit comes from member1, and only when member2 has no unit; two numbers
+            // without a unit give a number without one. If member2 carries a unit, nothing is
+            // written. For example, 2 mA × 3 gives 6 mA and 2 × 3 gives 6, but 2 mA × 3 V writes
+            // nothing.
             UnitsAndPrefixesHashHelpers.UnitAndPrefix unitAndPrefix = value2?.UnitPrefix == null ? value1?.UnitPrefix : null;
 
             switch (memberTo[0])
@@ -762,7 +763,7 @@ namespace Manager.Database.uBasic
                 case 'R':
                     IMeasurementViewValue mvvTo = objectFunctionViewData.Values.Where(x => x.ObjectPresenter.Equals(memberTo)).FirstOrDefault();
 
-                    if (value1 != null && value2 != null && unitAndPrefix != null)
+                    if (value1 != null && value2 != null && (unitAndPrefix != null || value1.IsFloat && value2.IsFloat && value2.UnitPrefix == null))
                     {
                         // The product is built at the unit's base prefix and then shown with
                         // member1's prefix. For example, 2 mA × 3 is 0.006 A, shown as 6 mA.
@@ -775,7 +776,7 @@ namespace Manager.Database.uBasic
                     }
                     break;
                 case 'S':
-                    if (value1 != null && value2 != null && unitAndPrefix != null)
+                    if (value1 != null && value2 != null && (unitAndPrefix != null || value1.IsFloat && value2.IsFloat && value2.UnitPrefix == null))
                     {
                         UnitsAndPrefixesHashHelpers.UnitAndPrefix unitAndPrefixCoeff = UnitsAndPrefixesHashHelpers.GetUnitAndPrefix(unitAndPrefix?.Unit.CodedValue);
 
@@ -883,7 +884,8 @@ namespace Manager.Database.uBasic
             }
 
             // As in multiply, the unit of member1 is kept only when member2 has none. Unlike
-            // multiply, a null prefix is still written, so V / A yields a bare number.
+            // multiply, a null prefix is still written when member2 carries a unit, so V / A yields
+            // a bare number.
             UnitsAndPrefixesHashHelpers.UnitAndPrefix unitAndPrefix = value2?.UnitPrefix != null ? null : value1.UnitPrefix;
 
             switch (memberTo[0])

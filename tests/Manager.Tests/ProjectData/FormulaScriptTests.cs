@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using basic.Interface;
 using Manager.Database.uBasic;
+using Manager.Tests.InterLayer;
 using Xunit;
 
 namespace Manager.Tests.ProjectData
@@ -90,6 +91,18 @@ global_status_set 9";
             var m = new Members();
             new Interpreter().Interpret(script, false, m);
             Assert.Equal(expected, m.Values[member]);
+        }
+
+        [Fact]
+        public void MultiplyOfTwoNumbersWithoutUnitGivesTheirProduct()
+        {
+            Assert.NotNull(Catalogues.IntLayer);
+            var members = new BasicImplementationMvvCollection(new Manager.Database.GUIDataHelper.ObjectFunctionViewData(12, new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 2L)));
+            members.Sockets["S1"] = "2";
+
+            new Interpreter().Interpret("multiply \"S2\" \"S1\" \"'3\"", false, members);
+
+            Assert.Equal("6", members.Sockets["S2"]?.ToString());
         }
 
         [Theory]
