@@ -56,6 +56,10 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
     public string PageStreamNumber { get; set; }
 
     private UserActionManager userActionManager = new UserActionManager(2048);
+
+    // The text each rich edit holds since its last recorded change, which an undo of its next change
+    // puts back.
+    internal readonly Dictionary<Control, string> rtfTextsBeforeChange = new Dictionary<Control, string>();
     public bool PageVisible
     {
         get
@@ -331,13 +335,17 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
             richEdit.RtfTextChanged -= OnRtfTextChanged;
             richEdit.Focus();
             richEdit.Text = value.ToString();
+            rtfTextsBeforeChange[richEdit] = richEdit.Text;
             richEdit.RtfTextChanged += OnRtfTextChanged;
 
             return true;
         };
 
-        IUserAction userAction = new CompletedUserActionWithSavedValues<object>(value: DatasourceHelper.ValueToString(e, null),
-                                                                                savedValueBeforeChange: DatasourceHelper.ValueToString(e, null),
+        string textBeforeChange;
+        rtfTextsBeforeChange.TryGetValue(richEdit, out textBeforeChange);
+        rtfTextsBeforeChange[richEdit] = richEdit.Text;
+        IUserAction userAction = new CompletedUserActionWithSavedValues<object>(value: DatasourceHelper.ValueToString(richEdit.Text, null),
+                                                                                savedValueBeforeChange: DatasourceHelper.ValueToString(textBeforeChange, null),
                                                                                 actDo: actDo,
                                                                                 actUndo: actDo);
         this.UserActionManager.Do(userAction);

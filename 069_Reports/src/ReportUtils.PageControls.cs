@@ -273,6 +273,7 @@ namespace Reports
                 else if (control is DevExpress.XtraRichEdit.RichEditControl)
                 {
                     (control as DevExpress.XtraRichEdit.RichEditControl).RtfTextChanged += new System.EventHandler(page.OnRtfTextChanged);
+                    page.rtfTextsBeforeChange[control] = control.Text;
                 };
                 #endregion
             }

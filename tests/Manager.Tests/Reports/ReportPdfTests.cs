@@ -134,6 +134,25 @@ namespace Manager.Tests.Reports
         }
 
         /// <summary>
+        /// Undo of an edit in a page's rich text puts back the text it had before the edit.
+        /// </summary>
+        [Fact]
+        public void RichTextEditOnAPageIsUndone()
+        {
+            using (var page = new CertificatePage())
+            using (var edit = new DevExpress.XtraRichEdit.RichEditControl())
+            {
+                edit.RtfTextChanged += page.OnRtfTextChanged;
+                edit.Text = "first";
+                edit.Text = "second";
+
+                page.UserActionManager.Undo();
+
+                Assert.Equal("first", edit.Text);
+            }
+        }
+
+        /// <summary>
         /// A date picked on a report page is kept, when the field is left, in the project's date
         /// format, so the page shows it again and the PDF prints it.
         /// </summary>
