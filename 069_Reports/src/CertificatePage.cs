@@ -100,19 +100,23 @@ public class CertificatePage : XtraUserControl, ICertificatePage, IUserActionMan
     public virtual void FillAndModifyPageControls()
     {
         var fileStream = ReportPageInfo.IReport.CResultEntity.GetProjectFile(PageStreamNumber, Ml2Rep.FileType.Image)?.Content;
-        // The stream position is reset after the image is read so the same project file stream can
-        // be read again from the start.
-        var img = System.Drawing.Image.FromStream(fileStream);
-        fileStream.Position = 0;
-
-        // A portrait scan is turned a quarter turn only when the control is landscape, so the
-        // image fills the page without distortion.
-        if (Width > Height && img.Width < img.Height)
+        // A page with no image of its own in the variation is shown without a background.
+        if (fileStream != null)
         {
-            img.RotateFlip(RotateFlipType.Rotate90FlipNone);
-        }
+            // The stream position is reset after the image is read so the same project file stream can
+            // be read again from the start.
+            var img = System.Drawing.Image.FromStream(fileStream);
+            fileStream.Position = 0;
 
-        BackgroundImage = img;
+            // A portrait scan is turned a quarter turn only when the control is landscape, so the
+            // image fills the page without distortion.
+            if (Width > Height && img.Width < img.Height)
+            {
+                img.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            }
+
+            BackgroundImage = img;
+        }
 
         ReportUtils.FillAndModifyPageControls(this, ReportPageInfo);
     }

@@ -134,6 +134,45 @@ namespace Manager.Tests.Reports
         }
 
         /// <summary>
+        /// A page whose variation holds no image for it is shown without a background.
+        /// </summary>
+        [Fact]
+        public void PageWithoutItsImageInTheVariationIsShown()
+        {
+            _ = ReportCatalogue.IntLayer;
+            ReportCatalogue.PluginsBesideHost();
+            Constants.CurrentRegion = new global::InterLayer.BaseClasses.Regions.SimpleRegion(1, 1);
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ListTreeViewData project = null;
+            try
+            {
+                project = TestProject.Open(folder);
+                var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateName == "EETR_PRO_DEU");
+                var variation = Variation(folder);
+                using (var stream = File.OpenRead(variation))
+                using (var template = new CMlRepProjectExtractor().GetResult(stream))
+                {
+                    plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
+                }
+                var holder = new ReportInfoHolder(new[] { project.Single(x => x.Name == "Kettle") }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
+                var pageInfo = holder.Pages.First();
+
+                using (var page = (CertificatePage)Activator.CreateInstance(pageInfo.CertificatePageType, pageInfo))
+                {
+                    page.FillAndModifyPageControls();
+
+                    Assert.Null(page.BackgroundImage);
+                }
+            }
+            finally
+            {
+                project?.FileArchiveInfo?.ZipArchive?.Dispose();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
         /// Undo of an edit in a page's rich text puts back the text it had before the edit.
         /// </summary>
         [Fact]
