@@ -342,8 +342,8 @@ namespace Reports
         /// <summary>
         /// The rule is chosen from the first item only. By default it is AboveLimitStatusRule. If
         /// the first item's result has limits, the rule comes from the comparer of the limit whose
-        /// id equals that item's LimitId. That one rule then ranks every item, and an item replaces
-        /// the current pick only when it compares Better.
+        /// id equals that item's LimitId; with no limit of that id the default stays. That one rule
+        /// then ranks every item, and an item replaces the current pick only when it compares Better.
         /// </summary>
         public static void AddWorstLimitValue(DataRow row, WizardParameter wizardParameter, IEnumerable<RowDataValueObject> items)
         {
@@ -363,7 +363,7 @@ namespace Reports
                         {
                             statusRule =
                                 StatusRules.ParseComparer(limits
-                                    .FirstOrDefault(x => x.ResultLimitId == item.LimitId).Comparer);
+                                    .FirstOrDefault(x => x.ResultLimitId == item.LimitId)?.Comparer);
                         }
                     }
                 }

@@ -1,6 +1,9 @@
+using System.Data;
 using System.Linq;
 using InterLayer.Common;
 using InterLayer.Common.UnitsAndPrefixes;
+using InterLayer.Measurements.DataSets.Limits;
+using InterLayer.Measurements.DataSets.Result;
 using InterLayer.Wizard.WizardParameters;
 using WData;
 using Xunit;
@@ -67,6 +70,34 @@ namespace Manager.Tests.Reports
             data.WizardStructureObjectList.Add(new WizardStructureObject());
 
             Assert.True(data.Modified);
+        }
+
+        /// <summary>
+        /// A row's worst limit value is still picked, by the default rule, when the result's
+        /// limits hold none of the limit the row asks for.
+        /// </summary>
+        [Fact]
+        public void WorstLimitValueIsPickedWhenItsLimitIsNotAmongTheResultsLimits()
+        {
+            var measurement = ReportCatalogue.IntLayer.Measurements.GetById(12);
+            var limit = new ResultLimitWithComparer(measurement.Results.Single(), new MeasurementResultLimit(5, "Limit"), "<");
+            measurement.ResultLimits.Add(limit);
+            try
+            {
+                var row = new DataTable().NewRow();
+
+                global::Reports.ReportUtils.AddWorstLimitValue(row, Parameter(0), new[]
+                {
+                    new RowDataValueObject { FunctionId = 12, ResultId = 1, LimitId = 6, LimitValue = "1" },
+                    new RowDataValueObject { FunctionId = 12, ResultId = 1, LimitId = 6, LimitValue = "2" }
+                });
+
+                Assert.Equal("2", row["1"]);
+            }
+            finally
+            {
+                measurement.ResultLimits.Remove(limit);
+            }
         }
     }
 }
