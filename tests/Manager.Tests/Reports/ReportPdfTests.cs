@@ -45,6 +45,21 @@ namespace Manager.Tests.Reports
             return path;
         }
 
+        /// <summary>
+        /// The EETR PRO DEU report of the test project's kettle, over the variation made in the folder.
+        /// </summary>
+        private static ReportInfoHolder KettleProReport(string folder, ListTreeViewData project)
+        {
+            var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateName == "EETR_PRO_DEU");
+            var variation = Variation(folder);
+            using (var stream = File.OpenRead(variation))
+            using (var template = new CMlRepProjectExtractor().GetResult(stream))
+            {
+                plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
+            }
+            return new ReportInfoHolder(new[] { project.Single(x => x.Name == "Kettle") }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
+        }
+
         [Fact]
         public void ProReportOfAnApplianceIsSavedAsPdf()
         {
@@ -57,16 +72,8 @@ namespace Manager.Tests.Reports
             try
             {
                 project = TestProject.Open(folder);
-                var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateName == "EETR_PRO_DEU");
-                var variation = Variation(folder);
-                using (var stream = File.OpenRead(variation))
-                using (var template = new CMlRepProjectExtractor().GetResult(stream))
-                {
-                    plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
-                }
-                var kettle = project.Single(x => x.Name == "Kettle");
 
-                var holder = new ReportInfoHolder(new[] { kettle }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
+                var holder = KettleProReport(folder, project);
                 PdfCreator.SaveToPDF(folder, holder);
 
                 var measurements = ((WizardObjectDataClassPAT)holder.WizardData.WizardStructureObjectList.Single().WizardObjectData).ApplianceList.Tables["Measurements"];
@@ -148,15 +155,7 @@ namespace Manager.Tests.Reports
             try
             {
                 project = TestProject.Open(folder);
-                var plugin = new ReportPluginManager().ReportPlugins.Single(p => p.CertificateName == "EETR_PRO_DEU");
-                var variation = Variation(folder);
-                using (var stream = File.OpenRead(variation))
-                using (var template = new CMlRepProjectExtractor().GetResult(stream))
-                {
-                    plugin.MlReport = new MlReport(template, variation) { IReport = plugin };
-                }
-                var holder = new ReportInfoHolder(new[] { project.Single(x => x.Name == "Kettle") }, RecursiveTreeViewData.FlatObjectsToRecursiveObjects(project, true), project, plugin);
-                var pageInfo = holder.Pages.First();
+                var pageInfo = KettleProReport(folder, project).Pages.First();
 
                 using (var page = (CertificatePage)Activator.CreateInstance(pageInfo.CertificatePageType, pageInfo))
                 {
