@@ -1714,9 +1714,10 @@ namespace Manager.Controls.Browser
                     //Get the selected item's ToolTip
                     var focusedValue = hitInfo.View.GetRow(hitInfo.RowHandle) as ITableRowData;
                     // The key combines the hit area and the row handle, so the tooltip updates
-                    // when the mouse moves to another row.
-                    info = new ToolTipControlInfo(
-                        hitInfo.HitTest.ToString() + hitInfo.RowHandle.ToString(), focusedValue.Description);
+                    // when the mouse moves to another row. Over the column header there is no row.
+                    if (focusedValue != null)
+                        info = new ToolTipControlInfo(
+                            hitInfo.HitTest.ToString() + hitInfo.RowHandle.ToString(), focusedValue.Description);
                 }
             }
 
